@@ -1024,6 +1024,8 @@ namespace WindowsControlLibrary
 				this.BenutzereinstellungenLaden();
 			}
 			this.Schützen(this, !this.editiermodus);
+			// then the mask's own Editiermodus: what it frees outside the edit mode (Inventur's "ohne Nulldifferenzen") stays free
+			this.Editiermodus(this.editiermodus);
 			this.UpdateButtons();
 		}
 

@@ -729,7 +729,9 @@ namespace InventurModul
         }
         private void cbSollVorgabe_CheckedChanged(object sender, EventArgs e)
         {
-            aktInventur.Sollvorgabe = cbSollVorgabe.Checked;
+            // free also without an Inventur (the mask's Editiermodus frees it in every state)
+            if (aktInventur != null)
+                aktInventur.Sollvorgabe = cbSollVorgabe.Checked;
         }
 		#endregion
 		#region ListView Definition/Lagerbuchung / Item Manipulation
