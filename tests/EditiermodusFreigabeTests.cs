@@ -1,5 +1,7 @@
+using System;
 using System.Reflection;
 using System.Windows.Forms;
+using DatabaseLibrary;
 using InventurModul;
 using WindowsControlLibrary;
 using Xunit;
@@ -37,6 +39,28 @@ namespace Tests
 					Assert.False(Feld<IProtectableControl>(form, option).Protected, option);
 				Assert.True(Feld<IProtectableControl>(form, "tbBezeichnung").Protected);
 				Feld<CheckBox>(form, "cbSollVorgabe").Checked = true;
+			}
+		}
+
+		// Issue 162 DA1: Lager > Inventur, a Lagerbuchung chosen (its transfer list not made yet), "Chargennummern" of the group
+		// Lagerbuchung ticked without Bearbeiten: the transfer list is made and shows the batch number (a NullReferenceException)
+		[Fact]
+		public void LagerbuchungBoxMakesTheTransferListItShows()
+		{
+			WaWi.Artikel.Inventur.Inventur inventur = new WaWi.Artikel.Inventur.Inventur(mandant.User);
+			inventur.Bezeichnung = "Lagerbuchung";
+			inventur.BearbeiterID = mandant.User.UserID;
+			inventur.Art = WaWi.Artikel.Inventur.Art.Lagerbuchung;
+			inventur.Save();
+			mandant.Db.InsertValues("inventurlagerbuchung", new Parameter("InventurID", inventur.InventurID), new Parameter("AusgangsLOBereichID", 1),
+				new Parameter("ZielLOBereichID", 4), new Parameter("VariantenID", 1), new Parameter("aChargennummer", "CH-1"), new Parameter("dateAusgang", DateTime.Today));
+			using (InventurFormular form = new InventurFormular(mandant.User))
+			{
+				form.Show();
+				Feld<InventurSuchPanel>(form, "inventurSuchPanel").InventurListView.FindByTag(inventur.InventurID).Selected = true;
+				Application.DoEvents();
+				Feld<CheckBox>(form, "cbChargenLagerbuchung").Checked = true;
+				Assert.Equal("CH-1", Feld<ListView>(form, "lvUmlagerungsListe").Items[0].SubItems[Feld<ColumnHeader>(form, "chULChargennummer").Index].Text);
 			}
 		}
 	}

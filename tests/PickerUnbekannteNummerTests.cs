@@ -199,5 +199,36 @@ namespace Tests
 				Assert.False(nummer.Focused);
 			}
 		}
+
+		// Issue 162 DA2: Produktion > Terminal > Handheld, Artikel 1200 (unknown), Tab into the scanner field, then the window's X:
+		// the window closes without an error (Mono kept the refused picker's field as the scanner field's ActiveControl, and the
+		// close's focus on the scanner field threw "Cannot activate invisible or disabled control." twice)
+		[Fact]
+		public void HandheldClosesAfterARefusedArticleNumber()
+		{
+			List<Exception> fehler = new List<Exception>();
+			System.Threading.ThreadExceptionEventHandler handler = (s, e) => fehler.Add(e.Exception);
+			Application.ThreadException += handler;
+			try
+			{
+				Terminal.InventurScannerForm form = new Terminal.InventurScannerForm(true, 1024);
+				form.Show();
+				WindowsControlLibrary.Base.BasePicker artikel = Feld<WindowsControlLibrary.Base.BasePicker>(form, "ucArtikelPicker");
+				Control nummer = Feld<Control>(artikel, "tbNummer");
+				nummer.Focus();
+				nummer.Text = "1200";
+				Tab(nummer);
+				Application.DoEvents();
+				Assert.NotEqual("", Feld<ErrorProvider>(artikel, "error").GetError(artikel));
+				form.Close();
+				Application.DoEvents();
+				Assert.True(form.IsDisposed);
+			}
+			finally
+			{
+				Application.ThreadException -= handler;
+			}
+			Assert.Empty(fehler);
+		}
 	}
 }

@@ -577,8 +577,7 @@ namespace InventurModul
             }
             if ((sender as CheckBox).Name == this.cbSerienLagerbuchung.Name)
             {
-                // The transfer list is only created on demand here. The batch and drawing handlers
-                // expect it to exist already.
+                // The transfer list is created on demand, here and in the batch and drawing handlers.
                 if(umlagerungsliste==null)
                 {
                     UmlagerungsListeBestimmen();
@@ -620,6 +619,8 @@ namespace InventurModul
             }
             else if ((sender as CheckBox).Name == this.cbChargenLagerbuchung.Name)
             {
+                if (umlagerungsliste == null)
+                    UmlagerungsListeBestimmen();
                 umlagerungsliste.aufzählart = auf;
                 umlagerungsliste.ErmittleArtikelpositionen();
                 LvUmlagerungsListeLaden(umlagerungsliste.Artikelpositionen);
@@ -654,6 +655,8 @@ namespace InventurModul
             }
             else if ((sender as CheckBox).Name == this.cbZeichnungenLagerbuchung.Name)
             {
+                if (umlagerungsliste == null)
+                    UmlagerungsListeBestimmen();
                 umlagerungsliste.aufzählart = auf;
                 umlagerungsliste.ErmittleArtikelpositionen();
                 LvUmlagerungsListeLaden(umlagerungsliste.Artikelpositionen);

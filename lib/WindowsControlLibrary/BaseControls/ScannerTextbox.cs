@@ -109,6 +109,19 @@ namespace WindowsControlLibrary.BaseControls
 			this.textBox.SelectAll();
 		}
 
+		/// <summary>
+		/// Where the check of a field outside the scanner field cancels the move into it (Handheld: an unknown article number
+		/// in the picker, Tab), Mono's ContainerControl keeps that field as the scanner field's ActiveControl, and the next
+		/// WM_SETFOCUS threw "Cannot activate invisible or disabled control." (closing the Handheld); as BasePicker, the scanner
+		/// field then takes its own text box.
+		/// </summary>
+		protected override void WndProc(ref Message m)
+		{
+			if (m.Msg == 0x0007 && ActiveControl != null && !Contains(ActiveControl)) // WM_SETFOCUS
+				ActiveControl = textBox;
+			base.WndProc(ref m);
+		}
+
 		private void TextBox_KeyDown(object sender, KeyEventArgs e)
 		{
 			if (e.KeyCode != Keys.Enter || this.isProtected)
