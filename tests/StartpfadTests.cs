@@ -134,11 +134,12 @@ namespace Tests
 		/// </summary>
 		private static void Beenden(Form Fenster)
 		{
-			MitBedienung(f =>
-			{
-				if (f.GetType().Name == "BeendenDlg")
-					f.DialogResult = DialogResult.OK;
-			}, () => Feld<MenuItem>(Fenster, "miBeenden").PerformClick());
+			if (!Fenster.IsDisposed)
+				MitBedienung(f =>
+				{
+					if (f.GetType().Name == "BeendenDlg")
+						f.DialogResult = DialogResult.OK;
+				}, () => Feld<MenuItem>(Fenster, "miBeenden").PerformClick());
 			Application.Idle -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), Fenster, "Application_Idle");
 			Application.ApplicationExit -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), Fenster.GetType(), "Application_ThreadExit");
 			Application.ThreadException -= (System.Threading.ThreadExceptionEventHandler)Delegate.CreateDelegate(typeof(System.Threading.ThreadExceptionEventHandler), Fenster.GetType(), "Application_ThreadException");
@@ -240,6 +241,76 @@ namespace Tests
 			finally
 			{
 				Beenden(fenster);
+			}
+		}
+
+		// Issue 165: the start (Program.Main), the login, Produktion > Terminal > Handheld, Enter on "PPS Entnahme" without the
+		// Handheld licence: the licence's box, and its error reaches the program's handler (Mono's loop runs a key's action outside
+		// the window procedure's catch: the error left Application.Run and ended the program). The main window runs on: Enter
+		// again gives the box again; Datei > Beenden ends the start.
+		[Fact]
+		public void KeyErrorReachesTheHandlerAndTheProgramRunsOn()
+		{
+			mandant.Hauptfenster.Assembly.GetType("Fenvito.StartSeite").GetField("user", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+			MethodInfo senden = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI").GetMethod("PostMessage",
+				BindingFlags.Static | BindingFlags.NonPublic, null, new[] { typeof(IntPtr), typeof(Control).Assembly.GetType("System.Windows.Forms.Msg"), typeof(IntPtr), typeof(IntPtr) }, null);
+			List<Exception> fehler = new List<Exception>();
+			List<string> boxen = new List<string>();
+			System.Threading.ThreadExceptionEventHandler mitschreiben = (s, e) => fehler.Add(e.Exception);
+			Application.ThreadException += mitschreiben;
+			Form fenster = null;
+			int gesendet = 0, ticks = 0;
+			bool beendet = false;
+			try
+			{
+				MitBedienung(f =>
+				{
+					if (f.GetType().FullName == "Fenvito.StartSeite" && f.Visible)
+					{
+						Feld<ComboBox>(f, "cobMandant").SelectedItem = mandant.Name;
+						Feld<TextBox>(f, "tbUser").Text = Datenbank.Benutzer;
+						Feld<TextBox>(f, "tbPw").Text = Datenbank.Passwort;
+						Button ok = Feld<Button>(f, "buOK");
+						f.BeginInvoke((Action)(() => ok.PerformClick()));
+					}
+					else if (f.GetType().Name == "MessageBoxForm")
+					{
+						boxen.Add(Meldungen.Text(f));
+						f.DialogResult = DialogResult.OK;
+					}
+					else if (f.GetType().Name == "BeendenDlg")
+						f.DialogResult = DialogResult.OK;
+					else if (f.GetType() == mandant.Hauptfenster && f.Visible && !f.IsDisposed)
+					{
+						fenster = f;
+						Form handheld = f.MdiChildren.FirstOrDefault(c => c.GetType().FullName == "Terminal.InventurScannerForm");
+						if (handheld == null)
+							Feld<MenuItem>(f, "miHandheldPPS").PerformClick();
+						else if (gesendet < 2 && fehler.Count == gesendet)
+						{
+							Button entnahme = Feld<Button>(handheld, "buEntnahme");
+							handheld.ActiveControl = entnahme;
+							senden.Invoke(null, new object[] { entnahme.Handle, 0x100, (IntPtr)Keys.Enter, IntPtr.Zero });
+							gesendet++;
+						}
+						else if (!beendet && (fehler.Count == 2 || ++ticks == 100))
+						{
+							beendet = true;
+							f.BeginInvoke((Action)(() => Feld<MenuItem>(f, "miBeenden").PerformClick()));
+						}
+					}
+				}, () => mandant.Hauptfenster.Assembly.GetType("Mainproject.Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic)
+					.Invoke(null, new object[] { new string[0] }));
+				Assert.Equal(2, fehler.Count);
+				Assert.All(fehler, e => Assert.IsType<CallaTia.LicenseException>(e));
+				Assert.Equal(2, boxen.Count(b => b.Contains("Lizenz") && b.Contains("Handheld")));
+				Assert.True(fenster.IsDisposed);
+			}
+			finally
+			{
+				Application.ThreadException -= mitschreiben;
+				if (fenster != null)
+					Beenden(fenster);
 			}
 		}
 

@@ -30,7 +30,22 @@ namespace Mainproject
 			// A cancelled login leaves no current user: then the program ends here.
 			if( User.Current == null || hauptfenster.IsDisposed )
 				return;
-			Application.Run( hauptfenster );
+			// Mono's loop runs a key's own action (a form's ProcessCmdKey or ProcessDialogKey, Enter on a button, a tool
+			// strip's drop-down by keyboard) outside the window procedure's catch: an error thrown there left Application.Run
+			// and ended the program. .NET hands it to Application.ThreadException, as a click's error; so does this loop, and
+			// the main window runs on.
+			while( true )
+			{
+				try
+				{
+					Application.Run( hauptfenster );
+					return;
+				}
+				catch( Exception ex ) when( !hauptfenster.IsDisposed )
+				{
+					Application.OnThreadException( ex );
+				}
+			}
 		}
 	}
 }
