@@ -246,6 +246,7 @@ namespace AsciiImport.Base
             // The progress target grows tenfold (10, 100, 1000, ...) so the bar keeps moving on
             // files of unknown length.
             int fortschrittMarke = 10;
+            this.anzahlSpalten = 0;
 
             reader = ReaderInitialisieren(dateiPfad, encoding);
             ladebalken.Inkrementieren(fortschrittMarke, Sprachtools.Translate("Scanne Datei"));
@@ -268,18 +269,16 @@ namespace AsciiImport.Base
                         if (textZeile.Length > 0)
                         {
                             List<string> zeilenOhneKommentarzeichen = DateiZeilenweiseAuslesen(textZeile);
-                            // anzahlSpalten only ever grows and is never reset, so on a reused
-                            // instance it still carries the width from earlier files.
+                            // anzahlSpalten is reset at the start of each read and grows to the
+                            // widest row of the current file.
                             if (this.anzahlSpalten < zeilenOhneKommentarzeichen.Count)
                                 this.anzahlSpalten = zeilenOhneKommentarzeichen.Count;
 
                             listString.Add(zeilenOhneKommentarzeichen);
 
 
-                            // This compares anzahlZeilen, which is only assigned after the loop,
-                            // so during a read it holds the previous read's count (0 on the first
-                            // read).
-                            if (this.anzahlZeilen >= fortschrittMarke)
+                            // This compares the number of rows collected so far in this read.
+                            if (listString.Count >= fortschrittMarke)
                                 fortschrittMarke *= 10;
                             // wenn begrenze und anzahl
                             if (zeilenBegrenzung && listString.Count >= maxZeilenAuslesen)
@@ -293,9 +292,10 @@ namespace AsciiImport.Base
                 catch (Exception)
                 {
 
-                    // Any error while reading or splitting ends the read silently and keeps the
-                    // rows collected so far.
-                    break;
+                    // Any error while reading or splitting closes the reader and is passed on to
+                    // the caller.
+                    reader.Close();
+                    throw;
                 }
 
             } while (textZeile != null);
