@@ -405,7 +405,8 @@ namespace AsciiImport.Base
                 // automatik applies no type filter in LoadSkripte, so Löschen removes all of the
                 // profile's scripts.
                 Profil Prof = new Profil(int.Parse(var.ToString()), ImportModus.automatik);
-                Prof.Löschen();
+                if (Prof.GetFehlerCode == 0)
+                    Prof.Löschen();
             }
         }
     }
