@@ -140,7 +140,7 @@ namespace AsciiImport.Base
         /// </summary>
         public bool ProfildateiErzeugen(Profil Profil, string Lizenzschlüssel)
         {
-            profildatei = new StreamWriter(pfad, true, Encoding.UTF8);
+            profildatei = new StreamWriter(pfad, false, Encoding.UTF8);
             string hiddenPath =
                 Path.GetDirectoryName(pfad) + "\\" +
                 Path.GetFileNameWithoutExtension(pfad) + ".txt";
