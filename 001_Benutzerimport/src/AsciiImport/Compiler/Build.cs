@@ -337,6 +337,7 @@ namespace AsciiImport.Compiler
                                 elseschleife.schleifentyp = SchleifenTyp.ELSE;
                                 neueelseschleife = true;
                                 neuerelseschleifenkopf = false;
+                                buf = "";
                                 break;
                             case "elseif":
                                 elseschleife = new Schleife();
@@ -489,7 +490,7 @@ namespace AsciiImport.Compiler
                                             {
                                                 // Int32.Parse throws on a non-numeric start value.
                                                 // The catch at the end of the loop then reports it
-                                                // and stops the current line.
+                                                // and stops the translation.
                                                 anweisung.Anweisungsparameter.Add(Int32.Parse(buf));
                                                 anweisung.Symbole.Add(Symbole.Index);
                                                 buf = "";
@@ -703,10 +704,10 @@ namespace AsciiImport.Compiler
                                         buf = "";
                                         break;
                                     case "==":
-                                        // The condition also reads neuerelseschleifenkopf, unlike
-                                        // the other comparison cases. Both branches depend on
+                                        // Like every comparison, it goes to the loop head only while
+                                        // an if or elseif condition is open. Both branches depend on
                                         // schleifenkopf or anweisung having been created earlier.
-                                        if (neueschleife || neueelseschleife || neuerelseschleifenkopf)
+                                        if (neuerschleifenkopf || neuerelseschleifenkopf)
                                         {
                                             schleifenkopf.Parameter.Add(Operatoren.Equal);
                                             schleifenkopf.Symbole.Add(Symbole.Operator);
@@ -720,7 +721,7 @@ namespace AsciiImport.Compiler
                                         buf = "";
                                         break;
                                     case "!=":
-                                        if (neueschleife || neueelseschleife)
+                                        if (neuerschleifenkopf || neuerelseschleifenkopf)
                                         {
                                             schleifenkopf.Parameter.Add(Operatoren.NotEqual);
                                             schleifenkopf.Symbole.Add(Symbole.Operator);
@@ -734,7 +735,7 @@ namespace AsciiImport.Compiler
                                         buf = "";
                                         break;
                                     case "<=":
-                                        if (neueschleife || neueelseschleife)
+                                        if (neuerschleifenkopf || neuerelseschleifenkopf)
                                         {
                                             schleifenkopf.Parameter.Add(Operatoren.LessOrEqualTo);
                                             schleifenkopf.Symbole.Add(Symbole.Operator);
@@ -748,7 +749,7 @@ namespace AsciiImport.Compiler
                                         buf = "";
                                         break;
                                     case ">=":
-                                        if (neueschleife || neueelseschleife)
+                                        if (neuerschleifenkopf || neuerelseschleifenkopf)
                                         {
                                             schleifenkopf.Parameter.Add(Operatoren.GraterOrEqualTo);
                                             schleifenkopf.Symbole.Add(Symbole.Operator);
@@ -765,10 +766,10 @@ namespace AsciiImport.Compiler
                                         // Without this look-ahead ">" would be committed before
                                         // ">=" could form. A ">" at the end of the line indexes
                                         // past the buffer; the catch reports that and stops the
-                                        // line.
+                                        // translation.
                                         if (buffer[coursor + 1] == Convert.ToChar("="))
                                             continue;
-                                        if (neueschleife || neueelseschleife)
+                                        if (neuerschleifenkopf || neuerelseschleifenkopf)
                                         {
                                             schleifenkopf.Parameter.Add(Operatoren.GreaterThen);
                                             schleifenkopf.Symbole.Add(Symbole.Operator);
@@ -786,7 +787,7 @@ namespace AsciiImport.Compiler
                                         // still form.
                                         if (buffer[coursor + 1] == Convert.ToChar("="))
                                             continue;
-                                        if (neueschleife || neueelseschleife)
+                                        if (neuerschleifenkopf || neuerelseschleifenkopf)
                                         {
                                             schleifenkopf.Parameter.Add(Operatoren.LessThen);
                                             schleifenkopf.Symbole.Add(Symbole.Operator);
@@ -913,11 +914,11 @@ namespace AsciiImport.Compiler
                     }
                     catch (Exception e)
                     {
-                        // Any parse exception is reported, and the rest of that line is skipped.
-                        // Translation carries on with the next line, and aktline still identifies
-                        // the line that failed.
+                        // Any parse exception is reported, compilerfehler is set and translation
+                        // ends at the line that failed, which aktline identifies.
                         ZephirEvents.Notification(e);
-                        break;
+                        compilerfehler = true;
+                        return;
                     }
                 }
                 aktline++;
