@@ -56,8 +56,7 @@ namespace AsciiImport.Compiler
         {
             this.profil = profil;
             this.Feldanzahl = Feldanzahl;
-            // A null list becomes an empty array, but AnzeigeRefresh(0) then throws if Feldanzahl
-            // is above zero.
+            // A null list becomes an empty array, whose values AnzeigeRefresh shows empty.
             if (list != null)
                 this.list = list;
             else
@@ -79,6 +78,7 @@ namespace AsciiImport.Compiler
             // already finds the list in place.
             AnzeigeRefresh(0);
             this.tbrt1.Text = profil.AktuellesSkript.FunktionsCode;
+            modified = false;
         }
 
 
@@ -172,15 +172,16 @@ namespace AsciiImport.Compiler
                         // so Eingabe_Refresh skips the picker once and a dot is not reopened by
                         // erasing past it. Needs at least two characters before the caret to read
                         // both positions.
-                        if (this.tbrt1.Text[CoursorInTextBox - 2] == '.' || this.tbrt1.Text[CoursorInTextBox - 1] == '.')
+                        if ((keyData == Keys.Back || CoursorInTextBox < this.tbrt1.TextLength) &&
+                            (this.tbrt1.Text[CoursorInTextBox - 2] == '.' || this.tbrt1.Text[CoursorInTextBox - 1] == '.'))
                             this.delete = true;
                     }
-                    // Only Delete and Backspace in the editor reach the base handler; other keys
-                    // return false and are left to normal processing.
+                    // Delete and Backspace in the editor reach the base handler after the check
+                    // above; other keys also go to the base handler below.
                     return base.ProcessCmdKey(ref msg, keyData);
                 }
             }
-            return false;
+            return base.ProcessCmdKey(ref msg, keyData);
         }
 
         protected override bool Speicherabfrage()
@@ -199,9 +200,8 @@ namespace AsciiImport.Compiler
 
         private void AnzeigeRefresh(int ind)
         {
-            // Only sample rows 0 to 5 are shown, so list must have at least six rows and
-            // Feldanzahl columns, or the lookup throws. An index outside that range leaves the
-            // list unchanged.
+            // Only sample rows 0 to 5 are shown; values the list does not contain are shown
+            // empty. An index outside that range leaves the list unchanged.
             if (ind <= 5 && ind >= 0)
             {
                 this.lvIndex.Items.Clear();
@@ -210,7 +210,7 @@ namespace AsciiImport.Compiler
                     ListViewItem lvi = new ListViewItem();
                     this.lvIndex.Items.Add(lvi);
                     lvi.SubItems[0].Text = i.ToString();
-                    lvi.SubItems.Add(this.list[ind, i]);
+                    lvi.SubItems.Add(ind < this.list.GetLength(0) && i < this.list.GetLength(1) ? this.list[ind, i] : "");
                 }
             }
 
@@ -271,9 +271,9 @@ namespace AsciiImport.Compiler
             int Zeile = this.tbrt1.GetLineFromCharIndex(this.tbrt1.SelectionStart);
 
             int länge = 0;
-            // Only lines before Zeile - 1 are summed, so for line 2 just line 0 is counted; each
+            // All lines before Zeile are summed, so for line 2 lines 0 and 1 are counted; each
             // line adds one for its line break.
-            for (int i = 0; i < Zeile - 1; i++)
+            for (int i = 0; i < Zeile; i++)
             {
                 länge += this.tbrt1.Lines[i].Length + 1;
             }
@@ -313,12 +313,12 @@ namespace AsciiImport.Compiler
 
             if (akt_line > -1)
             {
-                // For line 0 the whole text is used, not just the first line, so on a multi-line
-                // script the prefix search covers everything.
+                // For every line, including line 0, only the caret line is used for the prefix
+                // search.
                 if (akt_line > 0)
                     eingabe = this.tbrt1.Lines[akt_line];
                 else
-                    eingabe = this.tbrt1.Text;
+                    eingabe = this.tbrt1.Lines[0];
             }
         }
 
@@ -362,7 +362,10 @@ namespace AsciiImport.Compiler
                 if (zeichenkette[i] == endzeichen)
                     startfound = false;
                 if (zeichenkette[i] == startzeichen)
+                {
+                    substring = null;
                     startfound = true;
+                }
                 else if (startfound)
                     substring += zeichenkette[i].ToString();
             }
