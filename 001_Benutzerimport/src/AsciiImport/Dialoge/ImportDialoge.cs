@@ -288,7 +288,8 @@ namespace AsciiImport.Dialoge
         private void ZuordnungEntfernung()
         {
             if (lvZephirAnsicht.SelectedItems.Count == 0 ||
-                lvZephirAnsicht.FocusedItem == null)
+                lvZephirAnsicht.FocusedItem == null ||
+                lvDateiAnsicht.FocusedItem == null)
             {
                 return;
             }
@@ -330,8 +331,8 @@ namespace AsciiImport.Dialoge
                 aktProfil.AktuellesSkript.FeldZuordnungEntfernen(QuellIndex, ZielIndex);
 
                 var tmpZielNext = lvZephirAnsicht.Items[ZielIndex].SubItems[2].Text;
-                tmpZielNext = tmpZielNext.Replace(QuellIndex.ToString(), "").Trim(trimzeichen);
-                lvZephirAnsicht.Items[ZielIndex].SubItems[2].Text = tmpZielNext.Replace(QuellIndexStr, "").Trim(trimzeichen);
+                tmpZielNext = String.Join(", ", Array.FindAll(Array.ConvertAll(tmpZielNext.Split(','), t => t.Trim()), t => t != "" && t != QuellIndexStr));
+                lvZephirAnsicht.Items[ZielIndex].SubItems[2].Text = tmpZielNext;
                 lvZephirAnsicht.Items[ZielIndex].SubItems[3].Text = "";
                 // A protected list keeps the beige background, so only editable lists show the
                 // removal as white.
@@ -637,6 +638,8 @@ namespace AsciiImport.Dialoge
                     {
                         return;
                     }
+
+                    aktProfil.AktuellesSkript.Startindex = cbSpaltenNamen.Checked ? 1 : 0;
 
                     // The previews are rebuilt only once an encoding other than NULL is chosen.
                     if (aktProfil.AktuellesSkript.Codierung != Codierung.NULL)
