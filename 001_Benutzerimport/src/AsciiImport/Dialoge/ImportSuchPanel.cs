@@ -145,7 +145,7 @@ namespace AsciiImport.Dialoge
             get
             {
                 // -1 when no profile row has focus.
-                return (lvProfile.FocusedItem != null) ? 
+                return (lvProfile.FocusedItem != null && lvProfile.SelectedItems.Count > 0) ? 
                     (int)lvProfile.SelectedItems[0].Tag :
                     -1;
             }
@@ -159,7 +159,7 @@ namespace AsciiImport.Dialoge
             get
             {
                 // Falls back to the first script row, and to -1 when the list is empty.
-                if (lvSkripte.FocusedItem != null)
+                if (lvSkripte.FocusedItem != null && lvSkripte.SelectedItems.Count > 0)
                 {
                     return (int)lvSkripte.SelectedItems[0].Tag;
                 }
@@ -206,6 +206,7 @@ namespace AsciiImport.Dialoge
             ProfilItem.SubItems.Add(Profil.Name);                     // Name
             ProfilItem.SubItems.Add(Profil.Erstellungsdatum.Date.ToShortDateString()); // Erstellungsdatum
             this.lvProfile.Items.Add(ProfilItem);
+            ProfilItem.Focused = true;
         }
 
 		/// <summary>
@@ -374,8 +375,6 @@ namespace AsciiImport.Dialoge
                 strExecute += SucheToolkit.GetSuchString(new string[]{"aName",
 					"dateDatum", "aBearbeiter"}, SuchString);
 
-			DisplayResultStatus(lbErgebnis, Convert.ToInt32(
-				dbConn.gettext("SELECT COUNT(ProfilID) FROM profile")));
 
 			// Rows are collected while the reader is open, and the list is replaced only after the
 			// reader is closed. If the query throws, the old rows stay.
@@ -397,6 +396,7 @@ namespace AsciiImport.Dialoge
 					Items.Add(lvItem);
 				}
 			}
+			DisplayResultStatus(lbErgebnis, Items.Count);
 			lvProfile.Items.Clear();
 			lvProfile.BeginUpdate();
 			lvProfile.Items.AddRange(Items.ToArray());
@@ -429,7 +429,7 @@ namespace AsciiImport.Dialoge
             {
                 // A new profile takes over the placeholder row tagged 0 and gets its real ID.
                 lvItem = lvProfile.FindByTag(0);
-				lvItem.Tag = Profil.ID;
+				if (lvItem != null) lvItem.Tag = Profil.ID;
             }
             else lvItem = lvProfile.FindByTag(Profil.ID);
             
@@ -525,7 +525,7 @@ namespace AsciiImport.Dialoge
         /// </summary>
         private void tbSuchbegriff_TextChanged(object sender, EventArgs e)
         {
-            SucheNach(this.tbSuchbegriff.Text, this.cbAuswahl.SelectedItem.ToString());
+            SucheNach(this.tbSuchbegriff.Text, this.cbAuswahl.SelectedItem?.ToString());
         }
 
         /// <summary>
