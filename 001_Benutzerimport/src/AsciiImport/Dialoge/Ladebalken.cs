@@ -33,11 +33,11 @@ namespace AsciiImport.Dialoge
 		/// </summary>
 		public void Inkrementieren(int Schritte, string Aktion)
 		{
-			// Only the bar value is reset when the action text changes; the step counter keeps
-			// running.
+			// The bar value and the step counter are reset when the action text changes.
 			if (Aktion != this.Aktion)
 			{
 				this.pbLadebalkenEinzel.Value = 0;
+				aktschritt = 0;
 			}
 			this.pbLadebalkenEinzel.Maximum = Schritte;
 			this.lblLaden.Text = Sprachtools.Translate("{0}...", Aktion);
@@ -141,6 +141,7 @@ namespace AsciiImport.Dialoge
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "Bitte warten ...";
 			this.TopMost = true;
+			this.Closing += new System.ComponentModel.CancelEventHandler(this.Ladebalken_Closing);
 			this.ResumeLayout(false);
 		}
 	}
