@@ -167,10 +167,13 @@ namespace Benutzerimport.Base
             try
             {
                 #region ...Ladebalken initialisieren...
-                // The progress dialog is shown and refreshed before reading starts.
-                // LadebalkenAusschalten is never consulted here, so the dialog always appears.
-                ladebalken.Show();
-                ladebalken.Refresh();
+                // The progress dialog is shown and refreshed before reading starts,
+                // unless LadebalkenAusschalten is set.
+                if (!ladebalkenAusschalten)
+                {
+                    ladebalken.Show();
+                    ladebalken.Refresh();
+                }
                 #endregion
                 
                 //ReaderInitialisieren
@@ -305,13 +308,13 @@ namespace Benutzerimport.Base
             StreamReader dateiReader = null;
             string[,] feldAuszulesendeDatei = null;
             ArrayList datensaetze = new ArrayList();
-            // Progress target. It grows tenfold (10, 100, 1000...) whenever anzahlZeilen reaches
-            // it. anzahlZeilen is only updated after the loop, so it still holds its value from an
-            // earlier call.
+            // Progress target. It grows tenfold (10, 100, 1000...) whenever the rows read so far
+            // reach it.
             int ladestatus = 10;
             #endregion
 
             //initialisieren
+            anzahlSpalten = 0;
             dateiReader = ReaderInitialisieren(dateiPfad, encoding);
                
             ladebalken.Inkrementieren(ladestatus,"Scanne Datei");
@@ -346,7 +349,7 @@ namespace Benutzerimport.Base
 
 
                         //Ladebalken rente neu erhöhen
-                        if (anzahlZeilen >= ladestatus) ladestatus *= 10;
+                        if (datensaetze.Count >= ladestatus) ladestatus *= 10;
 
 
                         //Limitierung eingehalten (falls aktiv)
@@ -356,7 +359,7 @@ namespace Benutzerimport.Base
                         ladebalken.Inkrementieren(ladestatus, "Dateigröße ermitteln");
                     }
                 }
-                catch (System.Exception) { break; }
+                catch (System.Exception) { dateiReader.Close(); throw; }
 
             } while (dateiLine != null);
 
