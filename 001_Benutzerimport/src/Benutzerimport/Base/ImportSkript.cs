@@ -268,6 +268,9 @@ namespace Benutzerimport.Base
 			funktionNachTransfer = copy.FunktionNachTransfer;
 			funktionscode = copy.FunktionsCode;
 			folgebelegeanlegen = copy.FolgeBelegeAnlegen;
+			funktionenAktiviert = copy.FunktionenAktiviert;
+			langTextVerzeichnis = copy.LangTextVerzeichnis;
+			importieren = copy.SkriptImportieren;
 			profilID = profil_id;
 			// The check results are copied as they were, so they may not match the copied values
 			// until Check runs again.
@@ -408,8 +411,7 @@ namespace Benutzerimport.Base
 			{
 				pflichtfelder[3] = "OK";
 			}
-			// Every mapping overwrites slot 4, so the result follows the last mapping in the list.
-			// For example, with one kept mapping followed by one marked for deletion, slot 4
+			// Slot 4 reports "OK" as soon as one mapping is not marked for deletion; otherwise it
 			// reports that no mapping exists.
 			if(feldzuordnung.Count != 0)
 			{
@@ -418,6 +420,7 @@ namespace Benutzerimport.Base
 					if(!z.ZumLöschenMarkiert)
 					{
 						pflichtfelder[4] = "OK";
+						break;
 					}
 					else
 					{
@@ -610,6 +613,7 @@ namespace Benutzerimport.Base
 			int sonderzeichen=this.sonderzeichen;
 			int trennzeichen =this.trennzeichen;
 			int startidx = this.startidx;
+			bool trimmen = this.trimmen;
 			ImportTyp importtyp = this.importtyp;
 			string kommentar = this.kommentar;
 			SortedList funktion = this.funktion;
@@ -634,6 +638,8 @@ namespace Benutzerimport.Base
 			skript.trennzeichen = trennzeichen;
 			this.startidx = skript.Startindex;
 			skript.startidx = startidx;
+			this.trimmen = skript.trimmen;
+			skript.trimmen = trimmen;
 			this.importtyp = skript.importtyp;
 			skript.importtyp = importtyp;
 			this.kommentar = skript.kommentar;
