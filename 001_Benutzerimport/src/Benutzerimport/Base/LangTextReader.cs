@@ -60,8 +60,8 @@ namespace Benutzerimport.Base
 					{
 						
 						//Einlesen der gesamten Datei (Langtexte)
-						streamReader = new StreamReader(datei);
-						datensaetze = streamReader.ReadToEnd();
+						using(streamReader = new StreamReader(datei))
+							datensaetze = streamReader.ReadToEnd();
 						// A plain substring match. The first file containing the number wins, and
 						// every occurrence of the number is removed from the whole file content,
 						// which is returned as the text.
