@@ -85,6 +85,7 @@ namespace Benutzerimport.Base{
           } else {
             rs.titel = t;
             rs.titel_id = (int)sl2[t];
+            i=j+1;
           }
         }
       }
