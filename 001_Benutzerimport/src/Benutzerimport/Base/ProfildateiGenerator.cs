@@ -41,8 +41,10 @@ namespace Benutzerimport.Base
 		//Datei wird erzeugt
 		public bool ProfildateiErzeugen(Profil profil, string Lizenzschlüssel)
 		{
-			profildatei = new StreamWriter(pfad, true, System.Text.Encoding.UTF8);
+			profildatei = new StreamWriter(pfad, false, System.Text.Encoding.UTF8);
 
+			try
+			{
 			//Beginn der Datei
 			profildatei.WriteLine(Enigma.Chiffrieren(BeginDatei, 3) + Enigma.DatenmüllErzeugen(400));
 
@@ -58,6 +60,13 @@ namespace Benutzerimport.Base
 				profil.Erstellungsdatum.ToString()	+ "\";\"" + 
 				profil.Beschreibung					+ "\";" +
 				EndProfil, 6) + Enigma.DatenmüllErzeugen(300));
+			}
+			catch
+			{
+				profildatei.Close();
+				profildatei = null;
+				throw;
+			}
 
 			return true;
 		}
@@ -72,6 +81,8 @@ namespace Benutzerimport.Base
 		{
 			if (profildatei != null)
 			{
+				try
+				{
 				profildatei.WriteLine(Enigma.Chiffrieren(BeginSkript + ";\"" + 
 					skript.Importtyp				+ "\";\"" + 
 					skript.Dateiformat				+ "\";\"" + 
@@ -87,6 +98,13 @@ namespace Benutzerimport.Base
 					skript.Startindex				+ "\";" +
 					EndSkript, (index + 7)) + 
 					Enigma.DatenmüllErzeugen(60));
+				}
+				catch
+				{
+					profildatei.Close();
+					profildatei = null;
+					throw;
+				}
 				return true;
 			}
 
