@@ -56,9 +56,16 @@ namespace Benutzerimport.Base
 
 			ladebalken.Show();
 
+			try
+			{
 			do
 			{
 				Datensatz = profildatei.ReadLine();
+
+				if (Datensatz == null)
+				{
+					break;
+				}
 
 				Datensatz = Enigma.Dechiffrieren(Datensatz, umschlag);
 
@@ -105,10 +112,13 @@ namespace Benutzerimport.Base
 
 				umschlag++;
 			} while (Datensatz.IndexOf(EndDatei) < 0);
-
+			}
+			finally
+			{
 			profildatei.Close();
 
 			ladebalken.Close();
+			}
 
 			return profil;
 		}
