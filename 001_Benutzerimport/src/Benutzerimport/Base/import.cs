@@ -327,13 +327,13 @@ namespace Benutzerimport.Base
         /// </summary>
         private SortedList DBT_FileReader()
         {
-            // The memo file is found by replacing ".DBF" with ".DBT" in the path; this match is
-            // case sensitive, so a lower-case ".dbf" path points back at the table itself.
-            if (File.Exists(aktProfil.AktuellesSkript.TransferdateiPfad.Replace(".DBF", ".DBT")))
+            // The memo file is found by changing the extension of the path to ".DBT", whatever
+            // the case of the table's extension.
+            if (File.Exists(Path.ChangeExtension(aktProfil.AktuellesSkript.TransferdateiPfad, ".DBT")))
             {
                 Encoding encoding = Encoding.GetEncoding(850);
                 FileStream Datei;
-                Datei = new FileStream(aktProfil.AktuellesSkript.TransferdateiPfad.Replace(".DBF", ".DBT"), FileMode.Open);
+                Datei = new FileStream(Path.ChangeExtension(aktProfil.AktuellesSkript.TransferdateiPfad, ".DBT"), FileMode.Open);
                 byte[] DatenInDatei = new byte[512];
                 bool zusammenfassung = false;
                 string bild = null;
@@ -368,9 +368,9 @@ namespace Benutzerimport.Base
                         ds_11 += inhalt;
                     }
                     #endregion
-                    // ge counts the bytes up to the end of the next block; the loop runs while
-                    // that end does not pass the file length. For a 1536-byte file, ge goes 1024,
-                    // 1536, then 2048 and stops after two blocks.
+                    // ge counts the bytes up to the end of the block just read; the loop runs while
+                    // more bytes follow that end. For a 1536-byte file, ge goes 1024, then 1536
+                    // and stops after two blocks.
                     ge += 512;
                     #region Memobilder archivieren
                     //wurde ein Abbruch gemacht, so wird der Inhalt in die Liste übernommen
@@ -416,7 +416,7 @@ namespace Benutzerimport.Base
                     }
                     #endregion
                     zaehler += 1;
-                } while (ge <= Datei.Length);
+                } while (ge < Datei.Length);
                 Datei.Close();
                 return list;
             }
@@ -450,6 +450,7 @@ namespace Benutzerimport.Base
                 {
                     Datensatzidx = i;
                     neuerDatensatz = true;
+                    utilizedFields.Clear();
                     // An empty field mapping is checked inside the loop but thrown outside the
                     // per-row try, so it reaches the outer catch and aborts the whole import with
                     // one error.
@@ -504,8 +505,8 @@ namespace Benutzerimport.Base
                                 }
                             }
                             #endregion
-                            // Cleared only on the success path; after an exception the collected
-                            // fields stay in the list and are handed on with the next row.
+                            // Cleared here and again at the start of each row, so fields left
+                            // after an exception are not handed on with the next row.
                             utilizedFields.Clear();                          
                         }
                     }
@@ -786,9 +787,11 @@ namespace Benutzerimport.Base
                     {
                         if (table.Columns[k.ZielIndex].DataType.Name == "Int32")
                         {
-                            // The leading "0" makes an empty field parse as 0; "-5" becomes "0-5"
-                            // and falls through to 0.
-                            feldinhalt = "0" + k.FeldInhalt.Trim();
+                            // An empty field is treated as "0" so it parses as 0; "-5" keeps its
+                            // sign.
+                            feldinhalt = k.FeldInhalt.Trim();
+                            if (feldinhalt.Length == 0)
+                                feldinhalt = "0";
                             lineFeedInt = 0;
                             if (!int.TryParse(feldinhalt, out lineFeedInt))
                             {
