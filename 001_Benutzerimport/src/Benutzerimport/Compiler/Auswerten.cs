@@ -226,6 +226,8 @@ namespace Benutzerimport.Compiler
 								if(s.Sonderschleifen.Count > 0)
 								{
 									//Sonderschleife ist vorhanden
+									int ergebnisse_vorher = result_ergebnisse;
+									result_ergebnisse = 0;
 									for(int w = 0;w<s.Sonderschleifen.Count;w++)
 									{
                                         Schleife Sonderschleife = (Schleife)s.Sonderschleifen[w];
@@ -243,13 +245,16 @@ namespace Benutzerimport.Compiler
 											FunktionAuswertung(Sonderschleife.Anweisungen);
 										}
 										// Once a branch has produced a result, the other else
-										// branches are skipped. result_ergebnisse is checked as a
-										// number, so a value left over from earlier statements
-										// also stops the search.
+										// branches are skipped. The count is cleared before the
+										// search and restored if no branch produced a result.
 										if(result_ergebnisse>0)
 										{
 											break;
 										}
+									}
+									if(result_ergebnisse == 0)
+									{
+										result_ergebnisse = ergebnisse_vorher;
 									}
 								}
 							}
@@ -467,6 +472,7 @@ namespace Benutzerimport.Compiler
 
 					StreamWriter writer = new StreamWriter(
 						tempOrderFile + anweisung.Anweisungsparameter[0].ToString().Trim('"')+".txt",false,Encoding.GetEncoding(1252));
+					try {
 
 					using (DataReaderEx reader = dbConn.getResultReaderEx(
 						"SELECT * FROM "+QuoteIdentifier(anweisung.Anweisungsparameter[1].ToString().Trim('"')))) {
@@ -477,9 +483,10 @@ namespace Benutzerimport.Compiler
                         }
 					}
 
-					// If the query or a read throws, Close is never reached and the file handle
-					// stays open until it is finalized.
-					writer.Close();
+					} finally {
+						// The writer is closed even when the query or a read throws.
+						writer.Close();
+					}
 
 					result = "";
 					result_ergebnisse = 1;
@@ -991,7 +998,10 @@ namespace Benutzerimport.Compiler
 
                     if (array[i] == "(")
                     {
-                        pos_auf = i;
+                        if (gefunden_klammer_zu == false)
+                        {
+                            pos_auf = i;
+                        }
                         j++;
                     }
                     else if ((array[i] == ")") && (gefunden_klammer_zu == false))
@@ -1096,19 +1106,23 @@ namespace Benutzerimport.Compiler
                         vergleich = (Operatoren)schleifenkopf.Parameter[i];
                     }
                 }
-                // For Equal and NotEqual the numeric check is skipped. For other comparisons
-                // result is already 0, so these assignments change nothing, and Parse below still
-                // throws on non-numeric text.
+                // For Equal and NotEqual, and for dates and times, the numeric check is skipped.
+                // A side of a numeric comparison that does not parse as a number (a sign such as
+                // "-5" does) leaves result at 0.
                 if (vergleich != Operatoren.Equal &&
-                    vergleich != Operatoren.NotEqual)
+                    vergleich != Operatoren.NotEqual &&
+                    (Datentyp(rechts) == "de" || Datentyp(rechts) == "i"))
                 {
-                    if (CheckOfRightSyntax(rechts) == false)
+                    decimal zahl;
+                    if (!Decimal.TryParse(rechts.Replace('.', ','), out zahl))
                     {
                         result = 0;
+                        vergleich = Operatoren.None;
                     }
-                    if (CheckOfRightSyntax(links) == false)
+                    if (!Decimal.TryParse(links.Replace('.', ','), out zahl))
                     {
                         result = 0;
+                        vergleich = Operatoren.None;
                     }
                 }
 
@@ -1623,6 +1637,8 @@ namespace Benutzerimport.Compiler
                 {
                     kl_erg_var *= decimal.Parse(z[i + 2].ToString().Replace('.', ','));
                     i += 2;
+                    erg_keine_Punkt_Vor.Add(kl_erg_var);
+                    kl_erg_var = (decimal)0.0;
                 }
                 else if (z[i + 1] == "/")
                 {
@@ -1631,13 +1647,15 @@ namespace Benutzerimport.Compiler
                         kl_erg_var /= decimal.Parse(z[i + 2].ToString().Replace('.', ','));
                     }
                     i += 2;
+                    erg_keine_Punkt_Vor.Add(kl_erg_var);
+                    kl_erg_var = (decimal)0.0;
                 }
                 else
                 {
                     erg_keine_Punkt_Vor.Add(z[i]);
                 }
             }
-            // The last product is always appended, even when the bracket has no '*' or '/'. That
+            // Each product is added where it stands, and a 0 is always appended at the end. That
             // trailing 0 does not change the sum, because only values after a '+' or '-' are
             // added.
             erg_keine_Punkt_Vor.Add(kl_erg_var);
