@@ -434,8 +434,8 @@ namespace Benutzerimport.Compiler
 			}
 
 			// This runs for every import type after the first switch, so its entries are appended
-			// to anything added there. For example, Sachkonten with "Funktion" lists the six
-			// account functions followed by the nine job functions.
+			// to anything added there. Only Sachkonten with "Funktion" skips the job functions and
+			// lists the six account functions alone.
 			switch (typ)
 			{
 				case "Art":
@@ -484,6 +484,7 @@ namespace Benutzerimport.Compiler
 					break;
 
 				case "Funktion":
+					if (Importtyp == Base.ImportTyp.Sachkonten) break;
                     this.typen.Add("Einkauf");
 					this.typen.Add("Verkauf");
 					this.typen.Add("Marketing");
