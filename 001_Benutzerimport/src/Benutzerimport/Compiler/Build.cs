@@ -455,6 +455,7 @@ namespace Benutzerimport.Compiler
 							this.elseschleife.schleifentyp = SchleifenTyp.ELSE;
 							this.neueelseschleife = true;
 							this.neuerelseschleifenkopf = false;
+							zwischenspeicher = "";
 							break;
 							case "elseif":
 							this.elseschleife = new Schleife();
@@ -488,7 +489,7 @@ namespace Benutzerimport.Compiler
                             catch{}
                             // Assumes a $VAR (or other) statement is already open; with no current
                             // anweisung this throws and is reported through the catch below, which
-                            // also ends processing of the rest of the line.
+                            // also ends the translation.
                             this.anweisung.Anweisungsparameter.Add(AnweisungsTypen.SetVar);
                             zwischenspeicher = "";
                             break;
@@ -806,11 +807,10 @@ namespace Benutzerimport.Compiler
 							zwischenspeicher = "";
 							break;
 							case "==":
-							// Unlike the other comparisons, "==" also checks
-							// neuerelseschleifenkopf, so it goes to the loop head whenever any
-							// branch is being built; this relies on schleifenkopf having been
+							// "==" goes to the loop head only while an if or elseif condition is
+							// open; this relies on schleifenkopf having been
 							// created.
-							if(this.neueschleife || this.neueelseschleife || this.neuerelseschleifenkopf)
+							if(this.neuerschleifenkopf || this.neuerelseschleifenkopf)
 							{
 								this.schleifenkopf.Parameter.Add(Operatoren.Equal);
 								this.schleifenkopf.Symbole.Add(Symbole.Operator);
@@ -824,7 +824,7 @@ namespace Benutzerimport.Compiler
 							zwischenspeicher = "";
 							break;
 							case "!=":
-							if(this.neueschleife || this.neueelseschleife )
+							if(this.neuerschleifenkopf || this.neuerelseschleifenkopf)
 							{
 								this.schleifenkopf.Parameter.Add(Operatoren.NotEqual);
 								this.schleifenkopf.Symbole.Add(Symbole.Operator);
@@ -838,7 +838,7 @@ namespace Benutzerimport.Compiler
 							zwischenspeicher = "";
 							break;
 							case "<=":
-							if(this.neueschleife || this.neueelseschleife)
+							if(this.neuerschleifenkopf || this.neuerelseschleifenkopf)
 							{
 								this.schleifenkopf.Parameter.Add(Operatoren.LessOrEqualTo);
 								this.schleifenkopf.Symbole.Add(Symbole.Operator);
@@ -852,7 +852,7 @@ namespace Benutzerimport.Compiler
 							zwischenspeicher = "";
 							break;
 							case ">=":
-							if(this.neueschleife || this.neueelseschleife)
+							if(this.neuerschleifenkopf || this.neuerelseschleifenkopf)
 							{
 								this.schleifenkopf.Parameter.Add(Operatoren.GraterOrEqualTo);
 								this.schleifenkopf.Symbole.Add(Symbole.Operator);
@@ -872,7 +872,7 @@ namespace Benutzerimport.Compiler
 							{
 								continue;
 							}
-							if(this.neueschleife || this.neueelseschleife)
+							if(this.neuerschleifenkopf || this.neuerelseschleifenkopf)
 							{
 								this.schleifenkopf.Parameter.Add(Operatoren.GreaterThen);
 								this.schleifenkopf.Symbole.Add(Symbole.Operator);
@@ -890,7 +890,7 @@ namespace Benutzerimport.Compiler
 							{
 								continue;
 							}
-							if(this.neueschleife || this.neueelseschleife)
+							if(this.neuerschleifenkopf || this.neuerelseschleifenkopf)
 							{
 								this.schleifenkopf.Parameter.Add(Operatoren.LessThen);
 								this.schleifenkopf.Symbole.Add(Symbole.Operator);
@@ -1024,11 +1024,11 @@ namespace Benutzerimport.Compiler
 					}
 					catch(System.Exception ex)
 					{
-						// Any exception is reported and the rest of the current line is abandoned;
-						// translation continues with the next line and compilerfehler is not set
-						// here.
+						// Any exception is reported, compilerfehler is set and translation ends
+						// at the current line, which Fehlerzeile then reports.
 						ZephirEvents.Notification(ex);
-						break;
+						this.compilerfehler = true;
+						return;
 					}
 				}
 				aktline++;
@@ -1087,11 +1087,10 @@ namespace Benutzerimport.Compiler
 					/* Funktionsauflistung hinzufügen */
 							
 					ArrayList Auflistung = null;
-					// The key is checked in formatted form but the lookup uses the raw feldname,
-					// so both must format to the same string for an existing list to be found.
+					// The key is checked and looked up in formatted form.
 					if(skript.Funktion.ContainsKey(Basis.FieldFormatter(feldname))) 
 					{
-						Auflistung = (ArrayList)skript.Funktion[feldname];
+						Auflistung = (ArrayList)skript.Funktion[Basis.FieldFormatter(feldname)];
 						Auflistung.Add(funktion);
 					}
 					else 
