@@ -120,6 +120,8 @@ namespace Benutzerimport.Compiler
 
                 // den Skriptcode in die tbrt's laden
                 tbrt1.Text = this.profil.AktuellesSkript.FunktionsCode;
+                modified = false;
+                buVerwerfen.Enabled = false;
             }
         #endregion
 
@@ -228,8 +230,9 @@ namespace Benutzerimport.Compiler
                             // Pressing Delete or Backspace near a '.' sets delete. The TextChanged
                             // that follows then skips the command popup, so removing a dot does
                             // not open the overview again.
-                            if ((tbrt1.Text[CoursorInTextBox - 2] == '.') ||
-                                (tbrt1.Text[CoursorInTextBox - 1] == '.'))
+                            if ((keyData == Keys.Back || CoursorInTextBox < tbrt1.TextLength) &&
+                                ((tbrt1.Text[CoursorInTextBox - 2] == '.') ||
+                                (tbrt1.Text[CoursorInTextBox - 1] == '.')))
                             {
                                 delete = true;
                             }
@@ -237,9 +240,9 @@ namespace Benutzerimport.Compiler
                         return base.ProcessCmdKey(ref msg, keyData);
                     }
                 }
-                // Any key other than Tab, or Delete/Backspace while the editor has focus, reports
-                // "not handled", so the control processes it normally.
-                return false;
+                // Other keys, and Delete/Backspace outside the editor, go to the base handler, so
+                // the form's shortcuts still work.
+                return base.ProcessCmdKey(ref msg, keyData);
             }
 
             
@@ -269,9 +272,8 @@ namespace Benutzerimport.Compiler
                 private void AnzeigeRefresh(int ind)
                 {
                     // Only record indices 0 to 5 are shown, so the dialog handles at most six
-                    // sample rows. The list passed in must have at least six rows and Feldanzahl
-                    // columns, otherwise list[ind, i] throws. With no list, the empty array makes
-                    // that happen whenever Feldanzahl is above zero.
+                    // sample rows. Values that the list passed in does not contain are shown
+                    // empty.
                     if (ind <= 5 && ind >=0)
                     {
                         lvIndex.Items.Clear();
@@ -280,7 +282,7 @@ namespace Benutzerimport.Compiler
                             ListViewItem newItem = new ListViewItem();
                             lvIndex.Items.Add(newItem);
                             newItem.SubItems[0].Text = i.ToString();
-                            newItem.SubItems.Add(list[ind, i]);
+                            newItem.SubItems.Add(ind < list.GetLength(0) && i < list.GetLength(1) ? list[ind, i] : "");
                         }
                     }
                     // The button states are set even when ind lies outside 0 to 5. The forward and
@@ -349,10 +351,9 @@ namespace Benutzerimport.Compiler
                 {
                     int zeile = tbrt1.GetLineFromCharIndex(tbrt1.SelectionStart);
                     int help = 0;
-                    // The loop stops at zeile-1, so the column is counted relative to the start of
-                    // the previous line and not the current one. GetLineFromCharIndex is
-                    // zero-based.
-                    for (int i = 0; i < zeile - 1; i++)
+                    // The loop sums all lines before zeile, so the column is counted relative to
+                    // the start of the current line. GetLineFromCharIndex is zero-based.
+                    for (int i = 0; i < zeile; i++)
                     {
                         help = help + tbrt1.Lines[i].Length + 1;
                     }
@@ -382,9 +383,9 @@ namespace Benutzerimport.Compiler
                     akt_line = Line();
                     if (akt_line > -1)
                     {
-                        // Line 0 falls back to the whole text and not Lines[0], so in a multi-line
-                        // text the string that is searched covers every line.
-                        if (akt_line > 0)
+                        // The current line is searched; the whole text is only used if the line
+                        // is not contained in Lines.
+                        if (akt_line < tbrt1.Lines.Length)
                             eingabe = tbrt1.Lines[akt_line];
                         else
                             eingabe = tbrt1.Text;
@@ -433,6 +434,7 @@ namespace Benutzerimport.Compiler
                     }
                     if (zeichenkette[i] == startzeichen)
                     {
+                        zeichenkettehelp = null;
                         bearbeiten = true;
                     }
                     else if (bearbeiten)
