@@ -98,7 +98,7 @@ namespace Benutzerimport.Dialoge
 			get
 			{
 				// This is the tag of the first selected row, and -1 when no row has focus.
-				if (lvProfile.FocusedItem != null)
+				if (lvProfile.FocusedItem != null && lvProfile.SelectedItems.Count > 0)
 					return (int) lvProfile.SelectedItems[0].Tag;
 				else
 					return -1;
@@ -111,7 +111,7 @@ namespace Benutzerimport.Dialoge
 			{
 				// Without a focused row, the first script in the list stands in. -1 means the list
 				// is empty.
-				if (lvSkripte.FocusedItem != null)
+				if (lvSkripte.FocusedItem != null && lvSkripte.SelectedItems.Count > 0)
 					return (int) lvSkripte.SelectedItems[0].Tag;
 				else if (lvSkripte.Items.Count > 0)
 					return (int) lvSkripte.Items[0].Tag;
@@ -174,9 +174,10 @@ namespace Benutzerimport.Dialoge
 		public void SkriptHinzufügen(Benutzerimport.Base.ImportSkript skript)
 		{
 			ListViewItem lvi = new ListViewItem();
-			lvi.SubItems[0].Text = Translate("");
+			lvSkripte.Items.Add(lvi);
+			lvi.SubItems[0].Text = skript.ID.ToString();
 
-			lvi.SubItems.Add(skript.ID.ToString());
+			lvi.SubItems.Add("");
 			lvi.SubItems.Add("");
 			lvi.SubItems.Add("");
 			lvi.Tag      = skript.ID;
@@ -228,6 +229,11 @@ namespace Benutzerimport.Dialoge
 			{
 				// A new profile takes over the row tagged 0 and gets its real ID as tag.
 				lvi     = lvProfile.FindByTag(0);
+				if (lvi == null)
+				{
+					lvi = new ListViewItem(new string[lvProfile.Columns.Count]);
+					lvProfile.Items.Add(lvi);
+				}
 				lvi.Tag = profil.ID;
 			}
 			else
@@ -278,11 +284,6 @@ namespace Benutzerimport.Dialoge
 			else
 				sql += SucheToolkit.GetSuchString(new[] { "p.aName", "p.dateDatum", "p.aBearbeiter" }, suchString);
 
-			// This count covers every row in profile regardless of the filter in sql, and it is
-			// what lbErgebnis shows.
-			int ResultCount = int.Parse(dbConn.gettext("select count(profilid) from profile "));
-			DisplayResultStatus(lbErgebnis, ResultCount);
-
 			ArrayList items = new ArrayList(100);
 
 			using (IDataReaderEx reader = dbConn.getResultReaderEx(sql))
@@ -295,6 +296,7 @@ namespace Benutzerimport.Dialoge
 					lvi.Tag      = reader.GetInt32("ProfilID");
 					items.Add(lvi);
 				}
+			DisplayResultStatus(lbErgebnis, items.Count);
 
 			// All rows are read before the list is cleared, so it is replaced in a single update.
 			lvProfile.Items.Clear();
