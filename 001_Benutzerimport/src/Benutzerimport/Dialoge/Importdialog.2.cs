@@ -484,8 +484,18 @@ namespace Benutzerimport.Dialoge
 			 }
           catch (Exception ex)
           {
+             MouseLoad(false);
              ZephirEvents.Notification(ex);
 				 tbStatus.Text = "Import abgebrochen".Translate();
+				 try
+				 {
+					 aktProfil.LogSchreiben();
+					 aktProfil.LogSchließen();
+				 }
+				 catch (Exception logEx)
+				 {
+					 ZephirEvents.Notification(logEx);
+				 }
 			 }
 
 			 // Listview-Item wieder selektieren, das Import ausgelöst hat
