@@ -218,10 +218,8 @@ namespace Benutzerimport.Dialoge
 					return true;
 				}
 			}
-			// The base result is ignored; this method returns false for every key it does not
-			// handle itself.
-			base.ProcessCmdKey(ref msg,keyData);
-			return false;
+			// Keys this method does not handle itself go to the base, whose result is returned.
+			return base.ProcessCmdKey(ref msg,keyData);
 		}
 
 		protected override IDatensatz Datensatz
@@ -479,8 +477,8 @@ namespace Benutzerimport.Dialoge
 				Kopieren();
 			else if (e.Button == this.buLog)
 			{
-				Benutzerimport.Log.LogDialog ld = new Benutzerimport.Log.LogDialog(aktProfil.LogPfad);
-				ld.ShowDialog();
+				using (Benutzerimport.Log.LogDialog ld = new Benutzerimport.Log.LogDialog(aktProfil.LogPfad))
+					ld.ShowDialog();
 			}
 			else if (e.Button == base.buLöschen)
 				this.Löschen();
