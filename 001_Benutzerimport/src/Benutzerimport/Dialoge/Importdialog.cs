@@ -296,7 +296,7 @@ namespace Benutzerimport.Dialoge
                     skript.QueryEditmode();
 
                     // Verarbeiten des Pfad der Auslagerungsdatei 
-                    skript.TransferdateiPfad = skript.TransferdateiPfad.Remove(0, skript.TransferdateiPfad.LastIndexOf("\\"));
+                    skript.TransferdateiPfad = skript.TransferdateiPfad.Remove(0, Math.Max(0, skript.TransferdateiPfad.LastIndexOf("\\")));
 
                     if (skript.TransferdateiPfad.EndsWith("\\"))
                          skript.TransferdateiPfad.Remove(skript.TransferdateiPfad.Length - 1);
@@ -359,6 +359,7 @@ namespace Benutzerimport.Dialoge
             }
             else if(pdd.DialogResult == DialogResult.Cancel)
                 pdd.Close();
+            pdd.Dispose();
             
         }
         #endregion Profildatei-Verwaltung
