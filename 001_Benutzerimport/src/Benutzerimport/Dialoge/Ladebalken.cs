@@ -28,12 +28,14 @@ namespace Benutzerimport.Dialoge
 		public Ladebalken()
 		{
 			InitializeComponent();
+			this.Closing += new CancelEventHandler(this.Ladebalken_Closing);
 		}
 		public void Inkrementieren(int schritte, string aktion)
 		{
 			if(aktion!=Aktion)
 			{
 				pbLadebalkenEinzel.Value=0;
+				aktschritt=0;
 			}
 			pbLadebalkenEinzel.Maximum=schritte;
 			lblLaden.Text=Sprachtools.Translate("{0}...", aktion);
