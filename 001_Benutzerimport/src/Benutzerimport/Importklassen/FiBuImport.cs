@@ -31,14 +31,14 @@ namespace Benutzerimport.Importklassen
 						string inhalt;
 						if (fibuDS.Kostenstelle.Columns[f.ZielIndex].DataType.Name == "Decimal")
 						{
-							// Prefix "0" makes empty amounts zero, and the dot is turned into the
+							// Empty or unparsable amounts become zero, and the dot is turned into the
 							// decimal comma before the check.
-							inhalt = "0" + f.FeldInhalt.Trim().Replace('.',',');
+							inhalt = f.FeldInhalt.Trim().Replace('.',',');
 							try{decimal.Parse(inhalt);}catch{inhalt = "0";}
 						}
 						else if (fibuDS.Kostenstelle.Columns[f.ZielIndex].DataType.Name == "Int32")
 						{
-							inhalt = "0" + f.FeldInhalt.Trim();
+							inhalt = f.FeldInhalt.Trim().Replace('.',',');
 							try{int.Parse(inhalt);}
 							catch
 							{
@@ -130,13 +130,13 @@ namespace Benutzerimport.Importklassen
                         string inhalt;
                         if (fibuDS.Sachkonto.Columns[f.ZielIndex].DataType.Name == "Decimal")
                         {
-                            inhalt = "0" + f.FeldInhalt.Trim().Replace('.', ',');
+                            inhalt = f.FeldInhalt.Trim().Replace('.', ',');
                             try { decimal.Parse(inhalt); }
                             catch { inhalt = "0"; }
                         }
                         else if (fibuDS.Sachkonto.Columns[f.ZielIndex].DataType.Name == "Int32")
                         {
-                            inhalt = "0" + f.FeldInhalt.Trim();
+                            inhalt = f.FeldInhalt.Trim().Replace('.', ',');
                             try { int.Parse(inhalt); }
                             catch
                             {
@@ -224,14 +224,14 @@ namespace Benutzerimport.Importklassen
                         string inhalt;
                         if (fibuDS.Steuerschlüssel.Columns[f.ZielIndex].DataType.Name == "Decimal")
                         {
-                            // A rate such as "19.5" becomes "019,5"; unparsable text becomes zero.
-                            inhalt = "0" + f.FeldInhalt.Trim().Replace('.', ',');
+                            // A rate such as "19.5" becomes "19,5"; unparsable text becomes zero.
+                            inhalt = f.FeldInhalt.Trim().Replace('.', ',');
                             try { decimal.Parse(inhalt); }
                             catch { inhalt = "0"; }
                         }
                         else if (fibuDS.Steuerschlüssel.Columns[f.ZielIndex].DataType.Name == "Int32")
                         {
-                            inhalt = "0" + f.FeldInhalt.Trim();
+                            inhalt = f.FeldInhalt.Trim().Replace('.', ',');
                             try { int.Parse(inhalt); }
                             catch
                             {
@@ -321,13 +321,13 @@ namespace Benutzerimport.Importklassen
                         {
                             // Days or percentages in decimal columns: empty text becomes zero and
                             // dots become commas.
-                            inhalt = "0" + f.FeldInhalt.Trim().Replace('.', ',');
+                            inhalt = f.FeldInhalt.Trim().Replace('.', ',');
                             try { decimal.Parse(inhalt); }
                             catch { inhalt = "0"; }
                         }
                         else if (fibuDS.Zahlungsbedingung.Columns[f.ZielIndex].DataType.Name == "Int32")
                         {
-                            inhalt = "0" + f.FeldInhalt.Trim();
+                            inhalt = f.FeldInhalt.Trim().Replace('.', ',');
                             try { int.Parse(inhalt); }
                             catch
                             {
