@@ -42,7 +42,8 @@ namespace Benutzerimport.Importklassen
 							// The "0" prefix turns an empty field into 0. '.' is replaced by ',',
 							// so parsing depends on a culture that uses ',' as the decimal
 							// separator. An unparsable value falls back to "0".
-							temp = "0" +feldqellindex_feldinhalt.FeldInhalt.Trim().Replace('.',',');
+							string inhalt = feldqellindex_feldinhalt.FeldInhalt.Trim().Replace('.',',');
+							temp = inhalt.StartsWith("-") ? "-0" + inhalt.Substring(1) : "0" + inhalt;
 							try
 							{
 								decimal.Parse(temp);
@@ -54,7 +55,8 @@ namespace Benutzerimport.Importklassen
 						}
 						else if (personalDS.Personal.Columns[feldqellindex_feldinhalt.ZielIndex].DataType.Name == "Int32")
 						{
-							temp = "0" +feldqellindex_feldinhalt.FeldInhalt.Trim();
+							string inhalt = feldqellindex_feldinhalt.FeldInhalt.Trim().Replace('.',',');
+							temp = inhalt.StartsWith("-") ? "-0" + inhalt.Substring(1) : "0" + inhalt;
 							try
 							{
 								int.Parse(temp);
