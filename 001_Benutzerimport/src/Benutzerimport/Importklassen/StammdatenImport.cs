@@ -41,15 +41,17 @@ namespace Benutzerimport.Importklassen
                         string inhalt;
                         if (stammDS.Ort.Columns[f.ZielIndex].DataType.Name == "Decimal")
                         {
-                            // The "0" prefix yields "0" for empty input; "-5" becomes "0-5", which
-                            // fails to parse and is stored as zero.
-                            inhalt = "0" + f.FeldInhalt.Trim().Replace('.', ',');
+                            // Empty input yields "0"; a leading sign is kept, so "-5" parses as
+                            // minus five.
+                            inhalt = f.FeldInhalt.Trim().Replace('.', ',');
+                            if (inhalt.Length == 0) inhalt = "0";
                             try { decimal.Parse(inhalt); }
                             catch { inhalt = "0"; }
                         }
                         else if (stammDS.Ort.Columns[f.ZielIndex].DataType.Name == "Int32")
                         {
-                            inhalt = "0" + f.FeldInhalt.Trim();
+                            inhalt = f.FeldInhalt.Trim().Replace('.', ',');
+                            if (inhalt.Length == 0) inhalt = "0";
                             // Integer text is tried first; the fallback below handles decimal text
                             // such as "12,6".
                             try { int.Parse(inhalt); }
@@ -151,13 +153,15 @@ namespace Benutzerimport.Importklassen
                         {
                             // Empty text becomes "0", a dot is read as the decimal comma, and text
                             // still unparsable is stored as zero.
-                            inhalt = "0" + f.FeldInhalt.Trim().Replace('.', ',');
+                            inhalt = f.FeldInhalt.Trim().Replace('.', ',');
+                            if (inhalt.Length == 0) inhalt = "0";
                             try { decimal.Parse(inhalt); }
                             catch { inhalt = "0"; }
                         }
                         else if (stammDS.Kontaktadressen.Columns[f.ZielIndex].DataType.Name == "Int32")
                         {
-                            inhalt = "0" + f.FeldInhalt.Trim();
+                            inhalt = f.FeldInhalt.Trim().Replace('.', ',');
+                            if (inhalt.Length == 0) inhalt = "0";
                             try { int.Parse(inhalt); }
                             catch
                             {
@@ -249,15 +253,17 @@ namespace Benutzerimport.Importklassen
                         string inhalt;
                         if (stammDS.Rohstoffpreis.Columns[f.ZielIndex].DataType.Name == "Decimal")
                         {
-                            // Prices arrive as text; "3.25" becomes "03,25", and an empty field
+                            // Prices arrive as text; "3.25" becomes "3,25", and an empty field
                             // becomes zero.
-                            inhalt = "0" + f.FeldInhalt.Trim().Replace('.', ',');
+                            inhalt = f.FeldInhalt.Trim().Replace('.', ',');
+                            if (inhalt.Length == 0) inhalt = "0";
                             try { decimal.Parse(inhalt); }
                             catch { inhalt = "0"; }
                         }
                         else if (stammDS.Rohstoffpreis.Columns[f.ZielIndex].DataType.Name == "Int32")
                         {
-                            inhalt = "0" + f.FeldInhalt.Trim();
+                            inhalt = f.FeldInhalt.Trim().Replace('.', ',');
+                            if (inhalt.Length == 0) inhalt = "0";
                             try { int.Parse(inhalt); }
                             catch
                             {
@@ -346,15 +352,17 @@ namespace Benutzerimport.Importklassen
                         string inhalt;
                         if (stammDS.Termine.Columns[f.ZielIndex].DataType.Name == "Decimal")
                         {
-                            inhalt = "0" + f.FeldInhalt.Trim().Replace('.', ',');
+                            inhalt = f.FeldInhalt.Trim().Replace('.', ',');
+                            if (inhalt.Length == 0) inhalt = "0";
                             try { decimal.Parse(inhalt); }
                             catch { inhalt = "0"; }
                         }
                         else if (stammDS.Termine.Columns[f.ZielIndex].DataType.Name == "Int32")
                         {
-                            // Integer columns take "0" for empty input; leading "0" does not
-                            // change the value of "42".
-                            inhalt = "0" + f.FeldInhalt.Trim();
+                            // Integer columns take "0" for empty input; a dot is read as the
+                            // decimal comma.
+                            inhalt = f.FeldInhalt.Trim().Replace('.', ',');
+                            if (inhalt.Length == 0) inhalt = "0";
                             try { int.Parse(inhalt); }
                             catch
                             {
