@@ -35,12 +35,14 @@ namespace Benutzerimport.Importklassen
 						{
 							// Prefixing "0" makes an empty field parse as 0; replacing '.' with
 							// ',' assumes a comma decimal separator.
-							inhalt = "0" + f.FeldInhalt.Trim().Replace('.',',');
+							inhalt = f.FeldInhalt.Trim().Replace('.',',');
+							if (!inhalt.StartsWith("-")) inhalt = "0" + inhalt;
 							try{decimal.Parse(inhalt);}catch{inhalt = "0";}
 						}
 						else if (ppsDS.Werkzeug.Columns[f.ZielIndex].DataType.Name == "Int32")
 						{
-							inhalt = "0" + f.FeldInhalt.Trim();
+							inhalt = f.FeldInhalt.Trim();
+							if (!inhalt.StartsWith("-")) inhalt = "0" + inhalt;
 							// Non-integer or overflowing text becomes "0"; this class does not
 							// round decimals as the master-data imports do.
 							try{int.Parse(inhalt);}catch{inhalt = "0";}
