@@ -38,9 +38,9 @@ namespace Benutzerimport.Importklassen
                         if (ppsDS.Maschine.Columns[r.ZielIndex].DataType.Name == "Decimal")
                         {
                             // Dots are turned into commas, so parsing relies on a culture that
-                            // uses the comma as decimal separator; the "0" prefix makes an empty
-                            // field read as 0.
-                            inhalt = "0" + r.FeldInhalt.Trim().Replace('.', ',');
+                            // uses the comma as decimal separator; an empty field fails to parse
+                            // and is read as 0.
+                            inhalt = r.FeldInhalt.Trim().Replace('.', ',');
                             #region Feldinhalt überprüfen
                             try
                             {
@@ -55,7 +55,7 @@ namespace Benutzerimport.Importklassen
                         else
                             if (ppsDS.Maschine.Columns[r.ZielIndex].DataType.Name == "Int32")
                             {
-                                inhalt = "0" + r.FeldInhalt.Trim();
+                                inhalt = r.FeldInhalt.Trim();
                                 #region Feldinhalt überprüfen
                                 try
                                 {
