@@ -66,7 +66,9 @@ namespace Betriebskalender
 					tag.BasiertFeiertagID = DataReader.GetInt32("basiertFeiertagID");
 					tag.BasiertBeweglFeiertagID = DataReader.GetInt32("basiertBeweglFeiertagID");
 					// Projects the stored month and day onto the requested year before the second
-					// pass resolves references; 29 February would throw here in a non-leap year.
+					// pass resolves references; 29 February is left out in a non-leap year.
+					if (tag.Datum.Month == 2 && tag.Datum.Day == 29 && !DateTime.IsLeapYear(year))
+						continue;
 					tag.Datum = new DateTime(year, tag.Datum.Month, tag.Datum.Day);
 					ht.Add(tag.FeiertagID, tag);
 				}
@@ -135,9 +137,9 @@ namespace Betriebskalender
 				}
 				else
 				{
-					// Copies from the cached record; Jährlich is not copied and keeps its default
-					// of true.
+					// Copies from the cached record.
 					BenutzerdefinierterFeiertag serverVersion = (BenutzerdefinierterFeiertag) cache[ID];
+					this.Jährlich = serverVersion.Jährlich;
 					this.Bezeichnung = serverVersion.Bezeichnung;
 					this.Datum = serverVersion.Datum;
 					this.Tage = serverVersion.Tage;
@@ -179,14 +181,16 @@ namespace Betriebskalender
 					}
 					catch (ApplicationException)
 					{
+						// Only a base that no longer exists clears the reference; any other failure is passed on.
+						if (this.BasiertFeiertagID > 0 && this.dbConn.getScalar("SELECT FeiertagID FROM feiertage WHERE FeiertagID=?", new Parameter("FeiertagID", this.BasiertFeiertagID)) != null)
+							throw;
 						this.BasiertFeiertagID = 0;
 						this.dbConn.nonquery("UPDATE feiertage SET basiertFeiertagID=0, basiertBeweglFeiertagID=0, bbasiertauf=0 WHERE FeiertagID=" + this.FeiertagID);
 					}
 				}
 
-				// A loaded holiday is flagged new and modified, so Reject deletes it unless Save
-				// has run since.
-				this.isnew = true;
+				// A loaded holiday is flagged modified but not new, so Reject keeps its row.
+				this.isnew = false;
 				this.modified = true;
 			}
 			catch (Exception)
@@ -218,9 +222,9 @@ namespace Betriebskalender
 			}
 			else if (this.BasiertFeiertagID > 0)
 			{
-				// Passes this object's chain as the cache and a fresh chain for detection, so
-				// circularity is checked per call.
-				BenutzerdefinierterFeiertag tag = new BenutzerdefinierterFeiertag(user, this.BasiertFeiertagID, year, ht_verweiskette, new Hashtable());
+				// Loads the base for the requested year without a cache and with a fresh chain for
+				// detection, so circularity is checked per call.
+				BenutzerdefinierterFeiertag tag = new BenutzerdefinierterFeiertag(user, this.BasiertFeiertagID, year, null, new Hashtable());
 				result = tag.Datum.AddDays(this.Tage);
 			}
 			else
