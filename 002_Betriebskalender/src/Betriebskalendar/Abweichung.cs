@@ -141,6 +141,7 @@ namespace Betriebskalender.Betriebskalendar
 
 				Type = dr.GetString("Type");
 				kalenderID = dr.GetInt32("kalenderid");
+				knotenID = dr.GetInt32("knotenid");
 				// The status is read from the ABemerkung column, which is also the column Save
 				// writes abwStatus to.
 				abwStatus = AbweichungStatus.GetByID(dr.GetInt32("ABemerkung"));
@@ -410,7 +411,7 @@ namespace Betriebskalender.Betriebskalendar
 
 			// Der letzte Monat mit der Anzahl der berechneten Arbeitstage
 			// und Datum existiert
-			int tagImMonat = ( isAbwArbeitstag == false || z != this._tagNummer || d.Month != datum.Month ) ? 0 : d.AddDays(-1).Day;
+			int tagImMonat = ( isAbwArbeitstag == false || z != this._tagNummer ) ? 0 : d.AddDays(-1).Day;
 
 			_monatsMap.Add(key, tagImMonat);
 
@@ -443,7 +444,7 @@ namespace Betriebskalender.Betriebskalendar
 			if ( ht_cacheAbweichungen == null || !ht_cacheAbweichungen.ContainsKey(betriebskalenderID) ) {
 				string strQueryAbwLadenSortiert;
 
-				strQueryAbwLadenSortiert = "SELECT * FROM abweichung WHERE eStatus != " + AbweichungStatus.WenigArbeit.ID + " AND kalenderid = " + betriebskalenderID + " ORDER BY startzeit ASC";
+				strQueryAbwLadenSortiert = "SELECT * FROM abweichung WHERE ABemerkung != " + AbweichungStatus.WenigArbeit.ID + " AND kalenderid = " + betriebskalenderID + " ORDER BY startzeit ASC";
 
 				Abweichung obj;
 				arrSchichtliste = new ArrayList();
@@ -609,10 +610,12 @@ namespace Betriebskalender.Betriebskalendar
 				isnew = false;
 				modified = false;
 			}
-			catch ( FenvitoDuplicateEntryException ) {
+			catch ( FenvitoDuplicateEntryException ex ) {
 				dbConn.Rollback();
+				throw new ApplicationException(Sprachtools.Translate("Es existiert bereits ein Datensatz mit der Nummer \"" + aAbweichungnummer + "\""), ex);
 			}
 			catch ( FenvitoIllegalOperationException ex ) {
+				dbConn.Rollback();
 				throw new ApplicationException(ex.Message);
 			}
 			catch ( Exception ex ) {
