@@ -157,16 +157,20 @@ namespace Betriebskalender.Betriebskalendar
 
 		/// <summary>
 		/// The order matters. PruefungSchichtenzeit has to run before RadioButtonsCheck, because
-		/// RadioButtonsCheck reads pruefungSchichtenzeitErgebnis. The overlap result it reads still
-		/// comes from the previous OK click; the overlap check for this click runs only afterwards,
-		/// in the inner if. Any rule violation is thrown as an ApplicationException, and the catch
+		/// RadioButtonsCheck reads pruefungSchichtenzeitErgebnis. The overlap check for this click
+		/// also runs before RadioButtonsCheck, which reads its result. Any rule violation is thrown
+		/// as an ApplicationException, and the catch
 		/// turns it into a message and a false return.
 		/// </summary>
 		protected bool Speichern()
 		{
 			try
 			{
+				// An edited entry stands in AbweichungArray itself, so only a new monthly entry compares its type.
+				if (this.raMonat.Checked == true && this.aktAbweichung == null)
+					this.type = this.GetAbweichungsTyp();
 				this.PruefungSchichtenzeit(abweichungstyp);
+				this.pruefungAbweichungUeberschneidung(abweichungstyp);
 				this.RadioButtonsCheck();
 				if ((this.bAbweichungtyp == true && this.bMonatlich == true && (this.bArbeitsTag == true || this.bMonatsTag == true)) || (this.bAbweichungtyp == true && this.bJederAusserMonatlich == true))
 				{
@@ -203,11 +207,16 @@ namespace Betriebskalender.Betriebskalendar
 									aktAbweichung.AbweichungStatus = AbweichungStatus.WenigArbeit;
 								}
 						}
+						else
+							throw new System.ApplicationException(Sprachtools.Translate("Abweichung für diesen Zeitraum wurde schon angelegt!"));
+					else if (this.raMehrArbeit.Checked == true)
+						throw new System.ApplicationException(Sprachtools.Translate("Start- und Endzeit können nur außerhalb des Zeitrahmens des Schichtmodells liegen."));
+					else
+						throw new System.ApplicationException(Sprachtools.Translate("Start- und Endzeit können nur im Zeitrahmen des Schichtmodells liegen."));
 				}
 
 
-				// True is also returned when a check fails without throwing, for example when the
-				// times do not fit the shift. In that case aktAbweichung is left unchanged.
+				// A failed check throws, so true is returned only after aktAbweichung was stored.
 				return true;
 			}
 			catch (System.ApplicationException exc)
@@ -229,6 +238,7 @@ namespace Betriebskalender.Betriebskalendar
 				raMehrArbeit.Checked = (aktAbweichung.AbweichungStatus == AbweichungStatus.MehrArbeit);
 				raWenigerArbeit.Checked = (aktAbweichung.AbweichungStatus == AbweichungStatus.WenigArbeit);
 				this.SetAbweichungsTyp(aktAbweichung.Type);
+				dataEnddatum.FenvitoValue = aktAbweichung.Enddatum;
 			}
 		}
 
@@ -858,9 +868,17 @@ namespace Betriebskalender.Betriebskalendar
 
 		private void raMal_CheckedChanged(object sender, System.EventArgs e)
 		{
-			this.type = "Ein Mal";
-			// A one-time deviation ends on its start date.
-			this.dataEnddatum.FenvitoValue = this.dataStartdatum.FenvitoValue;
+			if (this.raMal.Checked == true)
+			{
+				this.type = "Ein Mal";
+				// A one-time deviation ends on its start date.
+				this.dataEnddatum.FenvitoValue = this.dataStartdatum.FenvitoValue;
+			}
+			else
+			{
+				this.type = "";
+				this.dataEnddatum.FenvitoValue = null;
+			}
 			this.Update_Forms();
 		}
 
