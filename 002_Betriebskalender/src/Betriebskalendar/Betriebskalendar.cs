@@ -1550,7 +1550,7 @@ namespace Betriebskalender.Betriebskalendar
 		/// Minutes of an overnight shift of weekday BeforDayOfWeek (1 = Monday … 7 = Sunday, 0 also
 		/// meaning Sunday) that fall after midnight, minus the breaks in that part. Returns 0 when
 		/// that shift does not cross midnight, the day is not a working day, or the day before
-		/// datum is a holiday.
+		/// datum is a holiday while holiday work is off.
 		/// </summary>
 		public int Extra_Kapazitaet(int BeforDayOfWeek, DateTime datum)
 		{
@@ -1595,10 +1595,10 @@ namespace Betriebskalender.Betriebskalendar
 				{
 					knoten_zeit = 0;
 				}
-				else
+				else if(!this.ArbeitAnFeiertage)
 				{
                     // The holiday is checked on the day the shift started, aktDate, one day before
-                    // datum. This check does not depend on ArbeitAnFeiertage.
+                    // datum. It is skipped when ArbeitAnFeiertage is set.
                     foreach(DateTime aktDate2 in Feiertag)
 					{
 						if(aktDate2.ToShortDateString().CompareTo(aktDate.ToShortDateString()) == 0)
@@ -1634,7 +1634,7 @@ namespace Betriebskalender.Betriebskalendar
 
 				pausenzeit = 0;
 			}
-			else
+			else if(!this.ArbeitAnFeiertage)
 			{
 				foreach(DateTime aktDate2 in Feiertag)
 				{
@@ -1667,7 +1667,7 @@ namespace Betriebskalender.Betriebskalendar
 
 			DateTime datum2 = datum1.AddDays(6);
 
-			FeiertageList(datum1,datum2,Benutzerverwaltung.User.Current.Anschrift.BundID);
+			FeiertageList(datum1,datum2,Benutzerverwaltung.User.Current.Mandant.Anschrift.BundID);
 
 			for(int i=1;i<=7;i++)
 			{
@@ -1689,7 +1689,7 @@ namespace Betriebskalender.Betriebskalendar
 			int days_in_month = DateTime.DaysInMonth(datum.Year,datum.Month);
 			DateTime datum1 = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1);
 
-			FeiertageList(datum1, datum1.AddDays(days_in_month-1), Benutzerverwaltung.User.Current.Anschrift.BundID);
+			FeiertageList(datum1, datum1.AddDays(days_in_month-1), Benutzerverwaltung.User.Current.Mandant.Anschrift.BundID);
 			for (int i=1;i<=days_in_month;i++)
 			{
 				summe += TagKapazitaet((int) datum1.DayOfWeek, datum1);
@@ -2285,8 +2285,10 @@ namespace Betriebskalender.Betriebskalendar
 			{
 				hisSet = new SchichtModellHistorySet();
 				// The week of the row whose shift is the history's start shift becomes
-				// BeginWithWoNummer. The value carries over to later histories until another match
-				// is found.
+				// BeginWithWoNummer. Each history starts again from 0, so a history without such a
+				// row does not take the week of the one before.
+				if (hisSetID!=eObj1.SchichtModellHistorySetID)
+					beginWithWo=0;
 				if (eObj1.BeginWithSchichtID==eObj1.SchichtID)
 				{
 					beginWithWo=eObj1.WoNummer;
@@ -2451,7 +2453,7 @@ namespace Betriebskalender.Betriebskalendar
 						wochenTagVortag=(int)vorherigerTag.DayOfWeek;
 						if (wochenTagVortag==0) 
 							wochenTagVortag=7;
-						extraKapa=wobKal.Extra_Kapazitaet((int)aktDate.DayOfWeek,aktDate);
+						extraKapa=wobKal.Extra_Kapazitaet((int)aktDate.DayOfWeek,aktDate.AddDays(1));
 						extraPause=wobKal.PausenzeitExtraBerechnung(wochenTag-1);
 
 						pausenzeitMinuten+=wobKal.PausenzeitBerechnung(wochenTag-1);
@@ -2461,7 +2463,7 @@ namespace Betriebskalender.Betriebskalendar
 						// again, so time worked before von is not counted.
 						if (aktDate==von)
 						{
-							knoten_minuten-=wobKal.Extra_Kapazitaet((int)aktDate.AddDays(-1).DayOfWeek,aktDate.AddDays(-1));
+							knoten_minuten-=wobKal.Extra_Kapazitaet((int)aktDate.AddDays(-1).DayOfWeek,aktDate);
 							pausenzeitMinuten-=wobKal.PausenzeitExtraBerechnung(wochenTagVortag-1);
 						}
 							
@@ -2469,7 +2471,7 @@ namespace Betriebskalender.Betriebskalendar
 						// starting on bis counts in full.
 						if (aktDate==bis)
 						{
-							knoten_minuten+=wobKal.Extra_Kapazitaet((int)aktDate.DayOfWeek,aktDate);
+							knoten_minuten+=wobKal.Extra_Kapazitaet((int)aktDate.DayOfWeek,aktDate.AddDays(1));
 							pausenzeitMinuten+=wobKal.PausenzeitExtraBerechnung(wochenTag-1);
 						}
 						break;
