@@ -1368,6 +1368,7 @@ namespace Betriebskalender.Betriebskalendar
 					tbNummer.Protected = true;
 					tbBezeichnung.Focus();
 					aktBetriebskalender = new Betriebskalendar();
+					SelectedNode = null;
 										
 					tbNummer.Text = aktBetriebskalender.Betriebskalendarnummer;
 					dateAngelegtAm.Value = aktBetriebskalender.AngelegtAm.Date;
@@ -1677,7 +1678,7 @@ namespace Betriebskalender.Betriebskalendar
             {
                 if (betriebskalendarSuchPanel1.BetriebskalendarListView.SelectedItems.Count > 0)
                 {
-                    buLöschen.Enabled = aktBetriebskalender != null && !aktBetriebskalender.IsNew;
+                    buLöschen.Enabled = aktBetriebskalender != null && !aktBetriebskalender.IsNew && aktBetriebskalender.ID != 1;
                     buBearbeiten.Enabled = aktBetriebskalender != null && !editiermodus;
                 }
                 else
@@ -1699,7 +1700,7 @@ namespace Betriebskalender.Betriebskalendar
 
                     if (betriebskalendarSuchPanel1.StrukturenAnzeigeTreeView.SelectedNode.Tag.GetType() == typeof(TreeViewObject))
                     {
-                        buLöschen.Enabled = aktBetriebskalender != null && !aktBetriebskalender.IsNew;
+                        buLöschen.Enabled = aktBetriebskalender != null && !aktBetriebskalender.IsNew && (aktBetriebskalender.ID != 1 || (editiermodus && lvAbweichungen.SelectedItems.Count > 0 && lvAbweichungen.SelectedItems[0].Tag != null));
                         buBearbeiten.Enabled = aktBetriebskalender != null && !editiermodus;
                        
                         buNeu.Enabled = (aktBetriebskalender != null);
@@ -1860,18 +1861,21 @@ namespace Betriebskalender.Betriebskalendar
 				raStd.Protected = true;
 				// The overview always reopens in hours.
 				raStd.Checked = true;
+				minstdGeaendert = false;
 				tbkapTagEff.Protected = true;
 				tbkapWocheEff.Protected = true;
 				tbkapMonatEff.Protected = true;
 
 
 
-				if ((aktBetriebskalender != null) && Benutzerverwaltung.User.Current.RolePermission(aktRolle, RoleAccess.Edit))
+				if (aktBetriebskalender != null)
 				// Wenn ich ein Schichtmodell habe ,dann bin ich nicht auf der Kopfebene
 				{
-
-					raMin.Protected = false;
-					raStd.Protected = false;
+					if (Benutzerverwaltung.User.Current.RolePermission(aktRolle, RoleAccess.Edit))
+					{
+						raMin.Protected = false;
+						raStd.Protected = false;
+					}
 					// The static deviation totals are set back to zero before each calculation.
 					// Abweichung adds to them, so skipping the reset would carry over values from
 					// the previous selection.
@@ -2052,9 +2056,9 @@ namespace Betriebskalender.Betriebskalendar
 			ListViewItem lvi = lvAbweichungen.FindByTag(aAbweichung.ID);
 			if (lvi != null)
 			{
-				// The padding uses the column count of the search panel list, not of the deviation
-				// list, so a short row can still end up shorter than lvAbweichungen.
-				while (lvi.SubItems.Count < betriebskalendarSuchPanel1.BetriebskalendarListView.Columns.Count)
+				// Pads a freshly inserted row up to the column count of the deviation list, so
+				// every index below exists.
+				while (lvi.SubItems.Count < lvAbweichungen.Columns.Count)
 				{
 					lvi.SubItems.Add("");
 				}
@@ -2491,9 +2495,11 @@ namespace Betriebskalender.Betriebskalendar
 				{
 					//Ja  ,Datensatz speichern
 					case DialogResult.Yes:
-						// On Yes the record is reset to unmodified even if Save failed validation.
-						Speichern();
-						aktBetriebskalender.SetModified_false();
+						// On Yes the record is reset to unmodified only when Save succeeds.
+						if (Speichern())
+						{
+							aktBetriebskalender.SetModified_false();
+						}
 						break;
 
 					//Nein Datensatz nicht speichern
@@ -2587,16 +2593,16 @@ namespace Betriebskalender.Betriebskalendar
 		///
 		private void StrukturAnzeigeTreeView_AfterSelect(object sender, TreeViewEventArgs e)
 		{
-			// IDs are reset before the save prompt. If the user aborts there, the form keeps the
-			// previous record but the IDs stay at zero.
-			kalenderID = 0;
-			knotenID = 0;
-			all = false;
-
+			// IDs are reset after the save prompt. If the user aborts there, the form keeps the
+			// previous record together with its IDs.
 			if (!Speicherabfrage())
 			{
 				return;
 			}
+			kalenderID = 0;
+			knotenID = 0;
+			all = false;
+
 			aAbweichung = new Abweichung(false);
 			SelectedNode = new TreeNode();
 			SelectedNode = betriebskalendarSuchPanel1.StrukturenAnzeigeTreeView.AktuelleNode;
