@@ -364,7 +364,7 @@ namespace Betriebskalender.Betriebskalendar
 
         public void SpaltenOhneRechtAusblenden()
         {
-            if (User.Current.RolePermission("BB", RoleAccess.Read) || !User.Current.IsInRole("BB"))
+            if (!User.Current.RolePermission("BB", RoleAccess.Read) || !User.Current.IsInRole("BB"))
             {
                 this.lvBetriebskalendar.HideColumn(chBezeichnung);
                 this.lvBetriebskalendar.HideColumn(chNr);
