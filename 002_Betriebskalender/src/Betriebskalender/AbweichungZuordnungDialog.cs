@@ -168,6 +168,12 @@ namespace Betriebskalender.Betriebskalender
 				// pruefungSchichtenzeitErgebnis, which RadioButtonsCheck reads on the next line.
 				// Moving it after RadioButtonsCheck would make that check use a stale value.
 				PruefungSchichtenzeit( abweichungstyp );
+				// An edited entry stands in AbweichungArray itself, so only a new monthly entry compares its type.
+				if (raMonat.Checked && aktAbweichung == null)
+				{
+					type = GetAbweichungsTyp();
+				}
+				pruefungAbweichungUeberschneidung( abweichungstyp );
 				// Throws ApplicationException for every invalid combination, so nothing below runs
 				// unless the selections are consistent.
 				RadioButtonsCheck();
@@ -244,6 +250,7 @@ namespace Betriebskalender.Betriebskalender
 				                                AbweichungStatus.WenigArbeit); //Weniger Arbeit, falls vorhanden
 
                 SetAbweichungsTyp(aktAbweichung.Type);
+                this.dataEnddatum.FenvitoValue = aktAbweichung.Enddatum;
             }
 		}//MaskenLaden()
 
@@ -345,17 +352,17 @@ namespace Betriebskalender.Betriebskalender
 			//Weniger Arbeit, Mehr Arbeit Test
             if ((!pruefungSchichtenzeitErgebnis &&
 					((this.raFrei.Checked) &&
-                    (bJederAusserMonatlich))) ||
+                    (bJederAusserMonatlich || bMonatlich))) ||
                     (!pruefungSchichtenzeitErgebnis &&
 					((this.raWenigerArbeit.Checked) &&
-                    (bJederAusserMonatlich))))
+                    (bJederAusserMonatlich || bMonatlich))))
             {
                 throw new ApplicationException( "Start- und Endzeit können nur im Zeitrahmen des Schichtmodells liegen.".Translate() );
             }// if group3
 
             if (!pruefungSchichtenzeitErgebnis &&
 					((this.raMehrArbeit.Checked) &&
-                    (bJederAusserMonatlich)))
+                    (bJederAusserMonatlich || bMonatlich)))
             {
                 throw new ApplicationException( "Start- und Endzeit können nur außerhalb des Zeitrahmens des Schichtmodells liegen.".Translate() );
             }
@@ -366,7 +373,7 @@ namespace Betriebskalender.Betriebskalender
 					(this.raMehrArbeit.Checked) ||
 					pruefungAbweichungUeberschneidungErgebnis &&
 					(this.raFrei.Checked))) &&
-					bJederAusserMonatlich)
+					(bJederAusserMonatlich || bMonatlich))
             {
                 throw new ApplicationException( "Abweichung für diesen Zeitraum wurde schon angelegt!".Translate() );
             }
@@ -781,9 +788,17 @@ namespace Betriebskalender.Betriebskalender
 		private void raMal_CheckedChanged(object sender, EventArgs e)
 		{
             // A one-time deviation lasts a single date, so the end date is copied from the start
-            // date.
-            type = "Ein Mal";
-            dataEnddatum.FenvitoValue = dataStartdatum.FenvitoValue;
+            // date; leaving it clears type and the end date again.
+            if (raMal.Checked)
+            {
+                type = "Ein Mal";
+                dataEnddatum.FenvitoValue = dataStartdatum.FenvitoValue;
+            }
+            else
+            {
+                type = "";
+                dataEnddatum.FenvitoValue = null;
+            }
             Update_Forms();
 		}// private void raMal_CheckedChanged(object sender, EventArgs e)
 
