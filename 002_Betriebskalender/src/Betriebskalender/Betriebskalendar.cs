@@ -890,10 +890,9 @@ namespace Betriebskalender.Betriebskalender
 				// Feststellen der Extraarbeit wird festgestellt
 				if(abweichung_typ == "Ein Mal"){
 					
-					// This check reads endDatum.Date without the null test used in
-					// TagSchichtenAbweichung.
+					// This check uses the same null test as TagSchichtenAbweichung.
 					if(date.Date.CompareTo(datum) >= 0)
-						if(date.Date.CompareTo(endDatum.Date) <= 0)
+						if(endDatum == (ZephirDate)null || date.Date.CompareTo(endDatum.Date) <= 0)
 							extra = true;
 				}
 			}
@@ -1718,7 +1717,7 @@ namespace Betriebskalender.Betriebskalender
 				if(!this.ArbeitstageCheckboxes[BeforDayOfWeek-1]){
 					kapazitaet = 0;
 				}
-				else // wenn nicht lauffen soll am feiertag
+				else if(!this.ArbeitAnFeiertage) // wenn nicht lauffen soll am feiertag
 				{
 					// sieht am kalender ob feiertag wenn
 					foreach(DateTime dt in Feiertag)
@@ -1749,7 +1748,7 @@ namespace Betriebskalender.Betriebskalender
 			{
 				pausenzeitextra = 0;
 			}
-			else // wenn nicht lauffen soll am feiertag
+			else if(!this.ArbeitAnFeiertage) // wenn nicht lauffen soll am feiertag
 			{
 				// schaut am kalender ob feiertag wenn
 				foreach(DateTime dt in Feiertag)
@@ -1778,7 +1777,7 @@ namespace Betriebskalender.Betriebskalender
 			DateTime bisWoche = vonWoche.AddDays(6);
 
 			// Feiertage einlesen
-			FeiertageList(vonWoche, bisWoche, user.Anschrift.BundID);
+			FeiertageList(vonWoche, bisWoche, user.Mandant.Anschrift.BundID);
 
 			for(int i = 1; i <= 7; i ++){					// täglich addieren
 				kapazitaet += this.TagKapazitaet(i, vonWoche);
@@ -1800,7 +1799,7 @@ namespace Betriebskalender.Betriebskalender
 			DateTime ersterTag = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1);
 
 			// Feiertage einlesen
-			FeiertageList(ersterTag, ersterTag.AddDays(monatsTage-1), user.Anschrift.BundID);
+			FeiertageList(ersterTag, ersterTag.AddDays(monatsTage-1), user.Mandant.Anschrift.BundID);
 
 			for(int i = 1; i <= monatsTage; i++){
 				kapazitaet += this.TagKapazitaet((int)ersterTag.DayOfWeek, ersterTag);
@@ -1881,9 +1880,9 @@ namespace Betriebskalender.Betriebskalender
 		}
 
 		private static DateTime BussBettagBerechnung(int jahr) {
-			DateTime dt = new DateTime(jahr, 11, 1);
+			DateTime dt = new DateTime(jahr, 11, 2);
 			int zaehler = 0;
-			// Counting from 1 November, the loop stops on the third Wednesday it meets.
+			// Counting from 2 November, the loop stops on the third Wednesday it meets.
 			while(zaehler!=3){
 				if(dt.Date.DayOfWeek  ==  DayOfWeek.Wednesday)
 					zaehler ++;
@@ -2160,8 +2159,10 @@ namespace Betriebskalender.Betriebskalender
 			{
 				SchichtModellHistorySet tmp = new SchichtModellHistorySet();
 		
-				// beginWoNr keeps the week of the row whose shift is the starting shift and
-				// carries it to all later rows.
+				// beginWoNr keeps the week of the row whose shift is the starting shift for the
+				// rows of its history; each history starts again from 0.
+				if(schichtModellHistorySetID != sm.SchichtModellHistorySetID)
+					beginWoNr = 0;
 				if(sm.BeginWithSchichtID == sm.SchichtID)
 					beginWoNr = sm.WoNummer;
 
@@ -2509,7 +2510,7 @@ namespace Betriebskalender.Betriebskalender
 								{
 									// The current shift's post-midnight part is remembered and
 									// added on the following iteration.
-									pausenzeitExtra = schicht.Extra_Kapazitaet((int)iterationTageAbVon.DayOfWeek, iterationTageAbVon);
+									pausenzeitExtra = schicht.Extra_Kapazitaet((int)iterationTageAbVon.DayOfWeek, iterationTageAbVon.AddDays(1));
 									
 									pausenzeitExtraPerDay = schicht.PausenzeitExtraBerechnung(wochentag - 1);
 
@@ -2521,7 +2522,7 @@ namespace Betriebskalender.Betriebskalender
 								// removed, because that day lies outside the period.
 								if(iterationTageAbVon == von)
 								{
-									stundenGes -= schicht.Extra_Kapazitaet((int)iterationTageAbVon.AddDays(-1).DayOfWeek, iterationTageAbVon.AddDays(-1));
+									stundenGes -= schicht.Extra_Kapazitaet((int)iterationTageAbVon.AddDays(-1).DayOfWeek, iterationTageAbVon);
 									
 									pausenZeitGes -= schicht.PausenzeitExtraBerechnung(wochentag_tmp - 1);
 								}
@@ -2529,7 +2530,7 @@ namespace Betriebskalender.Betriebskalender
 								// added here, since no further iteration follows.
 								if(iterationTageAbVon == bis)
 								{
-									stundenGes += schicht.Extra_Kapazitaet((int)iterationTageAbVon.DayOfWeek, iterationTageAbVon);
+									stundenGes += schicht.Extra_Kapazitaet((int)iterationTageAbVon.DayOfWeek, iterationTageAbVon.AddDays(1));
 									
 									pausenZeitGes += schicht.PausenzeitExtraBerechnung(wochentag - 1);
 								}
