@@ -110,13 +110,13 @@ namespace Betriebskalender
 		}
 
 		/// <summary>
-		/// Finds the third Wednesday counted from 1 November, which always falls between 15 and 21
+		/// Finds the third Wednesday counted from 2 November, which always falls between 16 and 22
 		/// November.
 		/// </summary>
 		private static System.DateTime BussBettagBerechnung(int jahr)
 		{
 			System.DateTime Datum ;
-			Datum = new System.DateTime( jahr,11, 1);
+			Datum = new System.DateTime( jahr,11, 2);
 			int gefunden = 0;
 			while(gefunden !=3)
 			{
