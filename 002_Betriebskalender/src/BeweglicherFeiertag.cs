@@ -183,7 +183,7 @@ namespace Betriebskalender
     private static DateTime BussBettagBerechnung(int jahr)
     {
 
-      System.DateTime datum=new DateTime(jahr,11,1);
+      System.DateTime datum=new DateTime(jahr,11,2);
       int match=0;
       while(match!=3)
       {
