@@ -614,9 +614,9 @@ namespace Betriebskalender.EinsatzPlanung
 
                 if (OrderArt == "")
                 {
-                    // Sorting by ID also interleaves staff and temporary workers that share an ID
-                    // number. The grouping loop keeps them apart by IstFremdarbeiter.
-                    tmpOrderBy = " ORDER BY " + (Schichtmodellgruppierung?" SModellID,":"") + (Werkbereichgruppierung ? " WID," : "") + " ID,  EDatum,  WoNummer,  WoTag ";
+                    // IstFremdarbeiter follows the ID, so staff and temporary workers that share an
+                    // ID number are not interleaved.
+                    tmpOrderBy = " ORDER BY " + (Schichtmodellgruppierung?" SModellID,":"") + (Werkbereichgruppierung ? " WID," : "") + " ID,  IstFremdarbeiter,  EDatum,  WoNummer,  WoTag ";
                 }
                 if (OrderArt == "asc")
                 {
@@ -1100,6 +1100,11 @@ namespace Betriebskalender.EinsatzPlanung
                 for (int i = 0; i < arrEinsatzObjInhalt.Count; i++)
                 {
                     var tmpEinsarzobj = (EinsatzplanungObj)arrEinsatzObjInhalt[i];
+                    if (i == 0 || tmpSchichtmodellHistorySetID != tmpEinsarzobj.SchichtModellHistorySetID)
+                    {
+                        woNummerBegin = 0;
+                        erstezeuwurderecords = false;
+                    }
                     // woNummerBegin is the week number of the first row whose shift equals the
                     // history's starting shift. It sets where the rotation begins.
                     if (tmpEinsarzobj.BeginWithSchichtID == tmpEinsarzobj.SchichtID && !erstezeuwurderecords)
@@ -1354,6 +1359,10 @@ namespace Betriebskalender.EinsatzPlanung
 							tmpAbw.PersonalID = dataReader.GetInt32("PersID");
 							tmpAbw.AbwesenheitVon = dataReader.GetZephirDate("dateVon");
 							tmpAbw.AbwesenheitBis = dataReader.GetZephirDate("dateBis");
+							if (tmpAbw.AbwesenheitBis == null)
+							{
+								tmpAbw.AbwesenheitBis = tmpAbw.AbwesenheitVon;
+							}
 							if (!dataReader.IsDBNull("timeVon"))
 							{
 								tmpAbw.AbwZeitVon = dataReader.GetDateTime("timeVon");
@@ -1371,16 +1380,16 @@ namespace Betriebskalender.EinsatzPlanung
 					break;
 
 				case RessourcenTyp.Maschine:
-                    string mysqlQueryAbsences = "SELECT RessourcenHeaderID, datetimeVon, datetimeBis, eTyp FROM maschinenmeldung ORDER BY RessourcenHeaderID, datetimeVon";
+                    string mysqlQueryAbsences = "SELECT Maschine.maschinenID, maschinenmeldung.datetimeVon, maschinenmeldung.datetimeBis, maschinenmeldung.eTyp FROM maschinenmeldung JOIN Maschine ON Maschine.Ressourcenheaderid = maschinenmeldung.RessourcenHeaderID ORDER BY Maschine.maschinenID, maschinenmeldung.datetimeVon";
 					
 					using (IDataReaderEx dataReader = dbConn.getResultReaderEx(mysqlQueryAbsences))
 					{
 						while (dataReader.Read())
 						{
 							AbwesenheitObj tmpAbw = new AbwesenheitObj();
-							// Machine outages are keyed by RessourcenHeaderID, stored in
-							// PersonalID, and compared with the machine ID row by row.
-							tmpAbw.PersonalID = dataReader.GetInt32("RessourcenHeaderID");
+							// Machine outages are keyed by RessourcenHeaderID, mapped to the
+							// machine ID, stored in PersonalID, and compared with the machine ID row by row.
+							tmpAbw.PersonalID = dataReader.GetInt32("maschinenID");
 							tmpAbw.AbwesenheitVon = dataReader.GetZephirDate("datetimeVon");
 							tmpAbw.AbwesenheitBis = dataReader.GetZephirDate("datetimeBis");
 							tmpAbw.AbwesenheitArt = AbwesenheitsTyp.GetByID(dataReader.GetInt32("eTyp"));
@@ -1394,6 +1403,8 @@ namespace Betriebskalender.EinsatzPlanung
 			return RetArrAbwesenheitObj;
 		}
 
+		private static readonly Random farbGenerator = new Random();
+
 		// Erstelle jedes mal eine neue Farbe
 		private Color CreateFarbe(int ID1)
 		{
@@ -1405,7 +1416,7 @@ namespace Betriebskalender.EinsatzPlanung
 			}
 			else
 			{ // Wenn keine gefunden wird Neue Farbe erstellen
-				Random rnd = new Random();
+				Random rnd = farbGenerator;
 				// Die 3 Werte für die Farben reight die neue Farbe
 				color = Color.FromArgb(rnd.Next(0, 255), rnd.Next(0, 255), rnd.Next(0, 255));
 				// Farbe der DB Updaten
