@@ -94,6 +94,7 @@ namespace Betriebskalender.Kalender
 				this.Endzeit = dbdat.GetDateTime("Endzeit").ToString("HH:mm");
 				this.Type = dbdat.GetString("Type");
 				this.kalenderID = dbdat.GetInt32("kalenderid");
+				this.knotenID = dbdat.GetInt32("knotenID");
 				// Status comes from column ABemerkung and the node status from eStatus; Save
 				// writes them back to the same columns.
 				this.abwStatus = AbweichungStatus.GetByID(dbdat.GetInt32("ABemerkung"));
@@ -687,14 +688,20 @@ namespace Betriebskalender.Kalender
 				isnew = false;
 				this.modified = false;
 			}
-			catch (ZephirDuplicateEntryException)
+			catch (ZephirDuplicateEntryException x)
 			{
-				// A duplicate entry is rolled back without rethrowing, so the caller cannot tell
-				// Save failed and modified stays true.
+				// A duplicate entry is rolled back and reported to the caller; modified stays true.
 				dbConn.Rollback();
+				throw new ApplicationException(Sprachtools.Translate("Es existiert bereits ein Datensatz mit der Nummer \"{0}\"", aAbweichungnummer), x);
 			}
 			catch (ZephirIllegalOperationException x)
 			{				
+				dbConn.Rollback();
+				throw new ApplicationException(x.Message);
+			}
+			catch (Exception x)
+			{
+				dbConn.Rollback();
 				throw new ApplicationException(x.Message);
 			}
 		}
@@ -745,8 +752,8 @@ namespace Betriebskalender.Kalender
 
 			if (ht_cacheAbweichungen == null || !ht_cacheAbweichungen.ContainsKey(BetriebskalenderID))
 			{
-				// Reduced-work rows are excluded by comparing eStatus with the WenigArbeit ID.
-				string sql_command = "SELECT * FROM abweichung WHERE eStatus != " + AbweichungStatus.WenigArbeit.ID + " " +
+				// Reduced-work rows are excluded by comparing ABemerkung with the WenigArbeit ID.
+				string sql_command = "SELECT * FROM abweichung WHERE ABemerkung != " + AbweichungStatus.WenigArbeit.ID + " " +
 					"AND kalenderid = " + BetriebskalenderID.ToString() + " ORDER BY startzeit ASC";
 
 				out_list = new List<Abweichung>();
