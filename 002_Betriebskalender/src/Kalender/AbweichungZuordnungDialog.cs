@@ -212,6 +212,7 @@ namespace Betriebskalender.Kalender
         raMehrArbeit.Checked = aktAbweichung.AbweichungStatus == AbweichungStatus.MehrArbeit;
         raWenigerArbeit.Checked = aktAbweichung.AbweichungStatus == AbweichungStatus.WenigArbeit;
         SetAbweichungsTyp(aktAbweichung.Type);
+        dataEnddatum.ZephirValue = aktAbweichung.Enddatum;
       }
     }
 
@@ -258,9 +259,9 @@ namespace Betriebskalender.Kalender
           ((anderAbweichungsstartzeit >= anderAbweichungsEndzeit) || (aktAbweichungsstartzeit >= aktAbweichungsendzeit) || (((aktAbweichungsstartzeit < anderAbweichungsstartzeit) || (aktAbweichungsendzeit > anderAbweichungsEndzeit)) && ((aktAbweichungsstartzeit >= anderAbweichungsstartzeit) || (aktAbweichungsendzeit <= anderAbweichungsstartzeit)) && ((aktAbweichungsstartzeit >= anderAbweichungsEndzeit) || (aktAbweichungsendzeit <= anderAbweichungsEndzeit)) && ((aktAbweichungsstartzeit >= anderAbweichungsstartzeit) || (aktAbweichungsendzeit <= anderAbweichungsEndzeit))))
           && ((anderAbweichungsstartzeit <= anderAbweichungsEndzeit) || ((aktAbweichungsstartzeit < anderAbweichungsstartzeit) && (aktAbweichungsendzeit > anderAbweichungsEndzeit) && ((aktAbweichungsstartzeit >= anderAbweichungsstartzeit) || (aktAbweichungsendzeit <= anderAbweichungsstartzeit)) && ((aktAbweichungsstartzeit >= anderAbweichungsEndzeit) || (aktAbweichungsendzeit <= anderAbweichungsEndzeit))));
 
-        // The check runs only when both dates are set. With an open end date nothing is compared
-        // and the result stays false.
-        if (this.dataStartdatum.ZephirValue != null && this.dataEnddatum.ZephirValue != null)
+        // The check runs only when a start date is set. An open end date of the new entry is not
+        // compared with the other entry's range.
+        if (this.dataStartdatum.ZephirValue != null)
         {
           if (!(Abweichungtyp == Sprachtools.Translate("frei")) || !(this.type == Abweichung.EINMAL) || ((anderAbweichung.AbweichungStatus != AbweichungStatus.Frei) && (anderAbweichung.AbweichungStatus != AbweichungStatus.WenigArbeit)) || !(anderAbweichung.Type == Abweichung.EINMAL) || !(anderAbweichung.Startdatum == this.dataStartdatum.ZephirValue.Date) || !(anderAbweichung.Enddatum.Date == this.dataEnddatum.ZephirValue.Date))
           {
@@ -523,6 +524,10 @@ namespace Betriebskalender.Kalender
         // The first call only sets pruefungSchichtenzeitErgebnis, which RadioButtonsCheck reads.
         // It must run before that check or a stale result is used.
         this.PruefungSchichtenzeit(this.abweichungstyp);
+        // An edited entry stands in abweichungArray itself, so only a new monthly entry compares its type.
+        if (raMonat.Checked && aktAbweichung == null)
+          this.type = this.GetAbweichungsTyp();
+        this.pruefungAbweichungUeberschneidung(this.abweichungstyp);
         // Throws ApplicationException with the message for the first failed rule; the catch below
         // shows it and the dialog stays open.
         this.RadioButtonsCheck();
@@ -556,6 +561,10 @@ namespace Betriebskalender.Kalender
             {
               aktAbweichung.AbweichungStatus = AbweichungStatus.WenigArbeit;
             }
+          }
+          else
+          {
+            throw (new ApplicationException(Sprachtools.Translate(pruefungSchichtenzeitErgebnis ? "Abweichung für diesen Zeitraum wurde schon angelegt!" : raMehrArbeit.Checked ? "Start- und Endzeit können nur außerhalb des Zeitrahmens des Schichtmodells liegen." : "Start- und Endzeit können nur im Zeitrahmen des Schichtmodells liegen.")));
           }
         }
 
@@ -702,8 +711,16 @@ namespace Betriebskalender.Kalender
 
     private void raMal_CheckedChanged(object sender, EventArgs e)
     {
-      this.type = Abweichung.EINMAL;
-      dataEnddatum.ZephirValue = (ZephirDate)dataStartdatum.ZephirValue;
+      if (raMal.Checked)
+      {
+        this.type = Abweichung.EINMAL;
+        dataEnddatum.ZephirValue = (ZephirDate)dataStartdatum.ZephirValue;
+      }
+      else
+      {
+        this.type = "";
+        dataEnddatum.ZephirValue = null;
+      }
       Update_Forms();
     }
 
