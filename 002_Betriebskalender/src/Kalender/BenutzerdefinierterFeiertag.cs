@@ -158,8 +158,8 @@ namespace Betriebskalender.Kalender
                     }
 
                     // The nested constructor throws ApplicationException on any failure, including
-                    // a ring. Each of these cases ends in the catch below and clears the reference
-                    // in the database.
+                    // a ring. Each of these cases ends in the catch below, which clears the reference
+                    // in the database only when the base row no longer exists.
                     try { //die basiert feiertage können auch nicht existieren --> DB wird dann bereinigt
                         if (BasiertBeweglFeiertagID>0) {
                             BeweglicherFeiertag bFeiertag=BeweglicherFeiertag.GetBeweglichenFeiertag(BasiertBeweglFeiertagID,Year);
@@ -177,6 +177,7 @@ namespace Betriebskalender.Kalender
                     }
                     catch (ApplicationException ) {
                         //der Feiertag, von dem ich abgeleitet wurde, wurde wohl gelöscht, dann bin ich auch nichts mehr, als ein normaler Feiertag
+                        if (BasiertFeiertagID>0 && dbConn.getScalar("SELECT FeiertagID FROM feiertage WHERE FeiertagID=?",new Parameter("FeiertagID",BasiertFeiertagID))!=null) throw;
                         BasiertFeiertagID=0;
                         dbConn.nonquery("UPDATE feiertage SET basiertFeiertagID=0,basiertBeweglFeiertagID=0,bBasiertAuf=0 WHERE FeiertagID="+FeiertagID.ToString());
                     }
@@ -203,9 +204,9 @@ namespace Betriebskalender.Kalender
                         Datum=datum.AddDays(diff<0?diff+7:diff);
                     }
                 }
-                // Every loaded instance counts as new and modified until Save. Reject on it would
-                // then call Delete.
-                isnew=true;
+                // Every loaded instance counts as modified until Save. It is not new, so Reject
+                // keeps its stored row.
+                isnew=false;
                 modified=true;
             }
             catch (Exception) {
@@ -238,9 +239,9 @@ namespace Betriebskalender.Kalender
                 dt = BeweglicherFeiertag.GetBeweglichenFeiertag(BasiertBeweglFeiertagID,Year).Feiertagsdatum.AddDays(Tage);
             }
             else if (BasiertFeiertagID>0) {
-                // dictVerweiskette is passed as the cache, and a fresh dictionary starts the ring
-                // detection for this lookup.
-                BenutzerdefinierterFeiertag tag=new BenutzerdefinierterFeiertag(user, BasiertFeiertagID, Year,dictVerweiskette,new Dictionary<int, BenutzerdefinierterFeiertag>
+                // No cache is passed, so the base is loaded for the requested year, and a fresh
+                // dictionary starts the ring detection for this lookup.
+                BenutzerdefinierterFeiertag tag=new BenutzerdefinierterFeiertag(user, BasiertFeiertagID, Year,null,new Dictionary<int, BenutzerdefinierterFeiertag>
                     ());
                 dt = tag.Datum.AddDays(Tage);
             }
@@ -372,7 +373,12 @@ namespace Betriebskalender.Kalender
                     feiertag.BasisDatum = readerEx.GetDateTime("dateFeiertag");
                     // Only a provisional date in the requested year. The full load below works out
                     // references and weekday.
-                    feiertag.Datum = new DateTime(Year, feiertag.BasisDatum.Month, feiertag.BasisDatum.Day);
+                    try {
+                        feiertag.Datum = new DateTime(Year, feiertag.BasisDatum.Month, feiertag.BasisDatum.Day);
+                    }
+                    catch (ArgumentOutOfRangeException) {
+                        continue; // 29. Februar in einem Nicht-Schaltjahr: Feiertag wird übergangen
+                    }
                     Cache.Add(feiertag.FeiertagID,feiertag);
                }
             }
