@@ -687,16 +687,20 @@ namespace Betriebskalender.Kalender
 				// The overview always opens in hours. Setting Checked fires raStd_CheckedChanged,
 				// which writes the values in that unit.
 				raStd.Checked = true;
+				minstdGeaendert = false;
 				tbkapTagEff.Protected = true;
 				tbkapWocheEff.Protected = true;
 				tbkapMonatEff.Protected = true;
 
-				// The capacity figures are computed only for users with write permission on the
-				// current role.
-				if (aktBetriebskalender != null && User.Current.RolePermission(AktRolle, RoleAccess.Schreiben))
+				// The capacity figures are computed for every user; only the unit buttons need
+				// write permission on the current role.
+				if (aktBetriebskalender != null)
 				{
-					raMin.Protected = false;
-					raStd.Protected = false;
+					if (User.Current.RolePermission(AktRolle, RoleAccess.Schreiben))
+					{
+						raMin.Protected = false;
+						raStd.Protected = false;
+					}
 					// The static deviation sums are reset before Abweichung runs, because the sums
 					// are accumulated into those fields. Without the reset, values from the
 					// previously shown model or node would be added on top.
@@ -814,6 +818,7 @@ namespace Betriebskalender.Kalender
 					tbNummer.Protected = true;
 					tbBezeichnung.Focus();
 					aktBetriebskalender = new Betriebskalendar();
+					SelectedNode = null;
 					tbNummer.Text = aktBetriebskalender.Betriebskalendarnummer;
 					dateAngelegtAm.ZephirValue = aktBetriebskalender.AngelegtAm.Date;
 					// The new model's weekday schedule is taken from the record with ID 1. Its
@@ -1248,16 +1253,16 @@ namespace Betriebskalender.Kalender
         }
 
         /// <summary>
-        /// The IDs are reset before asking whether to save, so a cancelled switch leaves them at 0.
+        /// The IDs are reset only after the save prompt, so a cancelled switch keeps the old ones.
         /// A tree node either carries a TreeViewObject, which stands for a shift model, or a plain
         /// int tag, which is a structure node ID.
         /// </summary>
         private void StrukturAnzeigeTreeView_AfterSelect(object sender, TreeViewEventArgs e)
         {
+            if (!Speicherabfrage()) return;
             kalenderID = 0;
 			knotenID = 0;
 			all = false;
-            if (!Speicherabfrage()) return;
 
             aAbweichung = new Abweichung(false);
 			SelectedNode = new TreeNode();
@@ -1437,7 +1442,8 @@ namespace Betriebskalender.Kalender
                         }
                         break;
                     case DialogResult.Yes:
-						Speichern();
+						if (!Speichern())
+							return;
 						aktBetriebskalender.SetModified_false();
 						break;
 				}
@@ -1461,7 +1467,7 @@ namespace Betriebskalender.Kalender
 			ZephirListViewItem myItem = this.lvAbweichungen.FindByTag(aAbweichung.ID);    // das Element, welches editiert wurde finden
 			if (myItem != null)
 			{
-				while (myItem.SubItems.Count < betriebskalendarSuchPanel1.BetriebskalendarListView.Columns.Count) myItem.SubItems.Add("");
+				while (myItem.SubItems.Count < lvAbweichungen.Columns.Count) myItem.SubItems.Add("");
 				myItem.SubItems[chANr.Index].Text = aAbweichung.Abweichungnummer;
 				myItem.SubItems[chDVon.Index].Text = aAbweichung.Startdatum.ToShortDateString();
 				if (aAbweichung.Enddatum != null)
@@ -1499,7 +1505,7 @@ namespace Betriebskalender.Kalender
 			{
 				if (betriebskalendarSuchPanel1.BetriebskalendarListView.SelectedItems.Count > 0)
 				{
-					this.tsLöschen.Enabled = (aktBetriebskalender != null && !aktBetriebskalender.IsNew);
+					this.tsLöschen.Enabled = (aktBetriebskalender != null && !aktBetriebskalender.IsNew && aktBetriebskalender.ID != 1);
 					this.tsBearbeiten.Enabled = (this.aktBetriebskalender != null && !this.editiermodus);
 				}
 				else
@@ -1522,7 +1528,7 @@ namespace Betriebskalender.Kalender
 				{
 					if (betriebskalendarSuchPanel1.StrukturenAnzeigeTreeView.SelectedNode.Tag.GetType() == typeof(TreeViewObject))
 					{
-						this.tsLöschen.Enabled = (aktBetriebskalender != null && !aktBetriebskalender.IsNew);
+						this.tsLöschen.Enabled = (aktBetriebskalender != null && !aktBetriebskalender.IsNew && (aktBetriebskalender.ID != 1 || (editiermodus && this.lvAbweichungen.SelectedItems.Count > 0 && this.lvAbweichungen.SelectedItems[0].Tag != null)));
 						this.tsBearbeiten.Enabled = (aktBetriebskalender != null);
 						this.tsNeu.Enabled = (aktBetriebskalender != null);
 					}
