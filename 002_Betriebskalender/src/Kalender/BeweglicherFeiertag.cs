@@ -97,8 +97,8 @@ public class BeweglicherFeiertag
 
     /// <summary>
     /// Lists the movable holidays falling in [Von, Bis] by date only, year by year. With ID 0 every
-    /// holiday is returned. With any other ID, a holiday is kept only if its row exists in the
-    /// loaded table. BuLandID &lt;= 0 loads the rows of all regions.
+    /// holiday is returned. With any other ID, only that holiday is kept, and only if its row exists
+    /// in the loaded table. BuLandID &lt;= 0 loads the rows of all regions.
     /// </summary>
     public static List<BeweglicherFeiertag> Bewegliche_Feiertage_berechnen(
       DateTime Von,
@@ -135,7 +135,7 @@ public class BeweglicherFeiertag
                 if (gruendonnerstag.Date.CompareTo(bisDatum) <= 0)
                 {
                     // Every holiday id is tested individually, so a non-zero ID filters by row
-                    // presence rather than by this ID.
+                    // presence here; the ID itself is matched after the loop.
                     bool flag = ID == 0 || feiertagTabelle.Locate("BeweglFeiertagID", 11.ToString());
                     if (flag)
                         beweglicherFeiertagList.Add(new BeweglicherFeiertag(Sprachtools.Translate("Gründonnerstag"), gruendonnerstag, null, 11));
@@ -236,6 +236,8 @@ public class BeweglicherFeiertag
                 }
             }
         }
+        if (ID != 0)
+            beweglicherFeiertagList.RemoveAll(f => f.ID != ID);
         // Holidays with no row in the table get Disabled. With several regions loaded, Locate
         // picks whichever row it finds first.
         foreach (BeweglicherFeiertag beweglicherFeiertag in beweglicherFeiertagList)
