@@ -256,7 +256,8 @@ namespace Betriebskalender.Kalender
             base.OnValidating(e);
 
             // Protected or allowed-empty fields pass without any check, and the error shown
-            // earlier is not cleared.
+            // earlier is cleared.
+            errorProvider.SetError(this, "");
             if (isProtected)
                 return;
            
@@ -304,7 +305,8 @@ namespace Betriebskalender.Kalender
             }
             else if (keyData == Keys.F3 || keyData == Keys.F4 || keyData == Keys.F5)
             {
-                buChoose_Click(null, null);
+                if (!isProtected)
+                    buChoose_Click(null, null);
                 return true;
             }
             else if (keyData == Keys.Return || keyData == Keys.Down)
