@@ -61,9 +61,11 @@ namespace Betriebskalender.SchichtModell
             user = User.Current;
             dbConn = user.Datenbankverbindung;
 
+            bool transaktionAktiv = false;
             try
             {
                 dbConn.BeginTransaction();
+                transaktionAktiv = true;
                 // This overwrites the row by its ID, and no other entries are adjusted. Closing
                 // earlier entries happens only on save.
                 dbConn.UpdateValues("schichtmodellhistoryset", "SchichtModellHistorySetID =" + SchichtModellHistorySetID.ToString(), new Parameter("SchichtModellID", AktSchichtModell.ID), new Parameter("Eintrittsdatum", Eintrittsdatum), new Parameter("Austrittsdatum", Austrittsdatum), new Parameter("ArbeitsplatzID", DB_Connection.NullsafeInt(arbeitsplatzID)), new Parameter("AnfangsschichtID", AnfangsschichtID));
@@ -72,6 +74,8 @@ namespace Betriebskalender.SchichtModell
 
             catch (Exception ex)
             {
+                if (transaktionAktiv)
+                    dbConn.Rollback();
                 // Only the message is kept, so the original exception type and stack trace are
                 // lost to callers.
                 throw new ApplicationException(ex.Message);
