@@ -465,6 +465,8 @@ namespace Betriebskalender.SchichtModell
 			// committed together.
 			DateTime heute = dbConn.GetDate();
 			dbConn.BeginTransaction();
+			try
+			{
 			int index = 0;
 
 			foreach(SchichtModellHistorySet aSchichtModellHistorySet in arrHistory)
@@ -528,6 +530,12 @@ namespace Betriebskalender.SchichtModell
 			}
 
 			dbConn.Commit();
+			}
+			catch
+			{
+				dbConn.Rollback();
+				throw;
+			}
 
 
 		}
@@ -785,11 +793,11 @@ namespace Betriebskalender.SchichtModell
 
 			DateTime heute = dbConn.GetDate();
 
-			// The sort by set, model and start date is required: the look-ahead at index+1 assumes
+			// The sort by set and start date is required: the look-ahead at index+1 assumes
 			// the following row is the next entry of the same set.
 			string sql = "SELECT * FROM SchichtModellHistorySet " +
 						"JOIN Schichtmodell ON SchichtmodellhistorySet.SchichtmodellID = Schichtmodell.SchichtmodellID " +
-						"ORDER BY SchichtModellHistorySet.SchichtModellSetID, SchichtModellHistorySet.SchichtmodellID, SchichtModellHistorySet.Eintrittsdatum";
+						"ORDER BY SchichtModellHistorySet.SchichtModellSetID, SchichtModellHistorySet.Eintrittsdatum";
 				
 			using (IDataReaderEx reader = dbConn.getResultReaderEx(sql))
 			{
@@ -904,13 +912,20 @@ namespace Betriebskalender.SchichtModell
 			// Only the Aktiv column in the database is changed; the aktiv field of this instance
 			// keeps its value.
 			dbConn.BeginTransaction();
-
+			try
+			{
 			dbConn.UpdateValues(
 				"SchichtModell",
 				"SchichtModellID = " + schichtmodellID,
 				new Parameter("Aktiv",0));
 			
 			dbConn.Commit();
+			}
+			catch
+			{
+				dbConn.Rollback();
+				throw;
+			}
 		}
 		#endregion
 
