@@ -77,6 +77,7 @@ namespace Betriebskalender.SchichtModell
 					// The model is looked up from the number; on failure the raw text is written
 					// back before rethrowing so the entry stays visible.
 					this.schichtmodellnummer = value;
+					this.tbNummer.Text = value;
 					// Holen des Schichtmodells
 					if ((value != null) && (value != ""))
 					{
@@ -156,11 +157,13 @@ namespace Betriebskalender.SchichtModell
 		/// </summary>
 		protected override bool Suchen()
 		{
-			SchichtModellFormular f = new SchichtModellFormular(true);
-			if (f.ShowDialog() == DialogResult.OK)
+			using (SchichtModellFormular f = new SchichtModellFormular(true))
 			{
-				this.SchichtModell = f.GewaehlterSchichtModell;
-				return true;
+				if (f.ShowDialog() == DialogResult.OK)
+				{
+					this.SchichtModell = f.GewaehlterSchichtModell;
+					return true;
+				}
 			}
 			return false;
 		}
