@@ -416,11 +416,15 @@ namespace Datev
                 isDeleted = true;
                 isModified = false;
             }
-            catch (Exception)
+            catch (ApplicationException)
             {
-                // Every failure is reported as "still in use", including a refused lock and any
-                // other database error.
-                throw new ApplicationException(Sprachtools.Translate("Diese Datevbewegungsdaten können nicht gelöscht werden, da sie noch verwendet werden."));
+                throw;
+            }
+            catch (Exception ex)
+            {
+                // A refused lock keeps its own message; any other failure is reported as
+                // "still in use".
+                throw new ApplicationException(Sprachtools.Translate("Diese Datevbewegungsdaten können nicht gelöscht werden, da sie noch verwendet werden."), ex);
             }
         }
 
