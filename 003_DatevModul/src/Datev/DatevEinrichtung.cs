@@ -413,6 +413,15 @@ namespace Datev
 
         public bool QueryEditmode()
         {
+            // An unsaved record has no row in the table yet, so there is nothing to lock.
+            if (this.isNew)
+            {
+                return true;
+            }
+            if ((object)this.rowVersionInfo == null)
+            {
+                this.rowVersionInfo = this.CreateDataRowLocker();
+            }
             try
             {
                 if (this.rowVersionInfo.QueryEditmode())
@@ -515,8 +524,9 @@ namespace Datev
         /// </summary>
         public static bool KontonummernPrüfen(DatevSchema Typ)
         {
-            // Reads the shared record from the static field without loading it, so GetEinrichtung
-            // or Save must have run before this is called, otherwise einrichtung is null.
+            // Reads the shared record from the static field, loading it first through
+            // GetEinrichtung when no earlier call has filled it.
+            GetEinrichtung();
             string maxLaenge;
             if (Typ == DatevSchema.Bewegungsdaten)
             {
