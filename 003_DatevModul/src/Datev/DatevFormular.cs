@@ -565,6 +565,7 @@ namespace Datev
                                "JOIN buchungsvorgang ON buchung.buchungid = buchungsvorgang.buchungid " +
                                 " LEFT JOIN buchungsperiode bp ON buchung.PeriodeID=bp.PeriodeID " +
                                "WHERE buchungsvorgang.gegenkonto= 0 AND (buchungsvorgang.fpUmsatzSoll<>0 OR buchungsvorgang.fpUmsatzhaben<>0) " +
+                               " AND buchung.eHerkunft <> " + (int)Herkunft.AbschlussBestandskonten + " " +
                                "AND buchungsvorgang.bDatevAusgelagert= " + wiederholung +
                                (AlleStapelkennzeichen ? " " : " AND (buchung.eStapelkennzeichen=0)") +
                                " AND buchung.bDatevAktiv=1 " +
@@ -1133,9 +1134,9 @@ namespace Datev
             }
             else
             {
-                // Month selection uses the year of the start date only, so the range has to stay
-                // within one calendar year.
-                return string.Format(" AND bp.Jahr={0} AND bp.Monat BETWEEN {1} AND {2}", dateVon.ZephirValue.Date.Year, dateVon.ZephirValue.Date.Month, dateBis.ZephirValue.Date.Month);
+                // Month selection compares year and month together, so the range may span the year
+                // change of a business year.
+                return string.Format(" AND bp.Jahr*100+bp.Monat BETWEEN {0} AND {1}", dateVon.ZephirValue.Date.Year * 100 + dateVon.ZephirValue.Date.Month, dateBis.ZephirValue.Date.Year * 100 + dateBis.ZephirValue.Date.Month);
             }
         }
 
@@ -1467,10 +1468,11 @@ namespace Datev
                                 dateiA = dateiA.Replace(".csv", "");
                                 dateiA += ".csv";
                                 // Encoding.Default writes the system ANSI code page.
-                                StreamWriter sw = new StreamWriter(dateiA, false, Encoding.Default);
-
-                                sw.Write(sb.ToString());
-                                sw.Close();
+                                using (StreamWriter sw = new StreamWriter(dateiA, false, Encoding.Default))
+                                {
+                                    sw.Write(sb.ToString());
+                                    sw.Close();
+                                }
 
                                 i++;
                             }
@@ -1606,15 +1608,15 @@ namespace Datev
 
                     if (periodeausgewählt)
                     {
-                        if (ucPeriodebis.BuchPeriode.Jahr < ucPeriodevon.BuchPeriode.Jahr || ucPeriodebis.BuchPeriode.Monat < ucPeriodevon.BuchPeriode.Monat)
+                        if (ucPeriodebis.BuchPeriode.Jahr * 12 + ucPeriodebis.BuchPeriode.Monat < ucPeriodevon.BuchPeriode.Jahr * 12 + ucPeriodevon.BuchPeriode.Monat)
                         {
                             throw (new ApplicationException(Sprachtools.Translate("Bitte korrigieren Sie Ihre Eingabe.\nDie Endbuchunsperiode ist kleiner als die Anfangsbuchungsperiode.")));
                         }
-                        else if (ucPeriodevon.BuchPeriode.Jahr < dateWJ.ZephirValue.Date.Year || ucPeriodevon.BuchPeriode.Jahr > datumbisWJ.Year || ucPeriodevon.BuchPeriode.Monat < dateWJ.ZephirValue.Date.Month)
+                        else if (ucPeriodevon.BuchPeriode.Jahr < dateWJ.ZephirValue.Date.Year || ucPeriodevon.BuchPeriode.Jahr > datumbisWJ.Year || ucPeriodevon.BuchPeriode.Jahr * 12 + ucPeriodevon.BuchPeriode.Monat < dateWJ.ZephirValue.Date.Year * 12 + dateWJ.ZephirValue.Date.Month)
                         {
                             throw (new ApplicationException(Sprachtools.Translate("Bitte korrigieren Sie Ihre Eingabe.\nDie Anfangsbuchungsperiode liegt nicht im angegebenen Wirtschaftsjahr.")));
                         }
-                        else if (ucPeriodebis.BuchPeriode.Jahr < dateWJ.ZephirValue.Date.Year || ucPeriodebis.BuchPeriode.Jahr > datumbisWJ.Year || ucPeriodebis.BuchPeriode.Monat < dateWJ.ZephirValue.Date.Month)
+                        else if (ucPeriodebis.BuchPeriode.Jahr < dateWJ.ZephirValue.Date.Year || ucPeriodebis.BuchPeriode.Jahr > datumbisWJ.Year || ucPeriodebis.BuchPeriode.Jahr * 12 + ucPeriodebis.BuchPeriode.Monat < dateWJ.ZephirValue.Date.Year * 12 + dateWJ.ZephirValue.Date.Month)
                         {
                             throw (new ApplicationException(Sprachtools.Translate("Bitte korrigieren Sie Ihre Eingabe.\nDie Endbuchunsperiode liegt nicht im angegebenen Wirtschaftsjahr.")));
                         }
@@ -2059,7 +2061,7 @@ namespace Datev
         /// </summary>
         private void SucheBeginnen()
         {
-            if (datev == null || user == null || datev.typ == null || (buchungsperiodeauswählbar && cobDatumAuswahl.SelectedIndex == 2 && (ucPeriodevon.BuchPeriode == null || ucPeriodebis.BuchPeriode == null || ucPeriodebis.BuchPeriode.Jahr < ucPeriodevon.BuchPeriode.Jahr || ucPeriodebis.BuchPeriode.Monat < ucPeriodevon.BuchPeriode.Monat)))
+            if (datev == null || user == null || datev.typ == null || (buchungsperiodeauswählbar && cobDatumAuswahl.SelectedIndex == 2 && (ucPeriodevon.BuchPeriode == null || ucPeriodebis.BuchPeriode == null || ucPeriodebis.BuchPeriode.Jahr * 12 + ucPeriodebis.BuchPeriode.Monat < ucPeriodevon.BuchPeriode.Jahr * 12 + ucPeriodevon.BuchPeriode.Monat)))
             {
                 return;
             }
