@@ -199,7 +199,7 @@ namespace DatevModul
                     {
                         this.FiBuKonto = artikelPosition.FiBuKonto;
                     }
-                    else
+                    else if (artikelPosition.Steuerschlüssel != null)
                     {
                         if (BelegTypen.IsEinkaufbeleg(artikelPosition.Beleg.BelegTyp))
                         {
