@@ -312,8 +312,8 @@ namespace DatevModul
 									   new Parameter("aBelegfeld1", belegFeld1),
 									   new Parameter("aBelegfeld2", belegFeld2),
 									   new Parameter("dateDatum", datedatum),
-									   new Parameter("dateDatumVon", datedatum),
-									   new Parameter("dateDatumBis", datedatum),
+									   new Parameter("dateDatumVon", datedatumvon),
+									   new Parameter("dateDatumBis", datedatumbis),
 									   new Parameter("Konto", konto),
 									   new Parameter("KOST1", kost1),
 									   new Parameter("KOST2", kost2),
@@ -466,16 +466,20 @@ namespace DatevModul
 		{
 			try
 			{
-				// Delete goes through the row lock first; a lock failure, like a failed delete, is
-				// reported with the message that the data are still in use.
+				// Delete goes through the row lock first; a lock failure keeps its own message, a
+				// failed delete is reported with the message that the data are still in use.
 				this.QueryEditmode();
 				dbConn.DeleteRow("datevbewegungsdaten", "DatevBewegungsdatenID="+id);
 				this.isDeleted = true;
 				this.isModified = false;
 			}
-			catch(Exception)
+			catch(ApplicationException)
 			{
-				throw new ApplicationException(Sprachtools.Translate("Diese Datevbewegungsdaten können nicht gelöscht werden, da sie noch verwendet werden."));
+				throw;
+			}
+			catch(Exception ex)
+			{
+				throw new ApplicationException(Sprachtools.Translate("Diese Datevbewegungsdaten können nicht gelöscht werden, da sie noch verwendet werden."), ex);
 			}
 		}
 
