@@ -215,8 +215,8 @@ namespace DatevModul
 		public static bool KontonummernPrüfen(DatevSchema typ)
 		{
 			string m;
-			// This relies on the cached setup in einrichtung, so GetEinrichtung or Save must have
-			// run first.
+			// This uses the cached setup in einrichtung and loads it first if needed.
+			GetEinrichtung();
 			if (typ==DatevSchema.Bewegungsdaten)
 			{
 				m=Benutzerverwaltung.User.Current.Datenbankverbindung.gettext("select max(konto) from Datevbewegungsdaten where eDatenTyp = "+((EnumWrapper)typ).ID);
@@ -241,6 +241,13 @@ namespace DatevModul
 		public bool QueryEditmode()
 		{
 			bool editmodeStarted;
+
+			// An unsaved record has no row in the table yet, so there is nothing to lock.
+			if( isNew )
+				return true;
+
+			if( rowVersionInfo == null )
+				rowVersionInfo = CreateDataRowLocker();
 
 			try
 			{
@@ -273,7 +280,7 @@ namespace DatevModul
 
 		public void LeaveEditmode()
 		{
-			// Records made with the parameterless constructor have no locker, so there is nothing
+			// Records made with the parameterless constructor may have no locker, so there is nothing
 			// to release.
 			if( rowVersionInfo != null )
 			{
