@@ -126,7 +126,10 @@ namespace DatevModul
 								};
 				
 				if(isNew)
+				{
 					id = dbConn.InsertValues_ID("DatevStammdaten", pars);
+					rowVersionInfo = CreateDataRowLocker();
+				}
 				else					
 					dbConn.UpdateValues("DatevStammdaten", "DatevStammdatenID="+id, pars);
 
@@ -221,9 +224,13 @@ namespace DatevModul
 				this.isDeleted = true;
 				this.isModified = false;
 			}
-			catch(Exception)
+			catch(ApplicationException)
 			{
-				throw new ApplicationException(Sprachtools.Translate("Diese Datevstammdaten können nicht gelöscht werden da sie noch verwendet werden."));
+				throw;
+			}
+			catch(Exception ex)
+			{
+				throw new ApplicationException(Sprachtools.Translate("Diese Datevstammdaten können nicht gelöscht werden da sie noch verwendet werden."), ex);
 			}
 		}
 
@@ -239,16 +246,15 @@ namespace DatevModul
 
 		public static bool PflichtFelderPrüfen(DatevStammdaten stamm)
 		{
-			// Wert compared with "" only; a null Wert passes this check but makes
-			// FelderLängenPrüfen throw.
-			if(stamm.Kennzeichen > 0 && stamm.Wert != "")
+			// Wert must be neither null nor empty.
+			if(stamm.Kennzeichen > 0 && !string.IsNullOrEmpty(stamm.Wert))
 				return true;
 			else return false;
 		
 		}
 		public static bool PflichtFelderPrüfennurWert(DatevStammdaten stamm)
 		{
-			if(stamm.Wert != "")
+			if(!string.IsNullOrEmpty(stamm.Wert))
 				return true;
 			else
 				return false;
