@@ -223,6 +223,7 @@ namespace FiBuModul.AuswertungsAufbau.BWA
 			catch(ApplicationException aEx) 
 			{ 
 				ZephirEvents.Notification(aEx);
+				e.CancelEdit = true;
 				// If the rename is rejected, the label goes straight back into edit mode so the
 				// user can correct it.
 				e.Node.BeginEdit();			
