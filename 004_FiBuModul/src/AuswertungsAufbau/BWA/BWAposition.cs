@@ -248,8 +248,9 @@ namespace FiBuModul.AuswertungsAufbau.BWA {
 			set => bezeichnung = value;
 		}
 		/// <summary>
-		/// Top-level positions return their own name. Deeper ones are prefixed only by their
-		/// level-1 ancestor, not by the full chain. Example: "Kosten \ Personal".
+		/// Top-level positions return their own name. A level-2 position is prefixed by its
+		/// level-1 parent, deeper ones by their level-2 ancestor, not by the full chain. Example:
+		/// "Kosten \ Personal".
 		/// </summary>
 		public string VollBezeichnung {
 			get {
@@ -260,7 +261,7 @@ namespace FiBuModul.AuswertungsAufbau.BWA {
 
 					string Bez1 = (string)dbConn.gettext("SELECT aBezeichnung FROM bwaaufbau " +
 						"WHERE GruppeID1=" + gruppeID1.ToString() +
-						" AND GruppeID2=" + gruppeID2.ToString() +
+						" AND GruppeID2=" + (gruppeID3 == 0 ? 0 : gruppeID2).ToString() +
 						" AND GruppeID3=0" +
 						" AND GruppeID4=0" +
 						" AND GruppeID5=0");
@@ -280,6 +281,10 @@ namespace FiBuModul.AuswertungsAufbau.BWA {
 
 		private DataRowLocker CreateDataRowLocker() {
 			return new DataRowLocker((User.Current), "BWAaufbau", "BWApositionID", this.ID);
+		}
+
+		private static decimal ParseSumme(string Wert) {
+			return (Wert != null) ? decimal.Parse(Wert) : decimal.Zero;
 		}
 		#endregion
 		/// <summary>
@@ -500,6 +505,7 @@ namespace FiBuModul.AuswertungsAufbau.BWA {
 				this.modified = false;
 				this.isnew = false;
 			} catch(ZephirDuplicateEntryException) {
+				dbConn.Rollback();
 				throw new ApplicationException(Sprachtools.Translate("BWA-Positionsnummer schon vergeben!"));
 			} catch(Exception ex) {
 				dbConn.Rollback();
@@ -520,16 +526,16 @@ namespace FiBuModul.AuswertungsAufbau.BWA {
 		/// <returns></returns>
 		public decimal WertErmitteln() {
 			if(GruppeID2 == 0) {
-				return decimal.Parse(dbConn.gettext("SELECT SUM(fpWert1) FROM bwaaufbau WHERE GruppeID1 =" + GruppeID1.ToString()));
+				return ParseSumme(dbConn.gettext("SELECT SUM(fpWert1) FROM bwaaufbau WHERE GruppeID1 =" + GruppeID1.ToString()));
 			} else if(GruppeID3 == 0) {
-				return decimal.Parse(dbConn.gettext("SELECT SUM(fpWert1) FROM bwaaufbau WHERE GruppeID1 =" + GruppeID1.ToString() +
+				return ParseSumme(dbConn.gettext("SELECT SUM(fpWert1) FROM bwaaufbau WHERE GruppeID1 =" + GruppeID1.ToString() +
 					" AND  GruppeID2 =" + GruppeID2.ToString()));
 			} else if(GruppeID4 == 0) {
-				return decimal.Parse(dbConn.gettext("SELECT SUM(fpWert1) FROM bwaaufbau WHERE GruppeID1 =" + GruppeID1.ToString() +
+				return ParseSumme(dbConn.gettext("SELECT SUM(fpWert1) FROM bwaaufbau WHERE GruppeID1 =" + GruppeID1.ToString() +
 					" AND  GruppeID2 =" + GruppeID2.ToString() +
 					" AND  GruppeID3 =" + GruppeID3.ToString()));
 			} else if(GruppeID5 == 0) {
-				return decimal.Parse(dbConn.gettext("SELECT SUM(fpWert1) FROM bwaaufbau WHERE GruppeID1 =" + GruppeID1.ToString() +
+				return ParseSumme(dbConn.gettext("SELECT SUM(fpWert1) FROM bwaaufbau WHERE GruppeID1 =" + GruppeID1.ToString() +
 					" AND  GruppeID2 =" + GruppeID2.ToString() +
 					" AND  GruppeID3 =" + GruppeID3.ToString() +
 					" AND  GruppeID4 =" + GruppeID4.ToString()));
