@@ -95,7 +95,7 @@ namespace FiBuModul.AuswertungsAufbau.Bilanz
         {
             set { seite = value; }
         }
-        public int LetzteNodeID { get; set; }
+        public int LetzteNodeID { get { return letzteNodeID; } set { letzteNodeID = value; } }
 
     #region Programmlogik
 
@@ -136,10 +136,12 @@ namespace FiBuModul.AuswertungsAufbau.Bilanz
                 try
                 {
                     // The database delete runs first, so the node stays in the tree when it
-                    // throws; Löschen returns false on a constraint conflict, but that result is
-                    // dropped here and the node is removed anyway.
-                    DeleteNode(this.SelectedNode);
-                    this.SelectedNode.Remove();
+                    // throws; Löschen returns false on a constraint conflict, and the node is
+                    // then kept as well.
+                    if (Löschen((int)this.SelectedNode.Tag))
+                    {
+                        this.SelectedNode.Remove();
+                    }
                 }
                 catch (Exception e)
                 {
@@ -329,6 +331,7 @@ namespace FiBuModul.AuswertungsAufbau.Bilanz
             catch (System.ApplicationException appe)
             {
                 ZephirEvents.Notification(appe);
+                e.CancelEdit = true;
                 // After a rejected name the editor reopens so the user can correct it.
                 e.Node.BeginEdit();
             }
@@ -385,7 +388,7 @@ namespace FiBuModul.AuswertungsAufbau.Bilanz
                 if (TargetNode != null && !TargetNode.Equals(nodeDraggedNode))  
                 {
                     // Check whether the source node already contains the target node.
-                    if (!nodeDraggedNode.Nodes.Contains(GetNodeAt(pointTargetTreeViewClientPosition)))
+                    if (!IstNachfahre(TargetNode, nodeDraggedNode))
                     {
 
                         Bilanzposition Qst = new Bilanzposition(this.user, (int)nodeDraggedNode.Tag);
@@ -404,6 +407,18 @@ namespace FiBuModul.AuswertungsAufbau.Bilanz
                     }
                 }
             }
+        }
+
+        private static bool IstNachfahre(TreeNode node, TreeNode vorfahre)
+        {
+            for (TreeNode p = node.Parent; p != null; p = p.Parent)
+            {
+                if (p == vorfahre)
+                {
+                    return true;
+                }
+            }
+            return false;
         }
 
         // Evente der Bilanz TreeViews
