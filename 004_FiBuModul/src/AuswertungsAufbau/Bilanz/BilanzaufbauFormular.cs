@@ -90,9 +90,12 @@ namespace FiBuModul.AuswertungsAufbau.Bilanz {
 
 			ucSuchPanel.SucheBeginnen();
 
-			// BeforeSelect is hooked only on the Aktiva tree, so oldNode is captured only for
-			// selections made there.
+			// BeforeSelect is hooked on every tree, so oldNode is captured for selections made
+			// in any of them.
 			this.ucSuchPanel.TreeViewAktiva.BeforeSelect += new TreeViewCancelEventHandler(this.TreeViewAktiva_BeforeSelect);
+			this.ucSuchPanel.TreeViewPassiva.BeforeSelect += new TreeViewCancelEventHandler(this.TreeViewAktiva_BeforeSelect);
+			this.ucSuchPanel.TreeViewPatrimonio.BeforeSelect += new TreeViewCancelEventHandler(this.TreeViewAktiva_BeforeSelect);
+			this.ucSuchPanel.TreeViewGruppe49.BeforeSelect += new TreeViewCancelEventHandler(this.TreeViewAktiva_BeforeSelect);
 			this.ucSuchPanel.TreeViewAktiva.AfterSelect += new TreeViewEventHandler(this.suchpanelTreeView_AfterSelect);
 			this.ucSuchPanel.TreeViewAktiva.DoubleClick += new System.EventHandler(this.suchpanelTreeView_DoubleClick);
 			this.ucSuchPanel.TreeViewPassiva.AfterSelect += new TreeViewEventHandler(this.suchpanelTreeView_AfterSelect);
@@ -595,7 +598,7 @@ namespace FiBuModul.AuswertungsAufbau.Bilanz {
 
 					// Numbers must be unique within the chart of accounts; on a clash nothing has
 					// been changed yet and the save is refused.
-					if (dbConn.getScalar("SELECT Nummer FROM bilanzaufbau WHERE Nummer=" + pos.ToString() + " AND SKRNummer=" + aktPosition.SKRNummer.ToString()) != null) {
+					if (pos != aktPosition.Nummer && dbConn.getScalar("SELECT Nummer FROM bilanzaufbau WHERE Nummer=" + pos.ToString() + " AND SKRNummer=" + aktPosition.SKRNummer.ToString()) != null) {
 						MessageBox.Show(this, Sprachtools.Translate("Diese Nummer ist bereits vergeben.\rWählen Sie bitte eine Andere aus."), Sprachtools.S_Achtung, MessageBoxButtons.OK);
 						return false;
 					}
@@ -604,8 +607,17 @@ namespace FiBuModul.AuswertungsAufbau.Bilanz {
 					oldBezeichnung = aktPosition.Bezeichnung;
 					aktPosition.Bezeichnung = aktPosition.Bezeichnung.Replace(nummerstring, position);
 					aktPosition.Nummer = (int) pos;
-					aktPosition.GruppeID1 = itb2.Value;
-					aktPosition.GruppeID2 = itb3.Value;
+					// The level fields hold what MaskenLaden put there: the Kolumbien chart's digits
+					// of GruppeID0 to GruppeID2, otherwise GruppeID1 to GruppeID3.
+					if (FiBuModul.FiBuEinrichtung.FiBuParameter.GetFibuParameter().SKRKolumbienEingestellt) {
+						aktPosition.GruppeID1 = itb2.Value;
+						aktPosition.GruppeID2 = itb3.Value;
+					}
+					else {
+						aktPosition.GruppeID1 = itb1.Value;
+						aktPosition.GruppeID2 = itb2.Value;
+						aktPosition.GruppeID3 = itb3.Value;
+					}
 				}
 
 				aktPosition.Save();
