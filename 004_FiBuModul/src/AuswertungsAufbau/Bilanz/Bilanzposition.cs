@@ -99,6 +99,7 @@ namespace FiBuModul.AuswertungsAufbau.Bilanz
 			try
 			{
 				this.dbConn = User.Current.Datenbankverbindung;
+				this.user = User.Current;
 				dbConn.BeginTransaction();
 				fibuParam = FiBuParameter.GetFibuParameter();
 				seite = Seite;
@@ -211,6 +212,7 @@ namespace FiBuModul.AuswertungsAufbau.Bilanz
 					new Parameter("eSeite",(int)Seite));
 				
 				this.seite = Seite;
+				this.bezeichnung = Bez;
 				// The lock is created before commit so that a failure here rolls back the insert
 				// as well.
 				rowLocker = CreateDataRowLocker();
@@ -249,6 +251,7 @@ namespace FiBuModul.AuswertungsAufbau.Bilanz
 				new Parameter("SKRNummer",this.skrNummer),
 				new Parameter("Nummer",this.nummer),
 				new Parameter("eSeite",(int)seite));
+			rowLocker = CreateDataRowLocker();
 		}
 
 		#endregion
@@ -562,7 +565,7 @@ namespace FiBuModul.AuswertungsAufbau.Bilanz
 				res = $"{G1} {Separators[0]} {res}";
 
 				// Endzeichen abschneiden (falls vorhanden)
-				return res.Trim(Separators);
+				return res.Trim().Trim(Separators).Trim();
 			}
 		}
 		#region "Sonstige Methoden"
@@ -586,11 +589,11 @@ namespace FiBuModul.AuswertungsAufbau.Bilanz
 				if (gruppeID2 != 0 && gruppeID3 == 0 ) // Warnung wenn Positionen zugeordnet sind
 				{
 					// Deleting a level-2 position also deletes every position with the same
-					// GruppeID1/GruppeID2 on this side, including itself, after unmapping their
+					// GruppeID0/GruppeID1/GruppeID2 on this side, including itself, after unmapping their
 					// accounts.
 					foreach (int pid in dbConn.getSingleColumn_Int32
 						("SELECT BilanzpositionID FROM bilanzaufbau WHERE SKRNummer="+skr
-						+" AND eSeite="+((int)seite)+" AND GruppeID2="+gruppeID2+" AND GruppeID1="+gruppeID1))
+						+" AND eSeite="+((int)seite)+" AND GruppeID2="+gruppeID2+" AND GruppeID1="+gruppeID1+" AND GruppeID0="+gruppeID0))
 					{
 						switch (seite)
 						{
@@ -618,7 +621,7 @@ namespace FiBuModul.AuswertungsAufbau.Bilanz
 					// side, with the account mappings of each row reset to 0.
 					foreach (int pid in dbConn.getSingleColumn_Int32
 						("SELECT BilanzpositionID FROM bilanzaufbau WHERE SKRNummer="+skr
-						+" AND eSeite="+((int)seite)+" AND GruppeID1="+gruppeID1))
+						+" AND eSeite="+((int)seite)+" AND GruppeID1="+gruppeID1+" AND GruppeID0="+gruppeID0))
 					{
 						switch (seite)
 						{
@@ -866,6 +869,7 @@ namespace FiBuModul.AuswertungsAufbau.Bilanz
 			}
 			catch(ZephirDuplicateEntryException)
 			{
+				dbConn.Rollback();
 				throw new ApplicationException(Sprachtools.Translate("Bilanzpositionnummer schon vergeben!"));
 			}
 			catch(Exception ex)
@@ -885,22 +889,22 @@ namespace FiBuModul.AuswertungsAufbau.Bilanz
 		public decimal WertErmitteln()
 		{
 						
-			// A level-1 position sums all rows with the same GruppeID1 in this chart, over all
-			// sides; its own fpWert1 is part of that sum.
+			// A level-1 position sums all rows with the same GruppeID0/GruppeID1 in this chart, on
+			// its own side; its own fpWert1 is part of that sum.
 			if (GruppeID2 == 0)
 			{
 				return Convert.ToDecimal(dbConn.getScalar
 					("SELECT SUM(fpWert1) FROM bilanzaufbau WHERE SKRNummer="+ fibuParam.SKR.ID
-					+" AND GruppeID1="+GruppeID1));
+					+" AND eSeite="+((int)seite)+" AND GruppeID0="+GruppeID0+" AND GruppeID1="+GruppeID1));
 			}
 
-			// A level-2 position sums all rows sharing its GruppeID1 and GruppeID2; only level-3
+			// A level-2 position sums all rows of its side sharing its GruppeID0 to GruppeID2; only level-3
 			// rows return their own loaded value.
 			if (GruppeID3 == 0)
 			{
 				return Convert.ToDecimal(dbConn.getScalar
 					("SELECT SUM(fpWert1) FROM bilanzaufbau WHERE SKRNummer="+ fibuParam.SKR.ID
-					+" AND GruppeID1="+GruppeID1
+					+" AND eSeite="+((int)seite)+" AND GruppeID0="+GruppeID0+" AND GruppeID1="+GruppeID1
 					+" AND GruppeID2="+GruppeID2));
 			}
 			return wert1;
