@@ -50,6 +50,8 @@ namespace FiBuModul.AuswertungsAufbau.Kontenkategorien
                 string bezeignungDerKategorieDarüber = 
                     dbConn.gettext("select aBezeichnung from Kontenkategorien where KategorienID =" +
                     parentID);
+                if (string.IsNullOrEmpty(bezeignungDerKategorieDarüber))
+                    return bezeichnung;
                 // Joins as "<parent> \ <child>"; the Trim only strips slashes or backslashes at
                 // the very ends, not the spaces around the inner separator.
                 bezeichnung = bezeignungDerKategorieDarüber + " " + Separators[0] + " " + bezeichnung;
