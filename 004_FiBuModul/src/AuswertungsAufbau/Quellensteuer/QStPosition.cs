@@ -115,7 +115,7 @@ namespace FiBuModul.AuswertungsAufbau.Quellensteuer
             {
                 // rowLocker is only set by the inserting constructor or by QueryEditmode. The
                 // ID-based constructors leave it null until QueryEditmode has been called.
-                return rowLocker.Editiermodus;
+                return rowLocker != null && rowLocker.Editiermodus;
             }
         }
 
