@@ -51,6 +51,7 @@ namespace FiBuModul.AuswertungsAufbau.Quellensteuer
         private ColumnHeader chOrt;
 
         private int displayMax = 5000;
+        private Font headerFont;
         #endregion Private Fields
 
         #region Public Constructors
@@ -162,7 +163,8 @@ namespace FiBuModul.AuswertungsAufbau.Quellensteuer
 
             lvQSTDetailliertListView.Items.Clear ();
 
-            boldFont = new Font ( "Arial", 12, FontStyle.Bold, GraphicsUnit.Pixel, 0 );
+            if ( headerFont == null ) headerFont = new Font ( "Arial", 12, FontStyle.Bold, GraphicsUnit.Pixel, 0 );
+            boldFont = headerFont;
 
             // GROUP BY QstPosition yields one bold header row per position. Its detail lines are
             // fetched by the inner query and placed right after it, so the list order is header,
@@ -239,6 +241,10 @@ namespace FiBuModul.AuswertungsAufbau.Quellensteuer
                 if ( components != null )
                 {
                     components.Dispose ();
+                }
+                if ( headerFont != null )
+                {
+                    headerFont.Dispose ();
                 }
             }
             base.Dispose ( disposing );
