@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Globalization;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using DatabaseLibrary.JSON;
@@ -181,31 +182,30 @@ namespace FiBuModul.AuswertungsAufbau.Umsatzsteuer
             switch (Format[0])
                 {
                     case 'U':
-                        Wert = Math.Round(decimal.Parse(Wert), 0).ToString("F0");
+                        Wert = Math.Round(decimal.Parse(Wert), 0, MidpointRounding.AwayFromZero).ToString("F0");
                         break;
                     case 'G':
-                        Wert = Math.Round(decimal.Parse(Wert), 0).ToString("F0");
+                        Wert = Math.Round(decimal.Parse(Wert), 0, MidpointRounding.AwayFromZero).ToString("F0");
                         break;
                     case 'N':
-                        Wert = Math.Round(decimal.Parse(Wert), 0).ToString("F0");
+                        Wert = Math.Round(decimal.Parse(Wert), 0, MidpointRounding.AwayFromZero).ToString("F0");
                         break;
                     case 'O':
-                        Wert = Math.Round(decimal.Parse(Wert), 0).ToString("F0");
+                        Wert = Math.Round(decimal.Parse(Wert), 0, MidpointRounding.AwayFromZero).ToString("F0");
                         break;
                     case '%':
-                        // The dot is removed only when the current culture formats with a dot as
-                        // the decimal separator. With a comma separator the comma stays in the
-                        // result.
-                        Wert = decimal.Parse(Wert).ToString("F2").Replace(".", "");
+                        // The value is formatted with the invariant culture, so the decimal
+                        // separator is always a dot and is removed.
+                        Wert = decimal.Parse(Wert).ToString("F2", CultureInfo.InvariantCulture).Replace(".", "");
                         break;
                     case 'P':
-                        Wert = decimal.Parse(Wert).ToString("F2").Replace(".", "");
+                        Wert = decimal.Parse(Wert).ToString("F2", CultureInfo.InvariantCulture).Replace(".", "");
                         break;
                     case 'R':
-                        Wert = decimal.Parse(Wert).ToString("F2").Replace(".", "");
+                        Wert = decimal.Parse(Wert).ToString("F2", CultureInfo.InvariantCulture).Replace(".", "");
                         break;
                     case 'S':
-                        Wert = decimal.Parse(Wert).ToString("F2").Replace(".", "");
+                        Wert = decimal.Parse(Wert).ToString("F2", CultureInfo.InvariantCulture).Replace(".", "");
                         break;
                     case 'Q':
                         //string Block nicht anpassen
