@@ -44,6 +44,8 @@ namespace FiBuModul.AuswertungsAufbau.Umsatzsteuer
 
         private int displayMax = 5000;
 
+        private Font oberpunktFont;
+
         public USTESuchPanel()
         {
 
@@ -184,7 +186,11 @@ namespace FiBuModul.AuswertungsAufbau.Umsatzsteuer
                 return;
             }
             this.lvUSTDetailliertListView.Items.Clear();
-            Font OberpunktFont = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Pixel, ((byte) (0)));
+            if (this.oberpunktFont == null)
+            {
+                this.oberpunktFont = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Pixel, ((byte) (0)));
+            }
+            Font OberpunktFont = this.oberpunktFont;
             string strSKRTyp = "";
             if (typ == PositionsTyp.Voranmeldung || typ == PositionsTyp.Quellensteuer)
             {
@@ -260,6 +266,11 @@ namespace FiBuModul.AuswertungsAufbau.Umsatzsteuer
                 }                
             }
             base.Dispose(disposing);
+            if (disposing && this.oberpunktFont != null)
+            {
+                this.oberpunktFont.Dispose();
+                this.oberpunktFont = null;
+            }
         }
 
         private void InitializeComponent()
