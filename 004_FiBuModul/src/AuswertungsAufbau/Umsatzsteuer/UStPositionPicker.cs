@@ -82,12 +82,11 @@ namespace FiBuModul.AuswertungsAufbau.Umsatzsteuer
 		public UStPosition Position
 		{
 			get{ return aktPosition; }
-			// The change event fires before the text boxes are updated, so handlers see the new
-			// Position but still the old text.
+			// The change event fires after the text boxes are updated, so handlers see the new
+			// Position together with the new text.
 			set
 			{
 				aktPosition = value;
-				this.OnAuswahlGeändert();
 				if(value != null)
 				{
 				tbCode.Text = value.Kennzahl.ToString();
@@ -98,6 +97,7 @@ namespace FiBuModul.AuswertungsAufbau.Umsatzsteuer
 					tbCode.Text = "";
 					tbBezeichnung.Text = "";
 				}
+				this.OnAuswahlGeändert();
 			}
 		}
 
@@ -160,9 +160,11 @@ namespace FiBuModul.AuswertungsAufbau.Umsatzsteuer
 			}
 			catch(ApplicationException)
 			{
-				// The field is cleared directly so no change event fires and the stale text stays
+				// The field is cleared and the change event fires while the typed code stays
 				// visible; the error is only passed on when validation is on.
 				aktPosition = null;
+				tbBezeichnung.Text = "";
+				OnAuswahlGeändert();
 				if(positionValidieren)
 					throw;
 			}
@@ -241,9 +243,11 @@ namespace FiBuModul.AuswertungsAufbau.Umsatzsteuer
 				
 				// True is returned after OK even when taking over the position failed and only a
 				// notification was shown.
+				mask.Dispose();
 				return true;
 			}
 
+			mask.Dispose();
 			return false;
 
 		}
