@@ -214,15 +214,17 @@ namespace FiBuModul.AuswertungsAufbau.Umsatzsteuer
                         {
                             if (Zuordnungabfragen(sk, aktPosition, PositionsTyp.Voranmeldung))
                             {
-                                if (MessageBox.Show(this, Sprachtools.Translate("Das Konto ist bereits der Position \"{0}\" zugeordnet.\nMöchten Sie diese Zuordnung ändern?", aktPosition.Detailliert), Sprachtools.Translate("Zuordnung vorhanden"), MessageBoxButtons.YesNo) == DialogResult.Yes)
+                                if (MessageBox.Show(this, Sprachtools.Translate("Das Konto ist bereits der Position \"{0}\" zugeordnet.\nMöchten Sie diese Zuordnung ändern?", ZugeordnetePosition(sk, aktPosition, PositionsTyp.Voranmeldung)), Sprachtools.Translate("Zuordnung vorhanden"), MessageBoxButtons.YesNo) == DialogResult.Yes)
                                 {
                                     UStPosition.Löschen(sk.ID, PositionsTyp.Voranmeldung, aktPosition.Jahr, fibuparameter.SKR.ID);
                                     aktPosition.Save(aktPosition.ID, sk.ID);
+                                    aktPosition.delete(aktPosition.ID, id);
                                 }
                             }
                             else
                             {
                                 aktPosition.Save(aktPosition.ID, sk.ID);
+                                aktPosition.delete(aktPosition.ID, id);
                             }
 
                         }
@@ -286,7 +288,7 @@ namespace FiBuModul.AuswertungsAufbau.Umsatzsteuer
                         {
                             if (Zuordnungabfragen(sk, aktPosition, PositionsTyp.Voranmeldung))
                             {
-                                if (MessageBox.Show(this, Sprachtools.Translate("Das Konto ist bereits der Position \"{0}\" zugeordnet.\nMöchten Sie diese Zuordnung ändern?", aktPosition.Detailliert), Sprachtools.Translate("Zuordnung vorhanden"), MessageBoxButtons.YesNo) == DialogResult.Yes)
+                                if (MessageBox.Show(this, Sprachtools.Translate("Das Konto ist bereits der Position \"{0}\" zugeordnet.\nMöchten Sie diese Zuordnung ändern?", ZugeordnetePosition(sk, aktPosition, PositionsTyp.Voranmeldung)), Sprachtools.Translate("Zuordnung vorhanden"), MessageBoxButtons.YesNo) == DialogResult.Yes)
                                 {
                                     UStPosition.Löschen(sk.ID, PositionsTyp.Voranmeldung, aktPosition.Jahr, fibuparameter.SKR.ID);
                                     aktPosition.Save(aktPosition.ID, sk.ID);
@@ -321,6 +323,9 @@ namespace FiBuModul.AuswertungsAufbau.Umsatzsteuer
                 if (ucSuchPanel.lvUSTListView.SelectedItems.Count == 0)
                     return;
             }
+
+            if (aktPosition == null)
+                return;
 
             try
             {
@@ -549,7 +554,7 @@ namespace FiBuModul.AuswertungsAufbau.Umsatzsteuer
 
                     if ((aktHauptposition.Kennzahl == aktHauptposition.KennzahlNeu && aktHauptposition.Bezeichnung == aktHauptposition.BezeichnungNeu) || (aktHauptposition.Kennzahl != aktHauptposition.KennzahlNeu && aktHauptposition.Bezeichnung != aktHauptposition.BezeichnungNeu))
                     {
-                        wert = wert + "u.UstPosition = " + aktHauptposition.KennzahlNeu + " OR u.aBezeichnung ='" + SqlMaskieren(aktHauptposition.BezeichnungNeu) + "'";
+                        wert = wert + "(u.UstPosition = " + aktHauptposition.KennzahlNeu + " OR u.aBezeichnung ='" + SqlMaskieren(aktHauptposition.BezeichnungNeu) + "')";
                     }
                     else if (aktHauptposition.Bezeichnung != aktHauptposition.BezeichnungNeu)
                     {
@@ -727,6 +732,17 @@ namespace FiBuModul.AuswertungsAufbau.Umsatzsteuer
             }
 
             return result;
+        }
+
+        private string ZugeordnetePosition(SachKonto Sachkonto, UStPosition Ustposition, PositionsTyp Positionstyp)
+        {
+            var namen = dbConn.getSingleColumn(@"SELECT up.aDetailliert FROM sachkonto s  JOIN ustvakontozuordnung ukz ON ukz.skid = s.sachkontoid  JOIN ustpositionen up ON up.UStID = ukz.ustid  WHERE s.sachkontoid = ? AND SubSachKontoID IS NULL AND up.UStID != ? AND up.jahr = ? AND up.eTyp = ? AND up.eSKR = ? LIMIT 1",
+                new Parameter("skid", Sachkonto.ID), new Parameter("ustid", Ustposition.ID), new Parameter("jahr", Ustposition.Jahr), new Parameter("typ", (int)Positionstyp), new Parameter("skr", fibuparameter.SKR.ID));
+
+            if (namen != null && namen.Count > 0)
+                return new DatabaseLibrary.JSON.ZJson(user.ISO639_2B, Convert.ToString(namen[0])).GetString();
+
+            return "";
         }
 
         #endregion
