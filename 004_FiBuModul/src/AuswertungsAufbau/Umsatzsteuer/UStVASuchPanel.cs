@@ -24,6 +24,7 @@ namespace FiBuModul.AuswertungsAufbau.Umsatzsteuer
         private FiBuModul.Base.Abrechnungsintervall typ;
         FiBuParameter fibuparameter;
         int displayMax;
+        Font boldFont;
         #endregion
         #region properties
         public override WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView ActiveListView
@@ -134,7 +135,7 @@ namespace FiBuModul.AuswertungsAufbau.Umsatzsteuer
                 " LIMIT " + DisplayMax.ToString());
 
             // Bold text marks the main position rows.
-            Font arial = new Font("Arial", 12, FontStyle.Bold, GraphicsUnit.Pixel, 0);
+            Font arial = boldFont ?? (boldFont = new Font("Arial", 12, FontStyle.Bold, GraphicsUnit.Pixel, 0));
             List<ListViewItem> items = new List<ListViewItem>();
 
             foreach (IList record in reader)
@@ -229,7 +230,7 @@ namespace FiBuModul.AuswertungsAufbau.Umsatzsteuer
 
         private void tbSuchText_TextChanged(object sender, System.EventArgs e)
         {
-            // Emptying the box starts no search, so the list keeps its last filtered result.
+            // Emptying the box starts the search at once, so the list shows all positions again.
             if (this.tbSuchText.Text.Length != 0)
             {
                 tbSearchResult.Text = "";
@@ -241,6 +242,8 @@ namespace FiBuModul.AuswertungsAufbau.Umsatzsteuer
                     suchVerzögerungsTimer.Start();
                 }
             }
+            else
+                SucheBeginnen();
         }
         #endregion
     }
