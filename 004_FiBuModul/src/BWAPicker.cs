@@ -43,14 +43,14 @@ namespace FiBuModul
 			set
 			{
 				bwaPosition = value;
-				// The change event fires before the text box is updated, so handlers still see the
-				// previous text.
-				OnAuswahlGeändert ();
-
+				// The change event fires after the text box is updated, so handlers see the
+				// current text.
 				if (value != null)
 					tbNummer.Text = value.VollBezeichnung;
 				else
 					tbNummer.Text = "";
+
+				OnAuswahlGeändert ();
 			}
 		}
 
@@ -115,24 +115,25 @@ namespace FiBuModul
 
 		protected override bool Suchen()
 		{
-			BWAaufbauFormular frmBWAaufbau = new BWAaufbauFormular (User, true);
-
-			if (frmBWAaufbau.ShowDialog () == System.Windows.Forms.DialogResult.OK)
+			using (BWAaufbauFormular frmBWAaufbau = new BWAaufbauFormular (User, true))
 			{
-				try
+				if (frmBWAaufbau.ShowDialog () == System.Windows.Forms.DialogResult.OK)
 				{
-					BWAPosition = frmBWAaufbau.AusgewähltePosition;
-				}
-				catch (InvalidOperationException ex)
-				{
-					ZephirEvents.Notification (ex);
+					try
+					{
+						BWAPosition = frmBWAaufbau.AusgewähltePosition;
+					}
+					catch (InvalidOperationException ex)
+					{
+						ZephirEvents.Notification (ex);
+					}
+
+					// Returns true even when the assignment failed and was reported.
+					return true;
 				}
 
-				// Returns true even when the assignment failed and was reported.
-				return true;
+				return false;
 			}
-
-			return false;
 		}
 
 		#endregion
