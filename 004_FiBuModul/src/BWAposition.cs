@@ -51,8 +51,8 @@ namespace FiBuModul
 				{
 					// The prefix is the level-2 item of the same path, found with levels 3–5 set
 					// to 0.
-					string a1=dbConn.gettext("SELECT aBezeichnung FROM bwaaufbau WHERE GruppeID1=" + GruppeID1 + " AND GruppeID2=" + GruppeID2 + " and GruppeID3=0 AND GruppeID4=0 AND GruppeID5=0");
-					// A level-2 item finds itself here, so its own name is added twice.
+					string a1=dbConn.gettext("SELECT aBezeichnung FROM bwaaufbau WHERE GruppeID1=" + GruppeID1 + " AND GruppeID2=" + (GruppeID3==0 ? 0 : GruppeID2) + " and GruppeID3=0 AND GruppeID4=0 AND GruppeID5=0");
+					// A level-2 item would find itself here, so it takes its level-1 parent.
 					voll=a1+" "+Separators[0]+ " "+voll;
 					// Trim strips separator characters at both ends, e.g. when a name starts or
 					// ends with '/' or '\\'.
@@ -271,6 +271,7 @@ namespace FiBuModul
 			}
 			catch(ZephirDuplicateEntryException )
 			{
+				dbConn.Rollback();
 				throw new ApplicationException(Sprachtools.Translate("BWA-Positionsnummer schon vergeben!"));
 			}
 			catch(Exception e)
@@ -601,27 +602,33 @@ namespace FiBuModul
 
 		/// <summary>
 		/// Sums fpWert1 over the item's subtree. A level-5 item returns its own value.
-		/// decimal.Parse throws when the sum is NULL.
+		/// A NULL sum is returned as 0.
 		/// </summary>
 		public decimal WertErmitteln()
 		{
 			if(GruppeID2==0)
 			{
-				return decimal.Parse(dbConn.gettext("select sum(fpWert1) from bwaaufbau where GruppeID1 =" + GruppeID1));
+				return SummeLaden("select sum(fpWert1) from bwaaufbau where GruppeID1 =" + GruppeID1);
 			}
 			else if(GruppeID3==0)
 			{
-				return decimal.Parse(dbConn.gettext("select sum(fpWert1) from bwaaufbau where GruppeID1 =" + GruppeID1 + " and  GruppeID2 =" + GruppeID2));
+				return SummeLaden("select sum(fpWert1) from bwaaufbau where GruppeID1 =" + GruppeID1 + " and  GruppeID2 =" + GruppeID2);
 			}
 			else if(GruppeID4==0)
 			{
-				return  decimal.Parse(dbConn.gettext("select sum(fpWert1) from bwaaufbau where GruppeID1 =" + GruppeID1 + " and  GruppeID2 =" + GruppeID2 + " and  GruppeID3 =" + GruppeID3));
+				return  SummeLaden("select sum(fpWert1) from bwaaufbau where GruppeID1 =" + GruppeID1 + " and  GruppeID2 =" + GruppeID2 + " and  GruppeID3 =" + GruppeID3);
 			}
 			else if(GruppeID5==0)
 			{
-				return decimal.Parse(dbConn.gettext("select sum(fpWert1) from bwaaufbau where GruppeID1 =" + GruppeID1 + " and  GruppeID2 =" + GruppeID2 + " and  GruppeID3 =" + GruppeID3 + " and  GruppeID4 =" + GruppeID4));
+				return SummeLaden("select sum(fpWert1) from bwaaufbau where GruppeID1 =" + GruppeID1 + " and  GruppeID2 =" + GruppeID2 + " and  GruppeID3 =" + GruppeID3 + " and  GruppeID4 =" + GruppeID4);
 			}
 			return wert1;
+		}
+
+		private decimal SummeLaden(string sql)
+		{
+			string summe = dbConn.gettext(sql);
+			return summe == null ? 0 : decimal.Parse(summe);
 		}
 
 
