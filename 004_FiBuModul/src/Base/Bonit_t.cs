@@ -246,13 +246,13 @@ namespace FiBuModul.Base
                 return String2int[Bezeichnung];
             if (Bezeichnung.Trim() == Sprachtools.Translate("keine Angaben").Trim()) return null;
             using (IDataReaderEx drKto = User.Current.Datenbankverbindung.getResultReaderEx("SELECT * FROM (\n" +
-                "SELECT " + IDrow + "," + Bezeichnungrow + " FROM " + Table + " WHERE " + Bezeichnungrow +
+                "SELECT 1 AS sortPrio," + IDrow + "," + Bezeichnungrow + " FROM " + Table + " WHERE " + Bezeichnungrow +
                 " LIKE " + ZJson.SubSearchString( User.Current.ISO639_2B, Bezeichnung).ValueToDBValue() +
-                "\nUNION SELECT " + IDrow + "," + Bezeichnungrow + " FROM " + Table + " WHERE " + Bezeichnungrow +
+                "\nUNION SELECT 2," + IDrow + "," + Bezeichnungrow + " FROM " + Table + " WHERE " + Bezeichnungrow +
                 " LIKE " + ZJson.SubSearchString( null, Bezeichnung).ValueToDBValue() +
-                "\nUNION SELECT " + IDrow + "," + Bezeichnungrow + " FROM " + Table + " WHERE " + Bezeichnungrow +
+                "\nUNION SELECT 3," + IDrow + "," + Bezeichnungrow + " FROM " + Table + " WHERE " + Bezeichnungrow +
                 "=" + Bezeichnung.ValueToDBValue() +
-                "\n) a LIMIT 1"))
+                "\n) a ORDER BY a.sortPrio LIMIT 1"))
             {
                 if (drKto.Read())
                 {
