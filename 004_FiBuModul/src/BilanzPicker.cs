@@ -92,9 +92,8 @@ namespace FiBuModul
 			set 
 			{
 				this.bilanzPosition = value;
-				// The change event fires before tbNummer is updated. Handlers see the new position
-				// but the old text.
-				OnAuswahlGeändert();
+				// The change event fires after tbNummer is updated, so handlers see the new position
+				// and its text.
 				if (value != null)
 				{
 					tbNummer.Text = value.VollBezeichnung;
@@ -103,6 +102,7 @@ namespace FiBuModul
 				{
 					tbNummer.Text = string.Empty;
 				}
+				OnAuswahlGeändert();
 			}
 			get
 			{
@@ -219,9 +219,14 @@ namespace FiBuModul
 					this.BilanzPosition = null;
 					ZephirEvents.Notification(ex);
 				}			
+				form.Dispose();
 				return true;
 			}
-			else return false;
+			else
+			{
+				form.Dispose();
+				return false;
+			}
 		}
 	}
 }
