@@ -83,8 +83,9 @@ namespace FiBuModul
 		// Neuer Stamm Knoten
 		private void  TreeItemContext_NewRoot(object sender, System.EventArgs e)
 		{
-			// Parent ID 0 is passed for a root position. The tree node itself is still placed
-			// relative to the current selection.
+			// Parent ID 0 is passed for a root position. The selection is cleared so the tree
+			// node is placed at the top level.
+			this.SelectedNode = null;
 			InsertNode("Neuer Stamm", 0);
 		}
 
@@ -165,6 +166,9 @@ namespace FiBuModul
 					DeleteNode(this.SelectedNode);
 					this.SelectedNode.Remove();
 				}
+				catch (OperationCanceledException)
+				{
+				}
 				catch (Exception ex)
 				{
 					ZephirEvents.Notification(ex);
@@ -195,11 +199,11 @@ namespace FiBuModul
 
 		private void New()
 		{
-			if (this.SelectedNode != null)
-				InsertNode("Neue Position", (int)this.SelectedNode.Tag);
-			else 
-				if (this.SelectedNode != null && this.SelectedNode.Parent != null && this.SelectedNode.Parent.Parent != null)
+			if (this.SelectedNode != null && this.SelectedNode.Parent != null && this.SelectedNode.Parent.Parent != null)
 				InsertNode("Neue Position", (int)this.SelectedNode.Parent.Tag);
+			else 
+				if (this.SelectedNode != null)
+				InsertNode("Neue Position", (int)this.SelectedNode.Tag);
 			else
 				InsertNode("Neuer Stamm", 0);
 		}
@@ -209,15 +213,18 @@ namespace FiBuModul
 		/// </summary>
 		private void  DeleteNode(TreeNode node)
 		{
+			bool gelöscht;
 			try
 			{
-				Löschen((int)node.Tag);
+				gelöscht = Löschen((int)node.Tag);
 			}
 			catch (Exception ex)
 			{
 				ZephirEvents.Notification(ex);
 				throw ex;
 			}
+			if (!gelöscht)
+				throw new OperationCanceledException();
 		}
 
 		/// <summary>
@@ -278,6 +285,7 @@ namespace FiBuModul
 			catch (ApplicationException ex)
 			{
 				ZephirEvents.Notification(ex);
+				e.CancelEdit = true;
 				// Editing reopens so the user can correct the rejected name.
 				e.Node.BeginEdit();
 			}
@@ -312,9 +320,9 @@ namespace FiBuModul
 
 				TreeNode target = this.GetNodeAt(pt);
 				sourceNode = e.Data.GetData("System.Windows.Forms.TreeNode") as TreeNode;
-				// The drop is refused on empty space, on the source itself, and on a direct child
+				// The drop is refused on empty space, on the source itself, and on any descendant
 				// of the source.
-				if(target != null && !target.Equals(sourceNode) && !sourceNode.Nodes.Contains(this.GetNodeAt(pt)))
+				if(target != null && !target.Equals(sourceNode) && !sourceNode.Nodes.Contains(this.GetNodeAt(pt)) && !IstNachfahre(target, sourceNode))
 				{
 					Bilanzposition source = new Bilanzposition(user, (int)sourceNode.Tag);
 					Bilanzposition dest = new Bilanzposition(user, (int)target.Tag);
@@ -329,6 +337,13 @@ namespace FiBuModul
 					}
 				}
 			}
+		}
+
+		private static bool IstNachfahre(TreeNode node, TreeNode vorfahr)
+		{
+			for (TreeNode p = node.Parent; p != null; p = p.Parent)
+				if (p == vorfahr) return true;
+			return false;
 		}
 
 		protected void BilanzTreeView_DragOver(object sender, System.Windows.Forms.DragEventArgs e)
