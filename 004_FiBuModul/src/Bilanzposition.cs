@@ -160,6 +160,7 @@ namespace FiBuModul
 			try
 			{
 				dbConn = User.Current.Datenbankverbindung;
+				this.user = User.Current;
 				dbConn.BeginTransaction();
 				this.seite = seite;
 
@@ -292,6 +293,7 @@ namespace FiBuModul
 			}
 			catch( ZephirDuplicateEntryException)
 			{
+				dbConn.Rollback();
 				throw new ApplicationException( Sprachtools.Translate( "Bilanzpositionnummer schon vergeben!"));
 			}
 			catch( Exception ex)
@@ -545,17 +547,17 @@ namespace FiBuModul
 		/// <summary>
 		/// Value of the position from stored fpWert1. A top group sums every row with its GruppeID1
 		/// and a subgroup sums its GruppeID1/GruppeID2 rows, in both cases including its own row
-		/// and across both sides. A leaf returns its loaded wert1. decimal.Parse throws if the sum
+		/// and only on its own side. A leaf returns its loaded wert1. decimal.Parse throws if the sum
 		/// comes back null.
 		/// </summary>
 		public decimal WertErmitteln()
 		{
 
 			if ( this.GruppeID2 == 0)
-				return decimal.Parse( dbConn.gettext( "select sum(fpWert1) from bilanzaufbau where GruppeID1 =" + this.GruppeID1));
+				return decimal.Parse( dbConn.gettext( "select sum(fpWert1) from bilanzaufbau where eSeite = " + (int)this.seite + " and GruppeID1 =" + this.GruppeID1));
 
 			if ( this.GruppeID3 == 0)
-				return decimal.Parse( dbConn.gettext( "select sum(fpWert1) from bilanzaufbau where GruppeID1 =" + this.GruppeID1 + " and  GruppeID2 =" + this.GruppeID2));
+				return decimal.Parse( dbConn.gettext( "select sum(fpWert1) from bilanzaufbau where eSeite = " + (int)this.seite + " and GruppeID1 =" + this.GruppeID1 + " and  GruppeID2 =" + this.GruppeID2));
 
 			return this.wert1;
 		}
@@ -643,6 +645,12 @@ namespace FiBuModul
 			return new DataRowLocker( User.Current, "Bilanzaufbau", "bilanzpositionID", this.ID);
 		}
 
+		private static decimal GespeicherterWert( string spalte, int positionID)
+		{
+			string wert = User.Current.Datenbankverbindung.gettext( "select " + spalte + " from Bilanzaufbau where BilanzPositionID = @id", new Parameter("@id", positionID));
+			return wert == null ? new decimal(0) : decimal.Parse( wert);
+		}
+
 		public static ZephirDataTable Bilanz( BilanzSeite seite)
 		{
 			ZephirDataTable dt = new ZephirDataTable( User.Current.Datenbankverbindung,
@@ -674,7 +682,7 @@ namespace FiBuModul
 
 					bez = parentParentBez + " " + Bilanzposition.Separators[0] + " " + bez;
 
-					bez = bez.Trim( Bilanzposition.Separators);
+					bez = bez.Trim( (" " + new string( Bilanzposition.Separators)).ToCharArray());
 					return bez;
 				}
 
@@ -690,7 +698,7 @@ namespace FiBuModul
 
 
 				bez = parentParentBez + " " + Bilanzposition.Separators[0] + " " + bez;
-				bez = bez.Trim( Bilanzposition.Separators);
+				bez = bez.Trim( (" " + new string( Bilanzposition.Separators)).ToCharArray());
 				return bez;
 			}
 		}
@@ -803,8 +811,8 @@ namespace FiBuModul
 
 						User.Current.Datenbankverbindung.UpdateValues( "Bilanzaufbau",
 							"BilanzPositionID =" + dt.GetInt32( "Bilanz1"),
-							new Parameter("fpWert1", "fpWert1" + -dt.GetDecimal("umsatz1")),
-							new Parameter("fpWert2", "fpWert2" + -dt.GetDecimal("umsatz2")));
+							new Parameter("fpWert1", GespeicherterWert( "fpWert1", dt.GetInt32( "Bilanz1")) - dt.GetDecimal("umsatz1")),
+							new Parameter("fpWert2", GespeicherterWert( "fpWert2", dt.GetInt32( "Bilanz1")) - dt.GetDecimal("umsatz2")));
 					}
 					dt.Next();
 				}
@@ -839,8 +847,8 @@ namespace FiBuModul
 
 						User.Current.Datenbankverbindung.UpdateValues( "Bilanzaufbau",
 							"BilanzPositionID =" + dt.GetInt32( "Bilanz2"),
-							new Parameter("fpWert1", "fpWert1" + dt.GetDecimal("umsatz1")),
-							new Parameter("fpWert2", "fpWert2" + dt.GetDecimal("umsatz2")));
+							new Parameter("fpWert1", GespeicherterWert( "fpWert1", dt.GetInt32( "Bilanz2")) + dt.GetDecimal("umsatz1")),
+							new Parameter("fpWert2", GespeicherterWert( "fpWert2", dt.GetInt32( "Bilanz2")) + dt.GetDecimal("umsatz2")));
 
 						if ( dt.GetInt32("bilanz2") == 2151)
 							Jahresergebnis +=	dt.GetDecimal("umsatz1");
@@ -906,7 +914,7 @@ namespace FiBuModul
 
 						User.Current.Datenbankverbindung.UpdateValues( "Bilanzaufbau",
 							"BilanzPositionID =" + dt.GetInt32( "Bilanz1"),
-							new Parameter("fpWert1", "fpWert1" + wert1));
+							new Parameter("fpWert1", GespeicherterWert( "fpWert1", dt.GetInt32( "Bilanz1")) + wert1));
 
 					}
 					dt.Next();
@@ -928,7 +936,7 @@ namespace FiBuModul
 
 						User.Current.Datenbankverbindung.UpdateValues( "Bilanzaufbau",
 							"BilanzPositionID =" + dt.GetInt32( "Bilanz2"),
-							new Parameter("fpWert1", "fpWert1" + dt.GetDecimal("umsatz1")));
+							new Parameter("fpWert1", GespeicherterWert( "fpWert1", dt.GetInt32( "Bilanz2")) + dt.GetDecimal("umsatz1")));
 
 						if ( dt.GetInt32("bilanz2") == 2151)
 							Jahresergebnis +=	dt.GetDecimal("umsatz1");
