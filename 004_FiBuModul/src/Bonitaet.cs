@@ -138,7 +138,7 @@ namespace FiBuModul
                     new Parameter("fpKreditLimit", Kreditlimit),
                     new Parameter("fpKreditAuskunft", KreditAuskunft),
                     new Parameter("aUmsatzJahr", UmsatzJahr),
-                    new Parameter("MitarbID", MitarbID),
+                    new Parameter("MitarbID", DB_Connection.NullsafeInt(MitarbID)),
                     new Parameter("aHandelsRegNr", HandelsRegNr),
                     new Parameter("aBoniInfo", BoniInfo));
             else
@@ -151,7 +151,7 @@ namespace FiBuModul
                     new Parameter("fpKreditLimit", Kreditlimit),
                     new Parameter("fpKreditAuskunft", KreditAuskunft),
                     new Parameter("aUmsatzJahr", UmsatzJahr),
-                    new Parameter("MitarbID", MitarbID),
+                    new Parameter("MitarbID", DB_Connection.NullsafeInt(MitarbID)),
                     new Parameter("aHandelsRegNr", HandelsRegNr),
                     new Parameter("aBoniInfo", BoniInfo));
         }
