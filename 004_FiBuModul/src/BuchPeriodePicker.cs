@@ -38,7 +38,7 @@ using FiBuModul.Base;
 		public BuchPeriodePicker(User user)
 		{
 			InitializeComponent();
-			this.user = User.Current;
+			this.user = user;
 			tbBuchJahr.ErrorProviderHost = this;
 		}
 		#endregion
@@ -171,7 +171,7 @@ using FiBuModul.Base;
 		{
 			get
 			{
-				return User.Current;
+				return user ?? User.Current;
 			}
 			set
 			{
@@ -383,7 +383,7 @@ using FiBuModul.Base;
 			if (keyData == FenvitoTastenBelegung.GetKey(FenvitoKeyActions.Locate)) 
 			{
 				Suchen();
-				return false;
+				return !Protected;
 			}
 			else
 				return base.ProcessCmdKey(ref msg, keyData);
