@@ -275,13 +275,12 @@ namespace FiBuModul
 				if (dbConn != null)
 				{
 					// Counts cash sheets in this period that are still open or have unposted
-					// receipts. The query returns null when there is no row, which is treated as
+					// receipts. A null result is treated as
 					// 0.
 					string sql = dbConn.gettext("select count(distinct(kb.KassenblattID)) from kassenblatt kb"
 						+ " join kassenbeleg e"
 						+ "  on kb.KassenblattID = e.KassenblattID "
-						+ " where (e.bVerbucht = 0 or kb.bAbgeschlossen = 0) and periodeID="+periodeID
-					+ " group by e.KassenblattID");
+						+ " where (e.bVerbucht = 0 or kb.bAbgeschlossen = 0) and periodeID="+periodeID);
 					if( sql!=null)result = int.Parse(sql);
 				}
 				return result;
@@ -714,6 +713,7 @@ namespace FiBuModul
 					bp.endeBearbeiterID = user.UserID;
 					bp.ltzBuchungID = MaxBuchungID;
 					bp.Save();
+					BuchungPeriode ltzMonat = bp;
 					
 					//Folgeperiode wird neu aktuell
 					bp = new BuchungPeriode(User.Current, BPStatus.Folgeperiode);
@@ -723,14 +723,13 @@ namespace FiBuModul
 
 					//sperren der historischen Perioden
 					dbConn.UpdateValues("Buchungsperiode", ""
-						+ " Jahr BETWEEN " 
-						+ fibuParameter.DateBeginnJahr.Year + " AND " + fibuParameter.DateEndeJahr.Year 
-						+ " AND Monat BETWEEN "
-						+ fibuParameter.DateBeginnJahr.Month + " AND " + fibuParameter.DateEndeJahr.Month,
+						+ " Jahr * 100 + Monat BETWEEN " 
+						+ (fibuParameter.DateBeginnJahr.Year * 100 + fibuParameter.DateBeginnJahr.Month) + " AND " + (fibuParameter.DateEndeJahr.Year * 100 + fibuParameter.DateEndeJahr.Month),
 						new Parameter("eStatus",BPStatus.Kein.ID),
 						new Parameter("bGesperrt",true),
 						new Parameter("eJahresabschluss",FiBuModul.Base.Jahresabschluss.Vorläufig)
 						);
+					ltzMonat.Save();
 
 					//Erstellen des Folgejahres
 
@@ -753,16 +752,14 @@ namespace FiBuModul
 		}
 
 		/// <summary>
-		/// Sets every period in the business year to final closing and locks it, using the same
-		/// separate year and month range filter as the provisional closing.
+		/// Sets every period in the business year to final closing and locks it, comparing year
+		/// and month together as Jahr * 100 + Monat, as the provisional closing does.
 		/// </summary>
 		public static void JahresAbschluss(DB_Connection dbConn, GeschaeftsJahr jahr) 
 		{
 			dbConn.UpdateValues("buchungsperiode", ""
-				+ " Jahr BETWEEN " 
-				+ jahr.DateBeginn.Year + " AND " + jahr.DateEnde.Year 
-				+ " AND Monat BETWEEN "
-				+ jahr.DateBeginn.Month + " AND " + jahr.DateEnde.Month,
+				+ " Jahr * 100 + Monat BETWEEN " 
+				+ (jahr.DateBeginn.Year * 100 + jahr.DateBeginn.Month) + " AND " + (jahr.DateEnde.Year * 100 + jahr.DateEnde.Month),
 				new Parameter("eJahresabschluss",FiBuModul.Base.Jahresabschluss.Endgültig),
 				new Parameter("bGesperrt",true)
 				);
