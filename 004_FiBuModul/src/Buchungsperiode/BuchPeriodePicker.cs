@@ -60,11 +60,10 @@ namespace FiBuModul.Buchungsperiode
         {
             InitializeComponent();
 
-            // The parameter shadows the User property, so User.Current here is the static member;
-            // the passed-in value is ignored.
-            if (User.Current == null) return;
+            // The parameter shadows the User property; the passed-in value is stored.
+            if (User == null) return;
 
-            user = User.Current;
+            user = User;
             tbBuchJahr.ErrorProviderHost = this;
         }
         #endregion
@@ -75,9 +74,8 @@ namespace FiBuModul.Buchungsperiode
         {
             get
             {
-                // Always returns User.Current; the setter's value is stored but never read back
-                // here.
-                return User.Current;
+                // Returns the assigned user, or User.Current when none has been set.
+                return user ?? User.Current;
             }
             set { user = value; }
         }
@@ -289,9 +287,8 @@ namespace FiBuModul.Buchungsperiode
             if (keyData == ZephirTastenBelegung.GetKey(ZephirKeyActions.Suche))
             {
                 Suchen();
-                // Returning false lets the key go on to normal handling after the search dialog
-                // has been shown.
-                return false;
+                // The key is handled here unless the picker is protected.
+                return !Protected;
             }
 
             return base.ProcessCmdKey(ref msg, keyData);
