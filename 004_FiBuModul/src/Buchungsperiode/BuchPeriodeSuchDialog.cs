@@ -34,6 +34,7 @@ namespace FiBuModul.Buchungsperiode
 			InitializeComponent();
 			// Without a current user the list is neither filled nor wired to the selection
 			// handlers.
+			buOK.Enabled = false;
 			if (User.Current == null) return;
 			user = User.Current;
 			dbConn = user.Datenbankverbindung;
