@@ -611,12 +611,13 @@ namespace FiBuModul.Buchungsperiode
 					folge.Save();
 
 					// This marks the business year's periods as provisionally closed and locked,
-					// and resets their status to Kein. The WHERE filters year and month ranges
-					// separately. Example: 01/2023 to 12/2023 gives months 1 to 12 in year 2023.
-					dbConn.UpdateValues("Buchungsperiode", " Jahr BETWEEN " + FibuParameter.DateBeginnJahr.Year.ToString() + " AND " + FibuParameter.DateEndeJahr.Year.ToString() + " AND Monat BETWEEN " + FibuParameter.DateBeginnJahr.Month.ToString() + " AND " + FibuParameter.DateEndeJahr.Month.ToString(),
+					// and resets their status to Kein. The WHERE compares year and month together
+					// as Jahr*100+Monat. Example: 07/2023 to 06/2024 gives 202307 to 202406.
+					dbConn.UpdateValues("Buchungsperiode", " (Jahr*100+Monat) BETWEEN " + (FibuParameter.DateBeginnJahr.Year * 100 + FibuParameter.DateBeginnJahr.Month).ToString() + " AND " + (FibuParameter.DateEndeJahr.Year * 100 + FibuParameter.DateEndeJahr.Month).ToString(),
 						new Parameter("eStatus", BPStatus.Kein.ID),
 						new Parameter("bGesperrt", true), 
                         new Parameter("eJahresabschluss", Jahresabschluss.Vorläufig));
+					aktuell.Save();
 					// The business-year parameters move on to the day after the old year end.
 					// Because of that, folge is then given the new JahrID from freshly loaded
 					// parameters before its follow-up period is inserted.
@@ -657,8 +658,8 @@ namespace FiBuModul.Buchungsperiode
 		public static void JahresAbschluss(DB_Connection DBConn, GeschaeftsJahr Jahr)
 		{
 			// This finally locks all periods of the business year and marks them closed for good.
-			// The year and month ranges are filtered separately, as in the provisional closing.
-			DBConn.UpdateValues("buchungsperiode", " Jahr BETWEEN " + Jahr.DateBeginn.Year.ToString() + " AND " + Jahr.DateEnde.Year.ToString() + " AND Monat BETWEEN " + Jahr.DateBeginn.Month.ToString() + " AND " + Jahr.DateEnde.Month.ToString(),
+			// Year and month are compared together as Jahr*100+Monat, as in the provisional closing.
+			DBConn.UpdateValues("buchungsperiode", " (Jahr*100+Monat) BETWEEN " + (Jahr.DateBeginn.Year * 100 + Jahr.DateBeginn.Month).ToString() + " AND " + (Jahr.DateEnde.Year * 100 + Jahr.DateEnde.Month).ToString(),
 			new Parameter("eJahresabschluss", Jahresabschluss.Endgültig), new Parameter("bGesperrt", true));
 		}
 
