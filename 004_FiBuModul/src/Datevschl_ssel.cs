@@ -151,7 +151,7 @@ namespace FiBuModul {
             int j = 0, k = i;
 
             // Walks the sorted numbers in 1..100 and collects every gap. Example: stored 2 and 5
-            // give 1, 3, 4, then the tail loop adds 6 up to 99.
+            // give 1, 3, 4, then the tail loop adds 6 up to 100.
             while ( ( k <= max ) && ( j < ld.Count ) ) {
 
                 // Adds every number below the current stored one. The outer k++ then steps past
@@ -164,9 +164,9 @@ namespace FiBuModul {
                 k++;
             }
 
-            // Strict comparison, so the tail never adds 100, while gaps before a stored number
-            // can. With no stored numbers the result is 1 through 99.
-            while ( k < max ) {
+            // Inclusive comparison, so the tail also adds 100 when it is free.
+            // With no stored numbers the result is 1 through 100.
+            while ( k <= max ) {
                 booknrs.Add( k );
                 k++;
             }
