@@ -217,7 +217,7 @@ namespace FiBuModul.Datevschlüssel
             // Rebuilds the choices as the free numbers plus the key's own number, slotted in
             // before the first larger free number so the list stays ascending. Example: own number
             // 5, free numbers 3, 7, 9 gives 3, 5, 7, 9. If no free number is larger, the own
-            // number is never added.
+            // number is added at the end.
             foreach (int t in aktSteuerschlüssel.FreieNummernSuchen())
             {
                 if (!inserted && tempnummer < t)
@@ -227,6 +227,8 @@ namespace FiBuModul.Datevschlüssel
                 }
                 cobSchlNummer.Items.Add(t);                                
             }
+            if (!inserted)
+                cobSchlNummer.Items.Add(tempnummer);
             tempnummer = 0;
         }
 
@@ -292,7 +294,7 @@ namespace FiBuModul.Datevschlüssel
                 }
             }
             else
-                return true;
+                return false;
 
             return retVal;
         }
@@ -453,11 +455,11 @@ namespace FiBuModul.Datevschlüssel
 
         private void cobStSatz_Leave(object sender, EventArgs e)
         {
-            // The rate check runs only while inserting is set, which is true only during the short
+            // The rate check is skipped while inserting is set, which is true only during the short
             // selection step in Speichern.
             if (!isLoading)
             {
-                if (inserting)
+                if (!inserting)
                 {
                     decimal pr = 100;
                     try
