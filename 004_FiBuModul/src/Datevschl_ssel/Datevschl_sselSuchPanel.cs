@@ -166,7 +166,7 @@ namespace FiBuModul.Datevschlüssel
                 // differ from the rows read below if data changes in between.
                 int count = Int32.Parse(dbConn.gettext("select count(ds.DatevStSchlID) " + fromSql));
                 // The limit here is the fixed number 100, not DisplayMax; the message states 100,
-                // but the row query below does not limit the rows it reads.
+                // and the row loop below stops after 100 rows.
                 if (count > 100)
                 {
                     tbSearchResult.Text =
@@ -182,7 +182,7 @@ namespace FiBuModul.Datevschlüssel
                 List<ListViewItem> itemes = new List<ListViewItem>();
                 using (IDataReaderEx reader = dbConn.getResultReaderEx(selectSql+fromSql+" order by ds.Nummer"))
                 {
-                    while (reader.Read())
+                    while (itemes.Count < 100 && reader.Read())
                     {
                         // Every row gets one empty subitem per column, so the columns can be set
                         // by header index even after the user reorders them.
