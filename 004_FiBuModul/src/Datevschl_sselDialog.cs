@@ -150,7 +150,7 @@ namespace FiBuModul {
          // Builds the number list as the free numbers in ascending order with the record's current
          // number inserted before the first free number above it, so the edited record can keep
          // its own number. Example: current 12, free 10, 11, 14 gives 10, 11, 12, 14. If no free
-         // number is larger, the current number is not added.
+         // number is larger, the current number is added at the end.
          foreach ( int o in freiSchlüsselnr ) {
             if ( übergeben == false && this.tempnummer < o ) {
                cobSchlNummer.Items.Add( this.tempnummer );
@@ -158,6 +158,7 @@ namespace FiBuModul {
             }
             cobSchlNummer.Items.Add( o );
          }
+         if ( übergeben == false ) cobSchlNummer.Items.Add( this.tempnummer );
          this.tempnummer = 0;
       }
 
@@ -211,9 +212,9 @@ namespace FiBuModul {
                return false;
             }
          } else {
-            // Failed input checks also return true; the checks have already reported the error and
+            // Failed input checks return false; the checks have already reported the error and
             // moved focus to the field.
-            return true;
+            return false;
          }
       }
 
@@ -325,9 +326,8 @@ namespace FiBuModul {
       }
 
       private void cobStSatz_Leave( object sender, EventArgs e ) {
-         // Only checked while inserting is true, which Speichern sets only for the moment the new
-         // row is selected, so this range check rarely runs.
-         if ( !isLoading && inserting ) {
+         // Only checked in edit mode and not while the form is being loaded.
+         if ( !isLoading && editiermodus ) {
             decimal grenze = 100;
             try {
                cobStSatz.Invalid();
