@@ -326,21 +326,21 @@ namespace FiBuModul
 			// The count is taken before loading rows, so the status text reports the full number
 			// of matches.
 			int count = int.Parse(dbConn.gettext("select count(ds.DatevStSchlID) " + from));
-			// The limit here is a literal 100, independent of DisplayMax.
-			if (count > 100)
+			// The limit here is DisplayMax.
+			if (count > DisplayMax)
 			{
-				tbSearchResult.Text = "Zu viele Datensätze gefunden(" + count + "). Es werden nur 100 angezeigt.";
+				tbSearchResult.Text = "Zu viele Datensätze gefunden(" + count + "). Es werden nur " + DisplayMax + " angezeigt.";
 			}
 			else
 			{
 				tbSearchResult.Text = "Datensätze: {0}".Translate(count.ToString());
 			}
 
-			// 100 is only the starting capacity; every matching row is read.
+			// 100 is only the starting capacity; at most DisplayMax matching rows are read.
 			System.Collections.ArrayList items = new System.Collections.ArrayList(100);
 			using (IDataReaderEx reader = dbConn.getResultReaderEx(select + from + " order by ds.Nummer"))
 			{
-				while (reader.Read())
+				while (items.Count < DisplayMax && reader.Read())
 				{
 					// Sized to the column count so each column header's Index addresses its own
 					// subitem.
