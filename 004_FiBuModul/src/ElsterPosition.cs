@@ -231,7 +231,7 @@ namespace FiBuModul {
 
         /// <summary>
         /// Format[0] picks the output form. U, G, N and O are rounded to whole units, e.g. 1234.5
-        /// becomes "1234" under banker's rounding. %, P, R and S keep two decimals with the point
+        /// becomes "1235" (midpoints away from zero). %, P, R and S keep two decimals with the point
         /// removed, e.g. 12.34 becomes "1234".
         /// </summary>
         public string ConvertWert (string wert)
@@ -240,38 +240,37 @@ namespace FiBuModul {
             switch (Format[0])
             {
                 case ('U') :
-                    decimal wert2 =  Math.Round(Decimal.Parse(wert), 0);
+                    decimal wert2 =  Math.Round(Decimal.Parse(wert), 0, MidpointRounding.AwayFromZero);
                     wert = wert2.ToString("F0");
                     break;
                 case ('G'):
-                    decimal wert3 = Math.Round(Decimal.Parse(wert), 0);
+                    decimal wert3 = Math.Round(Decimal.Parse(wert), 0, MidpointRounding.AwayFromZero);
                     wert = wert3.ToString("F0");
                     break;
                 case ('N'):
-                    decimal wert4 = Math.Round(Decimal.Parse(wert), 0);
+                    decimal wert4 = Math.Round(Decimal.Parse(wert), 0, MidpointRounding.AwayFromZero);
                     wert = wert4.ToString("F0");
                     break;
                 case ('O'):
-                    decimal wert5 = Math.Round(Decimal.Parse(wert), 0);
+                    decimal wert5 = Math.Round(Decimal.Parse(wert), 0, MidpointRounding.AwayFromZero);
                     wert = wert5.ToString("F0");
                     break;
                 case ('%'):
                     decimal wert6 = Decimal.Parse(wert);
-                    // Removing "." relies on a culture that uses a point as the decimal separator;
-                    // with a comma the separator stays in.
-                    wert = wert6.ToString("F2").Replace(".", "");
+                    // The value is written with the invariant culture, so the separator removed is always ".".
+                    wert = wert6.ToString("F2", System.Globalization.CultureInfo.InvariantCulture).Replace(".", "");
                     break;
                 case ('P'):
                     decimal wert7 = Decimal.Parse(wert);
-                    wert = wert7.ToString("F2").Replace(".", "");
+                    wert = wert7.ToString("F2", System.Globalization.CultureInfo.InvariantCulture).Replace(".", "");
                     break;
                 case ('R'):
                     decimal wert8 = Decimal.Parse(wert);
-                    wert = wert8.ToString("F2").Replace(".", "");
+                    wert = wert8.ToString("F2", System.Globalization.CultureInfo.InvariantCulture).Replace(".", "");
                     break;
                 case ('S'):
                     decimal wert9 = Decimal.Parse(wert);
-                    wert = wert9.ToString("F2").Replace(".", "");
+                    wert = wert9.ToString("F2", System.Globalization.CultureInfo.InvariantCulture).Replace(".", "");
                     break;
                 //Datum (TT.MM.JJJJ)
                 case ('Q'):
