@@ -1503,9 +1503,8 @@ namespace FiBuModul.FiBuEinrichtung
 		private void kontonummernfestlegen()
 		{
 			DB_Connection db = user.Datenbankverbindung;
-			// The chart comes from the cached static instance, not from this object. During first
-			// setup that cached instance may not be this one.
-			int sachkontoID = GetFibuParameter().SKR.ID;
+			// The chart comes from this object.
+			int sachkontoID = SKR.ID;
 			string nummer = db.gettext("SELECT MAX(Nummer) FROM sachkonto WHERE SKRNummer=" + sachkontoID.ToString());
 			// The longest account number in the chart sets the digit mode. Any length other than 5
 			// to 8 falls back to 4|5. If the query returns null, .Length throws.
@@ -1767,6 +1766,7 @@ namespace FiBuModul.FiBuEinrichtung
 			}
 			catch(ZephirDuplicateEntryException)
 			{
+				dbConn.Rollback();
 				throw new ApplicationException(Sprachtools.Translate("Fehler beim Speichern der Nummer aufgetreten!"));
 			}
 			catch(Exception e)
@@ -1878,7 +1878,7 @@ namespace FiBuModul.FiBuEinrichtung
 
                 // The column is written only if the database has it.
                 if (null != dbConn.getScalar("SHOW COLUMNS FROM fibuparameter LIKE 'KontoPostenKasse'"))
-                    param.Add(new Parameter("KontoPostenKasse", postenkontoKasse));            
+                    param.Add(new Parameter("KontoPostenKasse", PostenkontoKasse));            
 
                 // Only the row of the loaded ID is updated.
                 dbConn.UpdateValues("fibuparameter", "FiBuParameterID=" + fibuParameterID, (Parameter[])param);			
@@ -1941,13 +1941,13 @@ namespace FiBuModul.FiBuEinrichtung
 			{
 				object fibuID = user.Datenbankverbindung.getScalar("SELECT SteuerschluesselID FROM steuerschluessel WHERE " +
 											  "Nummer=" + STEUERSCHLUESSEL_EINKAUF + " AND " +
-											  "SKRNummer=" + GetFibuParameter().SKR.ID);
+											  "SKRNummer=" + SKR.ID);
 				if (fibuID == null)
 				{
 					fibuID = user.Datenbankverbindung.getScalar("SELECT SteuerschluesselID FROM steuerschluessel WHERE " +
 						"fpSteuersatz=19 AND " +
 						"eSchluesselart=" + (int)SchlüsselArt.Vorsteuer + " AND " +
-						"SKRNummer=" + GetFibuParameter().SKR.ID);
+						"SKRNummer=" + SKR.ID);
 
 					if (fibuID == null)
 					{
@@ -1962,13 +1962,13 @@ namespace FiBuModul.FiBuEinrichtung
 			{
 				object fibuID = user.Datenbankverbindung.getScalar("SELECT SteuerschluesselID FROM steuerschluessel WHERE " +
 											  "Nummer=" + STEUERSCHLUESSEL_VERKAUF + " AND " +
-											  "SKRNummer=" + GetFibuParameter().SKR.ID);
+											  "SKRNummer=" + SKR.ID);
 				if (fibuID == null)
 				{
 					fibuID = user.Datenbankverbindung.getScalar("SELECT SteuerschluesselID FROM steuerschluessel WHERE " +
 						"fpSteuersatz=19 AND " +
 						"eSchluesselart=" + (int)SchlüsselArt.Mehrwertsteuer + " AND " +
-						"SKRNummer=" + GetFibuParameter().SKR.ID);
+						"SKRNummer=" + SKR.ID);
 
 					if (fibuID == null)
 					{
@@ -1997,7 +1997,7 @@ namespace FiBuModul.FiBuEinrichtung
 					QStMwStEinkaufkonto = null;       
 					QStGewinnVerkaufkonto = null;    
 					QStGewinnEinkaufkonto = null;      
-					qStGwStVerkaufkonto = null;        
+					QStGwStVerkaufkonto = null;        
 					QStGwStEinkaufkonto = null;
 					QStschlüsselGewinn = null;
 					QStschlüsselMwSt = null;
@@ -2364,7 +2364,7 @@ namespace FiBuModul.FiBuEinrichtung
 						QStMwStEinkaufkonto			= null;       
 						QStGewinnVerkaufkonto		= null;    
 						QStGewinnEinkaufkonto		= null;      
-						qStGwStVerkaufkonto			= null;        
+						QStGwStVerkaufkonto			= null;        
 						QStGwStEinkaufkonto			= null;
 						Postenkonto					= null;
 						PostenkontoKasse			= null;
