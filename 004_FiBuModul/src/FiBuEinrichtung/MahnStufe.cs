@@ -218,6 +218,7 @@ namespace FiBuModul.FiBuEinrichtung
                 if (reader.Read())
                 {
                     kulanztage = reader.GetInt32("Kulanztage");
+                    maxMahnStufe = reader.GetBoolean("bMaxMahnStufe");
                     mahnStufeID = reader.GetInt32("MahnStufeID");
                     mahnStufenTextID = reader.GetNullsafeInt("MahnstufentextID");
                     mahnTextID = reader.GetNullsafeInt("MahnTextID");
@@ -270,7 +271,7 @@ namespace FiBuModul.FiBuEinrichtung
 
                             // Interest applies only from the configured interest level upward.
                             // Below that level the rate is zero.
-                            zinssatz = fibuPar.ZinsenMahnStufe >= id ? fibuPar.Zinssatz : 0;
+                            zinssatz = id >= fibuPar.ZinsenMahnStufe ? fibuPar.Zinssatz : 0;
                         }
                         else
                         {
@@ -292,6 +293,7 @@ namespace FiBuModul.FiBuEinrichtung
                         new Parameter("Nummer", id),
                         new Parameter("fpGebuehr", gebühr),
                         new Parameter("fpZinssatz", zinssatz),
+                        new Parameter("Kulanztage", kulanztage),
                         new Parameter("bMaxMahnStufe", maxMahnStufe),
                         new Parameter("MahnstufentextID", DB_Connection.NullsafeInt(mahnstufenText.ID)),
                         new Parameter("MahnTextID", DB_Connection.NullsafeInt(mahnText.ID)));
