@@ -188,7 +188,8 @@ namespace FiBuModul.FiBuEinrichtung
 				}
 			}
 
-			rowVersionInfo = CreateRowVersionInfo();
+			if (rowVersionInfo == null)
+				rowVersionInfo = CreateRowVersionInfo();
 
 			aktEinrichtung = this;
 		}
@@ -215,6 +216,7 @@ namespace FiBuModul.FiBuEinrichtung
 
 		public void Reject()
 		{
+			Load();
 			modified = false;
 		}
 
@@ -226,6 +228,7 @@ namespace FiBuModul.FiBuEinrichtung
                 // Updates every row, which relies on the table holding only the single settings
                 // row.
                 dbConn.UpdateValues("MahnwesenEinrichtung", "1=1", values);
+                modified = false;
 
                 aktEinrichtung = this;
             }
