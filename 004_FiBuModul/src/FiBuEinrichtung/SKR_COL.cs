@@ -94,6 +94,12 @@ namespace FiBuModul.FiBuEinrichtung
             // tax. Otherwise they are hidden and keep whatever Konto they had.
             if (FibuParameter.Quellensteuermöglich)
             {
+                this.ucQStMwStVerkauf.Visible = true;
+                this.ucQStMwStEinkauf.Visible = true;
+                this.ucQStGewinnVerkauf.Visible = true;
+                this.ucQStGewinnEinkauf.Visible = true;
+                this.ucQStGwStVerkauf.Visible = true;
+                this.ucQStGwStEinkauf.Visible = true;
                 this.ucQStMwStVerkauf.Konto = FibuParameter.QStMwStVerkaufkonto;
                 this.ucQStMwStEinkauf.Konto = FibuParameter.QStMwStEinkaufkonto;
                 this.ucQStGewinnVerkauf.Konto = FibuParameter.QStGewinnVerkaufkonto;
@@ -103,8 +109,8 @@ namespace FiBuModul.FiBuEinrichtung
             }
             else
             {
-                // Only the pickers are hidden here; nothing in this method sets Visible back to
-                // true, so a later load with withholding tax allowed leaves them hidden.
+                // Only the pickers are hidden here; the branch above shows them again on a later
+                // load with withholding tax allowed, and their labels follow below.
                 this.ucQStMwStVerkauf.Visible = false;
                 this.ucQStMwStEinkauf.Visible = false;
                 this.ucQStGewinnVerkauf.Visible = false;
@@ -112,6 +118,13 @@ namespace FiBuModul.FiBuEinrichtung
                 this.ucQStGwStVerkauf.Visible = false;
                 this.ucQStGwStEinkauf.Visible = false;
             }
+
+            this.zephirLabel3.Visible = FibuParameter.Quellensteuermöglich;
+            this.zephirLabel4.Visible = FibuParameter.Quellensteuermöglich;
+            this.zephirLabel5.Visible = FibuParameter.Quellensteuermöglich;
+            this.zephirLabel6.Visible = FibuParameter.Quellensteuermöglich;
+            this.zephirLabel7.Visible = FibuParameter.Quellensteuermöglich;
+            this.zephirLabel8.Visible = FibuParameter.Quellensteuermöglich;
 
             // These assignments run whether or not withholding tax is allowed, so the hidden
             // branch above must not return early.
