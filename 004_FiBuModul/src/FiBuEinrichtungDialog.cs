@@ -338,9 +338,8 @@ namespace FiBuModul
 			}
 			else
 			{
-				// fibuParameter is null in this branch, so reading IsNew here throws a
-				// NullReferenceException.
-				buNeu.Visible = fibuParameter.IsNew;
+				// fibuParameter is null in this branch, so the first-setup button is shown.
+				buNeu.Visible = true;
 				buNeu.Text = "Erste Einrichtung".Translate();
 				buBearbeiten.Enabled = false;
 				buVerwerfen.Enabled = false;
@@ -646,7 +645,7 @@ namespace FiBuModul
                     fibuParameter.Zahlungsfrist = tbZahlungsfrist.Value;
                     fibuParameter.MinBetrag = tbMinBetrag.Value;
 					// int.Parse throws a FormatException on empty or non-numeric text. That
-					// exception is not an ApplicationException, so the catch below lets it pass.
+					// exception is caught below and reported.
 					fibuParameter.MaxMahnStufe = int.Parse(cobMaxMahnSt.Text);
 					fibuParameter.ZinsenMahnStufe = int.Parse(cobZinsMahnSt.Text);
 
@@ -732,6 +731,11 @@ namespace FiBuModul
 				catch(ApplicationException ex)
 				{
 					ZephirEvents.Notification(ex);
+					return false;
+				}
+				catch(FormatException)
+				{
+					ZephirEvents.Notification("Eingabe hat das falsche Format!".Translate());
 					return false;
 				}
 			}
@@ -2878,9 +2882,8 @@ namespace FiBuModul
 			{
 				try
 				{
-					// The limit check reads the highest-stage box, not the stage box that was
-					// changed.
-					if (int.Parse(cobMaxMahnSt.Text) <= 10)
+					// The stage may be at most 10.
+					if (int.Parse(cobMahnStufe.Text) <= 10)
 					{
 						// During loading, the label of the previous stage must not be saved over.
 						if(!isLoading)
@@ -2894,7 +2897,7 @@ namespace FiBuModul
 					else
 					{
 						ZephirEvents.Notification("Eingegebene Mahnstufe ist nicht zulässig!".Translate());
-						cobMaxMahnSt.Text = fibuParameter.MaxMahnStufe.ToString();
+						cobMahnStufe.Text = aktMahnStufe.MahnStufeNr.ToString();
 					}
 				}
 				catch (FormatException)
@@ -2921,9 +2924,8 @@ namespace FiBuModul
 				else
 				{
 					ZephirEvents.Notification("Eingegebene Mahnstufe ist nicht zulässig!".Translate());
-					// The reset is applied to the highest-stage box, not to the interest-stage box
-					// that failed the check.
-					cobMaxMahnSt.Text = fibuParameter.MaxMahnStufe.ToString();
+					// The interest-stage box is reset to the stored value.
+					cobZinsMahnSt.Text = fibuParameter.ZinsenMahnStufe.ToString();
 				}
 			}
 			catch (FormatException)
@@ -3016,7 +3018,7 @@ namespace FiBuModul
                     //also von März 2013 auf August 2013 erlaubt
                     // von März 2013 auf April 2015 nicht erlaubt
                     if (fibuParameter.MandantBebucht && dateEnde.Value != fibuParameter.DateEndeJahr && aktPeriode != null &&
-                        aktPeriode.Jahr >= date.Year && aktPeriode.Monat > date.Month)
+                        (aktPeriode.Jahr > date.Year || (aktPeriode.Jahr == date.Year && aktPeriode.Monat > date.Month)))
                     {
                         MessageBox
                             .Show("Die aktuelle Buchungsperiode liegt außerhalb des Geschäftsjahres".Translate(), "Achtung".Translate(), MessageBoxButtons.OK,
@@ -3028,9 +3030,8 @@ namespace FiBuModul
                     // falls in the current period and the following one already has postings, the
                     // change is refused.
                     BuchungPeriode nextPeriode = new BuchungPeriode(Benutzerverwaltung.User.Current, BPStatus.Folgeperiode);
-                    // aktPeriode is dereferenced here without a null check, unlike the check
-                    // above. A null period raises an exception, which the catch below swallows.
-                    if (date.Month == aktPeriode.Monat && date.Year == aktPeriode.Jahr && nextPeriode != null && nextPeriode.PeriodeBebucht)
+                    // Without a current period this check is skipped.
+                    if (aktPeriode != null && date.Month == aktPeriode.Monat && date.Year == aktPeriode.Jahr && nextPeriode != null && nextPeriode.PeriodeBebucht)
                     {
                         MessageBox
                             .Show("Die Folgeperiode ist bebucht.\nÄnderung des Datums ist nicht möglich!".Translate(), "Achtung".Translate(), MessageBoxButtons.OK,
