@@ -368,8 +368,13 @@ namespace FiBuModul {
 
 			InsertNew();
 
-			IList stSchlList = aktSteuerschlüssel.FreieNummernSuchen();
-            this.StSchlNr = Int32.Parse( stSchlList[0].ToString() );
+			try {
+				IList stSchlList = aktSteuerschlüssel.FreieNummernSuchen();
+				this.StSchlNr = Int32.Parse( stSchlList[0].ToString() );
+			} catch {
+				Delete();
+				throw;
+			}
 		}
 
         /// <summary>
@@ -553,16 +558,15 @@ namespace FiBuModul {
 		/// Kontonummernabgleich, ob Kontonummern dem Steuerschlüssel passen.
 		/// </summary>
 		public bool KontoNummerCheck() {
-			// == on interface references compares identity, so two separately loaded objects for
-			// the same account are not equal here. Only the null key type always gives false.
+			// Accounts are compared by their IDs. Only the null key type always gives false.
 			if (Schlüsselart == SchlüsselArt.Mehrwertsteuer) {
-				if (MwStKonto == Erlöskonto) {
+				if (mwStKontoID == erlöskontoID) {
 					return true;
 				} else {
 					return false;
 				}
 			} else if (Schlüsselart == SchlüsselArt.Vorsteuer) {
-				if (Kostenkonto == VstKonto) {
+				if (kostenkontoID == vstKontoID) {
 					return true;
 				} else {
 					return false;
@@ -611,7 +615,7 @@ namespace FiBuModul {
 				iNummer++;
 			}
 			// Numbers after the last used one are added here.
-			while (iNummer < bis) {
+			while (iNummer <= bis) {
 				retVal.Add(iNummer);
 				iNummer++;
 			}
@@ -729,13 +733,13 @@ namespace FiBuModul {
                 minStSchl = VStMin;
             }
 
-            // Picks the highest number of this type, at or above the range start, whose
+            // Picks the highest number of this type, above the range start, whose
             // predecessor is not in use, and returns that predecessor. Example: with 500 to 510
             // and 520 to 525 in use, 520 is found and 519 is returned. If no row matches, the text
             // is null and Int32.Parse throws.
             string strSQL = "select t1.Nummer from Steuerschluessel as t1 " +
                 " left join Steuerschluessel t2 on t2.Nummer=t1.Nummer-1 " +
-                " where t1.Nummer>=" + minStSchl + 
+                " where t1.Nummer>" + minStSchl + 
                 "  and  t1.eSchluesselart = " + typ + 
                 "  and t2.Nummer is null order by t1.nummer desc limit 1";
 
@@ -745,12 +749,13 @@ namespace FiBuModul {
         }
 
         public static Steuerschlüssel CreateImportSchlüssel( int schlüsselID, decimal stSatz ) {
+            Steuerschlüssel newSsl = null;
             try {
                 Steuerschlüssel oldSsl = new Steuerschlüssel( User.Current, schlüsselID );
                 // The copy constructor already saves a row with the lowest free number. It is then
                 // replaced by the number directly below the highest used block, and the source
                 // number is kept as the original.
-                Steuerschlüssel newSsl = new Steuerschlüssel( oldSsl );
+                newSsl = new Steuerschlüssel( oldSsl );
                 newSsl.Bezeichnung = "Importschlüssel " + oldSsl.Steuersatz + "% aus Originalschlüssel " + oldSsl.StSchlNr;
                 newSsl.StSchlNr = oldSsl.GetFreiNummerBackwards( (int)oldSsl.Schlüsselart );
                 newSsl.StSchlNrOriginal = oldSsl.StSchlNr;
@@ -758,8 +763,11 @@ namespace FiBuModul {
                 newSsl.Save();
 
                 return newSsl;
-            } catch ( ApplicationException ) {
-                throw new ApplicationException ( Sprachtools.Translate("Importschlüssel konnte nicht erzeugt werden!") );
+            } catch ( Exception e ) {
+                if ( newSsl != null ) {
+                    newSsl.Reject();
+                }
+                throw new ApplicationException ( Sprachtools.Translate("Importschlüssel konnte nicht erzeugt werden!"), e );
             }
         }
 	}
