@@ -850,7 +850,9 @@ namespace FiBuModul {
             {
                 if (this.rowVersionInfo.QueryEditmode())
                 {
+                    DataRowLocker locker = this.rowVersionInfo;
                     Load();
+                    this.rowVersionInfo = locker;
                     return true;
                 }
                 return false;
@@ -1315,6 +1317,7 @@ namespace FiBuModul {
 			}
 			catch(ZephirDuplicateEntryException)
 			{
+				dbConn.Rollback();
 				throw new ApplicationException(Sprachtools.Translate("Fehler beim Speichern der Nummer aufgetreten!"));
 			}
 			catch(Exception e)
