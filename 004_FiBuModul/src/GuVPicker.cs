@@ -76,9 +76,8 @@ namespace FiBuModul
 			set 
 			{
 				guvPosition = value;
-				// Listeners are notified before the text boxes change, so they still see the
-				// previous number and description.
-				OnAuswahlGeändert();
+				// Listeners are notified after the text boxes change, so they see the new number
+				// and description.
 				if ( value != null )
 				{
 					tbNummer.Text			= value.GuVZeile;
@@ -89,6 +88,7 @@ namespace FiBuModul
 					tbNummer.Text			= "";
 					tbBezeichnung.Text		= "";
 				}
+				OnAuswahlGeändert();
 			}
 		}
 
@@ -134,7 +134,8 @@ namespace FiBuModul
 		// wird im BasePicker i.A.in buSuchen_Click aufgerufen.
 		protected override bool Suchen()
 		{
-			GuVSuchDialog dialog = new GuVSuchDialog( User );
+			using ( GuVSuchDialog dialog = new GuVSuchDialog( User ) )
+			{
 			if ( dialog.ShowDialog() == DialogResult.OK )
 			{
 				// An InvalidOperationException is only reported; the search still returns true
@@ -150,6 +151,7 @@ namespace FiBuModul
 				return true;
 			}
 			return false;
+			}
 		}
 		#endregion
 	}
