@@ -178,7 +178,7 @@ public System.Collections.IList GuVPositionenList = new System.Collections.Array
             this.user = user;
             dbConn = user.Datenbankverbindung;
             //------------------
-            isNew = true;
+            isNew = false;
             modified = true;
             GuVPositionID = id;
             using (IDataReaderEx readerInfo = dbConn.getResultReaderEx("SELECT * FROM guvpositionen" +
