@@ -107,6 +107,7 @@ namespace FiBuModul
 			this.user = user;
 			this.dbConn = user.Datenbankverbindung;
 			InitializeComponent();
+			buOK.Enabled = false;
             this.HandBuchTyp = HandBuchTyp.GuVSuchDialog;
 			ucguvSuchPanel.DataBase = this.dbConn;
 			ucguvSuchPanel.GuVListView.SelectedIndexChanged += new System.EventHandler(this.GuVListView_SelectedIndexChanged);
