@@ -19,6 +19,8 @@ namespace FiBuModul
         /// </summary>
         private int displayMax=5000;
 
+        private static readonly Font boldFont = new Font("Arial", 12, FontStyle.Bold, GraphicsUnit.Pixel, 0);
+
 		public GuVSuchPanel()
 		{
 			//
@@ -131,7 +133,7 @@ namespace FiBuModul
 				if(tmp_List.Count >1 )
 				{
 					this.lvGuVListView.Items.Add(item1);
-					item1.Font = new Font("Arial", 12, FontStyle.Bold, GraphicsUnit.Pixel, 0);
+					item1.Font = boldFont;
 					foreach(IList Werte2 in tmp_List )
 					{
                         // The empty first column indents detail lines under their heading.
@@ -149,7 +151,7 @@ namespace FiBuModul
 					item1.Tag = Werte[0].ToString();
 	
 					this.lvGuVListView.Items.Add(item1);
-					item1.Font = new Font("Arial", 12, FontStyle.Bold, GraphicsUnit.Pixel, 0);
+					item1.Font = boldFont;
 				}
 			}
 			this.lvGuVListView.EndUpdate();
