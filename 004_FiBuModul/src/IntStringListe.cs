@@ -79,7 +79,8 @@ namespace FiBuModul
 				{
 					if (!int2string.ContainsKey(reader.GetInt32(idrow)))
 						int2string.Add(reader.GetInt32(idrow), reader.GetString(bezeichnungrow));
-					string2int.Add(reader.GetString(bezeichnungrow), reader.GetInt32(idrow));
+					if (!string2int.ContainsKey(reader.GetString(bezeichnungrow)))
+						string2int.Add(reader.GetString(bezeichnungrow), reader.GetInt32(idrow));
 					return reader.GetInt32(idrow);
 				}
 			}
