@@ -402,7 +402,7 @@ namespace FiBuModul {
       SachKonto aktSachKonto = null;
 
       try {
-        SachKontoFormular sk = new SachKontoFormular(Benutzerverwaltung.User.Current,true, "");
+        using (SachKontoFormular sk = new SachKontoFormular(Benutzerverwaltung.User.Current,true, "")) {
         
         if (sk.ShowDialog() == DialogResult.OK) {
           aktSachKonto = sk.AusgewähltesSachKonto;
@@ -421,6 +421,7 @@ namespace FiBuModul {
             aktSachKonto.KategorieID = aktPosition.ID;
             aktSachKonto.Save();
           }
+        }
         }
         // The list is reloaded even when the dialog was cancelled or the move was declined.
         MaskenLaden();
