@@ -44,9 +44,9 @@ namespace FiBuModul
                 // With "Sachanlagen" under "Anlagevermögen" this gives "Anlagevermögen \
                 // Sachanlagen".
                 result = parentBez + " " + Separators[0] + " " + result;
-                // Trim only strips separator characters at the ends, so a leading space left by an
-                // empty parent name keeps the backslash in place.
-                result = result.Trim(Separators);
+                // Spaces and separator characters are stripped at the ends, so an empty parent name
+                // leaves no stray backslash in front of the name.
+                result = result.Trim().Trim(Separators).Trim();
 
                 return result;
             }
