@@ -216,12 +216,12 @@ namespace FiBuModul
             if ((nummer != null) && (nummer != ""))
             {
                 this.tbSuche.Text = nummer;
-                this.cobSuchFelder.Text = AlleFelder;
+                this.cobSuche.Text = AlleFelder;
             }
             else
             {
                 this.tbSuche.Text = "*".Translate();
-                this.cobSuchFelder.Text = AlleFelder;
+                this.cobSuche.Text = AlleFelder;
             }
         }
 
