@@ -621,7 +621,7 @@ namespace FiBuModul
 			try
 			{
 				// Ist eine Kostenstelle in der ListView ausgewählt?
-				if (lvKostenstellen.SelectedItems.Count > 0)
+				if (lvKostenstellen.SelectedItems.Count > 0 && editiermodus)
 				{
 					KostenstelleEntfernen();
 					return;
@@ -809,7 +809,7 @@ namespace FiBuModul
 					if (kst.KostenbereichID.IsValidID() && kst.KostenbereichID != aktBereich.ID)
 					{
 						if ( MessageBox.Show(
-							Sprachtools.Translate("Die Kostenstelle ist bereits dem Kostenbereich \"{0}\" zugeordnet.\nMöchten Sie diese Zuordnung ändern?", aktBereich.Bezeichnung), 
+							Sprachtools.Translate("Die Kostenstelle ist bereits dem Kostenbereich \"{0}\" zugeordnet.\nMöchten Sie diese Zuordnung ändern?", new Kostenbereich(user, kst.KostenbereichID).Bezeichnung), 
 							Sprachtools.Translate("Zuordnung vorhanden"),
 							MessageBoxButtons.YesNo) == DialogResult.Yes)
 						{
