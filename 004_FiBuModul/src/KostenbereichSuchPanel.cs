@@ -51,7 +51,7 @@ namespace FiBuModul.Kostenstelle.Kostenbereiche
 			//
 			InitializeComponent();
 
-            this.KostenbereichListView.SetColumnTypes(new ZephirColumnTypes[] {ZephirColumnTypes.Text,ZephirColumnTypes.Decimal,ZephirColumnTypes.GKF});
+            this.KostenbereichListView.SetColumnTypes(new ZephirColumnTypes[] {ZephirColumnTypes.Decimal,ZephirColumnTypes.Text,ZephirColumnTypes.GKF});
 
             // Combo mit Inhalt füllen
             this.cobSuchFelder.Items.Add(AlleFelder);
@@ -113,7 +113,7 @@ namespace FiBuModul.Kostenstelle.Kostenbereiche
 		/// </summary>
 		public override void Listenwechsel()
 		{
-            if (this.gbKostenbereiche.Focused)
+            if (this.gbKostenbereiche.ContainsFocus)
             {
 				this.SuchfeldFokussieren();
             }
