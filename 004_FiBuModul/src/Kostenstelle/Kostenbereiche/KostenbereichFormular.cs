@@ -222,7 +222,7 @@ namespace FiBuModul.Kostenstelle.Kostenbereiche
                             if (MessageBox.Show(this,
                                                  Sprachtools.Translate(
                                                      "Die Kostenstelle ist bereits dem Kostenbereich \"{0}\" zugeordnet." +
-                                                     "\nMöchten Sie diese Zuordnung ändern?", aktBereich.Bezeichnung),
+                                                     "\nMöchten Sie diese Zuordnung ändern?", new Kostenbereich(user, kst.KostenbereichID).Bezeichnung),
                                                  Sprachtools.Translate("Zuordnung vorhanden"),
                                                  MessageBoxButtons.YesNo) ==
                                 DialogResult.Yes)
@@ -254,9 +254,9 @@ namespace FiBuModul.Kostenstelle.Kostenbereiche
 
             try
             {
-                // A selected cost center takes priority. Delete then removes that assignment
-                // instead of the whole area.
-                if (this.lvKostenstellen.SelectedItems.Count > 0)
+                // In edit mode a selected cost center takes priority. Delete then removes that
+                // assignment instead of the whole area.
+                if (this.lvKostenstellen.SelectedItems.Count > 0 && this.editiermodus)
                 {
                     KostenstelleEntfernen();
                     return;
