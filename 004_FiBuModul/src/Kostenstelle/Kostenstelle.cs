@@ -154,7 +154,7 @@ namespace FiBuModul.Kostenstelle
         /// </summary>
         /// <param name="Nummer">Kostenstelle</param>
         /// <exception cref="ApplicationException">Fehler beim Laden der Kostenstelle aufgetreten</exception>
-        public Kostenstelle(int Nummer)
+        public Kostenstelle(int Nummer, KstKtrTyp Typ = null)
         {
             user = User.Current;
             dbConn = user.Datenbankverbindung;
@@ -162,7 +162,7 @@ namespace FiBuModul.Kostenstelle
             try
             {
                 using (IDataReaderEx rKst = dbConn.getResultReaderEx(
-                    "SELECT * FROM kostenstelle WHERE Nummer=" + nummer.ToString()))
+                    "SELECT * FROM kostenstelle WHERE Nummer=" + nummer.ToString() + " AND eTyp=" + (Typ ?? KstKtrTyp.Kostenstelle).ID.ToString()))
                 {
 
                     if (rKst.Read())
