@@ -414,6 +414,7 @@ namespace FiBuModul.Kostenstelle
                 // The copy becomes the current record. Its ID is the list item tag, so later
                 // FindByTag and DeleteItem calls can find it.
                 aktKostenstelle = new Kostenstelle(aktKostenstelle);
+                KeinKontoAusgewählt();
                 //Listview
                 var i = new ListViewItem(aktKostenstelle.ID.ToString());
                 i.Tag = aktKostenstelle.ID;
@@ -761,8 +762,8 @@ namespace FiBuModul.Kostenstelle
         /// </summary>
         public void UmsätzeKostenstelleSachKonto()
         {
-            // Any exception in this block is ignored, and amounts set before the failure stay as
-            // they are.
+            // Any exception in this block is reported, and the account selection and its amounts
+            // are cleared.
             try
             {
                 // The total for the account assignment follows the same rule: opening value +
@@ -781,8 +782,10 @@ namespace FiBuModul.Kostenstelle
                 ucBetragVJahr.Betrag = aktKostenstelleKonto.UmsatzHabenVorJahr - aktKostenstelleKonto.UmsatzSollVorJahr;
                 ucBetragVVJahr.Betrag = aktKostenstelleKonto.Saldo2VorJahr;
             }
-            catch
+            catch (Exception e)
             {
+                KeinKontoAusgewählt();
+                ZephirEvents.Notification(e.Message);
             }
         }
 
