@@ -58,17 +58,17 @@ namespace FiBuModul.Kostenstelle
 
 			set
 			{
+				// Inactive entries are rejected only while KSTValidieren is true.
+				if (value != null && !value.Aktiv && kstValidieren)
+				{
+					throw new InvalidOperationException (Sprachtools.Translate ("{0} darf nicht verwendet werden.", typ.Bezeichnung));
+				}
+
 				kst = value;
 				OnAuswahlGeändert ();
 
 				if (value != null)
 				{
-					// Inactive entries are rejected only while KSTValidieren is true.
-					if (!kst.Aktiv && kstValidieren)
-					{
-						throw new InvalidOperationException (Sprachtools.Translate ("{0} darf nicht verwendet werden.", typ.Bezeichnung));
-					}
-
 					tbNummer.Text = value.Nummer.ToString ();
 					tbBezeichnung.Text = value.Bezeichnung;
 				}
@@ -172,13 +172,20 @@ namespace FiBuModul.Kostenstelle
 				throw new InvalidOperationException("Unbekannter Pickertyp [FiBuModul.Kostenstelle.KstKtrTyp]");
 			}
 
-			if (frmKstKtr.ShowDialog () == System.Windows.Forms.DialogResult.OK)
+			try
 			{
-				Kostenstelle = frmKstKtr.GewählteKstKtr;
-				return true;
-			}
+				if (frmKstKtr.ShowDialog () == System.Windows.Forms.DialogResult.OK)
+				{
+					Kostenstelle = frmKstKtr.GewählteKstKtr;
+					return true;
+				}
 
-			return false;
+				return false;
+			}
+			finally
+			{
+				frmKstKtr.Dispose ();
+			}
 		}
 
 		protected override void PickerValidating()
