@@ -51,6 +51,7 @@ namespace FiBuModul
 				if(reader.Read())
 				{
 					this.kulanztage = reader.GetInt32("Kulanztage");
+					this.maxMahnStufe = reader.GetBoolean("bMaxMahnStufe");
 					this.mahnStufeID = reader.GetInt32("MahnStufeID");
 					this.bezeichnung = reader.GetString("aBezeichnung");
 					this.mahnTextID = reader.GetNullsafeInt("MahnTextID");
@@ -89,7 +90,7 @@ namespace FiBuModul
 							this.mahnText = new MehrsprachenText(mstBisher.MahnText);
 							// Interest applies from level ZinsenMahnStufe upward, and lower levels
 							// get 0.
-							this.zinssatz = parameter.ZinsenMahnStufe>=mnr?parameter.Zinssatz:0;
+							this.zinssatz = parameter.ZinsenMahnStufe<=mnr?parameter.Zinssatz:0;
 						}
 						else
 						{
@@ -106,6 +107,7 @@ namespace FiBuModul
 						                    new Parameter("Nummer", mnr),
 						                    new Parameter("fpGebuehr", this.Gebühr),
 						                    new Parameter("fpZinssatz", this.Zinssatz),
+						                    new Parameter("Kulanztage", this.Kulanztage),
 						                    new Parameter("bMaxMahnStufe", this.MaxMahnStufe),
 						                    new Parameter("aBezeichnung", this.Bezeichnung),
 						                    new Parameter("MahnTextID", DB_Connection.NullsafeInt(this.mahnText.ID)));
