@@ -55,6 +55,7 @@ namespace FiBuModul
 		}
 		public void Reject()
 		{
+			this.Load();
 			this.modified = false;
 		}
 		public void Save()
@@ -71,6 +72,7 @@ namespace FiBuModul
 				// After saving, the static instance points to this object, so later readers get
 				// the saved values.
 				aktEinrichtung = this;
+				this.modified = false;
 			}
 			catch(Exception ex)
 			{
@@ -99,8 +101,9 @@ namespace FiBuModul
 					AutomatischArchivieren = r.GetBoolean("bAutomatischArchivieren");
 				}
 			}
-			// The locker is created again after every load, and QueryEditmode also reloads.
-			this.rowVersionInfo = this.CreateRowVersionInfo();
+			// The locker is created on the first load only, and QueryEditmode also reloads.
+			if(this.rowVersionInfo == null)
+				this.rowVersionInfo = this.CreateRowVersionInfo();
 
 			aktEinrichtung = this;
 		}
