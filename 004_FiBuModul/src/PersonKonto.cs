@@ -260,10 +260,11 @@ namespace FiBuModul.Base
             // Entries in the last month of the previous year, or made while the year-end is only
             // provisional, also touched the carry-forward. For those periods the carry-forward is
             // reversed before the turnover is. SaldenvortragLöschen takes and releases the lock
-            // itself, and LeaveEditmode runs again at the end of this method.
+            // itself, so the lock is taken again afterwards and released at the end of this method.
             if (buchPeriode.PeriodeStatus == BPStatus.LtzMonVorjahr || buchPeriode.Jahresabschluss == Jahresabschluss.Vorläufig)
             {
                 SaldenvortragLöschen(betrag, kontoSeite, buchPeriode);
+                QueryEditmode();
             }
 
             if (kontoSeite == KontoSeite.Soll)
@@ -568,14 +569,21 @@ namespace FiBuModul.Base
         {
             QueryEditmode();
 
-            // An account that appears on either side of any posting cannot be deleted.
-            if (!KontoBebucht)
+            try
             {
-                dbConn.nonquery("DELETE FROM PersonenKonto WHERE PersonenkontoID=" + kontoID);
+                // An account that appears on either side of any posting cannot be deleted.
+                if (!KontoBebucht)
+                {
+                    dbConn.nonquery("DELETE FROM PersonenKonto WHERE PersonenkontoID=" + kontoID);
+                }
+                else
+                {
+                    throw new ApplicationException(Sprachtools.Translate("Das Konto darf nicht gelöscht werden."));
+                }
             }
-            else
+            finally
             {
-                throw new ApplicationException(Sprachtools.Translate("Das Konto darf nicht gelöscht werden."));
+                LeaveEditmode();
             }
         }
 
