@@ -346,11 +346,25 @@ namespace FiBuModul
 			// posting creates it with the amount on the matching side and 0 on the other.
 			if(int.Parse(satz)==0)
 			{
+				decimal sollJahrBisher=0;
+				decimal habenJahrBisher=0;
+				using(IDataReaderEx reader=dbConn.getResultReaderEx("SELECT COALESCE(SUM(ma.fpUmsatzSollFakt),0) AS Soll, COALESCE(SUM(ma.fpUmsatzHabenFakt),0) AS Haben FROM monatsabschluss ma"
+										+" WHERE ma.PeriodeID<"+buchPeriode.ID+" AND ma.SachkontoID="+this.ID
+										+" AND "+buchPeriode.JahrID+"=(SELECT JahrID FROM buchungsperiode bp WHERE bp.PeriodeID=ma.PeriodeID)"))
+				{
+					if(reader.Read())
+					{
+						sollJahrBisher=reader.GetDecimal("Soll");
+						habenJahrBisher=reader.GetDecimal("Haben");
+					}
+				}
 				dbConn.InsertValues_ID("Monatsabschluss",
 										new DatabaseLibrary.Parameter("PeriodeID",buchPeriode.ID),
 										new DatabaseLibrary.Parameter("sachkontoid", this.ID),
 										new Parameter("fpUmsatzSollFakt", (kontoSeite==KontoSeite.Soll)?betrag:0),
-										new Parameter("fpUmsatzHabenFakt", (kontoSeite==KontoSeite.Haben)?betrag:0));
+										new Parameter("fpUmsatzHabenFakt", (kontoSeite==KontoSeite.Haben)?betrag:0),
+										new Parameter("fpUmsatzSollJahr", sollJahrBisher),
+										new Parameter("fpUmsatzHabenJahr", habenJahrBisher));
 			}
 			else
 			{
@@ -443,6 +457,7 @@ namespace FiBuModul
 				if(buchPeriode.PeriodeStatus==BPStatus.LtzMonVorjahr||buchPeriode.Jahresabschluss==Jahresabschluss.Vorläufig)
 				{
 					this.SaldenvortragLöschen(betrag, kontoSeite, buchPeriode);
+					QueryEditmode();
 				}
 			}
 			if(kontoSeite==KontoSeite.Soll)
@@ -1129,6 +1144,10 @@ namespace FiBuModul
 				dbConn.Rollback();
 				deleted = false;
 			}
+			finally
+			{
+				rowVersionInfo.LeaveEditmode();
+			}
 		}
 
 		/// <summary>
@@ -1239,8 +1258,8 @@ namespace FiBuModul
 						+" LEFT JOIN buchungsperiode bp on bp.PeriodeID=bu.PeriodeID "
 						+" WHERE sk.SKRNummer="+FiBuParameter.GetFibuParameter().SKR.ID
 						+ " AND sk.SachkontoID="+konto.ID+" AND bu.eHerkunft<>"+(int)BuchungForm.Jahresabschluss
-						+ " AND bp.Monat BETWEEN "+params1.DateBeginnJahr.Month+" AND "+params1.DateEndeJahr.Month
-						+ " AND bp.Jahr BETWEEN "+params1.DateBeginnJahr.Year+" AND "+params1.DateEndeJahr.Year
+						+ " AND (bp.Jahr*12+bp.Monat) BETWEEN "+(params1.DateBeginnJahr.Year*12+params1.DateBeginnJahr.Month)
+						+ " AND "+(params1.DateEndeJahr.Year*12+params1.DateEndeJahr.Month)
 						+ " GROUP BY bv.Konto"))
 					{
 						if(reader.Read())
