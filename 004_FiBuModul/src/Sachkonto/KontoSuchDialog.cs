@@ -60,6 +60,7 @@ namespace FiBuModul.Sachkonto
 
             // This call is required by the Windows Form Designer.
             InitializeComponent();
+            ucSuchPanel.KontoArt = base.KontoArt;
 
             if (User.Current == null)
                 return;
