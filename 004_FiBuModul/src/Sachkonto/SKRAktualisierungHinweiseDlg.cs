@@ -319,6 +319,7 @@ namespace FiBuModul.Sachkonto
             {
                 BenutzereinstellungenSpeichern();
             }
+            base.OnClosed(e);
         }
 
 
