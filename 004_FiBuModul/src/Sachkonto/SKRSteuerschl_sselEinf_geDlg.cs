@@ -280,13 +280,12 @@ namespace FiBuModul.Sachkonto
                 {
                     // The explanation starts with the rate, followed by the translated text. For
                     // example, "19" gives "19% Mehrwertsteuer fehlt für SKR …". The number
-                    // inserted is the id of the parameter object, not the chart id shown in the
-                    // list.
-                    this.aktuellerHinweis.erklärung = this.fehlenderSchlüssel[0] + Sprachtools.Translate("% Mehrwertsteuer fehlt für SKR {0}", this.fibuParam.ID.ToString());
+                    // inserted is the chart id shown in the list.
+                    this.aktuellerHinweis.erklärung = this.fehlenderSchlüssel[0] + Sprachtools.Translate("% Mehrwertsteuer fehlt für SKR {0}", this.fibuParam.SKR.ID.ToString());
                 }
                 else
                 {
-                    this.aktuellerHinweis.erklärung = this.fehlenderSchlüssel[0] + Sprachtools.Translate("% Vorsteuer fehlt für SKR {0}", this.fibuParam.ID.ToString());
+                    this.aktuellerHinweis.erklärung = this.fehlenderSchlüssel[0] + Sprachtools.Translate("% Vorsteuer fehlt für SKR {0}", this.fibuParam.SKR.ID.ToString());
                 }
                 this.Hinweiseeintragspeichern
                    (this.aktuellerHinweis.name, this.aktuellerHinweis.erklärung, 0);
