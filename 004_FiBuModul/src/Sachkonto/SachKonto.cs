@@ -143,8 +143,14 @@ namespace FiBuModul.Sachkonto
                 // The Minimum switch is static and global. It is set only for this one allocation,
                 // so that the next free number is searched starting from the source account's
                 // number, and then it is switched back.
-                kontoNr = new LaufendeNummer(dbConn, false, "sachkonto", "Nummer", " AND t1.SKRNummer = " + FiBuParameter.GetFibuParameter().SKR.ID, false, AktSachKonto.kontoNr.Nummer);
-                LaufendeNummer.Minimum = false;
+                try
+                {
+                    kontoNr = new LaufendeNummer(dbConn, false, "sachkonto", "Nummer", " AND t1.SKRNummer = " + FiBuParameter.GetFibuParameter().SKR.ID, false, AktSachKonto.kontoNr.Nummer);
+                }
+                finally
+                {
+                    LaufendeNummer.Minimum = false;
+                }
                 // The row is inserted at once with only number, year and chart. That gives the
                 // copy an ID for the UStVA mapping and the lock. The remaining fields reach the
                 // database on the next Save.
@@ -157,6 +163,9 @@ namespace FiBuModul.Sachkonto
                 using (DataReaderEx Rw = User.Current.Datenbankverbindung.getResultReaderEx("SELECT UStID FROM ustvakontozuordnung WHERE SkID=" + AktSachKonto.ID))
                     while (Rw.Read())
                         dbConn.nonquery("INSERT INTO ustvakontozuordnung (UStID, SkID) VALUES(" + Rw.GetInt32("UStID") + "," + kontoID + ")");
+                rowVersionInfo = CreateRowVersionInfo();
+                QueryEditmode();
+                ResetDiff();
                 isnew = true;
                 iscopy = true;
                 kontoKennzeichen = KontoArt.Sachkonto;
@@ -184,9 +193,6 @@ namespace FiBuModul.Sachkonto
                 KontoKlasse = AktSachKonto.KontoKlasse;
                 PlanMonat = AktSachKonto.PlanMonat;
                 PlanJahr = AktSachKonto.PlanJahr;
-                rowVersionInfo = CreateRowVersionInfo();
-                QueryEditmode();
-                ResetDiff();
             }
             catch (ZephirDuplicateEntryException)
             {
@@ -1008,6 +1014,7 @@ namespace FiBuModul.Sachkonto
                         else
                             kontoKlasse = dr.GetInt32("KontoKlasse");
                         skrNummer = dr.GetInt32("SKRNummer");
+                        base.Load(dr);
                         umsatzSoll2VorJahr = dr.GetDecimal("fpUmsatzSoll2VorJahr");
                         umsatzHaben2VorJahr = dr.GetDecimal("fpUmsatzHaben2VorJahr");
                         vortragBase = dr.GetDecimal("fpVortrag");
@@ -1785,7 +1792,7 @@ namespace FiBuModul.Sachkonto
             // follow-up account's description.
             var ret = User.Current.Datenbankverbindung.getScalar("SELECT s1.SachkontoID FROM steuerschluessel ss JOIN sachkonto s1 ON ss." + (Verkauf ? "Erloes" : "Kosten") + "konto = s1.sachkontoID "
                                                    + "JOIN sachkonto s2  ON s2.sachkontoID = s1.Folge" + (Verkauf ? "Mw" : "V") + "StSachkontoID "
-                                                   + "WHERE s1.bFolgebuchung = 1 AND s1.Folge" + (Verkauf ? "V" : "Mw") + "StSachkontoID IS NOT NULL "
+                                                   + "WHERE s1.bFolgebuchung = 1 AND s1.Folge" + (Verkauf ? "Mw" : "V") + "StSachkontoID IS NOT NULL "
                                                    + "AND s2.aBezeichnung LIKE \"%" + Steuersatz.ToString("n0") + "%\" "
                                                    + "AND s1.SKRNummer = " + skr_ID);
             return (ret is null)
@@ -1882,7 +1889,7 @@ namespace FiBuModul.Sachkonto
         /// <summary>
         /// This is the preliminary year-end close. Every account of the active chart is checked
         /// against its bookings, and then all turnover and carry-forward columns move one year back
-        /// in a single UPDATE. Everything runs in one transaction. Only ApplicationException
+        /// in a single UPDATE. Everything runs in one transaction. Any exception
         /// triggers the rollback here.
         /// </summary>
         public static void VorlJahresAbschluss(User User)
@@ -1892,16 +1899,14 @@ namespace FiBuModul.Sachkonto
             {
                 dbConn.BeginTransaction();
                 var fibuParam = FiBuParameter.GetFibuParameter(User);
-                // This condition fragment is appended to every per-account sum query. Month and
-                // year are each restricted by their own BETWEEN against the fiscal-year start and
+                // This condition fragment is appended to every per-account sum query. Year and
+                // month are combined and restricted by one BETWEEN against the fiscal-year start and
                 // end. Bookings with eHerkunft 4 are excluded here, just as in
                 // AnzahlNichtVortragsbuchungenAktjahr.
                 string SQL = " AND sk.SKRNummer=" + fibuParam.SKR.ID
                            + " AND bu.eHerkunft<>" + 4
-                           + " AND bp.Monat BETWEEN " + fibuParam.DateBeginnJahr.Month
-                           + " AND " + fibuParam.DateEndeJahr.Month
-                           + " AND bp.Jahr BETWEEN " + fibuParam.DateBeginnJahr.Year
-                           + " AND " + fibuParam.DateEndeJahr.Year
+                           + " AND bp.Jahr*100+bp.Monat BETWEEN " + (fibuParam.DateBeginnJahr.Year * 100 + fibuParam.DateBeginnJahr.Month)
+                           + " AND " + (fibuParam.DateEndeJahr.Year * 100 + fibuParam.DateEndeJahr.Month)
                            + " GROUP BY bv.Konto";
                 string sk_id = KontoArt.Sachkonto.ID.ToString();
                 foreach (object kto in dbConn.getSingleColumn_Raw("SELECT SachKontoID FROM sachkonto WHERE SKRNummer=" + fibuParam.SKR.ID))
@@ -1971,6 +1976,11 @@ namespace FiBuModul.Sachkonto
             {
                 dbConn.Rollback();
                 throw ex;
+            }
+            catch
+            {
+                dbConn.Rollback();
+                throw;
             }
         }
     }
