@@ -80,7 +80,7 @@ namespace FiBuModul.Steuerschlüssel.Quellensteuerschlüssel
             try
             {
                 // A failed load only notifies; fibuParameter then stays null and Bearbeiten,
-                // MaskenLaden and Verwerfen would dereference it.
+                // MaskenLaden and Verwerfen skip the parameter work.
                 fibuParameter = FiBuParameter.GetFibuParameter(user);
             }
             catch (Exception e)
@@ -117,7 +117,7 @@ namespace FiBuModul.Steuerschlüssel.Quellensteuerschlüssel
             if (!tsBearbeiten.Enabled)
                 return;
 
-            if (aktSchlüsselart == null)
+            if (aktSchlüsselart == null || fibuParameter == null)
                 return;
 
             this.tsBearbeiten.Enabled = false;
@@ -182,7 +182,8 @@ namespace FiBuModul.Steuerschlüssel.Quellensteuerschlüssel
         {
             // The stored interval is cast to int and used as a combo index, so it must lie within
             // the five entries of Liste; an ID outside 0 to 4 fails here.
-            cobPeriode.SelectedIndex = (int)fibuParameter.QStintervall;
+            if (fibuParameter != null)
+                cobPeriode.SelectedIndex = (int)fibuParameter.QStintervall;
         }
 
         /// <summary>
@@ -286,7 +287,7 @@ namespace FiBuModul.Steuerschlüssel.Quellensteuerschlüssel
         /// </summary>
         protected override void Verwerfen()
         {
-            if (cobPeriode.Visible)
+            if (cobPeriode.Visible && fibuParameter != null)
             {
                 // Resets the combo to the stored interval and clears Modified before leaving edit
                 // mode, so the next UpdateButtons disables Save and Discard.
