@@ -32,17 +32,16 @@ namespace Benutzerimport.Importklassen
 						string inhalt;
 						if (ppsDS.Arbeitsgang.Columns[f.ZielIndex].DataType.Name == "Decimal")
 						{
-							// The leading "0" turns an empty field into "0" and keeps ",5"
-							// parseable as 0,5; the dot becomes a comma for a comma-decimal
-							// culture.
-							inhalt = "0" + f.FeldInhalt.Trim().Replace('.',',');
+							// An empty or unparsable field becomes "0"; the dot becomes a comma
+							// for a comma-decimal culture.
+							inhalt = f.FeldInhalt.Trim().Replace('.',',');
 							try{decimal.Parse(inhalt);}catch{inhalt = "0";}
 						}
 						else if (ppsDS.Arbeitsgang.Columns[f.ZielIndex].DataType.Name == "Int32")
 						{
-							inhalt = "0" + f.FeldInhalt.Trim();
-							// Anything int.Parse rejects, including "1,5" or a value past Int32
-							// range, is stored as "0" here with no rounding.
+							inhalt = f.FeldInhalt.Trim();
+							// Anything int.Parse rejects, including "", "1,5" or a value past
+							// Int32 range, is stored as "0" here with no rounding.
 							try{int.Parse(inhalt);}catch{inhalt = "0";}
 						}
 						else
