@@ -37,13 +37,13 @@ namespace Benutzerimport.Importklassen
 					string typ = Tabelle.Columns[f.ZielIndex].DataType.Name;
 					if (typ == "Decimal")
 					{
-						inhalt = "0" + f.FeldInhalt.Trim().Replace('.', ',');
+						inhalt = f.FeldInhalt.Trim().Replace('.', ',');
 						try { decimal.Parse(inhalt); }
 						catch { inhalt = "0"; }
 					}
 					else if (typ == "Int32" || typ == "Int64")
 					{
-						inhalt = "0" + f.FeldInhalt.Trim();
+						inhalt = f.FeldInhalt.Trim().Replace('.', ',');
 						try { long.Parse(inhalt); }
 						catch
 						{
