@@ -1861,16 +1861,14 @@ namespace Import
                         titel = titel.Trim();
                         if (!sl2.ContainsKey(titel))
                         {
-                            // idx moves past the title only when a word breaks the match. If every
-                            // word up to the last is a title, idx stays on the first title word,
-                            // which is then repeated in the first name.
-                            idx = lastIndex;
                             break;
                         }
                         ret.titel = titel;
                         ret.titel_id = (int)sl2[titel];
                         lastIndex++;
                     }
+                    // idx moves past the title words, also when every word up to the last is one.
+                    idx = lastIndex;
                 }
 
                 if (zelle.Length <= idx)
