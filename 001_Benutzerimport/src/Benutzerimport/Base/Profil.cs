@@ -238,15 +238,16 @@ namespace Benutzerimport.Base
 			System.Collections.IList profilids = null;
 			DB_Connection dbcon = User.Current.Datenbankverbindung;
 			// Each id goes through the full constructor and Löschen, so the scripts and their
-			// field mappings are deleted along with each profile row. Mode 0 is passed to the
-			// constructor.
+			// field mappings are deleted along with each profile row; a profile whose scripts
+			// could not be loaded is kept. Mode 0 is passed to the constructor.
 			profilids = dbcon.getSingleColumn_Raw("Select PROFILID from profile where bAusProfildatei = 1");
 			foreach(object id in profilids)
 			{
 				// The column value is parsed through its string form, so any numeric column type
 				// the provider returns is accepted.
 				profil = new Profil(int.Parse(id.ToString()), 0);
-				profil.Löschen();
+				if (profil.GetFehlerCode == 0)
+					profil.Löschen();
 			}
 		}
 
