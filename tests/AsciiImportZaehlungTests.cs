@@ -68,6 +68,32 @@ namespace Tests
 			Assert.Equal(4, profil.AktuellerLogEintrag.LogMeldung.Count);
 		}
 
+		// Script Art "Kostenstellen", a row whose opening value is negative, under the program's culture de-DE: the cost
+		// centre keeps -150,50 (the "0" put before the text made "0-150,50", which failed to parse and was stored as 0).
+		[Fact]
+		public void NegativeAmountKeepsItsSign()
+		{
+			System.Globalization.CultureInfo kultur = System.Threading.Thread.CurrentThread.CurrentCulture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = DbTools.CI_de_DE;
+			try
+			{
+				Benutzerimport.Base.Profil profil = Profil(Benutzerimport.Base.ImportTyp.Kostenstellen, "Kostenstelle;4791;Montage;-150.50\n",
+					"_Kostenbreich__Typ_", "Nummer", "Bezeichnung", "Eröffnungswert");
+				Benutzerimport.Importklassen.KostenstellenImport import = new Benutzerimport.Importklassen.KostenstellenImport(profil);
+				import.fortgeschritten += (max, erfolg, fehl, schritt, aktion) => { };
+				profil.LogEintragAnlegen();
+				import.LogMeldungEintragen(import.Scanner(false));
+				import.StarteImport();
+				File.Delete(profil.AktuellesSkript.TransferdateiPfad);
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = kultur;
+			}
+
+			Assert.Equal(-150.5m, Convert.ToDecimal(mandant.User.Datenbankverbindung.getScalar("SELECT fpEroeffnungsWert FROM kostenstelle WHERE Nummer = 4791")));
+		}
+
 		// A script in Bearbeiten, a new file typed into Transferpfad and the field left: Speichern is lit, and Speichern stores
 		// the script with the new file (BE6).
 		[Fact]
