@@ -173,7 +173,10 @@ namespace AsciiImport.Base
             {
                 do
                 {
-                    datensatz = Enigma.Dechiffrieren(profildatei.ReadLine(), zeilenzaehler);
+                    datensatz = profildatei.ReadLine();
+                    if (datensatz == null)
+                        break;
+                    datensatz = Enigma.Dechiffrieren(datensatz, zeilenzaehler);
                     if (datensatz.IndexOf(BeginKundenSchlüssel) >= 0)
                     {
                         aktion = "Lizenzschlüssel ermitteln";
