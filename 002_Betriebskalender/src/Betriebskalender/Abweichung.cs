@@ -157,6 +157,7 @@ namespace Betriebskalender.Betriebskalender
 				Endzeit = dr.GetDateTime("Endzeit").ToString("HH:mm");
 				Type = dr.GetString("Type");
 				kalenderID = dr.GetInt32("kalenderid");
+				knotenID = dr.GetInt32("knotenID");
 				abwStatus = AbweichungStatus.GetByID(dr.GetInt32("ABemerkung"));
 				abwKnotenStatus = AbweichungKnotenStatus.GetByID(dr.GetInt32("eStatus"));
 			}
@@ -396,7 +397,7 @@ namespace Betriebskalender.Betriebskalender
 
 				// d was advanced once past the found day, so the day before it is the match. 0
 				// means the month has too few working days, and 0 never equals a real day.
-				int valToSave = isarbeitstag && arbeitstagNr == _tagNummer && d.Month == datum.Month ? d.AddDays(-1).Day : 0; // wenn alles ok ist, dann wurde als Letztes ein richtiger Tag gefunden
+				int valToSave = isarbeitstag && arbeitstagNr == _tagNummer ? d.AddDays(-1).Day : 0; // wenn alles ok ist, dann wurde als Letztes ein richtiger Tag gefunden
 				_monatsMap.Add(key, valToSave);
 				return datum.Day == valToSave;
 
@@ -426,8 +427,8 @@ namespace Betriebskalender.Betriebskalender
 			if (ht_cacheAbweichungen == null || !ht_cacheAbweichungen.ContainsKey(betriebskalenderID))
 			{
 
-				// Filters eStatus by the WenigArbeit ID.
-				string command = "SELECT * FROM abweichung WHERE eStatus != " + (int)AbweichungStatus.WenigArbeit.ID + " AND kalenderid = " + betriebskalenderID + " ORDER BY startzeit ASC";
+				// Filters ABemerkung, the status column, by the WenigArbeit ID.
+				string command = "SELECT * FROM abweichung WHERE ABemerkung != " + (int)AbweichungStatus.WenigArbeit.ID + " AND kalenderid = " + betriebskalenderID + " ORDER BY startzeit ASC";
 				// war noch nicht im Cache -> nun aus Datenbank laden
 				returnVal = new System.Collections.ArrayList();
 
@@ -569,7 +570,7 @@ namespace Betriebskalender.Betriebskalender
 
 		/// <summary>
 		/// Writes all fields in one transaction and marks the record saved. On a duplicate entry
-		/// the transaction is rolled back and the flags stay unchanged, with no exception.
+		/// the transaction is rolled back, the flags stay unchanged and an ApplicationException is thrown.
 		/// </summary>
 		public void Save()
 		{
@@ -587,13 +588,20 @@ namespace Betriebskalender.Betriebskalender
 				isnew = false;
 				modified = false;
 			}
-			catch (ZephirDuplicateEntryException)
+			catch (ZephirDuplicateEntryException exc)
 			{
 				dbConn.Rollback();
+				throw new ApplicationException(Sprachtools.Translate("Es existiert bereits ein Datensatz mit der Nummer \"" + aAbweichungnummer + "\""), exc);
 			}
 			catch (ZephirIllegalOperationException exc2)
 			{
+				dbConn.Rollback();
 				throw new ApplicationException(exc2.Message);
+			}
+			catch (Exception exc3)
+			{
+				dbConn.Rollback();
+				throw new ApplicationException(exc3.Message);
 			}
 
 		}
