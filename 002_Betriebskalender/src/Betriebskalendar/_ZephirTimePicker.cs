@@ -334,7 +334,9 @@ namespace Betriebskalender.Betriebskalendar
 		protected override void OnValidating(System.ComponentModel.CancelEventArgs e)
 		{
 			base.OnValidating(e);
-			// Skipped while protected, and for empty text when AllowEmpty is set.
+			// Skipped while protected, and for empty text when AllowEmpty is set; the error shown
+			// earlier is cleared first.
+			this.errorProvider.SetError(this, "");
 			if(!isProtected && (!AllowEmpty || textBox.Text.Length != 0))
 			{
 				try
@@ -413,7 +415,8 @@ namespace Betriebskalender.Betriebskalendar
 			}
 			else if(keyData == Keys.F3 || keyData ==  Keys.F4 || keyData == Keys.F5)
 			{
-				this.buChoose_Click(null,null);
+				if(!isProtected)
+					this.buChoose_Click(null,null);
 				return true;
 			}
 			else if(keyData == Keys.Return || keyData == Keys.Down)
