@@ -341,10 +341,12 @@ namespace WindowsControlLibrary
 
 		/// <summary>
 		/// Empty text passes only when AllowEmpty is set; protected controls are never validated.
+		/// The error shown earlier is cleared first.
 		/// </summary>
 		protected override void OnValidating(System.ComponentModel.CancelEventArgs e)
 		{
 			base.OnValidating (e);
+			this.errorProvider.SetError(this, "");
 			if (!isProtected)
 			{
 				if( !AllowEmpty || textBox.Text.Length != 0)
@@ -428,7 +430,8 @@ namespace WindowsControlLibrary
 			}
 			else if (keyData == Keys.F3 || keyData == Keys.F4 || keyData == Keys.F5)
 			{
-				buChoose_Click(null, null);
+				if (!isProtected)
+					buChoose_Click(null, null);
 				return true;
 			}
 			else if (keyData == Keys.Return || keyData == Keys.Down)
