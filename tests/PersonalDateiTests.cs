@@ -226,6 +226,21 @@ namespace Tests
 			Assert.Equal((werktage - frei) * 8m, Zeitkonto.Sollstunden(new Personal(Mitarbeiter("Winter")), januar, januar.AddDays(30)));
 		}
 
+		// Personal > Einrichtung > Feiertage of 2025: a company holiday stored on 29.02.2024 leaves the list whole (it threw and
+		// no holiday was listed), and one set a day after Pfingstmontag falls on 10.06.2025 (it took Karfreitag's date).
+		[Fact]
+		public void FeiertagslisteMitSchalttagUndBezugAufPfingstmontag()
+		{
+			mandant.Db.InsertValues("feiertage", new Parameter("BLandID", 6), new Parameter("aFeiertage", "Schalttag"), new Parameter("dateFeiertag", new DateTime(2024, 2, 29)),
+				new Parameter("bBenutzerdef", 1), new Parameter("bJaehrlich", 1), new Parameter("eWochentag", -1));
+			mandant.Db.InsertValues("feiertage", new Parameter("BLandID", 6), new Parameter("aFeiertage", "Pfingstdienstag"), new Parameter("dateFeiertag", new DateTime(2025, 6, 10)),
+				new Parameter("bBenutzerdef", 1), new Parameter("bJaehrlich", 1), new Parameter("eWochentag", -1), new Parameter("bBasiertauf", 1),
+				new Parameter("basiertBeweglFeiertagID", 8), new Parameter("Tage", 1));
+			List<Betriebskalender.Kalender.BenutzerdefinierterFeiertag> liste = Betriebskalender.Kalender.BenutzerdefinierterFeiertag.GetBenutzerdefinierterFeiertage(2025, 6);
+			Assert.Contains(liste, f => f.Bezeichnung == "Neujahr");
+			Assert.Equal(new DateTime(2025, 6, 10), liste.Single(f => f.Bezeichnung == "Pfingstdienstag").Datum);
+		}
+
 		// AP3: Datei > Import > ASCII, Art "Kontaktadressen": the contact is stored linked to its address (it kept
 		// AnschriftID 0), the address with the file's postcode (taken only with a Postfach), and no address row stands unlinked.
 		[Fact]

@@ -156,6 +156,52 @@ namespace Tests
 			mandant.Db.Conn.nonquery("RENAME TABLE abweichung_weg TO abweichung");
 		}
 
+		// Schichtmodell, tab Abweichungen, Neu on a structure node: a day off on 14.04.2025 beside the stored one of that day:
+		// the first OK says "Abweichung für diesen Zeitraum wurde schon angelegt!" and stores nothing (it closed with OK).
+		[Fact]
+		public void OverlappingDeviationIsRefusedOnTheFirstOk()
+		{
+			Abweichung vorhanden = new Abweichung(false);
+			vorhanden.Startdatum = new DateTime(2025, 4, 14);
+			vorhanden.Enddatum = new FenvitoDate(new DateTime(2025, 4, 14));
+			vorhanden.Startzeit = "06:00";
+			vorhanden.Endzeit = "14:00";
+			vorhanden.Type = "Ein Mal";
+			vorhanden.AbweichungStatus = AbweichungStatus.Frei;
+			using (AbweichungZuordnungDialog dialog = new AbweichungZuordnungDialog((Betriebskalendar)null))
+			{
+				dialog.AbweichungArray = new System.Collections.ArrayList { vorhanden };
+				dialog.BKnoten = true;
+				dialog.dataStartdatum.Value = new DateTime(2025, 4, 14);
+				((RadioButton)typeof(AbweichungZuordnungDialog).GetField("raFrei", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).Checked = true;
+				((RadioButton)typeof(AbweichungZuordnungDialog).GetField("raMal", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).Checked = true;
+				Assert.False((bool)typeof(AbweichungZuordnungDialog).GetMethod("Speichern", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, null));
+				Assert.Null(dialog.GewaehlteAbweichnung);
+			}
+		}
+
+		// Schichtmodell, tab Abweichungen, Bearbeiten of a weekly deviation that ends on 30.06.2025: OK keeps its end date (the
+		// weekly rhythm, checked while the dialog loads the deviation, emptied the field).
+		[Fact]
+		public void EditedWeeklyDeviationKeepsItsEndDate()
+		{
+			Abweichung abweichung = new Abweichung(mandant.User);
+			abweichung.Startdatum = new DateTime(2025, 4, 7);
+			abweichung.Enddatum = new FenvitoDate(new DateTime(2025, 6, 30));
+			abweichung.Startzeit = "06:00";
+			abweichung.Endzeit = "14:00";
+			abweichung.Type = "montags";
+			abweichung.AbweichungStatus = AbweichungStatus.Frei;
+			abweichung.Save();
+			Abweichung gelesen = new Abweichung(abweichung.AbwID);
+			using (AbweichungZuordnungDialog dialog = new AbweichungZuordnungDialog(gelesen))
+			{
+				dialog.BKnoten = true;
+				Assert.True((bool)typeof(AbweichungZuordnungDialog).GetMethod("Speichern", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, null));
+			}
+			Assert.Equal(new DateTime(2025, 6, 30), gelesen.Enddatum.Date);
+		}
+
 		// Job My Avenue > Notizbuch: a note saved through its data class comes back with subject, text and
 		// the private flag; a private note of another user is not listed.
 		[Fact]
