@@ -366,6 +366,24 @@ namespace Tests
 			}
 		}
 
+		// Job: Rechnungswesen > Auswertungen > Betriebswirtschaftliche Auswertung, "Anteil in %": a position picked as the
+		// base that had no turnover in the evaluated period (fpWert1 NULL) gives its group's value 0, not an error.
+		[Fact]
+		public void BusinessEvaluationPercentBaseWithoutTurnoverIsZero()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				int märz = Periode(m, 3, BPStatus.Aktuell);
+				int position = m.Db.Conn.InsertValues_ID("bwaaufbau", new Parameter("aBezeichnung", "Umsatzerlöse"), new Parameter("GruppeID1", 1));
+				FiBuModul.AuswertungsAufbau.BWA.BWAposition.BWA(märz, märz, AuswertungModul.AuswertungsBereich.Alle, null, null, false);
+				using (FiBuModul.BWAPicker picker = new FiBuModul.BWAPicker { User = m.User })
+				{
+					picker.PositionID = position;
+					Assert.Equal(0m, picker.BWAPosition.WertErmitteln());
+				}
+			}
+		}
+
 		// Job: Rechnungswesen > Einrichtung > Auswertungsaufbau > Umsatzsteuer > Umsatzsteuererklärung: a new
 		// position entered in the layout is saved as a position of the yearly return for the business year and
 		// the client's chart of accounts.
@@ -446,6 +464,31 @@ namespace Tests
 					Assert.Single(panel.TreeViewPassiva.Nodes);
 					Assert.True(panel.TreeViewPassiva.Nodes[0].Tag is int);
 				}
+			}
+		}
+
+		// Job: Rechnungswesen > Einrichtung > Auswertungsaufbau > Bilanz, Bearbeiten, the level-2 field of a position of
+		// SKR 03 changed and saved: its levels are stored as the mask shows them, not shifted up by one.
+		[Fact]
+		public void BalanceSheetLayoutLevelsEnteredAreStoredAsShown()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				m.Db.Conn.InsertValues("bilanzaufbau", new Parameter("aBezeichnung", "Umlaufvermögen"), new Parameter("Nummer", 2),
+					new Parameter("GruppeID1", 2), new Parameter("SKRNummer", SachKontoRahmen.SKR03.ID));
+				int id = m.Db.Conn.InsertValues_ID("bilanzaufbau", new Parameter("aBezeichnung", "Forderungen"), new Parameter("Nummer", 202),
+					new Parameter("GruppeID1", 2), new Parameter("GruppeID2", 2), new Parameter("SKRNummer", SachKontoRahmen.SKR03.ID));
+				using (FiBuModul.AuswertungsAufbau.Bilanz.BilanzaufbauFormular form = new FiBuModul.AuswertungsAufbau.Bilanz.BilanzaufbauFormular(m.User))
+				{
+					form.Show();
+					TreeView baum = Feld<FiBuModul.AuswertungsAufbau.Bilanz.BilanzaufbauSuchPanel>(form, "ucSuchPanel").TreeViewAktiva;
+					baum.SelectedNode = baum.Nodes[0].Nodes[0];
+					Aufrufen(form, "Bearbeiten");
+					Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "itb2").Value = 3;
+					form.DatensatzWurdeVerändert(null, null);
+					Assert.True((bool)Aufrufen(form, "Speichern"));
+				}
+				Assert.Equal("2/3/0", Convert.ToString(m.Db.Conn.getScalar("SELECT CONCAT(GruppeID1,'/',GruppeID2,'/',GruppeID3) FROM bilanzaufbau WHERE BilanzpositionID=" + id)));
 			}
 		}
 
