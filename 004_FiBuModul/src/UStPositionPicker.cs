@@ -40,9 +40,6 @@ namespace FiBuModul
 			{ 
 				// Wert der aktuellen Position setzen
 				aktPosition = value;
-				// The change event fires before the text boxes are updated, and on every
-				// assignment, even when the position is the same.
-				OnAuswahlGeändert();
 				// Anzeige aktualisieren
 				if ( value != null )
 				{
@@ -54,6 +51,9 @@ namespace FiBuModul
 					tbCode.Text = "";
 					tbBezeichnung.Text = "";
 				}
+				// The change event fires after the text boxes are updated, and on every
+				// assignment, even when the position is the same.
+				OnAuswahlGeändert();
 			}
 		}
 
@@ -103,9 +103,11 @@ namespace FiBuModul
 			}
 			catch ( ApplicationException )
 			{
-				// The field is cleared directly, so no change event fires and the rejected code
+				// The field is cleared and the change event fires while the rejected code
 				// stays visible. The error is passed on only when PositionValidieren is set.
 				this.aktPosition = null;
+				tbBezeichnung.Text = "";
+				OnAuswahlGeändert();
 				if ( positionValidieren ) throw;
 			}
 		}
@@ -170,8 +172,10 @@ namespace FiBuModul
 				{
 					ZephirEvents.Notification(ioe);
 				}
+				auSelect.Dispose();
 				return true;
 			}
+			auSelect.Dispose();
 			return false;
 		}
 
