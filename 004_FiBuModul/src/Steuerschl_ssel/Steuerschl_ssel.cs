@@ -80,8 +80,14 @@ namespace FiBuModul.Steuerschlüssel
 			// The free numbers come from the template's key type and SKR. Example: taken VAT
 			// numbers 1, 2 and 5 make 3 the first candidate.
 			List<int> freieNummern = AktSteuerschlüssel.FreieNummernSuchen();
-			// If the range has no free number left, the list is empty and indexing it throws.
-			StSchlNr = freieNummern[0];
+			// If the range has no free number left, the list is empty and indexing it throws; the
+			// row InsertNew made is deleted again.
+			try {
+				StSchlNr = freieNummern[0];
+			} catch {
+				Delete();
+				throw;
+			}
 		}
 
 		/// <summary>
@@ -867,7 +873,7 @@ namespace FiBuModul.Steuerschlüssel
 
 			// Once all existing numbers are used up, every remaining value from zaehler upward is
 			// free.
-			for (; zaehler < groesste; zaehler++)
+			for (; zaehler <= groesste; zaehler++)
 			{
 				IDliste.Add(zaehler);
 			}
@@ -881,15 +887,15 @@ namespace FiBuModul.Steuerschlüssel
 		/// <param name="Typ"></param>
 		/// <returns></returns>
 		public int GetFreiNummerBackwards(int Typ) {
-			// This finds the highest number whose predecessor is missing, that is the start of the
-			// top block. It returns the number just below it. Example: taken 1..10 and 20..25
-			// gives 19.
+			// This finds the highest number above the range start whose predecessor is missing, that
+			// is the start of the top block. It returns the number just below it. Example: taken
+			// 1..10 and 20..25 gives 19.
 			object erg = User.Current.Datenbankverbindung.getScalar(
 				"SELECT t1.Nummer FROM steuerschluessel AS t1 " +
 				" LEFT JOIN Steuerschluessel t2 ON t2.Nummer=t1.Nummer-1 " +
-				"WHERE t1.Nummer>=" + (Typ == SchlüsselArt.Mehrwertsteuer.ID ? 1 : VStMin) +
+				"WHERE t1.Nummer>" + (Typ == SchlüsselArt.Mehrwertsteuer.ID ? 1 : VStMin) +
 				" AND t1.eSchluesselart=" + Typ +
-				" AND t2.Nummer IS NULL AND SKRNummer=" + SKRNummer +
+				" AND t2.Nummer IS NULL AND t1.SKRNummer=" + SKRNummer +
 				" ORDER BY t1.nummer DESC LIMIT 1");
 			// With no match the result is -1. Callers must treat that as "no number found".
 			return (erg == null ? 0 : Convert.ToInt32(erg)) - 1;
@@ -1163,11 +1169,12 @@ namespace FiBuModul.Steuerschlüssel
 		/// <param name="StSatz"></param>
 		/// <returns></returns>
 		public static Steuerschlüssel CreateImportSchlüssel(int SchlüsselID, decimal StSatz) {
+			Steuerschlüssel temp = null;
 			try {
 				// Steuerschlüssel laden
 				Steuerschlüssel schlüssel = new Steuerschlüssel(User.Current, SchlüsselID);
 				// neuen Steuerschlüssel erzeugen
-				Steuerschlüssel temp = new Steuerschlüssel(schlüssel);
+				temp = new Steuerschlüssel(schlüssel);
 				temp.Bezeichnung = "Importschlüssel " + schlüssel.Steuersatz + "% aus Originalschlüssel " + schlüssel.stSchlNr;
 				// The import key takes the number just below the top number block of the
 				// original's type, which keeps it clear of regular forward numbering.
@@ -1177,8 +1184,10 @@ namespace FiBuModul.Steuerschlüssel
 				temp.Steuersatz = StSatz;
 				temp.Save();
 				return temp;
-			} catch (ApplicationException) {
-				throw new ApplicationException(Sprachtools.Translate("Importschlüssel konnte nicht erzeugt werden!"));
+			} catch (Exception e) {
+				if (temp != null)
+					temp.Reject();
+				throw new ApplicationException(Sprachtools.Translate("Importschlüssel konnte nicht erzeugt werden!"), e);
 			}
 		}
 
