@@ -29,6 +29,8 @@ namespace FiBuModul.AuswertungsAufbau.Quellensteuer
 
 		private int displayMax;
 
+		private static readonly Font boldFont = new Font("Arial", 12f, FontStyle.Bold, GraphicsUnit.Pixel, 0);
+
 		private IContainer components;
 
 		private Panel panel1;
@@ -176,7 +178,7 @@ namespace FiBuModul.AuswertungsAufbau.Quellensteuer
 			stringBuilder.Append(" WHERE eTyp = " + 4).Append(" AND u.OPTIONS BETWEEN -1 AND 0").Append(" AND jahr = " + ((ComboBox)cobSuchFelder).SelectedItem.ToString())
 				.Append(" AND eSKR =" + fibuparameter.SKR.ID);
 			IList more = dbConn.getmore(string.Format(" SELECT u.UstPosition, u.aBezeichnung, u.jahr {0} GROUP BY u.UstPosition LIMIT {1}", stringBuilder.ToString(), DisplayMax));
-			Font font = new Font("Arial", 12f, FontStyle.Bold, GraphicsUnit.Pixel, 0);
+			Font font = boldFont;
 			List<ListViewItem> list = new List<ListViewItem>();
 			foreach (IList item in more)
 			{
@@ -263,8 +265,7 @@ namespace FiBuModul.AuswertungsAufbau.Quellensteuer
 
 		private void tbSuchText_TextChanged(object sender, EventArgs e)
 		{
-			// Clearing the text schedules no search, so the list keeps the previous results until
-			// another trigger runs.
+			// Clearing the text starts the search at once, so the list shows all positions again.
 			if (((Control)tbSuchText).Text.Length != 0)
 			{
 				((Control)tbSearchResult).Text = "";
@@ -275,6 +276,10 @@ namespace FiBuModul.AuswertungsAufbau.Quellensteuer
 					suchVerzögerungsTimer.Interval = 500;
 					suchVerzögerungsTimer.Start();
 				}
+			}
+			else
+			{
+				SucheBeginnen();
 			}
 		}
 
