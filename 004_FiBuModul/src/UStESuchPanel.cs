@@ -14,6 +14,8 @@ namespace FiBuModul
 {
 	public partial class UStESuchPanel : SuchPanel
 	{
+		private static readonly Font boldFont = new Font( "Arial", 12, FontStyle.Bold, GraphicsUnit.Pixel );
+
 		public UStESuchPanel()
 		{
 			this.InitializeComponent();
@@ -110,7 +112,7 @@ namespace FiBuModul
 			int.TryParse( zcbYear.Text, out jahr );
 
 			IList ust = null;
-			Font font = new Font( "Arial", 12, FontStyle.Bold, GraphicsUnit.Pixel );
+			Font font = boldFont;
 			// Annual return positions have eTyp > 0 and advance return positions have eTyp = 0.
 			// One bold row is added per UstPosition.
 			ust = this.dbConn.getmore( "SELECT UstPosition,aBezeichnung FROM ustpositionen" + 
