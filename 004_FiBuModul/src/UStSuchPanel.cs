@@ -40,6 +40,7 @@ namespace FiBuModul
 		private SuchergebnisLabel tbSearchResult;
 
 		private int displayMax = 5000;
+		private static readonly System.Drawing.Font fHeaderFont = new Font("Arial", 12.0F,System.Drawing.FontStyle.Bold, GraphicsUnit.Pixel, ((System.Byte)(0)));
 		private FiBuModul.Base.UStVoranmeldungArt typ ;
 
 
@@ -421,7 +422,7 @@ namespace FiBuModul
 			// positions, not the number of detail rows beneath them.
 			liUsts = dbConn.getmore(" select u.UstPosition, u.aBezeichnung" + ustEinschr + " group by u.UstPosition "+
 				" limit " + DisplayMax);
-			System.Drawing.Font fHeader = new Font("Arial", 12.0F,System.Drawing.FontStyle.Bold, GraphicsUnit.Pixel, ((System.Byte)(0)));
+			System.Drawing.Font fHeader = fHeaderFont;
 
 			foreach(IList l in liUsts)
 			{	
