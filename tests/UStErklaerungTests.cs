@@ -59,11 +59,11 @@ namespace Tests
 						f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
 		}
 
-		/// <summary>An ELSTER field of the form USt2A of the year (format U: whole euros).</summary>
-		public void Feld(int jahr, int nummer, int zeile, int feld)
+		/// <summary>An ELSTER field of the form USt2A of the year (format U: whole euros; P: cents, digits only).</summary>
+		public void Feld(int jahr, int nummer, int zeile, int feld, string format = "U")
 		{
 			Db.InsertValues("elsternummern", new Parameter("Zuordnungsnummer", nummer), new Parameter("Beschreibungstext", "Feld " + nummer),
-				new Parameter("Jahr", jahr), new Parameter("Vordruck", "USt2A"), new Parameter("Zeile", zeile), new Parameter("Feld", feld), new Parameter("Format", "U"));
+				new Parameter("Jahr", jahr), new Parameter("Vordruck", "USt2A"), new Parameter("Zeile", zeile), new Parameter("Feld", feld), new Parameter("Format", format));
 		}
 
 		/// <summary>A return layout position (eTyp 1) of line and column and a VAT-relevant account assigned to it.</summary>
@@ -192,6 +192,32 @@ namespace Tests
 			Assert.Equal("200", felder.Single(p => p.ID == 3004402).Umsatz);
 			Assert.Equal("1200", felder.Single(p => p.ID == 3006001).Umsatz);
 			Assert.Equal(1, felder.Single(p => p.ID == 3006001).UstPositionID);
+		}
+
+		// Rule: under the program's German culture a field takes the ELSTER form of its format: U whole euros, 1000,50
+		// rounded up; P the cents as digits, without the comma.
+		[Fact]
+		public void FieldsTakeTheElsterFormOfTheirFormat()
+		{
+			m.Neu();
+			m.Feld(2026, 3003302, 33, 2);
+			m.Feld(2026, 3004402, 44, 2, "P");
+			m.Konto(8400, 33, 2, 81);
+			m.Konto(8300, 44, 2, 86);
+			m.Haben(2026, 3, 8400, 1000.50m);
+			m.Haben(2026, 6, 8300, 70.25m);
+			System.Globalization.CultureInfo kultur = System.Threading.Thread.CurrentThread.CurrentCulture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = DbTools.CI_de_DE;
+			try
+			{
+				ElsterPosition[] felder = new PeriodenAbschluss.UStErklärung(m.User, 2026).UStEListPos.Cast<ElsterPosition>().ToArray();
+				Assert.Equal("1001", felder.Single(p => p.ID == 3003302).Umsatz);
+				Assert.Equal("7025", felder.Single(p => p.ID == 3004402).Umsatz);
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = kultur;
+			}
 		}
 
 		// Rule: the ELSTER file of the return (the transmission itself needs ERiC, which is not here) carries each
