@@ -162,6 +162,49 @@ namespace Tests
 			}
 		}
 
+		// Rule: an account of a pre-return position edited (Bearbeiten, another account chosen in the account list)
+		// is replaced: the position keeps the chosen account only.
+		[Fact]
+		public void EditedAccountOfAPreReturnPositionReplacesTheOldOne()
+		{
+			m.Neu();
+			int position = Position(0, 2026, "Umsätze", 1, 21, 1, 86);
+			int alt = Konto(8300, "Erlöse 7 %"), neu = Konto(8310, "Erlöse 7 % innergemeinschaftlich");
+			// the accounts' null key, which the account list loads with the chosen account
+			m.Db.InsertValues("steuerschluessel", new Parameter("Nummer", 0), new Parameter("eSchluesselart", WindowsControlLibrary.Belege.SchlüsselArt.NullSchlüssel.ID), new Parameter("SKRNummer", SachKontoRahmen.SKR03.ID));
+			m.Db.InsertValues("ustvakontozuordnung", new Parameter("UStID", position), new Parameter("SkID", alt));
+			using (var form = new FiBuModul.AuswertungsAufbau.Umsatzsteuer.UStVAAufbauFormular(m.User, FiBuParameter.GetFibuParameter()))
+			using (Timer timer = new Timer { Interval = 100 })
+			{
+				form.Show();
+				Feld<FiBuModul.AuswertungsAufbau.Umsatzsteuer.UStVASuchPanel>(form, "ucSuchPanel").lvUSTListView.FindByTag(position).Selected = true;
+				Aufrufen(form, "Bearbeiten");
+				Feld<WindowsControlLibrary.SpecialControls.EditableListView>(form, "lvKonten").FindByTag(alt).Selected = true;
+				// the account list opens on the old account: the new one is searched and chosen
+				timer.Tick += delegate
+				{
+					foreach (FiBuModul.Sachkonto.SachKontoFormular f in Application.OpenForms.OfType<FiBuModul.Sachkonto.SachKontoFormular>().ToList())
+					{
+						FiBuModul.KontoSuchPanel suche = Feld<FiBuModul.KontoSuchPanel>(f, "ucSuchPanel");
+						ListViewItem zeile = suche.SachKontoListView.FindByTag(neu);
+						if (zeile == null)
+						{
+							suche.VorauswahlSetzen("8310", true);
+							continue;
+						}
+						zeile.Selected = true;
+						f.DialogResult = DialogResult.OK;
+					}
+				};
+				timer.Start();
+				Aufrufen(form, "KontoBearbeiten");
+				// the account list's search timer (500 ms after its text is set) runs here, while the database stands
+				for (DateTime ende = DateTime.Now.AddMilliseconds(700); DateTime.Now < ende; )
+					Application.DoEvents();
+			}
+			Assert.Equal(new[] { neu }, m.Db.getSingleColumn_Int32("SELECT SkID FROM ustvakontozuordnung WHERE UStID=" + position).ToArray());
+		}
+
 		// Job: Rechnungswesen > Auswertungen > Quellensteuer > QStmeldung Gewinn und MwSt: the return of a period sums
 		// the bookings of that period on the accounts of the withholding-tax layout and is saved as such.
 		[Fact]
