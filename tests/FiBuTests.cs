@@ -377,6 +377,23 @@ namespace Tests
 			}
 		}
 
+		// An import key (Datei > Import, a document's rate that no key has) that cannot be made, here of an input tax key
+		// of a block at the start of its range (500, 501), is refused and the row its copy made is gone again.
+		[Fact]
+		public void ImportKeyThatCannotBeMadeLeavesNoRow()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				int vorsteuer = 0;
+				foreach (int nummer in new[] { 500, 501 })
+					vorsteuer = m.Db.Conn.InsertValues_ID("steuerschluessel", new Parameter("Nummer", nummer), new Parameter("aBezeichnung", "Vorsteuer " + nummer),
+						new Parameter("eSchluesselart", SchlüsselArt.Vorsteuer.ID), new Parameter("fpSteuersatz", 19), new Parameter("SKRNummer", SachKontoRahmen.SKR03.ID));
+
+				Assert.Throws<ApplicationException>(() => Steuerschlüssel.CreateImportSchlüssel(vorsteuer, 7m));
+				Assert.Equal(3, Convert.ToInt32(m.Db.Conn.getScalar("SELECT COUNT(*) FROM steuerschluessel")));
+			}
+		}
+
 		// Rules: period checks
 
 		[Fact]
