@@ -998,9 +998,8 @@ namespace DatevModul
 											// Encoding.Default is the system ANSI code page, so
 											// umlauts in the file depend on the machine's regional
 											// settings.
-											StreamWriter sw = new StreamWriter(fileName, false, Encoding.Default);
-											sw.Write(header.ToString());
-											sw.Close();
+											using (StreamWriter sw = new StreamWriter(fileName, false, Encoding.Default))
+												sw.Write(header.ToString());
 											// Datensätze auslagern
 											stamm.Save_AusgelagertSachkonten(MemberArray);
 										}
@@ -1164,9 +1163,8 @@ namespace DatevModul
 										{
 											string fileName = dialog.FileName;
 											if (!fileName.EndsWith(".csv")) fileName += ".csv";
-											StreamWriter sw = new StreamWriter(fileName, false, Encoding.Default);
-											sw.Write(header.ToString());
-											sw.Close();
+											using (StreamWriter sw = new StreamWriter(fileName, false, Encoding.Default))
+												sw.Write(header.ToString());
 											// Datensätze auslagern
 											stamm.Save_Ausgelagert(MemberArray);
 										}
@@ -1516,11 +1514,10 @@ namespace DatevModul
 				DateTime von = dateVon.ZephirValue.Date;
 				DateTime bis = dateBis.ZephirValue.Date;
 
-				// In "Buchungsdatum" mode the filter uses the period table. Only the year of the
-				// start date is used, together with the months from start to end. For example,
-				// 15.03 to 20.05 selects months 3 to 5 of the start year, including the whole of
-				// March and May.
-				return String.Format(" AND bp.Jahr={0} AND bp.Monat BETWEEN {1} AND {2}", von.Year, von.Month, bis.Month);
+				// In "Buchungsdatum" mode the filter uses the period table, comparing year and
+				// month together. For example, 15.03 to 20.05 selects months 3 to 5, including the
+				// whole of March and May, and 15.07 to 20.01 the months across the year change.
+				return String.Format(" AND bp.Jahr*100+bp.Monat BETWEEN {0} AND {1}", von.Year * 100 + von.Month, bis.Year * 100 + bis.Month);
 			}
 		}
 
@@ -1870,9 +1867,8 @@ namespace DatevModul
 										string fileName = dialog.FileName;
 										if (!fileName.EndsWith(".csv"))
 											fileName += ".csv";
-										StreamWriter sw = new StreamWriter(fileName, false, Encoding.Default);
-										sw.Write(header.ToString());
-										sw.Close();
+										using (StreamWriter sw = new StreamWriter(fileName, false, Encoding.Default))
+											sw.Write(header.ToString());
 										// Datensätze auslagern
 										bewegung.Save_Ausgelagert(MemberBewegungsdatenID, SatzNummer);
 									}
