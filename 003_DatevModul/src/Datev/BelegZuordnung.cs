@@ -57,11 +57,11 @@ namespace Datev
                 {
                     this.FiBuKonto = ArtikelPosition.FiBuKonto;
                 }
-                else
+                else if (ArtikelPosition.Steuerschlüssel != null)
                 {
                     // With no ledger account on the item, purchase documents post to the tax key's
-                    // cost account and all other documents to its revenue account. This branch
-                    // needs a tax key on the item.
+                    // cost account and all other documents to its revenue account. Without a tax
+                    // key the account stays empty.
                     if (BelegTypen.IsEinkaufbeleg(ArtikelPosition.Beleg.BelegTyp))
                     {
                         this.FiBuKonto = ArtikelPosition.Steuerschlüssel.Kostenkonto;
