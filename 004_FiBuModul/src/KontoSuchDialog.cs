@@ -40,6 +40,7 @@ namespace FiBuModul
             // Required for Windows Form Designer support
             //
             InitializeComponent();
+            this.ucSuchPanel.KontoArt = this.KontoArt;
 
             // Without a user no list handlers are attached and no connection is set, so a list
             // selection never changes kontoNr.
