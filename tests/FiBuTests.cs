@@ -80,6 +80,32 @@ namespace Tests
 			}
 		}
 
+		// Rule (Datei > Dienste > Mehrwertsteuerumstellung copies an account under a new number): the copy keeps the
+		// name, function and plan values of its source.
+		[Fact]
+		public void LedgerAccountCopiedUnderANewNumberKeepsItsData()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				SachKonto konto = new SachKonto();
+				konto.KontoNr = 8400;
+				konto.Bezeichnung = "Erlöse 19 % USt";
+				konto.Funktion = KontoFunktion.Mehrwertst;
+				konto.PlanMonat = 500m;
+				konto.PlanJahr = 6000m;
+				konto.Save_and_LeaveEditmode();
+
+				SachKonto kopie = new SachKonto(SachKonto.SachKontoLaden(8400));
+				kopie.KontoNr = 8410;
+				kopie.Save_and_LeaveEditmode();
+
+				SachKonto gelesen = SachKonto.SachKontoLaden(8410);
+				Assert.Equal("Erlöse 19 % USt", gelesen.Bezeichnung);
+				Assert.Equal(KontoFunktion.Mehrwertst, gelesen.Funktion);
+				Assert.Equal(new[] { 500m, 6000m }, new[] { gelesen.PlanMonat, gelesen.PlanJahr });
+			}
+		}
+
 		[Fact]
 		public void TaxKeyRateAppliedToAmount()
 		{
