@@ -355,6 +355,28 @@ namespace Tests
 			}
 		}
 
+		// Rule (a booking deleted, Buchungsvorgang): the customer turnover of a booking in the last month of the
+		// previous year is taken back from the customer account.
+		[Fact]
+		public void CustomerTurnoverOfTheLastMonthOfThePreviousYearIsTakenBack()
+		{
+			using (Buchhaltung b = new Buchhaltung())
+			{
+				int jahrID = Convert.ToInt32(b.M.Db.Conn.getScalar("SELECT GeschaeftsJahrID FROM fibuparameter"));
+				int dezember = b.M.Db.Conn.InsertValues_ID("buchungsperiode", new Parameter("JahrID", jahrID), new Parameter("Monat", 12), new Parameter("Jahr", 2025),
+					new Parameter("Nummer", 12), new Parameter("Quartal", 4), new Parameter("aBezeichnung", "12/2025"), new Parameter("eStatus", BPStatus.LtzMonVorjahr.ID),
+					new Parameter("bGesperrt", false));
+				b.M.Db.Conn.InsertValues("kunden", new Parameter("eTyp", (int)GeschäftspartnerTyp.Kunde), new Parameter("Nummer", "10001"),
+					new Parameter("aFirm1", "Kunde GmbH"), new Parameter("KontoID", DBNull.Value));
+				BuchungPeriode periode = new BuchungPeriode(b.User, dezember);
+				PersonKonto konto = PersonKonto.PersonKontoLaden(b.User, 10001, KontoArt.Kunde);
+				konto.UmsatzBuchen(119m, KontoSeite.Soll, periode);
+				konto.UmsatzLöschen(119m, KontoSeite.Soll, periode);
+				Assert.Equal("0.000000/0.000000", Convert.ToString(b.M.Db.Conn.getScalar(
+					"SELECT CONCAT(fpUmsatzSollVorjahr,'/',fpUmsatzSollLMVorjahr) FROM personenkonto WHERE PersonenKontoID=" + konto.ID)));
+			}
+		}
+
 		// Job: Datei > Export > FIBU Datenexport > Export FIBU-Daten: the bookings of the period are read and written
 		// as the CSV text the export saves (the file name is asked in a save dialog).
 		[Fact]
