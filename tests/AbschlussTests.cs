@@ -261,6 +261,26 @@ namespace Tests
 			Assert.Equal(5000m, Convert.ToDecimal(m.Db.getScalar("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=9000")));
 		}
 
+		// Rule: for a business year from July to June, the provisional year close in June checks the accounts
+		// against the bookings of July to June and carries the bank balance forward.
+		[Fact]
+		public void YearCloseOfABusinessYearFromJulyCarriesTheBankBalanceForward()
+		{
+			m.Neu((6, BPStatus.Aktuell));
+			m.Periode(2026, 7, BPStatus.Folgeperiode);
+			m.Db.nonquery("UPDATE fibuparameter SET GeschaeftsJahrID=" + m.Db.InsertValues_ID("geschaeftsjahr", new Parameter("dateBeginn", new DateTime(2025, 7, 1)),
+				new Parameter("dateEnde", new DateTime(2026, 6, 30)), new Parameter("eJahrTyp", JahrTyp.Aktuell.ID)));
+			SachKonto bank = m.Konto(1200, "Bank", KontoFunktion.Geldkonto);
+			m.Konto(800, "Gezeichnetes Kapital", KontoFunktion.KeineUmsatzbuchung);
+			SachKonto vortrag = m.Konto(9000, "Saldenvorträge Sachkonten", KontoFunktion.KeineUmsatzbuchung);
+			m.Db.nonquery("UPDATE sachkonto SET bSaldouebernahme=1 WHERE SachKontoID=" + bank.ID);
+			m.Db.nonquery("UPDATE fibuparameter SET KontoSaldenvortragSK=" + vortrag.ID);
+			AbschlussFixture.Zurücksetzen();
+			Buchen(1200, 800, 5000m, "EK-1");
+			Assert.True(ReWeModul.Buchung.Data.Standardbuchung.VortragsBuchung(m.User, new BuchungPeriode(m.User, BPStatus.Aktuell), FiBuParameter.GetFibuParameter(m.User)));
+			Assert.Equal(5000m, Convert.ToDecimal(m.Db.getScalar("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=9000")));
+		}
+
 		/// <summary>The VAT pre-return layout of 2026: line 20 (base, column 1; tax, column 2) on revenue and VAT account.</summary>
 		private void UStVAAufbau(SachKonto erlöse, SachKonto umsatzsteuer)
 		{
