@@ -592,7 +592,7 @@ namespace Import.ImportFactorys.FiBu
                         //Kostenträger
                         if (!Row.IsKostenträgerNull() && Row.Kostenträger.Length > 1)
                         {
-                            var SoKT = new Kostenstelle(Convert.ToInt32(Row.Kostenträger));
+                            var SoKT = new Kostenstelle(Convert.ToInt32(Row.Kostenträger), KstKtrTyp.Kostenträger);
                             if (!SoKT.kostenstelleexistiert)
                             {
                                 SoKT = new Kostenstelle(User.Current, KstKtrTyp.Kostenträger);
