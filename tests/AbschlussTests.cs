@@ -261,24 +261,36 @@ namespace Tests
 			Assert.Equal(5000m, Convert.ToDecimal(m.Db.getScalar("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=9000")));
 		}
 
-		// Rule: for a business year from July to June, the provisional year close in June checks the accounts
-		// against the bookings of July to June and carries the bank balance forward.
+		// Rule: the provisional year close of a business year from July to June checks the accounts against the bookings
+		// of July to June and carries the bank balance forward; it locks the periods of both calendar years as provisionally
+		// closed, and its last month stays marked as the last month of the previous year.
 		[Fact]
-		public void YearCloseOfABusinessYearFromJulyCarriesTheBankBalanceForward()
+		public void YearCloseOfABusinessYearFromJulyCarriesTheBalanceAndLocksItsPeriods()
 		{
-			m.Neu((6, BPStatus.Aktuell));
-			m.Periode(2026, 7, BPStatus.Folgeperiode);
-			m.Db.nonquery("UPDATE fibuparameter SET GeschaeftsJahrID=" + m.Db.InsertValues_ID("geschaeftsjahr", new Parameter("dateBeginn", new DateTime(2025, 7, 1)),
-				new Parameter("dateEnde", new DateTime(2026, 6, 30)), new Parameter("eJahrTyp", JahrTyp.Aktuell.ID)));
+			int[] p = m.Neu((6, BPStatus.Aktuell), (7, BPStatus.Folgeperiode));
+			int dezember = m.Periode(2025, 12, BPStatus.Kein);
+			m.Db.nonquery("UPDATE geschaeftsjahr SET dateBeginn=?, dateEnde=? WHERE JahrID=?", new Parameter("beginn", new DateTime(2025, 7, 1)),
+				new Parameter("ende", new DateTime(2026, 6, 30)), new Parameter("id", m.JahrID));
 			SachKonto bank = m.Konto(1200, "Bank", KontoFunktion.Geldkonto);
 			m.Konto(800, "Gezeichnetes Kapital", KontoFunktion.KeineUmsatzbuchung);
 			SachKonto vortrag = m.Konto(9000, "Saldenvorträge Sachkonten", KontoFunktion.KeineUmsatzbuchung);
 			m.Db.nonquery("UPDATE sachkonto SET bSaldouebernahme=1 WHERE SachKontoID=" + bank.ID);
 			m.Db.nonquery("UPDATE fibuparameter SET KontoSaldenvortragSK=" + vortrag.ID);
 			AbschlussFixture.Zurücksetzen();
-			Buchen(1200, 800, 5000m, "EK-1");
-			Assert.True(ReWeModul.Buchung.Data.Standardbuchung.VortragsBuchung(m.User, new BuchungPeriode(m.User, BPStatus.Aktuell), FiBuParameter.GetFibuParameter(m.User)));
-			Assert.Equal(5000m, Convert.ToDecimal(m.Db.getScalar("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=9000")));
+			try
+			{
+				Buchen(1200, 800, 5000m, "EK-1");
+				Assert.True(ReWeModul.Buchung.Data.Standardbuchung.VortragsBuchung(m.User, new BuchungPeriode(m.User, BPStatus.Aktuell), FiBuParameter.GetFibuParameter(m.User)));
+				Assert.Equal(5000m, Convert.ToDecimal(m.Db.getScalar("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=9000")));
+				Assert.Equal("1 " + Jahresabschluss.Vorläufig.ID, Convert.ToString(m.Db.getScalar("SELECT CONCAT(bGesperrt, ' ', eJahresabschluss) FROM buchungsperiode WHERE PeriodeID=?",
+					new Parameter("id", dezember))));
+				Assert.Equal(BPStatus.LtzMonVorjahr, new BuchungPeriode(m.User, p[0]).PeriodeStatus);
+			}
+			finally
+			{
+				m.Db.nonquery("UPDATE geschaeftsjahr SET dateBeginn=?, dateEnde=? WHERE JahrID=?", new Parameter("beginn", new DateTime(2026, 1, 1)),
+					new Parameter("ende", new DateTime(2026, 12, 31)), new Parameter("id", m.JahrID));
+			}
 		}
 
 		/// <summary>The VAT pre-return layout of 2026: line 20 (base, column 1; tax, column 2) on revenue and VAT account.</summary>
