@@ -199,6 +199,51 @@ namespace Tests
 			}
 		}
 
+		// Job: Rechnungswesen > Einrichtung > Finanzbuchhaltung: Speichern keeps the stored cash item account, which the
+		// dialog does not show.
+		[Fact]
+		public void BookkeepingSetupSavedKeepsTheCashItemAccount()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				Eingerichtet(m);
+				int konto = Convert.ToInt32(m.Db.Conn.getScalar("SELECT SachKontoID FROM sachkonto WHERE Nummer=1200"));
+				m.Db.Conn.nonquery("UPDATE fibuparameter SET KontoPostenKasse=?", new Parameter("konto", konto));
+				using (FiBuModul.FiBuEinrichtungDialog dialog = new FiBuModul.FiBuEinrichtungDialog(m.User))
+				{
+					dialog.Show();
+					Aufrufen(dialog, "Bearbeiten");
+					Feld<Control>(dialog, "tbZMTeilnehmernummer").Text = "4711";
+					Assert.True((bool)Aufrufen(dialog, "Speichern"));
+				}
+				Assert.Equal(konto, Convert.ToInt32(m.Db.Conn.getScalar("SELECT IFNULL(KontoPostenKasse, 0) FROM fibuparameter")));
+			}
+		}
+
+		// Job: Rechnungswesen > Einrichtung > Finanzbuchhaltung, tab Mahnwesen: a higher "höchste Mahnstufe" typed in the
+		// edit mode lays down the missing stages with the grace days of the stage below.
+		[Fact]
+		public void DunningStagesAddedTakeTheGraceDaysOfTheStageBelow()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				Eingerichtet(m);
+				// opened once before: the stages 0 to 3 are stored
+				using (FiBuModul.FiBuEinrichtungDialog dialog = new FiBuModul.FiBuEinrichtungDialog(m.User))
+					dialog.Show();
+				m.Db.Conn.nonquery("UPDATE mahnstufe SET Kulanztage=21 WHERE Nummer=3");
+				using (FiBuModul.FiBuEinrichtungDialog dialog = new FiBuModul.FiBuEinrichtungDialog(m.User))
+				{
+					dialog.Show();
+					Aufrufen(dialog, "Bearbeiten");
+					Feld<Control>(dialog, "cobMaxMahnSt").Text = "5";
+					// what leaving the box runs
+					dialog.GetType().GetMethod("cobMaxMahnSt_Leave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { null, EventArgs.Empty });
+				}
+				Assert.Equal("21 21", m.Db.Conn.gettext("SELECT GROUP_CONCAT(Kulanztage ORDER BY Nummer SEPARATOR ' ') FROM mahnstufe WHERE Nummer IN (4, 5)"));
+			}
+		}
+
 		// Job: Rechnungswesen > Einrichtung > Finanzbuchhaltung on a client whose bookkeeping is not set up: the
 		// dialog opens in edit mode with Speichern on, which saves the set-up with its defaults.
 		[Fact]
