@@ -291,6 +291,10 @@ namespace WaWi.Artikel.Serials
                 barcode = suchergebnisObjekt.Artikel.Barcode;
                 EKPreis = suchergebnisObjekt.Artikel.EKP.ToString();
                 SuchObjekt = suchergebnisObjekt;
+                Version_von = DateTime.MinValue;
+                EKDate = DateTime.MinValue;
+                Herstellungsdatum = DateTime.MinValue;
+                VKPreis = new string[6];
                 SQL_query();
                 DT = Get_DataRow(DT);
             }
@@ -375,14 +379,23 @@ namespace WaWi.Artikel.Serials
             Formular.Maske masken = default(Formular.Maske);
             Formular.SubMaske submaske = default(Formular.SubMaske);
             int formularid;
+            bool found = false;
             using (DataReaderEx resultReaderEx = User.Current.Datenbankverbindung.getResultReaderEx("SELECT FormularID FROM Druckerparam WHERE UserID=" + User.Current.ID, new Parameter[0]))
             {
                 while (resultReaderEx.Read())
                 {
                     Tools.DecodeID(resultReaderEx.GetNullsafeInt("FormularID"), out modul, out masken, out submaske, out formularid);
                     if (modul == ModulNummer.LagerModul && masken == Formular.Maske.SerielleArtikelsuche && (submaske == Formular.SubMaske.Serial_Print || submaske == Formular.SubMaske.Serial_Produktbogen))
+                    {
+                        found = true;
                         break;
+                    }
                 }
+            }
+            if (!found)
+            {
+                masken = Formular.Maske.SerielleArtikelsuche;
+                submaske = Art == DruckArt.Label ? Formular.SubMaske.Serial_Print : Formular.SubMaske.Serial_Produktbogen;
             }
             int FormID = Tools.EncodeID(ModulNummer.LagerModul, masken, submaske);
             KernelBase.CreateKernel(User.Current).QuickPrint(FormID, null, null, true, true, null, Get_Print_DataSet(), null, "");
@@ -448,7 +461,7 @@ namespace WaWi.Artikel.Serials
             string zeichnung = SqlText(Zeichnung);
 
             string Query = "SELECT ba.dateVersionVon, (v.aAddon) AS Variante, "
-                        + "(SELECT min(lbw2.dateBewegdatum) FROM Basisartikel ba2 LEFT JOIN Varianten v2 ON (ba2.BasisartikelID = v2.BasisartikelID) LEFT JOIN lagerbewegung lbw2 ON (v2.VariantenID = lbw2.VariantenID) WHERE (lbw.aSeriennummer='" + serial + "') AND (lbw.aChargennummer='" + charge + "') AND (ba2.BasisartikelID = " + Artikelid + ") "
+                        + "(SELECT min(lbw2.dateBewegdatum) FROM Basisartikel ba2 LEFT JOIN Varianten v2 ON (ba2.BasisartikelID = v2.BasisartikelID) LEFT JOIN lagerbewegung lbw2 ON (v2.VariantenID = lbw2.VariantenID) WHERE (lbw2.aSeriennummer='" + serial + "') AND (lbw2.aChargennummer='" + charge + "') AND (ba2.BasisartikelID = " + Artikelid + ") "
                         +   "AND (ba2.aZeichnungsnummer = '" + zeichnung + "') AND(lbw2.bbewegungtyp=1) AND (lbw2.BelegID is not null) LIMIT 1) AS EKDate, "
                         + "(SELECT k.aFirm1 FROM Basisartikel ba3 LEFT JOIN Varianten v3 ON (ba3.BasisartikelID = v3.BasisartikelID) LEFT JOIN lagerbewegung lbw3 ON (v3.VariantenID = lbw3.VariantenID) LEFT JOIN Einkaufbeleg ekb ON (lbw3.BelegID=ekb.BelegID) LEFT JOIN Kunden k ON (ekb.GeschaeftspartnerID=k.KundenID) WHERE (lbw3.aSeriennummer='" + serial + "') AND (lbw3.aChargennummer='" + charge + "') AND (ba3.BasisartikelID = " + Artikelid + ") "
                         +   "AND (ba3.aZeichnungsnummer = '" + zeichnung + "') AND(lbw3.bbewegungtyp=1) AND (lbw3.BelegID is not null) LIMIT 1) AS Lieferant, "
@@ -458,7 +471,7 @@ namespace WaWi.Artikel.Serials
                         +   "AND (ba3.aZeichnungsnummer = '" + zeichnung + "') AND(lbw3.bbewegungtyp=1) AND (lbw3.BelegID is not null) LIMIT 1) AS Hersteller, "
                         + "(SELECT k.Nummer FROM Basisartikel ba3 LEFT JOIN Varianten v3 ON (ba3.BasisartikelID = v3.BasisartikelID) LEFT JOIN lagerbewegung lbw3 ON (v3.VariantenID = lbw3.VariantenID) LEFT JOIN Kunden k ON (ba3.DefaultHerstellerID=k.KundenID) WHERE (lbw3.aSeriennummer='" + serial + "') AND (lbw3.aChargennummer='" + charge + "') AND (ba3.BasisartikelID = " + Artikelid + ") "
                         +   "AND (ba3.aZeichnungsnummer = '" + zeichnung + "') AND(lbw3.bbewegungtyp=1) AND (lbw3.BelegID is not null) LIMIT 1) AS HerstellerNummer, "
-                        + "(SELECT min(lbw2.dateBewegdatum) FROM Basisartikel ba2 LEFT JOIN Varianten v2 ON (ba2.BasisartikelID = v2.BasisartikelID) LEFT JOIN lagerbewegung lbw2 ON (v2.VariantenID = lbw2.VariantenID) WHERE (lbw.aSeriennummer='" + serial + "') AND (lbw.aChargennummer='" + charge + "') AND (ba2.BasisartikelID = " + Artikelid + ") "
+                        + "(SELECT min(lbw2.dateBewegdatum) FROM Basisartikel ba2 LEFT JOIN Varianten v2 ON (ba2.BasisartikelID = v2.BasisartikelID) LEFT JOIN lagerbewegung lbw2 ON (v2.VariantenID = lbw2.VariantenID) WHERE (lbw2.aSeriennummer='" + serial + "') AND (lbw2.aChargennummer='" + charge + "') AND (ba2.BasisartikelID = " + Artikelid + ") "
                         +   "AND (ba2.aZeichnungsnummer = '" + zeichnung + "') AND (lbw2.bbewegungtyp=1) AND (lbw2.FEAuftragID is not null) LIMIT 1) AS Herstellungsdatum"
                         +   " FROM Basisartikel ba LEFT JOIN Varianten v ON (ba.BasisartikelID = v.BasisartikelID) LEFT JOIN lagerbewegung lbw ON (v.VariantenID = lbw.VariantenID) WHERE (lbw.aSeriennummer='" + serial + "') AND (lbw.aChargennummer='" + charge + "') AND (ba.BasisartikelID = " + Artikelid + ") AND (ba.aZeichnungsnummer = '" + zeichnung + "') "
                         +  "LIMIT 1;";
