@@ -255,8 +255,8 @@ namespace WaWi.Artikel.Serials
 
 		public void ClearObjekt()
 		{
-			// Drawing number and version boxes are not cleared. Because leo is null from now on,
-			// later edits to them do not mark the panel as modified.
+			// Drawing number and version boxes are cleared too. Because leo is null from now on,
+			// later edits do not mark the panel as modified.
 			leo=null;
 			tbBemerkungen.Text="";
 			tbBezeichnung.Text="";
@@ -271,6 +271,8 @@ namespace WaWi.Artikel.Serials
             ucLagerPicker.Lagerplatz = null;
 			tbSeriennummer.Text="";
 			tbChargennummer.Text="";
+            tbZN.Text = "";
+            tbV.Text = "";
 			// Reset last, because the field setters above may fire change handlers that set the
 			// flag.
 			verändert=false;
