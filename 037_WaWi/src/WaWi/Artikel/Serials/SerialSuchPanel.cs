@@ -538,6 +538,7 @@ namespace WaWi.Artikel.Serials
         var inventurObjekt= new InventurObjekt();
         inventurObjekt.Serial = dr.GetString("aSerial");
         inventurObjekt.Charge = dr.GetString("Charge");
+        inventurObjekt.Menge = dr.GetDecimal("Menge");
         inventurObjekt.ArtikelID = dr.GetInt32("VariantenID");
         inventurObjekt.Datum = dr.GetZephirDate("Erstellung");
         inventurObjekt.InventurID = dr.GetInt32("ID");
