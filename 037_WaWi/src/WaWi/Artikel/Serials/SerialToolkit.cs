@@ -153,7 +153,7 @@ namespace WaWi.Artikel.Serials
         private Artikel.Lagerverwaltung.LagerPlatz lagerPlatz;
         private Artikel.Artikelstamm.Artikel artikel;
 
-        private List<SuchergebnisObjekt> list;
+        private List<SuchergebnisObjekt> list = new List<SuchergebnisObjekt>();
 
         private SerialSuchArt suchArt;
         private string suchString;
