@@ -227,9 +227,12 @@ namespace WaWi.Artikel.Staffeldefinitionen
 				WindowsControlLibrary.Benutzerverwaltung.User.Current.Datenbankverbindung.UpdateValues("Staffeldefinition", "staffeldefinitionID=" + this.staffeldefinitionID.ToString(),
 					new DatabaseLibrary.Parameter("aBezeichnung", Bezeichnung), new Parameter("aNummer", this.Nummer));
 				
-				// TableStaffeldefinitionEinträge is only set by GetEnumerator, so the entries must
-				// have been enumerated at least once before Save is called.
-				this.TableStaffeldefinitionEinträge.Update(false);
+				// TableStaffeldefinitionEinträge is only set by GetEnumerator; if the entries were
+				// never enumerated there is nothing to write back.
+				if (this.TableStaffeldefinitionEinträge != null)
+				{
+					this.TableStaffeldefinitionEinträge.Update(false);
+				}
 				// lfdnr is only set for records created here, so only new records write their
 				// number back to the sequence.
 				if (this.lfdnr != null)
@@ -263,9 +266,11 @@ namespace WaWi.Artikel.Staffeldefinitionen
 		{
 			try
 			{
-				// Delete opens no transaction of its own; the Rollback in the catch applies to
-				// whatever transaction is currently open on the shared connection.
+				// Delete opens its own transaction, so the Rollback in the catch applies to
+				// this delete.
+				WindowsControlLibrary.Benutzerverwaltung.User.Current.Datenbankverbindung.BeginTransaction();
 				WindowsControlLibrary.Benutzerverwaltung.User.Current.Datenbankverbindung.DeleteRow("Staffeldefinition", "staffeldefinitionID=" + this.staffeldefinitionID.ToString());
+				WindowsControlLibrary.Benutzerverwaltung.User.Current.Datenbankverbindung.Commit();
 
 				this.deleted = true;
 				this.modified = false;
