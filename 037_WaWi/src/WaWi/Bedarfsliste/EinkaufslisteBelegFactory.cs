@@ -293,6 +293,7 @@ namespace WaWi.Bedarfsliste
                     // Errors are collected across all suggestions and shown in the finally block,
                     // even if an exception occurs.
                     String errors = "";
+                    bExceptionTriggered = false;
                     try
                     {
                         beleg.Geschäftspartner = lieferant;
@@ -335,9 +336,9 @@ namespace WaWi.Bedarfsliste
                                 // External services for orders are handed to the PPS module
                                 // through reflection; an empty string means success.
                                 string ret = (string)ObjectSupport.InvokeStaticMethod(Dlls.PPS, "PPS.Fertigungsaufträge.Fremdleistung.FremdleistungController", "BestellungAuslösenAusWawi", vorschlag, beleg);
-                                // The flag is overwritten for each suggestion, so a later failed
-                                // external service can clear it after earlier successes.
-                                bPositionAngelegt = ret == "";
+                                // The flag is only set on success, so a later failed external
+                                // service does not clear it after earlier successes.
+                                if (ret == "") bPositionAngelegt = true;
                                 if (ret != "") errors += ret + "\r\n";
                             }
                             else
