@@ -290,7 +290,7 @@ namespace WaWi.Belege.Base
                             // Without purchase consignment the target store is the article's
                             // default store, or the document's default place if the article has
                             // none.
-                            this.ZielLager = Artikel.BasisArtikel.DefaultLager != null ? Artikel.BasisArtikel.DefaultLager : beleg.DefaultLagerplatz;
+                            this.ZielLager = Artikel != null && Artikel.BasisArtikel.DefaultLager != null ? Artikel.BasisArtikel.DefaultLager : beleg.DefaultLagerplatz;
                         }
                         Lagerplanen_(myPlanungstyp);
                         if (!rüstscheinErzeugen)
@@ -369,6 +369,7 @@ namespace WaWi.Belege.Base
             for (int i = positionen.Count - 1; i >= 0; i--)
             {
                 var apos = positionen[i];
+                if (apos.LagerplanungsObjekt == null) continue;
                 decimal Mengeni = apos.Menge;
                 BelegTyp myBelegTyp = beleg.BelegTyp;
                 LagerplanungsTyp myPlanungstyp = LagerplanungsTyp.GetPlanungstyp(myBelegTyp, positionsTyp, StklstMenge ?? menge, positionReservieren);
