@@ -154,7 +154,11 @@ public partial class BasisArtikelPosition : IArtikelPosition, IPosition, IDataba
         // Purchase documents and sales documents are checked against different role permissions.
         // Without write access nothing is stored.
         if (!User.Current.RolePermission(BelegTypen.IsEinkaufbeleg(beleg.BelegTyp) ? "0B" : "11", RoleAccess.Write))
+        {
+            if (neuesEditTokenErstellt)
+                beleg.LeaveEditmode(false, beleg);
             return;
+        }
 
         IDbTransaction dbtrans = DummyTransaction.Instance;
         try
