@@ -165,6 +165,7 @@ namespace WaWi.Belege.Base
                                         zuordnung.Menge += restkapazität;
                                         objMengeIstGrößerZuordnung -= restkapazität;
                                         restkapazität -= restkapazität;
+                                        zuordnung.Save();
                                         PositionsEinzelObjekt objZuBearbeiten = (PositionsEinzelObjekt)artObjZuPrüfen;
                                         PositionsEinzelObjekt objMitRestmenge = new PositionsEinzelObjekt((BasisArtikelPosition)artikelposition,
                                             objZuBearbeiten);
