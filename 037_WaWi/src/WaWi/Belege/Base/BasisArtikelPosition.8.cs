@@ -39,7 +39,7 @@ public partial class BasisArtikelPosition : IArtikelPosition, IPosition, IDataba
         decimal maxMenge2 = 0m;
         Dictionary<ArtikelObjekt, decimal> MaxMengenDictionary = new Dictionary<ArtikelObjekt, decimal>();
         bool SerienChargenPositionsMenge = false;
-        decimal serialsVerfügbareMenge = ArtikelPosition.Menge;
+        decimal serialsVerfügbareMenge = 0m;
         var BasisArtikelIDs = Belege.BasisPositionsArtikelIDListe(ArtikelPosition, lager, ArtikelPosition.Menge, true);
         foreach (ArtikelObjekt artikelObjekt in BasisArtikelIDs)
         {
@@ -98,8 +98,8 @@ public partial class BasisArtikelPosition : IArtikelPosition, IPosition, IDataba
             {
                 SerienChargenPositionsMenge = true;
                 // Serial and batch positions with number handling at sale add each component's
-                // quantity, capped by the absolute availability. The total starts at the position
-                // quantity, and the final result is capped at the position quantity again.
+                // quantity, capped by the absolute availability. The total starts at zero, and the
+                // final result is capped at the position quantity.
                 serialsVerfügbareMenge += Math.Min(artikelObjekt.Menge, Math.Abs(maxMenge2));
             }
             if (!keyExist && !keyExist)
@@ -148,9 +148,9 @@ public partial class BasisArtikelPosition : IArtikelPosition, IPosition, IDataba
                 }
                 else
                 {
-                    // With serial, batch or drawing number handling, the available amount is added
-                    // to the start value, which is the position quantity, instead of replacing it.
-                    mindestmenge += Math.Min(ArtikelPosition.Menge, maxMenge2);
+                    // With serial, batch or drawing number handling, the available amount also
+                    // replaces the start value, capped at the position quantity.
+                    mindestmenge = Math.Min(ArtikelPosition.Menge, maxMenge2);
                 }
                 return (mindestmenge < 0m) ? 0m : mindestmenge;
             }
@@ -264,11 +264,15 @@ public partial class BasisArtikelPosition : IArtikelPosition, IPosition, IDataba
                 {
                     BasisArtikelPosition belegposition = folgeArtikelPosition.Belegposition;
                     // Follow-up positions without their own reservation hold allocated entries
-                    // rather than reserved ones. Once switched, the target stays allocated for the
-                    // remaining follow-up positions.
+                    // rather than reserved ones. The target is chosen anew for each follow-up
+                    // position.
                     if (LPTyp == LagerplanungsTyp.Reserviert && !folgeArtikelPosition.Belegposition.PositionReservieren)
                     {
                         targetedLPTyp = LagerplanungsTyp.Verfügt;
+                    }
+                    else
+                    {
+                        targetedLPTyp = LPTyp;
                     }
                     foreach (Lagerplanung lagerplanung2 in belegposition.Lagerplanungen)
                     {
@@ -290,7 +294,7 @@ public partial class BasisArtikelPosition : IArtikelPosition, IPosition, IDataba
     /// </summary>
     public static decimal LoadStammartikelMenge(int BasisArtikelPositionID)
     {
-        using IDataReaderEx tmp = User.Current.Datenbankverbindung.getResultReaderEx("SELECT p.fpMenge,ekf.fpFaktorEkZuVk,IFNULL(ekf.bFaktorVkZuEk,0) FROM bestellungartikelpositionen p LEFT JOIN lieferantenartikelstamm las ON las.LieferantenartikelstammID=p.LieferantenartikelstammID LEFT JOIN einkauffaktor ekf ON ekf.EkFaktorID=las.EkFaktorID WHERE p.BestellungartikelpositionenID=" + BasisArtikelPositionID);
+        using IDataReaderEx tmp = User.Current.Datenbankverbindung.getResultReaderEx("SELECT p.fpMenge,ekf.fpFaktorEkZuVk,IFNULL(ekf.bFaktorVkZuEk,0) AS bFaktorVkZuEk FROM bestellungartikelpositionen p LEFT JOIN lieferantenartikelstamm las ON las.LieferantenartikelstammID=p.LieferantenartikelstammID LEFT JOIN einkauffaktor ekf ON ekf.EkFaktorID=las.EkFaktorID WHERE p.BestellungartikelpositionenID=" + BasisArtikelPositionID);
         if (((IDataReader)tmp).Read())
         {
             decimal faktorEkZuVk = tmp.GetNullsafeDecimal("fpfaktorekzuvk");
