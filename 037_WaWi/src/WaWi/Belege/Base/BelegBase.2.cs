@@ -53,8 +53,8 @@ namespace WaWi.Belege.Base
 			get
 			{
 				// The project is loaded lazily once. Its name is replaced by the plain text of the
-				// translation whose language matches the contact person, so reading it requires
-				// Ansprechpartner to be non-null whenever the project has translations.
+				// translation whose language matches the contact person, which happens only when
+				// Ansprechpartner is set.
 				if (projekt == null && projektID != 0)
 				{
 					projekt = new Projekt(projektID);
@@ -62,7 +62,7 @@ namespace WaWi.Belege.Base
 					{
 						foreach (SprachText st in projekt.BezeichnungSprachText.Texte)
 						{
-							if (st.SprachID == Ansprechpartner.SprachID)
+							if (Ansprechpartner != null && st.SprachID == Ansprechpartner.SprachID)
 							{
 								if (st.TexteID != 0)
 									projekt.Bezeichnung = WindowsControlLibrary.Misc.Converter.ConvertRtfToText(st.Rtf);
@@ -636,14 +636,16 @@ namespace WaWi.Belege.Base
 											pos.Save();
 										}
 
-										// Each pass looks at index 0 and deletes it unless it is
-										// the default address. i holds the count from before the
-										// loop, so the number of passes is fixed.
-										for (int i = Lieferanschriften.Count, nr = 0; nr < i; nr++)
+										// Every address except the default one is deleted and
+										// removed from the list. The loop runs backwards because
+										// entries are removed while iterating.
+										for (int i = Lieferanschriften.Count - 1; i >= 0; i--)
 										{
-											if (lieferAnschriften[0].ID != defaultLieferanschrift.ID)
+											if (lieferAnschriften[i].ID != defaultLieferanschrift.ID)
 											{
-												lieferAnschriften[0].Delete();
+												Lieferanschrift zuLöschen = lieferAnschriften[i];
+												zuLöschen.Delete();
+												lieferAnschriften.Remove(zuLöschen);
 											}
 										}
 
