@@ -254,7 +254,7 @@ namespace WaWi.Belege.Base
                         // the first one is used.
                         foreach (var P in Pos.Beleg.ArtikelPositionen)
                         {
-                            if (P.VorgängerPosition.ID == QuellGebindePosition.ID)
+                            if (P.VorgängerPosition != null && P.VorgängerPosition.ID == QuellGebindePosition.ID)
                             {
                                 // Wir haben die korrekte Position erwischt, jetzt muss die passende GebindeDef
                                 // gefunden werden.
@@ -514,7 +514,7 @@ namespace WaWi.Belege.Base
           bool TransferiereAuchHauptbelege)
         {
             // This overload ignores TransferiereAuchHauptbelege.
-            this.ChangeBelegController(Belegcontroller, false);
+            this.ChangeBelegController(this.belegController, Belegcontroller);
         }
 
         /// <summary>
@@ -883,9 +883,9 @@ namespace WaWi.Belege.Base
             try
             {
                 Trace.WriteLine("DISPOSE " + TRACE_Kennung(), "><<°>");
-                // Disposing must not throw. Any error, such as a null controller, is swallowed,
+                // Disposing must not throw. Any error is swallowed,
                 // and the document may then stay without the disposed flag.
-                if (gesperrteHauptBelege.Count > 0 &&
+                if (gesperrteHauptBelege.Count > 0 && this.belegController != null &&
                     BelegID_Abgleich_Inklusion(gesperrteHauptBelege.Keys, this.belegController.GesperrteHauptBelegeIDs_List).Count > 0)
                 {
                     Trace.WriteLine("DISPOSE MIT GESPERRTEN HAUPTBELEGEN!!!", "><<°>");
