@@ -394,11 +394,10 @@ namespace WaWi.Belege.Base
 				steuersum += s.StSchlSteuerBetrag[i];
 			}
 
-			// These three fields are read from the new statistic s, not from BS_BW, so they hold
-			// whatever BelegStatistik initializes them to.
-			s.QStGewinnSteuerBetrag = FMath.Round(s.QStGewinnSteuerBetrag / kurs, nks);
-			s.QStMwStSteuerBetrag = FMath.Round(s.QStMwStSteuerBetrag / kurs, nks);
-			s.QStGwStSteuerBetrag = FMath.Round(s.QStGwStSteuerBetrag / kurs, nks);
+			// These three fields are read from the base statistic BS_BW and converted with kurs.
+			s.QStGewinnSteuerBetrag = FMath.Round(BS_BW.QStGewinnSteuerBetrag / kurs, nks);
+			s.QStMwStSteuerBetrag = FMath.Round(BS_BW.QStMwStSteuerBetrag / kurs, nks);
+			s.QStGwStSteuerBetrag = FMath.Round(BS_BW.QStGwStSteuerBetrag / kurs, nks);
 
 			if (BruttoNetto == BruttoNetto.Netto)
 			{
@@ -508,7 +507,7 @@ namespace WaWi.Belege.Base
 			Int32 blubb = 0; // awful counter
 			while (--front >= 0)
 			{
-				if (PositionsToolkit.PositionsnummerAnzeigen((Positionen[index] as IPosition)))
+				if (PositionsToolkit.PositionsnummerAnzeigen((Positionen[front] as IPosition)))
 				{
 					success = true;
 					blubb++;
