@@ -145,6 +145,8 @@ namespace WaWi.Belege.Base
         {
             // This flag stays set while data is carried over and is cleared at the end.
             initialisiereBeleg = true;
+            try
+            {
             Barzahlung = QuellBeleg.Barzahlung;
             var _ = this.Geschäftspartner;
 
@@ -454,9 +456,12 @@ namespace WaWi.Belege.Base
             {
                 FälligkeitsDatumBerechnen();
             }
-            // The flag is reset only on normal completion. An exception above leaves
-            // initialisiereBeleg set to true.
+            }
+            finally
+            {
+            // The flag is reset on normal completion and also when an exception is thrown above.
             initialisiereBeleg = false;
+            }
         }
 
         /// <summary>
