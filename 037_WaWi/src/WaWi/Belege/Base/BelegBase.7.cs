@@ -41,12 +41,14 @@ namespace WaWi.Belege.Base
 		public bool NeueLieferfristBerechnen(bool Override)
 		{
 			// History is switched off so that clearing and re-deriving the dates is not logged as
-			// user edits. It is only switched back on at the end, so an exception in between
-			// leaves it off.
+			// user edits. It is switched back on at the end, also when an exception occurs in
+			// between.
 			this.History.Enabled = false;
 			// Holds the old values so they can be restored and compared for the return value.
 			ZephirDate zephirDate = this.FälligkeitsDatum;
 			ZephirDate zephirDate2 = this.fälligkeitsDatumBestätigt;
+			try
+			{
 			if ((WindowsControlLibrary.Belege.BelegTypen.IsHauptbeleg(this.belegTyp) || Override) && this.ArtikelPositionen.Count != 0 && !this.IstKassenbeleg)
 			{
 				// Both dates are cleared first so the loop's "null or earlier" test starts fresh.
@@ -109,7 +111,7 @@ namespace WaWi.Belege.Base
 							{
 								decimal d = artikelPosition2.Menge;
 								decimal d2 = Math.Max(artikelPosition2.AbschlagsMenge, artikelPosition2.InRechnung);
-								if (d != 0m)
+								if (artikelPosition2.PosMengeImHB != 0m)
 								{
 									// This computes a percentage of the main-document quantity.
 									// For example, 30 of 120 gives 25, and 100 - d gives 75. That
@@ -135,7 +137,11 @@ namespace WaWi.Belege.Base
 				// line is still open, the old date is kept.
 				this.FälligkeitsDatumBestätigt = ((num > 0 && num == count) ? null : zephirDate2);
 			}
-			this.History.Enabled = true;
+			}
+			finally
+			{
+				this.History.Enabled = true;
+			}
 			// ZephirDate comparison here uses the type's operator, so the result depends on how
 			// that operator treats equal dates.
 			return zephirDate != this.FälligkeitsDatum || this.FälligkeitsDatumBestätigt != zephirDate2;
@@ -422,9 +428,13 @@ namespace WaWi.Belege.Base
 				flag = true;
 			}
 			// Without admin rights on the role for this document type, the method returns
-			// silently. Any lock taken above is still released in finally.
+			// silently. Any lock taken above is released before returning.
 			if (!User.Current.RolePermission(WindowsControlLibrary.Belege.BelegTypen.IsEinkaufbeleg(this.belegTyp) ? "0B" : "11", RoleAccess.admin))
 			{
+				if (flag)
+				{
+					this.LeaveEditmode(false, this);
+				}
 				return;
 			}
 			// Starts as a dummy, so Rollback in the catch is harmless when no real transaction was
@@ -716,10 +726,9 @@ namespace WaWi.Belege.Base
 				this.dbConn.nonquery("DELETE FROM belegnummern_pool" + string.Format(" WHERE BelegTyp={0} AND Belegnummer={1}", (int)this.belegTyp, this.belegnummer.ToString()), Array.Empty<Parameter>());
 				if (this.isnew)
 				{
-					// isnew is cleared before the insert, so if the insert fails it stays false
-					// even though the transaction rolls back.
-					this.isnew = false;
+					// isnew is cleared only after the insert has succeeded.
 					this.belegID = this.dbConn.InsertValues_ID("einkaufbeleg", this.GetParams());
+					this.isnew = false;
 					this.rowLocker = this.CreateDataRowLocker();
 					if (Token == null)
 					{
@@ -829,13 +838,13 @@ namespace WaWi.Belege.Base
 			}
 			catch (ZephirDuplicateEntryException)
 			{
+				dbTransaction.Rollback();
 				if (this.belegnummer > 0L)
 				{
-					// This runs before the rollback, inside the transaction, so the rollback
-					// undoes this delete as well.
+					// This runs after the rollback, outside the transaction, so the delete is
+					// kept.
 					this.dbConn.nonquery("DELETE FROM belegnummern_pool WHERE BelegTyp=" + ((int)this.belegTyp).ToString() + " AND Belegnummer=" + this.belegnummer.ToString(), Array.Empty<Parameter>());
 				}
-				dbTransaction.Rollback();
 				throw new ApplicationException(Sprachtools.Translate("Die Belegnummer ist bereits vergeben."));
 			}
 			catch (Exception)
