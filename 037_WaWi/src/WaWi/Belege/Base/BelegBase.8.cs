@@ -365,16 +365,21 @@ namespace WaWi.Belege.Base
 				foreach (Lieferanschrift laSchr in Lanschriften)
 				{
 					var bGefunden = false;
+					var bVorhanden = false;
 
 					for (int i = lieferAnschriften.Count - 1; i >= 0; i--)
 					{
 						if (laSchr.LieferanschriftenGleich(lieferAnschriften[i]))
 						{
-							// This returns from the whole method, not just the inner loop, so any
-							// incoming address that already exists stops processing of the
-							// addresses after it.
-							return;
+							// An incoming address that already exists is skipped, and processing
+							// goes on with the addresses after it.
+							bVorhanden = true;
+							break;
 						}
+					}
+					if (bVorhanden)
+					{
+						continue;
 					}
 
 					// An address is copied only if some article position of this document uses it.
@@ -818,17 +823,17 @@ namespace WaWi.Belege.Base
 
 		public BelegTyp[] VorgängerBelegTypen()
 		{
-			// This writes the document's own type field, so a cash sale is changed to its
-			// delivery-note type for good, not only for this lookup.
-			if (belegTyp == BelegTyp.Verkauf_Zugang_Rückgabe_Barverkauf)
+			// A cash sale is looked up as its delivery-note type, only for this lookup.
+			BelegTyp typ = belegTyp;
+			if (typ == BelegTyp.Verkauf_Zugang_Rückgabe_Barverkauf)
 			{
-				belegTyp = BelegTyp.Verkauf_Zugang_Rückgabe_Lieferschein;
+				typ = BelegTyp.Verkauf_Zugang_Rückgabe_Lieferschein;
 			}
-			else if (belegTyp == BelegTyp.Verkauf_Abgang_Barverkauf)
+			else if (typ == BelegTyp.Verkauf_Abgang_Barverkauf)
 			{
-				belegTyp = BelegTyp.Verkauf_Abgang_Lieferschein;
+				typ = BelegTyp.Verkauf_Abgang_Lieferschein;
 			}
-			return Belege.VorgängerBelegTypen(belegTyp);
+			return Belege.VorgängerBelegTypen(typ);
 		}
 
 		#region WertFunktionen
