@@ -56,7 +56,7 @@ namespace WaWi.Belege.Base
                     "einkaufbeleg eb "+
                         "ON eap.BelegID=eb.BelegID "+
                 "WHERE "+
-                    "bap.BestellungID=22 " +
+                    "bap.BestellungID=" + this.belegID + " " +
                     "AND eb.eTypSchluessel IN (1,2,3) " +
                     "AND eb.dateAusgang<=" + DbTools.ValueToDBValue(MaxTimestamp));
         }
