@@ -58,7 +58,7 @@ namespace WaWi.Belege.Base {
 						if (QuellBeleg.Positionen.Count > 0) {
 							// Kopf aus Positionen erstellt
 							Adr = QuellBeleg.Geschäftspartner; // Adr wegen Rechnungsstellung im Kopf belassen
-							AnspNeu = AP_für_Belegtyp_ermitteln(AdrQuell);
+							AnspNeu = AP_für_Belegtyp_ermitteln(Adr);
 							if (AnspNeu != null) AnspBezTemp = AnspNeu.VollName;
 						}
 						else {
