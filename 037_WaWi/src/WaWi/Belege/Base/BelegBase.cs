@@ -366,9 +366,9 @@ namespace WaWi.Belege.Base
 				{
 					// The statistics are computed once from the article positions and cached;
 					// index 0 holds the document-currency values and index 1 the main-currency
-					// values. These getters read the article position field directly, so positions
-					// must already be loaded.
-					belegStat = GesamtWerteAktualisieren(artikelPositionen.Items);
+					// values. These getters read the article positions through the property, so
+					// positions are loaded on first access.
+					belegStat = GesamtWerteAktualisieren(ArtikelPositionen.Items);
 				}
 
 				return belegStat[0];
@@ -381,7 +381,7 @@ namespace WaWi.Belege.Base
 			{
 				if (belegStat == null)
 				{
-					belegStat = GesamtWerteAktualisieren(artikelPositionen.Items);
+					belegStat = GesamtWerteAktualisieren(ArtikelPositionen.Items);
 				}
 
 				return belegStat[1];
