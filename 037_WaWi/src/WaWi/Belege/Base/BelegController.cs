@@ -77,16 +77,19 @@ namespace WaWi.Belege.Base
 
 			this.AllowEditModeTransfer = AllowEditModeTransfer;
 
-			if (Temporary)
+			lock (locker)
 			{
-				this.Name = this.Name + " [TMP #" + Nummer + "]";
-				// Temporary controllers go into a separate table so Remove can take them out of
-				// the matching one.
-				dictTempBelegController.Add(this.Nummer, new WeakReference(this, false));
-			}
-			else
-			{
-				dictBelegController.Add(this.Nummer, new WeakReference(this, false));
+				if (Temporary)
+				{
+					this.Name = this.Name + " [TMP #" + Nummer + "]";
+					// Temporary controllers go into a separate table so Remove can take them out of
+					// the matching one.
+					dictTempBelegController.Add(this.Nummer, new WeakReference(this, false));
+				}
+				else
+				{
+					dictBelegController.Add(this.Nummer, new WeakReference(this, false));
+				}
 			}
 
 			Trace.WriteLine("ctor " + TRACE_Kennung(), "><<°>");
