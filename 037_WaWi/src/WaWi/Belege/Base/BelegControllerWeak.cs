@@ -180,10 +180,9 @@ namespace WaWi.Belege.Base
                     if( WeakRef.IsAlive )
                     {
                         // The target can be collected between IsAlive and Target, leaving Beleg
-                        // null. The resulting exception is swallowed by the catch, and the clear
-                        // stops there.
+                        // null. Such an entry is skipped.
                         Beleg = WeakRef.Target as BelegBase;
-                        if( !Beleg.Editiermodus )
+                        if( Beleg != null && !Beleg.Editiermodus )
                             queueBelege.Enqueue( Beleg );
                     }
                 }
@@ -350,7 +349,7 @@ namespace WaWi.Belege.Base
                 Beleg = WeakRef.Target as BelegBase;
                 // The document is held in a strong local before the entry is removed, so it cannot
                 // be collected during the hand-over.
-                if( !Equals( ZielBelegController ) && dictWeakRefs.Remove( BelegID ) )
+                if( Beleg != null && !Equals( ZielBelegController ) && dictWeakRefs.Remove( BelegID ) )
                 {
                     if( ZielBelegController.Add_or_Replace_Beleg( Beleg, IgnoriereAlteBelege )  == 2 )
                         SYNC();
@@ -363,8 +362,11 @@ namespace WaWi.Belege.Base
                         ZielBelegController.AddGesperrtenBeleg( BelegID );
                     }
 
-                    // The entry is already removed, so this returns false. The controller switch
-                    // is done by the target's Add_or_Replace_Beleg.
+                    // The entry is already removed, so Remove_Beleg returns false. The controller switch
+                    // is done by the target's Add_or_Replace_Beleg when it adds the document; otherwise
+                    // the link to this controller is released here as Remove_Beleg would (after Dispose).
+                    if( ReferenceEquals( Beleg.Belegcontroller, this ) )
+                        Beleg.ClearBelegController( false );
                     Remove_Beleg( Beleg, false );	// Hier muss der BelegController geändert werden, da sonst die ThisAction nicht stimmt :-x
                 }
             }
@@ -424,7 +426,8 @@ namespace WaWi.Belege.Base
                         // The same object is passed as the IBeleg argument. A target collected
                         // after the IsAlive check would give null here.
                         IBeleg Beleg = WeakRef.Target as IBeleg;
-                        Beleg.LeaveEditmode( false, Token, Beleg );
+                        if( Beleg != null )
+                            Beleg.LeaveEditmode( false, Token, Beleg );
                     }
                 }
             }
@@ -438,7 +441,7 @@ namespace WaWi.Belege.Base
             foreach( WeakReference WeakRef in dictWeakRefs.Values )
             {
                 if( WeakRef.IsAlive )
-                    ( WeakRef.Target as BelegBase ).ResetTempEditiermodus();
+                    ( WeakRef.Target as BelegBase )?.ResetTempEditiermodus();
             }
         }
         #endregion
@@ -456,7 +459,7 @@ namespace WaWi.Belege.Base
                     if( WeakRef.IsAlive )
                     {
                         BelegBase Beleg = WeakRef.Target as BelegBase;
-                        if( Beleg.RowLockerToken != null )
+                        if( Beleg != null && Beleg.RowLockerToken != null )
                             Beleg.SetRowLockerToken( null );
                     }
                 }
@@ -469,7 +472,7 @@ namespace WaWi.Belege.Base
                     if( WeakRef.IsAlive )
                     {
                         BelegBase Beleg = WeakRef.Target as BelegBase;
-                        if( Token.Equals( Beleg.RowLockerToken ) )
+                        if( Beleg != null && Token.Equals( Beleg.RowLockerToken ) )
                             Beleg.SetRowLockerToken( null );
                     }
                 }
@@ -491,7 +494,7 @@ namespace WaWi.Belege.Base
 
                     // Theoretisch ist Beleg.Modified/Beleg.Editiermodus..., so wird aber auch von Editiermodus in den ./.
                     // ...normalen Modus gewechselt, wenn noch Artikelpositionen pendent sind.
-                    if( Beleg.Modified && Beleg.Editiermodus )
+                    if( Beleg != null && Beleg.Modified && Beleg.Editiermodus )
                         Beleg.Save();
                 }
             }
