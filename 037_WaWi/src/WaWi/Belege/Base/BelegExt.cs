@@ -232,7 +232,7 @@ namespace WaWi.Belege.Base
         public decimal KAW_zu_GUI(decimal Wert, int AnzNKS, Währung KatArtWährung)
         {
             // Wenn die Belegwährung gleich der Katalogartikelwährung ist, kann die Wertumrechnung ignoriert werden
-            if (this.währung.ID == KatArtWährung.ID)
+            if (this.Währung.ID == KatArtWährung.ID)
             {
                 return this.BW_zu_GUI(Wert, AnzNKS, null);
             }
@@ -358,13 +358,13 @@ namespace WaWi.Belege.Base
                         steuersatz,
                         nks);
 
+                    decimal quellensteuerVorher = Stats.QStGewinnSteuerBetrag + Stats.QStMwStSteuerBetrag + Stats.QStGwStSteuerBetrag;
                     Stats.QStGewinnSteuerBetrag += QuellenSteuerschlüsselRestriktion.Steuerbetragausgeben(Stats.QStGewinnBasisBetrag, pos.QStSchlüsselGewinn);
                     Stats.QStMwStSteuerBetrag += QuellenSteuerschlüsselRestriktion.Steuerbetragausgeben(Stats.QStMwStBasisBetrag, pos.QStSchlüsselMwSt);
                     Stats.QStGwStSteuerBetrag += QuellenSteuerschlüsselRestriktion.Steuerbetragausgeben(Stats.QStGwStBasisBetrag, pos.QStSchlüsselGwSt);
-                    // Each position adds the running withholding totals, not just its own taxes,
-                    // so amounts already counted for earlier positions are added again; moving or
-                    // changing this line changes the total.
-                    gesamtQuellensteuer += FMath.Round(Stats.QStGewinnSteuerBetrag + Stats.QStMwStSteuerBetrag + Stats.QStGwStSteuerBetrag, nks);
+                    // Each position adds only its own withholding taxes, taken as the growth of the
+                    // running totals during this position.
+                    gesamtQuellensteuer += FMath.Round(Stats.QStGewinnSteuerBetrag + Stats.QStMwStSteuerBetrag + Stats.QStGwStSteuerBetrag - quellensteuerVorher, nks);
 
                     // Totals are split by whether a position allows cash discount, and within each
                     // group by tax rate, so positions sharing a rate are summed before VAT or
