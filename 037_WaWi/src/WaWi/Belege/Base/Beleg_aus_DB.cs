@@ -629,7 +629,7 @@ namespace WaWi.Belege.Base
         public bool IstGaebBeleg{
             // The first condition covers every key type from Angebot upward, and the second covers
             // the range Rechnung to Abschlagsrechnung.
-            get { return ( (int) this.typSchlüssel>= (int) TypSchlüssel.Angebot || ( this.typSchlüssel>= TypSchlüssel.Rechnung && this.typSchlüssel<= TypSchlüssel.Abschlagsrechnung)); }
+            get { return ( (int) this.TypSchlüssel>= (int) TypSchlüssel.Angebot || ( this.TypSchlüssel>= TypSchlüssel.Rechnung && this.TypSchlüssel<= TypSchlüssel.Abschlagsrechnung)); }
         }
 
         public Boolean IsNew
@@ -1363,9 +1363,8 @@ namespace WaWi.Belege.Base
                     }
                     if ( !DatensatzToolkit.IsValidID(StSchlID)) {
                         // Steuerschlüssel[0] can be null when the StSchlID1 column is NULL or -1.
-                        // In that case this line throws before the standard-key fallback below is
-                        // reached.
-                        StSchlID = this.Steuerschlüssel[0].ID;
+                        // In that case the standard-key fallback below is used.
+                        StSchlID = this.Steuerschlüssel[0] == null ? -1 : this.Steuerschlüssel[0].ID;
                         if ( !DatensatzToolkit.IsValidID(StSchlID)) {
                             if (BelegTypen.IsEinkaufbeleg(this.BelegTyp)) {
                                 StSchlID = FiBuModul.Steuerschlüssel.Steuerschlüssel.GetStandardSchlüsselEK(User.Current).ID;
@@ -1451,6 +1450,7 @@ namespace WaWi.Belege.Base
             // and a 2 % surcharge gives 1.02, so 100 becomes 100 × 0.9 × 1.02 = 91.80.
             decimal rabatt = Decimal.One - (this.BelegRabatt / 100);
             decimal energiekostenZuschlag = Decimal.One + (this.EnergiekostenZuschlag / 100);
+            decimal qstAbzug = quellenSteuerBetrag;
             for (int i = 0; i < 3; i++) {
                 Steuerschlüssel ssv = this.Steuerschlüssel[i];
                 // Only tax keys held in the three header slots are counted. A discountable sum
@@ -1458,16 +1458,16 @@ namespace WaWi.Belege.Base
                 // SteuerschlüsselTest never adds, is left out of the discount base.
                 if ((ssv != null) && swertlist.ContainsKey(ssv.ID)) {
                     if (this.BruttoNetto == BruttoNetto.Netto) {
-                        // The total withholding amount for the whole document is subtracted once
-                        // for each tax key that has discountable positions. With two such keys, it
-                        // is taken off twice.
-                        this.skontoGesamtwert += FMath.Round((FMath.NettoSteuernAufschlagen(swertlist[ssv.ID] * rabatt * energiekostenZuschlag, ssv.Steuersatz) - quellenSteuerBetrag),
+                        // The total withholding amount for the whole document is subtracted only
+                        // once, with the first tax key that has discountable positions.
+                        this.skontoGesamtwert += FMath.Round((FMath.NettoSteuernAufschlagen(swertlist[ssv.ID] * rabatt * energiekostenZuschlag, ssv.Steuersatz) - qstAbzug),
                                                              nksBelegwährung);
                     }
                     else {
-                        this.skontoGesamtwert += FMath.Round((FMath.BruttoSteuernAbschlagen(swertlist[ssv.ID] * rabatt * energiekostenZuschlag, ssv.Steuersatz) - quellenSteuerBetrag),
+                        this.skontoGesamtwert += FMath.Round((FMath.BruttoSteuernAbschlagen(swertlist[ssv.ID] * rabatt * energiekostenZuschlag, ssv.Steuersatz) - qstAbzug),
                                                              nksBelegwährung);
                     }
+                    qstAbzug = 0;
                 }
             }
             // The discount amounts are computed and rounded in the stored currency. The lines
@@ -1483,6 +1483,7 @@ namespace WaWi.Belege.Base
             // must be 1 to keep the values unchanged.
             this.skontoBetrag1 = FMath.Round(this.skontoBetrag1 / this.kurs, nksBelegwährung);
             this.skontoBetrag2 = FMath.Round(this.skontoBetrag2 / this.kurs, nksBelegwährung);
+            this.skontoGesamtwert = FMath.Round(this.skontoGesamtwert / this.kurs, nksBelegwährung);
         }
 
         #endregion
@@ -1815,10 +1816,11 @@ namespace WaWi.Belege.Base
             if ( !BelegTypen.IsHauptbeleg(this.BelegTyp) && HauptbelegeSperren) {
                 try {
                     foreach ( IBeleg m in this.HauptBelege.Belege) {
-                        this.gesperrteHauptBelege.Add( m);
                         m.QueryEditmode(false, Token);
+                        this.gesperrteHauptBelege.Add( m);
                     }   //Hauptbelege sperren …
                 } catch ( ApplicationException ex) {
+                    this.GesperrteHauptbelegeFreigeben(Token);
                     // This cast assumes the inner exception is an EditmodeFailedException. Any
                     // other inner exception causes an InvalidCastException, and a missing inner
                     // exception causes a NullReferenceException.
@@ -1836,11 +1838,19 @@ namespace WaWi.Belege.Base
                 }
                 return false;
             } catch ( EditmodeFailedException ex) {
+                this.GesperrteHauptbelegeFreigeben(Token);
                 throw new ApplicationException(Sprachtools.Translate("Der Beleg {0} kann nicht bearbeitet werden, da er bereits von {1} bearbeitet wird."
                                                                      , BelegeToolkit.BelegTypKurzzeichen(this.BelegTyp) + this.BelegNummer.ToString()
                                                                      , ex.User.VollName)
                                                ,ex);
             }
+        }
+
+        private void GesperrteHauptbelegeFreigeben(Token Token) {
+            foreach ( IBeleg m in this.gesperrteHauptBelege) {
+                m.LeaveEditmode(false, Token, this);
+            }
+            this.gesperrteHauptBelege.Clear();
         }
 
         public BasisArtikelPosition QueryHauptBelegPos(int BestellungID, int BestellungsPositionID) { throw new NotImplementedException("QueryHauptBelegPos(int bestellungID, int bestellungsPositionID)in Beleg_aus_DB ist noch nicht implementiert"); }
