@@ -281,6 +281,8 @@ namespace WaWi.Belege.Base
 								MessageBoxButtons.YesNo,
 								MessageBoxIcon.Warning) == DialogResult.Yes)
 							{
+								Sprachtools.Setze_Sprache(null);
+								DbTools.Update_CurrentCulture(benutzerISO);
 								return;
 							}
 						}
@@ -678,7 +680,8 @@ namespace WaWi.Belege.Base
 				{
 					// In preview mode the form stays open as an MDI child, and closing it raises
 					// previewForm_FormClosed.
-					parent.WindowState = FormWindowState.Maximized;
+					if (parent != null)
+						parent.WindowState = FormWindowState.Maximized;
 					previewForm.Caption = GetBelegBezeichnung(false, empfängerSprache.BezeichnungDeutsch, beleg.BelegTyp) + " #" + beleg.BelegNummer;
 					previewForm.PreviewClosed += new EventHandler(previewForm_FormClosed);
 					MdiHelper.AddChild(previewForm, parent);
