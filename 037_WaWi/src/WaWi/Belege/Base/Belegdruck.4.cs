@@ -272,7 +272,7 @@ namespace WaWi.Belege.Base
             }
 
             string strres = res.ToString().Trim();
-            if (strres == "")
+            if (strres == "" || strres == "0")
             {
                 return null;
             }
