@@ -238,9 +238,9 @@ namespace WaWi.Belege.Base
 
                 if (Number / 1000 > 0)    // Mile 1 000
                 {
-                    // Both branches append the same word, so 1000 comes out as "UN MIL ".
+                    // One thousand is written as plain MIL with no UN before it.
                     if ((Number / 1000) == 1)
-                        words += NumbertoWordsSp(Number / 1000) + " MIL ";
+                        words += " MIL ";
                     else
                         words += NumbertoWordsSp(Number / 1000) + " MIL ";
                     Number %= 1000;
