@@ -220,13 +220,12 @@ namespace WaWi.Belege.Base
         private string ConvertNumberToText(decimal Zahl, string Iso, Währung Währung)
         {
             string Strretval = "";
-            // Splitting on a comma assumes that "f2" formatting under the current culture gives a
-            // comma decimal separator. Under a culture that uses a point, Split has length 1 and
-            // the cents are not written out.
-            string[] Split = Zahl.ToString("f2").Split(',');
+            // The amount is formatted with the invariant culture, so the decimal separator is
+            // always a point, whatever the current culture uses.
+            string[] Split = Math.Abs(Zahl).ToString("f2", CultureInfo.InvariantCulture).Split('.');
             ulong n, n2;
             // TryParse leaves n at 0 if the integer part cannot be parsed, for example when it has
-            // group separators or a minus sign. Negative amounts are therefore written as zero.
+            // group separators. Negative amounts are written out by their absolute value.
             ulong.TryParse(Split[0].Trim(), out n);
             switch (Iso)
             {
