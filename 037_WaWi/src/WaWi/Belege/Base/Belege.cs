@@ -310,7 +310,7 @@ namespace WaWi.Belege.Base
                                         Pos.ZielLager != null && !Pos.ZielLager.IsZwischenlager)
                                     {
                                         IPositionsEinzelObjekt UrsprungsObjekt = EO.VorgängerObjekt;
-                                        while (UrsprungsObjekt is not PositionsEinzelObjekt)
+                                        while (UrsprungsObjekt != null && UrsprungsObjekt is not PositionsEinzelObjekt)
                                         {
                                             UrsprungsObjekt = UrsprungsObjekt.VorgängerObjekt;
                                             if (UrsprungsObjekt == null)
@@ -1528,7 +1528,7 @@ namespace WaWi.Belege.Base
                     //***** ARTIKEL: Gewicht des Artikels aus der DB holen
                     if (Pos.ArtikelID != 0)
                     {
-                        IDataReaderEx Reader = db.getResultReaderEx("SELECT fpGewicht,fpGewichtWE FROM varianten WHERE Variantenid=" + Pos.ArtikelID.ToString());
+                        using IDataReaderEx Reader = db.getResultReaderEx("SELECT fpGewicht,fpGewichtWE FROM varianten WHERE Variantenid=" + Pos.ArtikelID.ToString());
                         while (Reader.Read())
                         {
                             WertEinheit Stckgewicht = WE.GetWertEinheit(Reader, "fpGewicht");
