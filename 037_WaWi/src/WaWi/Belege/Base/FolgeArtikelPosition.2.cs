@@ -180,21 +180,21 @@ namespace WaWi.Belege.Base
 			#endregion
 
 			// At this point menge has not been assigned yet (that happens below), so inRechnung
-			// and the retour and called-off quantities take whatever value the field holds now.
+			// and the retour and called-off quantities take the transferred quantity parameter.
 			inRechnung = (QuellPos.InRechnung == QuellPos.Menge ||
 						BelegTypen.IstRetoureauftrag(belegTyp))
-					   ? menge : 0;
+					   ? Menge : 0;
 			if (BelegTypen.IsStornobeleg(belegTyp)
 			 || BelegTypen.IsVerbrauchsbeleg(belegTyp)
 			 || BelegTypen.IsProformarechnung(belegTyp))
 			{
-				inRechnung = menge;
-				this.retoureMenge = menge;
-				this.abgerufeneMenge = menge;
+				inRechnung = Menge;
+				this.retoureMenge = Menge;
+				this.abgerufeneMenge = Menge;
 			}
 			else if (BelegTypen.IsRechnungsbeleg(belegTyp))
 			{
-				this.retoureMenge = menge;
+				this.retoureMenge = Menge;
 			}
 			// werden bei Rechnungen aus Bestellungen/Angeboten auch retourierte Mengen übernommen
 
@@ -454,7 +454,7 @@ namespace WaWi.Belege.Base
 
 			//Wenn es eine Proforma ist und die Menge nicht gleich ist, dann ist irgendwas schief gegangen.
 			if (BelegTypen.IsProformarechnung(beleg.BelegTyp)
-				&& menge != VorgängerPosition.Menge
+				&& menge != (vorgänger ?? QuellPos).Menge
 				&& !Only4Import_Ignore_ProformaMenge)
 			{
 				throw new ZephirIllegalOperationException(Translate("Proformarechnungen können nur per Komplettüberführung erzeugt werden."));
