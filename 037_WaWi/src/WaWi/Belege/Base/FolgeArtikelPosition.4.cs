@@ -579,7 +579,14 @@ namespace WaWi.Belege.Base
                         apID = bestellungsPositionID;
                     }
                     // A missing due date, or one left at its default, falls back to today's date.
-                    AO.LagerplanungsObjekt.Lagerplanen(Typ, AO.Menge, (BP.FälligkeitsDatum != null && BP.FälligkeitsDatum.Date != default(DateTime)) ? BP.FälligkeitsDatum.Date : DateTime.Today, apBeleg, apID, AO, L, Option.Normal, PositionReservieren);
+                    if (AO.LagerplanungsObjekt != null)
+                    {
+                        AO.LagerplanungsObjekt.Lagerplanen(Typ, AO.Menge, (BP.FälligkeitsDatum != null && BP.FälligkeitsDatum.Date != default(DateTime)) ? BP.FälligkeitsDatum.Date : DateTime.Today, apBeleg, apID, AO, L, Option.Normal, PositionReservieren);
+                    }
+                    else
+                    {
+                        BP.Lagerplanen(Typ, AO.Menge, (BP.FälligkeitsDatum != null && BP.FälligkeitsDatum.Date != default(DateTime)) ? BP.FälligkeitsDatum.Date : DateTime.Today, apBeleg, apID, AO, L, Option.Normal, PositionReservieren);
+                    }
                 }
             }
         }
