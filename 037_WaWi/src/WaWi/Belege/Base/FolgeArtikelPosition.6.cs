@@ -183,7 +183,7 @@ namespace WaWi.Belege.Base {
                                                         // date wins. The inner LIMIT is the largest unsigned
                                                         // 64-bit value, so no row is cut off, and it keeps
                                                         // the ORDER BY inside the derived table.
-                                                        var strDate = dbConn.getScalar($"SELECT dateEinkauf FROM (SELECT dateEinkauf FROM lagereinzelobjekte WHERE VariantenID={artObjekt.ArtikelID} AND LagerPlatzID={artObjekt.LagerPlatz.ID} AND LieferantID={gp.ID} AND dateEinkauf={DbTools.DateToDBValue(beleg.BelegDatum)} UNION ALL SELECT dateEinkauf FROM lagereinzelobjekte WHERE VariantenID={artObjekt.ArtikelID} AND LagerPlatzID={artObjekt.LagerPlatz.ID} AND LieferantID={gp.ID} ORDER BY 1 DESC LIMIT 18446744073709551615) a LIMIT 1", Array.Empty<Parameter>());
+                                                        var strDate = dbConn.getScalar($"SELECT dateEinkauf FROM ((SELECT dateEinkauf FROM lagereinzelobjekte WHERE VariantenID={artObjekt.ArtikelID} AND LagerPlatzID={artObjekt.LagerPlatz.ID} AND LieferantID={gp.ID} AND dateEinkauf={DbTools.DateToDBValue(beleg.BelegDatum)}) UNION ALL (SELECT dateEinkauf FROM lagereinzelobjekte WHERE VariantenID={artObjekt.ArtikelID} AND LagerPlatzID={artObjekt.LagerPlatz.ID} AND LieferantID={gp.ID} ORDER BY 1 DESC LIMIT 18446744073709551615)) a LIMIT 1", Array.Empty<Parameter>());
                                                         // If no stock object matches, the query returns null
                                                         // and the document date is used as the purchase
                                                         // date.
