@@ -487,6 +487,16 @@ public partial class FolgeArtikelPosition : IArtikelPosition, ILagerplanung
 		// Without update permission the method returns silently, and nothing is written.
 		if (!User.Current.RolePermission(BelegTypen.IsEinkaufbeleg(beleg.BelegTyp) ? "0B" : "11", RoleAccess.Update))
 		{
+			if (editmodusGeöffnet)
+			{
+				try
+				{
+					beleg.LeaveEditmode(false, beleg);
+				}
+				catch
+				{
+				}
+			}
 			return;
 		}
 		IDbTransaction dbTransaction = null;
