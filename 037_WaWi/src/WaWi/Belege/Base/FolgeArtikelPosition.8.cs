@@ -529,7 +529,7 @@ namespace WaWi.Belege.Base
                         {
                             foreach (IPositionsEinzelObjekt pveoz in pvArtikelpos.EinzelObjekte)
                             {
-                                if (zuo.BestellungGebindeObjektID == pveo.BestellungGebindeObjektID && pveoz.BestellungArtikelObjektID == op.VorgängerObjekt.BestellungArtikelObjektID)
+                                if (zuo.BestellungArtikelObjektID == pveoz.BestellungArtikelObjektID && pveoz.BestellungArtikelObjektID == op.VorgängerObjekt.BestellungArtikelObjektID)
                                 {
                                     FolgePositionsObjekt gebEIOB_folg = (FolgePositionsObjekt)gebop;
                                     FolgePositionsObjekt artEIOB_folg = (FolgePositionsObjekt)op;
