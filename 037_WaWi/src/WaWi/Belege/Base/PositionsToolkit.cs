@@ -687,7 +687,10 @@ namespace WaWi.Belege.Base
           }
 
           if (StklArt == null)
+          {
+            LFDX++;
             continue;
+          }
 
           foreach (var fObj in StklArt.FolgeverarbeitungsObjekte)
           { // FolgeverarbeitungsObjekt durchhackseln
@@ -1316,36 +1319,6 @@ namespace WaWi.Belege.Base
           // Quellensteuerschlüssel Mehrwertsteuer
           if (poz.QStSchlüsselMwSt != null) //ID nur gesetzt, wenn auch QStSchluesselGewinn verwendet wurde.
           {
-            if (Beträgeausrechnen)
-            {
-              BasisBetrag = QuellenSteuerschlüsselRestriktion.BasisbetragAusgeben(poz.QStSchlüsselMwSt
-              , poz.GesamtPreis, Beleg.BruttoNetto, Beleg.BelegRabatt, Beleg.EnergiekostenZuschlag, poz.Steuerschlüssel.Steuersatz, Beleg.NksBelegwährung);
-              poz.QStMwStBetrag = QuellenSteuerschlüsselRestriktion.Steuerbetragausgeben(BasisBetrag, poz.QStSchlüsselMwSt);
-            }
-
-            Konto = verkaufsseitig ? poz.QStSchlüsselMwSt.VerkaufsKontozumBuchen : poz.QStSchlüsselMwSt.EinkaufsKonto;
-
-            if (dict.ContainsKey((SchlüsselArt.QuellensteuerMwSt).ID.ToString() + "-" +
-                Konto.ID.ToString() + "-" +
-                (poz.QStSchlüsselGwSt == null ? 0 : poz.QStSchlüsselGwSt.OrtID).ToString()))
-            {
-              dict[((SchlüsselArt.QuellensteuerMwSt).ID).ToString() + "-" +
-                Konto.ID.ToString() + "-" +
-                (poz.QStSchlüsselGwSt == null ? 0 : poz.QStSchlüsselGwSt.OrtID).ToString()].Betrag += poz.QStMwStBetrag;
-              dict[((SchlüsselArt.QuellensteuerMwSt).ID).ToString() + "-" +
-                Konto.ID.ToString() + "-" +
-                (poz.QStSchlüsselGwSt == null ? 0 : poz.QStSchlüsselGwSt.OrtID).ToString()].BasisBetrag += BasisBetrag;
-            }
-            else
-            {
-              var qszo = new Quellsteuerzuordnung(poz.QStMwStBetrag, Konto,
-                verkaufsseitig, SchlüsselArt.QuellensteuerMwSt, poz.QStSchlüsselMwSt,
-                poz.QStSchlüsselGwSt == null ? "" : poz.QStSchlüsselGwSt.Ortsbezeichnung, poz.QStSchlüsselGwSt == null ? 0 : poz.QStSchlüsselGwSt.OrtID, BasisBetrag);
-              dict.Add((SchlüsselArt.QuellensteuerMwSt).ID.ToString() + "-" +
-                Konto.ID.ToString() + "-" +
-                (poz.QStSchlüsselGwSt == null ? 0 : poz.QStSchlüsselGwSt.OrtID).ToString(), qszo);
-            }
-
             if (poz.QStSchlüsselMwSt != null)
             {
               if (Beträgeausrechnen)
@@ -1987,7 +1960,7 @@ namespace WaWi.Belege.Base
       decimal Gewicht = OrigPos.Menge * Einzelgewicht;
       _ = RA.Rohstoffpreis;
 
-      if (KupferpreisNeuBerechnen)
+      if (KupferpreisNeuBerechnen || VorgängerPosition == null || VorgängerPosition.Menge == 0)
       {
         neu.EinzelPreis = RohstoffZuschlag.GetRohstoffaufpreis_Stückliste(RA,
           BelegTypen.IsEinkaufbeleg(bcht) ? EinkaufVerkauf.Einkauf : EinkaufVerkauf.Verkauf, Gewicht);
@@ -1996,7 +1969,7 @@ namespace WaWi.Belege.Base
       {
         // Without recalculation the price is prorated from the predecessor line. For example, 90
         // for a quantity of 3, taken over for a quantity of 2, gives 60 (rounded to 2 places). A
-        // predecessor quantity of zero makes this division throw.
+        // missing predecessor or a predecessor quantity of zero recalculates the price above.
         decimal Eravier = VorgängerPosition.EinzelPreis / VorgängerPosition.Menge * OrigPos.Menge;
         neu.EinzelPreis = FMath.Round(Eravier, 2);
       }
@@ -2035,7 +2008,7 @@ namespace WaWi.Belege.Base
 
           if (neu.Menge >= 0 ? ___customresult > neu.Menge : ___customresult < neu.Menge)
             neu.AbgerufeneMenge = neu.Menge;
-          else if (neu.AbgerufeneMenge >= 0 ? ___customresult > neu.AbgerufeneMenge : ___customresult < neu.AbgerufeneMenge)
+          else if (neu.AbgerufeneMenge >= 0 ? ___customresult < neu.AbgerufeneMenge : ___customresult > neu.AbgerufeneMenge)
           {
             neu.AbgerufeneMenge = ___customresult;
           }
