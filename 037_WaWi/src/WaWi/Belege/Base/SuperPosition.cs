@@ -685,8 +685,8 @@ namespace WaWi.Belege.Base
 
         public override decimal QStGewinnBetrag
         {
-            // QStGewinnBetrag also falls back to 1 when the group is empty.
-            get { return First_D(1); }
+            // QStGewinnBetrag falls back to 0 when the group is empty.
+            get { return First_D( ); }
         }
 
         public override decimal QStGwStBetrag
@@ -772,15 +772,20 @@ namespace WaWi.Belege.Base
 
                 foreach( FolgeArtikelPosition pos in positionen.GetValues( ) )
                 {
-                    // Each item is handed its own open rest (Menge - Ab2ReMenge), not a share of
-                    // the value. A value of zero clears every item. Example: items with Menge 5
-                    // and 3, Ab2ReMenge 2 and 0, value 4 → the items get 3 and 3.
-                    pos.TempÜberführungsMenge = value == 0 ? 0 : pos.Menge - pos.Ab2ReMenge;
+                    // Each item is handed its own open rest (Menge - Ab2ReMenge), limited to what
+                    // is still left of the value. A value of zero clears every item. Example: items
+                    // with Menge 5 and 3, Ab2ReMenge 2 and 0, value 4 → the items get 3 and 1.
+                    decimal menge = value == 0 ? 0 : pos.Menge - pos.Ab2ReMenge;
+                    if((value > 0) && (menge > reststück))
+                        menge = Math.Max(reststück, 0);
+                    if((value < 0) && (menge < reststück))
+                        menge = Math.Min(reststück, 0);
+                    pos.TempÜberführungsMenge = menge;
 
-                    // reststück counts down by each item's full Menge. The two checks below only
-                    // decide whether to go on to the next item, and the loop visits every item
-                    // either way.
-                    reststück = reststück - pos.Menge;
+                    // reststück counts down by the quantity handed to each item. The two checks
+                    // below only decide whether to go on to the next item, and the loop visits
+                    // every item either way.
+                    reststück = reststück - menge;
 
                     if((value > 0) && (reststück < 0))
                         continue;
@@ -1021,10 +1026,10 @@ namespace WaWi.Belege.Base
         {
             lock( locker )
             {
-                // IDs count down from zero (0, -1, -2, …), so a combined line never shares an ID
+                // IDs count down below zero (-1, -2, …), so a combined line never shares an ID
                 // with a stored item, whose IDs are presumably positive; the lock keeps two
                 // threads from drawing the same value.
-                id = counter--;
+                id = --counter;
             }
             dictPropValuesInt32 = new ZDictionary<string, int?>( );
             dictPropValuesObject = new ZDictionary<string, object>( );
@@ -1155,8 +1160,13 @@ namespace WaWi.Belege.Base
         {
             ResetAllValues( );
 
-            // Only the dictionary is emptied here; the items keep their GehörtZuSuperPosition and
-            // SuperPosTag values.
+            // The items' GehörtZuSuperPosition and SuperPosTag values are cleared before the
+            // dictionary is emptied.
+            foreach( FolgeArtikelPosition pos in positionen.Values )
+            {
+                pos.GehörtZuSuperPosition = null;
+                pos.SuperPosTag = SuperPosTagEnum.Standard;
+            }
             positionen.Clear( );
         }
 
@@ -1339,12 +1349,12 @@ namespace WaWi.Belege.Base
 
         public override int ConstraintFremdleistungID( )
         {
-            return First_I( );
+            return First?.ConstraintFremdleistungID( ) ?? 0;
         }
 
         public override int ConstraintPreisanfrageFremdleistungID( )
         {
-            return First_I( );
+            return First?.ConstraintPreisanfrageFremdleistungID( ) ?? 0;
         }
 
         public override void Delete( bool Bestandzurücksetzen, bool DeletingBeleg, bool IgnorePPScontraints )
@@ -1422,7 +1432,7 @@ namespace WaWi.Belege.Base
 
         public override bool Vorgangabgeschlossen( )
         {
-            return First_B( );
+            return First?.Vorgangabgeschlossen( ) ?? false;
         }
 
         /// <summary>
