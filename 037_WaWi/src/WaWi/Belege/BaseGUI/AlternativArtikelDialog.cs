@@ -159,6 +159,7 @@ namespace WaWi.Belege.BaseGUI
 			catch
 			{
 				Close();
+				throw;
 			}
 		}
 
