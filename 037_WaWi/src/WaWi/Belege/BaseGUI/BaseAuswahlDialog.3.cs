@@ -276,9 +276,9 @@ namespace WaWi.Belege.BaseGUI
 			else
 			{
 				// The rate is recalculated from the cost price when the signs differ, the cost
-				// price is at least as large as the unit price, or the unit price is zero. In all
+				// price is smaller than the unit price, or the unit price is zero. In all
 				// of these the ratio formula would give no meaningful rate.
-				if ((System.Math.Sign(decSelbstkostenpreis) != System.Math.Sign(decEinzelpreis) || Math.Abs(decSelbstkostenpreis) >= Math.Abs(decEinzelpreis) || decEinzelpreis == decimal.Zero) && RabattBerechnen == false)
+				if ((System.Math.Sign(decSelbstkostenpreis) != System.Math.Sign(decEinzelpreis) || Math.Abs(decSelbstkostenpreis) < Math.Abs(decEinzelpreis) || decEinzelpreis == decimal.Zero) && RabattBerechnen == false)
 				{
 					decimal decTemp = decimal.Zero;
 					// wenn der Einzelpreis und Rabatt eingegeben wurden, berechnen wir den EP oder Rabatt neu
