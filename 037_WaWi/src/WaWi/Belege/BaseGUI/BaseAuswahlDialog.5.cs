@@ -158,7 +158,7 @@ namespace WaWi.Belege.BaseGUI
                         tbMenge.Value = val2;
                       }
                       else
-                        val2 = Math.Round(val2 / pos.EinheitUmrechnungsFaktorZurBerechnung);
+                        val2 = Math.Round(val2 / pos.EinheitUmrechnungsFaktorZurBerechnung, einrichtung.MengenangabenNKS);
                       if (pos.Lieferantenartikel.MinBestellmenge > val2 && MessageBox.Show(this, Sprachtools.Translate("Die Mindestbestellmenge von {0} {1} wurde unterschritten, Sie sollten die Menge entsprechend erhöhen!", pos.Lieferantenartikel.MinBestellmenge, pos.Lieferantenartikel.WaWiEinheit.Bezeichnung), Sprachtools.Translate("Mindestbestellmenge unterschritten"), MessageBoxButtons.YesNo) == DialogResult.Yes)
                         tbMenge.Value = flag1 ? pos.Lieferantenartikel.MinBestellmenge * pos.EinheitUmrechnungsFaktorZurBerechnung : pos.Lieferantenartikel.MinBestellmenge;
                       // loading suppresses change handlers while the unit combo box is reset for
