@@ -123,7 +123,7 @@ namespace WaWi.Belege.BaseGUI
 																		   pos.bVerkaufseinheitAusgewählt);
 				loading = false;
 			}
-			catch (System.FormatException) { }
+			catch (System.FormatException) { loading = false; }
 		}
 
 		/// <summary>
@@ -139,8 +139,9 @@ namespace WaWi.Belege.BaseGUI
 			// Changes made by the program while loading are ignored here, because the list price
 			// is the basis of the calculation and must not be recalculated in a loop.
 			if (WindowsControlLibrary.Benutzerverwaltung.User.Current == null || loading) return;
-			decimal rabPreis = ((tbEinzelpreisRabattiert.Text == "") ? decimal.Zero : decimal.Parse(tbEinzelpreisRabattiert.Text));
-			decimal preis = ((tbEinzelpreis.Text == "") ? decimal.Zero : decimal.Parse(tbEinzelpreis.Text));
+			decimal rabPreis = decimal.Zero, preis = decimal.Zero;
+			if ((tbEinzelpreisRabattiert.Text != "" && !decimal.TryParse(tbEinzelpreisRabattiert.Text, out rabPreis))
+				|| (tbEinzelpreis.Text != "" && !decimal.TryParse(tbEinzelpreis.Text, out preis))) return;
 			decimal anzBestellEinheiten = decimal.One;
 
 			// Without a list price, the discounted price becomes the basis: the list price is
