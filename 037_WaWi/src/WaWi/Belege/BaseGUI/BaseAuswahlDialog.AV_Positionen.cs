@@ -310,7 +310,7 @@ namespace WaWi.Belege.BaseGUI
 				try
 				{
 					(cobSteuerSchlüssel.SelectedItem as FiBuModul.Steuerschlüssel.Steuerschlüssel)
-						.AbweichendesKontoValidieren(ucSachkonto.Konto);
+						?.AbweichendesKontoValidieren(ucSachkonto.Konto);
 				}
 				catch (ApplicationException ex)
 				{
@@ -508,11 +508,11 @@ namespace WaWi.Belege.BaseGUI
 					if (fibuParam.SKRKolumbienEingestellt && beleg.Positionen.Count > 1)
 					{
 						FiBuModul.Base.IKontoInterface k;
-						// With no ledger account, the default payables or receivables account is
+						// With no ledger account or no collective account, the default payables or receivables account is
 						// used as the reference, depending on whether this is a purchase document.
 						// Bonus positions are left out of the comparison, and a mismatch only
 						// warns without blocking.
-						if (ucSachkonto.Konto == null)
+						if (ucSachkonto.Konto == null || ucSammelkonto.Konto == null)
 							k = BelegTypen.IsEinkaufbeleg(belegTyp) ? fibuParam.Verbindlichkeitenkonto : fibuParam.Forderungenkonto;
 						else
 							k = ucSammelkonto.Konto;
