@@ -245,8 +245,8 @@ namespace WaWi.Belege.BaseGUI
             #region Folgeabfragen und Ansprechpartner zuweisung
 
             // Only asked for an Interessent, and not for WA_Auftrag or WA_Nachlass. Cancel, or a
-            // failed conversion, clears the picker, but tempGeschäftspartner keeps its value and
-            // is still assigned to the document below.
+            // failed conversion, clears the picker and tempGeschäftspartner, so the document's
+            // partner is cleared below.
             if (tempGeschäftspartner != null /*Interessent -> Kunde?*/
                 && tempGeschäftspartner.Status == FiBuModul.Base.GeschäftspartnerStatus.Interessent
                 && beleg.BelegTyp != BelegTyp.WA_Auftrag && beleg.BelegTyp != BelegTyp.WA_Nachlass)
@@ -267,11 +267,15 @@ namespace WaWi.Belege.BaseGUI
                     catch (ApplicationException err)
                     {
                         ucGeschäftspartner.Geschäftspartner = null;
+                        tempGeschäftspartner = null;
                         ZephirEvents.Notification(err);
                     }
                 }
                 else
+                {
                     ucGeschäftspartner.Geschäftspartner = null;
+                    tempGeschäftspartner = null;
+                }
             }
 
             #region GP leer
@@ -612,8 +616,14 @@ namespace WaWi.Belege.BaseGUI
                     // Saved with isLoading set so that handlers raised while saving do not react
                     // as if the user had made changes.
                     isLoading = true;
-                    Speichern();
-                    isLoading = false;
+                    try
+                    {
+                        Speichern();
+                    }
+                    finally
+                    {
+                        isLoading = false;
+                    }
                 }
 
                 #endregion (optionaler) Artikelupdate
