@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using Stammdaten;
@@ -305,9 +306,10 @@ namespace WaWi.Belege.BaseGUI
 
                 if (folgeverarbeitungsObjekt != null)
                 {
-                    // Only the first follow-up object is used, and it is expected to be the
-                    // raw-material surcharge.
-                    var zschlag = folgeverarbeitungsObjekt[0] as Folgeverarbeitung.RohstoffZuschlag;
+                    // The first raw-material surcharge among the follow-up objects is used.
+                    var zschlag = folgeverarbeitungsObjekt.OfType<Folgeverarbeitung.RohstoffZuschlag>().FirstOrDefault();
+                    if (zschlag == null)
+                        return;
 
                     using (var dlg = new RohstoffpreiseEingabeDlg(zschlag.Rohstoffpreis))
                     {
@@ -318,9 +320,9 @@ namespace WaWi.Belege.BaseGUI
                             // entered.
                             zschlag.Save();
                             zschlag.Rohstoffpreis.Save();
-                            // The direct predecessor is passed here, not the article position
-                            // found by the loop above.
-                            PositionsToolkit.PosFromRohstoffAufpreis_Artikel(subPosition.VorgängerPosition, subPosition, zschlag, true);
+                            // The article position found by the loop above is passed here, not
+                            // the direct predecessor.
+                            PositionsToolkit.PosFromRohstoffAufpreis_Artikel(parentPos, subPosition, zschlag, true);
 
                             lvPositionen.UpdateItem(AusgewähltePosition);
                             PositionWurdeGeändert();
