@@ -926,6 +926,7 @@ namespace WaWi.Belege.BaseGUI
             finally
             {
                 // FireEvents runs in finally, so also after an early return or a cancelled dialog.
+                löschen = false;
                 FireEvents(null);
             }
         }
