@@ -279,11 +279,11 @@ namespace WaWi.Belege.BaseGUI
             dateErstellt.ZephirValue = beleg.Erstellt;
             dateGeändert.ZephirValue = beleg.Geändert;
 
-            // The date control is loaded before this default is applied, so a new document shows
-            // an empty date while the document itself gets today's date.
+            // A document without a date gets today's date, and the date control shows it.
             if (beleg.BelegDatum == null)
             {
                 beleg.BelegDatum = new ZephirDate(DateTime.Now);
+                dateBeleg.ZephirValue = beleg.BelegDatum;
             }
 
 		    if (beleg.Geschäftspartner != null && beleg.Betreuer != null)
@@ -387,9 +387,8 @@ namespace WaWi.Belege.BaseGUI
             tbWährung.Text = WährungAnzeige;
 
 			buKurs.Tag = beleg.Währung;
-			// This reads beleg.Währung.Kurzbez directly, so it needs a currency, even though line
-			// 347 allows for a null one.
-			buKurs.Text = user.Mandant.Währung.Kurzbez + "-" + beleg.Währung.Kurzbez;
+			// Without a document currency the second part of the label stays empty.
+			buKurs.Text = user.Mandant.Währung.Kurzbez + "-" + (beleg.Währung == null ? "" : beleg.Währung.Kurzbez);
 			laWährung.Tag = true;
 			tbKurs.Value = beleg.Kurs;
 			// The loaded rate is kept in Tag so later code can tell whether the user changed it.
