@@ -134,10 +134,9 @@ namespace WaWi.Belege.BaseGUI {
                         pos.EKP = position2.EkPreis / num;
                         pos.Bezeichnung1 = position2.Bezeichnung;
                         pos.Bezeichnung2 = position2.Beschreibung;
-                        // The quantity is scaled by the parent position's Menge, not by the Menge
-                        // parameter. In the recursive call the parent is a fresh position built
-                        // from the sub-list.
-                        pos.Menge = Pos.Menge * position2.Menge;
+                        // The quantity is scaled by the Menge parameter, which in the recursive
+                        // call already carries the outer quantity.
+                        pos.Menge = Menge * position2.Menge;
                         pos.Rabatt = FMath.Round(position2.Rabatt, 4);
                         pos.LangText = position2.RichText;
                         pos.WaWiEinheit = position2.WaWiEinheit;
@@ -249,9 +248,9 @@ namespace WaWi.Belege.BaseGUI {
                             // MengeProPreis 10, rate 1 gives 5 per unit. A MengeProPreis of zero
                             // throws here and rolls back this line's transaction.
                             pos.EinzelPreis = position2.Einzelpreis / (position2.MengeProPreis * num3);
-                            // Here EKP takes the catalog cost without the currency division used
-                            // for EinzelPreis.
-                            pos.EKP = position2.EkPreis;
+                            // Here EKP takes the catalog cost with the same currency division as
+                            // the stock-article branch.
+                            pos.EKP = position2.EkPreis / num3;
                         }
                         else
                         {
@@ -260,9 +259,9 @@ namespace WaWi.Belege.BaseGUI {
                             pos.EKP = position2.EkPreis;
                         }
                         pos.WaWiEinheit = position2.WaWiEinheit;
-                        // The quantity is scaled by the parent position's Menge, as for stock
+                        // The quantity is scaled by the Menge parameter, as for stock
                         // articles.
-                        pos.Menge = Pos.Menge * position2.Menge;
+                        pos.Menge = Menge * position2.Menge;
                         pos.Rabatt = FMath.Round(position2.Rabatt, 4);
                         pos.LangText = position2.RichText;
                         // The catalog's variant ID is passed for the tax key. Without a catalog, 0
