@@ -374,6 +374,7 @@ namespace WaWi.Belege.BaseGUI
                     this.cbBestätigt.Checked = datebestFällig.ZephirValue != null;
             }
 
+            bool fälligkeitsdatumÜbernommen = false;
             if (beleg != null)
             {
                 // Liefertermin wurde geändert
@@ -381,6 +382,7 @@ namespace WaWi.Belege.BaseGUI
                 {
                     beleg.FälligkeitsDatum = dateFällig.ZephirValue;
                     fälligkeitsdatumGeändert = false;
+                    fälligkeitsdatumÜbernommen = true;
 
                     BelegDatumsänderung(null);
                 }
@@ -400,9 +402,8 @@ namespace WaWi.Belege.BaseGUI
 
             if (beleg != null && beleg.ArtikelPositionen.Count > 0)
             {
-                // The flag was reset above when the due date was taken over, so this discount
-                // update runs only when that branch did not run.
-                if (fälligkeitsdatumGeändert == true)
+                // The discount end dates follow the due date whenever it was taken over above.
+                if (fälligkeitsdatumÜbernommen == true)
                     dbConn.UpdateValues("rabatte", "BelegNr = " + beleg.BelegNummer, new Parameter("dateBis", dateFällig.ZephirValue?.Date));
             }
         }
