@@ -716,10 +716,9 @@ namespace WaWi.Belege.BaseGUI
 							if(posEKNetto != artikelEK)
 							{
 								count++;
-								// The stored price is computed from the undivided master price and
-								// the document's gross/net setting, not from the per-unit value
-								// used in the comparison above.
-								pos.EinzelPreis = artikel.GetEK(artikel.EKP, this.beleg.BruttoNetto);
+								// The stored price is computed from the same per-unit value used
+								// in the comparison above and the document's gross/net setting.
+								pos.EinzelPreis = artikel.GetEK(artikelEK, this.beleg.BruttoNetto);
 								pos.Save();
 							}
 						}
