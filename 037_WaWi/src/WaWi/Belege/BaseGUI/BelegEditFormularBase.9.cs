@@ -488,8 +488,8 @@ namespace WaWi.Belege.BaseGUI
                             string gaebDatei = dlg.FileName;
                             // The price file extension is derived from the tender file by
                             // replacing every "3" in the extension, e.g. ".X83" becomes ".X84".
-                            // The case of the chosen file is kept, so a lower-case ".x84" does not
-                            // match the switch below and leaves GaebFormat null.
+                            // The case of the chosen file is kept here; the switch below compares
+                            // the extension in upper case.
                             string priceExt = gaebDatei.Substring(gaebDatei.LastIndexOf(".")).Replace("3", "4");
 
                             string gaebPreise = null;
@@ -528,7 +528,7 @@ namespace WaWi.Belege.BaseGUI
                                 // position numbering is switched on.
                                 beleg.BelegDruckeinstellungen |= BelegDruckeinstellungen.ManuellePositionsnummern;
 
-                                beleg.GaebFormat = priceExt switch
+                                beleg.GaebFormat = priceExt.ToUpper() switch
                                 {
                                     ".D84" => "90",
                                     ".P84" => "2000",
@@ -612,14 +612,22 @@ namespace WaWi.Belege.BaseGUI
                 {
                     if (!string.IsNullOrEmpty(dlg.FileName))
                     {
-                        ProgressDialogAsync.StartProgressbar(this, Sprachtools.Translate("Führe Preise zusammen..."));
-                        // Prices are read into a dictionary keyed by string and then matched into
-                        // the document's positions; the list view only updates the existing rows.
-                        Dictionary<string, decimal> preise = priceListe.ImportPreiseVonDatei(dlg.FileName);
-                        priceListe.MatchPreiseInBeleg(beleg, preise);
-                        this.lvPositionen.UpdateListViewItems(beleg.Positionen);
-                        ProgressDialogAsync.DisposeProgressbar();
-                        MessageBox.Show(this, Sprachtools.Translate("Preise wurden zusammengeführt"), "", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        try
+                        {
+                            ProgressDialogAsync.StartProgressbar(this, Sprachtools.Translate("Führe Preise zusammen..."));
+                            // Prices are read into a dictionary keyed by string and then matched into
+                            // the document's positions; the list view only updates the existing rows.
+                            Dictionary<string, decimal> preise = priceListe.ImportPreiseVonDatei(dlg.FileName);
+                            priceListe.MatchPreiseInBeleg(beleg, preise);
+                            this.lvPositionen.UpdateListViewItems(beleg.Positionen);
+                            ProgressDialogAsync.DisposeProgressbar();
+                            MessageBox.Show(this, Sprachtools.Translate("Preise wurden zusammengeführt"), "", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        }
+                        catch (Exception ex)
+                        {
+                            ProgressDialogAsync.DisposeProgressbar();
+                            ZephirEvents.Notification(ex.ToString());
+                        }
                     }
                 }
             }
