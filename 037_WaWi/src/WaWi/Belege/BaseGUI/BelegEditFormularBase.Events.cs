@@ -567,10 +567,10 @@ namespace WaWi.Belege.BaseGUI
             WaWi.Belege.Interfaces.IArtikelPosition artPosi = AusgewähltePosition as WaWi.Belege.Interfaces.IArtikelPosition;
             if (artPosi == null) return;
 
-            // Assumes the article line has an article; a line without one would throw here.
-            WaWi.Artikel.Artikelstamm.BasisArtikel artikel = artPosi.Artikel.BasisArtikel;
+            // A line without an article yields no base article and gets the info message below.
+            WaWi.Artikel.Artikelstamm.BasisArtikel artikel = artPosi.Artikel != null ? artPosi.Artikel.BasisArtikel : null;
 
-            if (artikel.ArtikelTyp == WaWi.Artikel.Artikelstamm.ArtikelTyp.Produktionsartikel)
+            if (artikel != null && artikel.ArtikelTyp == WaWi.Artikel.Artikelstamm.ArtikelTyp.Produktionsartikel)
             {
                 using (WaWi.Belege.Spezial.TechnologieAnzeigenDialog dlg = new WaWi.Belege.Spezial.TechnologieAnzeigenDialog(artikel))
                 {
@@ -743,6 +743,7 @@ namespace WaWi.Belege.BaseGUI
             {
                 // After an exception the next close attempt is let through by the check above.
                 fehlerBeimSpeichern = true;
+                e.Cancel = true;
                 MessageBox.Show(this, "[TRACE #002] Es ist ein Fehler beim Speichern aufgetreten!" + "\r\n" + "\r\n" + ex.Message);
             }
 
