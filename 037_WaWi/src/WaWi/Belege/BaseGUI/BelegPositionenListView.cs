@@ -514,8 +514,11 @@ namespace WaWi.Belege.BaseGUI {
   }
 
   private void LabelsNichtSchichtbar() {
-   foreach (ZephirLabel lbl in serienNrLabel.Values)
+   foreach (ZephirLabel lbl in serienNrLabel.Values) {
     lbl.Visible = false;
+    Controls.Remove(lbl);
+    lbl.Dispose();
+   }
   }
 
   bool LiefererinnerungAnzeigen(IArtikelPosition Pos) {
@@ -1142,12 +1145,12 @@ namespace WaWi.Belege.BaseGUI {
       // For partial-invoice documents, amenge becomes the share already covered, as a percentage
       // of PosMengeImHB. amenge2 is whichever is larger, the partial-invoice quantity or the
       // invoiced quantity. For example, Menge 10, AbschlagsMenge 3, InRechnung 4 and PosMengeImHB
-      // 10 give 40, so 60 is shown in partial-invoice mode. When Menge is 0 the division is
-      // skipped and amenge stays 0.
+      // 10 give 40, so 60 is shown in partial-invoice mode. When Menge or PosMengeImHB is 0 the
+      // division is skipped and amenge is 0.
       decimal amenge = BAp.Menge, amenge2 = Math.Max(BAp.AbschlagsMenge, BAp.InRechnung);
 
       if (amenge != 0) {
-       amenge = FMath.Round((amenge2 * 100) / BAp.PosMengeImHB);
+       amenge = BAp.PosMengeImHB != 0 ? FMath.Round((amenge2 * 100) / BAp.PosMengeImHB) : 0;
       }
 
       // In partial-invoice mode the return column is reused for the remaining percentage and the
