@@ -556,7 +556,9 @@ namespace WaWi.Belege.BaseGUI {
                 }
                 BelegListViewAbschließen(lv, Beleg);
             }
-            catch { }
+            catch(Exception ex) {
+                ZephirEvents.Notification(ex);
+            }
         }
         internal void BelegListViewAbschließen(BelegeListView Listview, IBeleg Beleg) {
 
@@ -587,7 +589,9 @@ namespace WaWi.Belege.BaseGUI {
                 }
 
             }
-            catch { }
+            catch(Exception ex) {
+                ZephirEvents.Notification(ex);
+            }
         }
         bool CheckTimestamp_BelegID(ListViewItem Lvi) {
             int BelegID = (int)Lvi.Tag;
@@ -802,14 +806,14 @@ namespace WaWi.Belege.BaseGUI {
             if((Status & BelegStatus.AblaufterminÜberschritten) != 0) {
                 Help += Sprachtools.Translate("Abrufauftrag ist abgelaufen\r\n");
             }
-            DateTime now = dbConn.GetDate();
+            DateTime now = dbConn.GetDate().Date;
             DateTime faellig = RD.GetDateTime("dateFaellig");
 
             if(!RD.GetBoolean("bBestaetigt")) {
                 faellig = faellig.Date;
 
-                // faellig is truncated to its date, but now keeps its time of day, so the equality
-                // and "greater than" tests compare a date against a full timestamp. A Friday or
+                // faellig and now are both truncated to their date, so the equality and "greater
+                // than" tests compare dates only. A Friday or
                 // Saturday with a Monday due date counts as "soon".
                 if(now.AddDays(1) == faellig || (now.DayOfWeek == DayOfWeek.Friday && faellig.DayOfWeek == DayOfWeek.Monday)
                     || (now.DayOfWeek == DayOfWeek.Saturday && faellig.DayOfWeek == DayOfWeek.Monday)) {
@@ -1129,8 +1133,11 @@ namespace WaWi.Belege.BaseGUI {
             if(cbRechnungexport.CheckState == CheckState.Indeterminate) {
                 cbRechnungexport.Text = Sprachtools.Translate("Export-Status ignorieren");
             }
-            else {
+            else if(cbRechnungexport.CheckState == CheckState.Checked) {
                 cbRechnungexport.Text = Sprachtools.Translate("nur Exportierte");
+            }
+            else {
+                cbRechnungexport.Text = Sprachtools.Translate("nur nicht Exportierte");
             }
             if(!isLoading) {
                 SuchTimerStarten(sender, e);
