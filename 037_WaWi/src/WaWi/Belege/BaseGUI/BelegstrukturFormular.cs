@@ -73,7 +73,7 @@ namespace WaWi.Belege.BaseGUI
                     for (int i = 0; i < rank; i++)
                     {
                         bool allempty = true;
-                        for (int j = 0; j < followinfos.Rank; j++)
+                        for (int j = 0; j < followinfos.GetLength(1); j++)
                         {
                             if (!string.IsNullOrEmpty(followinfos[i, j]))
                             {
@@ -118,7 +118,7 @@ namespace WaWi.Belege.BaseGUI
         {
             if (sender == this.lvQuellbelege)
             {
-                if (this.lvQuellbelege.Focused)
+                if (this.lvQuellbelege.Focused && this.lvQuellbelege.FocusedItem != null)
                 {
                     if (this.lvQuellbelege.Items[this.lvQuellbelege.FocusedItem.Index].Tag != null)
                     {
