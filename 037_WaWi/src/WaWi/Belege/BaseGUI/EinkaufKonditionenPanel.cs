@@ -27,8 +27,8 @@ namespace WaWi.Belege.BaseGUI
         protected Lieferant ausgewählterLieferant;
         protected bool isProtected;
         /// <summary>
-        /// Set once the catalogue list has been loaded by a tab switch. It is never reset, so later
-        /// reloads of that list come only through the archive checkbox handler.
+        /// Set once the catalogue list has been loaded by a tab switch. It is reset when the supplier
+        /// changes while another tab is shown, so the list is loaded again on the next switch.
         /// </summary>
         internal bool tabControlEinkaufspreise_geladen = false;
 
@@ -59,6 +59,7 @@ namespace WaWi.Belege.BaseGUI
                     }
                     else
                     {
+                        tabControlEinkaufspreise_geladen = false;
                         ucEinkaufLieferantenArtikelpreiseControl.Lieferant = ausgewählterLieferant;
                     }
                 }
@@ -122,8 +123,8 @@ namespace WaWi.Belege.BaseGUI
         {
             if (tabControlEinkaufspreise.SelectedTab == tabKatalogartikel)
             {
-                // Load the catalogue list only on the first switch to this tab; after that the
-                // list is left as it was.
+                // Load the catalogue list only on the first switch to this tab for the current
+                // supplier; after that the list is left as it was.
                 if (!tabControlEinkaufspreise_geladen)
                 {
                     lvLieferantenpreise.Laden(AusgewählterLieferant, (int)this.checkState);
