@@ -131,7 +131,7 @@ namespace WaWi.Belege.BaseGUI
     {
       if (tabControlEinkaufspreise.SelectedTab == tabKatalogartikel)
       {
-        this.lvLieferantenpreise_SelectedIndexChanged(this, EventArgs.Empty);
+        this.cbArchiviert_CheckStateChanged(this, EventArgs.Empty);
         return;
       }
       this.ucEinkaufStaffelpreise.Artikel = artikel;
