@@ -86,22 +86,24 @@ namespace WaWi.Belege.BaseGUI
                 toolTip.SetToolTip(pbNegRohertragIcon, "Mindestrohertrag wird nicht erreicht. Aktueller Rohertrag: {0}".Translate(min));
 
                 blinkTimer.Interval = 600;
-                blinkTimer.Tick += (s, e) =>
+                EventHandler blinkTick = null;
+                blinkTick = (s, e) =>
                 {
                     // The icon toggles on every tick, including the tick that stops the timer.
                     // Blinking ends after blinkAmount + 2 toggles at 600 ms each.
                     if (currentAmount > blinkAmount)
                     {
                         blinkTimer.Stop();
-                        // The timer is disposed after its last run. Later calls reuse the same
-                        // blinkTimer field, so a disposed timer cannot be restarted through it.
-                        blinkTimer.Dispose();
+                        // The handler is detached after its last run, so a later call starts
+                        // again with a single Tick handler on the same blinkTimer field.
+                        blinkTimer.Tick -= blinkTick;
                     }
 
                     pbNegRohertragIcon.Visible = !pbNegRohertragIcon.Visible;
 
                     currentAmount++;
                 };
+                blinkTimer.Tick += blinkTick;
 
                 blinkTimer.Start();
             }
@@ -564,7 +566,7 @@ namespace WaWi.Belege.BaseGUI
                 if (beleg.Steuerschlüssel[i] != null)
                 {
                     cobSteuerSchlüssel.Items.Add(beleg.Steuerschlüssel[i]);
-                    if (beleg.Geschäftspartner.Steuerschlüssel != null)
+                    if (beleg.Geschäftspartner?.Steuerschlüssel != null)
                     {
                         if (beleg.Geschäftspartner.Steuerschlüssel.ID == beleg.Steuerschlüssel[i].ID)
                         {
