@@ -333,6 +333,14 @@ namespace WaWi.Belege.BaseGUI
 				pos.Artikel = null;
 				ZephirEvents.Notification(ex, Sprachtools.Translate("Fehler beim Anlegen des Artikels"));
 			}
+			catch (Exception)
+			{
+				if (basisArtikel != null)
+				{
+					User.Current.Datenbankverbindung.Rollback();
+				}
+				throw;
+			}
 		}
 
 		private void StatusTextVerkaufseinheitAusgewählt()
@@ -561,7 +569,6 @@ namespace WaWi.Belege.BaseGUI
 			try
 			{
 				SelbstkostenpreisBerechnen = false;
-				andererLieferantenartikelAusgewählt = true;
 				lieferantenkatalog = ucLieferantenartikel.Lieferantenartikel;
 				BasisArtikel basisArtikel = ((lieferantenkatalog != null && lieferantenkatalog.Artikel != null && lieferantenkatalog.Artikel.BasisArtikel != null) ? lieferantenkatalog.Artikel.BasisArtikel : null);
 				Quellensteuerschlüsselbestimmen(basisArtikel);
@@ -569,6 +576,7 @@ namespace WaWi.Belege.BaseGUI
 				{
 					return;
 				}
+				andererLieferantenartikelAusgewählt = true;
 				if (lieferantenkatalog != null)
 				{
 					if (GaebMöglich)
@@ -609,7 +617,7 @@ namespace WaWi.Belege.BaseGUI
 						{
 							// The tax key is checked against the document. A null result is turned
 							// into an ApplicationException, so the user sees a notification and
-							// the selection still continues.
+							// the selection stops.
 							pos.Steuerschlüssel = this.beleg.SteuerschlüsselTest(steuerschlüssel.ID);
 							if (pos.Steuerschlüssel == null)
 							{
@@ -619,6 +627,7 @@ namespace WaWi.Belege.BaseGUI
 						catch (ApplicationException ex)
 						{
 							ZephirEvents.Notification(ex);
+							return;
 						}
 						tbBez1.Text = lieferantenkatalog.Bezeichnung1;
 						tbBez2.Text = lieferantenkatalog.Bezeichnung2;
