@@ -30,6 +30,8 @@ namespace WaWi.Belege.BaseGUI
             sliderPos.Minimum = 1;
             sliderPos.Value = 1;
             sliderPos.LargeChange = 10;
+            if (items.Count > 0)
+                updatepostext(sliderPos.Value);
         }
 
         private void updatepostext(int position)
