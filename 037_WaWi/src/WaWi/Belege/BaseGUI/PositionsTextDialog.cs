@@ -99,6 +99,7 @@ namespace WaWi.Belege.BaseGUI
             }
             catch (ArgumentException)
             {
+                this.ucRtf.Protected = true;
             }
 
             // The type list has to be filled before SelectedItem is set.
@@ -345,6 +346,7 @@ namespace WaWi.Belege.BaseGUI
             }
             // The name is always drawn in black, whatever the item's ForeColor.
             g.DrawString(sBezeichnung, e.Font, brush, e.Bounds.X + 1, e.Bounds.Y + 1);
+            brush.Dispose();
 
         }
 
