@@ -171,6 +171,7 @@ namespace WaWi.Belege.BaseGUI
             {
                 sl = new WaWi.Stückliste.Stückliste(dbConn, dtBelege.GetInt32("StuecklisteID"));
                 string sAuNr = dtBelege.GetString("Belegnummer");
+                ReportDocumentHolder doc = null;
                 
                 try
                 {                    
@@ -186,7 +187,7 @@ namespace WaWi.Belege.BaseGUI
                     subDataSource[0] = new SubreportDataSource("SerialChargenNr", dtSerial);
 
                     DateTime printTime;
-                    ReportDocumentHolder doc = kernel.LoadFormular(ucFormular.FormularID, out printTime);
+                    doc = kernel.LoadFormular(ucFormular.FormularID, out printTime);
                     if (kernel.PrepareReport(doc, true, false, null, null, subDataSource, pars, ""))
                     {
                         sFullpath = Pfad + sl.SL_Nummer + " - AU" + dtBelege.GetString("Belegnummer") + ".pdf";
@@ -200,9 +201,6 @@ namespace WaWi.Belege.BaseGUI
                         }
 
                         kernel.ExportToDisk(doc, ExportFormatType2.PortableDocFormat, sFullpath);
-                        // The report document is disposed only after a successful prepare and
-                        // export. A failed prepare leaves it undisposed.
-                        kernel.DisposeDocument(ref doc);
 
                         i = 1;
                     }
@@ -217,6 +215,13 @@ namespace WaWi.Belege.BaseGUI
                         break;
                 }               
 
+                finally
+                {
+                    // The report document is disposed whether the export succeeded or not.
+                    if (doc != null)
+                        kernel.DisposeDocument(ref doc);
+                }
+
                 // The loop advances even after an error, so one faulty parts list does not block
                 // the rest.
                 dtBelege.Next();
@@ -224,6 +229,7 @@ namespace WaWi.Belege.BaseGUI
             }
 
             w.Hide();
+            w.Dispose();
 
             MessageBox.Show(this, Sprachtools.Translate("Ich habe fertig."), "", MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
@@ -236,8 +242,7 @@ namespace WaWi.Belege.BaseGUI
         private void btRefresh_Click(object sender, EventArgs e)
         {
             // Without a chosen date the range defaults to 1900-01-01 to 2100-01-01, so effectively
-            // no date limit. The end date is taken at midnight, and BETWEEN includes it only up to
-            // that instant.
+            // no date limit. The chosen end date is included in full.
             DateTime dtStart = new DateTime(1900, 1, 1);
             DateTime dtEnde = new DateTime(2100, 1, 1);
 
@@ -245,13 +250,13 @@ namespace WaWi.Belege.BaseGUI
                 dtStart = this.dateBeleg.ZephirValue.Date;
 
             if (this.dateFällig.ZephirValue != null)
-                dtEnde = this.dateFällig.ZephirValue.Date;
+                dtEnde = this.dateFällig.ZephirValue.Date.AddDays(1);
 
             // The query string begins with " FROM" so that callers can put their own SELECT list
             // in front. Only lines that have a parts list are included.
             query = @" FROM bestellungartikelpositionen b
                   JOIN einkaufbeleg e ON e.BelegID=b.BestellungID
-                  WHERE e.dateErstellung BETWEEN " + DbTools.DateToDBValue(dtStart) + " AND " + DbTools.DateToDBValue(dtEnde) + @"
+                  WHERE e.dateErstellung >= " + DbTools.DateToDBValue(dtStart) + " AND e.dateErstellung < " + DbTools.DateToDBValue(dtEnde) + @"
                   AND BelegTyp=-2147483646 AND StuecklisteID IS NOT NULL" +
                   (this.ztbBelegFilter.Text == "" ? "" : String.Format(" AND e.BelegNummer2 LIKE '%{0}%'", DbTools.EscapeFullText(this.ztbBelegFilter.Text))) +
                   (this.ucGeschäftspartner.Geschäftspartner == null ? "" : String.Format(" AND GeschaeftspartnerID={0}", this.ucGeschäftspartner.Geschäftspartner.ID)) 
