@@ -162,7 +162,7 @@ namespace WaWi.Belege.BaseGUI
 				{
 					StringBuilder sb=new StringBuilder("SELECT SUM(fpMenge) FROM lagereinzelobjekte");
 					sb.Append(" WHERE fapID IS NULL AND xNullmengeFlag=0");
-					sb.AppendFormat(" AND VariantenID={0}",art.ID);
+					sb.AppendFormat(" AND VariantenID={0}",art.VariantenID);
 					sb.AppendFormat(" AND LieferantID={0}",FromBeleg.Geschäftspartner.ID);
 					o=con.getScalar(sb.ToString());
 				}
@@ -299,7 +299,7 @@ namespace WaWi.Belege.BaseGUI
                 // shipments with factor 12 gives 2.
                 if (Pos.LieferantenartikelID>0)
                     menge/=belegVerladungÜbernahme.GetFaktorEkZuLager(Pos.LieferantenartikelID);
-                if (Pos.Menge < menge) 
+                if (Pos.Menge <= menge) 
                     using (dlg = new ÜberführungLogDlg(Sprachtools.Translate("Die Position wurde schon komplett in Verladungen übernommen.",
                         BelegTypenEnum.GetByID((int)zielBeleg.BelegTyp).EinString,
                         BelegTypenEnum.GetByID((int)zielBeleg.BelegTyp).Bezeichnung), ZephirEvents.Messages))
@@ -401,7 +401,7 @@ namespace WaWi.Belege.BaseGUI
             if (Protected || this.SelectedIndices.Count == 0)
                 return;
 
-            BelegTyp currZielBeleg = this.zielBeleg.BelegTyp;
+            BelegTyp currZielBeleg = this.zielBeleg != null ? this.zielBeleg.BelegTyp : default(BelegTyp);
             ListViewItem lvi = this.Items[this.SelectedIndices[0]];
             IPosition pos = (IPosition)this.Items[this.SelectedIndices[0]].Tag;
 
@@ -457,6 +457,8 @@ namespace WaWi.Belege.BaseGUI
                     return;
                 }
 
+                if (this.zielBeleg == null)
+                    return;
                 if (BelegTypen.IsProformarechnung(currZielBeleg))
                 {
                     // A pro forma invoice only warns, without stopping, when the position comes
