@@ -232,6 +232,7 @@ namespace WaWi.Belege.Bedarfsliste
 						}
 					}
 					EinkaufVorschlag = item;
+					LVI.Tag = item;
 					break;
 				}
 				UpdateListViewItem(LVI, EinkaufVorschlag);
@@ -444,9 +445,16 @@ namespace WaWi.Belege.Bedarfsliste
 							UpdateListViewItem(lvi, einkaufsvorschlag);
 							UpdateGesamtWert();
 						}
-						catch
+						catch (Exception ex)
 						{
-							FremdleistungGelöschtMeldung(lvi, einkaufsvorschlag, Sprachtools.Translate("Eintrag bearbeiten"));
+							if (!einkaufsvorschlag.IsFremdleistung)
+							{
+								ZephirEvents.Notification(ex.Message);
+							}
+							else
+							{
+								FremdleistungGelöschtMeldung(lvi, einkaufsvorschlag, Sprachtools.Translate("Eintrag bearbeiten"));
+							}
 						}
 					}
 				}
@@ -668,7 +676,7 @@ namespace WaWi.Belege.Bedarfsliste
 			ListViewItem produktionsartikelItem = null;
 			foreach (ListViewItem item in lvBedarf.SelectedItems)
 			{
-				if (((Einkaufsvorschlag)item.Tag).Artikel.BasisArtikel.ArtikelTyp == ArtikelTyp.Produktionsartikel)
+				if (((Einkaufsvorschlag)item.Tag).Artikel != null && ((Einkaufsvorschlag)item.Tag).Artikel.BasisArtikel.ArtikelTyp == ArtikelTyp.Produktionsartikel)
 				{
 					if (produktionsartikelItem == null)
 					{
@@ -753,7 +761,7 @@ namespace WaWi.Belege.Bedarfsliste
 						{
 							foreach (Lieferantenkatalog katalogeintrag in katalogartikel)
 							{
-								if (katalogeintrag != null && katalogeintrag.MinBestellmenge * katalogeintrag.FaktorEkZuLagerZurBerechnung >= vorschlag.MengeVK && (katalogeintrag.PreisGültigBis == null || katalogeintrag.PreisGültigBis >= DateTime.Now))
+								if (katalogeintrag != null && katalogeintrag.MinBestellmenge * katalogeintrag.FaktorEkZuLagerZurBerechnung <= vorschlag.MengeVK && (katalogeintrag.PreisGültigBis == null || katalogeintrag.PreisGültigBis >= DateTime.Now))
 								{
 									if (lieferantenNummer == 1)
 									{
@@ -950,8 +958,8 @@ namespace WaWi.Belege.Bedarfsliste
 								}
 								else
 								{
-									mengeProPreis = einkaufsvorschlag.Artikel.BasisArtikel.EKMenge;
-									faktor = einkaufsvorschlag.Artikel.BasisArtikel.FaktorEkZuLagerZurBerechnung;
+									mengeProPreis = artikel.BasisArtikel.EKMenge;
+									faktor = artikel.BasisArtikel.FaktorEkZuLagerZurBerechnung;
 								}
 								einkaufsvorschlag.EKP = (preisfindungsDialog.EinzelpreisOhneRabatte - preisfindungsDialog.RabattAbsolut) / mengeProPreis / faktor;
 								einkaufsvorschlag.Rabatt = (1m - preisfindungsDialog.ZuUndAbschlagsfaktor) * 100m;
@@ -961,9 +969,16 @@ namespace WaWi.Belege.Bedarfsliste
 									einkaufsvorschlag.Save();
 									UpdateListViewItem(lvBedarf.SelectedItems[0], einkaufsvorschlag);
 								}
-								catch
+								catch (Exception ex)
 								{
-									FremdleistungGelöschtMeldung(lvi, einkaufsvorschlag, Sprachtools.Translate("Preisvergleich"));
+									if (!einkaufsvorschlag.IsFremdleistung)
+									{
+										ZephirEvents.Notification(ex.Message);
+									}
+									else
+									{
+										FremdleistungGelöschtMeldung(lvi, einkaufsvorschlag, Sprachtools.Translate("Preisvergleich"));
+									}
 								}
 							}
 						}
@@ -1078,7 +1093,7 @@ namespace WaWi.Belege.Bedarfsliste
 				string artikelnummer = EinkaufVorschlag.Artikelnummer;
 				LVI.UseItemStyleForSubItems = false;
 				LVI.SubItems[chArtikelnummer.Index].Text = artikelnummer;
-				bool mengeNull = LVI.SubItems[chBestellmenge.Index].Tag != null && (decimal)LVI.SubItems[chBestellmenge.Index].Tag == 0m;
+				bool mengeNull = EinkaufVorschlag.MengeVK == 0m;
 				if (EinkaufVorschlag.Ausgegraut)
 				{
 					foreach (ListViewItem.ListViewSubItem subItem in LVI.SubItems)
