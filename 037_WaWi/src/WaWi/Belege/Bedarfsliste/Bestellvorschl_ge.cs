@@ -160,9 +160,9 @@ namespace WaWi.Belege.Bedarfsliste {
 						using(IDataReaderEx reader = User.Current.Datenbankverbindung.getResultReaderEx(sql)) {
 							while(reader.Read()) {
 								if(!mitAbrufAufträgen && reader.GetInt32("BelegTyp") == (int)Belegart.AuftragAngelegt)
-									Einkaufsvorschlag.Verfügt -= (decimal)reader.GetInt32("Menge");
+									Einkaufsvorschlag.Verfügt -= reader.GetDecimal("Menge");
 								if(!mitAbrufBestellungen && reader.GetInt32("BelegTyp") == (int)Belegart.BestellungAngelegt)
-									Einkaufsvorschlag.Bestellt -= (decimal)reader.GetInt32("Menge");
+									Einkaufsvorschlag.Bestellt -= reader.GetDecimal("Menge");
 							}
 						}
 					}
@@ -290,7 +290,7 @@ namespace WaWi.Belege.Bedarfsliste {
 			// This part is material in assemblies, two levels deep. Quantity = 2 × 3 × 6 = 36 for
 			// assembly quantity 2, part quantity 3 and open quantity 6.
 			selectString += " UNION ALL " +
-							sql.Replace("p.fpEKP", "sp1.fpEK AS fpEKP") +
+							sql.Replace("p.fpEKP", "sp2.fpEK AS fpEKP") +
 							"sp2.aArtikelNummer aS Artikelnummer, sp2.aBezeichnung aS Bezeichnung1, " +
 							"sp2.aBeschreibung AS Bezeichnung2, sp1.fpMenge * sp2.fpmenge * (p.fpMenge-p.fpAbgerufeneMenge) AS Menge, " +
 							"sp1.fpMenge * sp2.fpmenge * (p.fpMenge-p.fpInRechnung) AS offenLautRechnung, ekf.EkEinheitID AS EinheitID," +
@@ -302,7 +302,7 @@ namespace WaWi.Belege.Bedarfsliste {
 							"sp2.art=" + ((int)PositionsTyp.Artikel).ToString() + " " +
 							"JOIN einkauffaktor ekf ON ekf.EkFaktorID=sp2.EkFaktorID " +
 							AuswahlPartB2 + " " +
-							"AND (ISNULL(sp1.ArtikelID) OR sp1.ArtikelID<=0)";
+							"AND (ISNULL(sp2.ArtikelID) OR sp2.ArtikelID<=0)";
 			if(suchstring != "")
 				selectString += " AND " + SucheToolkit.GetSuchString(new string[] { "sp2.aArtikelnummer", "sp2.aBezeichnung" }, suchstring);
 
@@ -605,7 +605,7 @@ namespace WaWi.Belege.Bedarfsliste {
 				selectString += " AND (NOT(ba.eArtikelTyp=" + ((int)ArtikelTyp.Produktionsartikel) + "))";
 
 			if(ArtID == 0 && suchstring != "")
-				selectString += " AND " + SucheToolkit.GetSuchString(new string[] { "v.aArtikelnummer", "v.aBez" }, suchstring);
+				selectString += " AND " + SucheToolkit.GetSuchString(new string[] { "v.aArtikelnummer", "v.aBez" }, suchstring).Replace("{", "{{").Replace("}", "}}");
 
 			if(artikelkategorie != null && artikelkategorie.KategorienID != artikelkategorie.Root) {
 				selectString = string.Format(selectString, " JOIN ArtikelKategorienzuordnung agz ON v.BasisArtikelID=agz.BasisArtikelID JOIN Kategorien k ON agz.KategorienID=k.KategorienID", " k.lft>=" + artikelkategorie.Left + " AND k.rgt<=" + artikelkategorie.Right + " AND k.root =" + artikelkategorie.Root);
@@ -853,14 +853,14 @@ namespace WaWi.Belege.Bedarfsliste {
 				string KatWhere = SucheToolkit.GetSuchString(new string[] { "lak.aBestellnummer", "lak.aBezeichnung1", "lak.aBezeichnung2" }, suchstring);
 				// An empty search yields "(1=1)", and then no filter is appended.
 				if(ArtWhere != "(1=1)")
-					selectString1 += " AND " + ArtWhere;
+					selectString1 += " AND " + ArtWhere.Replace("{", "{{").Replace("}", "}}");
 				if(KatWhere != "(1=1)")
-					selectString2 += " AND " + KatWhere;
+					selectString2 += " AND " + KatWhere.Replace("{", "{{").Replace("}", "}}");
 			}
 
 			if(artikelkategorie != null && artikelkategorie.KategorienID != artikelkategorie.Root) {
 				selectString1 = string.Format(selectString1, " JOIN ArtikelKategorienzuordnung agz ON v.BasisArtikelID=agz.BasisArtikelID JOIN Kategorien k ON agz.KategorienID=k.KategorienID", " k.lft>=" + artikelkategorie.Left + " AND k.rgt<=" + artikelkategorie.Right + " AND k.root =" + artikelkategorie.Root);
-				selectString2 = string.Format(selectString1, " JOIN lieferantenartikelkategorienzuordnung lgz ON lak.LieferantenArtikelstammID=lgz.LieferantenArtikelstammID JOIN Kategorien k ON lgz.KategorienID=k.KategorienID", " k.lft>=" + artikelkategorie.Left + " AND k.rgt<=" + artikelkategorie.Right + " AND k.root =" + artikelkategorie.Root);
+				selectString2 = string.Format(selectString2, " JOIN lieferantenartikelkategorienzuordnung lgz ON lak.LieferantenArtikelstammID=lgz.LieferantenArtikelstammID JOIN Kategorien k ON lgz.KategorienID=k.KategorienID", " k.lft>=" + artikelkategorie.Left + " AND k.rgt<=" + artikelkategorie.Right + " AND k.root =" + artikelkategorie.Root);
 			}
 			else {
 				selectString1 = string.Format(selectString1, "", "1=1");
@@ -1095,7 +1095,7 @@ namespace WaWi.Belege.Bedarfsliste {
 				sql += " AND v.variantenID=" + ArtID;
 			}
 			else if(suchstring != "") {
-				sql += " AND " + SucheToolkit.GetSuchString(new string[] { "v.aArtikelnummer", "v.aBez" }, suchstring);
+				sql += " AND " + SucheToolkit.GetSuchString(new string[] { "v.aArtikelnummer", "v.aBez" }, suchstring).Replace("{", "{{").Replace("}", "}}");
 			}
 			sql += " AND b.bArchiv=0";
 
@@ -1204,10 +1204,10 @@ namespace WaWi.Belege.Bedarfsliste {
 			foreach(Einkaufsvorschlag PermanenterVorschlag in PermanentMengen.Keys) {
 				bool PermanenterVorschlagGefunden = false;
 				if(PermanenterVorschlag.ArtikelID.IsValidID()) {
-					PermanenterVorschlagGefunden = PermanenterVorschlag.ArtikelID == EinkaufVorschlag.ArtikelID && (lagersplitten && ((PermanenterVorschlag.Lager == null && EinkaufVorschlag.Lager == null) || (PermanenterVorschlag.Lager != null && EinkaufVorschlag.Lager != null && (PermanenterVorschlag.Lager.ID == EinkaufVorschlag.Lager.ID))));
+					PermanenterVorschlagGefunden = PermanenterVorschlag.ArtikelID == EinkaufVorschlag.ArtikelID && (!lagersplitten || ((PermanenterVorschlag.Lager == null && EinkaufVorschlag.Lager == null) || (PermanenterVorschlag.Lager != null && EinkaufVorschlag.Lager != null && (PermanenterVorschlag.Lager.ID == EinkaufVorschlag.Lager.ID))));
 				}
 				else if(PermanenterVorschlag.LieferantenartikelID.IsValidID()) {
-					PermanenterVorschlagGefunden = PermanenterVorschlag.LieferantenartikelID == EinkaufVorschlag.LieferantenartikelID && (lagersplitten && ((PermanenterVorschlag.Lager == null && EinkaufVorschlag.Lager == null) || (PermanenterVorschlag.Lager != null && EinkaufVorschlag.Lager != null && (PermanenterVorschlag.Lager.ID == EinkaufVorschlag.Lager.ID))));
+					PermanenterVorschlagGefunden = PermanenterVorschlag.LieferantenartikelID == EinkaufVorschlag.LieferantenartikelID && (!lagersplitten || ((PermanenterVorschlag.Lager == null && EinkaufVorschlag.Lager == null) || (PermanenterVorschlag.Lager != null && EinkaufVorschlag.Lager != null && (PermanenterVorschlag.Lager.ID == EinkaufVorschlag.Lager.ID))));
 				}
 				else
 					PermanenterVorschlagGefunden = PermanenterVorschlag.Bez1 == EinkaufVorschlag.Bez1;
