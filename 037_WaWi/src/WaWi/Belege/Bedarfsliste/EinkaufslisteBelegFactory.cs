@@ -105,8 +105,8 @@ namespace WaWi.Belege.Bedarfsliste
                     else
                     {
                         // With several orders, an order whose quantity equals MengeVK is
-                        // preferred. The largest smaller quantity is tracked in VorgängerPos but
-                        // is replaced by the first order with a position ID in the fallback below.
+                        // preferred. The largest smaller quantity is tracked in VorgängerPos; the
+                        // first order with a position ID is used only if none was found.
                         bool keinVorgängerMitPasssenderMenge = true;
                         decimal VorganesMenge = 0;
                         foreach (ArtikelBestandsbedingung id in Vorschlag.Aufträge)
@@ -136,6 +136,7 @@ namespace WaWi.Belege.Bedarfsliste
                         if (keinVorgängerMitPasssenderMenge)
                         {
                             // Nach nicht Null ID suchen
+                            if (VorgängerPos == null)
                             foreach (ArtikelBestandsbedingung id in Vorschlag.Aufträge)
                             {
                                 if (id.BelegPosID != 0)
@@ -161,7 +162,10 @@ namespace WaWi.Belege.Bedarfsliste
                     }
 
                 }
-                catch { }
+                catch (Exception ex)
+                {
+                    ZephirEvents.Notification(ex);
+                }
             }
             else
             {
@@ -492,6 +496,10 @@ namespace WaWi.Belege.Bedarfsliste
                                         null,
                                         NeuerBeleg.RowLockerToken != null),
                                     Parent);
+                            }
+                            else
+                            {
+                                NeuerBeleg.LeaveEditmode();
                             }
                         }
                         catch (ApplicationException aEx)
