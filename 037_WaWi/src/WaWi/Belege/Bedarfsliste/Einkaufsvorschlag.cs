@@ -684,7 +684,7 @@ namespace WaWi.Belege.Bedarfsliste
         {
             get
             {
-                if (lieferant != null) return Lieferant.FirmBez1;
+                if (lieferant != null && Lieferant != null) return lieferant.FirmBez1;
                 return lieferantenbez;
             }
             set => lieferantenbez = value;
@@ -782,6 +782,7 @@ namespace WaWi.Belege.Bedarfsliste
                 return;
             }
 
+            bool eingefügt = false;
             try
             {
                 // The row is first inserted with only its ID and then filled in the same
@@ -792,6 +793,7 @@ namespace WaWi.Belege.Bedarfsliste
                 {
                     Insert();
                     isnew = false;
+                    eingefügt = true;
                 }
 
                 ParameterArray pa = new ParameterArray(
@@ -859,6 +861,7 @@ namespace WaWi.Belege.Bedarfsliste
             catch (Exception)
             {
                 dbConn.Rollback();
+                if (eingefügt) isnew = true;
                 throw;
             }
         }
