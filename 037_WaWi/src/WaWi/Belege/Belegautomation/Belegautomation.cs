@@ -195,7 +195,7 @@ namespace WaWi.Belege.Belegautomation
                     }
                     else
                     {
-                        betrag = betrag + gesamt;
+                        betrag = betrag + gesamt * (menge - inRechnung) / menge;
                     }
                 }
             }
