@@ -402,10 +402,16 @@ namespace WaWi.Belege.Einkauf
                         {
                             // .. und wenn Nein, dann wird archiviert, ohne das die Archivierungskennzeichnung der Nachfolgebelege zum archivieren beachtet wird
                             beleg.QueryEditmode(true, t);
-                            Beleg.Archiv = true;
-                            this.cbArchiv.Checked = true;
-                            beleg.QuickSave(Belege.Base.QuickSaveEnumBeleg.ArchivFlag);
-                            beleg.LeaveEditmode();
+                            try
+                            {
+                                Beleg.Archiv = true;
+                                this.cbArchiv.Checked = true;
+                                beleg.QuickSave(Belege.Base.QuickSaveEnumBeleg.ArchivFlag);
+                            }
+                            finally
+                            {
+                                beleg.LeaveEditmode();
+                            }
                         }
                         else
                         {
