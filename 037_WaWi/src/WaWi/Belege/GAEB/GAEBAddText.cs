@@ -26,11 +26,11 @@ namespace WaWi.Belege.GAEB
 
                     if (rd.Name == "OutlineAddText")
                     {
-                        gaeb.OutlineAddText = GAEB_MLText.Read(rd, rd.Name, ref level);
+                        gaeb.OutlineAddText = rd.IsEmptyElement ? new GAEB_MLText() : GAEB_MLText.Read(rd, rd.Name, ref level);
                     }
                     else if (rd.Name == "DetailAddText")
                     {
-                        gaeb.DetailAddText = GAEB_FText.Read(rd, rd.Name, ref level);
+                        gaeb.DetailAddText = rd.IsEmptyElement ? new GAEB_FText() : GAEB_FText.Read(rd, rd.Name, ref level);
                     }
                 }
                 if (rd.NodeType == XmlNodeType.EndElement)
