@@ -74,9 +74,9 @@ namespace WaWi.Belege.GAEB
                     start += section;
                 }
             }
-            // Only '.' is trimmed at the end, so a different delimiter stays as the last
+            // The given delimiter is trimmed at the end, so it does not stay as the last
             // character.
-            return sb.ToString().Trim().Trim('.');
+            return sb.ToString().Trim().Trim(delimiter);
         }
 
         #endregion
