@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Xml;
 using WaWi.Belege.Interfaces;
@@ -36,12 +37,13 @@ namespace WaWi.Belege.GAEB
             string ns = (doc.DocumentElement).NamespaceURI;
             nsmgr.AddNamespace("gb", ns);
 
-            // Only the first award BoQ is walked; if none exists, root is null and the next call
-            // fails.
+            // Only the first award BoQ is walked; if none exists, root is null and no prices are
+            // read.
             XmlNode root = doc.DocumentElement.SelectSingleNode("//gb:Award/gb:BoQ/gb:BoQBody", nsmgr);
             _preise = new Dictionary<string, decimal>();
 
-            BacktrackReadPreise(root, "", nsmgr);
+            if (root != null)
+                BacktrackReadPreise(root, "", nsmgr);
 
             return _preise;
         }
@@ -87,10 +89,9 @@ namespace WaWi.Belege.GAEB
                     // The first price for a number wins; later duplicates are skipped.
                     if (!_preise.ContainsKey(rnoPart + item.Attributes["RNoPart"].InnerText))
                     {
-                        // Dots are changed to commas and the result is parsed with the current
-                        // culture, so it only gives the right value where comma is the decimal
-                        // separator, e.g. "12.50" reads as 12,50. An item without UP throws here.
-                        decimal preis = Convert.ToDecimal(item.SelectSingleNode("./gb:UP", manager).InnerText.Replace(".", ","));
+                        // The value is parsed with dot as the decimal separator whatever the
+                        // current culture, e.g. "12.50" reads as 12,50. An item without UP throws here.
+                        decimal preis = Convert.ToDecimal(item.SelectSingleNode("./gb:UP", manager).InnerText, CultureInfo.InvariantCulture);
                         _preise.Add(rnoPart + item.Attributes["RNoPart"].InnerText, preis);
                     }
                 }
