@@ -110,7 +110,7 @@ namespace WaWi.Belege.GAEB
 
             foreach (var item in Hauptteil.Kategorien)
             {
-                BacktrackWritePositionen(item, Beleg, param, zaehler, "", ref blatt);
+                BacktrackWritePositionen(item, Beleg, param, Beleg.Positionen.Count, "", ref blatt);
             }
 
             // Skipping an empty list matters because "IN ()" is not valid SQL.
@@ -146,7 +146,7 @@ namespace WaWi.Belege.GAEB
             preise = new Dictionary<string, decimal>();
             // The prices file is read with the GAEBXMLData2_84 type, because its XML root and
             // namespace differ from the quote file.
-            XmlSerializer serializer = XmlSerializer.FromTypes(new Type[]{typeof(GAEBXMLData2_84)})[0];
+            XmlSerializer serializer = new XmlSerializer(typeof(GAEBXMLData2_84));
             using (FileStream fs = new FileStream(Pfad, FileMode.Open))
             {
                 var x = (GAEBXMLData2_84)serializer.Deserialize(fs);
@@ -225,8 +225,8 @@ namespace WaWi.Belege.GAEB
             }
         }
         /// <summary>
-        /// cntPosition is passed by value, so every subcategory and item numbers onward from its
-        /// parent's value, and siblings do not see each other's increments. Only positionen, passed
+        /// cntPosition is passed by value. Callers pass the current count of document positions, so
+        /// each category numbers onward from the last position written. Only positionen, passed
         /// by ref, accumulates across the whole tree.
         /// </summary>
         private void BacktrackWritePositionen(LVKategorie kategorie, IBeleg beleg, FiBuParameter param, int cntPosition, string rNoPart, ref int positionen)
@@ -255,7 +255,7 @@ namespace WaWi.Belege.GAEB
                 {
                     // The "." is added here rather than after TeilOZ above, so the heading text of
                     // a subcategory shows "01.02" and not "01.02.".
-                    BacktrackWritePositionen(subKategorie, beleg, param, cntPosition, rNoPart + ".", ref positionen);
+                    BacktrackWritePositionen(subKategorie, beleg, param, beleg.Positionen.Count, rNoPart + ".", ref positionen);
                 }
             }
             else
@@ -312,7 +312,7 @@ namespace WaWi.Belege.GAEB
                     // The first P is removed because it is already used as Bezeichnung1.
                     langText.Remove(langText.First());
                     ab.KurzText = this.ExtractBeschreibung(langText);
-                    ab.Steuerschlüssel = beleg.Steuerschlüssel[0];
+                    ab.Steuerschlüssel = beleg.Steuerschlüssel[0] ?? param.SteuerschlüsselVerkauf;
                     if (beleg.Steuerschlüssel[0] == null)
                     {
                         beleg.SteuerschlüsselTest(ab.Steuerschlüssel.ID);
