@@ -45,7 +45,7 @@ namespace WaWi.Belege.GAEB
 
 		public void Init(string pfad)
 		{
-			using (FileStream fs = new FileStream(pfad, FileMode.Open))
+			using (FileStream fs = new FileStream(pfad, FileMode.Open, FileAccess.Read))
 			{
 				// Reads the file into GAEBXMLData2, not into this type, and keeps nothing from the
 				// result.
@@ -90,15 +90,16 @@ namespace WaWi.Belege.GAEB
 			preise = new Dictionary<string, decimal>();
 			// The file is opened without FileShare, so another process that holds it open makes
 			// this throw.
-			using (FileStream fs = new FileStream(Pfad, FileMode.Open))
+			using (FileStream fs = new FileStream(Pfad, FileMode.Open, FileAccess.Read))
 			{
 				var serializer = new XmlSerializer(typeof(GAEBXMLData2));
 
 				GAEBXMLData2 result = (GAEBXMLData2)serializer.Deserialize(fs);
-				// The parsed copy takes this instance's document, not the beleg parameter.
-				result.Beleg = this.Beleg;
+				// The parsed copy takes the given document.
+				result.Beleg = beleg;
 				result.BacktrackReadPreise(result.Hauptteil, "", ref preise);
 			}
+			this.MatchPreiseInBeleg(beleg, preise);
 		}
 		/// <summary>
 		/// Keys are dotted position numbers such as "01.02.0010"; positions that are not articles
