@@ -62,7 +62,7 @@ namespace WaWi.Belege.GAEB
                                 // may appear in either order.
                                 _gaeb.OpenDateTime = new DateTime(dat.Year, dat.Month, dat.Day, _gaeb.OpenDateTime.Hour, _gaeb.OpenDateTime.Minute, _gaeb.OpenDateTime.Second);
                             }
-                            catch { }
+                            catch (FormatException) { }
                         }
                         else if (rd.Name == "OpenTime")
                         {
@@ -74,7 +74,7 @@ namespace WaWi.Belege.GAEB
                                 // comes, the result falls on 1 Jan 0001 at the parsed time.
                                 _gaeb.OpenDateTime = new DateTime(_gaeb.OpenDateTime.Year, _gaeb.OpenDateTime.Month, _gaeb.OpenDateTime.Day, time.Hour, time.Minute, time.Second);
                             }
-                            catch { }
+                            catch (FormatException) { }
                         }
                         else if (rd.Name == "EvalEnd")
                         {
@@ -85,7 +85,7 @@ namespace WaWi.Belege.GAEB
                                 _gaeb.EvalEnd = DateTime.Parse(rd.ReadString(), CultureInfo.InvariantCulture);
                                 hasToRead = !rd.IsEmptyElement;
                             }
-                            catch { }
+                            catch (FormatException) { }
                         }
 
                     } while (hasToRead && rd.NodeType == XmlNodeType.Element);
