@@ -71,6 +71,7 @@ namespace WaWi.Belege.GAEB
 	/// </summary>
 	public class LI
 	{
+		[XmlIgnore]
 		public HTMLChoiceType[] ItemTypes;
 
 		[XmlChoiceIdentifier("ItemTypes")]
