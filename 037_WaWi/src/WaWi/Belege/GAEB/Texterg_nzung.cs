@@ -33,9 +33,9 @@ namespace WaWi.Belege.GAEB
         [XmlElement("ComplTail")]
         public MLText TextergänzungSchluss { get; set; }
         /// <summary>
-        /// A public field with no attribute, so XmlSerializer maps it to an element named
-        /// KatalogZuordnung, not CtlgAssign.
+        /// A public field mapped to repeated CtlgAssign elements.
         /// </summary>
+        [XmlElement("CtlgAssign")]
         public KatalogZuordnung[] KatalogZuordnung;
     }
 }
