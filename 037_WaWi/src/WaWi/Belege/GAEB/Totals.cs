@@ -77,10 +77,9 @@ namespace WaWi.Belege.GAEB
         public decimal Umsatzsteuerbetrag { get; set; }
         
         /// <summary>
-        /// This element name contains spaces and so is not a valid XML name. The serializer rejects
-        /// it when the type is first used.
+        /// Mit Berücksichtigung von Nachlässen und Umsatzsteuer
         /// </summary>
-        [XmlElement("Mit Berücksichtigung von Nachlässen und Umsatzsteuer")]
+        [XmlElement("TotalGross")]
         public decimal Gesamtsumme { get; set; }
     }
 }
