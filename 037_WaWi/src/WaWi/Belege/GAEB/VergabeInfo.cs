@@ -66,10 +66,10 @@ namespace WaWi.Belege.GAEB
 		public RahmenvertragsInfo RahmenvertragsInfo { get; set; }
 
 		/// <summary>
-		/// The element name CashDiscunt must match the file exactly, or the discounts are never
+		/// The element name CashDiscount must match the file exactly, or the discounts are never
 		/// read.
 		/// </summary>
-		[XmlElement("CashDiscunt")]
+		[XmlElement("CashDiscount")]
 		public Skonto[] Skonto { get; set; }
 		[XmlElement("CtlgAssign")]
 		public KatalogZuordnung[] KatalogZuordnung { get; set; }
