@@ -59,11 +59,12 @@ namespace WaWi.Belege.GAEB
     }
 
     /// <summary>
-    /// Unlike FText, ItemTypes has no XmlIgnore here, so the serializer treats it as a member of
-    /// its own.
+    /// As in FText, ItemTypes has XmlIgnore here, so the serializer uses it only to name the
+    /// choice elements.
     /// </summary>
     public class MLText
     {
+        [XmlIgnore]
         public HTMLChoiceType[] ItemTypes;
 
         [System.Xml.Serialization.XmlAttribute("style")]
@@ -90,6 +91,7 @@ namespace WaWi.Belege.GAEB
     /// </summary>
     public class MLTextKurz
     {
+        [XmlIgnore]
         public HTMLChoiceType[] ItemTypes;
 
         [System.Xml.Serialization.XmlAttribute("style")]
