@@ -324,10 +324,10 @@ namespace WaWi.Belege.ImportExport
                 }
                 else
                 {
-                    // Unlike the closed case, tbZielbeleg is not filled here, so it keeps whatever
-                    // text it had from the previous selection.
+                    // As in the closed case, tbZielbeleg shows the number of the found document.
                     labelInfo.Text = Sprachtools.Translate("Beleg {0} besteht bereits und kann nicht überschrieben werden.", this.beleg.VolleNummer);
                     OkButton.Enabled = false;
+                    tbZielbeleg.Text = beleg.VolleNummer;
                 }
             }
             
