@@ -24,25 +24,36 @@ namespace WaWi.Belege.Kommissionierlisten
 			tbMeldung.Text = Meldung + KommissionierAblaufAuswahlString();
 
 			Font font = new(tbMeldung.Font, FontStyle.Bold);
+			// The box draws with this font, so it is released when the dialog is destroyed.
+			Disposed += delegate { font.Dispose(); };
 
 			string suchtext;
 			int position;
 			suchtext = Sprachtools.Translate("Fortfahren");
-			// Bolds the first occurrence of each translated keyword; the keyword is expected in
-			// the message, since Find returns -1 when it is missing.
+			// Bolds the first occurrence of each translated keyword; a keyword missing from
+			// the message (Find returns -1) is skipped.
 			position = tbMeldung.Find(suchtext);
-			tbMeldung.Select(position, suchtext.Length);
-			tbMeldung.SelectionFont = font;
+			if (position >= 0)
+			{
+				tbMeldung.Select(position, suchtext.Length);
+				tbMeldung.SelectionFont = font;
+			}
 
 			suchtext = Sprachtools.Translate("Automatisch");
 			position = tbMeldung.Find(suchtext);
-			tbMeldung.Select(position, suchtext.Length);
-			tbMeldung.SelectionFont = font;
+			if (position >= 0)
+			{
+				tbMeldung.Select(position, suchtext.Length);
+				tbMeldung.SelectionFont = font;
+			}
 
 			suchtext = Sprachtools.Translate("Manuell");
 			position = tbMeldung.Find(suchtext);
-			tbMeldung.Select(position, suchtext.Length);
-			tbMeldung.SelectionFont = font;
+			if (position >= 0)
+			{
+				tbMeldung.Select(position, suchtext.Length);
+				tbMeldung.SelectionFont = font;
+			}
 
 			// Removes the selection so that no text appears marked.
 			tbMeldung.Select(0, 0);
