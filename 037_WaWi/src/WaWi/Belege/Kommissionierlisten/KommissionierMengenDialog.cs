@@ -47,19 +47,30 @@ namespace WaWi.Belege.Kommissionierlisten
 			// so the bold marks follow the active language.
 			string suchtext = Sprachtools.Translate("Minderlieferung");
 			int anfang = tbMeldung.Find(suchtext);
-			tbMeldung.Select(anfang, suchtext.Length);
-			tbMeldung.SelectionFont = fett;
+			if (anfang >= 0)
+			{
+				tbMeldung.Select(anfang, suchtext.Length);
+				tbMeldung.SelectionFont = fett;
+			}
 			suchtext = Sprachtools.Translate("Mehrlieferung");
 			anfang = tbMeldung.Find(suchtext);
-			tbMeldung.Select(anfang, suchtext.Length);
-			tbMeldung.SelectionFont = fett;
+			if (anfang >= 0)
+			{
+				tbMeldung.Select(anfang, suchtext.Length);
+				tbMeldung.SelectionFont = fett;
+			}
 			suchtext = Sprachtools.Translate("Abbrechen");
 			anfang = tbMeldung.Find(suchtext);
-			tbMeldung.Select(anfang, suchtext.Length);
-			tbMeldung.SelectionFont = fett;
+			if (anfang >= 0)
+			{
+				tbMeldung.Select(anfang, suchtext.Length);
+				tbMeldung.SelectionFont = fett;
+			}
 			// Collapses the last selection back to the start, so none of the bolded words stay
 			// selected in the read-only box.
 			tbMeldung.Select(0, 0);
+			// The box draws with this font, so it is released when the dialog is destroyed.
+			Disposed += delegate { fett.Dispose(); };
 			// Rounding down is only offered when there is a positive smaller quantity. A value of
 			// zero or less disables the button.
 			buMinderlieferung.Enabled = Mindermenge > 0M;
