@@ -180,8 +180,8 @@ namespace WaWi.Belege.Kommissionierlisten
 				// rewritten to that ID, so equal addresses merge into one delivery note.
 				foreach (KommissionierlistenPosition pos in CheckedPositions.Values)
 				{
-					// first and found are not reset per position, so once found is false no
-					// further address is added.
+					// found is reset per position; first stays false once an address is collected.
+					found					= true;
 					foreach (int lanschrid in anschrlist)
 					{
 						first	= false;
@@ -740,9 +740,10 @@ namespace WaWi.Belege.Kommissionierlisten
 				else
 				{
 					// The first position is taken as a start value even if its quantity is zero;
-					// later ones replace it only if they have a strictly later date and a quantity
-					// above zero. Equal dates keep the earlier one in dictionary order.
-					if ((pos.Termin > max.Termin) && (pos.Liefermenge > 0))
+					// a later one with a quantity above zero replaces it if the start value has no
+					// quantity or if it has a strictly later date. Equal dates keep the earlier one
+					// in dictionary order.
+					if ((pos.Liefermenge > 0) && ((max.Liefermenge <= 0) || (pos.Termin > max.Termin)))
 					{
 						max		= pos;
 					}
@@ -872,7 +873,7 @@ namespace WaWi.Belege.Kommissionierlisten
 			// The recursion is called with the original Mindermenge, not with the reduced
 			// liefmenge, so the amount is recomputed from the current totals. Each pass zeroes one
 			// position, which then drops out of MaxLieferterminMitLiefermenge once another
-			// position has a later date and a quantity above zero.
+			// position has a quantity above zero.
 			MinderlieferungAnpassen(ArtikelID, LiefanschrID, Mindermenge);
 		}
 
@@ -1283,62 +1284,73 @@ namespace WaWi.Belege.Kommissionierlisten
 		private VerkaufsBeleg VerkaufsbelegErzeugen(int Liefansid, Kunden Kunde, decimal Zusatzwert, BelegTyp Typ)
 		{
 			// The transaction is opened before the document exists, so every exit path must end in
-			// Commit or Rollback. Only LagerbestandWirdNegativException rolls back; any other
-			// exception from the credit limit test, the position transfer or Save leaves the
-			// transaction open for the caller.
+			// Commit or Rollback. Any exception before the commit rolls back and restores the
+			// delivery quantities of the positions already transferred.
 			dbConn.BeginTransaction();
 
 			VerkaufsBeleg verkbel		= null;
-			verkbel		= belegcontroller.Erzeuge_Beleg(Typ, null) as VerkaufsBeleg;
-			verkbel.Bearbeiter		= User.Current;
-
-			//Kreditlimitprüfung
-			Belege.KreditlimitTest(verkbel, Kunde as Geschäftspartner, Zusatzwert, false);
-
-			verkbel.Geschäftspartner	= (Kunden) Kunde;
-			verkbel.Ansprechpartner		= Belege.AnspVorauswahl(verkbel.BelegTyp, Kunde as Geschäftspartner);
-			verkbel.Steuerschlüssel[0]	= (FiBuModul.Steuerschlüssel.Steuerschlüssel) FiBuModul.Steuerschlüssel.Steuerschlüssel.GetStandardSchlüsselVK(verkbel.Bearbeiter);
-
-			verkbel.FälligkeitsDatumBerechnen();
-
-			foreach (KommissionierlistenPosition pos in this.CheckedPositions.Values)
+			Dictionary<KommissionierlistenPosition, decimal>		liefermengen	= new Dictionary<KommissionierlistenPosition, decimal>();
+			try
 			{
-				// aktPosition keeps pointing at the last checked position visited, including those
-				// for other delivery addresses, so after an abort it names the position being
-				// processed at that moment.
-				aktPosition		= pos;
+				verkbel		= belegcontroller.Erzeuge_Beleg(Typ, null) as VerkaufsBeleg;
+				verkbel.Bearbeiter		= User.Current;
 
-				BasisArtikelPosition									belp			= pos.Artikelposition;
-				if (pos.LiefAnschrID == Liefansid)
+				//Kreditlimitprüfung
+				Belege.KreditlimitTest(verkbel, Kunde as Geschäftspartner, Zusatzwert, false);
+
+				verkbel.Geschäftspartner	= (Kunden) Kunde;
+				verkbel.Ansprechpartner		= Belege.AnspVorauswahl(verkbel.BelegTyp, Kunde as Geschäftspartner);
+				verkbel.Steuerschlüssel[0]	= (FiBuModul.Steuerschlüssel.Steuerschlüssel) FiBuModul.Steuerschlüssel.Steuerschlüssel.GetStandardSchlüsselVK(verkbel.Bearbeiter);
+
+				verkbel.FälligkeitsDatumBerechnen();
+
+				foreach (KommissionierlistenPosition pos in this.CheckedPositions.Values)
 				{
-					try
-					{
-						// Liefermenge is set to zero right after a successful transfer, so a
-						// second call for the same delivery address transfers nothing more. A
-						// rollback further on does not restore the quantities already zeroed on
-						// earlier positions.
-						verkbel.ArtikelPositionsÜberführung(belp, pos.Liefermenge);
-						pos.Liefermenge = 0;
-					}
-					catch (LagerbestandWirdNegativException)
-					{
-						if (AbortMessage != string.Empty)
-						{
-							AbortMessage	+= "#";
-						}
+					// aktPosition keeps pointing at the last checked position visited, including those
+					// for other delivery addresses, so after an abort it names the position being
+					// processed at that moment.
+					aktPosition		= pos;
 
-						AbortMessage	+= Sprachtools.Translate("Der Lagerbestand des Artikels '{0}' ({1}) darf nicht unter Null gehen.", belp.Artikel.Bezeichnung, belp.Artikel.Artikelnummer);
-						AbortMessage	+= Sprachtools.Translate("Lagerbestand droht negativ zu werden.");
-						dbConn.Rollback();
-						return null;
+					BasisArtikelPosition									belp			= pos.Artikelposition;
+					if (pos.LiefAnschrID == Liefansid)
+					{
+						try
+						{
+							// Liefermenge is set to zero right after a successful transfer, so a
+							// second call for the same delivery address transfers nothing more. A
+							// rollback further on restores the quantities already zeroed on
+							// earlier positions.
+							verkbel.ArtikelPositionsÜberführung(belp, pos.Liefermenge);
+							liefermengen[pos]	= pos.Liefermenge;
+							pos.Liefermenge = 0;
+						}
+						catch (LagerbestandWirdNegativException)
+						{
+							if (AbortMessage != string.Empty)
+							{
+								AbortMessage	+= "#";
+							}
+
+							AbortMessage	+= Sprachtools.Translate("Der Lagerbestand des Artikels '{0}' ({1}) darf nicht unter Null gehen.", belp.Artikel.Bezeichnung, belp.Artikel.Artikelnummer);
+							AbortMessage	+= Sprachtools.Translate("Lagerbestand droht negativ zu werden.");
+							LiefermengenWiederherstellen(liefermengen);
+							dbConn.Rollback();
+							return null;
+						}
 					}
 				}
+
+				verkbel.Save();
+				verkbel.LeaveEditmode();
+
+				dbConn.Commit();
 			}
-
-			verkbel.Save();
-			verkbel.LeaveEditmode();
-
-			dbConn.Commit();
+			catch (Exception)
+			{
+				LiefermengenWiederherstellen(liefermengen);
+				dbConn.Rollback();
+				throw;
+			}
 
 			// KomplettPrüfung on the main documents runs after the commit, outside the
 			// transaction, so a failure there cannot undo the saved document.
@@ -1348,6 +1360,14 @@ namespace WaWi.Belege.Kommissionierlisten
 			}
 
 			return verkbel;
+		}
+
+		private static void LiefermengenWiederherstellen(Dictionary<KommissionierlistenPosition, decimal> Liefermengen)
+		{
+			foreach (KeyValuePair<KommissionierlistenPosition, decimal> eintrag in Liefermengen)
+			{
+				eintrag.Key.Liefermenge	= eintrag.Value;
+			}
 		}
 
 		private string WhereAufträgeMengenErstellen()
