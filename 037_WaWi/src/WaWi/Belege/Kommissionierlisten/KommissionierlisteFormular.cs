@@ -205,6 +205,7 @@ namespace WaWi.Belege.Kommissionierlisten
 			// here after a successful transfer.
 			JALRONO.Multithreading.InvokeIfRequired(this, () =>
 			{
+				bool blnCacheAktiv = false;
 				try
 				{
 					if (ValidateAllControls(this) == true)
@@ -218,6 +219,7 @@ namespace WaWi.Belege.Kommissionierlisten
 						// Events raised while reading are held back until the cache is ended;
 						// every exit path has to end the cache, or later events stay queued.
 						ZephirEvents.BeginCacheEvents();
+						blnCacheAktiv = true;
 						using (TimeProgressDialog dlg = new TimeProgressDialog(true, true, true))
 						{
 							if (AUSLESEN_IN_EIGENEM_THREAD)
@@ -244,12 +246,14 @@ namespace WaWi.Belege.Kommissionierlisten
 							{
 								ZephirEvents.ClearCache();
 								ZephirEvents.EndCacheEvents(null);
+								blnCacheAktiv = false;
 								return;
 							}
 							else
 							{
 								ListViewKommissionierlisteFüllen();
 								ZephirEvents.EndCacheEvents(null);
+								blnCacheAktiv = false;
 							}
 						}
 					}
@@ -259,6 +263,13 @@ namespace WaWi.Belege.Kommissionierlisten
 					// Only the message of the original exception is kept; its type and stack trace
 					// are lost here.
 					throw new ApplicationException(ex.Message);
+				}
+				finally
+				{
+					if (blnCacheAktiv)
+					{
+						ZephirEvents.EndCacheEvents(null);
+					}
 				}
 
 				UpdateButtons();
