@@ -193,10 +193,10 @@ namespace WaWi.Belege.Kommissionierlisten
 			set
 			{
 				// The edit lock is requested before the value is stored and released only after a
-				// zero is stored, so the lock is held whenever Liefermenge is non-zero. The return
-				// value of QueryEditMode is ignored here.
-				if(value != 0)
-					QueryEditMode();
+				// zero is stored, so the lock is held whenever Liefermenge is non-zero. If the lock
+				// is requested and refused, the value is not stored.
+				if(value != 0 && this.Artikelposition != null && !kommissionierliste.BelegpositionChecked(this.Artikelposition.BelegID) && !QueryEditMode())
+					return;
 				// Capping at Restbedarf applies to negative values too, so a negative Restbedarf
 				// can make Liefermenge negative. Example: Bedarf 10, Bereitsgeliefert 4, value 9
 				// gives Liefermenge 6.
@@ -424,7 +424,10 @@ namespace WaWi.Belege.Kommissionierlisten
 			IBeleg bel = this.Artikelposition.Beleg;
 			kommissionierliste.BetroffeneBelege.Add(bel);
 
-			return bel.QueryEditmode(true, kommissionierliste.Token);
+			bool ok = bel.QueryEditmode(true, kommissionierliste.Token);
+			if(!ok)
+				kommissionierliste.BetroffeneBelege.Remove(bel);
+			return ok;
 		}
 
 		#endregion
