@@ -137,9 +137,9 @@ namespace WaWi.Belege.Konsignation
             }
             catch (Exception ex)
             {
-                // Here only the message text is kept. The exception is rethrown instead of being
-                // shown, unlike the delivery-note path.
-                throw new ApplicationException(ex.Message);
+                // As on the delivery-note path, any error is shown to the user and not rethrown,
+                // so the buttons are still updated afterwards.
+                MessageBox.Show(this, ex.Message, WindowsControlLibrary.Globalization.Sprachtools.Translate("Fehler gefunden"), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             this.UpdateButtons();
         }
