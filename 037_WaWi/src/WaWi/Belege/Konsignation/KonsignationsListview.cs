@@ -759,11 +759,10 @@ namespace WaWi.Belege.Konsignation
                     string[] meldungen = strText.Split('#');
 
                     // The loop steps through the split text in pairs: meldungen[i] is shown as the
-                    // message and meldungen[i++] as the caption, and the post-increment inside the
-                    // call also moves i forward.
-                    for (int i = 0; i < meldungen.Length; i++)
+                    // message and meldungen[i + 1] as the caption.
+                    for (int i = 0; i < meldungen.Length; i += 2)
                     {
-                        if (MessageBox.Show(this, meldungen[i] + VorgangDennochFortsetzenString(), meldungen[i++], MessageBoxButtons.YesNo,
+                        if (MessageBox.Show(this, meldungen[i] + VorgangDennochFortsetzenString(), meldungen[i + 1], MessageBoxButtons.YesNo,
                             MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.No)
                         {
                             meldungen[i] += "\r\n";
@@ -887,6 +886,7 @@ namespace WaWi.Belege.Konsignation
                                 UnstimmigkeitAnzeigenItem(item);
                                 string[] Meldungen = aktVerkaufsliste.AbortMessage.Split('#');
                                 MessageBox.Show(this, Meldungen[0], Meldungen[1], MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                                dbConn.Rollback();
                                 return;
                             }
 
@@ -895,10 +895,10 @@ namespace WaWi.Belege.Konsignation
                             Application.DoEvents();
                         }
 
-                        // The flag is set before Commit; if Commit throws, the inner catch rolls
-                        // back and rethrows, but the flag stays true.
-                        überführungErfolgreich = true;
+                        // The flag is set after Commit; if Commit throws, the inner catch rolls
+                        // back and rethrows, and the flag stays false.
                         dbConn.Commit();
+                        überführungErfolgreich = true;
 
                         if (überführungErfolgreich)
                         {
@@ -994,6 +994,7 @@ namespace WaWi.Belege.Konsignation
                                 UnstimmigkeitAnzeigenItem(item);
                                 string[] Meldungen = aktEinkaufsliste.AbortMessage.Split('#');
                                 MessageBox.Show(this, Meldungen[0], Meldungen[1], MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                                dbConn.Rollback();
                                 return;
                             }
                             
@@ -1002,8 +1003,8 @@ namespace WaWi.Belege.Konsignation
                             Application.DoEvents();
                         }
 
-                        überführungErfolgreich = true;
                         dbConn.Commit();
+                        überführungErfolgreich = true;
 
                         if (überführungErfolgreich)
                         {
