@@ -424,7 +424,10 @@ namespace WaWi.Belege.Konsignation
               this.AbortMessage += Sprachtools.Translate("Lagerbestand droht negativ zu werden");
               // The transaction is rolled back before returning. The finally block below still
               // runs after this return.
+              MwStPrüfung = false;
               this.dbConn.Rollback();
+              LokalerBeleg.LeaveEditmode();
+              LokalerBeleg = null;
               return null;
             }
           }
@@ -455,8 +458,11 @@ namespace WaWi.Belege.Konsignation
             ParentBeleg.LeaveEditmode();
           }
         }
-        LokalerBeleg.Save();
-        LokalerBeleg.LeaveEditmode();
+        if (LokalerBeleg != null)
+        {
+          LokalerBeleg.Save();
+          LokalerBeleg.LeaveEditmode();
+        }
       }
       // This runs only when no exception was thrown. It is skipped on the rolled-back null return,
       // because that path leaves the method earlier.
@@ -965,7 +971,10 @@ namespace WaWi.Belege.Konsignation
                 this.AbortMessage += "#";
               this.AbortMessage += Sprachtools.Translate("Der Lagerbestand des Artikels '{0}' ({1}) darf nicht unter Null gehen.#", ArtPos.Artikel.Bezeichnung, ArtPos.Artikel.Artikelnummer);
               this.AbortMessage += Sprachtools.Translate("Lagerbestand droht negativ zu werden");
+              MwStPrüfung = false;
               this.dbConn.Rollback();
+              LokalerBeleg.LeaveEditmode();
+              LokalerBeleg = null;
               return null;
             }
           }
@@ -992,8 +1001,11 @@ namespace WaWi.Belege.Konsignation
             ParentBeleg.LeaveEditmode();
           }
         }
-        LokalerBeleg.Save();
-        LokalerBeleg.LeaveEditmode();
+        if (LokalerBeleg != null)
+        {
+          LokalerBeleg.Save();
+          LokalerBeleg.LeaveEditmode();
+        }
       }
       LokalerBeleg.HauptBelege_KomplettPrüfung();
       return LokalerBeleg;
