@@ -345,6 +345,8 @@ namespace WaWi.Belege.Konsignation
 
 		public void LeaveEditMode()
 		{
+			if (Artikelposition == null)
+				return;
 			// If another checked position still uses the same document, the edit lock stays in
 			// place and konsignationssperre is not reset.
 			if (this.Konsignationsliste.BelegpositionChecked(Artikelposition.BelegID))			
