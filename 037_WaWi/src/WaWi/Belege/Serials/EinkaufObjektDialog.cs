@@ -359,9 +359,9 @@ namespace WaWi.Belege.Serials
 				//Suchmaske anzeigen
 				if (suche.ShowDialog(this.FindForm()) == DialogResult.OK)
 				{
-					// When both result kinds are present, the serial field is cleared once before
+					// When any result kind is present, the serial field is cleared once before
 					// the results are appended.
-					if (suche.SuchergebnisObjekt != null && suche.LagereinzelObjekt != null)
+					if (suche.SuchergebnisObjekt != null || suche.LagereinzelObjekt != null)
 					{
 						tbSeriennummer.Text = "";
 					}
@@ -412,7 +412,7 @@ namespace WaWi.Belege.Serials
 									if (platz != null && !Artikel.Lagerverwaltung.LagerBereich.IstHilfslager(platz.LagerBereich))
 									{
 										ucLagerPicker.LagerBereich = platz.LagerBereich;
-										cobLagerplatz.Items.Contains(cobLagerplatz.Items.Add(platz));
+										if (!cobLagerplatz.Items.Contains(platz)) cobLagerplatz.Items.Add(platz);
 										if (platz.IsDefault)
 										{
 											cobLagerplatz.SelectedIndex = -1;
@@ -483,7 +483,7 @@ namespace WaWi.Belege.Serials
 							if ((istEinkauf || !istBeistellung) && !Artikel.Lagerverwaltung.LagerBereich.IstHilfslager(suche.LagereinzelObjektListe[i].Lagerplatz.LagerBereich))
 							{
 								ucLagerPicker.LagerBereich = suche.LagereinzelObjektListe[i].Lagerplatz.LagerBereich;
-								cobLagerplatz.Items.Contains(cobLagerplatz.Items.Add(suche.LagereinzelObjektListe[i].Lagerplatz));
+								if (!cobLagerplatz.Items.Contains(suche.LagereinzelObjektListe[i].Lagerplatz)) cobLagerplatz.Items.Add(suche.LagereinzelObjektListe[i].Lagerplatz);
 								if (suche.LagereinzelObjektListe[i].Lagerplatz.IsDefault)
 								{
 									cobLagerplatz.SelectedIndex = -1;
@@ -572,6 +572,7 @@ namespace WaWi.Belege.Serials
 				catch (ApplicationException ex)
 				{
 					WindowsControlLibrary.Misc.ZephirEvents.Notification(ex);
+					e.Cancel = true;
 				}
 			}
 			base.OnClosing(e);
