@@ -413,7 +413,7 @@ namespace WaWi.Belege.Serials
         #endregion
         if (suchendialog.ShowDialog(FindForm()) == DialogResult.OK)
         {
-          if (suchendialog.SuchergebnisObjekt != null && suchendialog.LagereinzelObjekt != null) tbSeriennummer.Text = "";
+          if (suchendialog.SuchergebnisObjekt != null) { tbSeriennummer.Text = ""; tbChargennummer.Text = ""; tbZeichnungsnummer.Text = ""; }
           if (suchendialog.SuchergebnisObjekt != null)
           {
             // Numbers of all hits are joined with ';'. Empty entries are skipped except for the
@@ -454,7 +454,7 @@ namespace WaWi.Belege.Serials
                 if ((istEinkauf || !istBeistellung) && lp != null && !LagerBereich.IstHilfslager(lp.LagerBereich))
                 {
                   ucLagerPicker.LagerBereich = lp.LagerBereich;
-                  cobLagerplatz.Items.Contains(cobLagerplatz.Items.Add(lp));
+                  if (!cobLagerplatz.Items.Contains(lp)) cobLagerplatz.Items.Add(lp);
                   if (lp.IsDefault)
                     this.cobLagerplatz.SelectedIndex = -1;
                   else if (this.cobLagerplatz.Items.Contains(lp))
@@ -502,7 +502,7 @@ namespace WaWi.Belege.Serials
               if ((istEinkauf || !istBeistellung) && !LagerBereich.IstHilfslager(suchendialog.LagereinzelObjektListe[i].Lagerplatz.LagerBereich))
               {
                 ucLagerPicker.LagerBereich = suchendialog.LagereinzelObjektListe[i].Lagerplatz.LagerBereich;
-                cobLagerplatz.Items.Contains(cobLagerplatz.Items.Add(suchendialog.LagereinzelObjektListe[i].Lagerplatz));
+                if (!cobLagerplatz.Items.Contains(suchendialog.LagereinzelObjektListe[i].Lagerplatz)) cobLagerplatz.Items.Add(suchendialog.LagereinzelObjektListe[i].Lagerplatz);
                 if (suchendialog.LagereinzelObjektListe[i].Lagerplatz.IsDefault)
                   this.cobLagerplatz.SelectedIndex = -1;
                 else if (this.cobLagerplatz.Items.Contains(suchendialog.LagereinzelObjektListe[i].Lagerplatz))
@@ -525,6 +525,21 @@ namespace WaWi.Belege.Serials
       if (DialogResult == DialogResult.OK)
 
       {
+        var altLagerplatz = obj.Lagerplatz;
+        var altMenge = obj.Menge;
+        var altBemerkungen = obj.Bemerkungen;
+        var altBezeichnung = obj.Bezeichnung;
+        var altEKP = obj.EKP;
+        var altEinkaufsDatum = obj.EinkaufsDatum;
+        var altHerstellungsDatum = obj.HerstellungsDatum;
+        var altVerfallsDatum = obj.VerfallsDatum;
+        var altLieferant = obj.Lieferant;
+        var altHersteller = obj.Hersteller;
+        var altZeichnungsnummer = obj.Zeichnungsnummer;
+        var altVersion = obj.Version;
+        var altSerial = obj.Serial;
+        var altCharge = obj.Charge;
+        var altEtikettenProCharge = obj.EtikettenProCharge;
         try
         {
           string Message;
@@ -572,12 +587,27 @@ namespace WaWi.Belege.Serials
           obj.EtikettenProCharge = tbEtikettCharge.Value;
 
           // The whole object list of the line is validated. An ApplicationException keeps the
-          // dialog open, but `obj` already holds the new values.
+          // dialog open and puts the previous values back into `obj`.
           pos.EinzelObjekte.Validate();
           
         }
         catch (ApplicationException exception)
         {
+          obj.Lagerplatz = altLagerplatz;
+          obj.Menge = altMenge;
+          obj.Bemerkungen = altBemerkungen;
+          obj.Bezeichnung = altBezeichnung;
+          obj.EKP = altEKP;
+          obj.EinkaufsDatum = altEinkaufsDatum;
+          obj.HerstellungsDatum = altHerstellungsDatum;
+          obj.VerfallsDatum = altVerfallsDatum;
+          obj.Lieferant = altLieferant;
+          obj.Hersteller = altHersteller;
+          obj.Zeichnungsnummer = altZeichnungsnummer;
+          obj.Version = altVersion;
+          obj.Serial = altSerial;
+          obj.Charge = altCharge;
+          obj.EtikettenProCharge = altEtikettenProCharge;
           WindowsControlLibrary.Misc.ZephirEvents.Notification(exception);
           e.Cancel = true;
           return;
