@@ -280,9 +280,9 @@ namespace WaWi.Belege.Serials
             {
                 foreach (ListViewItem item in ucObjekte.ObjekteListView.Items)
                 {
-                    // In item mode every item Tag is a stock item.
-                    LagerEinzelobjekt leo = (LagerEinzelobjekt)item.Tag;
-                    if (leo.ID == zuordnung.leoID)
+                    // In item mode every item Tag except the new-item row is a stock item.
+                    LagerEinzelobjekt leo = item.Tag as LagerEinzelobjekt;
+                    if (leo != null && leo.ID == zuordnung.leoID)
                     {
                         leo.ÜberführungsMenge = zuordnung.Umlagerungsmenge;
                         // The quantity text is written only when that column is not protected.
@@ -295,8 +295,8 @@ namespace WaWi.Belege.Serials
             if (selektion.leoobjektliste.Count == 0)
             foreach (ListViewItem item in ucObjekte.ObjekteListView.Items)
             {
-                LagerEinzelobjekt leo = (LagerEinzelobjekt)item.Tag;
-                    if (leo.ÜberführungsMenge == 0)
+                LagerEinzelobjekt leo = item.Tag as LagerEinzelobjekt;
+                    if (leo != null && leo.ÜberführungsMenge == 0)
                         leo.ÜberführungsMenge = leo.Menge;
             }
         }
@@ -353,9 +353,10 @@ namespace WaWi.Belege.Serials
 					if (konsigpos != null && konsigpos.BelegTyp.IsEinkaufbeleg())
 					{
 						VerbrauchsobjektListe verbrauchsliste = (objekt as FolgePositionsObjekt).Verbrauchsliste;
-						textBox.MaxValue = Math.Max(verbrauchsliste.menge, 0);
-						textBox.MinValue = Math.Min(verbrauchsliste.menge, 0);
-						textBox.Value = (objekt.ÜberführungsMenge <= verbrauchsliste.menge) ? objekt.ÜberführungsMenge : verbrauchsliste.menge;
+						decimal verbrauchsmenge = (verbrauchsliste != null) ? verbrauchsliste.menge : 0;
+						textBox.MaxValue = Math.Max(verbrauchsmenge, 0);
+						textBox.MinValue = Math.Min(verbrauchsmenge, 0);
+						textBox.Value = (objekt.ÜberführungsMenge <= verbrauchsmenge) ? objekt.ÜberführungsMenge : verbrauchsmenge;
                         
 					}
 					else
