@@ -91,7 +91,7 @@ public class ObjekteListView : EditableListView
         this.typesobjekt[this.chEinzelpreis.Index] = ZephirColumnTypes.Numeric;
         this.typesobjekt[this.chEKP.Index] = ZephirColumnTypes.Numeric;
         this.typesobjekt[this.chHersteller.Index] = ZephirColumnTypes.Notepad;
-        this.typesobjekt[this.chHerstellung.Index] = ZephirColumnTypes.Notepad;
+        this.typesobjekt[this.chHerstellung.Index] = ZephirColumnTypes.DateTime;
         this.typesobjekt[this.chLagerNummer.Index] = ZephirColumnTypes.Notepad;
         this.typesobjekt[this.chLagerBezeichnung.Index] = ZephirColumnTypes.Notepad;
         this.typesobjekt[this.chLieferant.Index] = ZephirColumnTypes.Notepad;
