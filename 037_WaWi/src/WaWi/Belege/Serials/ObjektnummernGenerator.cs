@@ -159,12 +159,12 @@ namespace WaWi.Belege.Serials
                 LösAnzahl = Menge;
                 // Keeps a lot no larger than the whole quantity, so Menge 5 with step 10 yields
                 // one lot of 5.
-                LösSatzMengeUndAnzahl = FMath.Clamp<decimal>(Schrittweite, 0, Menge);
+                LösSatzMengeUndAnzahl = Menge > 0 ? FMath.Clamp<decimal>(Schrittweite, 0, Menge) : -FMath.Clamp<decimal>(Schrittweite, 0, -Menge);
 
 
                 // The running total moves toward zero from either side, so a negative Menge is
                 // split the same way with the sign kept.
-                LösDifferenz = Menge > 0 ? -LösSatzMengeUndAnzahl : LösSatzMengeUndAnzahl;
+                LösDifferenz = -LösSatzMengeUndAnzahl;
 
                 do
                 {
@@ -249,7 +249,7 @@ namespace WaWi.Belege.Serials
                     datumGueltig = Int32.TryParse(aktNummer.Substring(8), out aktNr);
                     // The stored counter is only advanced when it is behind the last generated
                     // number and its date is not after the date used here.
-                    if (aktNr >= LaufendeNummer || CheckDate_DE(aktNummer.Substring(0, 8)) > today)
+                    if (aktNummer.Substring(0, 8) == Datum ? aktNr >= LaufendeNummer : string.CompareOrdinal(aktNummer.Substring(0, 8), Datum) > 0)
                     {
                         datumGueltig = false;
                     }
@@ -275,6 +275,7 @@ namespace WaWi.Belege.Serials
                     if (!ErsteChargeausgeben)
                     {
                         myConnection.Rollback();
+                        throw;
                     }
                 }
             }
