@@ -724,9 +724,11 @@ namespace WaWi.Belege.Serials
 			query.Where(kunden.KundenID == KundenID);
 			using (IDataReaderEx dataReader = WindowsControlLibrary.Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx(query.QueryString))
 			{
-				// The result of Read is not checked, so a customer ID with no matching row reaches
-				// GetString without a current row.
-				dataReader.Read();
+				// A customer ID with no matching row gives an empty name.
+				if (!dataReader.Read())
+				{
+					return "";
+				}
 				return dataReader.GetString(kunden.aFirm1.ColumnName);
 			}
 		}
