@@ -250,6 +250,7 @@ namespace WaWi.Belege.UBLXML
         {
             // The chosen value is stored in Dokumentcode, and the caller reads the field directly
             // after the call. Each call therefore replaces the value from the previous party.
+            Dokumentcode = "";
             if (Art.ID == UmsatzsteuerIDArt.AusländerKarte.ID)
                 Dokumentcode = "22";
             else if (Art.ID == UmsatzsteuerIDArt.Ausweis.ID)
@@ -261,7 +262,6 @@ namespace WaWi.Belege.UBLXML
                 Dokumentcode = "41";
             else
                 Dokumentcode = "31";
-            Dokumentcode = "";
         }
 
         /// <summary>
@@ -313,7 +313,7 @@ namespace WaWi.Belege.UBLXML
                    sicherheitscode + "</sts:SoftwareSecurityCode>" + EscapesequenzErstellen(at + 5) +
                    "<sts:AuthorizationProvider>" + EscapesequenzErstellen(at + 6) +
                    "<sts:AuthorizationProviderID schemeAgencyID=\"195\" schemeAgencyName=\"CO, DIAN (Dirección de Impuestos y Aduanas Nacionales)\" schemeID=\"4\" schemeName=\"31\">" +
-                   WE.LieferantenNummerAuthorisiert + EscapesequenzErstellen(at + 6) +
+                   WE.LieferantenNummerAuthorisiert +
                    "</sts:AuthorizationProviderID>" + EscapesequenzErstellen(at + 5) +
                    "</sts:AuthorizationProvider>" + EscapesequenzErstellen(at + 5) + "<sts:QRCode>" +
                    XmlText(qrzeichenkette) + "</sts:QRCode>" + EscapesequenzErstellen(at + 4) + "</sts:DianExtensions>" +
@@ -1234,7 +1234,7 @@ namespace WaWi.Belege.UBLXML
                        EscapesequenzErstellen(at + 2) + "<cbc:MultiplierFactorNumeric>" +
                        (Beleg.EnergiekostenZuschlag / new decimal(100)).ToString().Replace(",", ".") +
                        "</cbc:MultiplierFactorNumeric>" + EscapesequenzErstellen(at + 2) + "<cbc:Amount currencyID=\"" + Beleg.Währung.Kurzbez + "\">" +
-                       (Beleg.RohGesamtWertNetto * (decimal.One + Beleg.EnergiekostenZuschlag / new decimal(100)))
+                       (Beleg.RohGesamtWertNetto * (Beleg.EnergiekostenZuschlag / new decimal(100)))
                        .ToString().Replace(",", ".") + "</cbc:Amount>" + EscapesequenzErstellen(at + 2) +
                        "<cbc:BaseAmount currencyID=\"" + Beleg.Währung.Kurzbez + "\">" + ValFac + "</cbc:BaseAmount>" +
                        EscapesequenzErstellen(at + 1) + "</cac:AllowanceCharge>";
