@@ -388,8 +388,8 @@ namespace WaWi.Belege.UBLXML
 
             DatosDocumento dtstSubtotal27B=new DatosDocumento();			//Client ist Steuerpflichtig
             dtstSubtotal27B.idXpath="1710";
-            // For the customer, the first code is chosen by VereinfachteRegelung.
-            dtstSubtotal27B.valor=vorlage.Beleg.Geschäftspartner.Steuerregelung==Steuerregelung.VereinfachteRegelung?"O-13":"O-47";
+            // For the customer, the first code is chosen by GroßerSteuerzahler, as for the company.
+            dtstSubtotal27B.valor=vorlage.Beleg.Geschäftspartner.Steuerregelung==Steuerregelung.GroßerSteuerzahler?"O-13":"O-47";
             rechnunggesamt.Add(dtstSubtotal27B);
 
             DatosDocumento dtstClient28=new DatosDocumento();				//Regimen Fiscal Client General Regimen
@@ -817,12 +817,12 @@ namespace WaWi.Belege.UBLXML
             dtstTotalesWAEH13.valor=vorlage.Beleg.Währung.Kurzbez;
             rechnunggesamt.Add(dtstTotalesWAEH13);
             
-            // The counter advances for every position, whatever its kind. Only article and text
-            // positions produce rows, and both use the counter as the item number and as their
+            // The counter advances only for article and text positions. Only these produce rows,
+            // and both use the counter as the item number and as their
             // index.
             foreach(IPosition pos in vorlage.Beleg.Positionen)
             {
-                rngzhler++;
+                if(pos is FolgeArtikelPosition || pos is ITextPosition) rngzhler++;
                 
                 if(pos is FolgeArtikelPosition) // Artikel
                 {
@@ -992,9 +992,9 @@ namespace WaWi.Belege.UBLXML
 
                     DatosDocumento dtstItem46=new DatosDocumento();				//Menge Pro Produkt
                     dtstItem46.idXpath="5190";
-                    // This uses the default ToString with no comma replacement, unlike the other
+                    // This uses the default ToString with the comma replaced, like the other
                     // numbers in this item.
-                    dtstItem46.valor=fap.EinheitUmrechnungsFaktorZurBerechnung.ToString();
+                    dtstItem46.valor=fap.EinheitUmrechnungsFaktorZurBerechnung.ToString().Replace(",",".");
                     dtstItem46.indice=rngzhler.ToString();
                     rechnunggesamt.Add(dtstItem46);
 
