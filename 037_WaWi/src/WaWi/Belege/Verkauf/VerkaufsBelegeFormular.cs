@@ -353,16 +353,6 @@ namespace WaWi.Belege.Verkauf
 								// The ID query is built before entering edit mode. It is a plain
 								// string, so building it does not touch the database.
 								sqlCommand = IDsVonFolgeBelegeFinden(beleg.ID);
-								this.beleg.QueryEditmode(true, token);
-
-								// Stammdatenbeleg archivieren
-								this.Beleg.Archiv = true;
-								((CheckBox)cbArchiv).Checked = true;
-								// QuickSave writes only the archive flag and does not save the
-								// whole document. LeaveEditmode then releases the lock taken just
-								// above.
-								this.beleg.QuickSave(QuickSaveEnumBeleg.ArchivFlag);
-								this.beleg.LeaveEditmode();
 							}
 							else
 							{
@@ -419,9 +409,11 @@ namespace WaWi.Belege.Verkauf
 									}
 								}
 
-								// Updates run in the order the query returned the IDs. The loop
-								// stops at the incomplete document, so IDs listed before it are
-								// updated and IDs after it are not.
+								if (nIdUnfertig != -1)
+									return;
+
+								// Updates run in the order the query returned the IDs. They run
+								// only when every linked document is complete.
 								foreach (int belegID in alleIDs)
 								{
 									if (belegID == nIdUnfertig)
