@@ -424,6 +424,7 @@ namespace WaWi.Belege.Verkauf
             } // Anfang komplett
             else
             {
+                SortedList<int, decimal> alreadyInBildungLE = MengenZuordnungen.InVerladungÜberführteMengenVKE(beleg.ID);
                 User.Current.Datenbankverbindung.BeginTransaction();
                 try
                 {
@@ -462,6 +463,7 @@ namespace WaWi.Belege.Verkauf
                                 {
                                     decimal bereitsInBildungAufKundeLE = 0;
                                     decimal ekFaktor = 1;
+                                    if (alreadyInBildungLE.ContainsKey(pos.ID)) bereitsInBildungAufKundeLE = alreadyInBildungLE[pos.ID];
                                     if (bereitsInBildungAufKundeLE > 0 && pos.LieferantenartikelID > 0)
                                     {
                                         // Umrechnen auf Lager
@@ -574,7 +576,6 @@ namespace WaWi.Belege.Verkauf
 			if (current.SelectedItems.Count > 0)
 			{
 				int ID = (int)current.SelectedItems[0].Tag;
-				ucSuchPanel.CurrentBeleg = BelegLaden(ID);
                 if (beleg == null || beleg.ID != ID)
                 {
                     ucSuchPanel.CurrentBeleg = BelegLaden(ID);
@@ -628,7 +629,6 @@ namespace WaWi.Belege.Verkauf
                 current.Select();
             else if (ucSuchPanel.folgebelegLVAusgewählt && ucSuchPanel.FolgeBelegeListView.Focused)
                 ucSuchPanel.FolgeBelegeListView.Select();
-            current.Select();
 		}
 
 		/// <summary>
