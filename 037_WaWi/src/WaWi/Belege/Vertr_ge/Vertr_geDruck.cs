@@ -33,6 +33,7 @@ namespace WaWi.Belege.Verträge
 
 			DataRow drVerträge = tableVerträge.NewRow();
 
+			drVerträge[dc1]  = 1;
 			drVerträge[dc2]  = vertrag.Vertragsnummer;
 			drVerträge[dc4]  = vertrag.Bezeichnung;
 			drVerträge[dc19] = vertrag.Notizen;
@@ -70,6 +71,7 @@ namespace WaWi.Belege.Verträge
 				while( r.Read() )
 				{
 					DataRow drPositionen = tablePositionen.NewRow();
+					drPositionen["VertragID"] = drVerträge[dc1];
 
 					// The reader returns text, and the DataRow converts it to the column type on
 					// assignment. A value that does not parse as a number throws here.
