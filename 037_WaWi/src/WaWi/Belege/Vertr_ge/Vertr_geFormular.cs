@@ -170,6 +170,7 @@ namespace WaWi.Belege.Verträge
             }
             else
                 throw new ArgumentOutOfRangeException(Sprachtools.Translate("Bereich"));
+            this.cobBelegTyp.Items.Add(this.NurOffenePosten);
 
             // Dokumentenkomponente initialisieren
             DocPfad pfad = new DocPfad(this.user);
@@ -846,9 +847,9 @@ namespace WaWi.Belege.Verträge
                 {
                     try
                     {
-                        // The return value of Speichern is ignored, so the release continues even
-                        // if saving failed or was refused.
-                        this.Speichern();
+                        // The release stops if saving failed or was refused.
+                        if (!this.Speichern())
+                            return;
                         this.vertrag.HauptbelegErstellen();
                         this.vertrag.NächstePeriodeAktivieren();
                         this.tsVertragFreigeben.Enabled = false;
@@ -869,9 +870,10 @@ namespace WaWi.Belege.Verträge
                 {
                     try
                     {
-                        this.Speichern();
+                        if (!this.Speichern())
+                            return;
                         this.vertrag.NächstePeriodeAktivieren();
-                        this.tsVertragFreigeben.Enabled = false;
+                        this.tsVertragFreigeben2.Enabled = false;
                         tabLoader.AlleTabpagesAufUngeladenZurücksetzen();
                         MaskenLaden();
                     }
@@ -977,7 +979,8 @@ namespace WaWi.Belege.Verträge
 
         /// <summary>
         /// Changing the language rewrites the date markers in the info text from the old language
-        /// to the new one and saves at once; any error, including no contract loaded, is ignored.
+        /// to the new one and saves at once; having no contract loaded is ignored, other errors are
+        /// reported.
         /// </summary>
         private void cobVertragssprache_SelectedIndexChanged(object sender, EventArgs e)
         {
@@ -998,8 +1001,10 @@ namespace WaWi.Belege.Verträge
                     this.tbInfoText.Text = this.vertrag.InfoText;
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                if (this.vertrag != null)
+                    FenvitoEvents.Notification(ex);
             }
         }
 
