@@ -27,8 +27,8 @@ namespace WaWi.Belege.Verträge
         
         /// <summary>
         /// These texts are compared by reference-equal string value against the search location;
-        /// AlleFelder is always passed by the parameterless SucheBeginnen, so the other branches
-        /// are reached only through calls with a different location.
+        /// the parameterless SucheBeginnen passes the selected search field, or AlleFelder when
+        /// no field is selected.
         /// </summary>
         private string AlleFelder = "Alle Felder";
         private string Nummer = "Nummer";
@@ -94,7 +94,7 @@ namespace WaWi.Belege.Verträge
 
         public override void SucheBeginnen()
         {
-            SucheBeginnen(tbSuchText.Text, AlleFelder);
+            SucheBeginnen(tbSuchText.Text, cobSuchort.SelectedIndex < 0 ? AlleFelder : cobSuchort.Text);
         }
 
         
