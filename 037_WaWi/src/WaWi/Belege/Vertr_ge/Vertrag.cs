@@ -451,18 +451,18 @@ namespace WaWi.Belege.Verträge
 		{
 			get
 			{
-				return dictVerträgeCache == null;
+				return dictVerträgeCache != null;
 			}
 
 			set
 			{
-				if (Caching)
+				if (value)
 				{
-					dictVerträgeCache = new Dictionary<int, Vertrag>();
+					dictVerträgeCache = dictVerträgeCache ?? new Dictionary<int, Vertrag>();
 					return;
 				}
 
-				dictVerträgeCache.Clear();
+				dictVerträgeCache?.Clear();
 				dictVerträgeCache = null;
 			}
 		}
@@ -714,15 +714,13 @@ namespace WaWi.Belege.Verträge
 
 				// Purchasing documents are detached from the contract before the row is removed.
 				vdb.nonquery("UPDATE einkaufbeleg SET VertragID=NULL WHERE VertragID=" + ID.ToString());
-				vdb.DeleteRow("vertraege", "VertragID=" + ID.ToString());
-
 				Parameter[] par = new Parameter[]{
 				   new Parameter("aNummer",Vertragsnummer),
 				   new Parameter("aInfoText", InfoText),
 				   new Parameter("aBezeichnung",Bezeichnung),
 				   new Parameter("aBemerkungen",Notizen),
-				   new Parameter("VorlageBelegID",VorlageBeleg),
-				   new Parameter("HauptBelegID", HauptBeleg),
+				   new Parameter("VorlageBelegID",DB_Connection.NullsafeInt(vorlageBelegID)),
+				   new Parameter("HauptBelegID", DB_Connection.NullsafeInt(hauptBelegID)),
 				   new Parameter("dateStart", StartDatum),
 				   new Parameter("dateEnde",EndeDatum),
 				   new Parameter("dateKuendbarAb", KündbarAb),
@@ -743,6 +741,7 @@ namespace WaWi.Belege.Verträge
 				};
 
 				User.Current.Datenbankverbindung.UpdateValues("vertraege", "VertragID=" + ID.ToString(), par);
+				vdb.DeleteRow("vertraege", "VertragID=" + ID.ToString());
 
 				deleted = true;
 				id = 0;
