@@ -67,7 +67,7 @@ namespace WaWi.Belege.Verträge
                     item.SubItems[this.chWert.Index].Text = vertrag.VorlageBeleg.Gesamtwert.ToString("n2");
                     // Due today or earlier means pre-checked; a contract due later is listed but
                     // left unchecked.
-                    if (User.Current.Datenbankverbindung.GetDate() >= vertrag.NächsterTermin.Date)
+                    if ((vertrag.NächsterTermin != null) && (User.Current.Datenbankverbindung.GetDate() >= vertrag.NächsterTermin.Date))
                     {
                         item.Checked = true;
                     }
