@@ -1164,6 +1164,10 @@ namespace WaWi.Belege.WaWiEinrichtung
 				defaultKSTVKID									=	rdr.GetNullsafeInt("defaultKSTIDVK");
 				defaultKTREKID									=	rdr.GetNullsafeInt("defaultKTRIDEK");
 				defaultKTRVKID									=	rdr.GetNullsafeInt("defaultKTRIDVK");
+				defaultKSTEK									=	null;
+				defaultKSTVK									=	null;
+				defaultKTREK									=	null;
+				defaultKTRVK									=	null;
 
 				Angebotsfrist									=	rdr.GetNullsafeInt("Angebotsfrist");
 				Lieferfrist										=	rdr.GetNullsafeInt("Lieferfrist");
@@ -1177,6 +1181,8 @@ namespace WaWi.Belege.WaWiEinrichtung
 				if(DatabaseLibrary.Base.DatensatzToolkit.IsValidID(ZahlungsbedingungsID))
 					EKZahlungsbedingung							=	new	Zahlungsbedingung(User.Current, ZahlungsbedingungsID
 																	);
+				else
+					EKZahlungsbedingung							=	null;
 				
 				VKZahlungsart									=	ZahlungsArt.GetByID(rdr.GetInt32("eVKZahlungsart"));
 				ZahlungsbedingungsID							=	rdr.GetNullsafeInt("VKZahlungsbedingungID");
@@ -1184,6 +1190,8 @@ namespace WaWi.Belege.WaWiEinrichtung
 				if(DatabaseLibrary.Base.DatensatzToolkit.IsValidID(ZahlungsbedingungsID))
 					VKZahlungsbedingung							=	new	Zahlungsbedingung(User.Current, ZahlungsbedingungsID
 																	);
+				else
+					VKZahlungsbedingung							=	null;
 							
 				// This must be assigned after the license-dependent setter runs, so Load also
 				// resets abrechnungsquelle.
@@ -1423,7 +1431,7 @@ namespace WaWi.Belege.WaWiEinrichtung
 			// written to the current row, which is either the located row or the new one.
 			if(!dtBelegDruckeinstellungen.Locate("BelegTyp", ((int) BelegTypen.Map(Typ)).ToString()))
 			{
-				dtBelegDruckeinstellungen.AddDataRow()["BelegTyp"]	=	(int) Typ;
+				dtBelegDruckeinstellungen.AddDataRow()["BelegTyp"]	=	(int) BelegTypen.Map(Typ);
 			}
 				
 			dtBelegDruckeinstellungen["ArtikelDruckAnsicht"]			=	(int) Parms.ArtikelDruckAnsicht;
