@@ -118,10 +118,9 @@ namespace WaWi.Belege.WaWiEinrichtung
 
 		private float GetProzentualeLagerplatzführung()
 		{
-			// The inner division runs in SQL; with integer COUNT results it may truncate to 0 or 1
-			// depending on the database, and with no stock-kept articles of type 0 the divisor is
-			// zero.
-			return Convert.ToSingle(dbConn.getScalar("SELECT (SELECT COUNT(*) FROM basisartikel WHERE bBestandfuehrung=1 AND eArtikelTyp=0 AND bLagerplatzfuehrung=1) / (SELECT COUNT(*) FROM basisartikel WHERE bBestandfuehrung=1 AND eArtikelTyp=0)", new Parameter[0]));
+			// The inner division runs in SQL as a decimal division; with no stock-kept articles of
+			// type 0 the result is 0.
+			return Convert.ToSingle(dbConn.getScalar("SELECT COALESCE(1.0 * (SELECT COUNT(*) FROM basisartikel WHERE bBestandfuehrung=1 AND eArtikelTyp=0 AND bLagerplatzfuehrung=1) / NULLIF((SELECT COUNT(*) FROM basisartikel WHERE bBestandfuehrung=1 AND eArtikelTyp=0), 0), 0)", new Parameter[0]));
 		}
 
 		/// <summary>
