@@ -268,15 +268,18 @@ namespace WaWi.Belege.WaWiEinrichtung
 
                     dt.Next();
                 }
-                // This runs before dt.Update(), so the flag is set even if writing the defaults
-                // fails afterwards.
-                this.dbConn.nonquery("UPDATE basisartikel SET bMLFuehrung=1 WHERE bBestandfuehrung=1 AND eArtikelTyp=0");
+                // This runs after dt.Update(), so the flag is set only when the defaults have
+                // been written.
                 try
                 {
                     this.dbConn.EnableExceptions();
                     dt.Update();
+                    this.dbConn.nonquery("UPDATE basisartikel SET bMLFuehrung=1 WHERE bBestandfuehrung=1 AND eArtikelTyp=0");
                 }
-                catch  { }
+                catch (System.Exception ex)
+                {
+                    ZephirEvents.Notification(ex, Sprachtools.S_Fehler);
+                }
             }
         }
         protected override void UpdateButtons()
@@ -428,7 +431,7 @@ namespace WaWi.Belege.WaWiEinrichtung
                 if (!string.IsNullOrEmpty(this.tbPfad.Text))
                 {
                     this.tbPfad.Protected = false;
-                    this.tbPfad.Text = this.tbPfad.Text.Replace(@"\\", @"\");
+                    this.tbPfad.Text = (this.tbPfad.Text.StartsWith(@"\\") ? @"\" : "") + this.tbPfad.Text.Replace(@"\\", @"\");
                     this.tbPfad.Protected = true;
                 }
                 else
