@@ -216,6 +216,7 @@ namespace WaWi.Belege.WaWiEinrichtung
 
             if (lbBelege.SelectedIndex == -1)
             {
+                isLoading = false;
                 return;
             }
             loBelegTyp = (BelegTyp)(belegTypen[lbBelege.SelectedIndex]);
