@@ -68,6 +68,9 @@ public class BenutzerReport : ZephirLockableDatenklasse
 
             erstelltVon = User.Current;
             zugriffsrecht = Original.zugriffsrecht;
+            eindeutigeDatensätze = Original.eindeutigeDatensätze;
+            datensätzeEinschränken = Original.datensätzeEinschränken;
+            reportDefDrucken = Original.reportDefDrucken;
             // Translated texts are duplicated rather than shared, so deleting either report later
             // does not remove the other's texts.
             if (DatensatzToolkit.IsValidID(Original.bezeichnungID))
