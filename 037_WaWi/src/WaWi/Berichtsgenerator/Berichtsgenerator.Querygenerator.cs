@@ -73,20 +73,25 @@ namespace WaWi.Berichtsgenerator
          else
             sb = new StringBuilder("SELECT ");
 
-         AppendSelectionFields(sb, ResultColumns, (Flags & 2) == 2);
-         // FromAndWhere ends with " WHERE", so the condition text from WhereBuilder must follow
-         // directly.
-         sb.Append(' ').Append(FromAndWhere()).Append(' ');
+         try
+         {
+            AppendSelectionFields(sb, ResultColumns, (Flags & 2) == 2);
+            // FromAndWhere ends with " WHERE", so the condition text from WhereBuilder must follow
+            // directly.
+            sb.Append(' ').Append(FromAndWhere()).Append(' ');
 
-         WhereBuilder(fieldConditions, ref sb);
-         AppendOrderByClause(sb, SortColumn, SortOrder);
-         query = sb.ToString();
-
-         // Resets every temporary table of the report to Design, including tables this run did not
-         // create.
-         for (int i = 0; i < Benutzerreport.TableJoins.Count; i++)
-            if (Benutzerreport.TableJoins[i].Tabelle.IsTemporär)
-               (Benutzerreport.TableJoins[i].Tabelle.Table as TmpTable).opmode = OpMode.Design;
+            WhereBuilder(fieldConditions, ref sb);
+            AppendOrderByClause(sb, SortColumn, SortOrder);
+            query = sb.ToString();
+         }
+         finally
+         {
+            // Resets every temporary table of the report to Design, including tables this run did not
+            // create.
+            for (int i = 0; i < Benutzerreport.TableJoins.Count; i++)
+               if (Benutzerreport.TableJoins[i].Tabelle.IsTemporär)
+                  (Benutzerreport.TableJoins[i].Tabelle.Table as TmpTable).opmode = OpMode.Design;
+         }
 
 
       }
@@ -566,7 +571,7 @@ namespace WaWi.Berichtsgenerator
                }
                SB.Append(')');
                bracketLevel--;
-               if (normalList.Count > 0)
+               if (normalList.Count > 0 || andNotList.Count > 0)
                   SB.Append(orOperator);
             }
             // NOT conditions are joined with AND, and each one wraps itself in NOT through
