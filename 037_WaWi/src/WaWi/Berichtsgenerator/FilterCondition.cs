@@ -179,16 +179,18 @@ namespace WaWi.Berichtsgenerator
 		}
 
 		/// <summary>
-		/// Encodes the condition as signed id plus flag: negation flips the sign and "or not" sets
-		/// bit 64. For example, id 3 with both flags gives -3 | 64 = -3, because a negative number
-		/// already has bit 64 set.
+		/// Encodes the condition as signed id plus flag: "or not" sets bit 64 and negation then
+		/// flips the sign of the result.
 		/// </summary>
 		protected override Parameter[] GetSaveFields()
 		{
-			int CT2Save = nichtVerknüpfung ? -ConditionType.ID : ConditionType.ID;
+			int CT2Save = ConditionType.ID;
 
 			if (oderNichtVerknüpfung)
 				CT2Save = CT2Save | 64;
+
+			if (nichtVerknüpfung)
+				CT2Save = -CT2Save;
 
 			// BenutzerlistenFeld must resolve here, otherwise this throws NullReferenceException.
 			if (this.BenutzerlistenFeld.Typ == FeldTyp.Datum ||
