@@ -175,7 +175,7 @@ namespace WaWi.Berichtsgenerator {
 					string MyQuery = BearbeitungHBeleg ? Query : Query2;
 					// Paging uses LIMIT offset,count on a fixed ORDER BY; the order must stay
 					// stable across pages or rows can be skipped or repeated.
-					MyQuery += "ORDER BY belegtyp, belegnummer LIMIT " + Offset.ToString() + "," + RecordsPerLoop.ToString();
+					MyQuery += "ORDER BY belegtyp, belegnummer, id LIMIT " + Offset.ToString() + "," + RecordsPerLoop.ToString();
 					cnt = 0;
 					using (IDataReaderEx DR = User.Current.Datenbankverbindung.getResultReaderEx(MyQuery)) {
 						while (DR.Read()) {
@@ -349,7 +349,7 @@ namespace WaWi.Berichtsgenerator {
 				do {
 					// Rows are numbered by ZeilenNr across all pages, so ids run from 1 with no
 					// gaps within one export.
-					string MyQuery = Query + "ORDER BY Nummer LIMIT " + Offset.ToString() + "," + RecordsPerLoop.ToString();
+					string MyQuery = Query + "ORDER BY Nummer, buchungvorgangid LIMIT " + Offset.ToString() + "," + RecordsPerLoop.ToString();
 					cnt = 0;
 					using (IDataReaderEx DR = User.Current.Datenbankverbindung.getResultReaderEx(MyQuery)) {
 						while (DR.Read()) {
