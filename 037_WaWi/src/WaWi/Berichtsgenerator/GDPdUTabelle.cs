@@ -118,7 +118,7 @@ namespace WaWi.Berichtsgenerator{
 		{ 
 			// When one side is empty or null, the other array is returned itself, not copied; only
 			// the both-filled case builds a new array, A's tables first, then B's.
-			if(A == null && B == null){
+			if((A == null || A.Length == 0) && B == null){
 				return new GDPdUTabelle[0];
 			}else if(A == null || A.Length == 0){
 				return B;
