@@ -78,55 +78,55 @@ namespace WaWi.Berichtsgenerator{
 				// Items whose text matches none of the headers are ignored, and their columns keep
 				// their current switch value.
 				foreach(ListViewItem Item in value){
-					if(Item.Text == HeaderBuchungsnummer){ /*Hier sind die Header übersetzt!*/
+					if(Item.Text == Sprachtools.TranslateVar(HeaderBuchungsnummer)){ /*Hier sind die Header übersetzt!*/
 						WriteBuchungsnummer = Item.Checked;
-					}else if(Item.Text == HeaderBelegnummer1){
+					}else if(Item.Text == Sprachtools.TranslateVar(HeaderBelegnummer1)){
 						WriteBelegnummer1 = Item.Checked;
-					}else if(Item.Text == HeaderBelegdatum){
+					}else if(Item.Text == Sprachtools.TranslateVar(HeaderBelegdatum)){
 						WriteBelegdatum = Item.Checked;
-					}else if(Item.Text == HeaderWährung){
+					}else if(Item.Text == Sprachtools.TranslateVar(HeaderWährung)){
 						WriteWährung = Item.Checked;
-					}else if(Item.Text == HeaderKonto){
+					}else if(Item.Text == Sprachtools.TranslateVar(HeaderKonto)){
 						WriteKonto = Item.Checked;
-					}else if(Item.Text == HeaderGegenkonto){
+					}else if(Item.Text == Sprachtools.TranslateVar(HeaderGegenkonto)){
 						WriteGegenkonto = Item.Checked;
-					}else if(Item.Text == HeaderUmsatzSoll){
+					}else if(Item.Text == Sprachtools.TranslateVar(HeaderUmsatzSoll)){
 						WriteUmsatzSoll = Item.Checked;
-					}else if(Item.Text == HeaderUmsatzHaben){
+					}else if(Item.Text == Sprachtools.TranslateVar(HeaderUmsatzHaben)){
 						WriteUmsatzHaben = Item.Checked;
-					}else if(Item.Text == HeaderBuchungstext){
+					}else if(Item.Text == Sprachtools.TranslateVar(HeaderBuchungstext)){
 						WriteBuchungstext = Item.Checked;
-					}else if(Item.Text == HeaderSteuerschlüssel){
+					}else if(Item.Text == Sprachtools.TranslateVar(HeaderSteuerschlüssel)){
 						WriteSteuerschlüssel = Item.Checked;
-					}else if(Item.Text == HeaderSteuersatz){
+					}else if(Item.Text == Sprachtools.TranslateVar(HeaderSteuersatz)){
 						WriteSteuersatz = Item.Checked;
-					}else if(Item.Text == HeaderBuchungsperiode){
+					}else if(Item.Text == Sprachtools.TranslateVar(HeaderBuchungsperiode)){
 						WriteBuchungsperiode = Item.Checked;
-					}else if(Item.Text == HeaderBPJahr){
+					}else if(Item.Text == Sprachtools.TranslateVar(HeaderBPJahr)){
 						WriteBPJahr = Item.Checked;
-					}else if(Item.Text == HeaderBPMonat){
+					}else if(Item.Text == Sprachtools.TranslateVar(HeaderBPMonat)){
 						WriteBPMonat = Item.Checked;
-					}else if(Item.Text == HeaderBPQuartal){
+					}else if(Item.Text == Sprachtools.TranslateVar(HeaderBPQuartal)){
 						WriteBPQuartal = Item.Checked;
-					}else if(Item.Text == HeaderBPStatus){
+					}else if(Item.Text == Sprachtools.TranslateVar(HeaderBPStatus)){
 						WriteBPStatus = Item.Checked;
-					}else if(Item.Text == HeaderBPAbgeschlossen){
+					}else if(Item.Text == Sprachtools.TranslateVar(HeaderBPAbgeschlossen)){
 						WriteBPAbgeschlossen = Item.Checked;
-					}else if(Item.Text == HeaderGeschäftsjahrVon){
+					}else if(Item.Text == Sprachtools.TranslateVar(HeaderGeschäftsjahrVon)){
 						WriteGeschäftsjahrVon = Item.Checked;
-					}else if(Item.Text == HeaderGeschäftsjahrBis){
+					}else if(Item.Text == Sprachtools.TranslateVar(HeaderGeschäftsjahrBis)){
 						WriteGeschäftsjahrBis = Item.Checked;
-					}else if(Item.Text == HeaderBuchungsdatum){
+					}else if(Item.Text == Sprachtools.TranslateVar(HeaderBuchungsdatum)){
 						WriteBuchungsdatum = Item.Checked;
-					}else if(Item.Text == HeaderKontobezeichnung){
+					}else if(Item.Text == Sprachtools.TranslateVar(HeaderKontobezeichnung)){
 						WriteKontobezeichnung = Item.Checked;
-					}else if(Item.Text == HeaderGegenkontobezeichnung){
+					}else if(Item.Text == Sprachtools.TranslateVar(HeaderGegenkontobezeichnung)){
 						WriteGegenkontobezeichnung = Item.Checked;
-					}else if(Item.Text == HeaderMandant){
+					}else if(Item.Text == Sprachtools.TranslateVar(HeaderMandant)){
 						WriteMandant = Item.Checked;
-					}else if(Item.Text == HeaderBearbeiter){
+					}else if(Item.Text == Sprachtools.TranslateVar(HeaderBearbeiter)){
 						WriteBearbeiter = Item.Checked;
-					}else if(Item.Text == HeaderBelegTyp){
+					}else if(Item.Text == Sprachtools.TranslateVar(HeaderBelegTyp)){
 						WriteBelegTyp = Item.Checked;
 					}
 				}
