@@ -183,8 +183,8 @@ namespace WaWi.Berichtsgenerator.SpezialBerichte
                 for (int i = 0; i < lvBerichtearchiv.Items.Count; i++)
                     if ((int)lvBerichtearchiv.Items[i].Tag == Bericht.ID)
                     {
-                        this.lvBerichtearchiv.Items.RemoveAt(i);
                         Bericht.Delete();
+                        this.lvBerichtearchiv.Items.RemoveAt(i);
                         // After a removal the selection goes to the item that moved into the same
                         // index, else to the one before it. When the list becomes empty, nothing
                         // is selected.
@@ -197,7 +197,11 @@ namespace WaWi.Berichtsgenerator.SpezialBerichte
                         break;
                     }
             }
-            catch { }
+            catch (Exception exc)
+            {
+                MessageBox.Show(this, exc.Message, Sprachtools.S_Fehler,
+                                MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
             this.lvBerichtearchiv.SelectedIndexChanged += new System.EventHandler(this.lvBerichtearchiv_SelectedIndexChanged);
             lvBerichtearchiv_SelectedIndexChanged(null, null);
             this.lvBerichtearchiv.Focus();
@@ -497,7 +501,8 @@ namespace WaWi.Berichtsgenerator.SpezialBerichte
             if (lvBerichtearchiv.SelectedItems.Count == 0 || panelBericht.Controls.Count == 0
                 || this.panel == null)
             {
-                panel.LeereMaskeLaden();
+                if (this.panel != null)
+                    panel.LeereMaskeLaden();
                 return;
             }
 
@@ -543,7 +548,10 @@ namespace WaWi.Berichtsgenerator.SpezialBerichte
                 // they are.
                 if (((WaWi.Berichtsgenerator.SpezialBerichte.BerichtPanel)this.panelBericht.Controls[0]).SpezialBerichtTyp == bericht)
                     return;
+                Control altesPanel = panelBericht.Controls[0];
                 panelBericht.Controls.RemoveAt(0);
+                this.panel = null;
+                altesPanel.Dispose();
             }
 
             if (bericht.LizenzStatus == SoftLizenzStatus.Unbekannt)
@@ -696,12 +704,14 @@ namespace WaWi.Berichtsgenerator.SpezialBerichte
             }
             else if (keyData == ZephirTastenBelegung.GetKey(ZephirKeyActions.Neuberechnung))
             {
-                ((BerichtPanel)this.panelBericht.Controls[0]).Aktualisieren();
+                if (panelBericht.Controls.Count > 0 && tsAktualisieren.Available && tsAktualisieren.Enabled)
+                    ((BerichtPanel)this.panelBericht.Controls[0]).Aktualisieren();
                 return true;
             }
             else if (keyData == ZephirTastenBelegung.GetKey(ZephirKeyActions.Großansicht))
             {
-                ((BerichtPanel)this.panelBericht.Controls[0]).GrossAnsicht();
+                if (panelBericht.Controls.Count > 0 && tsGrossAnsicht.Available && tsGrossAnsicht.Enabled)
+                    ((BerichtPanel)this.panelBericht.Controls[0]).GrossAnsicht();
                 return true;
             }
             return false;
