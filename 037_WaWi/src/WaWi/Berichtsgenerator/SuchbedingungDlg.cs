@@ -377,7 +377,8 @@ namespace WaWi.Berichtsgenerator {
             }
 			int b_int;
 			if (Int32.TryParse(suchBedingung.Von, out b_int))
-				cobEnumeration.SelectedItem = WindowsControlLibrary.Belege.BelegTypenEnum.GetByID(System.Convert.ToInt32(suchBedingung.Von));
+				foreach (WindowsControlLibrary.Base.EnumWrapper w in cobEnumeration.Items)
+					if (w.ID == b_int) { cobEnumeration.SelectedItem = w; break; }
 		}
 
 		/// <summary>
