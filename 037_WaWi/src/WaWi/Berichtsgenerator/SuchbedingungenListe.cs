@@ -400,6 +400,7 @@ namespace WaWi.Berichtsgenerator
                     Bed.Save();
                     this.Laden();
                     this.benutzerReport.Reset();
+                    this.OnContentchanged();
                 }
             }
         }
@@ -429,6 +430,7 @@ namespace WaWi.Berichtsgenerator
                         SuchbedingungenAdd(Bed);
                     }
                     this.Laden();
+                    this.OnContentchanged();
                 }
                 else
                 {
@@ -449,6 +451,7 @@ namespace WaWi.Berichtsgenerator
 
                 this.benutzerReport.Suchbedingungen.Remove( Bed );
                 this.Laden();
+                this.OnContentchanged();
             }
         }
         #endregion
