@@ -35,7 +35,7 @@ namespace WaWi.Berichtsgenerator
             {
                 DbConn.nonquery($"DROP TEMPORARY TABLE IF EXISTS {internalName}");
 
-                System.Text.StringBuilder sb = new System.Text.StringBuilder($"CREATE TEMPORARY TABLE {internalName} SELECT e.GeschaeftspartnerID AS KundenID,MAX(e.dateErstellung) AS dateErstellung,e.BelegTyp FROM kunden k JOIN einkaufbeleg e ON e.GeschaeftspartnerID=k.KundenID");
+                System.Text.StringBuilder sb = new System.Text.StringBuilder($"CREATE TEMPORARY TABLE {internalName} SELECT e.GeschaeftspartnerID AS KundenID,MAX(e.dateErstellung) AS dateErstellung,SUBSTRING_INDEX(GROUP_CONCAT(e.BelegTyp ORDER BY e.dateErstellung DESC,e.BelegID ASC),',',1) AS BelegTyp FROM kunden k JOIN einkaufbeleg e ON e.GeschaeftspartnerID=k.KundenID");
                 if (!string.IsNullOrEmpty(Where))
                 {
                     sb.Append(" WHERE ").Append(Where);
