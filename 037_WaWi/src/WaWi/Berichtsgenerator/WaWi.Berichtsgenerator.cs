@@ -572,7 +572,7 @@ namespace WaWi.Berichtsgenerator
 		/// </summary>
 		protected override void Drucken()
 		{
-			if (!Speicherabfrage())
+			if (BenutzerReport == null || !Speicherabfrage())
 			{
 				return;
 			}
@@ -682,7 +682,7 @@ namespace WaWi.Berichtsgenerator
 							int typ = (int)item2.Typ;
 							if (typ >= WindowsControlLibrary.Berichtsgenerator.FeldTyp.MinObjectType && typ <= WindowsControlLibrary.Berichtsgenerator.FeldTyp.MaxObjectType)
 							{
-								stringBuilder.AppendFormat("{0}\tLong\t100\r\n", item2.TableColumn.Alias);
+								stringBuilder.AppendFormat("{0}\tLong\r\n", item2.TableColumn.Alias);
 							}
 							else
 							{
