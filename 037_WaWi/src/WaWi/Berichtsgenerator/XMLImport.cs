@@ -141,8 +141,11 @@ namespace WaWi.Berichtsgenerator
                     // Builds an IN list, for example two tables give ('kunden','artikel').
                     tableNames.AppendFormat("'{0}',", EscapeSqlText(r["Name"]));
                 }
-                // Replaces the trailing comma with the closing bracket.
-                tableNames[tableNames.Length - 1] = ')';
+                // Replaces the trailing comma with the closing bracket; an empty list becomes (NULL).
+                if (tableNames.Length > 1)
+                    tableNames[tableNames.Length - 1] = ')';
+                else
+                    tableNames.Append("NULL)");
                 var zt = new ZephirDataTable(Dbc,
                   "SELECT TabelleID, aTabellenName FROM tabelle WHERE aTabellenName IN " + tableNames);
                 // Maps the TableID from the file to the database TabelleID. The primary key on
@@ -195,6 +198,7 @@ namespace WaWi.Berichtsgenerator
 
                 if (invalidFieldsCount > 0)
                 {
+                    invalidFieldsCount = 0;
                     foreach (DataRow r in dtFields.Rows)
                     {
                         if (r["FID"].Equals(DBNull.Value) || r["TID"].Equals(DBNull.Value))
