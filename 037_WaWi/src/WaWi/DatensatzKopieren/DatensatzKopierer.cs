@@ -79,7 +79,8 @@ namespace WaWi.DatensatzKopieren
 
             //versand
 
-            a.VersandInfo = Ansp.VersandInfo;
+            if (a.Firma.Typ == Ansp.Firma.Typ)
+                a.VersandInfo = Ansp.VersandInfo;
 
             #endregion
             #region Kategorien
