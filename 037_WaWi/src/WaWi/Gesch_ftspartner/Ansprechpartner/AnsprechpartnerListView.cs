@@ -360,8 +360,7 @@ namespace WaWi.Geschäftspartner.Ansprechpartner
         #region --------------------- Handler ---------------------
 
         /// <summary>
-        /// Any exception from archiving is swallowed, so a failed archive leaves the list as it was
-        /// without a message.
+        /// A failed archive leaves the list as it was and shows the error message.
         /// </summary>
         private void miArchivieren_Click(object sender, EventArgs e)
         {
@@ -373,8 +372,9 @@ namespace WaWi.Geschäftspartner.Ansprechpartner
                 {
                     zbf.Archivieren();
                 }
-                catch
+                catch (Exception ex)
                 {
+                    MessageBox.Show(this, ex.Message, Sprachtools.Translate("Archivieren"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
         }
