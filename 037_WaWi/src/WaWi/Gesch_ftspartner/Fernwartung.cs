@@ -73,12 +73,13 @@ namespace WaWi.Geschäftspartner
 					new Parameter("aTyp", this.Typ)
 				);
 
-				// bNew is not cleared after the insert, so saving the same object twice inserts
-				// twice.
+				// bNew is cleared after the insert, so a later save of the same object updates
+				// the row.
 				if (this.bNew)
 				{
 					parr.Add(new Parameter("KundenID", KundenID));
 					Database.InsertValues("fernwartung", parr);
+					this.bNew = false;
 				}
 				else
 				{
@@ -88,6 +89,7 @@ namespace WaWi.Geschäftspartner
 			catch (Exception e)
 			{
 				System.Diagnostics.Trace.WriteLine(e.Message);
+				throw;
 			}
 		}
 
@@ -101,6 +103,7 @@ namespace WaWi.Geschäftspartner
 			catch (Exception e)
 			{
 				System.Diagnostics.Trace.WriteLine(e.Message);
+				throw;
 			}
 		}
 	}
