@@ -206,6 +206,29 @@ namespace Tests
 			Assert.Equal(9m, zeile.Rohertrag);
 		}
 
+		// Belegbuchung: the withholding VAT (QSt MwSt) of an order line is assigned to its account once, with its own amount
+		[Fact]
+		public void QuellensteuerMwStEinerZeileWirdEinmalZugeordnet()
+		{
+			mandant.Db.nonquery("INSERT INTO sachkonto (Nummer, aBezeichnung, SKRNummer) VALUES (2409, 'QSt MwSt', @SKR)", new Parameter("SKR", SachKontoRahmen.SKR03.ID));
+			int konto = Convert.ToInt32(mandant.Db.getScalar("SELECT SachKontoID FROM sachkonto WHERE Nummer=2409"));
+			int qst = mandant.Db.InsertValues_ID("steuerschluessel", new Parameter("Nummer", 90), new Parameter("aBezeichnung", "QSt MwSt 15 %"), new Parameter("fpSteuersatz", 15),
+				new Parameter("eSchluesselart", SchlüsselArt.QuellensteuerMwSt.ID), new Parameter("SKRNummer", SachKontoRahmen.SKR03.ID), new Parameter("SteuerVerkaufskonto", konto));
+			BelegBase auftrag = NeuerAuftrag();
+			int ekf = mandant.Db.InsertValues_ID("einkauffaktor", new Parameter("fpEKMenge", 1), new Parameter("fpFaktorEkZuVk", 1), new Parameter("EkEinheitID", 32));
+			mandant.Db.InsertValues("bestellungartikelpositionen", new Parameter("BestellungID", auftrag.ID), new Parameter("ePositionsTyp", (int)PositionsTyp.Artikel),
+				new Parameter("fpMenge", 1), new Parameter("BelegPosition", 1), new Parameter("EKFaktorID", ekf), new Parameter("fpEinzelpreis", 100), new Parameter("fpGesamtpreis", 100),
+				new Parameter("SteuerschluesselID", mandant.Steuerschlüssel), new Parameter("QStMwStID", qst));
+			IBeleg beleg = BelegController.BelegLaden(auftrag.ID);
+			IArtikelPosition zeile = beleg.ArtikelPositionen.Cast<IArtikelPosition>().Single();
+			zeile.QStMwStBetrag = 2.85m;
+
+			var zuordnung = PositionsToolkit.QuellensteuerzuordnungLaden(beleg, false).Values.Single();
+
+			Assert.Equal(2.85m, zuordnung.Betrag);
+			Assert.Equal(konto, zuordnung.Konto.ID);
+		}
+
 		// T1: an offer whose line carries an article object (serial SN-1 in bestellungartikelobjekt) opens with its line and
 		// the object, and so does the delivery note whose line took the object over (einkaufartikelobjekt)
 		[Fact]
