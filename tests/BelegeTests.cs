@@ -119,6 +119,14 @@ namespace Tests
 			Assert.Equal(erster.BelegNummer + 1, zweiter.BelegNummer);
 		}
 
+		// Belegdruck, amount in words in Spanish: one thousand is "MIL", not "UN MIL"
+		[Fact]
+		public void TausendHeisstAufSpanischMil()
+		{
+			Assert.Equal("MIL", Belegdruck.ConverterNumberToText.NumbertoWordsSp(1000).Trim());
+			Assert.StartsWith("MIL ", Belegdruck.ConverterNumberToText.NumbertoWordsSp(1500).Trim());
+		}
+
 		// A new document stays locked for its editor until he leaves edit mode; then it can be locked again.
 		[Fact]
 		public void BelegsperreWirdFreigegebenUndNeuGesetzt()
