@@ -229,6 +229,26 @@ namespace Tests
 			Assert.Equal(konto, zuordnung.Konto.ID);
 		}
 
+		// Document totals: two lines of 100 with 15 % withholding VAT on the net amount withhold 30, so 170 remain
+		[Fact]
+		public void QuellensteuerZweierZeilenZaehltImSkontiertenWertEinmal()
+		{
+			int qst = mandant.Db.InsertValues_ID("steuerschluessel", new Parameter("Nummer", 91), new Parameter("aBezeichnung", "QSt MwSt 15 %"), new Parameter("fpSteuersatz", 15),
+				new Parameter("fpMaxBetrag", 1000000), new Parameter("fpMinBetragsFaktor", 1), new Parameter("eSchluesselart", SchlüsselArt.QuellensteuerMwSt.ID), new Parameter("SKRNummer", SachKontoRahmen.SKR03.ID));
+			BelegBase auftrag = NeuerAuftrag();
+			int ekf = mandant.Db.InsertValues_ID("einkauffaktor", new Parameter("fpEKMenge", 1), new Parameter("fpFaktorEkZuVk", 1), new Parameter("EkEinheitID", 32));
+			for (int zeile = 1; zeile <= 2; zeile++)
+				mandant.Db.InsertValues("bestellungartikelpositionen", new Parameter("BestellungID", auftrag.ID), new Parameter("ePositionsTyp", (int)PositionsTyp.Artikel),
+					new Parameter("fpMenge", 1), new Parameter("BelegPosition", zeile), new Parameter("EKFaktorID", ekf), new Parameter("fpEinzelpreis", 100), new Parameter("fpGesamtpreis", 100),
+					new Parameter("SteuerschluesselID", mandant.Steuerschlüssel), new Parameter("QStMwStID", qst));
+			BelegBase beleg = BelegController.BelegLaden(auftrag.ID);
+
+			BelegStatistik werte = beleg.GesamtWerteAktualisieren_BW(beleg.ArtikelPositionen.Cast<IArtikelPosition>().ToList());
+
+			Assert.Equal(30m, werte.QStMwStSteuerBetrag);
+			Assert.Equal(170m, werte.Skontiert1);
+		}
+
 		// T1: an offer whose line carries an article object (serial SN-1 in bestellungartikelobjekt) opens with its line and
 		// the object, and so does the delivery note whose line took the object over (einkaufartikelobjekt)
 		[Fact]
