@@ -249,6 +249,30 @@ namespace Tests
 			Assert.Equal(170m, werte.Skontiert1);
 		}
 
+		// Transfer of a combined line: 4 pieces to take over from delivery note lines with 3 and 3 still open hand 3 and 1
+		// to the lines, not 3 and 3
+		[Fact]
+		public void SammelzeileVerteiltDieUeberfuehrungsmenge()
+		{
+			BelegBase auftrag = NeuerAuftrag();
+			int ekf = mandant.Db.InsertValues_ID("einkauffaktor", new Parameter("fpEKMenge", 1), new Parameter("fpFaktorEkZuVk", 1), new Parameter("EkEinheitID", 32));
+			int lieferschein = NeuerAuftrag(BelegTyp.Lieferschein).ID;
+			foreach (var (zeile, menge, abgerechnet) in new[] { (1, 5m, 2m), (2, 3m, 0m) })
+			{
+				int position = mandant.Db.InsertValues_ID("bestellungartikelpositionen", new Parameter("BestellungID", auftrag.ID), new Parameter("ePositionsTyp", (int)PositionsTyp.Artikel),
+					new Parameter("fpMenge", menge), new Parameter("BelegPosition", zeile), new Parameter("EKFaktorID", ekf), new Parameter("SteuerschluesselID", mandant.Steuerschlüssel));
+				mandant.Db.InsertValues("einkaufartikelpositionen", new Parameter("BelegID", lieferschein), new Parameter("BestellungArtikelPositionenID", position), new Parameter("BelegPosition", zeile),
+					new Parameter("fpMenge", menge), new Parameter("fpAb2ReMenge", abgerechnet), new Parameter("SteuerschluesselID", mandant.Steuerschlüssel));
+			}
+			FolgeArtikelPosition[] zeilen = BelegController.BelegLaden(lieferschein).ArtikelPositionen.Cast<FolgeArtikelPosition>().OrderBy(p => p.BelegPosition).ToArray();
+			SuperPosition sammelzeile = new SuperPosition(zeilen);
+
+			sammelzeile.TempÜberführungsMenge = 4;
+
+			Assert.Equal(new[] { 3m, 1m }, zeilen.Select(p => p.TempÜberführungsMenge).ToArray());
+			Assert.Equal(4m, sammelzeile.TempÜberführungsMenge);
+		}
+
 		// T1: an offer whose line carries an article object (serial SN-1 in bestellungartikelobjekt) opens with its line and
 		// the object, and so does the delivery note whose line took the object over (einkaufartikelobjekt)
 		[Fact]
