@@ -98,6 +98,18 @@ namespace Tests
 			Assert.True(Convert.ToBoolean(mandant.Db.getScalar("SELECT bVorgangabgeschlossen FROM einkaufbeleg WHERE BelegID=" + angebot.ID)));
 		}
 
+		// Verkauf > Verkaufsbelege, an order > Überführen > Rechnung: the invoice's line counts its transferred quantity as
+		// returnable, as a line written in an invoice does (it took the line's quantity before that was set, 0)
+		[Fact]
+		public void RechnungAusAuftragZähltIhreMengeAlsRetouremenge()
+		{
+			BelegBase auftrag = Hauptbeleg(BelegTyp.Auftrag, mandant.Kunde, "RE-1", 0);
+
+			BelegBase rechnung = new Belegüberführung().Komplettüberführung(null, auftrag, BelegTyp.Rechnung, false, false, auftrag.Belegcontroller, null);
+
+			Assert.Equal(100m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpRetoureMenge FROM einkaufartikelpositionen WHERE BelegID=" + rechnung.ID)));
+		}
+
 		// AX1 Datei > Administration > Nummernkreise, the ranges the first client ships set to 500: the next offer, its order
 		// (Überführen > Auftrag), a credit note, a purchase order and its invoice are numbered 500 from them and count on in
 		// them (the types gave other names of theirs, which counted from 1 in hidden ranges of their own).
