@@ -184,6 +184,35 @@ namespace Tests
 				Assert.Equal("1 Beleg(e) gefunden.", Feld<Control>(form, "zephirLabel6").Text);
 			}
 		}
+		// Datei > Dienste > PDF-Export Stücklisten: an order made later on the chosen end date is counted for the export
+		// (the range ended at that day's midnight).
+		[Fact]
+		public void PdfExportCountsOrderOfTheEndDate()
+		{
+			DateTime heute = DateTime.Today;
+			int beleg = mandant.Db.InsertValues_ID("einkaufbeleg", new Parameter("BelegTyp", -2147483646), new Parameter("BelegNummer", 78),
+				new Parameter("BelegNummer2", "ENDTAG-78"), new Parameter("dateErstellung", heute.AddHours(10)));
+			mandant.Db.InsertValues("bestellungartikelpositionen", new Parameter("BestellungID", beleg), new Parameter("StuecklisteID", 6));
+			try
+			{
+				using (WaWi.Belege.BaseGUI.SpezialDruckForm form = new WaWi.Belege.BaseGUI.SpezialDruckForm(CallaTia.LizenzTyp.Standard, "18"))
+				{
+					form.Show();
+					Feld<object>(form, "ucGeschäftspartner").GetType().GetProperty("Geschäftspartner").SetValue(Feld<object>(form, "ucGeschäftspartner"), null);
+					Feld<WindowsControlLibrary.BaseControls.ZephirDatePicker>(form, "dateBeleg").ZephirValue = new ZephirDate(heute);
+					Feld<WindowsControlLibrary.BaseControls.ZephirDatePicker>(form, "dateFällig").ZephirValue = new ZephirDate(heute);
+					Feld<Control>(form, "ztbBelegFilter").Text = "ENDTAG-78";
+					Aufrufen(form, "btRefresh_Click", null, null);
+					Assert.Equal("1 Beleg(e) gefunden.", Feld<Control>(form, "zephirLabel6").Text);
+				}
+			}
+			finally
+			{
+				// the other export test counts every order with a bill of materials
+				mandant.Db.nonquery("DELETE FROM bestellungartikelpositionen WHERE BestellungID = " + beleg);
+				mandant.Db.nonquery("DELETE FROM einkaufbeleg WHERE BelegID = " + beleg);
+			}
+		}
 		// Datei > Dienste > PDF-Export Stücklisten: the dialog is narrower than its tool strip; Beenden, moved into the
 		// strip's overflow menu, closes it from there.
 		[Fact]
