@@ -197,6 +197,25 @@ namespace Tests
 			}
 		}
 
+		// Einkauf > Einkaufsbelege, the export box cycled to unchecked: its caption says what the search then lists, the
+		// documents not exported (it kept "nur Exportierte").
+		[Fact]
+		public void ExportfilterNenntNichtExportierte()
+		{
+			using (WaWi.Belege.Einkauf.EinkaufsBelegeFormular liste = new WaWi.Belege.Einkauf.EinkaufsBelegeFormular())
+			{
+				liste.Show();
+				WaWi.Belege.BaseGUI.BelegeSuchPanelBase suche = Feld<WaWi.Belege.Einkauf.EinkaufsBelegeSuchPanel>(liste, "ucSuchPanel");
+				System.Windows.Forms.CheckBox export = Feld<System.Windows.Forms.CheckBox>(suche, "cbRechnungexport");
+				export.CheckState = System.Windows.Forms.CheckState.Checked;
+				Assert.Equal("nur Exportierte", export.Text);
+				export.CheckState = System.Windows.Forms.CheckState.Unchecked;
+				Assert.Equal("nur nicht Exportierte", export.Text);
+				// the list keeps the last filter for the user: back to the one it starts with
+				export.CheckState = System.Windows.Forms.CheckState.Indeterminate;
+			}
+		}
+
 		// L2 a document form shows its own captions (partner, due date) and tab names, not the designer's placeholders.
 		[Fact]
 		public void BelegmaskeZeigtIhreBeschriftungen()
