@@ -177,8 +177,9 @@ namespace BelegeModul
 			#region Fehlerbehandlung
 			catch
 			{
-				// alle Fehler abfangen und den Dialog schließen
+				// alle Fehler abfangen, den Dialog schließen und weitergeben
 				this.Close();
+				throw;
 			}
 			#endregion Fehlerbehandlung
 		}
