@@ -250,7 +250,7 @@ namespace BelegeModul
 			if (sender == lvQuellbelege)
 			{
 				// Acts only when the list holds focus, since the row is read from FocusedItem.
-				if (lvQuellbelege.Focused)
+				if (lvQuellbelege.Focused && lvQuellbelege.FocusedItem != null)
 				{
 					// A null Tag marks a blank padding row, so only the notice is shown.
 					if (lvQuellbelege.Items[lvQuellbelege.FocusedItem.Index].Tag != null)
