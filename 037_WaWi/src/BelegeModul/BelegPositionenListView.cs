@@ -758,7 +758,7 @@ namespace BelegeModul
 
                     // In the partial-invoice view, RetoureMenge shows a percentage,
                     // max(AbschlagsMenge, InRechnung) * 100 / PosMengeImHB, left at 0 when Menge
-                    // is 0. Example: 3, 2 and 12 give 25. In abschlagsModus the column shows 75
+                    // or PosMengeImHB is 0. Example: 3, 2 and 12 give 25. In abschlagsModus the column shows 75
                     // and Warenrest shows Menge minus 3.
                     if (BelegBase.IsAbschlagsrechnung(beleg) || abschlagsModus)
                     {
@@ -766,7 +766,7 @@ namespace BelegeModul
                         decimal retoure = ap.Menge;
                         decimal zielmengeprozent = Math.Max(ap.AbschlagsMenge, ap.InRechnung);
                         if (retoure != 0)
-                            retoure = FMath.Round(zielmengeprozent * 100 / ap.PosMengeImHB);
+                            retoure = ap.PosMengeImHB != 0 ? FMath.Round(zielmengeprozent * 100 / ap.PosMengeImHB) : 0;
                         if (abschlagsModus)
                         {
                             retoure = 100 - retoure;
