@@ -69,11 +69,12 @@ namespace BelegeModul
 
 			try
 			{
-				// RTF the control rejects is ignored, and the editor stays empty.
+				// RTF the control rejects leaves the editor empty and locked, so the stored text is kept.
 				this.ucRtf.Rtf = pos.Rtf;
 			}
 			catch (ArgumentException)
 			{
+				this.ucRtf.Protected = true;
 			}
 
 
