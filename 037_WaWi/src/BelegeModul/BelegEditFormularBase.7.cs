@@ -540,8 +540,8 @@ namespace BelegeModul
                 this.WerteÜbernehmen(); // die Werte müssen im Betreuer-Feld eingestellt sein
                 GeschäftspartnerModul.Geschäftspartner gp = ucGeschäftspartner.Geschäftspartner;
                 GeschäftspartnerModul.Geschäftspartner belegGp = beleg.Geschäftspartner;
-                // gp is captured once here; later clearing of the picker does not change gp, so
-                // the branches below still act on the partner as it was when the event began.
+                // gp is captured once here; a prospect that is not converted is dropped from the
+                // picker and from gp, so the document's partner is cleared below.
                 if(gp != belegGp)
                 {
                     ändereGP = true;
@@ -566,12 +566,14 @@ namespace BelegeModul
                         catch (ApplicationException ex)
                         {
                             ucGeschäftspartner.Geschäftspartner = null;
+                            gp = null;
                             ZephirEvents.Notification(ex);
                         }
                     }
                     else
                     {
                         ucGeschäftspartner.Geschäftspartner = null;
+                        gp = null;
                     }
                 }
                 if (gp == null)
