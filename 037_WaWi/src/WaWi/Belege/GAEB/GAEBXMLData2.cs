@@ -82,7 +82,7 @@ namespace WaWi.Belege.GAEB
         public void Init(string pfad)
         {
             XmlSerializer serializer = new XmlSerializer(typeof(GAEBXMLData2));
-            using (FileStream fs = new FileStream(pfad, FileMode.Open))
+            using (FileStream fs = new FileStream(pfad, FileMode.Open, FileAccess.Read))
             {
                 var items = ((GAEBXMLData2)serializer.Deserialize(fs)).Items;
             }
@@ -147,7 +147,7 @@ namespace WaWi.Belege.GAEB
             // The prices file is read with the GAEBXMLData2_84 type, because its XML root and
             // namespace differ from the quote file.
             XmlSerializer serializer = new XmlSerializer(typeof(GAEBXMLData2_84));
-            using (FileStream fs = new FileStream(Pfad, FileMode.Open))
+            using (FileStream fs = new FileStream(Pfad, FileMode.Open, FileAccess.Read))
             {
                 var x = (GAEBXMLData2_84)serializer.Deserialize(fs);
                     // The deserialized instance only reads prices. Its Beleg is set from this
@@ -436,7 +436,7 @@ namespace WaWi.Belege.GAEB
                     data = new GAEB2000Data(vBeleg); break;
                 case ".x83":
                     XmlSerializer serializer = new XmlSerializer(typeof(GAEBXMLData2));
-                    using (FileStream fs = new FileStream(file83, FileMode.Open))
+                    using (FileStream fs = new FileStream(file83, FileMode.Open, FileAccess.Read))
                     {
                         var x = (GAEBXMLData2)serializer.Deserialize(fs);
                         x.Beleg = vBeleg;
