@@ -14,7 +14,7 @@ namespace WaWi.Belege.GAEB
 		public void ImportArtikelVonDatei(string Pfad, int codePage)
 		{
 			XmlSerializer serializer = new XmlSerializer(typeof(GAEBXMLData2));
-			using (FileStream fs = new FileStream(Pfad, FileMode.Open))
+			using (FileStream fs = new FileStream(Pfad, FileMode.Open, FileAccess.Read))
 			{
 				ausschreibung = (GAEBXMLData2)serializer.Deserialize(fs);
 			}
