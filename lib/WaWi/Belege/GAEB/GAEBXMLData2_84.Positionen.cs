@@ -12,7 +12,7 @@ namespace WaWi.Belege.GAEB
 		public void ImportArtikelVonDatei(string Pfad, int codePage)
 		{
 			XmlSerializer serializer = new XmlSerializer(typeof(GAEBXMLData2_84));
-			using (FileStream fs = new FileStream(Pfad, FileMode.Open))
+			using (FileStream fs = new FileStream(Pfad, FileMode.Open, FileAccess.Read))
 			{
 				GAEBXMLData2_84 datei = (GAEBXMLData2_84)serializer.Deserialize(fs);
 				GAEBInfo = datei.GAEBInfo;
