@@ -798,9 +798,9 @@ namespace WaWi.Belege.UBLXML
                    "\">" + XmlText(NumAdq) + "</cbc:CompanyID>";
 
             // listName depends on whether the whole document carries tax ("48") or not ("49"). The
-            // level code depends only on the simplified regime.
+            // level code depends only on the large-taxpayer regime, as for the company.
             xml += EscapesequenzErstellen(at + 4) + "<cbc:TaxLevelCode listName=\"" + (Beleg.SteuerBetrag == decimal.Zero ? "49" : "48") + "\">" +
-                   (Beleg.Geschäftspartner.Steuerregelung == WindowsControlLibrary.Belege.Steuerregelung.VereinfachteRegelung ? "O-13" : "O-47") +
+                   (Beleg.Geschäftspartner.Steuerregelung == WindowsControlLibrary.Belege.Steuerregelung.GroßerSteuerzahler ? "O-13" : "O-47") +
                    "</cbc:TaxLevelCode>" + EscapesequenzErstellen(at + 4) + "<cac:RegistrationAddress>" +
                    EscapesequenzErstellen(at + 5) + "<cbc:ID>" + XmlText(Beleg.Anschrift.PLZ5Stellig) +
                    "</cbc:ID>" + EscapesequenzErstellen(at + 5) + "<cbc:CityName>" + XmlText(Beleg.Anschrift.Ort) +
