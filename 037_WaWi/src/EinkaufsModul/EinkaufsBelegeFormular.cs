@@ -730,8 +730,14 @@ namespace EinkaufsModul
                             Beleg.Archiv = true;
                             cbArchiv.Checked = true;
                             beleg.QueryEditmode();
-                            beleg.Save();
-                            beleg.LeaveEditmode();
+                            try
+                            {
+                                beleg.Save();
+                            }
+                            finally
+                            {
+                                beleg.LeaveEditmode();
+                            }
                         }
                         else if (dr == DialogResult.Cancel)
                         {
