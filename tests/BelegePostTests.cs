@@ -176,6 +176,52 @@ namespace Tests
 			Assert.Equal(new[] { "40.00", "40.00", "6.40", "46.40", "46.40" }, new[] { "LineTotalAmount", "TaxBasisTotalAmount", "TaxTotalAmount", "GrandTotalAmount", "DuePayableAmount" }.Select(n => wert(summen, n)));
 		}
 
+		/// <summary>The UBL export of the invoice (into a scratch folder, as Verkauf > Elektronische Rechnung writes it).</summary>
+		private string Ubl(BelegBase Rechnung)
+		{
+			WaWi.Belege.WaWiEinrichtung.WaWiEinrichtung einrichtung = WaWi.Belege.WaWiEinrichtung.WaWiEinrichtung.GetEinrichtung();
+			string pfad = einrichtung.DokPfadERechnungExport;
+			string ordner = Path.Combine(Path.GetTempPath(), "ubl_" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(ordner);
+			einrichtung.DokPfadERechnungExport = ordner + Path.DirectorySeparatorChar;
+			try
+			{
+				return new WaWi.Belege.UBLXML.UBLXMLExport(mandant.User, Rechnung, einrichtung, true).xml;
+			}
+			finally
+			{
+				einrichtung.DokPfadERechnungExport = pfad;
+				Directory.Delete(ordner, true);
+			}
+		}
+
+		// Verkauf > Elektronische Rechnung (UBL) of an invoice of 100.00 net with a 5 % surcharge (Belegzuschlag): the
+		// charge's Amount is the surcharge alone, 5.00 (base times 5/100), not base plus surcharge.
+		[Fact]
+		public void UblChargeAmountIsTheSurchargeAlone()
+		{
+			BelegBase rechnung = Beleg(BelegTyp.Rechnung, Partner(1, 10102, "Zuschlag GmbH"), (Artikel("UBL-Z", false), 4m, 25m));
+			rechnung.EnergiekostenZuschlag = 5m;
+			rechnung.LeaveEditmode();
+			Assert.Equal(100m, rechnung.RohGesamtWertNetto);
+			System.Text.RegularExpressions.Match zuschlag = System.Text.RegularExpressions.Regex.Match(Ubl(rechnung),
+				"<cbc:ChargeIndicator>true</cbc:ChargeIndicator>.*?<cbc:Amount currencyID=\"[^\"]*\">([^<]*)</cbc:Amount>", System.Text.RegularExpressions.RegexOptions.Singleline);
+			Assert.True(zuschlag.Success);
+			Assert.Equal(5m, decimal.Parse(zuschlag.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture));
+		}
+
+		// Verkauf > Elektronische Rechnung (UBL): the CompanyIDs of the customer and of the company (tax scheme and legal
+		// entity) name their identification scheme (31, the code of a tax ID), none with an empty schemeName.
+		[Fact]
+		public void UblNamesTheIdentificationSchemeOfBothParties()
+		{
+			BelegBase rechnung = Beleg(BelegTyp.Rechnung, Partner(1, 10103, "Schema GmbH"), (Artikel("UBL-S", false), 1m, 10m));
+			rechnung.LeaveEditmode();
+			string[] schemata = System.Text.RegularExpressions.Regex.Matches(Ubl(rechnung), "<cbc:CompanyID [^>]*schemeID=\"3\" schemeName=\"([^\"]*)\"")
+				.Cast<System.Text.RegularExpressions.Match>().Select(m => m.Groups[1].Value).ToArray();
+			Assert.Equal(new[] { "31", "31", "31", "31" }, schemata);
+		}
+
 		/// <summary>A timer that answers the mask's questions with the button named (German or English: Ja/Yes, Nein/No).</summary>
 		private static Timer Antwort(DialogResult Ergebnis, params string[] Knöpfe)
 		{
