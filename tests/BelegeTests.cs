@@ -142,5 +142,32 @@ namespace Tests
 			Assert.False(auftrag.QueryEditmode());
 			Assert.True(auftrag.Editiermodus);
 		}
+
+		// Document form, Übernehmen > GAEB-Preise of a GAEB XML document: the offer's unit price "12.50" is read as
+		// 12.50 on a machine whose culture writes decimals with a dot, as on one that writes them with a comma.
+		[Fact]
+		public void GaebXmlPricesAreReadWhateverTheCulture()
+		{
+			string datei = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "preise_" + Guid.NewGuid().ToString("N") + ".x84");
+			System.IO.File.WriteAllText(datei, "<?xml version=\"1.0\" encoding=\"utf-8\"?><GAEB xmlns=\"http://www.gaeb.de/GAEB_DA_XML/DA84/3.2\"><Award><BoQ><BoQBody>" +
+				"<BoQCtgy RNoPart=\"01\"><BoQBody><Itemlist><Item RNoPart=\"0010\"><UP>12.50</UP></Item></Itemlist></BoQBody></BoQCtgy></BoQBody></BoQ></Award></GAEB>");
+			System.Globalization.CultureInfo kultur = System.Threading.Thread.CurrentThread.CurrentCulture;
+			try
+			{
+				// the price list the form makes for a GAEB XML document (GAEBXMLData, internal to the program)
+				Type typ = typeof(WaWi.Belege.GAEB.IGAEBImport).Assembly.GetType("WaWi.Belege.GAEB.GAEBXMLData", true);
+				WaWi.Belege.GAEB.IGAEBImport preisliste = (WaWi.Belege.GAEB.IGAEBImport)typ.GetConstructor(new[] { typeof(IBeleg) }).Invoke(new object[] { null });
+				foreach (string name in new[] { "en-US", "de-DE" })
+				{
+					System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo(name);
+					Assert.Equal(12.50m, Assert.Contains("01.0010", preisliste.ImportPreiseVonDatei(datei)));
+				}
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = kultur;
+				System.IO.File.Delete(datei);
+			}
+		}
 	}
 }
