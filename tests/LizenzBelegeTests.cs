@@ -212,6 +212,34 @@ namespace Tests
 			Assert.StartsWith("0 1 ", Spalten(angebot.ID));
 		}
 
+		// Verkaufsbelege > Archivieren of an Angebot, OK and then Yes (with its linked documents): none is found, the
+		// mask says so and the Angebot stays unarchived, as the Einkauf list does.
+		[Fact]
+		public void ArchivingWithItsChainArchivesNothingWhenNoLinkedDocumentIsFound()
+		{
+			BelegBase angebot = Beleg(BelegTyp.Angebot);
+			List<string> fragen = new List<string>();
+			using (VerkaufsBelegeFormular liste = new VerkaufsBelegeFormular())
+			using (Timer timer = new Timer { Interval = 100 })
+			{
+				timer.Tick += delegate
+				{
+					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+					{
+						MessageBoxButtons knöpfe = (MessageBoxButtons)box.GetType().GetField("msgbox_buttons", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box);
+						fragen.Add(knöpfe.ToString());
+						box.DialogResult = knöpfe == MessageBoxButtons.YesNoCancel ? DialogResult.Yes : DialogResult.OK;
+					}
+				};
+				timer.Start();
+				Wählen(liste, angebot);
+				new DatensatzPermSet("", CallaTia.LizenzTyp.Init, false, liste);
+				liste.miLVArchivieren_Click(null, EventArgs.Empty);
+			}
+			Assert.Equal(new[] { "OKCancel", "YesNoCancel", "OK" }, fragen);
+			Assert.StartsWith("0 0 ", Spalten(angebot.ID));
+		}
+
 		// BI2 Einkauf > Bedarfsliste > Bestellen without the licence: the new order, locked under the Bedarfsliste's token,
 		// opens in its form (token taken over) read-only and unlocked; Belegnummer 2 typed is not stored.
 		[Fact]
