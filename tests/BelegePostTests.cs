@@ -222,6 +222,33 @@ namespace Tests
 			Assert.Equal(new[] { "31", "31", "31", "31" }, schemata);
 		}
 
+		// Verkauf > Angebot, GAEB-Import of a tender (X83) with two categories of one item each: the opening text, each
+		// category's heading and item get the position numbers 1 to 5, none twice.
+		[Fact]
+		public void GaebXmlTenderWithTwoCategoriesNumbersEachPositionOnce()
+		{
+			string datei = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "lv_" + Guid.NewGuid().ToString("N") + ".x83");
+			Func<string, string, string, string> kategorie = (nummer, titel, text) => "<BoQCtgy RNoPart=\"" + nummer + "\"><LblTx><p><span>" + titel + "</span></p></LblTx><BoQBody><Itemlist>" +
+				"<Item RNoPart=\"0010\"><Qty>2</Qty><QU>Stk</QU><Description><OutlineText><OutlTxt><TextOutlTxt><p><span>" + text + "</span></p></TextOutlTxt></OutlTxt></OutlineText></Description></Item>" +
+				"</Itemlist></BoQBody></BoQCtgy>";
+			System.IO.File.WriteAllText(datei, "<?xml version=\"1.0\" encoding=\"utf-8\"?><GAEB xmlns=\"http://www.gaeb.de/GAEB_DA_XML/DA83/3.2\"><PrjInfo><NamePrj>Neubau Halle</NamePrj><LblPrj>B-17</LblPrj></PrjInfo>" +
+				"<Award><BoQ><BoQInfo><Name>LV</Name><Date>2026-03-01</Date></BoQInfo><BoQBody>" + kategorie("01", "Erdarbeiten", "Aushub") + kategorie("02", "Mauerarbeiten", "Mauerwerk") + "</BoQBody></BoQ></Award></GAEB>");
+			try
+			{
+				BelegBase angebot = Beleg(BelegTyp.Angebot, Partner(1, 10104, "Bauherr GmbH"));
+				new WaWi.Belege.Allgemein.Lieferanschrift(angebot).Save();
+				Assert.Equal(5, WaWi.Belege.GAEB.GAEBImportAngebot.FülleAngebot((WaWi.Belege.Verkauf.VerkaufsBeleg)angebot, datei, null));
+				System.Collections.Generic.List<int> nummern = new System.Collections.Generic.List<int>();
+				foreach (WaWi.Belege.Interfaces.IPosition position in angebot.Positionen)
+					nummern.Add(position.BelegPosition);
+				Assert.Equal(new[] { 1, 2, 3, 4, 5 }, nummern.OrderBy(n => n).ToArray());
+			}
+			finally
+			{
+				System.IO.File.Delete(datei);
+			}
+		}
+
 		/// <summary>A timer that answers the mask's questions with the button named (German or English: Ja/Yes, Nein/No).</summary>
 		private static Timer Antwort(DialogResult Ergebnis, params string[] Knöpfe)
 		{
