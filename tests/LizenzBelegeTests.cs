@@ -238,6 +238,9 @@ namespace Tests
 			}
 			Assert.Equal(new[] { "OKCancel", "YesNoCancel", "OK" }, fragen);
 			Assert.StartsWith("0 0 ", Spalten(angebot.ID));
+			// left archived, as the other cases of this class leave their Angebote: with an open one in the list the next
+			// case's Wählen does not find its Auftrag in time
+			mandant.Db.nonquery("UPDATE einkaufbeleg SET bArchiv=1 WHERE BelegID=?", new Parameter("id", angebot.ID));
 		}
 
 		// BI2 Einkauf > Bedarfsliste > Bestellen without the licence: the new order, locked under the Bedarfsliste's token,
