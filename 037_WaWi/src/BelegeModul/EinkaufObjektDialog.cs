@@ -775,12 +775,12 @@ namespace BelegeModul {
 					obj.Charge = tbChargennummer.Text;					
 									
 
-					// An ApplicationException here is only reported. e.Cancel stays false, so the
-					// dialog still closes with obj already updated.
+					// An ApplicationException here is reported and keeps the dialog open.
 					pos.EinzelObjekte.Validate();
 				}
 				catch(ApplicationException ex) {
 					ZephirEvents.Notification(ex);
+					e.Cancel = true;
 				}							
 			}
 
@@ -820,7 +820,7 @@ namespace BelegeModul {
 
 					LagerPlatz lp = LagerManager.GetLagerPlatz(leobj.LagerplatzID);
 					ucLagerPicker.LagerBereich = lp.LagerBereich;
-					cobLagerplatz.Items.Contains(cobLagerplatz.Items.Add(lp));
+					if(!cobLagerplatz.Items.Contains(lp)) cobLagerplatz.Items.Add(lp);
 					if(lp.IsDefault) {
 						cobLagerplatz.SelectedIndex = -1;
 					}
