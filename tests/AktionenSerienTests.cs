@@ -186,5 +186,29 @@ namespace Tests
 				Assert.Equal(sn1, form.LagereinzelObjekt.ID);
 			}
 		}
+
+		// Lager > Serien-/Chargennummern, Drucken: a serial's purchase and production dates are those of its own inbound
+		// movements, not the earliest ones of another serial of the same article
+		[Fact]
+		public void SerialPrintTakesTheDatesOfThePrintedSerial()
+		{
+			int basis = mandant.Db.InsertValues_ID("basisartikel", new Parameter("aZeichnungsnummer", ""));
+			int variante = mandant.Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", "DR-" + basis));
+			foreach ((string serie, DateTime einkauf, DateTime herstellung) in new[] { ("A", new DateTime(2026, 1, 5), new DateTime(2026, 1, 6)),
+				("B", new DateTime(2026, 3, 10), new DateTime(2026, 3, 11)) })
+			{
+				mandant.Db.InsertValues("lagerbewegung", new Parameter("VariantenID", variante), new Parameter("aSeriennummer", serie), new Parameter("aChargennummer", ""),
+					new Parameter("bBewegungTyp", 1), new Parameter("BelegID", 1), new Parameter("FEAuftragID", null), new Parameter("dateBewegDatum", einkauf));
+				mandant.Db.InsertValues("lagerbewegung", new Parameter("VariantenID", variante), new Parameter("aSeriennummer", serie), new Parameter("aChargennummer", ""),
+					new Parameter("bBewegungTyp", 1), new Parameter("FEAuftragID", 1), new Parameter("dateBewegDatum", herstellung));
+			}
+			Type typ = typeof(SerialSuchPanel).Assembly.GetType("WaWi.Artikel.Serials.Printobjekt");
+			object druck = Activator.CreateInstance(typ, true);
+			foreach ((string name, object wert) in new (string, object)[] { ("Artikelid", basis), ("Serial", "B"), ("Charge", ""), ("Zeichnung", "") })
+				typ.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(druck, wert);
+			typ.GetMethod("SQL_query").Invoke(druck, null);
+			Assert.Equal(new DateTime(2026, 3, 10), (DateTime)typ.GetProperty("EKDatum").GetValue(druck));
+			Assert.Equal(new DateTime(2026, 3, 11), (DateTime)typ.GetProperty("Herstellt").GetValue(druck));
+		}
 	}
 }
