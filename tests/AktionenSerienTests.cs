@@ -187,6 +187,35 @@ namespace Tests
 			}
 		}
 
+		// Lager > Serien-/Chargennummern: the details of one chosen object show its drawing number and version; with two
+		// objects chosen the details are empty, those two boxes too (they kept the first object's values)
+		[Fact]
+		public void SerialDetailsAreEmptiedWithTwoObjectsChosen()
+		{
+			string ch = "ZN-" + Guid.NewGuid().ToString("N").Substring(0, 6);
+			int a = Variante("P-" + ch);
+			foreach (string serie in new[] { ch + "-1", ch + "-2" })
+				mandant.Db.nonquery("UPDATE lagereinzelobjekte SET aZeichnungsnummer = @z, aVersion = 'V2' WHERE LagerObjektID = @id",
+					new Parameter("z", ch), new Parameter("id", Objekt(a, 1, serie, ch, 1m)));
+			using (SerialSuchFormular form = new SerialSuchFormular(mandant.User, true, false, true))
+			{
+				form.Show();
+				SerialSuchPanel panel = form.SuchPanel;
+				Feld<ComboBox>(panel, "cobSuchort").SelectedItem = SerialSuchArt.Chargennummer;
+				panel.SucheBeginnen(ch, "", "");
+				Assert.Equal(2, panel.SerialListView.Items.Count);
+				SerialAnzeigePanel anzeige = Feld<SerialAnzeigePanel>(form, "ucAnzeige");
+				panel.SerialListView.Items[0].Selected = true;
+				Assert.Equal(ch, Feld<Control>(anzeige, "tbZN").Text);
+				Assert.Equal("V2", Feld<Control>(anzeige, "tbV").Text);
+				panel.SerialListView.Items[1].Selected = true;
+				Assert.Equal("", Feld<Control>(anzeige, "tbSeriennummer").Text);
+				Assert.Equal("", Feld<Control>(anzeige, "tbZN").Text);
+				Assert.Equal("", Feld<Control>(anzeige, "tbV").Text);
+				form.Close();
+			}
+		}
+
 		// Lager > Serien-/Chargennummern, Drucken: a serial's purchase and production dates are those of its own inbound
 		// movements, not the earliest ones of another serial of the same article
 		[Fact]
