@@ -421,7 +421,7 @@ namespace LagerModul
 						"FROM Basisartikel ba2 " +
 						"LEFT JOIN Varianten v2 ON (ba2.BasisartikelID = v2.BasisartikelID) " +
 						"LEFT JOIN lagerbewegung lbw2 ON (v2.VariantenID = lbw2.VariantenID) " +
-						"WHERE (lbw.aSeriennummer='" + Serial + "') AND (lbw.aChargennummer='" + Charge + "') " +
+						"WHERE (lbw2.aSeriennummer='" + Serial + "') AND (lbw2.aChargennummer='" + Charge + "') " +
 						"AND (ba2.BasisartikelID = " + Artikelid + ") AND (ba2.aZeichnungsnummer = '" + Zeichnung + "') " +
 						"AND(lbw2.bbewegungtyp=1) AND (lbw2.BelegID is not null) " +
                         "LIMIT 1) AS EKDate, " +
@@ -472,7 +472,7 @@ namespace LagerModul
 						"FROM Basisartikel ba2 " +
 						"LEFT JOIN Varianten v2 ON (ba2.BasisartikelID = v2.BasisartikelID) " +
 						"LEFT JOIN lagerbewegung lbw2 ON (v2.VariantenID = lbw2.VariantenID) " +
-						"WHERE (lbw.aSeriennummer='" + Serial + "') AND (lbw.aChargennummer='" + Charge + "') " +
+						"WHERE (lbw2.aSeriennummer='" + Serial + "') AND (lbw2.aChargennummer='" + Charge + "') " +
 						"AND (ba2.BasisartikelID = " + Artikelid + ") AND (ba2.aZeichnungsnummer = '" + Zeichnung + "') " +
 						"AND (lbw2.bbewegungtyp=1) AND (lbw2.FEAuftragID is not null) " +
                         "LIMIT 1) AS Herstellungsdatum "+
@@ -605,6 +605,7 @@ namespace LagerModul
         private void QuickPrint()
         {
             int ModulNummer, ArtID = 0, FormPayload = 0, GPNr;
+            bool gefunden = false;
             using (DatabaseLibrary.DataReaderEx dr = Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx("SELECT FormularID FROM Druckerparam WHERE UserID=" + Benutzerverwaltung.User.Current.ID))
             {
                 while (dr.Read())
@@ -619,9 +620,16 @@ namespace LagerModul
 						(FormPayload == (int)FormularModul.FormularArt.Etikett ||
                          FormPayload == (int)FormularModul.FormularArt.Karte))
                     {
+                        gefunden = true;
                         break;
                     }
                 }
+            }
+
+            if (!gefunden)
+            {
+                ArtID = 2;
+                FormPayload = (object)Art == (object)DruckArt.Label ? (int)FormularModul.FormularArt.Etikett : (int)FormularModul.FormularArt.Karte;
             }
 
             int FormularID = FormularModul.Tools.EncodeID(
@@ -737,6 +745,10 @@ namespace LagerModul
                 barcode = iPrint.Artikel.Barcode;
                 EKPreis = iPrint.Artikel.EKP.ToString();
                 SuchObjekt = iPrint;
+                Version_von = DateTime.MinValue;
+                EKDate = DateTime.MinValue;
+                Herstellungsdatum = DateTime.MinValue;
+                VKPreis = new string[6];
 
                 SQL_query();
                 DT = Get_DataRow(DT);
