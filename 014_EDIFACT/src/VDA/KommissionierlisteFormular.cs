@@ -1226,12 +1226,14 @@ namespace VDA
         /// </summary>
         private void OnRefresh()
         {
+            bool cacheAktiv = false;
             try
             {
                 // Nothing is read while a criteria control fails validation.
                 if (ValidateAllControls(this))
                 {
                     ZephirEvents.BeginCacheEvents();
+                    cacheAktiv = true;
                     using (TimeProgressDialog dlg = new TimeProgressDialog(true, true, true))
                     {
                         if (AUSLESEN_IN_EIGENEM_THREAD)
@@ -1249,6 +1251,7 @@ namespace VDA
                         {
                             ZephirEvents.ClearCache();
                             ZephirEvents.EndCacheEvents();
+                            cacheAktiv = false;
                             return;
                         }
                     }
@@ -1260,6 +1263,13 @@ namespace VDA
                 // Wrapping the exception keeps only its message and drops the original exception
                 // type.
                 throw new ApplicationException(ex.Message);
+            }
+            finally
+            {
+                if (cacheAktiv)
+                {
+                    ZephirEvents.EndCacheEvents();
+                }
             }
             UpdateButtons();
         }
