@@ -150,9 +150,9 @@ namespace EDIFACT.VDA.Kommissionierlisten
 			get => liefermenge; 
 			set
             {
-				// A nonzero value asks for the edit lock before the quantity is stored. The return
-				// value is ignored, so the quantity is stored even when the lock is refused.
-				if ( value != 0 ) QueryEditMode();
+				// A nonzero value asks for the edit lock before the quantity is stored. If the lock
+				// is requested and refused, the value is not stored.
+				if ( value != 0 && this.Artikelposition != null && !kommissionierliste.BelegpositionChecked( Artikelposition.BelegID ) && !QueryEditMode() ) return;
 				// The quantity is capped at Restbedarf and is not raised when negative. For
 				// example, with Bedarf 100 and Bereitsgeliefert 30, setting 90 stores 70.
 				liefermenge = ( value > Restbedarf )? Restbedarf:value;
@@ -229,10 +229,12 @@ namespace EDIFACT.VDA.Kommissionierlisten
 
 			// Beleg editierbar?
 			var beleg = Artikelposition.Beleg;
-			// The document is registered as affected before the lock is requested, so it stays in
-			// BetroffeneBelege even when QueryEditmode refuses.
+			// The document is registered as affected before the lock is requested and taken off
+			// again when QueryEditmode refuses.
 			kommissionierliste.BetroffeneBelege.Add( beleg );
-			return beleg.QueryEditmode( true, kommissionierliste.Token );
+			bool ok = beleg.QueryEditmode( true, kommissionierliste.Token );
+			if ( !ok ) kommissionierliste.BetroffeneBelege.Remove( beleg );
+			return ok;
 		}
 
 		public bool ÜberprüfeArtikelsperre( IArtikelPosition Pos )
