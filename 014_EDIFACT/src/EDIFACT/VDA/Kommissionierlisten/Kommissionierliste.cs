@@ -170,6 +170,7 @@ namespace EDIFACT.VDA.Kommissionierlisten
 				bool keyIsGood = true;
 				foreach (KommissionierlistenPosition pos in this.CheckedPositions.Values)
 				{
+					keyIsGood = true;
 					foreach (int id in idList)
 					{
 						containsKey = false;
@@ -1309,56 +1310,69 @@ namespace EDIFACT.VDA.Kommissionierlisten
 			// or picking slip is saved.
 			dbConn.BeginTransaction();
 			VerkaufsBeleg vk = null;
-
-			vk = new VerkaufsBeleg(Typ);
-			vk.QueryEditmode();
-			vk.Bearbeiter = User.Current;
-
-			//Prüfung des Kundenkreditlimits
-			Belege.KreditlimitTest(vk, Kunde, Zusatzwert, false);
-
-			vk.Geschäftspartner = Kunde;
-			vk.Ansprechpartner = Belege.AnspVorauswahl(vk.BelegTyp, Kunde, true);
-			vk.Steuerschlüssel[0] = Steuerschlüssel.GetStandardSchlüsselVK(vk.Bearbeiter);
-
-			vk.FälligkeitsDatumBerechnen();
-
-			// Only checked positions of the requested delivery address are transferred. The loop
-			// keeps aktPosition set to the position in progress so callers can see where a failure
-			// happened.
-			foreach (KommissionierlistenPosition pos in this.CheckedPositions.Values)
+			Dictionary<KommissionierlistenPosition, decimal> liefermengen = new Dictionary<KommissionierlistenPosition, decimal>();
+			try
 			{
-				this.aktPosition = pos;
-				BasisArtikelPosition baspos = pos.Artikelposition;
-				if (pos.LiefAnschrID == Liefansid)
+				vk = new VerkaufsBeleg(Typ);
+				vk.QueryEditmode();
+				vk.Bearbeiter = User.Current;
+
+				//Prüfung des Kundenkreditlimits
+				Belege.KreditlimitTest(vk, Kunde, Zusatzwert, false);
+
+				vk.Geschäftspartner = Kunde;
+				vk.Ansprechpartner = Belege.AnspVorauswahl(vk.BelegTyp, Kunde, true);
+				vk.Steuerschlüssel[0] = Steuerschlüssel.GetStandardSchlüsselVK(vk.Bearbeiter);
+
+				vk.FälligkeitsDatumBerechnen();
+
+				// Only checked positions of the requested delivery address are transferred. The loop
+				// keeps aktPosition set to the position in progress so callers can see where a failure
+				// happened.
+				foreach (KommissionierlistenPosition pos in this.CheckedPositions.Values)
 				{
-					try
+					this.aktPosition = pos;
+					BasisArtikelPosition baspos = pos.Artikelposition;
+					if (pos.LiefAnschrID == Liefansid)
 					{
-						vk.ArtikelPositionsÜberführung(baspos, pos.Liefermenge);
-						// The transferred quantity is cleared right away, so a later run for the
-						// same position does not transfer it again.
-						pos.Liefermenge = 0;
-					}
-					catch (LagerbestandWirdNegativException)
-					{
-						// Messages from several failed runs pile up in AbortMessage, separated by
-						// '#', until the caller resets it.
-						if (this.AbortMessage != string.Empty)
+						try
 						{
-							this.AbortMessage += "#";
+							vk.ArtikelPositionsÜberführung(baspos, pos.Liefermenge);
+							// The transferred quantity is cleared right away, so a later run for the
+							// same position does not transfer it again; a rollback restores it.
+							liefermengen[pos] = pos.Liefermenge;
+							pos.Liefermenge = 0;
 						}
-						this.AbortMessage += Sprachtools.Translate("Der Lagerbestand des Artikels '{0}' ({1}) darf nicht unter Null gehen.", baspos.Artikel.Bezeichnung, baspos.Artikel.Artikelnummer);
-						this.AbortMessage += Sprachtools.Translate("Lagerbestand droht negativ zu werden.");
-						dbConn.Rollback();
-						return null;
+						catch (LagerbestandWirdNegativException)
+						{
+							// Messages from several failed runs pile up in AbortMessage, separated by
+							// '#', until the caller resets it.
+							if (this.AbortMessage != string.Empty)
+							{
+								this.AbortMessage += "#";
+							}
+							this.AbortMessage += Sprachtools.Translate("Der Lagerbestand des Artikels '{0}' ({1}) darf nicht unter Null gehen.", baspos.Artikel.Bezeichnung, baspos.Artikel.Artikelnummer);
+							this.AbortMessage += Sprachtools.Translate("Lagerbestand droht negativ zu werden.");
+							foreach (KeyValuePair<KommissionierlistenPosition, decimal> eintrag in liefermengen)
+								eintrag.Key.Liefermenge = eintrag.Value;
+							dbConn.Rollback();
+							return null;
+						}
 					}
 				}
+
+				vk.Save();
+				vk.LeaveEditmode();
+
+				dbConn.Commit();
 			}
-
-			vk.Save();
-			vk.LeaveEditmode();
-
-			dbConn.Commit();
+			catch (Exception)
+			{
+				foreach (KeyValuePair<KommissionierlistenPosition, decimal> eintrag in liefermengen)
+					eintrag.Key.Liefermenge = eintrag.Value;
+				dbConn.Rollback();
+				throw;
+			}
 
 			// The completeness check on the source orders runs only after the commit, so it sees
 			// the quantities just booked.
