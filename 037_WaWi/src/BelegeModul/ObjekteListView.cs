@@ -82,7 +82,7 @@ namespace BelegeModul
             types[ chEinzelpreis.Index ] = ZephirColumnTypes.DECIMAL;
             types[ chEKP.Index ] = ZephirColumnTypes.DECIMAL;
             types[ chHersteller.Index ] = ZephirColumnTypes.TEXT;
-            types[ chHerstellung.Index ] = ZephirColumnTypes.TEXT;
+            types[ chHerstellung.Index ] = ZephirColumnTypes.DATE;
             types[ chLager.Index ] = ZephirColumnTypes.TEXT;
             types[ chLieferant.Index ] = ZephirColumnTypes.TEXT;
             types[ chKBS.Index ] = ZephirColumnTypes.TEXT;
