@@ -702,11 +702,12 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
                 }
 
                 decimal LfdMenge = Menge;
-                // Each batch gets at most Schrittweite and never more than the whole quantity.
-                decimal MengeAkt = FMath.Clamp<decimal>(Schrittweite, 0, Menge);
+                // Each batch gets at most Schrittweite and never more than the whole quantity,
+                // with the sign of Menge.
+                decimal MengeAkt = Menge > 0 ? FMath.Clamp<decimal>(Schrittweite, 0, Menge) : -FMath.Clamp<decimal>(Schrittweite, 0, -Menge);
                 // Spielraum has the opposite sign to Menge, so LfdMenge shrinks toward zero
                 // whether Menge is positive or negative.
-                decimal Spielraum = Menge > 0 ? -MengeAkt : MengeAkt;
+                decimal Spielraum = -MengeAkt;
 
                 do
                 {
@@ -752,6 +753,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
                 if (dbVerbindung != null && !ErsteChargeausgeben)
                 {
                     dbVerbindung.Rollback();
+                    throw;
                 }
             }
             return Liste;
@@ -768,9 +770,10 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
             int Nr;
             if (Chargennummer.Length == 12 && Int32.TryParse(Chargennummer.Substring(8), out Nr))
             {
-                // A stored date later than the reference date also blocks the update, so the
-                // counter is never moved backwards.
-                if (Nr >= LaufendeNr || ObjektnummernGenerator.CheckDate_DE(Chargennummer.Substring(0, 8)) > Date)
+                // On the same date the running numbers are compared; a stored date later than the
+                // reference date blocks the update, so the counter is never moved backwards.
+                string datum = Date.Date.ToString("yyyyMMdd");
+                if (Chargennummer.Substring(0, 8) == datum ? Nr >= LaufendeNr : string.CompareOrdinal(Chargennummer.Substring(0, 8), datum) > 0)
                 {
                     // Letzte ist größer als die noch nicht benutze Charge
                     return false;
