@@ -910,7 +910,7 @@ namespace WaWi.Artikel.Lagerverwaltung
         {
             KundenTable t = Tables.Kunden;
             var selQuery = new SelectQuery().Select(t.aFirm1).From(t).Where(t.KundenID == KundenID);
-            return dbConn.getScalar(selQuery.QueryString).ToString();
+            return Convert.ToString(dbConn.getScalar(selQuery.QueryString));
         }
 
         public string GetLager()
