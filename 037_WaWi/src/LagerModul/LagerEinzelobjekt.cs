@@ -1268,8 +1268,7 @@ namespace LagerModul
 			string bezeichnung;
 			using (IDataReaderEx reader = dbConn.getResultReaderEx(query.QueryString))
 			{
-				reader.Read();
-				bezeichnung = reader.GetString(kundenT.aFirm1.ColumnName);
+				bezeichnung = reader.Read() ? reader.GetString(kundenT.aFirm1.ColumnName) : "";
 			}
 			return bezeichnung;
 		}
