@@ -216,6 +216,18 @@ namespace Tests
 			}
 		}
 
+		// A stock object whose supplier and manufacturer are no longer in the customer table (the objects' lists of a
+		// document line show both names): the names are empty (the supplier's threw a NullReferenceException)
+		[Fact]
+		public void StockObjectWithDeletedSupplierHasEmptyNames()
+		{
+			int id = Objekt(Variante("L-" + Guid.NewGuid().ToString("N").Substring(0, 6)), 1, "SN-L", "", 1m);
+			mandant.Db.nonquery("UPDATE lagereinzelobjekte SET LieferantID = 999999, HerstellerID = 999998 WHERE LagerObjektID = @id", new Parameter("id", id));
+			LagerEinzelobjekt leo = new LagerEinzelobjekt(id);
+			Assert.Equal("", leo.LieferantenBezeichnung);
+			Assert.Equal("", leo.HerstellerBezeichnung);
+		}
+
 		// Lager > Serien-/Chargennummern, Drucken: a serial's purchase and production dates are those of its own inbound
 		// movements, not the earliest ones of another serial of the same article
 		[Fact]
