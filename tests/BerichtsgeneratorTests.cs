@@ -45,7 +45,7 @@ namespace Tests
 			Anmelden();
 		}
 
-		private static void Katalog(DB_Connection Db, string Tabelle, string Bezeichnung, string Alias, params (string Feld, int Typ)[] Felder)
+		internal static void Katalog(DB_Connection Db, string Tabelle, string Bezeichnung, string Alias, params (string Feld, int Typ)[] Felder)
 		{
 			int id = Db.InsertValues_ID("tabelle", new Parameter("aTabellenName", Tabelle), new Parameter("aBezeichnung", Bezeichnung), new Parameter("aAlias", Alias));
 			foreach (var f in Felder)
@@ -207,6 +207,50 @@ namespace Tests
 			DataTable t = mandant.Db.getResultReaderEx(q.QueryString).ToDataTable();
 			Assert.Equal(1, t.Rows.Count);
 			Assert.Equal("Karlsruhe", t.Rows[0]["a_aOrt"]);
+		}
+
+		// Lager > Berichte > Artikel, Neu: the new report gets the purchase factor joined by the article's own factor
+		// (basisartikel.EKFaktorID), so the list shows each article's purchase quantity.
+		[Fact]
+		public void NewArticleReportShowsThePurchaseFactorOfEachArticle()
+		{
+			DB_Connection db = mandant.Db;
+			const int Text = 1, Zahl = 5, Dezimal = 2;
+			BerichtsgeneratorFixture.Katalog(db, "varianten", "Varianten", "var", ("VariantenID", Zahl), ("BasisArtikelID", Zahl), ("aArtikelNummer", Text));
+			BerichtsgeneratorFixture.Katalog(db, "basisartikel", "Basisartikel", "ba", ("BasisArtikelID", Zahl), ("EKFaktorID", Zahl), ("DefaultHerstellerID", Zahl),
+				("DefaultLieferantID", Zahl), ("StSchlVkID", Zahl), ("PPSEinheitID", Zahl), ("LangbeschrID", Zahl), ("KurzBeschrID", Zahl));
+			BerichtsgeneratorFixture.Katalog(db, "artikelkategorienzuordnung", "Artikelkategorien", "akz", ("BasisArtikelID", Zahl), ("KategorienID", Zahl));
+			BerichtsgeneratorFixture.Katalog(db, "basisartikel_bilder", "Bilder", "bab", ("BasisArtikelID", Zahl));
+			BerichtsgeneratorFixture.Katalog(db, "steuerschluessel", "Steuerschlüssel", "stschl");
+			BerichtsgeneratorFixture.Katalog(db, "ppseinheit", "Einheiten", "ppseinh");
+			BerichtsgeneratorFixture.Katalog(db, "rabatte", "Rabatte", "rab", ("VariantenID", Zahl));
+			BerichtsgeneratorFixture.Katalog(db, "lagervariante", "Lagervariante", "lv", ("VariantenID", Zahl), ("LagerplatzID", Zahl));
+			BerichtsgeneratorFixture.Katalog(db, "lagerplatz", "Lagerplatz", "lpz", ("LagerbereichID", Zahl));
+			BerichtsgeneratorFixture.Katalog(db, "lagerbereich", "Lagerbereich", "lb", ("LagerOrtID", Zahl));
+			BerichtsgeneratorFixture.Katalog(db, "lagerort", "Lagerort", "lo");
+			BerichtsgeneratorFixture.Katalog(db, "lagereinrichtung", "Lagereinrichtung", "lagerein", ("StandardlagerID", Zahl));
+			BerichtsgeneratorFixture.Katalog(db, "lagereinzelobjekte", "Lagereinzelobjekte", "lageinobj", ("VariantenID", Zahl));
+			BerichtsgeneratorFixture.Katalog(db, "lagerplanung", "Lagerplanung", "lagpl", ("VariantenID", Zahl));
+			BerichtsgeneratorFixture.Katalog(db, "textzuordnung", "Textzuordnung", "tz");
+			BerichtsgeneratorFixture.Katalog(db, "sprachtext", "Sprachtext", "st", ("TexteID", Zahl));
+			BerichtsgeneratorFixture.Katalog(db, "einkauffaktor", "Einkaufsfaktoren", "ekf", ("EKFaktorID", Zahl), ("fpEKMenge", Dezimal));
+			typeof(BenutzerlistenTabelle).GetField("tabellen", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+			db.InsertValues("einkauffaktor", new Parameter("fpEKMenge", 5m));
+			int faktor = db.InsertValues_ID("einkauffaktor", new Parameter("fpEKMenge", 12m));
+			int einheit = db.InsertValues_ID("ppseinheit", new Parameter("aBez", "Stück"));
+			int basis = db.InsertValues_ID("basisartikel", new Parameter("EKFaktorID", faktor), new Parameter("PPSEinheitID", einheit));
+			db.InsertValues("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", "EKF-12"));
+
+			BenutzerReport bericht = new BenutzerReport(Modul.Artikel);
+			StandardJoins.StandardJoinsEinfügen(bericht, false);
+			TableJoin var = bericht.TableJoins[0], ekf = null;
+			foreach (TableJoin t in bericht.TableJoins)
+				if (t.Tabelle.Table.Alias == "ekf")
+					ekf = t;
+			Querygenerator q = new Querygenerator(bericht, new List<BoundBenutzerlistenFeld> { Spalte(var, "aArtikelNummer"), Spalte(ekf, "fpEKMenge") }, new List<string>(), 0, SortOrder.None);
+			DataRow[] zeilen = mandant.Db.getResultReaderEx(q.QueryString).ToDataTable().Select("var_aArtikelNummer='EKF-12'");
+			Assert.Single(zeilen);
+			Assert.Equal(12m, Convert.ToDecimal(zeilen[0]["ekf_fpEKMenge"]));
 		}
 
 		// A report whose tables are all joined has no main table: its query is refused with that reason.
