@@ -253,6 +253,70 @@ namespace Tests
 			Assert.Equal(12m, Convert.ToDecimal(zeilen[0]["ekf_fpEKMenge"]));
 		}
 
+		// A field with one "oder nicht" and one "nicht" condition and no plain one: the query runs on the client and gives
+		// the records the two conditions let through.
+		[Fact]
+		public void ReportWithOrNotAndNotConditionOnOneFieldRuns()
+		{
+			mandant.Db.InsertValues("kunden", new Parameter("aFirm1", "Gamma Kisten"));
+			BenutzerReport bericht = new BenutzerReport(Modul.Kunden) { Bezeichnung = "Ohne Delta" };
+			bericht.Save();
+			TableJoin k = Tabelle(bericht, "kunden", "k");
+			k.Save();
+			new FilterCondition(bericht) { BenutzerlistenFeld = Spalte(k, "aFirm1"), ConditionType = Fenvito.Berichtsgenerator.ConditionType.Gleich, Von = "Delta Paletten", OderNichtVerknüpfung = true }.Save();
+			new FilterCondition(bericht) { BenutzerlistenFeld = Spalte(k, "aFirm1"), ConditionType = Fenvito.Berichtsgenerator.ConditionType.Gleich, Von = "Epsilon Boxen", NichtVerknüpfung = true }.Save();
+
+			BenutzerReport gelesen = new BenutzerReport(bericht.ID);
+			Querygenerator q = new Querygenerator(gelesen, new List<BoundBenutzerlistenFeld> { Spalte(gelesen.TableJoins[0], "aFirm1") }, new List<string>(), 0, SortOrder.None);
+			DataTable t = mandant.Db.getResultReaderEx(q.QueryString).ToDataTable();
+			Assert.Single(t.Select("k_aFirm1='Gamma Kisten'"));
+		}
+
+		// A search condition with both "nicht" and "oder nicht" ticked keeps both when the report is read again.
+		[Fact]
+		public void ConditionWithNotAndOrNotKeepsBothAfterSaving()
+		{
+			BenutzerReport bericht = new BenutzerReport(Modul.Kunden);
+			bericht.Save();
+			TableJoin k = Tabelle(bericht, "kunden", "k");
+			k.Save();
+			new FilterCondition(bericht) { BenutzerlistenFeld = Spalte(k, "aFirm1"), ConditionType = Fenvito.Berichtsgenerator.ConditionType.Gleich, Von = "Alpha Regale",
+				NichtVerknüpfung = true, OderNichtVerknüpfung = true }.Save();
+
+			FilterCondition gelesen = new BenutzerReport(bericht.ID).Suchbedingungen[0];
+			Assert.True(gelesen.NichtVerknüpfung);
+			Assert.True(gelesen.OderNichtVerknüpfung);
+			Assert.Same(Fenvito.Berichtsgenerator.ConditionType.Gleich, gelesen.ConditionType);
+		}
+
+		// Kopieren of a report: the copy keeps the options "eindeutige Datensätze", "Datensätze einschränken" and
+		// "Berichtsdefinition drucken" of the original.
+		[Fact]
+		public void CopiedReportKeepsItsOptions()
+		{
+			BenutzerReport original = new BenutzerReport(Modul.Kunden) { Bezeichnung = "Vorlage", EindeutigeDatensätze = true, DatensätzeEinschränken = true,
+				ReportdefinitionDrucken = true };
+			original.Save();
+			BenutzerReport kopie = new BenutzerReport(original);
+			BenutzerReport gelesen = new BenutzerReport(kopie.ID);
+			Assert.NotEqual(original.ID, gelesen.ID);
+			Assert.True(gelesen.EindeutigeDatensätze);
+			Assert.True(gelesen.DatensätzeEinschränken);
+			Assert.True(gelesen.ReportdefinitionDrucken);
+		}
+
+		// The print key (Ctrl+P) before a report is chosen does nothing: the mask stays without a report, no error.
+		[Fact]
+		public void PrintKeyWithoutReportDoesNothing()
+		{
+			using (BerichtsgeneratorForm form = new BerichtsgeneratorForm(Modul.Kunden, CallaTia.LizenzTyp.Advanced, "2E", "Kunden"))
+			{
+				form.Show();
+				Aufruf(form, "Drucken");
+				Assert.Null(form.BenutzerReport);
+			}
+		}
+
 		// A report whose tables are all joined has no main table: its query is refused with that reason.
 		[Fact]
 		public void ReportWithoutMainTableIsRefused()
