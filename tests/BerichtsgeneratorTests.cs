@@ -317,6 +317,56 @@ namespace Tests
 			}
 		}
 
+		/// <summary>The rows of the temporary report table Tabelle, made for the client as a report run makes it.</summary>
+		private DataTable TemporäreTabelle(Fenvito.Dal.Schema.TmpTable Tabelle)
+		{
+			Assert.True(Tabelle.Create(new FilterConditionCollection(new FilterCondition[0])));
+			Tabelle.opmode = OpMode.Query;
+			return mandant.Db.getResultReaderEx("SELECT * FROM " + Tabelle.TableName).ToDataTable();
+		}
+
+		private int Beleg(int Kunde, int Typ, int Nummer, DateTime Erstellt) =>
+			mandant.Db.InsertValues_ID("einkaufbeleg", new Parameter("GeschaeftspartnerID", Kunde), new Parameter("BelegTyp", Typ), new Parameter("BelegNummer", Nummer),
+				new Parameter("dateErstellung", Erstellt));
+
+		private int Position(int Beleg, int Artikel, decimal Menge, decimal Preis, decimal Rohertrag, int Vorgänger) =>
+			mandant.Db.InsertValues_ID("bestellungartikelpositionen", new Parameter("BestellungID", Beleg), new Parameter("ArtikelID", Artikel), new Parameter("fpMenge", Menge),
+				new Parameter("fpGesamtPreis", Preis), new Parameter("fpRohertrag", Rohertrag), new Parameter("VorgaengerArtikelPositionenID", Vorgänger));
+
+		// The customer reports' temporary table of offers and orders (tmp_belege_an_au): an offer with two lines of one
+		// article taken over into an order gives the order's whole value and margin, and the offer's date as its offer date.
+		[Fact]
+		public void OffersToOrdersTableSumsTheOrderLinesAndTakesTheOfferDate()
+		{
+			int kunde = mandant.Db.InsertValues_ID("kunden", new Parameter("aFirm1", "Zeta Regale"));
+			int angebot = Beleg(kunde, -2147483647, 101, new DateTime(2026, 3, 2));
+			int p1 = Position(angebot, 7, 1m, 10m, 4m, 0);
+			int p2 = Position(angebot, 7, 2m, 20m, 8m, 0);
+			int auftrag = Beleg(kunde, -2147483646, 201, new DateTime(2026, 3, 9));
+			Position(auftrag, 7, 1m, 10m, 4m, p1);
+			Position(auftrag, 7, 2m, 20m, 8m, p2);
+
+			DataRow zeile = TemporäreTabelle(new TMPBelege_AN2AUTable("anau")).Select("KundenID=" + kunde)[0];
+			Assert.Equal(1, Convert.ToInt32(zeile["CountAU"]));
+			Assert.Equal(30m, Convert.ToDecimal(zeile["fpGesamtPreisAU"]));
+			Assert.Equal(12m, Convert.ToDecimal(zeile["fpRohertragAU"]));
+			Assert.Equal(new DateTime(2026, 3, 2), Convert.ToDateTime(zeile["dateErstellungAN"]));
+		}
+
+		// The customer reports' temporary table of the last document (tmp_kundenletzterbeleg): the type given with a
+		// customer's last document date is that document's type.
+		[Fact]
+		public void LastDocumentTableGivesTheTypeOfTheLastDocument()
+		{
+			int kunde = mandant.Db.InsertValues_ID("kunden", new Parameter("aFirm1", "Eta Leitern"));
+			Beleg(kunde, -2147483647, 102, new DateTime(2026, 1, 5));
+			Beleg(kunde, -2147483646, 202, new DateTime(2026, 2, 5));
+
+			DataRow zeile = TemporäreTabelle(new TMPKundenLetzterBelegTable("klb")).Select("KundenID=" + kunde)[0];
+			Assert.Equal(new DateTime(2026, 2, 5), Convert.ToDateTime(zeile["dateErstellung"]));
+			Assert.Equal(-2147483646, Convert.ToInt32(zeile["BelegTyp"]));
+		}
+
 		// A report whose tables are all joined has no main table: its query is refused with that reason.
 		[Fact]
 		public void ReportWithoutMainTableIsRefused()
