@@ -451,6 +451,34 @@ namespace Tests
 			}
 		}
 
+		// Datei > Export > GoBD Buchungen for a user of another language: the column list shows the translated headers, and a
+		// column unticked there is left out of the export.
+		[Fact]
+		public void GoBDBookingColumnUntickedInAnotherLanguageIsLeftOut()
+		{
+			MethodInfo setzen = typeof(WindowsControlLibrary.Globalization.Sprachtools).GetMethod("BenutzerTexteSetzen", BindingFlags.Static | BindingFlags.NonPublic);
+			setzen.Invoke(null, new object[] { new Dictionary<string, string> { { "Konto", "Account" }, { "Buchungstext", "Posting text" } } });
+			try
+			{
+				GDPdUTyp typ = new GDPdUTyp(GDPdUTyp.BUCHUNGEN);
+				using (ListView spalten = new ListView())
+				{
+					foreach (ListViewItem i in typ.Tabellen[0].ListViewItems)
+						spalten.Items.Add(i);
+					foreach (ListViewItem i in spalten.Items)
+						i.Checked = i.Text != "Account";
+					typ.Tabellen[0].ListViewItems = spalten.Items;
+				}
+				string[] kopf = typ.Tabellen[0].Header.Split(';');
+				Assert.DoesNotContain("Account", kopf);
+				Assert.Contains("Posting text", kopf);
+			}
+			finally
+			{
+				setzen.Invoke(null, new object[] { null });
+			}
+		}
+
 		private sealed class Bericht : WaWi.Berichtsgenerator.SpezialBerichte.SpezialBericht
 		{
 			public Bericht() : base(WaWi.Berichtsgenerator.SpezialBerichte.SpezialBerichtTyp.ArbeitsgangBericht) { }
