@@ -29,8 +29,8 @@ namespace BelegeModul.Verträge
 			DataTable VERTRÄGE = new DataTable("Verträge");
 			DataTable BELEGE = new DataTable("Belege");
 			
-			// VertragID is never filled, so it stays DBNull in the header row and in every
-			// document row; the relation below links the two tables through this column.
+			// VertragID is 1 in the header row and in every document row; the relation below
+			// links the two tables through this column.
 			DataColumn VERTRÄGE_VertragID  = VERTRÄGE.Columns.Add("VertragID",typeof(int));
 			
 			// Verträge - Vertragsstamm
@@ -58,7 +58,7 @@ namespace BelegeModul.Verträge
 			// eine Zeile in der Tabelle "Verträge"
 			DataRow REIHE = VERTRÄGE.NewRow();
 
-			
+			REIHE[VERTRÄGE_VertragID] = 1;
 			REIHE[VERTRÄGE_VertragsNr] = vertrag.Vertragsnummer;
 			REIHE[VERTRÄGE_Bezeichnung] = vertrag.Bezeichnung;
 			REIHE[VERTRÄGE_Notizen] = vertrag.Notizen;
@@ -106,6 +106,7 @@ namespace BelegeModul.Verträge
 				while (reader.Read())
 				{
 					REIHE = BELEGE.NewRow();
+					REIHE["VertragID"] = 1;
 
 					// The string values from the reader are converted by the DataRow to the typed
 					// columns long, DateTime and decimal; a value that does not parse throws here.
