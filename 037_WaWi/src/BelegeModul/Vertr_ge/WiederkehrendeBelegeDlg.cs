@@ -56,9 +56,9 @@ namespace BelegeModul.Verträge
                 lvi.SubItems[chWert.Index].Text = v.VorlageBeleg.Gesamtwert.ToString("n2");
 				lvi.SubItems[chFälligkeitsdatum.Index].Text = v.NächsterTermin==null ? "" : v.NächsterTermin.Date.ToShortDateString();
 
-				// Due or overdue contracts start checked; NächsterTermin is dereferenced here even
-				// though the line above allows null.
-				if(User.Current.Datenbankverbindung.GetDate()>=v.NächsterTermin.Date)
+				// Due or overdue contracts start checked; a contract without a next date stays
+				// unchecked.
+				if(v.NächsterTermin!=null && User.Current.Datenbankverbindung.GetDate()>=v.NächsterTermin.Date)
 				{
 					lvi.Checked = true;
 				}
