@@ -666,6 +666,7 @@ namespace BelegeModul {
 			BelegansichtenSpeichern();
 
 			if (lbBelege.SelectedIndex == -1) {
+				isLoading = false;
 				return;
 			}
 
