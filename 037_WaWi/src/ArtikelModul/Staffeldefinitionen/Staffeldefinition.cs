@@ -197,7 +197,8 @@ namespace ArtikelModul.Staffeldefinitionen
 
                
 
-                TableStaffeldefinitionEinträge.Update(false);
+                if (TableStaffeldefinitionEinträge != null)
+                    TableStaffeldefinitionEinträge.Update(false);
 
 
                 #region Nummernverwaltung
@@ -222,10 +223,12 @@ namespace ArtikelModul.Staffeldefinitionen
 
         public void Delete()
         {
-            // No transaction is begun here, yet a failure still calls Rollback.
+            // The delete runs in its own transaction, so a failure rolls back only this delete.
             try
             {
+                User.Current.Datenbankverbindung.BeginTransaction();
                 User.Current.Datenbankverbindung.DeleteRow("Staffeldefinition", "staffeldefinitionID=" + staffeldefinitionID);
+                User.Current.Datenbankverbindung.Commit();
                 deleted = true;
                 modified = false;
             }
