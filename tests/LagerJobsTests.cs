@@ -346,6 +346,31 @@ namespace Tests
 			}
 		}
 
+		// Einkauf > Bedarfsliste, Normbestand, "nach Lagern splitten" off: a saved proposal of 10 for an article short of 30
+		// is taken off the computed one, so 30 are proposed in all, not 10 beside another 30.
+		[Fact]
+		public void DemandListTakesSavedProposalOffWithoutStockSplitting()
+		{
+			int v = mandant.Artikel("A-110", "Mit gespeichertem Vorschlag", 1m);
+			mandant.Db.InsertValues("lagervariante", new Parameter("VariantenID", v), new Parameter("LagerplatzID", 1), new Parameter("fpBestand", 20m),
+				new Parameter("fpMinbestand", 30m), new Parameter("fpNormbestand", 50m));
+			if (mandant.Db.getScalar("SELECT LagerbereichID FROM lagerbereich WHERE LagerbereichID=@b", new Parameter("b", WaWi.Artikel.Lagerverwaltung.Lager.WarenausgangsLagerBereichID)) == null)
+				mandant.Db.InsertValues("lagerbereich", new Parameter("LagerbereichID", WaWi.Artikel.Lagerverwaltung.Lager.WarenausgangsLagerBereichID),
+					new Parameter("LagerOrtID", 1), new Parameter("eTyp", WaWi.Artikel.Lagerverwaltung.LagerTyp.Warenausgangslager.ID));
+			int gespeichert = mandant.Db.NextAvailableID("bedarfsliste", "BedarfslisteID");
+			mandant.Db.InsertValues("bedarfsliste", new Parameter("BedarfslisteID", gespeichert), new Parameter("VariantenID", v), new Parameter("fpMenge", 10m));
+			try
+			{
+				Einkaufsvorschlag[] vorschläge = new Bestellvorschläge().BestellvorschlägeLaden(ArtikelBedarfsAlgorithmus.NormBestand, false, false, true, true, true, false,
+					false, false, false, false, null, -1, v, false, 0, "", false).Cast<Einkaufsvorschlag>().Where(e => e.ArtikelID == v).ToArray();
+				Assert.Equal(30m, vorschläge.Sum(e => e.MengeVK));
+			}
+			finally
+			{
+				mandant.Db.nonquery("DELETE FROM bedarfsliste WHERE BedarfslisteID=@id", new Parameter("id", gespeichert));
+			}
+		}
+
 		// AX5 Einkauf > Bedarfsliste, Normbestand, "Nur C-Artikel anzeigen": of two articles below their minimum only the one
 		// of ABC class C (varianten.aABC, which the ABC analysis writes) is listed; the filter had read a column nothing writes.
 		[Fact]
