@@ -180,6 +180,17 @@ namespace Tests
 			Assert.Equal(5m, Convert.ToDecimal(Db.getScalar("SELECT fpVK1 FROM staffeldefinitioneneintrag WHERE fpAbMenge=100 AND StaffeldefinitionID=" + staffel.ID)));
 		}
 
+		// Lager > Staffeldefinitionen: a new definition saved before its tiers were ever listed is stored with its Bezeichnung.
+		[Fact]
+		public void NewPriceTierDefinitionSavesWithoutListingItsTiers()
+		{
+			Staffeldefinition staffel = new Staffeldefinition();
+			staffel.Bezeichnung = "Ohne Staffeln";
+			staffel.Save();
+			staffel.LeaveEditmode();
+			Assert.Equal("Ohne Staffeln", Convert.ToString(Db.getScalar("SELECT aBezeichnung FROM staffeldefinition WHERE StaffeldefinitionID=" + staffel.ID)));
+		}
+
 		// AV1 Lager > Lager: Löschen of a place that holds stock, of its area and of its store is refused (the place by the
 		// database, area and store with the program's message); the stock and the area's empty place stay, the store is not
 		// left locked, and the empty place is deleted on its own.
