@@ -300,9 +300,9 @@ namespace BelegeModul.Verträge
 
 		public override void SucheBeginnen()
 		{
-			// The public entry point always searches all fields; the combo box selection is not
-			// passed in.
-			SucheBeginnen(this.tbSuchText.Text, AlleFelder);
+			// The public entry point searches the field selected in the combo box, or all fields
+			// when none is selected.
+			SucheBeginnen(this.tbSuchText.Text, this.cobSuchort.SelectedIndex < 0 ? AlleFelder : this.cobSuchort.Text);
 		}
 
 		FiBuModul.Base.WaWiBereich bereich;
