@@ -527,6 +527,10 @@ namespace BelegeModul
 				defaultKSTVKID = drConfig.GetNullsafeInt("defaultKSTIDVK");
 				defaultKTREKID = drConfig.GetNullsafeInt("defaultKTRIDEK");
 				defaultKTRVKID = drConfig.GetNullsafeInt("defaultKTRIDVK");
+				defaultKSTEK = null;
+				defaultKSTVK = null;
+				defaultKTREK = null;
+				defaultKTRVK = null;
 
 				Angebotsfrist = drConfig.GetNullsafeInt("Angebotsfrist");
 				Lieferfrist = drConfig.GetNullsafeInt("Lieferfrist");
@@ -534,19 +538,27 @@ namespace BelegeModul
 				Angebotswiedervorlagefrist = drConfig.GetNullsafeInt("Angebotswiedervorlagefrist");
 				Preisanfragewiedervorlagefrist = drConfig.GetNullsafeInt("PreisanfrageWiedervorlageFrist");
 
-				// EK payment terms are reassigned only for a valid ID; on a reload an old term
-				// stays when the column is now empty.
+				// Payment terms are reassigned for a valid ID and cleared when the column is
+				// empty, so a reload drops a term removed in the meantime.
 				EKZahlungsart = ZahlungsArt.GetByID(drConfig.GetInt32("eEKZahlungsart"));
 				int zbID = drConfig.GetNullsafeInt("EKZahlungsbedingungID");
 				if (DatensatzToolkit.IsValidID(zbID))
 				{
 					EKZahlungsbedingung = new Zahlungsbedingung(Benutzerverwaltung.User.Current, zbID);
 				}
+				else
+				{
+					EKZahlungsbedingung = null;
+				}
 				VKZahlungsart = ZahlungsArt.GetByID(drConfig.GetInt32("eVKZahlungsart"));
 				zbID = drConfig.GetNullsafeInt("VKZahlungsbedingungID");
 				if (DatensatzToolkit.IsValidID(zbID))
 				{
 					VKZahlungsbedingung = new Zahlungsbedingung(Benutzerverwaltung.User.Current, zbID);
+				}
+				else
+				{
+					VKZahlungsbedingung = null;
 				}
 
 				// Goes through the packed setter, so the licence check also applies at load time.
