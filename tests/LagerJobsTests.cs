@@ -371,6 +371,25 @@ namespace Tests
 			}
 		}
 
+		// Einkauf > Bedarfsliste, Normbestand, call-off orders not included: 2.5 pieces a call-off order plans on the store
+		// are taken back out of the article's committed stock in full.
+		[Fact]
+		public void DemandListTakesFractionalCallOffPlanningOutOfCommittedStock()
+		{
+			int v = mandant.Artikel("A-120", "Mit Abrufplanung", 1m);
+			mandant.Db.InsertValues("lagervariante", new Parameter("VariantenID", v), new Parameter("LagerplatzID", 1), new Parameter("fpBestand", 20m),
+				new Parameter("fpMinbestand", 30m), new Parameter("fpNormbestand", 50m));
+			if (mandant.Db.getScalar("SELECT LagerbereichID FROM lagerbereich WHERE LagerbereichID=@b", new Parameter("b", WaWi.Artikel.Lagerverwaltung.Lager.WarenausgangsLagerBereichID)) == null)
+				mandant.Db.InsertValues("lagerbereich", new Parameter("LagerbereichID", WaWi.Artikel.Lagerverwaltung.Lager.WarenausgangsLagerBereichID),
+					new Parameter("LagerOrtID", 1), new Parameter("eTyp", WaWi.Artikel.Lagerverwaltung.LagerTyp.Warenausgangslager.ID));
+			int abruf = Beleg(BelegTyp.AbrufAuftragVerkauf, 8, "Abrufteil", 1m);
+			mandant.Db.InsertValues("lagerplanung", new Parameter("VariantenID", v), new Parameter("LagerplatzID", 1), new Parameter("WaWiBelegID", abruf),
+				new Parameter("fpMenge", 2.5m));
+			Einkaufsvorschlag[] vorschläge = new Bestellvorschläge().BestellvorschlägeLaden(ArtikelBedarfsAlgorithmus.NormBestand, false, false, true, true, true, false,
+				false, false, false, false, null, -1, v, false, 0, "", false).Cast<Einkaufsvorschlag>().Where(e => e.ArtikelID == v).ToArray();
+			Assert.Equal(-2.5m, vorschläge.Sum(e => e.Verfügt));
+		}
+
 		// AX5 Einkauf > Bedarfsliste, Normbestand, "Nur C-Artikel anzeigen": of two articles below their minimum only the one
 		// of ABC class C (varianten.aABC, which the ABC analysis writes) is listed; the filter had read a column nothing writes.
 		[Fact]
