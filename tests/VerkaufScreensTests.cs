@@ -204,6 +204,28 @@ namespace Tests
 			Assert.Equal("Wartung " + Bereich, mandant.Db.getScalar("SELECT aBezeichnung FROM vertraege WHERE aNummer=@nr", new Parameter("nr", nr)));
 		}
 
+		// Verkauf > Verträge, a search text with the search field "Nummer" chosen: only the contract whose number holds the
+		// text is listed, not the one whose name holds it.
+		[Fact]
+		public void ContractSearchInNumberFieldListsOnlyNumberMatches()
+		{
+			typeof(WaWi.Belege.WaWiEinrichtung.WaWiEinrichtung).GetField("einrichtung", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+			string kennung = "K" + new Random().Next(100000, 999999).ToString();
+			foreach (string[] vertrag in new[] { new[] { kennung, "Wartung" }, new[] { "N" + kennung.Substring(1), kennung } })
+				mandant.Db.InsertValues("vertraege", new Parameter("aNummer", vertrag[0]), new Parameter("aBezeichnung", vertrag[1]),
+					new Parameter("eWaWiBereich", FiBuModul.Base.WaWiBereich.Verkauf.ID), new Parameter("bAktiv", true), new Parameter("ePeriodenTyp", 3));
+			using (WaWi.Belege.Verträge.VerträgeFormular form = new WaWi.Belege.Verträge.VerträgeFormular(FiBuModul.Base.WaWiBereich.Verkauf))
+			{
+				form.Show();
+				WaWi.Belege.Verträge.VerträgeSuchPanel panel = Feld<WaWi.Belege.Verträge.VerträgeSuchPanel>(form, "ucSuchPanel");
+				Feld<Control>(panel, "tbSuchText").Text = kennung;
+				Feld<ComboBox>(panel, "cobSuchort").SelectedItem = "Nummer";
+				panel.SucheBeginnen();
+				Assert.Single(panel.VerträgeListView.Items);
+				Assert.Equal(kennung, panel.VerträgeListView.Items[0].Text);
+			}
+		}
+
 		// Rule (Verträge): an end before the start is marked, and the mark goes once the end is put right (the mask takes
 		// the marks away by disposing its error provider).
 		[Fact]
