@@ -365,6 +365,8 @@ namespace WaWi.Bedarfsliste
 
                             MdiHelper.AddChild(ef, parent); // für jeden Beleg ein neues Fenster
                         }
+                        else
+                            ((ILockableDatensatz)beleg).LeaveEditmode();
                     }
                     catch (System.ApplicationException aex)
                     {
