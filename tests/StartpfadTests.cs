@@ -20,6 +20,9 @@ namespace Tests
 
 		public StartpfadFixture()
 		{
+			// the list of clients first, as the README makes it: a new server has no database "mandanten" yet
+			foreach (string sql in Datenbank.Anweisungen(Datenbank.SchemaDatei("mandanten.sql")))
+				datenbank.Conn.nonquery(sql);
 			foreach (string sql in Datenbank.Anweisungen(Datenbank.SchemaDatei("erster_mandant.sql")))
 				if (sql.TrimStart().StartsWith("INSERT") || sql.TrimStart().StartsWith("UPDATE"))
 					datenbank.Conn.nonquery(sql);
