@@ -12,7 +12,6 @@ using DatabaseLibrary;
 // by name, every checkout runs them alike.
 [assembly: Xunit.TestCollectionOrderer("Tests.NachNamen", "Tests")]
 [assembly: Xunit.TestCaseOrderer("Tests.NachNamen", "Tests")]
-[assembly: Tests.FinalisierenNachJedemTest]
 
 namespace Tests
 {
@@ -26,24 +25,6 @@ namespace Tests
 		public IEnumerable<T> OrderTestCases<T>(IEnumerable<T> Tests) where T : Xunit.Abstractions.ITestCase
 		{
 			return Tests.OrderBy(t => t.DisplayName, StringComparer.Ordinal);
-		}
-	}
-
-	/// <summary>
-	/// Mono frees the fonts, images and graphics that a test leaves to the garbage collector on its finalizer thread,
-	/// in libgdiplus, which lays text out with Pango and is not thread-safe: freed while the next test drew, they
-	/// could end the run in native code (CI: "malloc_consolidate(): invalid chunk size"). After each test they are
-	/// finalized while no test draws. A finalizer that waits for a test's thread holds up the others: after ten
-	/// seconds the tests go on without this wait.
-	/// </summary>
-	public sealed class FinalisierenNachJedemTest : Xunit.Sdk.BeforeAfterTestAttribute
-	{
-		private static bool festgehangen;
-
-		public override void After(System.Reflection.MethodInfo Methode)
-		{
-			if (!festgehangen)
-				festgehangen = !System.Threading.Tasks.Task.Run(() => { GC.Collect(); GC.WaitForPendingFinalizers(); }).Wait(TimeSpan.FromSeconds(10));
 		}
 	}
 

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 // Before the first test: message boxes that nobody answers are closed (see Meldungen).
 [assembly: Xunit.TestFramework("Tests.Meldungen", "Tests")]
-// Before each test: Mono's WinForms posts to the test's thread (see Oberflächenthread).
+// Before each test: Mono's WinForms posts to the test's thread; after it, what it left is finalized (see Oberflächenthread).
 [assembly: Tests.Oberflächenthread]
 
 namespace Tests
@@ -100,9 +100,16 @@ namespace Tests
 	/// ProgressDialogBGW) through one static control, made on the thread that made the first control of the process: on any
 	/// other thread a modal dialog waits for it for ever. Before each test (on the test's thread), where that control belongs
 	/// to another thread, it is made anew on the test's.
+	/// Mono frees the fonts, images and graphics that a test leaves to the garbage collector on its finalizer thread, in
+	/// libgdiplus, which lays text out with Pango and is not thread-safe: freed while the next test drew, they could end
+	/// the run in native code (CI: "malloc_consolidate(): invalid chunk size"). After each test they are finalized while
+	/// no test draws. A finalizer that waits for a test's thread holds up the others: after ten seconds the tests go on
+	/// without this wait.
 	/// </summary>
 	public sealed class Oberflächenthread : Xunit.Sdk.BeforeAfterTestAttribute
 	{
+		private static bool festgehangen;
+
 		public override void Before(MethodInfo Methode)
 		{
 			FieldInfo feld = typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.Static | BindingFlags.NonPublic);
@@ -112,6 +119,12 @@ namespace Tests
 				steuerelement.CreateControl();
 				feld.SetValue(null, steuerelement);
 			}
+		}
+
+		public override void After(MethodInfo Methode)
+		{
+			if (!festgehangen)
+				festgehangen = !System.Threading.Tasks.Task.Run(() => { GC.Collect(); GC.WaitForPendingFinalizers(); }).Wait(TimeSpan.FromSeconds(10));
 		}
 	}
 }
