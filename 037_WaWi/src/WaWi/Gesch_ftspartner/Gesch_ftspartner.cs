@@ -219,6 +219,8 @@ namespace WaWi.Geschäftspartner
                 this.FirmBez3 = "";
                 this.kontoID = -1;
                 this.zuschussID = -1;
+                this.bankverbindungenID = 0;
+                this.KreditkartenID = -1;
                 this.mahnStufeID = 0;
                 this.VdaDateiPrefix = "";
                 this.VdaTransferOrdner = "";
@@ -1569,8 +1571,8 @@ namespace WaWi.Geschäftspartner
             try
             {
                 // An account is created only when kontoID is exactly 0. This happens before the
-                // transaction starts, so that creation is not rolled back. The Status parameter is
-                // unused, and the stored eStatus is the current field.
+                // transaction starts, so that creation is not rolled back. The given Status is
+                // stored as eStatus.
                 if (this.kontoID == 0)
                 {
                     this.personKonto = new PersonKonto((this.geschäftspartnerTyp == FiBuModul.Base.GeschäftspartnerTyp.Kunde) ? KontoArt.Kunde : KontoArt.Lieferant);
@@ -1581,10 +1583,11 @@ namespace WaWi.Geschäftspartner
 
                 this.dbConn.UpdateValues("kunden", "KundenID=" + this.id.ToString(),
                     new Parameter("KontoID", DB_Connection.NullsafeInt(this.kontoID)),
-                    new Parameter("eStatus", this.status)
+                    new Parameter("eStatus", Status)
                 );
 
                 this.dbConn.Commit();
+                this.status = Status;
             }
             catch (Exception Ex)
             {
@@ -1623,7 +1626,7 @@ namespace WaWi.Geschäftspartner
             if (this.dbConn != null)
             {
                 return Convert.ToInt32(this.dbConn.getScalar(
-                    "SELECT COUNT(*) FROM termine WHERE dateDatum<>NULL AND bErledigt=0 AND bDeleted=0 AND (eTeilnehmerTyp=" +
+                    "SELECT COUNT(*) FROM termine WHERE dateDatum IS NOT NULL AND bErledigt=0 AND bDeleted=0 AND (eTeilnehmerTyp=" +
                     TeilnehmerTyp.KundeInteressent.ID.ToString() +
                     " OR eTeilnehmerTyp=" +
                     TeilnehmerTyp.LieferantHersteller.ID.ToString() +
@@ -1634,7 +1637,7 @@ namespace WaWi.Geschäftspartner
             return 0;
         }
 
-        public override int GetHashCode() => base.GetHashCode();
+        public override int GetHashCode() => this.ID.GetHashCode();
 
 
         public bool HatAufträge()
@@ -2279,16 +2282,6 @@ namespace WaWi.Geschäftspartner
         /// </summary>
         public static void Delete(int GPID)
         {
-            User.Current.Datenbankverbindung.UpdateValues("Kontakte", "(eTeilnehmerTyp=" + TeilnehmerTyp.KundeInteressent.ID.ToString() + " OR eTeilnehmerTyp=" + TeilnehmerTyp.LieferantHersteller.ID.ToString() + ") AND TeilnehmerID=" + GPID.ToString(), new Parameter[]
-            {
-                new Parameter("eTeilnehmerTyp", TeilnehmerTyp.Kein),
-                new Parameter("TeilnehmerID", DB_Connection.NullsafeInt(0))
-            });
-            User.Current.Datenbankverbindung.UpdateValues("Termine", "(eTeilnehmerTyp=" + TeilnehmerTyp.KundeInteressent.ID.ToString() + " OR eTeilnehmerTyp=" + TeilnehmerTyp.LieferantHersteller.ID.ToString() + ") AND TeilnehmerID=" + GPID.ToString(), new Parameter[]
-            {
-                new Parameter("eTeilnehmerTyp", TeilnehmerTyp.Kein),
-                new Parameter("TeilnehmerID", DB_Connection.NullsafeInt(0))
-            });
             int PersonKontoID;
             int KundenzuschussID;
             FiBuModul.Base.GeschäftspartnerTyp Kundentyp;
@@ -2308,6 +2301,16 @@ namespace WaWi.Geschäftspartner
             {
                 throw new ApplicationException(Sprachtools.Translate("Die {0} darf nicht gelöscht werden.", Kundentyp.Standardbezeichnung));
             }
+            User.Current.Datenbankverbindung.UpdateValues("Kontakte", "(eTeilnehmerTyp=" + TeilnehmerTyp.KundeInteressent.ID.ToString() + " OR eTeilnehmerTyp=" + TeilnehmerTyp.LieferantHersteller.ID.ToString() + ") AND TeilnehmerID=" + GPID.ToString(), new Parameter[]
+            {
+                new Parameter("eTeilnehmerTyp", TeilnehmerTyp.Kein),
+                new Parameter("TeilnehmerID", DB_Connection.NullsafeInt(0))
+            });
+            User.Current.Datenbankverbindung.UpdateValues("Termine", "(eTeilnehmerTyp=" + TeilnehmerTyp.KundeInteressent.ID.ToString() + " OR eTeilnehmerTyp=" + TeilnehmerTyp.LieferantHersteller.ID.ToString() + ") AND TeilnehmerID=" + GPID.ToString(), new Parameter[]
+            {
+                new Parameter("eTeilnehmerTyp", TeilnehmerTyp.Kein),
+                new Parameter("TeilnehmerID", DB_Connection.NullsafeInt(0))
+            });
             KundenZuschüsse kundenZuschüsse = null;
             if (DatensatzToolkit.IsValidID(PersonKontoID))
             {
