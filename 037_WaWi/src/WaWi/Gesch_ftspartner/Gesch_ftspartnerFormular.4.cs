@@ -261,7 +261,7 @@ namespace WaWi.Geschäftspartner
 
 			// Everything that changes stored data runs inside one transaction; an
 			// ApplicationException rolls it back and leaves edit mode again only if this method
-			// entered it. Any other exception type is not caught here.
+			// entered it. Any other exception type rolls it back and is passed on.
 			User.Current.Datenbankverbindung.BeginTransaction();
 			try
 			{
@@ -306,6 +306,11 @@ namespace WaWi.Geschäftspartner
 				if (!editiermodus)
 					kunde.LeaveEditmode();
 				WindowsControlLibrary.Misc.ZephirEvents.Notification(e);
+			}
+			catch
+			{
+				User.Current.Datenbankverbindung.Rollback();
+				throw;
 			}
 		}
 
