@@ -544,13 +544,15 @@ namespace WaWi.Geschäftspartner
 
                     catch (Exception)
                     {
-                        // Any exception while reading parameters or comparing is reported as an
-                        // oversize number, and the input is not rejected.
-                        ZephirEvents.Notification(Sprachtools.Translate("Nummer ist zu groß."));
+                        // If the parameters cannot be read or compared, the number cannot be
+                        // checked, so the input is rejected and not copied to the account field.
+                        e.Cancel = true;
+                        ZephirEvents.Notification(Sprachtools.Translate("Die Nummer konnte nicht geprüft werden."));
+                        return;
                     }
                 }
 
-				// The FiBu account number always follows the customer number, even when the range
+				// The FiBu account number follows the customer number, even when the range
 				// check has failed.
 				tbFiBuKonto.Text = tbKuNr.Text;
 			}
