@@ -264,9 +264,9 @@ public partial class GeschäftspartnerFormular : ZephirBaseForm3
 		cobFunktion.FragenObHinzufügen = false;
 		cobFunktion.HinzufügenOhneFrage = false;
 		cobFunktion.DropDownStyle = ComboBoxStyle.DropDown;
-		// The text is assigned only when it is empty or whitespace. Non-blank text leaves the
+		// The text is assigned only when it is not empty or whitespace. Blank text leaves the
 		// combo's current text as it is.
-		if (string.IsNullOrWhiteSpace(aktuelletext))
+		if (!string.IsNullOrWhiteSpace(aktuelletext))
 		{
 			cobFunktion.Text = aktuelletext;
 		}
