@@ -87,12 +87,10 @@ namespace WaWi.Geschäftspartner
             else
                 Nachkommastellen = kondNKSEKPreise;
 
-            // This second comparison overwrites the result of the first, so only this pair decides
-            // the decimal places.
-            if (kondNKSEKPreise < kondNKSVK)
-                Nachkommastellen = kondNKSEK;
-            else
-                Nachkommastellen = kondNKSEKPreise;
+            // This second comparison raises the result of the first when the other setting needs
+            // more decimal places.
+            if (Nachkommastellen < kondNKSVK)
+                Nachkommastellen = kondNKSVK;
 
             // Both discount boxes share one format, e.g. 4 decimal places give "n4".
             tbVKRabatt.Format = "n" + Nachkommastellen;
