@@ -132,7 +132,7 @@ public partial class KundenFormular : GeschäftspartnerFormular
         }
         private void lvKunden_GotFocus(object sender, EventArgs e)
         {
-            if (ucSuchPanel.KundenGroupBox.Activated)
+            if (!ucSuchPanel.KundenGroupBox.Activated)
             {
                 ucSuchPanel.KundenGroupBox.Activated = true;
                 ucSuchPanel.AnsprechpartnerGroupBox.Activated = false;
