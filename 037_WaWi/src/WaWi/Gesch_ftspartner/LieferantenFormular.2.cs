@@ -27,15 +27,16 @@ namespace WaWi.Geschäftspartner
                 // leaves both flags untouched.
                 if (Convert.ToInt32(dbConn.getScalar("SELECT COUNT(*) FROM lieferantenartikelstamm WHERE LieferantID=" + kunde.ID)) > 0)
                 {
+                    beimSpeichernAuchLieferantenartikelstammArchivieren = 0;
+                    beimSpeichernAuchStammartikelArchivieren = 0;
                     if (cbArchiv.Checked)
                     {
                         if (MessageBox.Show(this, Sprachtools.Translate("Möchten sie auch die zugehörigen Katalogartikel archivieren?"),
                             Sprachtools.S_Frage, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
                         {
                             // The flags are read when saving: 1 archives the related articles too,
-                            // -1 lifts their archiving. Answering No leaves the value from any
-                            // earlier toggle, so checking and then unchecking can leave 1 in place
-                            // when the second question is declined.
+                            // -1 lifts their archiving. Each toggle clears both flags before its
+                            // questions, so answering No leaves 0.
                             beimSpeichernAuchLieferantenartikelstammArchivieren = 1;
                         }
                         if (MessageBox.Show(this, Sprachtools.Translate("Möchten sie auch die zugehörigen Stammartikel archivieren?"),
