@@ -74,6 +74,7 @@ namespace WaWi.Geschäftspartner.MarketingModul
             tsVerwerfen.Enabled = false;
 
             this.ucVertreter.AnzeigeTyp = WaWi.Geschäftspartner.ProvisionsgruppenModul.VertreterControls.AnzeigeTyp.Kunde;
+            this.ucVertreter.User = user;
             
             ucBelege.lvPositionen.IsVerkaufsbelegelistview = false;
             ucBelege.lvPositionen.HideColumn(ucBelege.lvPositionen.chKundenartikelnummer);
@@ -164,9 +165,8 @@ namespace WaWi.Geschäftspartner.MarketingModul
 
             this.cobABC.Text = kunde.ABC;
 
-            // The marketing controls are bound to the partner only when the Marketing tab is
-            // already selected at load. On any other tab they keep whatever they held before.
-            if (this.tcFormular.SelectedTab == this.tabPageKontakte)
+            // The marketing controls are bound to the partner at every load, whichever tab is
+            // selected.
             {
                 this.ucKontaktControl1.TeilnehmerTyp = (kunde.Typ == GeschäftspartnerTyp.Kunde) ? WindowsControlLibrary.TeilnehmerTyp.KundeInteressent : WindowsControlLibrary.TeilnehmerTyp.LieferantHersteller;
                 this.ucTermine.TeilnehmerTyp = (kunde.Typ == GeschäftspartnerTyp.Kunde) ? WindowsControlLibrary.TeilnehmerTyp.KundeInteressent : WindowsControlLibrary.TeilnehmerTyp.LieferantHersteller;
@@ -328,7 +328,10 @@ namespace WaWi.Geschäftspartner.MarketingModul
                 using (ZahlungsbedinungUpdateDialog dialog = new ZahlungsbedinungUpdateDialog(user))
                     dialog.ShowDialog(this);
             }
-            catch { }
+            catch (Exception ex)
+            {
+                MessageBox.Show(this, ex.Message, WindowsControlLibrary.Globalization.Sprachtools.S_Achtung, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
                 
         }
 
