@@ -476,6 +476,8 @@ namespace WaWi.Geschäftspartner.MarketingModul
 					new Parameter("aAnsprechpartner", this.ansprechName)
 				});
 				this.kontaktID = posteintraegeID;
+				this.dauer = dauer;
+				this.projektID = projektid;
 				this.dbConn.Commit();
 			}
 			catch (Exception ex)
@@ -495,8 +497,7 @@ namespace WaWi.Geschäftspartner.MarketingModul
 
 		/// <summary>
 		/// Links from mail log entries and letter documents are set to 0 before the row is deleted,
-		/// all in one transaction. Only constraint errors roll back here; other exceptions leave
-		/// the transaction open.
+		/// all in one transaction. Any error rolls the transaction back.
 		/// </summary>
 		public void Delete()
 		{
@@ -521,6 +522,11 @@ namespace WaWi.Geschäftspartner.MarketingModul
 			{
 				this.dbConn.Rollback();
 				throw new ApplicationException(ex.Message);
+			}
+			catch (Exception)
+			{
+				this.dbConn.Rollback();
+				throw;
 			}
 		}
 
@@ -705,7 +711,7 @@ namespace WaWi.Geschäftspartner.MarketingModul
 
 		public void SavePostbuchEintragID()
 		{
-			this.dbConn.UpdateValues("posteintraege", "PosteintragID=" + DB_Connection.NullsafeInt(this.posteintragID)?.ToString(), new Parameter[]
+			this.dbConn.UpdateValues("posteintraege", "PosteintragID=" + this.posteintragID.ToString(), new Parameter[]
 			{
 				new Parameter("KONTAKTID", this.kontaktID)
 			});
