@@ -201,7 +201,7 @@ namespace WaWi.Geschäftspartner.MarketingModul
                         {
                             whereSuffix = whereSuffix + " AND Nummer >=" + this.kundeVon.Nummer;
                         }
-                        else
+                        else if (this.kundeBis != null)
                         {
                             whereSuffix = whereSuffix + " AND Nummer <=" + this.kundeBis.Nummer;
                         }
@@ -220,6 +220,7 @@ namespace WaWi.Geschäftspartner.MarketingModul
                         // return skips base.OnClosing.
                         MessageBox.Show(ex.Message);
                         this.dbConn.Rollback();
+                        e.Cancel = true;
                         return;
                     }
                     finally
