@@ -355,7 +355,7 @@ namespace WaWi.Geschäftspartner.ProvisionsgruppenModul
 					FenvitoEvents.Notification(exc); 
 				}
 
-				progressbar.Parent.Visible = false;
+				progressbar.FindForm().Close();
 
 				// Reloads the representative so the totals include booked lines kept by
 				// ProvisionenLöschen as well as the new ones.
