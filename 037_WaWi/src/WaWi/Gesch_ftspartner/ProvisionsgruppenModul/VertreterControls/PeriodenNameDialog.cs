@@ -23,6 +23,7 @@ namespace WaWi.Geschäftspartner.ProvisionsgruppenModul.VertreterControls
 			if (tbBezeichnung.Text == "")
 			{
 				error.SetError(tbBezeichnung, Sprachtools.Translate("Bitte gültige Bezeichnung eingeben!"));
+				DialogResult = System.Windows.Forms.DialogResult.None;
 				return;
 			}
 			DialogResult = System.Windows.Forms.DialogResult.OK;
