@@ -365,8 +365,8 @@ namespace WaWi.Geschäftspartner.ProvisionsgruppenModul
 					"IFNULL(v.dateBuchung,DATE_ADD(CONCAT_WS('_',JahrEnde,MonatEnde,1), INTERVAL 1 MONTH)) AS dateBuchung " +
 					"FROM vertreterprovisionberechnungperiode p " + 
 					"LEFT JOIN vertreterprovision v ON p.ProvisionberechnungPeriodeID=v.ProvisionberechnungPeriodeID " +
-					"WHERE (v.VertreterID=" + vertreter.ID.ToString() + " OR v.VertreterID IS NULL) " + 
-					"AND p.ProvisionberechnungPeriodeID < " + 
+					"AND v.VertreterID=" + vertreter.ID.ToString() + " " + 
+					"WHERE p.ProvisionberechnungPeriodeID < " + 
 					"(SELECT ProvisionberechnungPeriodeID FROM vertreterprovisionberechnungperiode ORDER BY JahrEnde DESC,MonatEnde DESC LIMIT 1) " +
 					"GROUP BY p.ProvisionberechnungPeriodeID");
 
@@ -531,8 +531,8 @@ namespace WaWi.Geschäftspartner.ProvisionsgruppenModul
 					// The source documents of the entries about to be deleted are collected first
 					// and marked as not settled, so that a later import picks them up again.
 					string[] ids = dbConn.getSingleColumn("SELECT UrsprBelegID FROM vertreterbelege " + 
-						"WHERE MONTH(dateBuchung) >= " + letztePeriode.MonatAnfang.ToString() + 
-						" AND YEAR(dateBuchung) >= " + letztePeriode.JahrAnfang.ToString());
+						"WHERE (YEAR(dateBuchung) * 12 + MONTH(dateBuchung)) >= " + 
+						(letztePeriode.JahrAnfang * 12 + letztePeriode.MonatAnfang).ToString());
 					foreach (string i in ids)
 					{
 						// Null values in the id column are skipped, because they would produce an
@@ -547,8 +547,8 @@ namespace WaWi.Geschäftspartner.ProvisionsgruppenModul
 					// Entries without a period are removed together with those of the last closed
 					// period and any later one.
 					dbConn.nonquery("DELETE FROM vertreterprovision WHERE ProvisionberechnungPeriodeID IS NULL OR ProvisionberechnungPeriodeID >= " + letztePeriode.ID.ToString());
-					dbConn.nonquery("DELETE FROM vertreterbelege   WHERE MONTH(dateBuchung) >= " + letztePeriode.MonatAnfang.ToString() + 
-						" AND YEAR(dateBuchung) >= " + letztePeriode.JahrAnfang.ToString());
+					dbConn.nonquery("DELETE FROM vertreterbelege   WHERE (YEAR(dateBuchung) * 12 + MONTH(dateBuchung)) >= " + 
+						(letztePeriode.JahrAnfang * 12 + letztePeriode.MonatAnfang).ToString());
 
 					// Totals are recomputed from the commission rows that remain, for every
 					// representative; a representative with no remaining rows gets a NULL sum from
