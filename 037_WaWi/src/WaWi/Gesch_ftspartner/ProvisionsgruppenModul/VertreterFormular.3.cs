@@ -20,7 +20,7 @@ namespace WaWi.Geschäftspartner.ProvisionsgruppenModul
 		{
 			if (this.toolStripBase.InvokeRequired)
 			{
-				this.toolStripBase.Invoke(new MethodInvoker(DoCheapGuiAccess));
+				this.toolStripBase.BeginInvoke(new MethodInvoker(DoCheapGuiAccess));
 			}
 			else
 			{
@@ -129,7 +129,7 @@ namespace WaWi.Geschäftspartner.ProvisionsgruppenModul
 							}
 							else
 							{
-								endgeb_anzahl = zdt.GetInt32("Anzahl");
+								endgeb_anzahl += zdt.GetInt32("Anzahl");
 							}
 							zdt.Next();
 						}
@@ -262,8 +262,9 @@ namespace WaWi.Geschäftspartner.ProvisionsgruppenModul
 			if(stat != null) stat.Close();
 			if (importthread != null && importthread.IsAlive) 
 			{
-				// Waits for the import thread to reach a cancel check; if that thread is blocked
-				// on the signal, this call waits as well.
+				// Waits for the import thread to reach a cancel check; the signal is set first so
+				// a paused thread can get there.
+				signal.Set();
 				importthread.Join();
 			}
 			UpdateButtons();
