@@ -65,7 +65,6 @@ namespace WaWi.Geschäftspartner.ProvisionsgruppenModul
 
                     lvKonditionen.SortBy();
 
-                    lvKonditionen.EndUpdate();
                     // The direct totals are refreshed together with the condition list.
                     tbGesamtumsatz.Value = vertreter.GesamtumsatzDirekt();
                     tbRohgewinn.Value = vertreter.RohgewinnDirekt();
@@ -73,6 +72,10 @@ namespace WaWi.Geschäftspartner.ProvisionsgruppenModul
                 catch (ApplicationException e)
                 {
                     ZephirEvents.Notification(e);
+                }
+                finally
+                {
+                    lvKonditionen.EndUpdate();
                 }
             }
         }
@@ -155,12 +158,14 @@ namespace WaWi.Geschäftspartner.ProvisionsgruppenModul
                 lvProvision.Items.AddRange(items);
 
                 lvProvision.SortBy();
-
-                lvProvision.EndUpdate();
             }
             catch (ApplicationException e)
             {
                 ZephirEvents.Notification(e);
+            }
+            finally
+            {
+                lvProvision.EndUpdate();
             }
         }
 
