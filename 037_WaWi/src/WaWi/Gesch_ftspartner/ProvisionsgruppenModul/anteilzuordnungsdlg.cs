@@ -228,29 +228,32 @@ namespace WaWi.Geschäftspartner.ProvisionsgruppenModul
       if (this.lvVertreter.Items[e.Index].Tag is int)
       {
         // Rows with an int tag are extra representatives and get a light gray background.
-        e.Graphics.FillRectangle(new SolidBrush(System.Drawing.Color.LightGray), e.Bounds);
+        e.Graphics.FillRectangle(Brushes.LightGray, e.Bounds);
       }
       else
       {
         e.DrawBackground();
       }
 
-      e.Graphics.DrawString(this.lvVertreter.Items[e.Index].SubItems[0].Text,
-                            e.Font,
-                            new System.Drawing.SolidBrush(foreColor),
-                            new Rectangle(new Point(e.Bounds.Location.X, e.Bounds.Location.Y),
-                                          new Size(this.lvVertreter.Columns[0].Width, e.Bounds.Height)));
+      using (SolidBrush foreBrush = new System.Drawing.SolidBrush(foreColor))
+      using (StringFormat format = new StringFormat(StringFormat.GenericDefault))
+      {
+        e.Graphics.DrawString(this.lvVertreter.Items[e.Index].SubItems[0].Text,
+                              e.Font,
+                              foreBrush,
+                              new Rectangle(new Point(e.Bounds.Location.X, e.Bounds.Location.Y),
+                                            new Size(this.lvVertreter.Columns[0].Width, e.Bounds.Height)));
 
-      StringFormat format = new StringFormat(StringFormat.GenericDefault);
-      // Right-aligns the share column so numbers line up.
-      format.Alignment = StringAlignment.Far;
+        // Right-aligns the share column so numbers line up.
+        format.Alignment = StringAlignment.Far;
 
-      e.Graphics.DrawString(this.lvVertreter.Items[e.Index].SubItems[1].Text,
-                            e.Font,
-                            new System.Drawing.SolidBrush(foreColor),
-                            new Rectangle(new Point(this.lvVertreter.Columns[0].Width, e.Bounds.Top),
-                                          new Size(this.lvVertreter.Columns[1].Width, e.Bounds.Height)),
-                            format);
+        e.Graphics.DrawString(this.lvVertreter.Items[e.Index].SubItems[1].Text,
+                              e.Font,
+                              foreBrush,
+                              new Rectangle(new Point(this.lvVertreter.Columns[0].Width, e.Bounds.Top),
+                                            new Size(this.lvVertreter.Columns[1].Width, e.Bounds.Height)),
+                              format);
+      }
 
       e.DrawFocusRectangle();
     }
