@@ -135,8 +135,8 @@ public partial class TermineControl : FenvitoUserControl, IProtectableControl, I
 
     public void Suchen()
     {
-        // Passing 0 and 0 hits the early return in the overload, so this call never queries.
-        Suchen(0, 0);
+        // Reloads with the current contact and project.
+        Suchen(teilnehmerID, projektID);
     }
 
     public void Suchen(int teilnehmerID, int projektID)
