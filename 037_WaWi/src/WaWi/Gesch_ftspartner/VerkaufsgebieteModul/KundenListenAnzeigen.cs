@@ -39,11 +39,15 @@ public class KundenListenAnzeigen : UserControl, IProtectableControl
 		set
 		{
 			verkaufsgebietsID = value;
-			// Zero means no territory is assigned, so the list is not loaded and keeps whatever it
-			// last showed.
+			// Zero means no territory is assigned, so the list is not loaded and is emptied
+			// instead.
 			if (verkaufsgebietsID != 0)
 			{
 				KundenAuflisten();
+			}
+			else
+			{
+				((FenvitoListView)lvKunden).Empty();
 			}
 		}
 	}
