@@ -192,6 +192,11 @@ public class Verkaufsgebiete : IDatensatz, IDatabaseRow
 			dbConn.Rollback();
 			throw new ApplicationException(Sprachtools.Translate("Verkaufsgebietnummer schon vergeben!"));
 		}
+		catch (Exception)
+		{
+			dbConn.Rollback();
+			throw;
+		}
 	}
 
 	public void Delete()
