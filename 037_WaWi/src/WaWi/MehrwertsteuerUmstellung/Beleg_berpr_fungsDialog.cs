@@ -65,8 +65,8 @@ namespace WaWi.MehrwertsteuerUmstellung
             {
                 // Comparing text means identical old and new rates block closing with a
                 // notification, except when the regular current rate parses to -1.
-                if ((cobStSatzErmäßigtAlt.Text == cobStSatzErmäßigtNeu.Text && decimal.Parse(cobStSatzNormalNeu.Text) != decimal.MinusOne)
-                    || (cobStSatzNormalAlt.Text == cobStSatzNormalNeu.Text && decimal.Parse(cobStSatzNormalNeu.Text) != decimal.MinusOne))
+                if ((cobStSatzErmäßigtAlt.Text == cobStSatzErmäßigtNeu.Text && IstZahlUngleichMinusEins(cobStSatzNormalNeu.Text))
+                    || (cobStSatzNormalAlt.Text == cobStSatzNormalNeu.Text && IstZahlUngleichMinusEins(cobStSatzNormalNeu.Text)))
                 {
                     ZephirEvents.Notification(Sprachtools.Translate("Der Ausgangs- und Zielsteuersatz sind identisch."));
                     e.Cancel = true;
@@ -81,6 +81,12 @@ namespace WaWi.MehrwertsteuerUmstellung
                 }
             }
             base.OnClosing(e);
+        }
+
+        private static bool IstZahlUngleichMinusEins(string text)
+        {
+            decimal wert;
+            return decimal.TryParse(text, out wert) && wert != decimal.MinusOne;
         }
     }
 }
