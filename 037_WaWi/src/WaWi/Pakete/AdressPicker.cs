@@ -130,7 +130,7 @@ namespace WaWi.Pakete
 
             if (cbKriterium.Text == "Kunde")
             {
-                KundenFormular kf = new KundenFormular(Benutzerverwaltung.User.Current, true, tbNummer.Text);
+                using (KundenFormular kf = new KundenFormular(Benutzerverwaltung.User.Current, true, tbNummer.Text))
                 if (kf.ShowDialog() == DialogResult.OK)
                 {
                     // Address, name and number are stored before OnAuswahlGeändert, so handlers
@@ -147,7 +147,7 @@ namespace WaWi.Pakete
             }
             if (cbKriterium.Text == "Personal")
             {
-                PersonalFormular pf = new PersonalFormular(User, true, tbNummer.Text);
+                using (PersonalFormular pf = new PersonalFormular(User, true, tbNummer.Text))
                 if (pf.ShowDialog() == DialogResult.OK)
                 {
                     this.anschrift = pf.Mitarbeiter.Anschrift;
