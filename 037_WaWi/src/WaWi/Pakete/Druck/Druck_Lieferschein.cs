@@ -229,10 +229,11 @@ namespace WaWi.Pakete.Druck
                             else if (!packpositionen.ContainsKey(p2.ID))
                             {
                                 // The dictionary entry may belong to another article position's
-                                // Zeilen list, so the line is looked up again by its stored Index
-                                // in the current position; this relies on Index still matching the
-                                // order Zeilen was filled in.
-                                dlz = dlsp.Zeilen[dlz.Index];
+                                // Zeilen list; only when it belongs to the current position is the
+                                // line looked up again by its stored Index; this relies on Index
+                                // still matching the order Zeilen was filled in.
+                                if (dlz.PositionID == dlsp.ID)
+                                    dlz = dlsp.Zeilen[dlz.Index];
                                 // Counts the same packaging type once per distinct packaging
                                 // position, e.g. two separate pallets of the same kind give
                                 // VerpacktIn 1 + 1 = 2.
@@ -280,6 +281,12 @@ namespace WaWi.Pakete.Druck
                             }
                             else if (!packpositionen.ContainsKey(p2.ID))
                             {
+                                if (!dlsp.Zeilen.Contains(dlz))
+                                {
+                                    dlz.VerpacktIn = 0;
+                                    dlz.Index = dlsp.Zeilen.Count;
+                                    dlsp.Zeilen.Add(dlz);
+                                }
                                 dlz = dlsp.Zeilen[dlz.Index];
                                 dlz.VerpacktIn += (int)p2.MengeInSendungPosition;
                                 packpositionen.Add(p2.ID, 0);
