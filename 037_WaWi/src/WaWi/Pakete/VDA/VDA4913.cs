@@ -152,9 +152,9 @@ namespace WaWi.Pakete.VDA
                 {
                     vnr = 1 + r.GetInt32("uen");
 
-                    // Above 100000 the number is reset to 1 and a free one is searched; Satz711
+                    // Above 99999 the number is reset to 1 and a free one is searched; Satz711
                     // caps transfer numbers at 99999 anyway.
-                    if (vnr > 100000)
+                    if (vnr > 99999)
                         vnr = 1;
                     else
                         return vnr;
