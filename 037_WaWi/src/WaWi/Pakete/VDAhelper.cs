@@ -504,6 +504,7 @@ namespace WaWi.Pakete
             catch
             {
                 Con.Rollback();
+                throw;
             }
             return TmpMasterID;
         }
