@@ -77,9 +77,6 @@ namespace WaWi.Postbuch
             unserZeichen = Original.unserZeichen;
             ihrZeichen = Original.ihrZeichen;
             vorlagenID = Original.vorlagenID;
-            // The ID passed here is still 0, because the letter's own ID is only assigned by the
-            // insert below; the mail entry is therefore built before this letter has an ID.
-            posteintrag = new Postbucheintrag(user, true, id, true);
             erstellt = geändert = new ZephirDate(dbConn.GetDateTime());
 
             // The insert must run before CreateRowVersionInfo, since the row locker is keyed on
@@ -101,6 +98,11 @@ namespace WaWi.Postbuch
                 new Parameter("PosteintragID", posteintrag),
                 new Parameter("VorlageID", DB_Connection.NullsafeInt(vorlagenID)),
                 new Parameter("BearbeiterID", bearbeiter));
+
+            // The mail entry is built once the insert has assigned this letter's ID, and is then
+            // linked to the row.
+            posteintrag = new Postbucheintrag(user, true, id, true);
+            dbConn.UpdateValues("briefdokumente", "briefdokumentID = " + id, new Parameter[] { new Parameter("PosteintragID", posteintrag) });
 
             rowLocker = CreateRowVersionInfo();
             isNew = isModified = true;
@@ -765,7 +767,7 @@ namespace WaWi.Postbuch
                 // discards the update too. Changed time comes from the current user's database
                 // connection.
                 dbConn.BeginTransaction();
-                if (!Editiermodus) QueryEditmode();
+                if (!Editiermodus) rowLocker.QueryEditmode();
                 geändert = new ZephirDate(User.Current.Datenbankverbindung.GetDateTime());
 
                 Parameter[] para = new Parameter[]{
