@@ -239,9 +239,8 @@ namespace WaWi.Postbuch
 			// (bearbeiterID). This clause is appended to every search, including the search for a
 			// single ID.
 			strTabellen +=" AND(eRecht < 2 OR u.UserID=" + WindowsControlLibrary.Benutzerverwaltung.User.Current.ID + ") ";
-			// The row limit passed here is the literal 500, so DisplayMax and displayMax have no
-			// effect on this query.
-			lvBriefe.Init(dbConn, strSQL + strTabellen, "briefdokumentID", 500);
+			// The row limit passed here is displayMax, which callers set through DisplayMax.
+			lvBriefe.Init(dbConn, strSQL + strTabellen, "briefdokumentID", displayMax);
 
 			DisplayResultStatus(tbSearchResult, lvBriefe.ItemCount);
 
