@@ -3,6 +3,7 @@ using System.Data;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
@@ -1104,7 +1105,7 @@ public abstract partial class Post
 				Pdse.IProgressDialog.PerformStep();
 			}
 		}
-		catch (ApplicationException)
+		catch (ApplicationException) when (null != Pdse && Pdse.IProgressDialog.Aborted)
 		{
 			Object DontSave = false;
 			wordDoc.Close(
@@ -1129,7 +1130,7 @@ public abstract partial class Post
 					"Die Erstellung des {0} wurde manuell abgebrochen.",
 					Bezeichnung));
 		}
-		catch
+		catch (Exception ex)
 		{
 			Object DontSave = false;
 			wordDoc.Close(
@@ -1151,7 +1152,7 @@ public abstract partial class Post
 			throw new ApplicationException(
 				Sprachtools.Translate(
 					"Der {0} konnte nicht erstellt werden, da ein Fehler aufgetreten ist.",
-					Bezeichnung));
+					Bezeichnung), ex);
 		}
 		finally
 		{
@@ -1609,6 +1610,7 @@ public abstract partial class Post
 			}
 			else
 			{
+				bookmarks[(Int32)MergefeldIndex.Firma1] = Ansp.FirmBez1;
 				bookmarks[(Int32)MergefeldIndex.Firma2] = Ansp.FirmBez2;
 				bookmarks[(Int32)MergefeldIndex.Firma3] = Ansp.FirmBez3;
 				bookmarks[(Int32)MergefeldIndex.Vorname] = Ansp.Vorname;
@@ -1750,7 +1752,7 @@ public abstract partial class Post
 		// Exact matches win first (case-insensitive). Otherwise a bookmark takes the value of the
 		// first name in Bookmarks order that it starts with. For example, "Ort2" receives the Ort
 		// value, so one value can fill several bookmarks.
-		foreach (Word.Bookmark marker in tomarkers)
+		foreach (Word.Bookmark marker in tomarkers.Cast<Word.Bookmark>().ToList())
 		{
 			found = false;
 			//Erst die Bookmarks die exakt übereinstimmen
@@ -2273,6 +2275,7 @@ public abstract partial class Post
 			MailMessage MyMsg = new MailMessage();
 			//Create an Instance
 			MyMsg.EmpfängerMail = To; 
+			MyMsg.EmpfängerName = ToName;
 			MyMsg.AbsenderName = User.Current.VollName;
 			MyMsg.AbsenderMail = User.Current.EMail;
 			MyMsg.Betreff = Subject;
