@@ -190,7 +190,7 @@ namespace WaWi.Postbuch
                 sqlTabellen = sqlTabellen + " AND p.eAdresstyp=" + ((PostAdresstyp)cobAdresstyp.SelectedItem).ID.ToString();
             sqlTabellen = sqlTabellen + " AND p.bSichtbar=1";
 
-            lvPostbuch.Init(dbConn, sqlSpalten + sqlTabellen, "PosteintragID", 500);
+            lvPostbuch.Init(dbConn, sqlSpalten + sqlTabellen, "PosteintragID", nDisplayMax);
             DisplayResultStatus(laText, lvPostbuch.ItemCount);
         }
         public override void SuchfeldFokussieren()
