@@ -61,7 +61,7 @@ namespace WaWi.Postbuch
         /// <summary>
         /// Ruft ab, ob [this] im Bearbeitungsmodus ist.
         /// </summary>
-        public bool Editiermodus => rowVersionInfo.Editiermodus;
+        public bool Editiermodus => rowVersionInfo != null && rowVersionInfo.Editiermodus;
 
         /// <summary>
         /// Ruft ab, ob der Datensatz gelöscht worden ist
@@ -109,8 +109,8 @@ namespace WaWi.Postbuch
             int Rechner = 0;
             string archiviert = Archiv ? "1" : "0";
             string sqlQuery2;
-            // The document update is filtered by dateErstellt while the entry update uses
-            // dateDatum, so the same Von/Bis range can select different rows in the two tables.
+            // The document update is filtered by the dateDatum of its entry, like the entry
+            // update, so the same Von/Bis range selects matching rows in the two tables.
             string sqlQuery = "UPDATE briefdokumente b SET bArchiv=" + archiviert + " WHERE b.PosteintragID IN(SELECT PosteintragID FROM posteintraege e WHERE e.PostbuchID=" + ID.ToString() + ")";
             sqlQuery2 = "UPDATE posteintraege SET bArchiv=" + archiviert + " WHERE PostbuchID=" + ID.ToString();
 
@@ -119,12 +119,12 @@ namespace WaWi.Postbuch
             if (Von!=null)
             {
                 sqlQuery2 += " AND dateDatum>=" + DbTools.ValueToDBValue(Von.Date);
-                sqlQuery += " AND dateErstellt>=" + DbTools.ValueToDBValue(Von.Date);
+                sqlQuery += " AND b.PosteintragID IN(SELECT PosteintragID FROM posteintraege WHERE dateDatum>=" + DbTools.ValueToDBValue(Von.Date) + ")";
             }
             if (Bis!=null)
             {
                 sqlQuery2 += " AND dateDatum<=" + DbTools.ValueToDBValue(Bis.Date);
-                sqlQuery += " AND dateErstellt<=" + DbTools.ValueToDBValue(Bis.Date);
+                sqlQuery += " AND b.PosteintragID IN(SELECT PosteintragID FROM posteintraege WHERE dateDatum<=" + DbTools.ValueToDBValue(Bis.Date) + ")";
             }
             //Jetzt als Transaktion alle betroffenen Posteinträge bzw Briefdokumente updaten...
             try
@@ -157,18 +157,21 @@ namespace WaWi.Postbuch
             {
                 // Access rows are removed first so the logbook row can be deleted; any failure,
                 // including one from a user row, is reported as "already in use", and rows deleted
-                // before the failure are not restored here.
+                // before the failure are rolled back.
+                dbConn.BeginTransaction();
                 foreach (Postbuchuser user in GetPBUser())
                 {
                     user.Delete();
                 }
                 dbConn.DeleteRow("postbuecher", "PostbuchID=" + ID.ToString());
+                dbConn.Commit();
 
                 this.IsDeleted = true;
                 this.Modified = false;
             }
             catch
             {
+                dbConn.Rollback();
                 throw new ApplicationException(Sprachtools.Translate("Dieses Postbuch kann nicht gelöscht werden da es schon verwendet wird."));
             }
 
@@ -204,8 +207,8 @@ namespace WaWi.Postbuch
                 {
                     foreach (Postbuchuser item in GetPBUser())
                     {
-                        // Compares against the ID of this object's user, not the User parameter.
-                        if (item.PBUser.ID == user.ID)
+                        // Compares against the ID of the User parameter.
+                        if (item.PBUser.ID == User.ID)
                         {
                             return true;
                         }
