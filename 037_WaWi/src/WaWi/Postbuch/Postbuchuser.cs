@@ -185,7 +185,7 @@ namespace WaWi.Postbuch
 				dbConn.BeginTransaction();
 
 				if (this.rowVersionInfo != null && !this.Editiermodus)
-					this.QueryEditmode();
+					this.rowVersionInfo.QueryEditmode();
 
 
 				Parameter[]parameter = {
