@@ -138,6 +138,7 @@ namespace WaWi.Rechnungsbücher
 					+ "dem Anfangsdatum."));
 			// check editmode and acquire if required
 			QueryEditmode ();
+			try {
 
 			WaWiAuswertungsPeriode newPeriod = new WaWiAuswertungsPeriode (user);
 
@@ -162,10 +163,12 @@ namespace WaWi.Rechnungsbücher
 			// Save on a new object inserts the row, creates its locker and acquires the edit lock.
 			// That lock is released straight afterwards, because the new period is only stored
 			// here, not edited.
-			newPeriod.Save ();
-
-			// Editmode abgeben
-			newPeriod.LeaveEditmode ();
+			try {
+				newPeriod.Save ();
+			} finally {
+				// Editmode abgeben
+				newPeriod.LeaveEditmode ();
+			}
 
 			// eigene Periode abschließen
 			this.abgeschlossen = true;
@@ -179,10 +182,12 @@ namespace WaWi.Rechnungsbücher
 			ew.AktAuswertungsPeriode = newPeriod;
 			ew.Save ();
 
-			// Editmode abgeben
-			LeaveEditmode ();
 			// Rückgabe
 			return newPeriod;
+			} finally {
+				// Editmode abgeben
+				LeaveEditmode ();
+			}
 		}
 		/// <summary>
 		/// Erstellt einen Objekt, das die Info enthält, wer die Auswertungsperiode bearbeitet,
@@ -201,9 +206,9 @@ namespace WaWi.Rechnungsbücher
 			try {
 				// table, where
 				dbConn.DeleteRow ("WaWiAuswertungsPeriode", "WaWiAuswertungsPeriodeID=" + id.ToString ());
-				// isDeleted is set to false here, so IsDeleted stays false even after a successful
-				// delete.
-				isDeleted = isModified = false;
+				// After a successful delete, IsDeleted reports true.
+				isDeleted = true;
+				isModified = false;
 			} catch (Exception) {
 				throw new ApplicationException (WindowsControlLibrary.Globalization.Sprachtools.Translate(  "Die gewählte Auswertungsperiode konnte nicht gelöscht werden."));
 			}
