@@ -146,11 +146,12 @@ namespace WaWi.Stückliste
 			Update_LbEPMenge(false);
 			Update_LbNegRohertrag();
 
-            // Setting the boxes fires their handlers, and the explicit call also covers the case
-            // where neither box changed.
+            // Setting the boxes fires their handlers, and the explicit call covers the case
+            // where neither box is ticked.
             cbLieferantenbeistellung.Checked = StklstPos.Art == PositionsTyp.Lieferantenbeistelllager;
             cbKundenbeistellung.Checked = StklstPos.Art == PositionsTyp.Kundenbeistelllager;
-            cbKundenbeistellung_CheckedChanged(null, null);
+            if (!cbKundenbeistellung.Checked && !cbLieferantenbeistellung.Checked)
+                cbKundenbeistellung_CheckedChanged(null, null);
 
             ActiveControl = ucArtikel;
 		}
@@ -770,12 +771,12 @@ namespace WaWi.Stückliste
 				
 				// Cost price per price unit: scales the article's purchase price from the purchase
 				// quantity to the sales quantity and divides by the purchase-to-stock factor.
-				// Example: VKMenge 1, EKMenge 10, EP 50, factor 1 gives 1/10*50/1 = 5.0000. A zero
-				// EKMenge or factor would throw on division.
-				skPreisCache		= FMath.Round(ba.VKMenge/ba.EKMenge*artikel2.EP/ba.FaktorEkZuLagerZurBerechnung, 4);
-				// The unrounded value stays in skPreisCache so that unticking the supplied-part
-				// box can restore it; with the customer box ticked the working price is 0.
-				skPreis 		= cbKundenbeistellung.Checked ? 0 : skPreisCache;
+				// Example: VKMenge 1, EKMenge 10, EP 50, factor 1 gives 1/10*50/1 = 5.0000. Like the
+				// sales quantity, a zero EKMenge or factor counts as 1.
+				skPreisCache		= FMath.Round(((ba.VKMenge == 0) ? 1 : ba.VKMenge)/((ba.EKMenge == 0) ? 1 : ba.EKMenge)*artikel2.EP/((ba.FaktorEkZuLagerZurBerechnung == 0) ? 1 : ba.FaktorEkZuLagerZurBerechnung), 4);
+				// The handler called below saves this price and sets the working price to 0 while a
+				// supplied-part box is ticked, so unticking the box can restore it.
+				skPreis 		= skPreisCache;
 
 				dtbEKPreisValue 	= FMath.Round(skPreis, ep_nks);
 				dtbEKPreis.Value	= dtbEKPreisValue;
