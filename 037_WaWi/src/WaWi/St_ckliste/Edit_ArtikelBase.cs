@@ -288,7 +288,7 @@ namespace WaWi.Stückliste
         private void dtbEzPreis_Validating(object sender, CancelEventArgs e)
         {
             // A zero unit price is derived from the total. For example, total 90, discount 10 and
-            // quantity 3 give 90 * 1.1 / 3 = 33.
+            // quantity 3 give 90 / 0.9 / 3 = 33.33.
             if (dtbEzPreis.Value == 0)                              // --> EzPreis = 0
             {
                 decimal ep;
@@ -296,8 +296,8 @@ namespace WaWi.Stückliste
                 // With quantity 0 the price stays 0 instead of dividing by zero.
                 if (dtbMenge.Value != 0)
                 {
-                    if (dtbRabatt.Value == 0) ep = dtbGPreis.Value / dtbMenge.Value;
-                    else ep = dtbGPreis.Value * (1m + dtbRabatt.Value / 100m) / dtbMenge.Value;
+                    if (dtbRabatt.Value == 0) ep = dtbGPreis.Value * preisProMenge / dtbMenge.Value;
+                    else if (dtbRabatt.Value != 100m) ep = dtbGPreis.Value * preisProMenge / (dtbMenge.Value * (1m - dtbRabatt.Value / 100m));
                 }
                 dtbEzPreis.Value = FMath.Round(ep, ep_nks);
             }
