@@ -195,13 +195,17 @@ namespace WaWi.Stückliste
             // import.
             if (!this.ztbNummer.Protected)
             {
-              this.Speichern();
+              if (!this.Speichern())
+                return;
             }
             else
             {
               DialogResult dialogResult = MessageBox.Show((IWin32Window) this, Sprachtools.Translate("Möchten Sie die Änderungen an der Stückliste vor dem Import speichern?"), Sprachtools.Translate("Stückliste wurde verändert"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Exclamation);
               if (dialogResult == DialogResult.Yes)
-                this.Speichern();
+              {
+                if (!this.Speichern())
+                  return;
+              }
               else if (dialogResult == DialogResult.No)
                 this.Verwerfen();
               else
@@ -377,6 +381,8 @@ namespace WaWi.Stückliste
       if (this.stklst.SL_StSchl_VK == this.steuerschlüsselPicker1.StSchlID)
         return;
       this.stklst.SL_StSchl_VK = this.steuerschlüsselPicker1.StSchlID;
+      if (this.steuerschlüsselPicker1.Steuerschlüssel == null)
+        return;
       // The gross price is recomputed from the stored net price with the new tax rate. The early
       // return skips this when the key did not actually change.
       this.dtbBrutto.Value = FMath.Round_1c(FMath.NettoSteuernAufschlagen(this.stklst.SL_GsNetto, this.steuerschlüsselPicker1.Steuerschlüssel.Steuersatz));
