@@ -175,6 +175,8 @@ namespace WaWi.Stückliste
 			switch (Typ)
 			{
 				case PositionsTyp.PT_Artikel:
+				case PositionsTyp.PT_LiefArtikel:
+				case PositionsTyp.Artikel:
 					return String.Format("{0} [{1}]",
 						(stklstpos.ArtikelID == -1 ? "*" : stklstpos.Artikelnummer),
 						stklstpos.Bezeichnung);
