@@ -191,8 +191,12 @@ namespace WaWi.Stückliste
 			// value.
 			bool sicherung = beendenFlag;
 			beendenFlag = false; //Verhindert das Abfangen der Fehler, die von Formularfeldern ausgelöst werden
-			validateAllControls(gbAllgemein);
+			bool bGültig = validateAllControls(gbAllgemein);
 			beendenFlag = sicherung;
+			if (!bGültig)
+			{
+				return false;
+			}
 			// Save and the image handling below may move the table cursor. The cursor is restored
 			// before commit so the selected row stays the same.
 			int oldCursor = stklst.DataTable.Cursor;
