@@ -216,6 +216,7 @@ namespace  WaWi.Stückliste
                 // the rounded total.
                 gPreisBerechnung(false);
                 this.dtbRabatt.Value = Stückliste.sCalcRabatt(this.dtbEinzelpreis.Value,1,this.dtbGesamtpreis.Value,this.dtbMenge.Value);
+                this.dtbRabatt.Tag = false;
             }
             catch(Exception)
             {
