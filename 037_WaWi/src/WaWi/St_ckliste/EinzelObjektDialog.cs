@@ -123,6 +123,7 @@ namespace WaWi.Stückliste
 				this.dtbMenge.MaxValue = Math.Max(decimal.Zero, menge);
 				this.dtbMenge.MinValue = Math.Min(decimal.Zero, menge);
 				this.dtbMenge.Value = sobj.Menge;
+				this.ShowSerials(false);
 				return;
 			}
 
@@ -217,7 +218,7 @@ namespace WaWi.Stückliste
 
 					// A taken-over stock item always gets the full allowed quantity; for serial
 					// items that is the pinned sign value.
-					this.dtbMenge.Value = this.dtbMenge.MaxValue;
+					this.dtbMenge.Value = this.menge < 0 ? this.dtbMenge.MinValue : this.dtbMenge.MaxValue;
 					if (Sobj != null)
 					{
 						this.tbSeriennummer.Text = Sobj.Serial;
