@@ -42,6 +42,7 @@ namespace WaWi.Stückliste
 			string			currStr2	= Zdt.GetString(2);
 			string			compStr		= currStr;
 			Zdt.Next();
+			bReadFile = Zdt.EOF;
 
 			while (true)
 			{
@@ -113,6 +114,7 @@ namespace WaWi.Stückliste
 				}
 			}
 			// noch übrig von letztem Durchgang
+			Zdt.Last();
 			Start = Zdt.Cursor;
 			i = anzing;
 			while(i-- > 0)
@@ -306,7 +308,7 @@ namespace WaWi.Stückliste
 					// inner loop.
 					if (currChar > 1)
 					{
-						i += currChar;
+						i += currChar - 1;
 					}
 				}
 				#endregion 
