@@ -335,7 +335,8 @@ namespace WaWi.Stückliste
 			zdt.First();
 			while (!zdt.EOF)
 			{
-				SingleObject so = new SingleObject(zdt.CurrentDataRow, artikel);
+				SingleObject so = new SingleObject(zdt.CurrentDataRow, null);
+				so.artikel = artikel;
 				al_so.Add(so);
 
 				zdt[iSObject] = so;
@@ -454,10 +455,11 @@ namespace WaWi.Stückliste
 
 		public	void	Clear()
 		{
+			// Deletes only the rows of this collection, so rows of other positions in a shared
+			// table stay.
+			for (int i = al_so.Count - 1; i >= 0; i--)
+				zdt.DeleteRow(al_so[i].zdr.Cursor);
 			al_so.Clear();
-			// Deletes every row of the table, including rows of other positions if the table is
-			// shared.
-			zdt.DeleteAllRows();
 		}
 
 		SingleObjects	Clone()
