@@ -217,6 +217,7 @@ namespace WaWi.Stückliste
 			catch
 			{
 				dbConn.Rollback();
+				throw;
 			}
 
 			// isnew is still false here, so Load actually runs with ID 0. This yields empty tables
@@ -710,7 +711,10 @@ namespace WaWi.Stückliste
 			decimal gsPreis = zdtStkLst.GetDecimal(iGesamtpreis);
 			if (gsPreis == 0m) return 0m;
 
-			return (gsPreis - zdtStkLst.GetDecimal(iMenge) * (zdtStkLst.GetDecimal(iEK) / zdtStkLst.GetDecimal(iEPMenge))) / gsPreis * 100m;
+			decimal epMenge = zdtStkLst.GetDecimal(iEPMenge);
+			if (epMenge == 0m) epMenge = 1m;
+
+			return (gsPreis - zdtStkLst.GetDecimal(iMenge) * (zdtStkLst.GetDecimal(iEK) / epMenge)) / gsPreis * 100m;
 		}
 
 		private decimal CalcRabatt()
@@ -724,7 +728,10 @@ namespace WaWi.Stückliste
 		/// </summary>
 		private decimal CalcRohertrag()
 		{
-			return zdtStkLst.GetDecimal(iGesamtpreis)-zdtStkLst.GetDecimal(iMenge) * zdtStkLst.GetDecimal(iEK)/zdtStkLst.GetDecimal(iEPMenge);
+			decimal epMenge = zdtStkLst.GetDecimal(iEPMenge);
+			if (epMenge == 0m) epMenge = 1m;
+
+			return zdtStkLst.GetDecimal(iGesamtpreis)-zdtStkLst.GetDecimal(iMenge) * zdtStkLst.GetDecimal(iEK)/epMenge;
 		}
 
 		private void Chargennummernführung()
@@ -750,7 +757,7 @@ namespace WaWi.Stückliste
 
 			if (isnew) return;
 
-			drlock.QueryEditmode();
+			drlock?.QueryEditmode();
 
 			// Only copies (BaseStklstID != 0) pass their number on, which also deletes their
 			// history entry.
@@ -1228,7 +1235,7 @@ namespace WaWi.Stückliste
 			InitKopfIndices();
 
 			// set links to 0 because they aren't loaded and the Konstruktor doesn't see the right State
-			for (int i = 0; i < this.zdt1.RowCount - 1; i++)
+			for (int i = 0; i < this.zdt1.RowCount; i++)
 			{
 				zdt1[iBildTag] = 0;
 			}
@@ -1371,7 +1378,7 @@ namespace WaWi.Stückliste
 		/// </summary>
 		public void Save()
 		{
-			if (isnew == false && drlock.Editiermodus == false)
+			if (isnew == false && drlock != null && drlock.Editiermodus == false)
 			{
 				string zusatz = "";
 				bool throwException = true;
@@ -1422,7 +1429,7 @@ namespace WaWi.Stückliste
 					if (zdt1.IsTableModified())
 					{
 						// we save now
-						drlock.Modify();
+						drlock?.Modify();
 						zdt1.Update();
 					}
 				}
@@ -1477,7 +1484,7 @@ namespace WaWi.Stückliste
 				if (InTransaction == 0 && dbConn.TransactionLevel > 0)
 				{
 					dbConn.Commit();
-					drlock.Modify();
+					drlock?.Modify();
 				}
 
 				//The table was originally new; I create the drlock and try to aquire the lock. Then I resave.
@@ -1618,6 +1625,7 @@ namespace WaWi.Stückliste
 						// sub-list position of 5 give 10 per unit of the sub-list.
 						List.AddRange(stückliste.ZuStammartikelliste(
 							position.Menge * MengeVar, position.Menge * MengeFix, LieferantenBeistellungenEinbeziehen, ForbiddenIDs, Rekursiv));
+						ForbiddenIDs.Remove(stückliste.ID);
 					}
 				}
 				else if (position.Art == PositionsTyp.Artikel || position.Art == PositionsTyp.Freitext
@@ -1914,7 +1922,7 @@ JOIN stuecklisten s ON p.ArtikelID=s.StuecklistenID
                 {
                     foreach (ArrayList Al in AL)
                     {
-                        int ID2 = Duplizieren(User, (int)Al[1], (int)Al[3], (string)Al[2], true, EkFaktorAktualisieren);
+                        int ID2 = Duplizieren(User, (int)Al[1], Al[3] == null ? 0 : (int)Al[3], (string)Al[2], true, EkFaktorAktualisieren);
                         DBConn.UpdateValues("stklst_positionen", "Stklst_PosID=" + Al[0], new Parameter("ArtikelID", ID2));
                     }
                 }
