@@ -320,7 +320,7 @@ namespace WaWiVerbuchen
 			gesamtBrutto = (decimal)(0.0);
             // Totals run over the whole query result, not just the first displayMax rows the list
             // shows, so they can cover more documents than are visible.
-            query = "SELECT c.fpGesamtwert AS Gesamt, c.fpSteuerbetrag AS Steuern, c.belegtyp AS BelegTyp FROM (" + query + ") AS c";
+            query = "SELECT DISTINCT c.belegID, c.fpGesamtwert AS Gesamt, c.fpSteuerbetrag AS Steuern, c.belegtyp AS BelegTyp FROM (" + query + ") AS c";
             using (IDataReaderEx dr = User.Datenbankverbindung.getResultReaderEx(query))
             {
                 while (dr.Read())
