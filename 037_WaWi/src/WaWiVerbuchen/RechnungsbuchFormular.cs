@@ -491,12 +491,13 @@ namespace WaWiVerbuchen
 
 			try
 			{
-				BezahlenDialog bezahlen = new BezahlenDialog(aktBeleg);
-
-				DialogResult result = bezahlen.ShowDialog();
-				if(result == DialogResult.OK)
+				using(BezahlenDialog bezahlen = new BezahlenDialog(aktBeleg))
 				{
-					this.verbuchen.AlsBezahltVerbuchen(aktBeleg, bezahlen.Zahlungsbetrag, bezahlen.Zahlungsdatum);
+					DialogResult result = bezahlen.ShowDialog();
+					if(result == DialogResult.OK)
+					{
+						this.verbuchen.AlsBezahltVerbuchen(aktBeleg, bezahlen.Zahlungsbetrag, bezahlen.Zahlungsdatum);
+					}
 				}
 			}
 			catch(System.ApplicationException ex)
@@ -731,8 +732,10 @@ namespace WaWiVerbuchen
 					// every print.
 					String xmlFile = Path.GetTempPath() + "rechnungsbuch.xml";
 					dataSet.WriteXml(xmlFile, XmlWriteMode.WriteSchema);
-					PreviewForm preform = new PreviewForm(user, 7, 1, 06, 0, parameterListe, dataSet);
-					preform.ShowDialog();
+					using(PreviewForm preform = new PreviewForm(user, 7, 1, 06, 0, parameterListe, dataSet))
+					{
+						preform.ShowDialog();
+					}
 				}
 				catch(Exception ex)
 				{
