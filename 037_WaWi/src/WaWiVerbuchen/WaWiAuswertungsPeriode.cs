@@ -216,32 +216,37 @@ namespace WaWiVerbuchen
                         .Translate());
             }
             QueryEditmode();
+            try
+            {
+                WaWiAuswertungsPeriode neuePeriode = new WaWiAuswertungsPeriode(user);
+                DateTime startDatum = new DateTime(jahrAnfang, monatAnfang, 1);
+                DateTime endDatum = new DateTime(jahrEnde, monatEnde, 1);
+                // Month span minus one, for example Jan–Dec gives 11, so the new period Jan–Dec of the
+                // next year also covers 12 months.
+                int monateAnzahl = (endDatum.Year - startDatum.Year)*12 + (endDatum.Month - startDatum.Month);
+                DateTime startDatumNeu = endDatum.AddMonths(1);
+                DateTime endDatumNeu = startDatumNeu.AddMonths(monateAnzahl);
+                neuePeriode.monatAnfang = startDatumNeu.Month;
+                neuePeriode.jahrAnfang = startDatumNeu.Year;
+                neuePeriode.monatEnde = endDatumNeu.Month;
+                neuePeriode.jahrEnde = endDatumNeu.Year;
+                // The new period is saved before this one is marked closed, so if the second save
+                // fails a new period exists while the old one is still open.
+                neuePeriode.Save();
 
-            WaWiAuswertungsPeriode neuePeriode = new WaWiAuswertungsPeriode(user);
-            DateTime startDatum = new DateTime(jahrAnfang, monatAnfang, 1);
-            DateTime endDatum = new DateTime(jahrEnde, monatEnde, 1);
-            // Month span minus one, for example Jan–Dec gives 11, so the new period Jan–Dec of the
-            // next year also covers 12 months.
-            int monateAnzahl = (endDatum.Year - startDatum.Year)*12 + (endDatum.Month - startDatum.Month);
-            DateTime startDatumNeu = endDatum.AddMonths(1);
-            DateTime endDatumNeu = startDatumNeu.AddMonths(monateAnzahl);
-            neuePeriode.monatAnfang = startDatumNeu.Month;
-            neuePeriode.jahrAnfang = startDatumNeu.Year;
-            neuePeriode.monatEnde = endDatumNeu.Month;
-            neuePeriode.jahrEnde = endDatumNeu.Year;
-            // The new period is saved before this one is marked closed, so if the second save
-            // fails a new period exists while the old one is still open.
-            neuePeriode.Save();
+                this.abgeschlossen = true;
+                this.Save();
 
-            this.abgeschlossen = true;
-            this.Save();
+                WaWiEinrichtung currEinrichtung = WaWiEinrichtung.GetEinrichtung();
+                currEinrichtung.AktAuswertungsPeriode = neuePeriode;
+                currEinrichtung.Save();
 
-            WaWiEinrichtung currEinrichtung = WaWiEinrichtung.GetEinrichtung();
-            currEinrichtung.AktAuswertungsPeriode = neuePeriode;
-            currEinrichtung.Save();
-
-            LeaveEditmode();
-            return neuePeriode;
+                return neuePeriode;
+            }
+            finally
+            {
+                LeaveEditmode();
+            }
         }
 
         public static WaWiAuswertungsPeriode GetLetzteAuswertungsPeriode()
