@@ -95,8 +95,9 @@ namespace WindowsControlLibrary
         #region Eventhandler
         private void tbSuche_TextChanged(object sender, System.EventArgs e)
         {
-            // Reloads on every change of the search text.
-            lvAnsp.AnsprechpartnerListeLaden(firma, -1, null);
+            // Reloads on every change of the search text; skipped while no partner is set.
+            if (firma != null)
+                lvAnsp.AnsprechpartnerListeLaden(firma, -1, null);
         }
 
         private void cobSuchArt_SelectedIndexChanged_1(object sender, System.EventArgs e)
