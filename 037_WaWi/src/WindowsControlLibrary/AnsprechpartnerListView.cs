@@ -100,7 +100,11 @@ namespace WindowsControlLibrary
                 {
                     this.zbf.Archivieren();
                 }
-                catch { };
+                catch (Exception ex)
+                {
+                    Trace.WriteLine(ex.ToString(), "ZLV$");
+                    MessageBox.Show(ex.Message);
+                };
             }
         }
 
@@ -161,11 +165,10 @@ namespace WindowsControlLibrary
         {
             // Sort loading needs the user and the connection, which are set only when a user is
             // logged in.
-            if (User.Current == null)
+            if (User.Current != null)
             {
-                return;
+                this.InitSortierung();
             }
-            this.InitSortierung();
             base.OnVisibleChanged(e);
         }
 
