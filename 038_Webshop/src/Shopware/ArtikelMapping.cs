@@ -54,8 +54,8 @@ SELECT v.VariantenID,ka.aNummer AS ArtNr_OrderNr,v.aBez
                 // customer's number for customer articles.
                 if (webshop.Locate("ordernumber", waWi.GetString("ArtNr_OrderNr")))
                 {
-                    // Add throws if the same VariantenID matches a second shop row.
-                    dictMapping.Add(waWi.GetInt32("VariantenID"), webshop.GetInt32("articleID"));
+                    // A later match for the same VariantenID replaces the earlier one.
+                    dictMapping[waWi.GetInt32("VariantenID")] = webshop.GetInt32("articleID");
                     // Removing matched shop rows leaves only the unmatched ones for oldArts. There
                     // is no Next in this branch, so the loop relies on RemoveRow to advance waWi.
                     webshop.RemoveRow();
