@@ -57,8 +57,8 @@ namespace Webshop.Shopware
             this.Album = Album;
             this.Extension = Extension;
             // An album name not yet known is registered under s_media.ALBUM_SONSTIGES_ID. In that
-            // case AlbumID keeps the default 0 that TryGetValue assigns on a miss.
-            if (!dictAlbum.TryGetValue(Album2, out AlbumID)) dictAlbum.Add(Album2, s_media.ALBUM_SONSTIGES_ID);
+            // case AlbumID takes that id as well.
+            if (!dictAlbum.TryGetValue(Album2, out AlbumID)) { AlbumID = s_media.ALBUM_SONSTIGES_ID; dictAlbum.Add(Album2, AlbumID); }
         }
 
     }
@@ -163,8 +163,8 @@ namespace Webshop.Shopware
                 supplierID = drx.GetNullsafeInt("supplierID");
                 description = drx.GetNullsafeString("description");
                 main_detail_id = drx.GetNullsafeInt("main_detail_id");
-                // This field is filled from the description column, like the line above.
-                description_long = drx.GetNullsafeString("description");
+                // This field is filled from the description_long column.
+                description_long = drx.GetNullsafeString("description_long");
                 metaTitle = drx.GetNullsafeString("metaTitle");
                 _status_ = swStatus.Loaded;
                 return true;
@@ -210,7 +210,7 @@ namespace Webshop.Shopware
                 {
                     // Line breaks are normalised to '\n'. For example, "a\r\nb" gives the two
                     // lines "a" and "b".
-                    string[] sourceText = description.Replace("\r", "").Split('\n');
+                    string[] sourceText = Kurztext.Replace("\r", "").Split('\n');
                     using (Html32TextWriter output = new Html32TextWriter(new StringWriter(tmp)))
                     {
                         output.WriteFullBeginTag("p");
