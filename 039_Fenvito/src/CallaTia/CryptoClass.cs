@@ -76,7 +76,7 @@ namespace CallaTia
                     {
                         b[i + 1] ^= sv[i];
                     }
-                    ms.Write(b, 0, maxPassLength);
+                    ms.Write(b, 0, maxPassLength + 1);
                     ms.Close();
                     Ret = ms.ToArray();
                 }
