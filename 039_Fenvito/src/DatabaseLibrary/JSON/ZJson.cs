@@ -53,7 +53,7 @@ namespace DatabaseLibrary.JSON
                 if (json == "" || json == ZJson.Empty)
                     dict = new Dictionary<string, string>();
                 else
-                    dict = _Deserialize_Object_(Json);
+                    dict = _Deserialize_Object_(json);
 
                 // _Deserialize_Object_ returns null both for non-braced text and for braced text
                 // that fails to parse, so both end up here.
@@ -190,9 +190,8 @@ namespace DatabaseLibrary.JSON
             var ret = new Dictionary<string, string>(dict.Count);
             foreach (var key in dict.Keys)
             {
-                // string.Copy throws on a null value, so a set holding a null text cannot be
-                // cloned.
-                ret.Add(string.Copy(key), string.Copy(dict[key]));
+                // Null texts are copied as null.
+                ret.Add(string.Copy(key), dict[key] == null ? null : string.Copy(dict[key]));
             }
             return ret;
         }
@@ -513,9 +512,9 @@ namespace DatabaseLibrary.JSON
         {
             if (Text == null)
                 return false;
-            // Spaces are removed before the checks, so a text containing spaces still counts as
-            // JSON.
-            string json = Text.Replace(" ", "");
+            // Spaces, tabs and line breaks are removed before the checks, so a text containing
+            // them still counts as JSON.
+            string json = Text.Replace(" ", "").Replace("\t", "").Replace("\r", "").Replace("\n", "");
             if (json == ZJson.Empty)
                 return true;
             return json.StartsWith("{\"") && json.Contains("\":\"") && json.EndsWith("\"}");
@@ -568,7 +567,7 @@ namespace DatabaseLibrary.JSON
         /// </summary>
         public static Dictionary<string, string> Repair(string Value)
         {
-            // Returns null for blank input, for text not wrapped in braces, and when repair fails.
+            // Returns null for blank input, for text not starting with a brace, and when repair fails.
             if (string.IsNullOrWhiteSpace(Value))
                 return null;
 
@@ -576,18 +575,18 @@ namespace DatabaseLibrary.JSON
 
             try
             {
-                if (Value.StartsWith("{") && Value.EndsWith("}"))
-                    return DeserializeObject(tmp);
+                if (tmp.StartsWith("{"))
+                    return JsonConvert.DeserializeObject<Dictionary<string, string>>(tmp);
             }
             catch
             {
                 // repair try
 
-                if (!Value.EndsWith("\"}"))
-                    tmp += "\"}";
-                else
-                if (!Value.EndsWith("}"))
+                if (tmp.EndsWith("\""))
                     tmp += "}";
+                else
+                if (!tmp.EndsWith("}"))
+                    tmp += "\"}";
 
                 try
                 {
@@ -654,6 +653,9 @@ namespace DatabaseLibrary.JSON
                     else
                     if (Replace)
                         ret.SetString(key, newVal);
+                    else
+                    if (Merge)
+                        ret.SetString(key, ZjOrg.GetString(key));
                 }
             }
 
@@ -667,7 +669,7 @@ namespace DatabaseLibrary.JSON
                 {
                     // Languages set in the first pass are not touched again; empty new texts are
                     // never added.
-                    if (!ret.ContainsKey(key))
+                    if (!ret.ContainsKey(key) && !ZjOrg.ContainsKey(key))
                     {
                         string newVal = ZjNew.GetString(key);
                         if (!string.IsNullOrEmpty(newVal))
