@@ -25,7 +25,7 @@ namespace DatabaseLibrary.Misc
         {
             try
             {
-                return translateParamDelegate == null ? Key : translateParamDelegate(Key);
+                return translateDelegate != null ? translateDelegate(Key) : translateParamDelegate == null ? Key : translateParamDelegate(Key);
             }
             catch
             {
