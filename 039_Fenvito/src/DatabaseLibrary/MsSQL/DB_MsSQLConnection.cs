@@ -89,6 +89,7 @@ namespace DatabaseLibrary.MsSQL
                     {
                         // The dialog's values are written back to the registry only when
                         // new_values is set. The port is never saved here.
+                        new_values = new_values || (dlg.Server != this.server) || (dlg.Login != saved_User) || (dlg.Database != saved_DB);
                         if (new_values)
                         {
                             key.SetValue("Server", dlg.Server);
@@ -176,9 +177,8 @@ namespace DatabaseLibrary.MsSQL
           type_map.Add(OdbcType.Int, SqlDbType.Int);
           type_map.Add(OdbcType.NChar, SqlDbType.NChar);
           type_map.Add(OdbcType.NText, SqlDbType.NText);
-          // Numeric maps to Money, not Decimal, so numeric parameters take on money precision and
-          // range.
-          type_map.Add(OdbcType.Numeric, SqlDbType.Money);
+          // Numeric maps to Decimal, so numeric parameters keep their precision and range.
+          type_map.Add(OdbcType.Numeric, SqlDbType.Decimal);
           type_map.Add(OdbcType.NVarChar, SqlDbType.NVarChar);
           type_map.Add(OdbcType.Real, SqlDbType.Real);
           type_map.Add(OdbcType.SmallDateTime, SqlDbType.SmallDateTime);
@@ -369,6 +369,7 @@ namespace DatabaseLibrary.MsSQL
             {
                 this.connection = new SqlConnection(ConStr);
                 this.connection.Open();
+                this.server_type = SERVER_TYPE.MS_SQL_ENTERPRISE;
                 this.command = this.connection.CreateCommand();
             }
 
@@ -394,6 +395,7 @@ namespace DatabaseLibrary.MsSQL
         {
             string[] args;
             SqlConnectionStringBuilder cbuilder = new SqlConnectionStringBuilder();
+            this.server = Server;
 
             // There is no retry limit. Connect either opens the connection or throws, so the loop
             // body normally runs once.
@@ -402,8 +404,8 @@ namespace DatabaseLibrary.MsSQL
                 args = Database.Split('/');
                 if (!Winauth)
                 {
-                    // DataSource comes from this.server, not from the Server argument, and Port is
-                    // never used. Callers must set this.server beforehand, as the constructors do.
+                    // DataSource comes from this.server, which is set from the Server argument
+                    // above, and Port is never used.
                     cbuilder.DataSource = this.server;
                     cbuilder.InitialCatalog = args[0];
                     cbuilder.UserID = Login;
@@ -443,6 +445,10 @@ namespace DatabaseLibrary.MsSQL
 
         public void Dispose()
         {
+            if (this.command != null)
+                this.command.Dispose();
+            if (this.connection != null)
+                this.connection.Dispose();
         }
 
 
@@ -457,14 +463,14 @@ namespace DatabaseLibrary.MsSQL
 
 
         /// <summary>
-        /// SCOPE_IDENTITY is scoped to the current batch. A separate command may not see an insert
-        /// made in an earlier batch, and Table is ignored. If the value comes back as DBNull,
-        /// Convert.ToInt32 throws.
+        /// @@IDENTITY returns the last identity generated on this connection in any scope, so it
+        /// sees an insert made in an earlier batch; Table is ignored. If the value comes back as
+        /// DBNull, Convert.ToInt32 throws.
         /// </summary>
         public int GetInsertID(string Table)
         {
             this.command.Parameters.Clear();
-            this.command.CommandText = "SELECT SCOPE_IDENTITY()";
+            this.command.CommandText = "SELECT @@IDENTITY";
             return Convert.ToInt32(this.command.ExecuteScalar());
 
             
@@ -628,13 +634,13 @@ namespace DatabaseLibrary.MsSQL
             {
                 char c = Query[i];
 
-                // If we meet a \, just copy it and the next character---we don't
+                // If we meet a \ outside quotes, just copy it and the next character---we don't
                 // want to consider either
-                if (c == '\\')
+                if ((c == '\\') && !inString && !inQuote)
                 {
-                    // A backslash copies itself and the next character, so an escaped quote or '?'
-                    // does not toggle quoting or count as a placeholder. A trailing backslash
-                    // makes Substring throw.
+                    // Outside quotes, a backslash copies itself and the next character, so an
+                    // escaped quote or '?' does not toggle quoting or count as a placeholder. A
+                    // trailing backslash makes Substring throw.
                     builder.Append(Query.Substring(i, 2));
                     ++i;
                     continue;
@@ -714,8 +720,8 @@ namespace DatabaseLibrary.MsSQL
 
 
         /// <summary>
-        /// server_type becomes MS_SQL_ENTERPRISE only through this explicit interface Open. The
-        /// Connect paths leave it as NOT_SUPPORTED.
+        /// server_type becomes MS_SQL_ENTERPRISE through this explicit interface Open and through
+        /// the Connect paths.
         /// </summary>
         void IDbConnection.Open()
         {
@@ -792,12 +798,16 @@ namespace DatabaseLibrary.MsSQL
 
 
         /// <summary>
-        /// Replaces the row by deleting it and inserting it again, without a transaction. The
+        /// Replaces the row by deleting it and inserting it again, inside a transaction. The
         /// INSERT relies on the table having exactly two columns, id then data, in that order. When
         /// Data is null, the row is only deleted.
         /// </summary>
         public void WriteBlob(string Table, string PicCol, string IDCol, int ID, byte[] Data)
         {
+            SqlTransaction trans = this.connection.BeginTransaction();
+            this.command.Transaction = trans;
+            try
+            {
             this.nonquery("DELETE FROM " + Table + " WHERE " + IDCol + "=" + ID.ToString());
 
             if (Data != null)
@@ -811,6 +821,18 @@ namespace DatabaseLibrary.MsSQL
                 this.command.Parameters.AddWithValue("@id", ID); 
                 this.command.Parameters.AddWithValue("@data", Data);
                 this.command.ExecuteNonQuery();
+            }
+            trans.Commit();
+            }
+            catch
+            {
+                trans.Rollback();
+                throw;
+            }
+            finally
+            {
+                this.command.Transaction = null;
+                trans.Dispose();
             }
         }
 
