@@ -96,9 +96,9 @@ namespace DatabaseLibrary.MsSQL
 
         public  override Expression Day_Add(string DateTimeExpr, DTInterval Interval, int Value)
         {
-             // Builds "(select X::timestamp + interval '5 Day')" from the enum name, for example
-             // Value 5. This is not T-SQL syntax that SQL Server accepts.
-             return new ComplexExpression("(select " + DateTimeExpr + "::timestamp + interval '" + Value.ToString() + " " + System.Enum.GetName(typeof(DTInterval), Interval) + "')");
+             // Builds "DATEADD(Day, 5, X)" from the enum name, for example
+             // Value 5.
+             return new ComplexExpression("DATEADD(" + System.Enum.GetName(typeof(DTInterval), Interval) + ", " + Value.ToString() + ", " + DateTimeExpr + ")");
 
             
 
