@@ -50,6 +50,8 @@ namespace DatabaseLibrary.Tools
 
         private static readonly MessageFilter messageFilter = new MessageFilter();
 
+        private static readonly object syncRoot = new object();
+
         private static List<Span> spans = default;
         private static string sequenceKey = default;
         private static Form sequenceShortDescription = default;
@@ -125,6 +127,7 @@ namespace DatabaseLibrary.Tools
 
         public static bool NextSpan(string Key, Func<string> ShortDescription = null, Func<string> LongDescription = null)
         {
+            lock (syncRoot)
             if (IsEnabled)
             {
                 // A span outside any sequence opens one keyed "Span"; StartSequence itself adds a
@@ -195,6 +198,7 @@ namespace DatabaseLibrary.Tools
 
         private static void StartSequence(string Key, Form Form, string StaticDescription, string DynamicDescription)
         {
+            lock (syncRoot)
             if (IsEnabled)
             {
                 try
@@ -225,6 +229,7 @@ namespace DatabaseLibrary.Tools
 
         public static void StopSequence()
         {
+            lock (syncRoot)
             if (IsEnabled)
             {
                 if (IsOpenSequence)
