@@ -68,8 +68,9 @@ namespace DatabaseLibrary
                 catch (Exception E)
                 {
                     Trace.WriteLine(E.Message);
+                    throw;
                 }
-                // Set even after a failure, so a later Commit or Rollback does nothing.
+                // Set only after success, so a later Commit or Rollback does nothing.
                 closed = true;
             }
         }
@@ -97,6 +98,7 @@ namespace DatabaseLibrary
                 catch (Exception E)
                 {
                     Trace.WriteLine(E.Message);
+                    throw;
                 }
                 closed = true;
             }
