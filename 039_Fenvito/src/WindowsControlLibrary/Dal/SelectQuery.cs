@@ -101,13 +101,13 @@ namespace WindowsControlLibrary.Dal
         }
 
         /// <summary>
-        /// The unwrapped expression is what goes into the select list, while the caller receives
-        /// the AliasedExpression wrapper.
+        /// The AliasedExpression wrapper goes into the select list, and the caller receives the
+        /// same wrapper.
         /// </summary>
         public Expression Alias(Expression Expr)
         {
             AliasedExpression expr = new AliasedExpression(Expr);
-            selectFields.Add(Expr);
+            selectFields.Add(expr);
             return expr;
         }
 
