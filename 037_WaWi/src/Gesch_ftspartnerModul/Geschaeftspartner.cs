@@ -2168,6 +2168,8 @@ namespace GeschäftspartnerModul
 				FirmBez2 = "";
 				kontoID = -1;
 				zuschussID = -1;
+				bankverbindungenID = -1;
+				KreditkartenID = -1;
 				// The grace days and dunning rhythm come from the current FiBu parameters, not
 				// from the template partner.
 				this.mTag1 = fibuParameter.MahnStufe1.Kulanztage;
@@ -2721,15 +2723,6 @@ namespace GeschäftspartnerModul
 		/// <param name="gpID"></param>
 		public static void Delete(int gpID)
 		{
-			// Contacts and appointments are not deleted. They are detached: participant type is
-			// set to none and the ID to null.
-			User.Current.Datenbankverbindung.UpdateValues("Kontakte", "(eTeilnehmerTyp = " + TeilnehmerTyp.KundeInteressent.ID + " OR eTeilnehmerTyp = " + TeilnehmerTyp.LieferantHersteller.ID + ") AND TeilnehmerID=" + gpID,
-				new Parameter("eTeilnehmerTyp", TeilnehmerTyp.Kein),
-				new Parameter("TeilnehmerID", DB_Connection.NullsafeInt(0)));
-			User.Current.Datenbankverbindung.UpdateValues("Termine", "(eTeilnehmerTyp = " + TeilnehmerTyp.KundeInteressent.ID + " OR eTeilnehmerTyp = " + TeilnehmerTyp.LieferantHersteller.ID + ") AND TeilnehmerID=" + gpID,
-				new Parameter("eTeilnehmerTyp", TeilnehmerTyp.Kein),
-				new Parameter("TeilnehmerID", DB_Connection.NullsafeInt(0)));
-
             int kontenID, zuschussID;
 			GeschäftspartnerTyp typ;
 			using (DataReaderEx dr = User.Current.Datenbankverbindung.getResultReaderEx("SELECT kontoID, kundenzuschussID, etyp FROM kunden WHERE kundenID=" + gpID))
@@ -2741,11 +2734,19 @@ namespace GeschäftspartnerModul
 				zuschussID = dr.GetNullsafeInt("kundenzuschussID");
 			}
 			// The default customer and default supplier (IDs 1 and 2) can never be deleted. This
-			// check comes after the contacts were already detached.
+			// check comes before the contacts are detached.
 			if (IsDefaultGeschäftspartner(gpID))
 			{
 				throw new System.ApplicationException(Sprachtools.Translate("Die {0} darf nicht gelöscht werden.",typ.Standardbezeichnung));
 			}
+			// Contacts and appointments are not deleted. They are detached: participant type is
+			// set to none and the ID to null.
+			User.Current.Datenbankverbindung.UpdateValues("Kontakte", "(eTeilnehmerTyp = " + TeilnehmerTyp.KundeInteressent.ID + " OR eTeilnehmerTyp = " + TeilnehmerTyp.LieferantHersteller.ID + ") AND TeilnehmerID=" + gpID,
+				new Parameter("eTeilnehmerTyp", TeilnehmerTyp.Kein),
+				new Parameter("TeilnehmerID", DB_Connection.NullsafeInt(0)));
+			User.Current.Datenbankverbindung.UpdateValues("Termine", "(eTeilnehmerTyp = " + TeilnehmerTyp.KundeInteressent.ID + " OR eTeilnehmerTyp = " + TeilnehmerTyp.LieferantHersteller.ID + ") AND TeilnehmerID=" + gpID,
+				new Parameter("eTeilnehmerTyp", TeilnehmerTyp.Kein),
+				new Parameter("TeilnehmerID", DB_Connection.NullsafeInt(0)));
 
 			PersonKonto konto = null;
 			if (DatensatzToolkit.IsValidID(kontenID))
@@ -2892,7 +2893,7 @@ namespace GeschäftspartnerModul
 			int value = 0;
 			if (dbConn != null)
 			{
-				value = int.Parse(dbConn.gettext("SELECT count(*) FROM termine WHERE dateDatum!=NULL AND bErledigt =0 AND bDeleted =0 AND (eTeilnehmerTyp = " + TeilnehmerTyp.KundeInteressent.ID + " OR eTeilnehmerTyp = " + TeilnehmerTyp.LieferantHersteller.ID + ") AND TeilnehmerID=" + ID));
+				value = int.Parse(dbConn.gettext("SELECT count(*) FROM termine WHERE dateDatum IS NOT NULL AND bErledigt =0 AND bDeleted =0 AND (eTeilnehmerTyp = " + TeilnehmerTyp.KundeInteressent.ID + " OR eTeilnehmerTyp = " + TeilnehmerTyp.LieferantHersteller.ID + ") AND TeilnehmerID=" + ID));
 			}
 			return value;
 		}
