@@ -299,7 +299,7 @@ namespace WaWi.Geschäftspartner
         }
         private void lvKunden_GotFocus( object sender, EventArgs e )
         {
-            if (ucSuchPanel.KundenGroupBox.Activated)
+            if (!ucSuchPanel.KundenGroupBox.Activated)
             {
                 ucSuchPanel.KundenGroupBox.Activated = true;
                 ucSuchPanel.AnsprechpartnerGroupBox.Activated = false;
