@@ -300,12 +300,12 @@ namespace WaWi.Geschäftspartner.MarketingModul
         }
 
         /// <summary>
-        /// This only re-asserts the state when the customer search group is already active.
+        /// Focus on the customer list activates the customer search group when it is not active.
         /// </summary>
         private void lvKunden_GotFocus(object sender, System.EventArgs e)
         {
             // Kundensuchauswahl aktiv, Ansprechpartnersuchauswahl nicht aktiv auch wenn Maske noch nicht läuft!!!
-            if (this.ucSuchPanel.KundenGroupBox.Activated)
+            if (!this.ucSuchPanel.KundenGroupBox.Activated)
             {
                 this.ucSuchPanel.KundenGroupBox.Activated = true;
                 this.ucSuchPanel.AnsprechpartnerGroupBox.Activated = false;
