@@ -635,12 +635,12 @@ namespace LieferantenModul
 		}
 
 		/// <summary>
-		/// Runs only when the partner group box is already active, and then clears the other two
+		/// Activates the partner group box when it is not active, and then clears the other two
 		/// frames.
 		/// </summary>
 		private void lvKunden_GotFocus(object sender, EventArgs e)
 		{
-			if (this.ucSuchPanel.KundenGroupBox.Activated)
+			if (!this.ucSuchPanel.KundenGroupBox.Activated)
 			{
 				this.ucSuchPanel.KundenGroupBox.Activated = true;
 				this.ucSuchPanel.AnsprechpartnerGroupBox.Activated = false;
