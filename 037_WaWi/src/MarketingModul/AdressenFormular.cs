@@ -623,9 +623,8 @@ namespace MarketingModul
 		}
 		private void lvKunden_GotFocus(object sender, System.EventArgs e)
 		{
-			// This only re-asserts the state when the customer group is already active. Focus
-			// alone never activates it.
-			if (ucSuchPanel.KundenGroupBox.Activated)
+			// Focus on the customer list activates the customer group when it is not active.
+			if (!ucSuchPanel.KundenGroupBox.Activated)
 			{
 				ucSuchPanel.KundenGroupBox.Activated = true;
 				ucSuchPanel.AnsprechpartnerGroupBox.Activated = false;
