@@ -153,5 +153,39 @@ namespace Tests
 				Assert.Equal(liste.Items.IndexOf(liste.NeuItem) + 1, liste.Items.Cast<ListViewItem>().ToList().FindIndex(i => i.Tag != null));
 			}
 		}
+
+		/// <summary>Puts the default supplier 2 in place where no earlier case has; returns the rows it added.</summary>
+		private List<string[]> Vorgabe()
+		{
+			List<string[]> neu = new List<string[]>();
+			if (Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM kunden WHERE KundenID=2")) == 0)
+			{
+				mandant.Db.InsertValues("kunden", new Parameter("KundenID", 2), new Parameter("eTyp", 2), new Parameter("eLieferantenTyp", 1), new Parameter("aFirm1", "Lieferantenvorgabe"));
+				neu.Add(new[] { "kunden", "KundenID=2" });
+			}
+			return neu;
+		}
+
+		// Issue 172 Einkauf > Lieferanten, delete: an open appointment of the default supplier 2 is counted for the question
+		// before deleting, and it stays the supplier's when the deletion of the default supplier is refused.
+		[Fact]
+		public void SupplierAppointmentsAreCountedAndKeptWhenItsDeleteIsRefused()
+		{
+			List<string[]> vorgabe = Vorgabe();
+			int termin = mandant.Db.InsertValues_ID("termine", new Parameter("aBetreff", "Lieferantenbesuch"), new Parameter("dateDatum", new DateTime(2026, 3, 2)),
+				new Parameter("eTeilnehmerTyp", WindowsControlLibrary.TeilnehmerTyp.LieferantHersteller.ID), new Parameter("TeilnehmerID", 2));
+			try
+			{
+				Assert.Equal(1, new WaWi.Geschäftspartner.Lieferant(2).GetAnzahlTermine());
+				Assert.Throws<ApplicationException>(() => WaWi.Geschäftspartner.Geschäftspartner.Delete(2));
+				Assert.Equal(2, Convert.ToInt32(mandant.Db.getScalar("SELECT TeilnehmerID FROM termine WHERE TerminID=" + termin)));
+			}
+			finally
+			{
+				mandant.Db.DeleteRow("termine", "TerminID=" + termin);
+				foreach (string[] zeile in vorgabe)
+					mandant.Db.DeleteRow(zeile[0], zeile[1]);
+			}
+		}
 	}
 }
