@@ -41,8 +41,8 @@ namespace KundenModul.VerkaufsgebieteModul {
 			get { return verkaufsgebietsID; }
 			set {
 				verkaufsgebietsID = value;
-				// Setting ID to zero leaves the previous rows in the list rather than clearing it.
-				if (verkaufsgebietsID != 0) KundenAuflisten();
+				// Setting ID to zero empties the list, so no rows of the previous territory remain.
+				if (verkaufsgebietsID != 0) KundenAuflisten(); else lvKunden.Empty();
 			}
 		}
 
