@@ -191,6 +191,11 @@ namespace KundenModul.VerkaufsgebieteModul
                 dbConn.Rollback();
                 throw new ApplicationException(Sprachtools.Translate("Verkaufsgebietnummer schon vergeben!"));
             }
+            catch (Exception)
+            {
+                dbConn.Rollback();
+                throw;
+            }
         }
 
 		/// <summary> Daten werden aus der DB gelöscht </summary>
