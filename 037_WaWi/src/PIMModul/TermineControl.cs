@@ -199,7 +199,7 @@ namespace PIMModul
         /// </summary>
         public void Suchen()
         {
-            Suchen(0, 0);
+            Suchen(teilnehmerID, projektID);
         }
 
         /// <summary>
@@ -208,7 +208,7 @@ namespace PIMModul
         public void Suchen(int teilnehmerID, int projektID)
         {
             // If neither ID is positive, nothing is queried and the list keeps its current rows,
-            // so the parameterless Suchen() never loads anything.
+            // and the parameterless Suchen() reloads with the current IDs.
             if (teilnehmerID <= 0 && projektID <= 0) return;
             string sql = "SELECT t.ePrioritaet, t.dateDatum, t.dateUhrzeit, t.dateUhrzeitEnde, t.aBetreff, " +
                          "CONCAT(u.aVName, ' ', u.aName) AS userName, t.dringlichkeit, t.bOhneUhrzeit, t.userID, t.bArt, " +
