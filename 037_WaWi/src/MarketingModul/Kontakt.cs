@@ -186,6 +186,8 @@ namespace MarketingModul
 					new Parameter("aAnsprechpartner",ansprechName)
 					);
 				this.kontaktID = newkontaktID;
+				this.dauer = Dauer;
+				this.projektID = ProjektID;
 				dbConn.Commit();
 			}
 			catch(Exception ex)
@@ -290,8 +292,8 @@ namespace MarketingModul
 
 		/// <summary>
 		/// Removes the contact and detaches its letter documents by clearing their KontaktID and
-		/// bKontakte flag, both in one transaction. Only constraint violations are rolled back here
-		/// and rethrown as ApplicationException.
+		/// bKontakte flag, both in one transaction. Any error rolls it back; constraint violations are
+		/// rethrown as ApplicationException.
 		/// </summary>
 		public void Delete()
 		{
@@ -311,6 +313,11 @@ namespace MarketingModul
 			{
 				dbConn.Rollback();
 				throw new ApplicationException(exc.Message);
+			}
+			catch(Exception)
+			{
+				dbConn.Rollback();
+				throw;
 			}	
 		}
 
