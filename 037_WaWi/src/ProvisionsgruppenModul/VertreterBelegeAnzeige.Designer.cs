@@ -45,7 +45,7 @@ namespace WaWi.Geschäftspartner.ProvisionsgruppenModul.VertreterControls
 			if(periode != null)
 			{
 				
-				 belegListe = dbConn.getSingleColumn("SELECT belegeID FROM vertreterbelege WHERE bAbgeschlossen = 1 AND vertreterID = "+vertreter.ID+" and (MONTH(dateBuchung)>="+periode.MonatAnfang+" and YEAR(dateBuchung) >= "+periode.JahrAnfang+" and MONTH(dateBuchung)<="+periode.MonatEnde+" and YEAR(dateBuchung) <= "+periode.JahrEnde+") ");
+				 belegListe = dbConn.getSingleColumn("SELECT belegeID FROM vertreterbelege WHERE bAbgeschlossen = 1 AND vertreterID = "+vertreter.ID+" and (YEAR(dateBuchung) * 12 + MONTH(dateBuchung)) BETWEEN "+(periode.JahrAnfang * 12 + periode.MonatAnfang)+" AND "+(periode.JahrEnde * 12 + periode.MonatEnde)+" ");
 			}
 			else 
 			{
