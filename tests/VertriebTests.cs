@@ -176,6 +176,23 @@ namespace Tests
 			}
 		}
 
+		// Marketing > Kontakte > Kopieren: the copy of a contact with a duration and a project, saved, keeps both.
+		[Fact]
+		public void KontaktKopieBehältDauerUndProjekt()
+		{
+			DB_Connection db = mandant.Db;
+			int art = db.InsertValues_ID("kontaktart", new Parameter("aKontaktart", "Besuch"));
+			int id = db.InsertValues_ID("kontakte", new Parameter("KontaktartID", art), new Parameter("aBetreff", "Messe"),
+				new Parameter("dateDatum", DateTime.Today), new Parameter("timeDauer", "01:30"), new Parameter("ProjektID", 7));
+			WaWi.Geschäftspartner.MarketingModul.Kontakt kopie = new WaWi.Geschäftspartner.MarketingModul.Kontakt(new WaWi.Geschäftspartner.MarketingModul.Kontakt(mandant.User, id));
+			kopie.Save();
+
+			WaWi.Geschäftspartner.MarketingModul.Kontakt gelesen = new WaWi.Geschäftspartner.MarketingModul.Kontakt(mandant.User, kopie.ID);
+			Assert.NotEqual(id, gelesen.ID);
+			Assert.Equal("01:30", gelesen.Dauer);
+			Assert.Equal(7, gelesen.ProjektID);
+		}
+
 		// Post > E-Mail senden: the dialog opens with the partner picker for customers (loaded by its type name),
 		// switches it to suppliers and, for temporary workers, to the worker picker.
 		[Fact]
