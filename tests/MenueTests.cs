@@ -167,6 +167,40 @@ namespace Tests
 			}
 		}
 
+		// Marketing > Adressen: a customer with a sales territory, chosen while the first tab (not Marketing) is shown, keeps
+		// that territory when the mask writes its values back.
+		[Fact]
+		public void AddressKeepsSalesTerritoryChosenOnAnotherTab()
+		{
+			DB_Connection db = mandant.User.Datenbankverbindung;
+			int gebiet = db.InsertValues_ID("verkaufsgebiete", new Parameter("Nummer", "S1"), new Parameter("aBezeichnung", "Sued"));
+			int kunde = db.InsertValues_ID("kunden", new Parameter("eTyp", 1), new Parameter("Nummer", 90001), new Parameter("aFirm1", "Suedwind KG"),
+				new Parameter("VerkaufsgebietID", gebiet));
+			Type formular = typeof(WaWi.Geschäftspartner.GeschäftspartnerFormular);
+			using (Timer timer = new Timer { Interval = 200 })
+			{
+				timer.Tick += delegate
+				{
+					foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+						f.DialogResult = DialogResult.OK;
+				};
+				timer.Start();
+				using (Form adressen = new WaWi.Geschäftspartner.MarketingModul.AdressenFormular(mandant.User))
+				{
+					adressen.Show();
+					Application.DoEvents();
+					// the right to read given by hand (no licence here)
+					new DatensatzPermSet("", CallaTia.LizenzTyp.Init, false, adressen);
+					formular.GetMethod("GeschäftspartnerAusgewählt", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(adressen, new object[] { kunde });
+					formular.GetMethod("OnSave", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(adressen, null);
+					WaWi.Geschäftspartner.Geschäftspartner partner = (WaWi.Geschäftspartner.Geschäftspartner)formular.GetField("kunde", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(adressen);
+					Assert.Equal(kunde, partner.ID);
+					Assert.Equal(gebiet, partner.VerkaufsGebietID);
+				}
+				timer.Stop();
+			}
+		}
+
 		/// <summary>Creates and shows each form while a timer answers message boxes; returns their texts.</summary>
 		private static List<string> Öffnen(params Func<Form>[] Formulare)
 		{
