@@ -132,6 +132,18 @@ namespace Tests
 			}
 		}
 
+		// Issue 172: a new letter given its subject and saved without asking the edit mode first keeps the subject (the save
+		// reloaded the row before writing it and stored the empty subject again).
+		[Fact]
+		public void NewLetterSavedStraightAwayKeepsItsSubject()
+		{
+			Briefdokument brief = new Briefdokument(mandant.User);
+			brief.Betreff = "Angebot 172";
+			brief.Save();
+			brief.LeaveEditmode();
+			Assert.Equal("Angebot 172", new Briefdokument(mandant.User, brief.ID).Betreff);
+		}
+
 		// BG6: after Verbuchen of sheet 1 (book 500; the new sheet chosen in the list, +119, -47,60) a sheet made in the same
 		// mask starts from the book's balance after it, 571,40 (it started from the 500 the book picker had read).
 		[Fact]
