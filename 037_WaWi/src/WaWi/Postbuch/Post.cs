@@ -2320,6 +2320,7 @@ public abstract partial class Post
 		    Email.PosteintragID = PostbuchID;
 			MailMessage MyMsg = new MailMessage(); //Create an Instance
 			MyMsg.EmpfängerMail = To; 
+			MyMsg.EmpfängerName = ToName;
 			MyMsg.AbsenderName = User.Current.VollName;
 			MyMsg.AbsenderMail = User.Current.EMail;
 			MyMsg.Betreff = Subject;
