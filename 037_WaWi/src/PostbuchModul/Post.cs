@@ -7,6 +7,7 @@ using Word = Microsoft.Office.Interop.Word;
 using System.Runtime.InteropServices;
 using System.IO;
 using System.Collections.Generic;
+using System.Linq;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 
 namespace PostbuchModul
@@ -305,6 +306,7 @@ namespace PostbuchModul
 			email.PosteintragID = PostbuchID;
 			Fenvito.Mailing.MailMessage mailmessage = new Fenvito.Mailing.MailMessage();
 			mailmessage.EmpfängerMail = to;
+			mailmessage.EmpfängerName = toName;
 			mailmessage.AbsenderName = Benutzerverwaltung.User.Current.VollName;
 			mailmessage.AbsenderMail = Benutzerverwaltung.User.Current.Mail;
 			mailmessage.Betreff = subject;
@@ -350,6 +352,7 @@ namespace PostbuchModul
 			email.PosteintragID = PostbuchID;
 			Fenvito.Mailing.MailMessage mailmessage = new Fenvito.Mailing.MailMessage();
 			mailmessage.EmpfängerMail = to;
+			mailmessage.EmpfängerName = toName;
 			mailmessage.AbsenderName = Benutzerverwaltung.User.Current.VollName;
 			mailmessage.AbsenderMail = Benutzerverwaltung.User.Current.Mail;
 			mailmessage.Betreff = subject;
@@ -1154,7 +1157,7 @@ namespace PostbuchModul
 					pdse.IProgressDialog.PerformStep();
 				}
 			}
-			catch (ApplicationException)
+			catch (ApplicationException) when (pdse != null && pdse.IProgressDialog.Aborted)
 			{
 				// On failure the partly built file is deleted so no incomplete letter is returned.
 				// Word is quit here, and nulling the references stops finally from closing them a
@@ -1304,7 +1307,7 @@ namespace PostbuchModul
 			int max = Bookmarks.Length;
 			bool check;
 
-			foreach (Word.Bookmark BM in doc_bookmarks)
+			foreach (Word.Bookmark BM in doc_bookmarks.Cast<Word.Bookmark>().ToList())
 			{
 				check = false;
 				for (int i = 0; i < max; i++)
