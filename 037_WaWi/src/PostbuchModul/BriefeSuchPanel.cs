@@ -293,8 +293,7 @@ namespace PostbuchModul
             // added to every search, including a search for a single ID.
             sql = sql + " AND(eRecht < 2 OR u.UserID=" + Benutzerverwaltung.User.Current.ID + ") ";
 
-			// The limit passed here is the literal 500, not displayMax.
-			lvBriefe.Init(dbConn, sql, "briefdokumentID", 500);
+			lvBriefe.Init(dbConn, sql, "briefdokumentID", displayMax);
 			DisplayResultStatus(tbSearchResult, lvBriefe.ItemCount);
 			// Scrolling to the last row shows the end of the sorted result.
 			if (lvBriefe.ItemCount > 0) lvBriefe.EnsureVisible(lvBriefe.ItemCount - 1);
