@@ -261,7 +261,7 @@ namespace PostbuchModul
 
 			// The key column name must match the posteintragID selected above. The list view loads
 			// its rows from this statement through QueryItem.
-			lvPostbuch.Init(dbConn, strSQL, "PosteintragID", 500);
+			lvPostbuch.Init(dbConn, strSQL, "PosteintragID", displayMax);
 
 			DisplayResultStatus(laText, lvPostbuch.ItemCount);
 		}
