@@ -75,10 +75,10 @@ namespace PostbuchModul
 		/// </summary>
 		public bool Modified { get { return isModified; } }
 		/// <summary>
-		/// Throws for a book created with Postbuch(User) before its first save, because no locker
+		/// False for a book created with Postbuch(User) before its first save, because no locker
 		/// exists until then.
 		/// </summary>
-		public bool Editiermodus { get { return rowVersionInfo.Editiermodus; } }
+		public bool Editiermodus { get { return rowVersionInfo != null && rowVersionInfo.Editiermodus; } }
 		
 		/// <summary>
 		/// Konstruktor.
@@ -279,13 +279,16 @@ namespace PostbuchModul
 			try {
 				// The user assignments are removed first; any failure, those deletions included,
 				// is reported as "book in use".
+				dbConn.BeginTransaction();
 				IList pbuser = GetPBUser();
 				foreach (Postbuchuser user in pbuser)
 					user.Delete();
 				dbConn.DeleteRow("postbuecher", "postbuchID = " + id);
+				dbConn.Commit();
 				isDeleted = true;
 				isModified = false;
 			} catch(Exception) {
+				dbConn.Rollback();
 				throw new ApplicationException(Sprachtools.Translate("Dieses Postbuch kann nicht gelöscht werden da es schon verwendet wird."));
 			}
 		}
@@ -351,19 +354,19 @@ namespace PostbuchModul
 			int updated = 0;
 			string ar = (archiv) ? "1" : "0";
 			
-			// Documents are limited by dateErstellt and entries by dateDatum, with both bounds
+			// Documents are limited by their entry's dateDatum like the entries, with both bounds
 			// inclusive. The count returned covers only the entries, not the documents.
 			string sqlbd = "update Briefdokumente b set bArchiv = " + ar + " where b.PosteintragID in (select PosteintragID from Posteintraege e where e.PostbuchID=   " + ID + ")";
 			string sqlpo = "update Posteintraege set bArchiv = " + ar + " where PostbuchID = " + ID;
 			if(von != null)
 			{
 				sqlpo += " and dateDatum >= '" + DB_Connection.DateTimeToDBString(von.Date) + "'";
-				sqlbd += " and dateErstellt >= '" + DB_Connection.DateTimeToDBString(von.Date) + "'";
+				sqlbd += " and b.PosteintragID in (select PosteintragID from Posteintraege where dateDatum >= '" + DB_Connection.DateTimeToDBString(von.Date) + "')";
 			}
 			if(bis != null)
 			{
 				sqlpo += " and dateDatum <= '" + DB_Connection.DateTimeToDBString(bis.Date) + "'";
-				sqlbd += " and dateErstellt <= '" + DB_Connection.DateTimeToDBString(bis.Date) + "'";
+				sqlbd += " and b.PosteintragID in (select PosteintragID from Posteintraege where dateDatum <= '" + DB_Connection.DateTimeToDBString(bis.Date) + "')";
 				
 			}
 				
