@@ -154,7 +154,7 @@ namespace PostbuchModul
 				// Vorher muss man auch checken ob ein modifizierter Datensatz noch vom gleichen User gesperrt ist
 				if(rowVersionInfo != null && !Editiermodus)
 				{
-					QueryEditmode();
+					rowVersionInfo.QueryEditmode();
 				}
 				
 				Parameter[] parameter = new Parameter[]
