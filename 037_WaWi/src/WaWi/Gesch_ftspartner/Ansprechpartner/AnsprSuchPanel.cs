@@ -102,8 +102,9 @@ namespace WaWi.Geschäftspartner.Ansprechpartner
         private void tbSuche_TextChanged(object sender, EventArgs e)
         {
             // Every keystroke reloads the full contact list of the partner; the search text and
-            // search field are not passed on.
-            lvAnsp.AnsprechpartnerListeLaden(firma, -1, null);
+            // search field are not passed on. Skipped while no partner is set.
+            if (this.firma != null)
+                lvAnsp.AnsprechpartnerListeLaden(firma, -1, null);
         }
 
         private void cobSuchArt_SelectedIndexChanged_1(object sender, EventArgs e)
