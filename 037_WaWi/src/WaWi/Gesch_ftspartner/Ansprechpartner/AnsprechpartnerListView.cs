@@ -392,9 +392,8 @@ namespace WaWi.Geschäftspartner.Ansprechpartner
         /// </summary>
         protected override void OnVisibleChanged(EventArgs e)
         {
-            if (WindowsControlLibrary.Benutzerverwaltung.User.Current == null)
-                return;
-            this.InitSortierung();
+            if (WindowsControlLibrary.Benutzerverwaltung.User.Current != null)
+                this.InitSortierung();
             base.OnVisibleChanged(e);
         }
 
