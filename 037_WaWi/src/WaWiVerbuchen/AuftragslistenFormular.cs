@@ -632,8 +632,8 @@ namespace WaWiVerbuchen
                 try
                 {
                     // Any error from the preview is reported instead of closing the form.
-                    PreviewForm PrevForm = new PreviewForm(user, 7, 1, 7, 0, parameter, ds, null, true, null);
-                    PrevForm.ShowDialog(); 
+                    using (PreviewForm PrevForm = new PreviewForm(user, 7, 1, 7, 0, parameter, ds, null, true, null))
+                        PrevForm.ShowDialog(); 
                 }
                 catch (Exception ex)
                 {
