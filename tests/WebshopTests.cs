@@ -120,5 +120,17 @@ namespace Tests
 			Assert.Equal(new List<int> { 12 }, (List<int>)feld("newArts"));
 			Assert.Equal(new List<int> { 200 }, (List<int>)feld("oldArts"));
 		}
+
+		// Loading an article from the shop keeps its long description apart from the short one.
+		[Fact]
+		public void LoadedArticleKeepsLongDescription()
+		{
+			shop.InsertValues("s_articles", new Parameter("id", 7), new Parameter("description", "Kurz"), new Parameter("description_long", "<p>Lang</p>"));
+
+			s_articles artikel = new s_articles(shop, 7);
+
+			Assert.Equal("Kurz", artikel.description);
+			Assert.Equal("<p>Lang</p>", artikel.description_long);
+		}
 	}
 }
