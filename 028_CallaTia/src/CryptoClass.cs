@@ -83,7 +83,7 @@ namespace CallaTia
 					{
 						buffer[i + 1] ^= pure[i];
 					}
-					ms.Write(buffer, 0, maxPassLength);
+					ms.Write(buffer, 0, maxPassLength + 1);
 
 					ms.Close();
 					return ms.ToArray();
