@@ -150,5 +150,20 @@ namespace Tests
 			Assert.Same(Tables.Perflog, f.GetValue(null));
 			Assert.Equal("perflog", Tables.Perflog.TableName);
 		}
+
+		[Fact]
+		public void ZJsonReadsStoredTextWithBlanksAndLineBreaks()
+		{
+			var ger = new WindowsControlLibrary.Globalization.ISOcode("ger");
+			// as read from a text column: blank in front, line break at the end
+			var gelesen = new DatabaseLibrary.JSON.ZJson(ger, " {\"ger\":\"Haus\",\"eng\":\"house\"}\r\n");
+			Assert.Equal("Haus", gelesen.GetString("ger"));
+			Assert.Equal("house", gelesen.GetString("eng"));
+			// indented JSON given to the property
+			var gesetzt = new DatabaseLibrary.JSON.ZJson(ger);
+			gesetzt.JSON = "{\n\t\"ger\": \"Haus\",\n\t\"eng\": \"house\"\n}";
+			Assert.Equal("Haus", gesetzt.GetString("ger"));
+			Assert.Equal("house", gesetzt.GetString("eng"));
+		}
 	}
 }
