@@ -338,6 +338,7 @@ namespace WaWi.Stückliste
                     // back-calculation before the new discount is derived.
                     gPreisBerechnung(false);
                     dtbRabatt.Value = Stückliste.sCalcRabatt(dtbEzPreis.Value, preisProMenge, dtbGPreis.Value, dtbMenge.Value);
+                    dtbRabatt.Tag = false;
                 }
                 catch (Exception) { e.Cancel = true; }
             }
