@@ -242,9 +242,10 @@ namespace  WaWi.Stückliste
                     }
                     else
                     {
-                        // Example: total 95, discount 5, quantity 10 gives 95 × 1.05 / 10 = 9.975,
+                        // Example: total 95, discount 5, quantity 10 gives 95 / 0.95 / 10 = 10,
                         // and the result is then rounded.
-                        newEzpreis = this.dtbGesamtpreis.Value * (1.0M + (this.dtbRabatt.Value / 100))/ this.dtbMenge.Value;
+                        if ( this.dtbRabatt.Value != 100.0M )
+                            newEzpreis = this.dtbGesamtpreis.Value / (1.0M - (this.dtbRabatt.Value / 100))/ this.dtbMenge.Value;
                     }
 				}
                 this.dtbEinzelpreis.Value = FMath.Round_1c(newEzpreis);
