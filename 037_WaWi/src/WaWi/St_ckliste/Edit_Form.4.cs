@@ -50,7 +50,7 @@ namespace WaWi.Stückliste
 							WaWi.Artikel.Artikelstamm.Artikel a = WaWi.Artikel.Artikelstamm.Artikel.Load(artikelId);
 							BasisArtikel bk = a.BasisArtikel;
 							aLohn = bk.Lohnminuten;
-							artEk = FMath.Round(bk.VKMenge / bk.EKMenge * a.EP / bk.FaktorEkZuLagerZurBerechnung, 4);
+							artEk = FMath.Round(((bk.VKMenge == 0) ? 1 : bk.VKMenge) / ((bk.EKMenge == 0) ? 1 : bk.EKMenge) * a.EP / ((bk.FaktorEkZuLagerZurBerechnung == 0) ? 1 : bk.FaktorEkZuLagerZurBerechnung), 4);
 							if (bNachPLrechnen)
 							{
 								artEinzelpreis = a.GetVK(a.PreisListe[prlId], BruttoNetto.Netto);
