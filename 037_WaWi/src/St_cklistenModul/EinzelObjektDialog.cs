@@ -623,6 +623,7 @@ namespace StücklistenModul
                 dtbMenge.MaxValue = Math.Max(0, menge);
                 dtbMenge.MinValue = Math.Min(0, menge);
                 dtbMenge.Value = (decimal) sobj.Menge;
+                ShowSerials(false);
                 return;
             }
 
@@ -721,7 +722,7 @@ namespace StücklistenModul
             LagerModul.SuchergebnisObjekt so = ssf.SuchergebnisObjekt;
 
             // Wenn nur ein Objekt gewählt werden darf, neuen Einzubauende Menge auf vorhandene Gesamtmenge setzen
-            dtbMenge.Value = dtbMenge.MaxValue;
+            dtbMenge.Value = menge < 0 ? dtbMenge.MinValue : dtbMenge.MaxValue;
             tbSeriennummer.Text = so.Serial;
             tbChargennummer.Text = so.Charge;
             tbZeichnungsnummer.Text = so.Zeichnungsnummer;
