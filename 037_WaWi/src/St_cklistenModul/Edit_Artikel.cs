@@ -152,7 +152,8 @@ namespace StücklistenModul
 			cbLieferantenbeistellung.Checked = (StklstPos.Art == PositionsTyp.Lieferantenbeistellung);
 			cbKundenbeistellung.Checked = (StklstPos.Art == PositionsTyp.Kundenbeistellung);
 			// Applies greying and storage rules once both flags reflect the loaded position type.
-			cbKundenbeistellung_CheckedChanged(null, null);
+			if (!cbKundenbeistellung.Checked && !cbLieferantenbeistellung.Checked)
+				cbKundenbeistellung_CheckedChanged(null, null);
 			ActiveControl = ucArtikel;
 		}
 
@@ -282,10 +283,10 @@ namespace StücklistenModul
 				// Purchase price converted to the sales unit and rounded to 4 places. Example:
 				// VKMenge 1, EKMenge 10, EP 50, factor 1 gives 1 / 10 * 50 / 1 = 5.0000. The cache
 				// always receives this value, so unticking KBS later restores it.
-				skPreisCache = FMath.Round((BA.VKMenge / BA.EKMenge * artikel.EP / BA.FaktorEkZuVKZurBerechnung), 4);
-				// With KBS ticked the shown purchase price stays 0, while the cache keeps the
-				// computed price.
-				skPreis = cbKundenbeistellung.Checked ? 0 : skPreisCache;
+				skPreisCache = FMath.Round((((BA.VKMenge == 0) ? 1 : BA.VKMenge) / ((BA.EKMenge == 0) ? 1 : BA.EKMenge) * artikel.EP / ((BA.FaktorEkZuVKZurBerechnung == 0) ? 1 : BA.FaktorEkZuVKZurBerechnung)), 4);
+				// The handler called below saves this price and sets the working price to 0 while
+				// KBS is ticked, so unticking restores it.
+				skPreis = skPreisCache;
 				dtbEKPreisValue = FMath.Round(skPreis, ep_nks);
 				dtbEKPreis.Value = dtbEKPreisValue;
 				dtbEzPreisValue = FMath.Round(artikel.GetVK(artikel.PreisListe[daten.PreislisteID], BruttoNetto.Netto), ep_nks);
