@@ -762,14 +762,14 @@ namespace StücklistenModul
 		private void dtbEzPreis_Validating(object sender, System.ComponentModel.CancelEventArgs e)
 		{
 			// A zero unit price is derived back from the total. For example, total 90, discount 10
-			// and quantity 3 give 90 * 1.1 / 3 = 33.00. A quantity of zero leaves the price at 0.
+			// and quantity 3 give 90 / 0.9 / 3 = 33.33. A quantity of zero leaves the price at 0.
 			if(dtbEzPreis.Value == 0) {
 				decimal rabatt = 0;
 				if( dtbMenge.Value != 0) {
 					if(dtbRabatt.Value==0) {
-						rabatt = dtbGPreis.Value/dtbMenge.Value;
-					} else {
-						rabatt = dtbGPreis.Value*(1+dtbRabatt.Value/100)/dtbMenge.Value;
+						rabatt = dtbGPreis.Value*this.preisProMenge/dtbMenge.Value;
+					} else if(dtbRabatt.Value!=100) {
+						rabatt = dtbGPreis.Value*this.preisProMenge/(dtbMenge.Value*(1-dtbRabatt.Value/100));
 					}
 				}
 				dtbEzPreis.Value = FMath.Round(rabatt,ep_nks);
@@ -791,6 +791,7 @@ namespace StücklistenModul
 			try {
 				gPreisBerechnung(false);
 				dtbRabatt.Value = Stückliste.sCalcRabatt(dtbEzPreis.Value, this.preisProMenge, dtbGPreis.Value, dtbMenge.Value);
+				dtbRabatt.Tag = false;
 			} catch(Exception) {
 				e.Cancel = true;
 			}
