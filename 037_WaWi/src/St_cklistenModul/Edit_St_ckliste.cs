@@ -565,9 +565,10 @@ namespace StücklistenModul
 					}
 					else
 					{
-						// Example: total 45.00, discount 10, quantity 5 gives 45 × 1.1 / 5 = 9.90
+						// Example: total 45.00, discount 10, quantity 5 gives 45 / 0.9 / 5 = 10.00
 						// before rounding.
-						ep = (dtbGesamtpreis.Value * (1 + dtbRabatt.Value / 100)) / dtbMenge.Value;
+						if (dtbRabatt.Value != 100)
+							ep = (dtbGesamtpreis.Value / (1 - dtbRabatt.Value / 100)) / dtbMenge.Value;
 					}
 				}
 				dtbEinzelpreis.Value = FMath.Round_1c(ep);
@@ -655,6 +656,7 @@ namespace StücklistenModul
 				{
 					gPreisBerechnung(false);
 					dtbRabatt.Value = Stückliste.sCalcRabatt(dtbEinzelpreis.Value, 1, dtbGesamtpreis.Value, dtbMenge.Value);
+					dtbRabatt.Tag = false;
 				}
 				catch (Exception)
 				{
