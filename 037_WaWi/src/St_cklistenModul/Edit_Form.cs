@@ -89,7 +89,7 @@ namespace StücklistenModul
 							BasisArtikel bk = a.BasisArtikel;
 
 							aLohn = bk.Lohnminuten;
-							artEk = FMath.Round(bk.VKMenge / bk.EKMenge * a.EP / bk.FaktorEkZuVKZurBerechnung, 4);
+							artEk = FMath.Round(((bk.VKMenge == 0) ? 1 : bk.VKMenge) / ((bk.EKMenge == 0) ? 1 : bk.EKMenge) * a.EP / ((bk.FaktorEkZuVKZurBerechnung == 0) ? 1 : bk.FaktorEkZuVKZurBerechnung), 4);
 
 							if (bNachPLrechnen)
 							{
@@ -257,7 +257,8 @@ namespace StücklistenModul
 				{
 					if (!ztbNummer.Protected)
 					{
-						Speichern();
+						if (!Speichern())
+							return;
 					}
 					else
 					{
@@ -265,7 +266,8 @@ namespace StücklistenModul
 							MessageBoxButtons.YesNoCancel, MessageBoxIcon.Exclamation);
 						if (res == DialogResult.Yes)
 						{
-							Speichern();
+							if (!Speichern())
+								return;
 						}
 						else if (res == DialogResult.No)
 						{
@@ -349,7 +351,8 @@ namespace StücklistenModul
 			if(stklst.SL_StSchl_VK != steuerschlüsselPicker1.StSchlID)
 			{
 				stklst.SL_StSchl_VK = steuerschlüsselPicker1.StSchlID;
-				dtbBrutto.Value = FMath.Round_1c(FMath.NettoSteuernAufschlagen(stklst.SL_GsNetto, steuerschlüsselPicker1.Steuerschlüssel.Steuersatz));
+				if (steuerschlüsselPicker1.Steuerschlüssel != null)
+					dtbBrutto.Value = FMath.Round_1c(FMath.NettoSteuernAufschlagen(stklst.SL_GsNetto, steuerschlüsselPicker1.Steuerschlüssel.Steuersatz));
 			}
 		}
 
