@@ -623,5 +623,26 @@ namespace Tests
 				Assert.False(verkauf.UcArtikel.Visible);
 			}
 		}
+		// Stücklisten > Serien-/PDF-Druck: a position whose charges come in groups of several serials keeps all its
+		// groups in its own lines; its last group was taken for a new position of its own (issue 172).
+		[Fact]
+		public void SerialPrintKeepsTheLastChargeGroupInItsPosition()
+		{
+			int sl = mandant.Db.InsertValues_ID("stuecklisten", new Parameter("aNummer", "SL-SER"), new Parameter("fpNetto", 0m));
+			int[] pos = new int[2];
+			for (int i = 0; i < pos.Length; i++)
+				pos[i] = mandant.Db.InsertValues_ID("stklst_positionen", new Parameter("StuecklistenID", sl), new Parameter("Art", 10),
+					new Parameter("Position", i + 1), new Parameter("SerialChargenType", "51"), new Parameter("fpMenge", 3m));
+			foreach (string[] o in new[] { new[] { "C1", "S1" }, new[] { "C1", "S2" }, new[] { "C2", "S3" } })
+				mandant.Db.InsertValues("stklst_posobj", new Parameter("StklstPosID", pos[0]), new Parameter("StuecklistenID", sl),
+					new Parameter("aCharge", o[0]), new Parameter("aSerial", o[1]));
+			mandant.Db.InsertValues("stklst_posobj", new Parameter("StklstPosID", pos[1]), new Parameter("StuecklistenID", sl),
+				new Parameter("aCharge", "D1"), new Parameter("aSerial", "T1"));
+			System.Data.DataTable t = WaWi.Stückliste.SerialDruck.Init(sl);
+			// a head line and one line per charge for each position
+			Assert.Equal(new object[] { pos[0], pos[0], pos[0], pos[1], pos[1] }, System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<System.Data.DataRow>(t.Rows), r => r[0])));
+			Assert.Equal("C2", t.Rows[2][1]);
+			Assert.Equal("S3", t.Rows[2][2]);
+		}
 	}
 }
