@@ -194,7 +194,7 @@ namespace StücklistenModul
                     // Skips the outer counter forward by the rows already consumed in the inner
                     // loop.
                     if (cntrValue > 1)
-                        i += cntrValue;
+                        i += cntrValue - 1;
                 }
                 // komplette Menge erfasst ...
 
@@ -288,6 +288,7 @@ namespace StücklistenModul
             string sPrev = ch;
             bool eofReached = false;
             zdt.Next();
+            eofReached = zdt.EOF;
 
             while (true)
             {
@@ -356,6 +357,7 @@ namespace StücklistenModul
                 }
             }
             // letzte Gruppe setzen
+            zdt.Last();
             cursorPrior = zdt.Cursor;
             // The final group is written from the last row upward.
             for (i = cursorSum2; i > 0; i--)
