@@ -366,5 +366,37 @@ namespace Tests
 				Assert.Equal(new[] { "Nordlicht AG" }, kunden.Items.Cast<ListViewItem>().Where(i => i.Tag != null).Select(i => i.Text.Trim()).ToArray());
 			}
 		}
+		// Lager > Stücklisten, objects of a position (issue 172): loading the objects of a position with its article keeps
+		// their stored purchase price and description on saving, and clearing the objects of one position of the list's
+		// shared table deletes none of another position's.
+		[Fact]
+		public void PositionObjectsKeepStoredValuesAndOtherPositionsRows()
+		{
+			DB_Connection db = mandant.Db;
+			int ekf = db.InsertValues_ID("einkauffaktor", new Parameter("fpEKMenge", 1), new Parameter("fpFaktorEkZuVk", 1));
+			int basis = db.InsertValues_ID("basisartikel", new Parameter("aMatchCode", "OBJ"), new Parameter("eArtikelTyp", 0), new Parameter("EKFaktorID", ekf), new Parameter("fpVKMenge", 1));
+			int variante = db.InsertValues_ID("varianten", new Parameter("BasisartikelID", basis), new Parameter("aArtikelNummer", "OBJ"), new Parameter("aBez", "Neuer Name"));
+			int sl = db.InsertValues_ID("stuecklisten", new Parameter("aNummer", "SL-OBJ"));
+			int p1 = db.InsertValues_ID("stklst_positionen", new Parameter("StuecklistenID", sl), new Parameter("ArtikelID", variante), new Parameter("Art", 10), new Parameter("fpMenge", 1m));
+			int p2 = db.InsertValues_ID("stklst_positionen", new Parameter("StuecklistenID", sl), new Parameter("ArtikelID", variante), new Parameter("Art", 10), new Parameter("fpMenge", 1m));
+			foreach (int p in new[] { p1, p2 })
+				db.InsertValues("stklst_posobj", new Parameter("StklstPosID", p), new Parameter("StuecklistenID", sl), new Parameter("fpMenge", 1m),
+					new Parameter("aBezeichnung", "Gespeichert"), new Parameter("fpEKP", 12.5m), new Parameter("aSerial", "S" + p));
+
+			WaWi.Stückliste.SingleObjects objekte = new WaWi.Stückliste.SingleObjects(sl, p1, Artikel.Load(variante), 1m);
+			objekte.Save();
+			Assert.Equal("Gespeichert", db.getScalar("SELECT aBezeichnung FROM stklst_posobj WHERE StklstPosID=" + p1));
+			Assert.Equal(12.5m, Convert.ToDecimal(db.getScalar("SELECT fpEKP FROM stklst_posobj WHERE StklstPosID=" + p1)));
+
+			// the list loads the objects of all its positions into one table (Stückliste's constructor)
+			ZephirDataTable alle = new ZephirDataTable(db, "stklst_posobj", "SELECT o.* FROM stklst_posobj o WHERE o.StuecklistenID=" + sl + " ORDER BY o.StklstPosID",
+				new ColumnDescriptor[] { new ColumnDescriptor("SObject") }, new string[] { "ObjID" });
+			alle.First();
+			WaWi.Stückliste.SingleObjects erste = new WaWi.Stückliste.SingleObjects(sl, p1, alle.CurrentDataRow, alle, 1m);
+			erste.Clear();
+			erste.Save();
+			Assert.Equal(0, Convert.ToInt32(db.getScalar("SELECT COUNT(*) FROM stklst_posobj WHERE StklstPosID=" + p1)));
+			Assert.Equal(1, Convert.ToInt32(db.getScalar("SELECT COUNT(*) FROM stklst_posobj WHERE StklstPosID=" + p2)));
+		}
 	}
 }
