@@ -455,10 +455,12 @@ namespace FiBuModul.Steuerschlüssel.Quellensteuerschlüssel
                 return;
             try
             {
-                // The copy constructor starts from the selected key. Number, IsNew and Modified
-                // are set further down, and categories are cleared, because a category stays
-                // assigned to the source key.
+                // The copy constructor starts from the selected key. IsNew is set at once, so edit
+                // mode and the buttons treat the copy as new. Number and Modified are set further
+                // down, and categories are cleared, because a category stays assigned to the
+                // source key.
                 aktQuellenSteuerschlüssel = new Steuerschlüssel(aktQuellenSteuerschlüssel);
+                aktQuellenSteuerschlüssel.IsNew = true;
 
                 ListViewItem lvi = new ListViewItem();
                 lvi.Tag = aktQuellenSteuerschlüssel.ID;
@@ -476,6 +478,7 @@ namespace FiBuModul.Steuerschlüssel.Quellensteuerschlüssel
 
                 // Only numbers still free for this key type are offered, so the copy cannot take
                 // over the source key's number.
+                cobSchlNummer.Items.Clear();
                 foreach (int nummer in aktQuellenSteuerschlüssel.FreieNummernSuchen())
                 {
                     object h = nummer;
@@ -930,7 +933,7 @@ namespace FiBuModul.Steuerschlüssel.Quellensteuerschlüssel
             // loading.
             if (!isLoading)
             {
-                if (inserting)
+                if (aktQuellenSteuerschlüssel != null && aktQuellenSteuerschlüssel.IsNew)
                 {
                     decimal cmpValue = 100;
                     try
@@ -1101,6 +1104,7 @@ namespace FiBuModul.Steuerschlüssel.Quellensteuerschlüssel
                 // assigned again.
                 Kategorie.QStID = 0;
                 Kategorie.Speichern();
+                aktQuellenSteuerschlüssel.Quellenkategorie = null;
                 ucOrt.Protected = false;
                 lvQStKategorie.Empty();
             }
