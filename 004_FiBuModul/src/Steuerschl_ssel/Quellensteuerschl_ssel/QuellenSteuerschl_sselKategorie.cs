@@ -193,7 +193,7 @@ namespace FiBuModul.Steuerschlüssel.Quellensteuerschlüssel
 					QStID = dr.GetNullsafeInt( "QStID" );
 					OrtID = dr.GetNullsafeInt( "OrtID" );
 					Bezeichnung = dr.GetString( "aBezeichnung" );
-					Ortsbezeichnung = dr.GetString( "aOrt" );
+					Ortsbezeichnung = dr.GetNullsafeString( "aOrt" );
 					Nummer = dr.GetNullsafeString( "Nummer" );
 					Steuersatz = dr.GetNullsafeDecimal( "fpSteuersatz" );
 					QStNummer = dr.GetNullsafeInt( "QStNummer" );
