@@ -582,9 +582,8 @@ namespace FiBuModul.Steuerschlüssel.Quellensteuerschlüssel
                 }
 
                 // This lookup reads BasisArtikel.ID. A non-empty place is reached without an
-                // article only through OrtsnameMaster, so in that case the article must not be
-                // null.
-                if (!string.IsNullOrEmpty(ortsname))
+                // article only through OrtsnameMaster, so in that case the lookup is skipped.
+                if (!string.IsNullOrEmpty(ortsname) && BasisArtikel != null)
                 {
                     string query = $"SELECT DISTINCT qaz.QStID " +
                         $" FROM qstartikelzuordnung qaz" +
