@@ -163,8 +163,9 @@ namespace FiBuModul
             }
             catch (ZephirDuplicateEntryException)
             {
-                // This path does not call Rollback, so the transaction opened above stays open
-                // when a duplicate Kennzahl is reported.
+                // The transaction opened above is rolled back before a duplicate Kennzahl is
+                // reported.
+                dbConn.Rollback();
                 throw new ApplicationException("USt-Kennzahl ist schon vergeben!".Translate());
             }
             catch (Exception e)
@@ -191,7 +192,7 @@ namespace FiBuModul
                          new Parameter("UstEID", 0));
                         break;
                     case PositionsTyp.Voranmeldung:
-                        dbConn.UpdateValues("Sachkonto", "UstEzeile=" + zeile + " and UStESpalte= " + spalte,
+                        dbConn.UpdateValues("Sachkonto", "UstZeile=" + zeile + " and UStSpalte= " + spalte,
                             new Parameter("UstZeile", 0),
                             new Parameter("UstSpalte", 0));
                         break;
@@ -260,9 +261,10 @@ namespace FiBuModul
                     spalte = Reader.GetNullsafeInt("Ustspalte");
                     ustPosition = Reader.GetNullsafeInt("UstPosition");
                 }
-                // The locker is made again on every load, including the reload that QueryEditmode
-                // does.
-                rowLocker = CreateRowLocker();
+                // The locker is made on the first load only, so the reload that QueryEditmode
+                // does keeps the lock.
+                if (rowLocker == null)
+                    rowLocker = CreateRowLocker();
             }
             catch (ApplicationException ae)
             {
