@@ -218,7 +218,7 @@ namespace WindowsControlLibrary
         /// </summary>
         private static string FibuKennzeichenLieferant
         {
-            // Falls back to "L" when there is no current user, and returns an empty letter if the
+            // Falls back to "L" when there is no current user, and also if the
             // parameters cannot be read.
             get
             {
@@ -231,7 +231,7 @@ namespace WindowsControlLibrary
                 }
                 catch (ApplicationException)
                 {
-                    return "";
+                    return "L";
                 }
             }
         }
@@ -254,7 +254,7 @@ namespace WindowsControlLibrary
                 }
                 catch (ApplicationException)
                 {
-                    return "";
+                    return "K";
                 }
             }
         }
