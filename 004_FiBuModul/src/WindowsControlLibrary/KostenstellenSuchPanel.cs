@@ -295,8 +295,7 @@ namespace FiBuModul.Kostenstelle
             // read.
             if (count > DisplayMax)
             {
-                tbSearchResult.Text = ("Zu viele Datensätze gefunden(" +
-                    count + "). Es werden nur die ersten {0} angezeigt.").Translate(DisplayMax);
+                tbSearchResult.Text = "Zu viele Datensätze gefunden({0}). Es werden nur die ersten {1} angezeigt.".Translate(count, DisplayMax);
             }
             else
             {
