@@ -401,6 +401,8 @@ namespace FiBuModul.Zahlungsbedingungen
                 this.SkontoTage = AktZahlungsbedingung.SkontoTage;
                 this.NettoTage = AktZahlungsbedingung.NettoTage;
                 this.SkontoSatz = AktZahlungsbedingung.SkontoSatz;
+                this.SkontoTage2 = AktZahlungsbedingung.SkontoTage2;
+                this.SkontoSatz2 = AktZahlungsbedingung.SkontoSatz2;
                 this.beschreibung = AktZahlungsbedingung.Beschreibung;
                 this.Bezeichnung = AktZahlungsbedingung.Bezeichnung.ConvertToTextIfNot();
                 this.FixeTermine = AktZahlungsbedingung.FixeTermine;
@@ -492,8 +494,8 @@ namespace FiBuModul.Zahlungsbedingungen
                 this.ApplyFormat();
                 this.dbConn.BeginTransaction();
                 UpdateMehrsprachenTextAndSaveIt();
-                // The parameter named TextID receives the MehrsprachenText object itself, not
-                // mehrsprachenTextID.
+                // The parameter named TextID receives mehrsprachenTextID, or null when there is
+                // no multilingual text.
                 this.dbConn.UpdateValues("zahlungsbedingungen", "ZBEDID=" + this.ZahlungsbedingungenID.ToString(),
                         new Parameter("aMatchcode", this.Matchcode),
                         new Parameter("aBezeichnung", this.Bezeichnung),
@@ -502,7 +504,7 @@ namespace FiBuModul.Zahlungsbedingungen
                         new Parameter("fpskonto", this.SkontoSatz),
                         new Parameter("SkontoTage2", this.SkontoTage2),
                         new Parameter("fpskonto2", this.SkontoSatz2),
-                        new Parameter("TextID", this.MehrsprachenText),
+                        new Parameter("TextID", this.MehrsprachenText != null ? (object)this.mehrsprachenTextID : null),
                         new Parameter("aBeschreibung", this.beschreibung),
                         new Parameter("bFixTermine", this.FixeTermine),
                         new Parameter("bFolgemonat", this.folgemonat),
