@@ -161,7 +161,8 @@ namespace DrataLio
                 dbConn.Commit();
             }
             catch(Exception e)
-            {   throw e;
+            {   dbConn.Rollback();
+                throw e;
             }
 
         }
@@ -186,7 +187,7 @@ namespace DrataLio
             }
             catch (Exception e)
             {   
-
+                dbConn.Rollback();
                 throw e;
             }
 
@@ -239,7 +240,8 @@ namespace DrataLio
                 dbConn.Commit();
             }
             catch(Exception e)
-            { throw e;
+            { dbConn.Rollback();
+              throw e;
             }
 
         }
