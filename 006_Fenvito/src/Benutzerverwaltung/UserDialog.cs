@@ -483,7 +483,7 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 							dbConn.EnableExceptions();
 
 							// Converting to int and back puts only digits into the SQL.
-							dbConn.nonquery("UPDATE User SET bEingeloggt=0,CurrentPort=0 WHERE UserID=" + Convert.ToInt32(item.SubItems[chID.Index].Text).ToString());
+							dbConn.nonquery("UPDATE " + user.table + " SET bEingeloggt=0,CurrentPort=0 WHERE UserID=" + Convert.ToInt32(item.SubItems[chID.Index].Text).ToString());
 							dbConn.DeleteRow("DbVerbindungen", "ConnID=" + item.Tag.ToString());
 
 							msgIcon = MessageBoxIcon.Information;
