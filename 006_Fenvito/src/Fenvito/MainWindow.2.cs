@@ -909,6 +909,8 @@
 						// dialog keeps.
 						BDEKorrekturDialog.WindowState = System.Windows.Forms.FormWindowState.Normal;
 					}
+					else
+						BDEKorrekturDialog.Dispose();
 				}
 				catch (System.Security.SecurityException exp)
 				{
