@@ -490,11 +490,13 @@ namespace Fenvito
 
     private void miInfoBenutzer_Click(object sender, EventArgs e)
     {
-      UserDialog dialog = new UserDialog(User.Current);
-      // The dialog is refreshed before it is shown modally, so it opens with current data for
-      // User.Current.
-      dialog.Aktualisieren();
-      dialog.ShowDialog();
+      using (UserDialog dialog = new UserDialog(User.Current))
+      {
+        // The dialog is refreshed before it is shown modally, so it opens with current data for
+        // User.Current.
+        dialog.Aktualisieren();
+        dialog.ShowDialog();
+      }
     }
 
     private void miAuswertungEinrichtung_Click(object sender, EventArgs e)
@@ -594,11 +596,13 @@ namespace Fenvito
       // The wait cursor covers only the constructor. It is reset before ShowDialog, so the modal
       // dialog is not shown with a wait cursor.
       Cursor = Cursors.WaitCursor;
-      var f = new Belegkonsistenzprüfung(this);
-      Cursor = Cursors.Default ;
-      // The dialog is modal and is not added through MdiHelper, so it blocks the main window until
-      // closed.
-      f.ShowDialog();
+      using (var f = new Belegkonsistenzprüfung(this))
+      {
+        Cursor = Cursors.Default ;
+        // The dialog is modal and is not added through MdiHelper, so it blocks the main window until
+        // closed.
+        f.ShowDialog();
+      }
     }
 
     private void miSLHistory_Click(object sender, EventArgs e)
