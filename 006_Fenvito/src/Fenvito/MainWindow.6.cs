@@ -554,8 +554,6 @@ namespace Fenvito
             }
             catch (Exception ex)
             {
-                MdiHelper.EndAddChild(null); // FormCounter herunterzählen
-
                 if (!(ex is CallaTia.LicenseException))
                     throw;
             }
@@ -584,8 +582,6 @@ namespace Fenvito
             }
             catch (Exception ex)
             {
-                MdiHelper.EndAddChild(null); // FormCounter herunterzählen
-
                 if (!(ex is CallaTia.LicenseException))
                     throw;
             }
