@@ -261,9 +261,8 @@ namespace Fenvito
 
         private void miAlteFAlöschen_Click(object sender, System.EventArgs e)
         {
-            // This check uses the full name, lowercased and trimmed, while the other admin entries
-            // compare Username exactly.
-            if (Benutzerverwaltung.User.Current.VollName.ToLower().Trim() == "boss")
+            // This check compares Username exactly, like the other admin entries.
+            if (Benutzerverwaltung.User.Current.Username == "boss")
             {
 
                 PPS.Fertigungsaufträge.FertigungsaufträgeLöschenDlg viewer = new PPS.Fertigungsaufträge.FertigungsaufträgeLöschenDlg();
@@ -407,7 +406,8 @@ namespace Fenvito
             {
                 // Encoding.Default is the system's ANSI code page, so the file's bytes depend on
                 // the machine that runs the export.
-                StreamWriter SW = new StreamWriter(@"z:\bank.sql", false, System.Text.Encoding.Default);
+                using (StreamWriter SW = new StreamWriter(@"z:\bank.sql", false, System.Text.Encoding.Default))
+                {
                 StringBuilder sb = new StringBuilder();
 
                 ZephirDataTable zdt = new ZephirDataTable(Benutzerverwaltung.User.Current.Datenbankverbindung,
@@ -469,6 +469,7 @@ namespace Fenvito
                 }
                 SW.Flush();
                 SW.Close();
+                }
             }
             catch (Exception ex)
             {
