@@ -117,7 +117,7 @@ namespace Fenvito
                 {
                     // Fehlerdatei auf den Desktop schreiben
 
-                    string file = "Fenvito Error " + DateTime.Now.ToString().Replace( ":", "" ) + ".log";
+                    string file = "Fenvito Error " + DateTime.Now.ToString().Replace( ":", "" ).Replace( "/", "" ) + ".log";
 
                     using( StreamWriter sw = File.CreateText( Path.Combine(Environment.GetFolderPath( Environment.SpecialFolder.DesktopDirectory ), file) ) )
                     {
@@ -206,6 +206,7 @@ namespace Fenvito
                 // Verarbeitung der doppelten TextIDs
                 int lines = Convert.ToInt32(db.getSingleColumn_Raw("select count(*) from textid_fix")[0]);
                 int counter = 0;
+                int groups = 0;
                 int idx = 0;
 
                 if (lines > 0)
@@ -229,6 +230,7 @@ namespace Fenvito
                         if (lastid == 0)
                         {
                             lastid = dt.GetInt32(2);
+                            groups++;
                             dt.Next();
                             continue;
                         }
@@ -238,6 +240,7 @@ namespace Fenvito
                         if (curid != lastid)
                         {
                             lastid = curid;
+                            groups++;
                             dt.Next();
                             continue;
                         }
@@ -257,6 +260,8 @@ namespace Fenvito
                                     BasisArtikel ba = new BasisArtikel( user, idx );
                                     ba.QueryEditmode();
 
+                                    try
+                                    {
                                     System.Diagnostics.Trace.WriteLine("$$ BA_KT " + idx.ToString() + " " + curid.ToString());
 
                                     // The shared text is copied to a new ID and only this record
@@ -264,10 +269,12 @@ namespace Fenvito
                                     // original text.
                                     int newMultiTextID = MehrsprachenText.Duplicate(db, curid);
                                     db.UpdateValues("BasisArtikel", "BasisArtikelID=" + idx.ToString(), new DatabaseLibrary.Parameter("KurzBeschrid", newMultiTextID));
-
-                                    // Edit mode is left only on success; on an exception the catch
-                                    // below does not call LeaveEditmode.
+                                    }
+                                    finally
+                                    {
+                                    // Edit mode is left once it was entered, also on an exception.
                                     ba.LeaveEditmode();
+                                    }
                                 }
                                 catch (Exception ex)
                                 {
@@ -473,10 +480,10 @@ namespace Fenvito
                         result = "Es wurden " + lines.ToString() + " inkonsistente Einträge gefunden und ";
 
                     // lines counts all flagged rows, including the first row of each group that is
-                    // never changed, so the "repaired" figure also counts those kept rows.
+                    // never changed, so those kept rows are subtracted along with the failures.
                     // Example: two records sharing one text give lines = 2, one copy made, and the
-                    // report says 2 repaired when counter is 0.
-                    lines -= counter;
+                    // report says 1 repaired when counter is 0.
+                    lines -= counter + groups;
 
                     if (lines == 1)
                         result += "1 Eintrag repariert.";
