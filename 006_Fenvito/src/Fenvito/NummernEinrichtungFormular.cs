@@ -580,6 +580,7 @@ namespace Fenvito {
 			this.lvLogistik.TabIndex = 23;
 			this.lvLogistik.UseCompatibleStateImageBehavior = false;
 			this.lvLogistik.View = System.Windows.Forms.View.Details;
+			this.lvLogistik.ShowEditControls += new WindowsControlLibrary.SpecialControls.UpdateItemEventHandler(this.lvBelegnummern_ShowEditControls);
 			// 
 			// chBezeichnung_Logistik
 			// 
@@ -705,6 +706,8 @@ namespace Fenvito {
             
             FenvitoTextBox txtLongAlphaFiBuWert = new FenvitoTextBox();
             IntegerTextBox txtFiBuBelegLänge = new IntegerTextBox();
+            txtFiBuBelegLänge.MinValue = 0;
+            txtFiBuBelegLänge.MaxValue = 127;
             CheckBox cbAlphaFiBu = new CheckBox();
             cbAlphaFiBu.CheckAlign = ContentAlignment.MiddleCenter;
             this.lvFiBu.SetColumnControl(this.chWert_FiBu, txtLongAlphaFiBuWert);
@@ -944,11 +947,13 @@ namespace Fenvito {
 				return;
 			try
 			{
-				// The mask is reloaded only when edit mode was granted, but Editiermodus(true) is
-				// called in either case.
+				// The mask is reloaded and Editiermodus(true) is called only when edit mode was
+				// granted.
 				if(einrichtung.QueryEditmode())
+				{
 					MaskenLaden();
-				Editiermodus(true);
+					Editiermodus(true);
+				}
 			}
 			catch(ApplicationException ae)
 			{
