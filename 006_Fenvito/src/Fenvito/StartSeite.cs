@@ -168,7 +168,7 @@ namespace Fenvito
 				if( OverrideModus == 0 ) UpdateCheck();
 				Batcher();
 			}
-			else
+			else if( bStdLogin )
 				buOK.Enabled = false;
 
 			if( bStdLogin )
@@ -445,9 +445,9 @@ namespace Fenvito
 					info.WindowStyle = System.Diagnostics.ProcessWindowStyle.Normal;
 					System.Diagnostics.Process bp = System.Diagnostics.Process.Start( info );
 					step = 4;
-					bp.WaitForExit( 10000 );
+					bool bBeendet = bp.WaitForExit( 10000 );
 					step = 5;
-					File.Delete( batName );
+					if( bBeendet ) File.Delete( batName );
 				}
 			}
 			catch( Exception ex )
@@ -1069,15 +1069,17 @@ namespace Fenvito
 			public static object ReadValue( RegistryRootKeys rootKey, string keyPath, string valueName, object defaultValue )
 			{
 				Microsoft.Win32.RegistryKey registyRootKey = GetRegistryRootKey( rootKey );
-				Microsoft.Win32.RegistryKey registryKey = registyRootKey.OpenSubKey( keyPath );
-				object retVal = defaultValue;
-
-				if( registryKey != null )
+				using( Microsoft.Win32.RegistryKey registryKey = registyRootKey.OpenSubKey( keyPath ) )
 				{
-					retVal = registryKey.GetValue( valueName );
-				}
+					object retVal = defaultValue;
 
-				return retVal;
+					if( registryKey != null )
+					{
+						retVal = registryKey.GetValue( valueName, defaultValue );
+					}
+
+					return retVal;
+				}
 			}
 
 			//Standardzephirschlüssel EXPORT
