@@ -185,7 +185,7 @@ namespace Fenvito
 				}
 				Batcher();
 			}
-			else
+			else if (bStdLogin)
 			{
 				buOK.Enabled = false;
 			}
@@ -1282,7 +1282,14 @@ namespace Fenvito
 									Environment.Exit(0);
 
 								server = error.Server;
-								port = UInt32.Parse(error.Port);
+								try
+								{
+									port = UInt32.Parse(error.Port);
+								}
+								catch
+								{
+									port = 0;
+								}
 								login = error.Login;
 								pass = error.Password;
 								dbname = error.Database;
