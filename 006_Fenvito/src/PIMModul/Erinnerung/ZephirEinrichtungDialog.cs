@@ -165,6 +165,7 @@ namespace PIMModul.Erinnerung
 				if ( result == DialogResult.Yes)
 				{
 					this.DialogResult = DialogResult.Cancel;
+					this.denyClosing = false;
 					Application.Exit();
 				}
 			}
@@ -210,8 +211,10 @@ namespace PIMModul.Erinnerung
 			}
 			else
 			{
-				ZephirEinrichtungFormular einrichtungFormular = new ZephirEinrichtungFormular();
-				einrichtungFormular.ShowDialog();
+				using (ZephirEinrichtungFormular einrichtungFormular = new ZephirEinrichtungFormular())
+				{
+					einrichtungFormular.ShowDialog();
+				}
 				this.buZephir.Enabled = this.SpeicherAbfrage( (int)ZephirEinrichtungsstatus.zephir);
 			}
 		}
