@@ -418,7 +418,7 @@ namespace AuswertungModul
             this.cbBWA.Name = "cbBWA";
             this.cbBWA.Size = new System.Drawing.Size(304, 24);
             this.cbBWA.TabIndex = 3;
-            this.cbBWA.Text = "Gewinn- und Verlustrechnung";
+            this.cbBWA.Text = "Betriebswirtschaftliche Auswertung";
             // 
             // cbOPListe
             // 
