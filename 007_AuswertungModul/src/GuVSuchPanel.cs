@@ -168,7 +168,7 @@ namespace AuswertungModul
         {
             get
             {
-                if (gbBWA.Focused)
+                if (gbBWA.ContainsFocus)
                 {
                     return lvPeriodeListView;
                 }
