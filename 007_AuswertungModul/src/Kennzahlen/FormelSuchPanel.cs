@@ -375,7 +375,7 @@ namespace AuswertungModul
         {
             get
             {
-                string Suchzeichenfolge = select + GetSuchString(new int[] { KontenKategorie.Vorräte.ID, KontenKategorie.Forderungen_Laufzeit1Bis5Jahre.ID, KontenKategorie.Forderungen_LaufzeitÜber5Jahre.ID, KontenKategorie.Forderungen_Sonstige.ID, KontenKategorie.ARAP_Disagio.ID, KontenKategorie.Finanzkonten.ID }, "s.kategorieID");
+                string Suchzeichenfolge = select + GetSuchString(new int[] { KontenKategorie.Vorräte.ID, KontenKategorie.Forderungen_LaufzeitBis1Jahr.ID, KontenKategorie.Forderungen_Laufzeit1Bis5Jahre.ID, KontenKategorie.Forderungen_LaufzeitÜber5Jahre.ID, KontenKategorie.Forderungen_Sonstige.ID, KontenKategorie.ARAP_Disagio.ID, KontenKategorie.Finanzkonten.ID }, "s.kategorieID");
                 // The asset categories are negated so that the result is positive, like the other
                 // asset getters.
                 return (-GetOperand(Suchzeichenfolge));
