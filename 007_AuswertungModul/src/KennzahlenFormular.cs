@@ -171,6 +171,11 @@ namespace AuswertungModul
                     throw new ApplicationException(Sprachtools.Translate("Bitte wählen Sie einen gültigen Zeitraum aus!"));
                 }
 
+                if (ucSuchPanel.PeriodeVon.BuchPeriode.JahrID != ucSuchPanel.PeriodeBis.BuchPeriode.JahrID)
+                {
+                    throw new ApplicationException(Sprachtools.Translate("Die Auswertung ist nur innerhalb eines Geschäftsjahres möglich"));
+                }
+
                 // If a period box still has focus, its latest choice may not have raised
                 // AuswahlGeändert yet, so the values are recomputed before the preview reads
                 // ucFormelSuchPanel.DataSet.
