@@ -152,8 +152,8 @@ namespace AuswertungModul
 		{
 			get
 			{
-				// Returns the list only while its group box has focus, and null otherwise.
-				if (this.gbKontenblätter.Focused) return this.lvKontenblätterListView;
+				// Returns the list only while it or one of its child controls has focus, and null otherwise.
+				if (this.lvKontenblätterListView.ContainsFocus) return this.lvKontenblätterListView;
 				return null;
 			}
 		}
