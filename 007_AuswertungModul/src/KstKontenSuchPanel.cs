@@ -75,12 +75,12 @@ using WindowsControlLibrary.BaseControls.ListViewControl;
 
 		public override void Listenwechsel()
 		{
-			// When focus is in the search box, the first list gets selected; the tab checks below
-			// then decide where focus goes next.
+			// When focus is in the search box, the first list gets selected; otherwise the tab
+			// checks below decide where focus goes next.
 			if(gbSuche.ContainsFocus)
 				EnsureListViewSelected(lviKostenstelle);
 
-			if(tpKostenstellen.ContainsFocus)
+			else if(tpKostenstellen.ContainsFocus)
 				EnsureListViewSelected(lviKostenträger);
 
 			else if(tpKostenträger.ContainsFocus)
@@ -131,9 +131,16 @@ using WindowsControlLibrary.BaseControls.ListViewControl;
 
 			lviKostenträger.Items.Clear();
 
-			// The cost object query applies no search text, so both the count and the list cover
-			// every cost object regardless of tbSuchText and cobSuche.
-			var strSqlCount = " from Kostenstelle Ktr where eTyp = " + KstKtrTyp.Kostenträger.ID;
+			// The cost object query applies the search text to the fields chosen in cobSuche for
+			// both the count and the list.
+			var felder = cobSuche.Text == KontoNr
+							? new[] { "Ktr.Nummer" }
+							: cobSuche.Text == Bezeichnung
+								? new[] { "Ktr.aName" }
+								: new[] { "Ktr.Nummer", "Ktr.aName", "Ktr.aBeschreibung" };
+			var strSqlCount = " from Kostenstelle Ktr where "
+								+ GetSuchString(felder, tbSuchText.Text.Trim(), true)
+								+ " and eTyp = " + KstKtrTyp.Kostenträger.ID;
 
 			// The count is taken over all matching rows while the list is cut at DisplayMax, so
 			// with 7000 matches and the default 5000 the label reports 7000 and the list holds
