@@ -193,6 +193,10 @@ namespace AuswertungModul
       {
         if ((ucSuchPanel.PeriodeVon.BuchPeriode == null) || (ucSuchPanel.PeriodeBis.BuchPeriode == null))
           throw new ApplicationException(Sprachtools.Translate("Bitte wählen Sie einen gültigen Zeitraum aus!"));
+        if (ucSuchPanel.PeriodeVon.BuchPeriode.JahrID != ucSuchPanel.PeriodeBis.BuchPeriode.JahrID)
+          throw new ApplicationException(Sprachtools.Translate("Die Auswertung ist nur innerhalb eines Geschäftsjahres möglich."));
+        if ((jahr == null) || (jahr.ID != ucSuchPanel.PeriodeVon.BuchPeriode.JahrID) || (jahr.JahrTyp == JahrTyp.Kein))
+          throw new ApplicationException(Sprachtools.Translate("Die Auswertung ist nur für das aktuelle Vor- und Vorvorjahr möglich"));
 
         if (kst != null)
         {
@@ -252,6 +256,10 @@ namespace AuswertungModul
       {
         if ((ucSuchPanel.PeriodeVon.BuchPeriode == null) || (ucSuchPanel.PeriodeBis.BuchPeriode == null))
           throw new ApplicationException(Sprachtools.Translate("Bitte wählen Sie einen gültigen Zeitraum aus!"));
+        if (ucSuchPanel.PeriodeVon.BuchPeriode.JahrID != ucSuchPanel.PeriodeBis.BuchPeriode.JahrID)
+          throw new ApplicationException(Sprachtools.Translate("Die Auswertung ist nur innerhalb eines Geschäftsjahres möglich."));
+        if ((jahr == null) || (jahr.ID != ucSuchPanel.PeriodeVon.BuchPeriode.JahrID) || (jahr.JahrTyp == JahrTyp.Kein))
+          throw new ApplicationException(Sprachtools.Translate("Die Auswertung ist nur für das aktuelle Vor- und Vorvorjahr möglich"));
 
         var ae = AuswertungEinrichtung.GetEinrichtung(user);
         var al = new ArrayList();
