@@ -65,7 +65,7 @@ namespace AuswertungModul
 		{
 			get
 			{
-				if ( gbKontenblätter.Focused )
+				if ( gbKontenblätter.ContainsFocus )
 				{
 					return lvKontenblätterListView;
 				}
@@ -148,12 +148,13 @@ namespace AuswertungModul
 				{
 					sqlWhere+=" and b.eStapelKennzeichen="+0;
 				}
+				string sqlOrder = "";
 				if (einrichtung.SortiertBelegdatumK)
 				{
-					sqlWhere += " order by dateBelegDatum";
+					sqlOrder = " order by dateBelegDatum";
 				}
 				List<ListViewItem> lvItems = new List<ListViewItem>(100);
-				using (IDataReaderEx reader = dbConn.getResultReaderEx( sqlSelect + sqlFrom + sqlWhere) )
+				using (IDataReaderEx reader = dbConn.getResultReaderEx( sqlSelect + sqlFrom + sqlWhere + sqlOrder) )
 				{
 					while ( reader.Read() )
 					{
