@@ -148,8 +148,8 @@ namespace AuswertungModul
 		{
 			get
 			{
-				// Returns the grid only while the outer group box has focus; otherwise null.
-				if (this.gbKontenblätter.Focused)
+				// Returns the grid only while focus is within the outer group box; otherwise null.
+				if (this.gbKontenblätter.ContainsFocus)
 					return lvKontenblätterListView;
 				else
 					return null;
