@@ -311,11 +311,11 @@ namespace AuswertungModul
         }
 
         /// <summary>
-        /// Returns null unless the group box itself has the focus.
+        /// Returns null unless the list has the focus.
         /// </summary>
         public override ZephirListView ActiveListView {
             get {
-                if (gbOffenePostenEinzel.Focused) return lvOPListView;
+                if (lvOPListView.Focused) return lvOPListView;
                 return null;
             }
         }
