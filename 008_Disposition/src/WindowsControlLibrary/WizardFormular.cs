@@ -82,7 +82,7 @@ namespace WindowsControlLibrary
 
             if (tcWizard.TabCount > 0)
             {
-                buWeiter.Text = "Weiter".Translate();
+                buWeiter.Text = tcWizard.TabCount == 1 ? "Beenden".Translate() : "Weiter".Translate();
                 // The heading is set here because selecting index 0 while it is already 0 raises
                 // no SelectedIndexChanged.
                 lblÜberschrift.Text = tcWizard.TabPages[0].Text;
