@@ -53,10 +53,10 @@ namespace DublettenModul {
 
 			this.toolStripBase.Items.Insert(0,this.tsStart);
 			this.toolStripBase.Items.Insert(1,this.tsCancel);
-            // The designer creates both buttons disabled. Only Start is enabled here, and running
+            // The designer creates both buttons disabled. Both are enabled here, and running
             // decides which button click is acted on.
             this.tsStart.Enabled = true;
-            this.tsCancel.Enabled = false;
+            this.tsCancel.Enabled = true;
 			// Editing actions from the base toolbar do not apply to this screen, so they are
 			// hidden.
 			tsBearbeiten.Visible = false;
@@ -244,6 +244,7 @@ namespace DublettenModul {
                 System.Reflection.MethodInfo mtest = O.GetType().GetMethod("Testen");
                 mtest.Invoke(O,new object[] {this.trackBar1.Value,suchfelder});
             } catch (Exception e) {
+                running = false;
                 throw new ApplicationException("getTestMethod",e);
             }
         }
@@ -360,7 +361,7 @@ namespace DublettenModul {
             // The selection in the other list is cleared. btneinzeln checks the available list
             // first, so a leftover selection there would make it move fields the wrong way.
             if (lvVerfügbareFelder.SelectedItems.Count > 0) {
-                lvVerfügbareFelder.SelectedItems[0].Selected = false;
+                lvVerfügbareFelder.SelectedItems.Clear();
             }
         }
 
@@ -396,7 +397,7 @@ namespace DublettenModul {
         /// </summary>
         private void btneinzeln_Click (object sender,EventArgs e) {
             if (lvVerfügbareFelder.SelectedItems.Count > 0) {
-                for (int n = 0; n < lvVerfügbareFelder.SelectedItems.Count; n++) {
+                for (int n = lvVerfügbareFelder.SelectedItems.Count - 1; n >= 0; n--) {
                     var it = new ListViewItem(new string[lvGewählteFelder.Columns.Count]);
                     it = (ListViewItem)lvVerfügbareFelder.SelectedItems[n].Clone();
                     lvGewählteFelder.Items.Add(it);
@@ -406,7 +407,7 @@ namespace DublettenModul {
                 lvVerfügbareFelder.SortBy(0);
                 lvGewählteFelder.SortBy(0);
             } else if (lvGewählteFelder.SelectedItems.Count > 0) {
-                for (int n = 0; n < lvGewählteFelder.SelectedItems.Count; n++) {
+                for (int n = lvGewählteFelder.SelectedItems.Count - 1; n >= 0; n--) {
                     var it = new ListViewItem(new string[lvVerfügbareFelder.Columns.Count]);
                     it = (ListViewItem)lvGewählteFelder.SelectedItems[n].Clone();
                     lvVerfügbareFelder.Items.Add(it);
