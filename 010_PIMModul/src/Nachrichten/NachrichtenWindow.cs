@@ -375,7 +375,7 @@ namespace PIMModul.Nachrichten
 					this.tbAnsp.Text= ansp==null?"":ansp.Kontaktdaten.VollName;
 				}
 					// Gelegentlich wird der Ansprechpartnereintrag gelöscht, ohne die Termine zu löschen.
-				catch{}
+				catch{ this.tbAnsp.Text = ""; }
 				this.tbOrt.Text=aktTermin.Anschrift.Ort;
 				if (aktTermin.Anschrift.Straße!="") this.tbOrt.Text+=", "+aktTermin.Anschrift.Straße;
 
