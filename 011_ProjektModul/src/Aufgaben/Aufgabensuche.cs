@@ -35,8 +35,8 @@ public class Aufgabensuche
 	   {
 		   // Hides a task if either it or its parent task is completed, cancelled or interrupted.
 		   Str += "\t  unter.eStatus!=" + AufgabenStatus.Abgeschlossen.ID + " and unter.eStatus!=" + AufgabenStatus.Abgebrochen.ID
-			   + " and unter.eStatus!=" + AufgabenStatus.Unterbrochen.ID + " and haupt.eStatus!=" + AufgabenStatus.Abgeschlossen.ID
-			   + " and haupt.eStatus!=" + AufgabenStatus.Abgebrochen.ID + " and haupt.eStatus!=" + AufgabenStatus.Unterbrochen.ID + " and";
+			   + " and unter.eStatus!=" + AufgabenStatus.Unterbrochen.ID + " and (haupt.aufgabenid is null or (haupt.eStatus!=" + AufgabenStatus.Abgeschlossen.ID
+			   + " and haupt.eStatus!=" + AufgabenStatus.Abgebrochen.ID + " and haupt.eStatus!=" + AufgabenStatus.Unterbrochen.ID + ")) and";
 	   }
 
 	   if (Status != null)
