@@ -63,6 +63,7 @@ namespace ProjektModul.ProjektPlan
 			else if( User.Current.PersID == aktschritt.ZuarbeiterID )
 			{
 				cbBearbeiter.Enabled = false;
+				cbBearbeiter.Checked = false;
 				cbZuarbeiter.Checked = true;
 			}
 
