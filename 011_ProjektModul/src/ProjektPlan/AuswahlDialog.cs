@@ -84,6 +84,7 @@ namespace ProjektModul.ProjektPlan
             }
             else if (User.Current.PersID == Aktschritt.ZuarbeiterID)
             {
+                this.cbBearbeiter.Checked = false;
                 this.cbBearbeiter.Enabled = false;
                 this.cbZuarbeiter.Checked = true;
             }
