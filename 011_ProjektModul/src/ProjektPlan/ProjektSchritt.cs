@@ -74,7 +74,7 @@ namespace ProjektModul.ProjektPlan
         {
             projektplanid = Schritt.ProjektPlanID;
             nummer = Schritt.Nummer;
-            schrittid = Schritt.SchrittID;
+            schrittid = Neu ? 0 : Schritt.SchrittID;
             bezeichnung = Schritt.Bezeichnung;
             bearbeitertyp = Schritt.BearbeiterTyp;
             bearbeiterid = Schritt.BearbeiterID;
