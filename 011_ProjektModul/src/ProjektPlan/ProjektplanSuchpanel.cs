@@ -562,7 +562,7 @@ namespace ProjektModul.ProjektPlan
                 this.persPicker.Visible = false;
                 this.persPicker.PersID = 0;
             }
-            if (persPicker.PersID != 0 && leihPicker.LeihArbID != 0)
+            if (this.user != null)
             {
                 this.AbfrageBeginnen(tbSuche.Text, cobFelder.Text);
             }
