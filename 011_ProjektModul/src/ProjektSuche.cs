@@ -52,6 +52,8 @@ namespace ProjektModul
 				From += SucheToolkit.GetSuchString(new string[] { "pr.dateAbschluss" }, Search);
             else if (SuchArt == Volltext)
                 From += SucheToolkit.GetSuchString(new string[] { "pr.aBeschreibung" }, Search);
+            else
+                From += "0=0";
 
             // Null means any staff member. Otherwise projects without one, kept by the LEFT JOIN,
             // drop out because p.PersID is null for them.
