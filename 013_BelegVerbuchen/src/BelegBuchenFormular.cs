@@ -141,9 +141,10 @@ namespace BelegVerbuchen
                 }
             int monat = ucSitzungPicker.Sitzung.AktPeriode.Monat;
             int jahr = ucSitzungPicker.Sitzung.AktPeriode.Jahr;
-            // belegListe is shared with the selection handler. Clearing it here means a batch run
-            // discards the current selection list.
-            belegListe.Clear();
+            // The batch run collects its documents in its own list, so the current selection
+            // list of the selection handler stays as it is.
+            List<IBeleg> belegListe = new List<IBeleg>();
+            aktEKBuchung = null;
             Cursor oldCursor = Cursor;
             try
                 {
@@ -666,8 +667,8 @@ namespace BelegVerbuchen
                     }
                 }
             MaskenLaden();
-            // The session picker is locked while viewing posted documents. The constructor unlocks
-            // it.
+            // The session picker is locked while viewing posted documents. Switching back to the
+            // open-documents tab unlocks it.
             ucSitzungPicker.Protected = true;
             int anzahl =ucSuchPanel.GebuchteBelegeListView.SelectedItems.Count;
             tbBelegAnzahl.Value = anzahl;
@@ -701,6 +702,7 @@ namespace BelegVerbuchen
             // Switching between open and posted documents clears the mask and dbBeleg, which
             // disables single posting until a new selection is made.
             KeinBelegAusgewählt();
+            if (ucSuchPanel.ActiveListView == ucSuchPanel.BelegeListView) ucSitzungPicker.Protected = false;
             UpdateButtons();
             }
         //###########################################################################################################################
