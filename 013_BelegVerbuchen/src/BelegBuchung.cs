@@ -266,7 +266,7 @@ namespace BelegVerbuchen
 							belegPosition.OrtID);
 
 
-						grossvalue += artPrice;
+						grossvalue += artPrice - belegPosition.QStGesamtBetrag;
 						buchungsbetrag += artnetgrossprice;
 						nettoBeträgeBuchung[steuerschlüssel.ID] += artnetgrossprice;
 
@@ -352,15 +352,16 @@ namespace BelegVerbuchen
 						if (aktBeleg.SteuerschlüsselSteuerBetrag[i] != decimal.Zero)
 						{
 							steuerbeträgeKalkuliert[steuerschlüssel.ID] -= aktBeleg.SteuerschlüsselSteuerBetrag[i];
-							qstrundungsdifferenz[i] -= nettoBeträgeBuchung[steuerschlüssel.ID];
 						}
+
+						qstrundungsdifferenz[i] -= nettoBeträgeBuchung[steuerschlüssel.ID];
 					}
 				}
 
 				buchungsbetrag -= qStgesamtbetrag;
 				// mwstruningdifference is the header amount minus what has been posted on the tax
 				// and net side. grossruningdifference is the header amount minus the sum of the
-				// position grosses.
+				// position grosses less their withholding tax.
 				var mwstruningdifference = aktBuchung.Betrag - buchungsbetrag;
 				var grossruningdifference = aktBuchung.Betrag - grossvalue;
 
@@ -444,8 +445,9 @@ namespace BelegVerbuchen
 											(steuerschlüssel.Steuersatz / 100), 2) == steuerbeträgeBeleg[steuerschlüssel.ID])
 						)
 						{
-							// A negative remainder flips the side, and the flip is not undone.
-							// Later entries in this method therefore use the flipped side.
+							// A negative remainder flips the side for this entry only. The base
+							// side is restored afterwards.
+							var vorherigeKontoSeite = kontoSeite;
 							if (qstrundungsdifferenz[i] < decimal.Zero)
 							{
 								kontoSeite = kontoSeite == KontoSeite.Soll ? KontoSeite.Haben : KontoSeite.Soll;
@@ -461,6 +463,7 @@ namespace BelegVerbuchen
 								Math.Abs(qstrundungsdifferenz[i]),
 								aktBuchung.BuchungText + Sprachtools.Translate(" [Korr.]"), 0);
 
+							kontoSeite = vorherigeKontoSeite;
 							mwstruningdifference -= qstrundungsdifferenz[i];
 
 							if (mwstruningdifference == decimal.Zero)
@@ -838,6 +841,7 @@ namespace BelegVerbuchen
 											(sustsum2[steuerschlüssel.ID] + runingdifference) * (steuerschlüssel.Steuersatz / 100),
 											2) == steuerbeträge[steuerschlüssel.ID]))
 								{
+									var vorherigeKontoSeite = kontoSeite;
 									if (runingdifference < decimal.Zero)
 									{
 										kontoSeite = kontoSeite == KontoSeite.Soll ? kontoSeite = KontoSeite.Haben : kontoSeite = KontoSeite.Soll;
@@ -852,6 +856,7 @@ namespace BelegVerbuchen
 										Math.Abs(runingdifference),
 										aktBuchung.BuchungText + Sprachtools.Translate(" [Korr.]"), 0);
 
+									kontoSeite = vorherigeKontoSeite;
 									sustsum2[steuerschlüssel.ID] += runingdifference;
 									runingdifference = decimal.Zero;
 									break;
@@ -1670,8 +1675,13 @@ namespace BelegVerbuchen
 					quellensteuerkontozuordnung = new Dictionary<string, Quellsteuerzuordnung>();
 
 					// Withholding-tax totals are accumulated through ref parameters into instance
-					// fields. The fields are reset only at the end of a successful posting, so a
-					// failed document leaves them set until the next call overwrites the mapping.
+					// fields. The fields are reset here before each document and again at the end
+					// of a successful posting.
+					qStgesamtbetrag = decimal.Zero;
+					qStGewinnBetrag = decimal.Zero;
+					qStMwStBetrag = decimal.Zero;
+					qStGwStBetrag = decimal.Zero;
+					splittungnachOrt = false;
 					BuchungListe = ArtikelzuBuchungListe(aktBeleg, ref quellensteuerkontozuordnung, ref qStgesamtbetrag, ref qStGewinnBetrag, ref qStMwStBetrag, 
 						ref qStGwStBetrag, ref splittungnachOrt);
 
@@ -1851,7 +1861,7 @@ namespace BelegVerbuchen
 					QuellensteuerBuchen();
 					Folgebuchung(BelegTypen.IsEinkaufbeleg(aktBeleg.BelegTyp));
 
-					// These are cleared only on success, so that the next document in a batch
+					// These are also cleared on success, so that the next document in a batch
 					// starts from zero withholding totals.
 					qStgesamtbetrag = decimal.Zero;
 					qStGewinnBetrag= decimal.Zero;
