@@ -109,6 +109,7 @@ namespace BelegVerbuchen
             {
                 MessageBox.Show(this, ex.Message, Sprachtools.S_Achtung, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 buOPBuchen.Enabled = false;
+                return;
             }
 
 			this.errorProvider1 = new System.Windows.Forms.ErrorProvider();
@@ -206,12 +207,12 @@ namespace BelegVerbuchen
 					}
 					else
 					{
-						// Collective direct-debit items get a notice here, but the check still
-						// returns true.
+						// Collective direct-debit items get a notice here, and the check
+						// returns false.
 						if(aktOP != null && aktOP.ZVSammel)
 						{
 							ZephirEvents.Notification(Sprachtools.Translate("Der Offene Posten kann nicht mehr manuell ausgebucht werden. Es ist die Funktion 'Zahlungen buchen' zu verwenden."));
-							return true;
+							return false;
 						}
                         return true;
 					}
@@ -879,6 +880,10 @@ namespace BelegVerbuchen
 				if (components != null) 
 				{
 					components.Dispose();
+				}
+				if (errorProvider1 != null)
+				{
+					errorProvider1.Dispose();
 				}
 			}
 			base.Dispose( disposing );
