@@ -34,7 +34,7 @@ namespace EDIFACT.Controls
 
         ~BelegeSuchPanel()
         {
-            // The controller is released only by the finalizer, not by Dispose.
+            // The controller is released by Dispose, or by the finalizer if the panel is never disposed.
             belegController.Dispose();
         }
 
@@ -70,6 +70,7 @@ namespace EDIFACT.Controls
         {
             if (disposing)
             {
+                belegController.Dispose();
                 if (components != null)
                 {
                     components.Dispose();
