@@ -147,11 +147,21 @@ namespace EDIFACT.Controls
             try
             {
                 // int.Parse fails with FormatException or OverflowException, which are not
-                // ApplicationException, so on empty or non-numeric text profilID is not set to -1
-                // here.
+                // ApplicationException, so on empty or non-numeric text they are passed on
+                // unchanged after profilID is set to -1 (the base allows an empty number).
                 this.profilID = int.Parse(this.tbNummer.Text);
             }
             catch (ApplicationException)
+            {
+                this.profilID = -1;
+                throw;
+            }
+            catch (FormatException)
+            {
+                this.profilID = -1;
+                throw;
+            }
+            catch (OverflowException)
             {
                 this.profilID = -1;
                 throw;
