@@ -142,7 +142,7 @@ namespace EDIFACT.Dialoge {
 
 		private void buÜbertragen_Click(object sender, EventArgs e) {
 			if (belegeSuchPanel1.BelegeListView.FocusedItem != null) {
-				if (lvNachrichten.SelectedItems[0] != null) {
+				if (lvNachrichten.SelectedItems.Count > 0) {
 					Übertragen();
 					UpdateNachrichtenAnzahl();
 				}
@@ -223,7 +223,7 @@ namespace EDIFACT.Dialoge {
 						// unterschiedliche Profile
 						ListViewItem newitem = (ListViewItem)lvNachrichten.Items[i-1].Clone();
 						newitem.SubItems[this.colZuordnung.Index].Text = "beleg" + item.SubItems[0].Text + item.Tag.ToString();
-						lvNachrichten.InsertNewItem(newitem.Tag);
+						lvNachrichten.Items.Insert(Index, newitem);
 					}
 					else {
 						// gleiche Profile
