@@ -142,7 +142,7 @@ namespace EDIFACT.Dialoge
             this.tbProfilTyp.Text = this.profilTyp;
 
             // nur bei einer Nachricht
-            if (this.profilTyp.Equals("message"))
+            if ("message".Equals(this.profilTyp))
             {
                 this.labelNachricht.Visible = true;
                 this.tbNachrichtenTyp.Visible = true;
@@ -1116,7 +1116,7 @@ namespace EDIFACT.Dialoge
 
                 // Das Profil wird in einen Byte-Array umgewandelt und in die DB gespeichert
                 byte[] result = new byte[ms.Length - 1];
-                result = ms.GetBuffer();
+                result = ms.ToArray();
 
                 // Neuen Eintrag erstellen
                 if (!überschreiben)
@@ -1304,11 +1304,12 @@ namespace EDIFACT.Dialoge
         /// <param name="e"></param>
         private void miUnterknotenErweitern_Click(object sender, System.EventArgs e)
         {
-            if (this.tlvEdifactStruktur.FocusedItem.IsExpanded)
+            bool erweitern = !this.tlvEdifactStruktur.FocusedItem.IsExpanded;
+            this.UpdateButtons();
+            if (!erweitern)
                 this.tlvEdifactStruktur.FocusedItem.CollapseAll();
             else
                 this.tlvEdifactStruktur.FocusedItem.ExpandAll();
-            this.UpdateButtons();
         }
 
         /// <summary>
