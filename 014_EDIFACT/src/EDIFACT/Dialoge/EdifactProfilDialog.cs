@@ -157,7 +157,6 @@ namespace EDIFACT.Dialoge
             // disposed without being shown.
             if (m.DialogResult != DialogResult.Cancel)
             {
-              m.MdiParent = MdiParent;
               m.ShowDialog(this);
             }
           }
@@ -168,7 +167,6 @@ namespace EDIFACT.Dialoge
           {
             if (m.DialogResult != DialogResult.Cancel)
             {
-              m.MdiParent = MdiParent;
               m.ShowDialog(this);
             }
           }
@@ -198,7 +196,6 @@ namespace EDIFACT.Dialoge
       string AlteProfilID = edifactProfilSuchPanel1.ProfilID.ToString();
       using (EdifactMappingEditor m = new EdifactMappingEditor(this.user, edifactProfilSuchPanel1.ProfilID.ToString(), edifactProfilSuchPanel1.ProfilTyp))
       {
-        m.MdiParent = MdiParent;
         m.ShowDialog(this);
       }
 
