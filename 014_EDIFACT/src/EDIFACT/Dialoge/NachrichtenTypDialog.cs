@@ -69,10 +69,17 @@ namespace EDIFACT.Dialoge
             DatabaseLibrary.DataReaderEx reader = user.Datenbankverbindung.getResultReaderEx(sql, null);
 
             // Daten in die ComboBox übernehmen
-            while (reader.Read())
+            try
             {
-                // DISTINCT in the query keeps the same version from being listed twice.
-                cbNachrichtenVersion.Items.Add(reader.GetString(0));
+                while (reader.Read())
+                {
+                    // DISTINCT in the query keeps the same version from being listed twice.
+                    cbNachrichtenVersion.Items.Add(reader.GetString(0));
+                }
+            }
+            finally
+            {
+                reader.Close();
             }
         }
 
