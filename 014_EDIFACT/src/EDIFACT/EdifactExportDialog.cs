@@ -611,11 +611,10 @@ namespace EDIFACT
 					{
 						System.Windows.Forms.ListViewItem neu = new ListViewItem(new string[lvProfildaten.Columns.Count]);
 						neu.SubItems[colPDNachrichtenPos.Index].Text = i.ToString();
-						// Nachricht[i] uses the position within this message type, not the row, so
-						// with several types the numbers can come from the wrong entry or run past
-						// the end of the array.
-						if (Nachricht != null)
-							neu.SubItems[colPDNachrichtenNr.Index].Text = Nachricht[i].Nummer;
+						// The message array follows the rows of the list, so the row about to be
+						// added gives the index.
+						if (Nachricht != null && lvProfildaten.Items.Count < Nachricht.Length)
+							neu.SubItems[colPDNachrichtenNr.Index].Text = Nachricht[lvProfildaten.Items.Count].Nummer;
 						else
 							neu.SubItems[colPDNachrichtenNr.Index].Text = Sprachtools.Translate("0");
 						neu.SubItems[colPDNachrichtenTyp.Index].Text = lvItem.SubItems[2].Text;
@@ -803,9 +802,11 @@ namespace EDIFACT
 						objekt = EdifactParser.GetObjektFromCode(user,
 							lvProfildaten.Items[int.Parse(nummer)].SubItems[colNachrichtenZuordnung.Index].Text);
 
-						// Throws if Nachricht is null or shorter than the message index, i.e. when
-						// the messages have not been saved yet.
-						EdifactFunktionen.nachrichtenReferenceNumber = Nachricht[int.Parse(nummer)].Nummer;
+						// Before the messages are saved, the number shown in the list is used.
+						if (Nachricht != null)
+							EdifactFunktionen.nachrichtenReferenceNumber = Nachricht[int.Parse(nummer)].Nummer;
+						else
+							EdifactFunktionen.nachrichtenReferenceNumber = lvProfildaten.Items[int.Parse(nummer)].SubItems[colPDNachrichtenNr.Index].Text;
 					}
 					if (tlvEdifactStruktur.FocusedItem.Tag.Equals("segment"))
 					{
@@ -959,12 +960,11 @@ namespace EDIFACT
 					tbFehler.Text += NeuerProtokollAbschnitt();
 					tbFehler.Text +=
 						"Fehler: Es konnten nicht alle illegalen Zeichen ersetzt werden!\n";
-					// Colours the summary block red. Setting Text afterwards replaces the whole
-					// content, which may drop this formatting again.
+					tbFehler.Text = Sprachtools.Translate("{0}   Zeichen: {1}", tbFehler.Text, FehlerZeichen);
+					// Colours the summary block red.
 					tbFehler.Select(startV, tbFehler.TextLength - 1);
 					tbFehler.SelectionColor = Color.Red;
 					tbFehler.Select(0,0);
-					tbFehler.Text = Sprachtools.Translate("{0}   Zeichen: {1}", tbFehler.Text, FehlerZeichen);
 				}
 			}
 		}
@@ -1065,9 +1065,8 @@ namespace EDIFACT
 					return;
 				}
 			}
-			// A record with no structure saves a single blank byte, so Length > 0 is also true for
-			// it and the XML load can fail.
-			if (TA.Interchange.Length > 0)
+			// A record with no structure saves a single blank byte; it is treated as empty.
+			if (TA.Interchange.Length > 0 && !(TA.Interchange.Length == 1 && TA.Interchange[0] == (byte)' '))
 			{
 				MemoryStream stream = new MemoryStream(TA.Interchange);
 				stream.Position = 0;
@@ -1095,6 +1094,9 @@ namespace EDIFACT
 			int startV = 0;
 			int zahl = -1;
 			string temp = tlvEdifactStruktur.FocusedItem.SubItems[tlvColInd.struktur].Text;
+			// The root node has no index and is not highlighted.
+			if (temp.IndexOf("_") == -1)
+				return;
 			// Structure names have the form Name_Index, e.g. "NAD_2": segNR is 2 and a segment is
 			// searched for as "NAD".
 			int segNR = int.Parse(temp.Substring(temp.IndexOf("_") + 1));
@@ -1107,11 +1109,10 @@ namespace EDIFACT
 				temp = tlvEdifactStruktur.FocusedItem.SubItems[tlvColInd.Zuordnung].Text;
 				zahl = temp.Length;
 			}
-			// Each pass searches from the beginning of the text, so every pass returns the first
-			// occurrence and segNR does not change the result.
+			// Each pass searches on after the previous match, so segNR selects the occurrence.
 			for (int i = 0; i <= segNR; i++)
 			{
-				startV = tbEdifactNachricht.Text.IndexOf(temp);
+				startV = tbEdifactNachricht.Text.IndexOf(temp, i == 0 ? 0 : startV + 1);
 			}
 			if (zahl == -1)
 			{
@@ -1146,12 +1147,13 @@ namespace EDIFACT
 		{
 			try
 			{
-				// The writer is only closed on success; after an exception the file handle stays
-				// open until it is collected.
-				StreamWriter myWriter = File.CreateText(this.tbTaDateiname.Text);
-				foreach(string zeile in tbEdifactNachricht.Lines)
-					myWriter.Write(zeile);
-				myWriter.Close();
+				// The writer is closed on success and on error.
+				using (StreamWriter myWriter = File.CreateText(this.tbTaDateiname.Text))
+				{
+					foreach(string zeile in tbEdifactNachricht.Lines)
+						myWriter.Write(zeile);
+					myWriter.Close();
+				}
 				StatusÄndern(EdifactEnums.TransaktionsStatus.exportiert);
 				ZephirEvents.Notification(Sprachtools.Translate("Der Exportvorgang war erfolgreich."), Sprachtools.Translate("Exportvorgang"));
 			}
