@@ -73,7 +73,7 @@ namespace EDIFACT
         public string AktuellesDatum(string Code, string Qualifier, string MsgVersion)
         {
             QualifierLaden(Qualifier, MsgVersion);
-            return AktuellesDatum(qualifierListe[Code]);
+            return AktuellesDatum(qualifierListe != null ? qualifierListe[Code] : null);
         }
 
         public string AnzahlNachrichtenInGruppe()
@@ -133,7 +133,6 @@ namespace EDIFACT
 
 
             Datum = Datum.Replace("CC", cc);
-            Datum = Datum.Replace("YY", yy);
             // MM means month only when next to D or Y, otherwise minutes; "CCYYMMDDHHMM" at
             // 2024-03-05 14:07 gives "202403051407".
             if (Datum.IndexOf("MMD") != -1 ||
@@ -146,6 +145,7 @@ namespace EDIFACT
                 Datum = Datum.Replace("DMM", "D" + mm);
                 Datum = Datum.Replace("YMM", "Y" + mm);
             }
+            Datum = Datum.Replace("YY", yy);
             // The month has to be replaced before this point, or the minute step below would fill
             // the month position as well.
             Datum = Datum.Replace("DD", dd);
@@ -233,6 +233,7 @@ namespace EDIFACT
                 rExceptionwriter.BaseStream.Position = 0;
 
                 XPathDocument doc = new XPathDocument(rExceptionwriter.BaseStream);
+                rExceptionwriter.Close();
 
                 XPathNavigator nav = doc.CreateNavigator();
                 XPathNodeIterator iteratorIds = nav.Select("/qualifier/values/value");
@@ -256,6 +257,10 @@ namespace EDIFACT
             }
             else
                 qualifierListe = null;
+
+            IDisposable drDisposable = dr as IDisposable;
+            if (drDisposable != null)
+                drDisposable.Dispose();
         }
 
         public string SegmentAnzahlInNachricht()
