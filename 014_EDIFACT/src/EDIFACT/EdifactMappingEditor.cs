@@ -259,7 +259,7 @@ namespace EDIFACT
 
             // Only messages show type, version and the target object choice. The other branch
             // hides these controls for frames.
-            if (this.profilTyp.Equals("message"))
+            if ("message".Equals(this.profilTyp))
             {
                 this.labelNachricht.Visible = true;
                 this.tbNachrichtenTyp.Visible = true;
@@ -353,6 +353,9 @@ namespace EDIFACT
         private XmlNode SegmentStrukturLesen(string segType, string msgVersion)
         {
             string cmdText = "";
+            IDataReaderEx rdr = null;
+            StreamReader sr = null;
+            Cursor vorherigerCursor = this.Cursor;
             
             try
             {
@@ -369,13 +372,13 @@ namespace EDIFACT
                 }
 
                 dbConn = user.Datenbankverbindung;
-                IDataReaderEx rdr = dbConn.getResultReaderEx(cmdText, null);
+                rdr = dbConn.getResultReaderEx(cmdText, null);
 
                 // The result of Read is not checked. If no row is found, the stream access throws,
                 // the catch blocks report it, and null is returned.
                 rdr.Read();
 
-                StreamReader sr = new StreamReader(rdr.GetStream("blobSegment"));
+                sr = new StreamReader(rdr.GetStream("blobSegment"));
 
                 xmlDoc.Load(sr.BaseStream);
                 // Index 4 is the structure element. The four header elements before it are name,
@@ -397,8 +400,12 @@ namespace EDIFACT
             }
             finally
             {
-                //Cursor auf Standard zurücksetzen
-                this.Cursor = Cursors.Default;
+                if (sr != null)
+                    sr.Close();
+                if (rdr != null)
+                    rdr.Close();
+                //Cursor zurücksetzen
+                this.Cursor = vorherigerCursor;
             }
         }
 
@@ -1267,7 +1274,7 @@ namespace EDIFACT
                 xmlw.Flush();
                 ms = (MemoryStream)xmlw.BaseStream;
                 byte[] str = new byte[ms.Length - 1];
-                str = ms.GetBuffer();
+                str = ms.ToArray();
 
                 if (!ueberschreiben)
                 {
