@@ -269,7 +269,8 @@ namespace EDIFACT
 
 		private void tbSearch_TextChanged(object sender, System.EventArgs e)
 		{
-			this.lblInfo.Text = Sprachtools.Translate("Profil {0} gewählt.", this.lvProfil.SelectedItems[0].SubItems[1].Text );
+			if (this.lvProfil.SelectedItems.Count > 0)
+				this.lblInfo.Text = Sprachtools.Translate("Profil {0} gewählt.", this.lvProfil.SelectedItems[0].SubItems[1].Text );
 		}
 
 		private void cobFilter_SelectedIndexChanged(object sender, System.EventArgs e)
@@ -283,6 +284,8 @@ namespace EDIFACT
 		/// </summary>
 		private void lvProfil_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
+			if (this.lvProfil.FocusedItem == null)
+				return;
             this.profilID = Int32.Parse(this.lvProfil.FocusedItem.SubItems[this.lviNummer.Index].Text);
             this.profilName = this.lvProfil.FocusedItem.SubItems[this.lviName.Index].Text;
             this.profilTyp = this.lvProfil.FocusedItem.SubItems[this.lviNachrichtenTyp.Index].Text;
