@@ -144,6 +144,11 @@ namespace EDIFACT
 				// Remembers this row's prefix so the next row can be compared with it.
 				vergleich = rd.GetString(Fenvito.Dal.Schema.Tables.Schnittstellendefinition.aInternebezeichnung.ColumnName).Substring(0,hervorhebungsEnde);
 			}
+			IDisposable leser = rd as IDisposable;
+			if (leser != null)
+			{
+				leser.Dispose();
+			}
 		}
 	}
 }
