@@ -52,6 +52,8 @@ namespace EDIFACT
 		{
 			DataReaderEx customCatReader = dbConn.getResultReaderEx("SELECT * FROM " + Fenvito.Dal.Schema.Tables.Schnittstellendefinition.TableName);
 
+			try
+			{
 			while(customCatReader.Read())
 			{
 				// The array sizes the item to one subitem per column, so each column can be set by
@@ -65,6 +67,11 @@ namespace EDIFACT
 				
 				this.lvSchnittstelle.Items.Add(item);
 			}
+			}
+			finally
+			{
+				customCatReader.Close();
+			}
 		}
 
 		private void initNachrichtenTypen()
@@ -76,6 +83,8 @@ namespace EDIFACT
 							"from " + Fenvito.Dal.Schema.Tables.Edifactmessage.TableName;
 
 			DataReaderEx result = dbConn.getResultReaderEx(sqlAbfrage);
+			try
+			{
 			while(result.Read())
 			{
 				ListViewItem item = new ListViewItem(new String[lvNachrichtenTypen.Columns.Count]);
@@ -85,6 +94,11 @@ namespace EDIFACT
 				item.SubItems[colNachrichtenVersion.Index].Text = result.GetString(Fenvito.Dal.Schema.Tables.Edifactmessage.aVersion.ColumnName);
 
 				this.lvNachrichtenTypen.Items.Add(item);
+			}
+			}
+			finally
+			{
+				result.Close();
 			}
 		}
 
