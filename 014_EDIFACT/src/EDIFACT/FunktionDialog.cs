@@ -110,7 +110,7 @@ namespace EDIFACT
 
 		/// <summary>
 		/// Set to true only when a customer or supplier was picked or Konstante was chosen. It is
-		/// never reset to false.
+		/// reset to false whenever another function is selected.
 		/// </summary>
 		public bool Berechnet
 		{
@@ -165,7 +165,7 @@ namespace EDIFACT
 				if(MessageBox.Show(Sprachtools.Translate("Keine Einträge vorhanden! Wollen Sie selbst einen Wert eingeben?"),Sprachtools.Translate("Fehler"),MessageBoxButtons.YesNo) == DialogResult.Yes)
 				{					
 					KonstanteDialog konstanteDialog;
-					konstanteDialog = new KonstanteDialog();
+					using(konstanteDialog = new KonstanteDialog())
 					
 					if(konstanteDialog.ShowDialog() == DialogResult.OK)
 					{
@@ -194,6 +194,7 @@ namespace EDIFACT
 		{
 			gewählteFunktion = this.cbFuntionenAuswahl.Text;
 			string gewählterCode = "";
+			berechnet = false;
 			
 			if(Enum.IsDefined(typeof(EdifactEnums.FunktionenQualifier),gewählteFunktion))
 			{
@@ -215,7 +216,7 @@ namespace EDIFACT
 				{
 					tbKonstante.Visible = false;
 
-					KundenFormular kundenformular = new KundenFormular(true,"");
+					using(KundenFormular kundenformular = new KundenFormular(true,""))
 						if(kundenformular.ShowDialog() == DialogResult.OK)
 					{
 						// The combo box text is replaced by the customer number, so
@@ -229,7 +230,7 @@ namespace EDIFACT
 				{
 					tbKonstante.Visible = false;
 
-					LieferantenFormular lieferantenformular = new LieferantenFormular(LieferantenTyp.Beides, true,"");
+					using(LieferantenFormular lieferantenformular = new LieferantenFormular(LieferantenTyp.Beides, true,""))
 					if(lieferantenformular.ShowDialog() == DialogResult.OK)
 					{
 						this.cbFuntionenAuswahl.Text = lieferantenformular.AusgewählterLieferant.Nummer.ToString();
