@@ -139,13 +139,20 @@ namespace EDIFACT {
         }
 
         /// <summary>
-        /// Only ApplicationException is caught here, so the FormatException or OverflowException
-        /// from int.Parse on a non-numeric, empty or out-of-range number is not, and profilID then
-        /// keeps its old value.
+        /// A FormatException or OverflowException from int.Parse on a non-numeric, empty or
+        /// out-of-range number resets profilID to -1 and is passed on (the base allows an empty number).
         /// </summary>
         protected override void PickerValidating() {
             try {
                 this.profilID = int.Parse(tbNummer.Text);
+            } catch (FormatException fex) {
+                System.Diagnostics.Debug.WriteLine(fex.Message);
+                profilID = -1;
+                throw;
+            } catch (OverflowException oex) {
+                System.Diagnostics.Debug.WriteLine(oex.Message);
+                profilID = -1;
+                throw;
             } catch (ApplicationException aex) {
                 System.Diagnostics.Debug.WriteLine(aex.Message);
                 System.Diagnostics.Debug.WriteLine(aex.StackTrace);
