@@ -136,7 +136,7 @@ namespace EDIFACT.StreamDB
 
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			return this.ID.GetHashCode();
 		}
 
 		public static bool operator == (Adresse a1, Adresse a2)
