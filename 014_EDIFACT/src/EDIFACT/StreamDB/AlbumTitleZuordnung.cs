@@ -159,9 +159,8 @@ namespace EDIFACT.StreamDB
                     Sprachtools.Translate("Fehler beim Löschen der Album-Titel-Zuordnung: Keine ID zum Löschen übergeben."));
             }
 
-            // Unlike GetSql, the filters here are joined with OR, and any non-zero id filters.
-            // Delete(5, 7) removes every row for album 5 and every row for track 7, not just the
-            // pair.
+            // As in GetSql, the filters here are joined with AND, but any non-zero id filters.
+            // Delete(5, 7) removes only the link between album 5 and track 7.
             string sql = "DELETE FROM albumtitlezuordnungen ";
             if (albumid != 0)
             {
@@ -184,7 +183,7 @@ namespace EDIFACT.StreamDB
                 }
                 else
                 {
-                    sql += "OR ";
+                    sql += " AND ";
                 }
                 sql += "titleid =" + titleid.ToString();
 
