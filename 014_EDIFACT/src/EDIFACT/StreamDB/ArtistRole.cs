@@ -131,6 +131,7 @@ namespace EDIFACT.StreamDB
                     {                      
                         this.ID = rd.GetInt32("ID");
                         this.RoleName = rd.GetString("RoleName");
+                        isnew = false;
                     }
                 }
             }
