@@ -93,10 +93,11 @@ namespace EDIFACT.StreamDB
                 }
                 else
                 {
-                    // Assigning AktRole fills the boxes and raises the change notification before
-                    // Load runs, so handlers see an empty role.
-                    AktRole = new ArtistRole(StreamDBStatic.StreamDbCon);
-                    AktRole.Load(value);
+                    // The role is loaded before it is assigned to AktRole, so the change
+                    // notification carries the loaded role.
+                    ArtistRole role = new ArtistRole(StreamDBStatic.StreamDbCon);
+                    role.Load(value);
+                    AktRole = role;
                 }
 
                 // The boxes are filled again here so they show the name that Load read.
