@@ -234,7 +234,7 @@ namespace EDIFACT.StreamDB
 
 
 		/// <summary>
-		/// The conditions are joined with OR, so a row that matches any one of the given IDs is
+		/// The conditions are joined with AND, so only a row that matches all of the given IDs is
 		/// deleted. Unlike GetSql, this tests for != 0, so negative IDs also add a condition.
 		/// </summary>
 		public static void Delete(int titleid, int albumid, int artistid, int roleid)
@@ -248,7 +248,7 @@ namespace EDIFACT.StreamDB
 				if (!sql.Contains("WHERE"))
 					sql += "WHERE ";
 				else
-					sql += "OR ";
+					sql += " AND ";
 
 				sql += "titleid =" + titleid.ToString();
 			}
@@ -257,7 +257,7 @@ namespace EDIFACT.StreamDB
 				if (!sql.Contains("WHERE"))
 					sql += "WHERE ";
 				else
-					sql += "OR ";
+					sql += " AND ";
 
 				sql += "albumid =" + albumid.ToString();
 			}
@@ -266,7 +266,7 @@ namespace EDIFACT.StreamDB
 				if (!sql.Contains("WHERE"))
 					sql += "WHERE ";
 				else
-					sql += "OR ";
+					sql += " AND ";
 
 				sql += "artistid =" + artistid.ToString();
 			}
@@ -275,7 +275,7 @@ namespace EDIFACT.StreamDB
 				if (!sql.Contains("WHERE"))
 					sql += "WHERE ";
 				else
-					sql += "OR ";
+					sql += " AND ";
 
 				sql += "roleid =" + roleid.ToString();
 			}
