@@ -233,13 +233,10 @@ namespace EDIFACT.StreamDB
             // holen ID anhand des Barcodes.
             string statement = "SELECT ID FROM albums ";
             List<Parameter> parameters = new List<Parameter>();
-            // An empty barcode adds no WHERE clause, so the query runs over the whole albums
-            // table.
-            if (barcode != string.Empty)
-            {
-                statement += "WHERE Barcode=@Barcode";
-                parameters.Add(new Parameter("Barcode", barcode));
-            }
+            // An empty barcode filters too: it finds an album stored without a barcode (the import
+            // reloads such an album for rows without barcode) and never one with a barcode.
+            statement += "WHERE Barcode=@Barcode";
+            parameters.Add(new Parameter("Barcode", barcode));
 
             int id;
             // A result that does not parse as an integer ends in ZephirRecordNotFoundException
