@@ -212,7 +212,7 @@ namespace EDIFACT.StreamDB
 		protected override bool Speichern()
 		{
 			// The speichert flag blocks a second save while one is in progress. It is reset on
-			// every path, including the validation failure and the exception path, so a failed
+			// every path that set it, including the validation failure and the exception path, so a failed
 			// save never locks later saves.
 			if ((this.aktAlbum != null) && (!speichert))
 			{
@@ -248,7 +248,6 @@ namespace EDIFACT.StreamDB
 			}
 			else
 	      	{
-				speichert = false;
 				return false;
 	      	}
 		}
@@ -300,6 +299,8 @@ namespace EDIFACT.StreamDB
 		{
 			this.ResetModifiedHandler();
 			base.OnClosing(e);
+			if (e.Cancel)
+				this.SetModifiedHandler();
 		}
 
 
@@ -357,8 +358,14 @@ namespace EDIFACT.StreamDB
 					SetEditable(this.tcAlben, false);
 					this.UpdateButtons();
 				}
-				catch (Exception)
-				{}
+				catch (Exception ex)
+				{
+					aktAlbum = null;
+					LeereMaskeLaden(this.tcAlben);
+					SetEditable(this.tcAlben, false);
+					this.UpdateButtons();
+					ZephirEvents.Notification(ex);
+				}
 			}
 		}
 
