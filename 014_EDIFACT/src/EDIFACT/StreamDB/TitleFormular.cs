@@ -345,8 +345,13 @@ namespace EDIFACT.StreamDB
 
                     this.UpdateButtons();
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    this.aktTitle = null;
+                    this.LeereMaskeLaden(this.tcTitel);
+                    SetEditable(this.tcTitel, false);
+                    this.UpdateButtons();
+                    ZephirEvents.Notification(ex);
                 }
             }
         }
