@@ -238,11 +238,13 @@ namespace EDIFACT
 			// unchanged.
 			if(!rd.IsDBNull(table.bLobinterchange.ColumnName))
 			{
-				System.IO.StreamReader str = new System.IO.StreamReader(rd.GetStream(table.bLobinterchange.ColumnName));
-				if(str.BaseStream.Length>0)
+				using(System.IO.StreamReader str = new System.IO.StreamReader(rd.GetStream(table.bLobinterchange.ColumnName)))
 				{
-					this.interchange = new byte[(int)str.BaseStream.Length-1];
-					str.BaseStream.Read(interchange,0,(int)str.BaseStream.Length-1);
+					if(str.BaseStream.Length>0)
+					{
+						this.interchange = new byte[(int)str.BaseStream.Length-1];
+						str.BaseStream.Read(interchange,0,(int)str.BaseStream.Length-1);
+					}
 				}
 			}
 
