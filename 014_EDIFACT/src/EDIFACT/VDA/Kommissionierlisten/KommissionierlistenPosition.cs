@@ -205,6 +205,7 @@ namespace EDIFACT.VDA.Kommissionierlisten
 
 		public void LeaveEditMode()
 		{
+			if ( this.Artikelposition == null ) return;
 			int belegid = Artikelposition.BelegID;
 
 			// The lock is released and the document dropped from BetroffeneBelege only when no
@@ -274,7 +275,7 @@ namespace EDIFACT.VDA.Kommissionierlisten
 			// against GetMaxLieferMenge counts only for real articles (ArtikelID > 1) with
 			// Negativbestandwarnung set.
 			if ( cmax < sell || Pos.GetMaxLieferMenge( LieferbarkeitsTyp.Gesamt, false, false ) < sell &&
-				Pos.ArtikelID > 1 && Pos.Artikel.BasisArtikel.Negativbestandwarnung )
+				Pos.ArtikelID > 1 && Pos.Artikel != null && Pos.Artikel.BasisArtikel.Negativbestandwarnung )
 			{
 				if ( Pos.Artikel != null )
 				{
