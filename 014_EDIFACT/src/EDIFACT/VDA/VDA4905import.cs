@@ -348,9 +348,11 @@ namespace EDIFACT.VDA
                 if (AD.Menge == 0)
                 {
                     AD.Meldung = WindowsControlLibrary.Globalization.Sprachtools.Translate("Menge ist 0");
-                    // Add throws if the ID was already put there as a duplicate by an earlier
-                    // call-off.
-                    ZULöschen.Add(ArtPos.ID, ArtPos);
+                    // The ID may already be there as a duplicate from an earlier call-off.
+                    if (!ZULöschen.ContainsKey(ArtPos.ID))
+                    {
+                        ZULöschen.Add(ArtPos.ID, ArtPos);
+                    }
                     ArtPos.Markiert = false;
                     return null;
                 }
@@ -495,9 +497,9 @@ namespace EDIFACT.VDA
                     {
                         try
                         {
-                            // The customer is loaded only once per run, so a new order uses the
-                            // customer from the first loaded or created order.
-                            if (Kunde == null)
+                            // The customer is loaded when none is set or it differs from the
+                            // customer of this order group.
+                            if (Kunde == null || Kunde.ID != SortiertDFU.Value.SendungKundenID)
                             {
                                 Kunde = new Kunden(SortiertDFU.Value.SendungKundenID);
                             }
@@ -577,7 +579,7 @@ namespace EDIFACT.VDA
                                     LA = new Lieferanschrift(BelegTemp, container.Anschrift.Clone());
                                     LA.Ansprechpartner = container.Ansprechpartner;
                                     LA.SetGeschäftspartner(Kunde, false);
-                                    LA.VDAwk = Datensatz.WerkKunde;
+                                    LA.VDAwk = Datensatz.WerkKunde.Trim();
                                     LA.VDAas = Datensatz.Abladestelle;
                                     LA.Save();
                                 }
@@ -760,7 +762,7 @@ namespace EDIFACT.VDA
 
                 Fortschritt.Close();
 
-                using (Fortschritt = new TimeProgress(false, true, false))
+                Fortschritt = new TimeProgress(false, true, false);
                 {
                     Fortschritt.SetDescription(Sprachtools.Translate("Bitte warten..."));
                     Fortschritt.SetDetailDescription(Sprachtools.Translate("Speichere Belege"));
