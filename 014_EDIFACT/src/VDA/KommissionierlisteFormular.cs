@@ -265,7 +265,14 @@ namespace VDA
             }
             catch (Exception ex)
             {
-                throw new ApplicationException(Sprachtools.Translate("Fehler beim Auslesen der Auftragspositionen\n\n\r") + ex.Message);
+                string meldung = Sprachtools.Translate("Fehler beim Auslesen der Auftragspositionen\n\n\r") + ex.Message;
+                if (AUSLESEN_IN_EIGENEM_THREAD)
+                {
+                    dlg.IsAborting = true;
+                    MessageBox.Show(meldung, Sprachtools.Translate("Fehler"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
+                }
+                throw new ApplicationException(meldung);
             }
             finally
             {
@@ -656,6 +663,7 @@ namespace VDA
                                                 Unstimmigkeit(lvi);
                                                 MessageBox.Show("Der Lagerbestand des Artikels '" + pos.Artikel.Bezeichnung + "' (" + pos.Artikel.Artikelnummer + ") darf nicht unter Null gehen.",
                                                     "Lagerbestand droht negativ zu werden", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                                                dbConn.Rollback();
                                                 return;
                                             }
                                         }
@@ -870,6 +878,7 @@ namespace VDA
                                                 Unstimmigkeit(lvi);
                                                 MessageBox.Show("Der Lagerbestand des Artikels '" + pos.Artikel.Bezeichnung + "' (" + pos.Artikel.Artikelnummer + ") darf nicht unter Null gehen.",
                                                     "Lagerbestand droht negatib zu werden", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                                                dbConn.Rollback();
                                                 return;
                                             }
                                         }
@@ -1361,7 +1370,18 @@ namespace VDA
                 // IsInvokeRequired behandelt erl. Cross-Thread-Fehler
                 c.Invoke(funktion); // Methode im Kontext des Steuerelement-Handles ausführen
             else
-                funktion.DynamicInvoke(new object[] { }); // Andernfalls Methode direkt aufrufen
+            {
+                try
+                {
+                    funktion.DynamicInvoke(new object[] { }); // Andernfalls Methode direkt aufrufen
+                }
+                catch (System.Reflection.TargetInvocationException tie)
+                {
+                    if (tie.InnerException != null)
+                        throw tie.InnerException;
+                    throw;
+                }
+            }
         }
         #region Vom Windows Form Designer generierter Code
 
