@@ -132,7 +132,7 @@ namespace VDA
         /// Three-way quicksort by article description, with the middle element as pivot. Positions
         /// without an article sort after all others. Descending order is built by joining the
         /// greater, equal and smaller parts in reverse, not by inverting the comparison. Parts with
-        /// no more than two elements are not partitioned again.
+        /// fewer than two elements are not partitioned again.
         /// </summary>
         private List<IVDAabrufdatum> QSArtikelbezeichnung(List<IVDAabrufdatum> l, bool aufsteigend)
         {
@@ -162,8 +162,8 @@ namespace VDA
                     else gleich.Add(l[b]);
                 }
             }
-            if (weniger.Count > 2) weniger = QSArtikelbezeichnung(weniger, aufsteigend);
-            if (mehr.Count > 2) mehr = QSArtikelbezeichnung(mehr, aufsteigend);
+            if (weniger.Count > 1) weniger = QSArtikelbezeichnung(weniger, aufsteigend);
+            if (mehr.Count > 1) mehr = QSArtikelbezeichnung(mehr, aufsteigend);
             if (aufsteigend)
             {
                 weniger.AddRange(gleich);
@@ -210,8 +210,8 @@ namespace VDA
                 }
             }
             recdepth += 1;
-            if (weniger.Count > 2) weniger = QSArtikelnummer(weniger, aufsteigend);
-            if (mehr.Count > 2) mehr = QSArtikelnummer(mehr, aufsteigend);
+            if (weniger.Count > 1) weniger = QSArtikelnummer(weniger, aufsteigend);
+            if (mehr.Count > 1) mehr = QSArtikelnummer(mehr, aufsteigend);
             recdepth -= 1;
             if (aufsteigend)
             {
@@ -248,8 +248,8 @@ namespace VDA
                     gleich.Add(l[b]);
             }
             recdepth += 1;
-            if (weniger.Count > 2) weniger = QSAuftragsnummer(weniger, aufsteigend);
-            if (mehr.Count > 2) mehr = QSAuftragsnummer(mehr, aufsteigend);
+            if (weniger.Count > 1) weniger = QSAuftragsnummer(weniger, aufsteigend);
+            if (mehr.Count > 1) mehr = QSAuftragsnummer(mehr, aufsteigend);
             recdepth -= 1;
             if (aufsteigend)
             {
@@ -295,8 +295,8 @@ namespace VDA
                     else gleich.Add(l[b]);
                 }
             }
-            if (weniger.Count > 2) weniger = QSBelegnummer(weniger, aufsteigend);
-            if (mehr.Count > 2) mehr = QSBelegnummer(mehr, aufsteigend);
+            if (weniger.Count > 1) weniger = QSBelegnummer(weniger, aufsteigend);
+            if (mehr.Count > 1) mehr = QSBelegnummer(mehr, aufsteigend);
             if (aufsteigend)
             {
                 weniger.AddRange(gleich);
@@ -342,8 +342,8 @@ namespace VDA
                     else gleich.Add(l[b]);
                 }
             }
-            if (weniger.Count > 2) weniger = QSPositionsnummer(weniger, aufsteigend);
-            if (mehr.Count > 2) mehr = QSPositionsnummer(mehr, aufsteigend);
+            if (weniger.Count > 1) weniger = QSPositionsnummer(weniger, aufsteigend);
+            if (mehr.Count > 1) mehr = QSPositionsnummer(mehr, aufsteigend);
             if (aufsteigend)
             {
                 weniger.AddRange(gleich);
@@ -372,8 +372,8 @@ namespace VDA
                 else if (intcmp > 0) mehr.Add(l[b]);
                 else gleich.Add(l[b]);
             }
-            if (weniger.Count > 2) weniger = QSMatNr(weniger, aufsteigend);
-            if (mehr.Count > 2) mehr = QSMatNr(mehr, aufsteigend);
+            if (weniger.Count > 1) weniger = QSMatNr(weniger, aufsteigend);
+            if (mehr.Count > 1) mehr = QSMatNr(mehr, aufsteigend);
             if (aufsteigend)
             {
                 weniger.AddRange(gleich);
@@ -403,8 +403,8 @@ namespace VDA
                 else
                     gleich.Add(l[b]);
             }
-            if (weniger.Count > 2) weniger = QSMenge(weniger, aufsteigend);
-            if (mehr.Count > 2) mehr = QSMenge(mehr, aufsteigend);
+            if (weniger.Count > 1) weniger = QSMenge(weniger, aufsteigend);
+            if (mehr.Count > 1) mehr = QSMenge(mehr, aufsteigend);
             if (aufsteigend)
             {
                 weniger.AddRange(gleich);
@@ -434,8 +434,8 @@ namespace VDA
                 else
                     gleich.Add(l[b]);
             }
-            if (weniger.Count > 2) weniger = QSLiefertermin(weniger, aufsteigend);
-            if (mehr.Count > 2) mehr = QSLiefertermin(mehr, aufsteigend);
+            if (weniger.Count > 1) weniger = QSLiefertermin(weniger, aufsteigend);
+            if (mehr.Count > 1) mehr = QSLiefertermin(mehr, aufsteigend);
             if (aufsteigend)
             {
                 weniger.AddRange(gleich);
@@ -464,8 +464,8 @@ namespace VDA
                 else if (intcmp > 0) mehr.Add(l[b]);
                 else gleich.Add(l[b]);
             }
-            if (weniger.Count > 2) weniger = QSWerkAbSt(weniger, aufsteigend);
-            if (mehr.Count > 2) mehr = QSWerkAbSt(mehr, aufsteigend);
+            if (weniger.Count > 1) weniger = QSWerkAbSt(weniger, aufsteigend);
+            if (mehr.Count > 1) mehr = QSWerkAbSt(mehr, aufsteigend);
             if (aufsteigend)
             {
                 weniger.AddRange(gleich);
@@ -500,8 +500,8 @@ namespace VDA
                 else
                     weniger.Add(l[b]);
             }
-            if (weniger.Count > 2) weniger = QSImportiert(weniger, aufsteigend);
-            if (mehr.Count > 2) mehr = QSImportiert(mehr, aufsteigend);
+            if (weniger.Count > 1) weniger = QSImportiert(weniger, aufsteigend);
+            if (mehr.Count > 1) mehr = QSImportiert(mehr, aufsteigend);
             if (aufsteigend)
             {
                 weniger.AddRange(gleich);
@@ -564,6 +564,7 @@ namespace VDA
             // positions behind.
             vorsatz = null;
             ordnungssätze = new SortedList<string, List<IVDA4905Ordnungssatz>>();
+            aufträge = new SortedList<string, ListIVDA4905Ordnungssatz>();
             nachsatz = null;
             ok = false;
             string errmsg = "";
@@ -915,7 +916,7 @@ namespace VDA
                 // part number.
                 foreach (var o in ordnungssätze)
                 {
-                    if (o.Value.Count > 0 && o.Value[0].Artikel == null)
+                    if (masterkundenid > 0 && o.Value.Count > 0 && o.Value[0].Artikel == null)
                     {
                         //hier prüfen, ob wir einen Datensatz haben, der noch keinem Kunden zugeordnet ist
                         vid = 0;
@@ -1228,15 +1229,15 @@ namespace VDA
         /// <summary>
         /// Returns the start of week kw, counted from 1 January plus an offset taken from the
         /// weekday of 4 January. h1 is 4 minus that weekday (Sunday = 0), and a Sunday is moved to
-        /// -3. Example: if 4 January is a Monday, h1 = 3, so week 1 gives 1 January plus 7 - 1 + 3
-        /// = 9 days.
+        /// -3. Example: if 4 January is a Monday, h1 = 3, so week 1 gives 1 January plus 0 + 3
+        /// = 3 days.
         /// </summary>
         private static DateTime ErsterTagDerWoche(int jahr, int kw)
         {
             int h1 = 4 - (int)(new DateTime(jahr, 1, 4).DayOfWeek);
             if (h1 == 4)
                 h1 = -3;
-            return new DateTime(jahr, 1, 1).AddDays(7 * kw - 1 + h1);
+            return new DateTime(jahr, 1, 1).AddDays(7 * (kw - 1) + h1);
         }
     }
 }
