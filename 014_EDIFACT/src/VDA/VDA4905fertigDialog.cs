@@ -284,6 +284,7 @@ namespace VDA
 				// owner.
 				WaWi.Belege.Verkauf.VerkaufsBelegEditFormular dialog = new WaWi.Belege.Verkauf.VerkaufsBelegEditFormular(new WaWi.Belege.Verkauf.VerkaufsBeleg(((IBeleg)this.lvDaten.SelectedItems[0].Tag).ID));
 				dialog.ShowDialog(this.Owner);
+				dialog.Dispose();
 			}
 		}
 
