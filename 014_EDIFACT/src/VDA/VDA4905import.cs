@@ -81,8 +81,9 @@ namespace VDA
                         //Kunde laden
                         try
                         {
-                            // The customer is loaded once and reused for every new order; it is
+                            // The customer is loaded for every new order from its own group; it is
                             // replaced below by the business partner of each loaded order.
+                            kunde = null;
                             if (kunde == null)
                                 kunde = new KundenModul.Kunden(KVP.Value.SendungKundenID);
                         }
@@ -454,12 +455,12 @@ namespace VDA
                     WaWi.Artikel.Artikelstamm.Artikel.GetVKeinheit(basis.ArtikelID, basis.Einheit, 0));
                 // A zero quantity on an existing line does not delete it here: it is queued by ID
                 // and left unmarked, and the caller deletes it after all rows of the order are
-                // processed, unless it has a follow-up position. Adding the same ID twice throws,
-                // since SortedList keys must be unique.
+                // processed, unless it has a follow-up position. Queuing the same ID again keeps a
+                // single entry.
                 if (ad.Menge == 0)
                 {
                     ad.Meldung = Sprachtools.Translate("Menge ist 0");
-                    zuLöschen.Add(basis.ID, basis);
+                    zuLöschen[basis.ID] = basis;
                     basis.Markiert = false;
                     return null;
                 }
