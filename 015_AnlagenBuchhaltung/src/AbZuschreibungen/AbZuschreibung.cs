@@ -353,6 +353,10 @@ namespace AnlagenBuchhaltung.AbZuschreibungen
 				}
 				dbConn.Commit();
 				// Only cleared after a successful commit.
+				if (isnew)
+				{
+					rowVersionInfo = CreateRowVersionInfo();
+				}
 				isnew = false;
 				modified = false;
 			}
