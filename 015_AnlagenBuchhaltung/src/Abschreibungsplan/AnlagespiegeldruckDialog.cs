@@ -220,8 +220,10 @@ namespace AnlagenBuchhaltung.Abschreibungsplan
         /// <param name="e"></param>
         private void cbAlleAnlagegüterAnzeigen_CheckedChanged(object sender, EventArgs e)
         {
-            // Protecting the start date locks it at its current value; unchecking makes it
-            // editable again.
+            // Checking resets the start date to the loaded earliest date and protects it;
+            // unchecking makes it editable again.
+            if (cbAlleAnlagegüterAnzeigen.Checked && Von != DateTime.MinValue)
+                dateVon.ZephirValue = Von;
             dateVon.Protected = cbAlleAnlagegüterAnzeigen.Checked;
         }
 
