@@ -249,8 +249,10 @@ namespace AnlagenBuchhaltung.AbuEinrichtung
 		/// </summary>
 		public void Save()
 		{
-			// Writes only the row with this ID. On a new instance from the public constructor, ID
-			// is 0.
+			// Writes only the row with this ID. A new instance from the public constructor (ID 0)
+			// gets its row inserted first.
+			if (ID == 0)
+				ID = dbConn.InsertValues_ID("AbuParameter");
 			dbConn.UpdateValues("AbuParameter", "AbuParameterID = " + ID.ToString(),
                     new Parameter("fpAfaDegressiv", AfaDegressiv),
                     new Parameter("bErinnerungswert", Erinnerungswert),
