@@ -90,7 +90,7 @@ namespace AnlagenBuchhaltung.AbuEinrichtung
 		/// <summary>
 		/// Returns true if this DataObject is in Editmode.
 		/// </summary>
-		public bool Editiermodus{get{return rowVersionInfo.Editiermodus;}}
+		public bool Editiermodus{get{return rowVersionInfo!=null && rowVersionInfo.Editiermodus;}}
 
 		/// <summary>
 		/// Returns if this is a new configObject, or a configObject being loaded from the database.
@@ -188,17 +188,17 @@ namespace AnlagenBuchhaltung.AbuEinrichtung
 	        try
 	        {
 	            using (var reader = dbConn.getResultReaderEx(
-	                       $"SELECT * FROM SonderGebaeudeAfa WHERE SonderGebaeudeAfaID ={ID}"))
+	                       $"SELECT * FROM GebaeudeAfaStufe WHERE GebaeudeAfaStufeID ={ID}"))
 	            {
 	                if (reader.Read() == false)
 	                    throw new ApplicationException(
 	                        Sprachtools.Translate("Die Stufe der Gebäudeabschreibung konnte nicht gefunden werden"));
 
 	                this.sonderGebäudeAfa
-	                    = new SonderGebäudeAfa(User.Current, reader.GetNullsafeInt("SonderGebäudeAfaID"));
+	                    = new SonderGebäudeAfa(User.Current, reader.GetNullsafeInt("SonderGebaeudeAfaID"));
 	                this.afaProzent = reader.GetDecimal("fpAfaProzent");
 	                this.dauer = reader.GetInt32("dauer");
-	                this.gebäudeAfaStufeNr = reader.GetInt32("GebaeudeAfaStufeID");
+	                this.gebäudeAfaStufeNr = reader.GetInt32("GebaeudeAfaStufeNr");
 	            }
 
 	            rowVersionInfo = CreateRowVersionInfo();
