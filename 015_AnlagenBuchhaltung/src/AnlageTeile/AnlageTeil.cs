@@ -415,10 +415,9 @@ Parameter ein Anlagengut spezifiziert werden. */
                 }
                 else
                 {
-                    // QueryEditmode dereferences rowVersionInfo directly, so it is only set after
-                    // Load or an explicit RowVersionInfo access; a new part that was never loaded
-                    // has no locker here.
-                    if (rowVersionInfo.QueryEditmode())
+                    // The locker is taken from the RowVersionInfo property, so a part that was
+                    // never loaded gets one created on first use.
+                    if (RowVersionInfo.QueryEditmode())
                     {
                         // Once the lock is granted, the row is reloaded so that edits start from
                         // the values another user may have saved since the last load.
@@ -443,7 +442,7 @@ Parameter ein Anlagengut spezifiziert werden. */
 
         public bool Editiermodus
         {
-            get { return rowVersionInfo.Editiermodus; }
+            get { return RowVersionInfo.Editiermodus; }
         }
 
         public void LeaveEditmode()
