@@ -116,11 +116,10 @@ namespace AnlagenBuchhaltung.AnlagenGüter
 					dr[c7] = r.GetString("aBez");
 					dr[c8] = r.GetString("aNutzer");
 					dr[c9] = r.GetInt32("Nutzungsdauer");
-					// Date and price are converted to display text here; Einkaufspreis is a
-					// decimal column, so the formatted value must convert back to a decimal when
-					// stored.
+					// Date and Anschaffungskosten are converted to display text here; Einkaufspreis
+					// is a decimal column, so its value is stored unformatted.
 					dr[c10] = Format.Date(r.GetZephirDate("dateKaufdatum"));
-					dr[c11] = Format.Währung(r.GetDecimal("fpEinkaufspreis"));
+					dr[c11] = r.GetDecimal("fpEinkaufspreis");
 					dr[c12] = Format.Währung(r.GetDecimal("fpAnschaffungskosten"));
 					at.Rows.Add(dr);
 				}
