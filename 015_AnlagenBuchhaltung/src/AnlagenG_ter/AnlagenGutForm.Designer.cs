@@ -319,6 +319,7 @@ namespace AnlagenBuchhaltung.AnlagenGüter
                 {
                     bt.Delete();
                     lvBestandteile.DeleteItem(bt);
+                    AktAnlagengut.Bestandteile.Remove(bt);
                     tbAK.Value = aktAnlagengut.AnschaffungskostenBerechnen();
 
                 }
@@ -556,8 +557,11 @@ namespace AnlagenBuchhaltung.AnlagenGüter
         private void raKeineAbschreibung_CheckedChanged(object sender, EventArgs e)
         {
             this.UpdateButtons();
-            this.tbAfaSatzLinear.Value = 0;
-            this.tbAfaSatzDegressiv.Value = 0;
+            if (this.raKeineAbschreibung.Checked)
+            {
+                this.tbAfaSatzLinear.Value = 0;
+                this.tbAfaSatzDegressiv.Value = 0;
+            }
         }
 
         private void raLeistung_CheckedChanged(object sender, EventArgs e)
