@@ -111,7 +111,7 @@ namespace AnlagenBuchhaltung.AnlagenGüter
             cbGeringwertigesWG.Checked = false;
             cbWechselOptimal.Checked = false;
             cbNurVerschrottungAnzeigen.Checked = false;
-            cbVerschotteteAusblenden.TabStop = false;
+            cbVerschotteteAusblenden.Checked = false;
 
             // Column types are indexed by each header's Index, so they stay correct if the
             // designer reorders the columns.
@@ -125,7 +125,7 @@ namespace AnlagenBuchhaltung.AnlagenGüter
             columnTypes[chLieferant.Index] = ZephirColumnTypes.Text;
             columnTypes[chNutzer.Index] = ZephirColumnTypes.Text;
             columnTypes[chNutzungsdauer.Index] = ZephirColumnTypes.Integer;
-            columnTypes[chStandort.Index] = ZephirColumnTypes.Decimal;
+            columnTypes[chStandort.Index] = ZephirColumnTypes.Text;
             lvAnlageGut.SetColumnTypes(columnTypes);
 
             // The initial sort is by inventory number, ascending.
