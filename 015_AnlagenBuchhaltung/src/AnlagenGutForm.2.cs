@@ -217,11 +217,11 @@ namespace AnlagenBuchhaltung
 
 			if(result == DialogResult.Yes) 
 			{
-				docControl1.Activate(aktAnlagengut.ID, "");
-				docControl1.KillColumn(aktAnlagengut.ID);
 				aktAnlagengut.Delete();
 				if (aktAnlagengut.Deleted)
 				{
+					docControl1.Activate(aktAnlagengut.ID, "");
+					docControl1.KillColumn(aktAnlagengut.ID);
 					ucSuchPanel.AnlageGutListView.DeleteItem(aktAnlagengut.ID);
 					if (ucSuchPanel.AnlageGutListView.SelectedIndices.Count == 0)
 					{
@@ -328,6 +328,9 @@ namespace AnlagenBuchhaltung
 
 		private void DateKaufdatum_Validated(object sender, System.EventArgs e)
 		{
+			if (aktAnlagengut == null)
+				return;
+
 			aktAnlagengut.DateKaufdatum = this.DateKaufdatum.FenvitoValue;
 			this.dateAbschrDatum.FenvitoValue = DateKaufdatum.FenvitoValue;
 			if (this.DateKaufdatum.FenvitoValue != null)
