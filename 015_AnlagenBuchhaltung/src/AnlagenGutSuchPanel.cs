@@ -453,7 +453,7 @@ namespace AnlagenBuchhaltung {
 			columnTypes[chLieferant.Index] = ZephirColumnTypes.Text;
 			columnTypes[chNutzer.Index] = ZephirColumnTypes.Text;
 			columnTypes[chNutzungsdauer.Index] = ZephirColumnTypes.Number;
-			columnTypes[chStandort.Index] = ZephirColumnTypes.Money;
+			columnTypes[chStandort.Index] = ZephirColumnTypes.Text;
 			lvAnlageGut.SetColumnTypes(columnTypes);
 
 			lvAnlageGut.SetSortingColumn("aInventarNr", true);
