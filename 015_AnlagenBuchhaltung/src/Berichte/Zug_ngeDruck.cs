@@ -113,7 +113,7 @@ namespace AnlagenBuchhaltung.Berichte
 						{
 							if (ap.Jahr == bis.Year)
 							{
-								if (ap.Monat <= bis.Month)
+								if (ap.Monat <= bis.Month && (ap.Jahr != von.Year || ap.Monat >= von.Month))
 								{
 									abschreibungPeriode +=
 										ap.Abschreibungsbetrag+
