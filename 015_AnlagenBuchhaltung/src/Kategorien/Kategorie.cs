@@ -51,8 +51,8 @@ namespace AnlagenBuchhaltung.Kategorien
 		/// </summary>
 		public Kategorie()
 		{
-			// The connection is always that of the current user. user stays null, so calls that
-			// use user fail on this instance.
+			// The connection is always that of the current user.
+			user = WindowsControlLibrary.Benutzerverwaltung.User.Current;
 			dbConn = WindowsControlLibrary.Benutzerverwaltung.User.Current.Datenbankverbindung;
 
 			kategorieID = 0;
@@ -82,8 +82,8 @@ namespace AnlagenBuchhaltung.Kategorien
 		/// <param name="Bezeichnung">Die Bezeichnung</param>
 		public Kategorie(int ID, string Bezeichnung)
 		{
-			// lfdid is not set in this constructor, so reading lfdid.Nummer throws a
-			// NullReferenceException.
+			// Draws the next running number for KategorieNr from the AnlagenKategorien table.
+			lfdid = new LaufnummerAlpha(NummerTyp.KategorieNr, "AnlagenKategorien", "KategorieNr");
 			this.kategorieID = ID;
 			this.KategorieNr = Convert.ToInt32(lfdid.Nummer);
 			this.KategorieName = Bezeichnung;
@@ -238,20 +238,19 @@ namespace AnlagenBuchhaltung.Kategorien
 				dbConn.nonquery("UPDATE AnlagenKategorien set lft = lft + 2 where lft >?", new Parameter("rgt", this.right));
 				// Uses >= so that this node's own rgt grows by 2 and still encloses the new child.
 				// Example: this node 3..4 becomes 3..6 and the child gets 4..5. The in-memory
-				// right field is not refreshed here.
+				// right field is updated after the commit.
 				dbConn.nonquery("UPDATE AnlagenKategorien set rgt = rgt + 2 where rgt >=?", new Parameter("rgt", this.right));
 
 				int i = dbConn.NextAvailableID("AnlagenKategorien", "KategorieID");
-				dbConn.InsertValues("AnlagenKategorien", new Parameter("KategorieID", i), new Parameter("KategorieNr", lfdid.Nummer), new Parameter("aKategorieName", Name), new Parameter("lft", this.right), new Parameter("rgt", this.right + 1));
+				dbConn.InsertValues("AnlagenKategorien", new Parameter("KategorieID", i), new Parameter("KategorieNr", new LaufnummerAlpha(NummerTyp.KategorieNr, "AnlagenKategorien", "KategorieNr").Nummer), new Parameter("aKategorieName", Name), new Parameter("lft", this.right), new Parameter("rgt", this.right + 1));
 
 				// The locker is created for this.ID, the parent, and not for the new child.
 				rowVersionInfo = CreateDataRowLocker();
 
 				dbConn.Commit();
+				this.right += 2;
 
 				this.modified = true;
-				if (!isnew)
-					isnew = true;
 
 				// The child is reloaded from the database so that its lft/rgt and level are
 				// current.
@@ -374,6 +373,7 @@ namespace AnlagenBuchhaltung.Kategorien
 
 					this.right = dr.GetInt32("rgt");
 					this.left = dr.GetInt32("lft");
+					this.root = dr.GetInt32("root");
 					this.kategorieNr = dr.GetInt32("kategorienr");
 					this.aKategorieName = new ZJson(user.ISO639_2B, dr.GetString("aKategorieName"));
 					this.bDefault = dr.GetBoolean("bDefault");
@@ -413,6 +413,8 @@ namespace AnlagenBuchhaltung.Kategorien
 		{
 			try 
 			{
+				if (this.rowVersionInfo == null)
+					this.rowVersionInfo = CreateDataRowLocker();
 				// After the lock is obtained the row is read again, so editing starts from the
 				// current database state and not from a stale copy.
 				if (this.rowVersionInfo.QueryEditmode())
@@ -471,9 +473,20 @@ namespace AnlagenBuchhaltung.Kategorien
                                                               new Parameter("rgt", right), 
                                                               new Parameter("root", root)};
 
-                // Writes lft, rgt and root back as well; a Save on an out-of-date instance
-                // overwrites tree positions that changed in the meantime.
-                dbConn.UpdateValues("AnlagenKategorien", "KategorieID=" + kategorieID.ToString(), hParameters);
+                if (this.isnew)
+                {
+                    // A new record is inserted, under the next free ID if none is set yet.
+                    if (kategorieID == 0)
+                        kategorieID = dbConn.NextAvailableID("AnlagenKategorien", "KategorieID");
+                    Parameter[] iParameters = new Parameter[hParameters.Length + 1];
+                    iParameters[0] = new Parameter("KategorieID", kategorieID);
+                    hParameters.CopyTo(iParameters, 1);
+                    dbConn.InsertValues("AnlagenKategorien", iParameters);
+                }
+                else
+                    // Writes lft, rgt and root back as well; a Save on an out-of-date instance
+                    // overwrites tree positions that changed in the meantime.
+                    dbConn.UpdateValues("AnlagenKategorien", "KategorieID=" + kategorieID.ToString(), hParameters);
 
                 dbConn.Commit();
                 this.modified = false;
