@@ -87,6 +87,8 @@ namespace AnlagenBuchhaltung.Kategorien
         /// </summary>
         public override void SucheBeginnen()
         {
+            nodeList = new ArrayList();
+            NodeListeErstellen(treeKategorien.Nodes);
             Suchen(this.nodeList.IndexOf(this.treeKategorien.SelectedNode));
         }
 
@@ -176,12 +178,16 @@ namespace AnlagenBuchhaltung.Kategorien
 
             suchText = tbSuchbegriff.Text.Trim().ToLower();
             treeKategorien.CollapseAll();
+            nodeList = new ArrayList();
+            NodeListeErstellen(treeKategorien.Nodes);
             Suchen(-1);
 
         }
 
         private void buNext_Click(object sender, System.EventArgs e)
         {
+            nodeList = new ArrayList();
+            NodeListeErstellen(treeKategorien.Nodes);
             Suchen(nodeList.IndexOf(treeKategorien.SelectedNode));
         }
 
