@@ -92,10 +92,10 @@ namespace AnlagenBuchhaltung.Kategorien
 
         private void DeleteNode(TreeNode Node)
         {
-            if (!Löschen((int)Node.Tag))
-                throw new ApplicationException(Sprachtools.Translate("Fehler beim Löschen der Kategorie {0}", Kategorie.FullPath(User.Current, (int)Node.Tag)));
             foreach (TreeNode t in Node.Nodes)
                 DeleteNode(t);
+            if (!Löschen((int)Node.Tag))
+                throw new ApplicationException(Sprachtools.Translate("Fehler beim Löschen der Kategorie {0}", Kategorie.FullPath(User.Current, (int)Node.Tag)));
 
         }
 
@@ -179,10 +179,12 @@ namespace AnlagenBuchhaltung.Kategorien
             try
             {
                 Kategorie k = new Kategorie(user, ParentID);
-                Kategorie newKat = k.AddChild(Bez);
-                TreeNode node = new TreeNode(newKat.KategorieName);
+                Kategorie newKat;
+                TreeNode node;
                 if (ParentID == 1)
                 {
+                    newKat = k.AddChild(Bez);
+                    node = new TreeNode(newKat.KategorieName);
                     Nodes.Add(node);
                 }
                 else
@@ -205,6 +207,8 @@ namespace AnlagenBuchhaltung.Kategorien
                         if (count >= 2)
                             throw new ApplicationException(Sprachtools.Translate("Kategorien dürfen nicht mehr als 3 Ebenen tief geschachtelt werden."));
                     }
+                    newKat = k.AddChild(Bez);
+                    node = new TreeNode(newKat.KategorieName);
                     //Child Knoten mit anhängen lassen
                     Current().Nodes.Add(node);
                     Current().Expand();
@@ -305,6 +309,7 @@ namespace AnlagenBuchhaltung.Kategorien
         /// </summary>
         protected override void OnMouseUp(MouseEventArgs e)
         {
+            base.OnMouseUp(e);
             if (GetNodeAt(e.X, e.Y) == null)
             {
                 OnClick(e);
