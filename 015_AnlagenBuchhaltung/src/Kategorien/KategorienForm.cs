@@ -199,6 +199,8 @@ namespace AnlagenBuchhaltung.Kategorien
       // starts editing.
       if (suche && !Extended)
       {
+        if (kategorieSuchPanel1.treeKategorien.SelectedNode == null)
+          return;
         aktKategorie = new Kategorie(user, (int)kategorieSuchPanel1.treeKategorien.SelectedNode.Tag);
         buOK.PerformClick();
       }
@@ -310,6 +312,8 @@ namespace AnlagenBuchhaltung.Kategorien
     {
       // inserting blocks the tree handlers and Neu until the list is rebuilt.
       inserting = true;
+      try
+      {
       lvAnlagegut.Empty();
 
       foreach (AnlagenBuchhaltung.AnlagenGüter.Anlagengut ag in aktKategorie.Anlagegüter)
@@ -336,7 +340,11 @@ namespace AnlagenBuchhaltung.Kategorien
 
         lvAnlagegut.Items.Add(lvi);
       }
-      inserting = false;
+      }
+      finally
+      {
+        inserting = false;
+      }
     }
 
 
@@ -648,6 +656,7 @@ namespace AnlagenBuchhaltung.Kategorien
         // Clearing the selection makes Neu insert at the top level instead of under the current
         // node.
         kategorieSuchPanel1.treeKategorien.SelectedNode = null;
+        selectedNode = null;
 
         Neu();
         return true;
