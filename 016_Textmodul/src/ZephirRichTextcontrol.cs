@@ -163,6 +163,7 @@ namespace Textmodul
                     selLength = riText.SelectionLength;
                     riText.SelectedRtf = rText.SelectedRtf;
                     riText.Select(selStart, selLength);
+                    rText.Dispose();
 					
 				}
 				else
@@ -216,6 +217,7 @@ namespace Textmodul
                         riText.SelectedRtf = rText.SelectedRtf;
                         riText.Select(selStart, selLength);
                     }
+                    rText.Dispose();
 				}
 				else
                     riText.SelectionFont = riText.CreateFont(riText.SelectionFont.FontFamily, sel, 
@@ -248,7 +250,12 @@ namespace Textmodul
 				// rounds halves to even, so 10.5 shows "10" and 11.5 shows "12".
 				string fs_short=Convert.ToInt32(Math.Round((double)riText.SelectionFont.Size,0)).ToString();
 				if(this.cobFontSizeChooser.Text!=fs_short)
+				{
+					bool wasLoading=isLoading;
+					isLoading=true;
 					this.cobFontSizeChooser.Text=fs_short;
+					isLoading=wasLoading;
+				}
 			}
 			// Colours are matched on RGB only and alpha is ignored. If several entries match, the
 			// last one stays selected.
@@ -598,6 +605,7 @@ namespace Textmodul
 			TextModulFormular te=new TextModulFormular(User.Current,true);
 			if(te.ShowDialog()==DialogResult.OK)
 				this.riText.SelectedRtf=te.SelectedRtf;
+			te.Dispose();
 
 		}
 
@@ -750,6 +758,7 @@ namespace Textmodul
 				else
 					riText.Rtf=MSRAD.SelectedRtf;
 			}
+			MSRAD.Dispose();
 		}
 	}
 }
