@@ -128,7 +128,7 @@ namespace BelegeModul.Kasse
                 return;
             }
 
-            KassensitzungAbschlußDlg dlg = new KassensitzungAbschlußDlg(sitzung);
+            using (KassensitzungAbschlußDlg dlg = new KassensitzungAbschlußDlg(sitzung))
             if (dlg.ShowDialog() == DialogResult.OK)
             {
                 // The empty current receipt is deleted once the session is closed.
@@ -154,7 +154,8 @@ namespace BelegeModul.Kasse
             }
             
             base.OnClosing(e);
-            sitzung.LeaveEditmode();
+            if (!e.Cancel)
+                sitzung.LeaveEditmode();
         }
 
     
