@@ -354,10 +354,9 @@ namespace BuchungModul
 				ucSitzung2.SitzungID = aktBuchung.SitzungID;
 				tbBearbeiterOP.Text = Sprachtools.Translate("{0} {1}", new object[] {user.Vorname.ToString(), user.Nachname.ToString()});
 
-				// KontoHaben is dereferenced without a null check. The general-ledger account
-				// (Sachkonto) goes to ucSachkonto and the other account to the personal account
-				// control.
-				if (aktBuchung.KontoHaben.KontoArt == KontoArt.Sachkonto)
+				// The general-ledger account (Sachkonto) goes to ucSachkonto and the other
+				// account to the personal account control.
+				if (aktBuchung.KontoHaben != null && aktBuchung.KontoHaben.KontoArt == KontoArt.Sachkonto)
 				{
 					ucSachkonto.Konto = aktBuchung.KontoHaben;
 					ucPersKonto.Konto = aktBuchung.KontoSoll;
@@ -510,7 +509,7 @@ namespace BuchungModul
 
 		/// <summary>
 		/// Checks and posts the booking. Returns true only after posting, or in the open-item path
-		/// when the user declines or the item is blocked.
+		/// when the item is blocked.
 		/// </summary>
 		private bool BuchenPrüfen()
 		{
@@ -687,9 +686,8 @@ namespace BuchungModul
 							{
 								return Verbuchen();
 							}
-							// Declining the confirmation also returns true here, unlike on the
-							// standard tab where it returns false.
-							return true;
+							// Declining the confirmation returns false, as on the standard tab.
+							return false;
 						}
 						return false;
 					}
