@@ -248,6 +248,7 @@ namespace BuchungModul
                 kSTBuchenDialogAufgerufen = false;
                 buchungOK = false;
             }
+            KST.Dispose();
             // The flag ends up holding the result, so a failed or cancelled run leaves it false.
             kSTBuchenDialogAufgerufen = buchungOK;
             return buchungOK;
@@ -664,7 +665,6 @@ namespace BuchungModul
                 if (con.Controls.Count > 0)
                 {
                     FelderMarkieren(con, markieren);
-                    errorProvider1.Dispose();
                     errorProvider1.SetError(con, "");
                 }
             }
