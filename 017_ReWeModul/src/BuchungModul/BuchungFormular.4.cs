@@ -351,6 +351,7 @@ namespace BuchungModul
 						// Only customer or supplier accounts are accepted as person accounts.
 						ucPersKonto.Konto = null;
 						ucPersKonto.Focus();
+						return;
 					}
 
 					aktBuchung.SteuerschlüsselPrüfen();
@@ -446,9 +447,9 @@ namespace BuchungModul
 			{
 				if (this.aktSitzung != null)
 				{
-					// The error provider is disposed and then used again to clear the error on the
-					// tab control.
-					errorProvider1.Dispose();
+					// All errors of the error provider are cleared, then the error on the tab
+					// control is reset.
+					errorProvider1.Clear();
 					errorProvider1.SetError((Control)this.tcFormular, "");
 
 					// Only an active session provides the posting period; an inactive session is
@@ -485,7 +486,7 @@ namespace BuchungModul
 			{
 				if (this.aktSitzung != null)
 				{
-					errorProvider1.Dispose();
+					errorProvider1.Clear();
 					errorProvider1.SetError((Control)this.tcFormular, "");
 
 					if (this.aktSitzung.Aktiv)
@@ -560,9 +561,8 @@ namespace BuchungModul
 			buOPBuchen.Enabled    = true;
 			buSpeichern.Enabled   = true;
 			
-			// The check compares text, so only these spellings of zero count as empty; a value
-			// such as "0.00" would still enable the button.
-			buOhneOP.Enabled      = tbZahlungsbetrag.Text != "" && tbZahlungsbetrag.Text != "0" && tbZahlungsbetrag.Text != "0,00" && tbZahlungsbetrag.Text != "0,0";
+			// An empty field or an amount of zero, in any spelling, leaves the button disabled.
+			buOhneOP.Enabled      = tbZahlungsbetrag.Text != "" && tbZahlungsbetrag.Value != 0;
 
 			OPSuchen();
 
@@ -687,7 +687,7 @@ namespace BuchungModul
 
 					aktBuchung.AktStSchl = ucStSchl1.Steuerschlüssel;
 						
-					errorProvider1.Dispose();
+					errorProvider1.Clear();
 					errorProvider1.SetError(ucStSchl1, "");
 				}
 			}
