@@ -113,7 +113,21 @@ namespace BuchungModul
                     // Fehler
                     throw new ApplicationException(Sprachtools.Translate("Buchungsvorgang kann nicht erzeugt werden, da kein Gegenkonto übergeben wurde.{0}", txt1));
                 }
+                user = Benutzerverwaltung.User.Current;
                 dbConn = Benutzerverwaltung.User.Current.Datenbankverbindung;
+                buchungID = aktBuchung.ID;
+                belegnummer1 = aktBuchung.Belegnummer1;
+                belegnummer2 = aktBuchung.Belegnummer2;
+                kontoID = konto.KontoNr;
+                gegenKontoID = gegenKonto.KontoNr;
+                kontoArtKonto = konto.KontoArt;
+                kontoArtGKonto = gegenKonto.KontoArt;
+                kstID = KST == null ? 0 : KST.ID;
+                ktrID = KTR == null ? 0 : KTR.ID;
+                if (kontoSeite == KontoSeite.Soll)
+                    umsatzSoll = betrag;
+                else
+                    umsatzHaben = betrag;
                 this.Steuerschlüssel = stSchl;
                 steuersatz = this.Steuerschlüssel == null ? 0 : this.Steuerschlüssel.Steuersatz;
                 // A null text falls back to the posting's own text, while an empty string is
@@ -332,10 +346,11 @@ namespace BuchungModul
             // numbering stays without gaps. For example, with count 3, a line numbered 10 becomes
             // 7. Only rows whose ID is above this line are touched.
             string neuNrsql = "update buchungsvorgang set Nummer = nummer -" + count + " where buchungvorgangID >" + this.ID;
-            // alleMax is null when no later posting exists in the same year. The update then has
-            // no upper bound on the ID.
-            if (alleMax != null)
-                neuNrsql += " and buchungvorgangID <=" + alleMax;
+            // alleMax is null when no later posting exists in the same year. Nothing is then
+            // renumbered.
+            if (alleMax == null)
+                return;
+            neuNrsql += " and buchungvorgangID <=" + alleMax;
             Benutzerverwaltung.User.Current.Datenbankverbindung.nonquery(neuNrsql, new Parameter[0]);
         }
 
