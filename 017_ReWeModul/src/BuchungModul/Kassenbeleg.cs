@@ -474,7 +474,6 @@ namespace BuchungModul {
 					new Parameter("aGegenkontoNr",gegenkontoNr),
 					new Parameter("eGegenkontoTyp", kontoArt),
 					new Parameter("KostenstelleID", Kostenstelle),
-					new Parameter("KostentraegerID", Kostenträger),
 					new Parameter("SteuerschluesselID",stSchl),
 					new Parameter("fpSteuerSatz",steuerSatz),
 					new Parameter("fpSteuerBetrag",steuer),
@@ -622,35 +621,42 @@ namespace BuchungModul {
 					}
 				} //Ende lese aus Tabelle Kassenblatt
 			}
-			if (Nummer==1) {
+			if (Nummer==1 && anzahlbelege<=1) {
 				// Number 1 is the first entry on the sheet, so its balance starts from the sheet's
 				// opening balance instead of a previous entry's fpBestand.
 				bestand = anfangsbestand + betragEinnahme - betragAusgabe;
-			} else if (Nummer>1 && anzahlbelege>1) {
+			} else if (Nummer>=1 && anzahlbelege>1) {
 				// Walks from this entry to the last one by number and rewrites each stored
 				// fpBestand as the previous balance plus income minus expense, so later balances
 				// follow a changed amount. Example: previous 100.00, income 20.00, expense 0 gives
 				// 120.00, which then feeds the next number.
+				decimal eigenerBestand = 0;
 				for (int i=Nummer;i<=anzahlbelege;i++) {
 					//lese Bestand des vorherigen Kassenbelegs
-					bestand = decimal.Parse(dbConn.gettext("select fpBestand from Kassenbeleg where KassenblattID = " + kassenblattID +" and Nummer = "+ (i-1)));
+					bestand = i==1 ? anfangsbestand : decimal.Parse(dbConn.gettext("select fpBestand from Kassenbeleg where KassenblattID = " + kassenblattID +" and Nummer = "+ (i-1)));
+					decimal einnahme = betragEinnahme;
+					decimal ausgabe = betragAusgabe;
 					//lese Betrag Einnahme und Betrag Ausgabe aus dem den aktuellen Kassenbeleg
 					string sqlstring="SELECT fpEinnahmen, fpAusgaben from Kassenbeleg  where KassenblattID = " + kassenblattID +" and Nummer = "+i;
 					using (IDataReaderEx rs = dbConn.getResultReaderEx(sqlstring)) {
 						if ( rs.Read() ) {
-							// These fields are overwritten with the amounts of each visited entry,
-							// so after the loop they hold the last entry's amounts, not
-							// necessarily this entry's.
-							betragEinnahme= rs.GetDecimal("fpEinnahmen");
-							betragAusgabe= rs.GetDecimal("fpAusgaben");
+							// Later entries use their stored amounts; this entry keeps its own.
+							if (i!=Nummer) {
+								einnahme= rs.GetDecimal("fpEinnahmen");
+								ausgabe= rs.GetDecimal("fpAusgaben");
+							}
 							rs.Close();
 						} else {	
 							throw new System.ApplicationException(Sprachtools.Translate("Keine Kassenblatt gefunden!"));
 						}
 					}
-					bestand = bestand + betragEinnahme - betragAusgabe;
+					bestand = bestand + einnahme - ausgabe;
+					if (i==Nummer) {
+						eigenerBestand = bestand;
+					}
 					dbConn.UpdateValues("Kassenbeleg","KassenblattID = " + kassenblattID + " and Nummer = " + i,new Parameter("fpBestand",bestand));
 				}
+				bestand = eigenerBestand;
 			}else { //der letzte bzw einzigste Beleg, kein Update nodig
 				// Reached when Nummer is above 1 but the sheet holds at most one entry; only this
 				// object's balance is set, nothing is written back.
