@@ -339,6 +339,7 @@ namespace BuchungModul
 				dateEroeffnet = reader.GetZephirDate("dateEroeffnet");
 				dateVerbucht = reader.GetZephirDate("dateVerbucht");
 				kontoID = reader.GetNullsafeInt("kontoID");
+				kontoNr = reader.GetString("aKontoNr");
 				periodeID = reader.GetNullsafeInt("periodeID");
 			}
 		}
@@ -389,7 +390,7 @@ namespace BuchungModul
 				string sqlcmd ="SELECT fpAnfangsbestand, " 
 					+ " sum(fpEinnahmen) Einnahmen, sum(fpAusgaben) Ausgaben from Kassenblatt k "
 					+ " left join Kassenbeleg e on k.KassenblattID = e.KassenblattID "
-					+ " where e.KassenblattID = " + ID + " group by fpEinnahmen and fpAusgaben";
+					+ " where e.KassenblattID = " + ID + " group by fpAnfangsbestand";
 			
 				using (IDataReaderEx reader = dbConn.getResultReaderEx(sqlcmd))
 				{
@@ -634,7 +635,7 @@ namespace BuchungModul
 		public static IList AlleOffenenKassenblattenIDs(User user)
 		{
 			IList kassenblattids = user.Datenbankverbindung.getSingleColumn
-				("select KassenblattID from Kassenblatt where bVerbucht = 1 and GeoeffnetBearbeiterID = " +
+				("select KassenblattID from Kassenblatt where bVerbucht = 0 and GeoeffnetBearbeiterID = " +
 				user.UserID);
 			return kassenblattids;
 		}
@@ -729,6 +730,8 @@ namespace BuchungModul
 		{
 			//Kassenblatt zum Bearbeiten öffnen
 			QueryEditmode();
+			try
+			{
 
 			//Beleg zu einem Kassenbon überführen
 			Belegüberführung überführung = new Belegüberführung();
@@ -789,10 +792,13 @@ namespace BuchungModul
 			//Ausrechnen_Kassenbuch
 			Kassenbuch.Ausrechnen_Kassenbuch();
 			
-			//Kassenblatt wieder freigeben
-			LeaveEditmode();
-
 			return kassenbeleg;
+			}
+			finally
+			{
+				//Kassenblatt wieder freigeben
+				LeaveEditmode();
+			}
 
 		}
 
