@@ -743,8 +743,8 @@ namespace BuchungModul
                 " ue.aVname as EVname, ue.aName EName ";
 
 		    var items = new ArrayList(100);
-			// Above 100 matches the label says only 100 are shown, but the reader below has no row
-			// limit, so every matching sheet is still added to the list.
+			// Above 100 matches the label says only 100 are shown, and the reader below stops
+			// after 100 rows.
 			if(ges>100)
 			{
                 tbSearchResult.Text="Zu viele Datensätze gefunden("+ges+"). Es werden nur 100 angezeigt.";
@@ -754,7 +754,7 @@ namespace BuchungModul
                 DisplayResultStatus(tbSearchResult, ges);
 			}
 			using (IDataReaderEx dr=dbConn.getResultReaderEx(query + queryFrom+" order by kbl.Nummer") )
-			while(dr.Read())
+			while(items.Count < 100 && dr.Read())
 			{
 				// The item is created with one empty string per column, so every SubItems[index]
 				// used below exists; without this the indexed assignments would throw.
@@ -911,10 +911,9 @@ namespace BuchungModul
 					item.SubItems[chBearbeiter.Index].Text = aktKassenbeleg.Bearbeiter.VollName.ToString();
 					item.SubItems[chBestand.Index].Text = aktKassenbeleg.Bestand.ToString("n2");
 
-					// Here only the balance cell turns red, unlike in EinträgeFüllen where the
-					// whole row is coloured.
-					if (aktKassenbeleg.Bestand < 0) item.SubItems[chBestand.Index].ForeColor = Color.Red;
-					else item.SubItems[chBestand.Index].ForeColor=Color.Black;
+					// As in EinträgeFüllen, a negative balance colours the whole row red.
+					if (aktKassenbeleg.Bestand < 0) item.ForeColor = Color.Red;
+					else item.ForeColor=Color.Black;
 						
 					if (aktKassenbeleg.Verbucht) item.ImageIndex = verbuchenImageIndex;
 					else item.ImageIndex = unverbuchenImageIndex;
