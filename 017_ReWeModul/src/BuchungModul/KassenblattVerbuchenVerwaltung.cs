@@ -172,6 +172,7 @@ namespace BuchungModul
 					ZephirEvents.Notification(Sprachtools.Translate("Die Sitzung ist abgeschlossen bitte wählen Sie eine andere Sitzung"));
 					ucSitzung1.Sitzung = null;
 					ucSitzung1.Focus();
+					return;
 				}
 				// The session's current period must have the same ID as the sheet's booking
 				// period. Otherwise the picker is cleared and the user is asked again.
