@@ -613,8 +613,8 @@ namespace BuchungModul
 
     public static System.Collections.IList AlleOffenenKassenbuchenIDs(Benutzerverwaltung.User user)
     {
-      // Selects books with babgeschlossen = 1 that were opened by this user.
-      System.Collections.IList column = user.Datenbankverbindung.getSingleColumn("select KassenbuchID from Kassenbuch where babgeschlossen = 1 and GeoeffnetUserID = " + user.UserID);
+      // Selects books with babgeschlossen = 0 that were opened by this user.
+      System.Collections.IList column = user.Datenbankverbindung.getSingleColumn("select KassenbuchID from Kassenbuch where babgeschlossen = 0 and GeoeffnetUserID = " + user.UserID);
       return column;
     }
 
