@@ -158,20 +158,22 @@ namespace BuchungModul
         /// </summary>
         protected override bool Suchen()
         {
-            KassenbuchFormular kbForm = new KassenbuchFormular(User, true);
-            if (kbForm.ShowDialog() == DialogResult.OK)
+            using (KassenbuchFormular kbForm = new KassenbuchFormular(User, true))
             {
-                try
+                if (kbForm.ShowDialog() == DialogResult.OK)
                 {
-                    Kassenbuch = kbForm.GewählteKassenbuch;
+                    try
+                    {
+                        Kassenbuch = kbForm.GewählteKassenbuch;
+                    }
+                    catch (InvalidOperationException invalid)
+                    {
+                        ZephirEvents.Notification(invalid);
+                    }
+                    return true;
                 }
-                catch (InvalidOperationException invalid)
-                {
-                    ZephirEvents.Notification(invalid);
-                }
-                return true;
+                return false;
             }
-            return false;
         }
 
         public void KassenbuchSuchen()
