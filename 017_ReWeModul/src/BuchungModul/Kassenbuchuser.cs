@@ -152,13 +152,14 @@ namespace BuchungModul
         }
 
         /// <summary>
-        /// True when at least one row already links kbUser to kassenbuch.
+        /// True when at least one other row already links kbUser to kassenbuch.
         /// </summary>
         private bool UserExists()
         {
             // prüfen, ob es für den User in diesem Kassenbuch schon einen Wert gibt
             int count = int.Parse(dbConn.gettext("SELECT COUNT(DISTINCT UserID) FROM Kassenbuchuser " +
-                                                " WHERE userID = " + kbUser.ID + " AND KassenbuchID = " + kassenbuch.ID));
+                                                " WHERE userID = " + kbUser.ID + " AND KassenbuchID = " + kassenbuch.ID +
+                                                (isNew ? "" : " AND KassenbuchuserID <> " + id)));
             if (count != 0)
                 return true;
             return false;
