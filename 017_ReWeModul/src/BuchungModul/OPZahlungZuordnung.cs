@@ -31,6 +31,7 @@ namespace BuchungModul
 			this.dbConn = user.Datenbankverbindung;
 			ZahlungsBetrag = op.ZahlungsBetrag;
 			SkontoAbzug = op.SkontoAbzug;
+			opID = op.ID;
 			// The row is inserted on construction with the amounts taken from the open item, so
 			// every instance already has an ID.
 			opZahlungID = dbConn.InsertValues_ID("OPZahlungZuordnung",
