@@ -719,7 +719,7 @@ namespace BuchungModul
 		/// </summary>
 		public void SkontoAusrechnen()
 		{        
-			if(aktBuchung.SkontoEin)
+			if(AktBuchung.SkontoEin)
 			{
 				decimal umsatz = Restbetrag; 
 			
