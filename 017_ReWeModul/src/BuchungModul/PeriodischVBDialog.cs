@@ -324,7 +324,8 @@ namespace BuchungModul
               ucDatumEnde.Value = ucDatumEnde.ZephirValue.Date.AddMonths(tbAnzRaten.Value);
           }
           // Entering an instalment count means a fixed end, so open-ended repetition is unchecked.
-          cbWiederholung.Checked = false;
+          if (tbAnzRaten.Text != "")
+              cbWiederholung.Checked = false;
       }
       private void cbWiederholung_CheckedChanged(object sender, System.EventArgs e)
       {
@@ -349,13 +350,13 @@ namespace BuchungModul
       private void buOK_Click(object sender, System.EventArgs e)
       {
 
-        // A count or open-ended repetition is required. Otherwise the result is overridden to
-        // Cancel, so the caller sees the dialog as aborted.
+        // A count or open-ended repetition is required. Otherwise the result is reset to
+        // None, so the dialog stays open for correction.
         if(tbAnzRaten.Text=="" && cbWiederholung.Checked==false )
         {
               ZephirEvents.Notification(Sprachtools.Translate("Bitte wählen Sie die Anzahl der Raten aus\noder wählen Sie das Kontrollkästchen für Wiederholen ohne festgelegtes Ende!"));
               tbAnzRaten.Focus();
-              this.DialogResult = DialogResult.Cancel;
+              this.DialogResult = DialogResult.None;
               return;
         }
         this.DialogResult = DialogResult.OK;
