@@ -120,7 +120,8 @@ namespace BuchungModul
 		/// </summary>
 		protected override bool Suchen()
 		{
-            SachKontoFormular aForm = new SachKontoFormular(User, true, tbNummer.Text);
+            using (SachKontoFormular aForm = new SachKontoFormular(User, true, tbNummer.Text))
+            {
 			if(aForm.ShowDialog() == DialogResult.OK)
 			{  
                 if (aForm.AusgewähltesSachKonto != null)	
@@ -129,6 +130,7 @@ namespace BuchungModul
                     Konto = null;
                 return true; 
 			}
+            }
 
 			return false;
 		}
@@ -148,6 +150,7 @@ namespace BuchungModul
 			set
 			{
 				textBoxVisible=value;
+				tbBezeichnung.Visible=textBoxVisible;
 			}
 		}
 
@@ -182,6 +185,7 @@ namespace BuchungModul
             // Uses the typed text, whether or not it has been validated into Konto.
             KontenBuchungenDialog dialog = new KontenBuchungenDialog(User, tbNummer.Text);
             dialog.ShowDialog();
+            dialog.Dispose();
 
         }
 
