@@ -148,7 +148,7 @@ namespace BuchungModul
                     throw new ZephirRecordNotFoundException(Sprachtools.Translate("Keine Sitzung gefunden!"));
 
                 nummer = new LaufendeNummer(sitzung["Nummer"].ToString());
-                Bezeichnung = (string)sitzung["aBezeichnung"];
+                Bezeichnung = sitzung["aBezeichnung"] as string;
 
                 AnfangBearbeiterID = int.Parse(sitzung["AnfangBearbeiterID"].ToString());
                 // Unlike AnfangBearbeiterID, this column is read through DBToInt because it stays
@@ -322,21 +322,22 @@ namespace BuchungModul
 
                 user.Datenbankverbindung.nonquery(updateStapel);
 
-                // The in-memory object is updated before the row, so it shows the closed state to
-                // the caller once the commit succeeds.
-                aktSitzung.Aktiv = false;
-                aktSitzung.EndeBearbeiterID = user.UserID;
-                aktSitzung.SitzungsDatumEnde = user.Datenbankverbindung.GetDateTime();
+                // The in-memory object is updated only after the commit succeeds, so it shows the
+                // closed state to the caller only then.
+                DateTime datumEnde = user.Datenbankverbindung.GetDateTime();
 
 
                 user.Datenbankverbindung.UpdateValues("Sitzung", "sitzungID=" + aktSitzung.SitzungID,
-                    new Parameter("baktiv", aktSitzung.Aktiv),
+                    new Parameter("baktiv", false),
                     new Parameter("EndeBearbeiterID", user.UserID),
-                    new Parameter("dateende", aktSitzung.SitzungsDatumEnde));
+                    new Parameter("dateende", datumEnde));
 
 
 
                 user.Datenbankverbindung.Commit();
+                aktSitzung.Aktiv = false;
+                aktSitzung.EndeBearbeiterID = user.UserID;
+                aktSitzung.SitzungsDatumEnde = datumEnde;
             }
             catch (ApplicationException)
             {
