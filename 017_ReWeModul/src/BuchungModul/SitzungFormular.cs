@@ -1073,9 +1073,10 @@ using FiBuModul.Base;
 			tbBelegdatum.Value = aktBuchung.Belegdatum;
 			tbStSchlüssel.Text = aktBuchung.AktStSchl.ID.ToString();
 			tbBelegdatum.Text = aktBuchung.Belegdatum.ToShortDateString();
-			// Overwrites the opener field with the current user, surname then first name, with no
-			// separator.
-			tbBearbeiterA.Text = user.Nachname.ToString() + user.Vorname.ToString();
+			// Keeps the opener field showing the user who opened the session.
+			tbBearbeiterA.Text = aktSitzung != null && aktSitzung.AnfangUser != null
+				? aktSitzung.AnfangUser.Vorname + "  " + aktSitzung.AnfangUser.Nachname
+				: "";
 			
 			isLoading = false;
 		}
