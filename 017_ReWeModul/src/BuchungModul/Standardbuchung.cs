@@ -1231,8 +1231,8 @@ namespace BuchungModul
                         break;
 
                     // Settles the listed OPs like "ausbuchen" and then opens an OP for this
-                    // booking's own amount. OPs must hold at least one ID, because aktOPBuchung is
-                    // used after the loop.
+                    // booking's own amount. That new OP receives the allocation and the payment
+                    // lock after the loop.
                     case RestbetragDialogResult.ausbuchenmitZahlung:
                         aktZahlung = new Zahlung(user, zahlungsart);
                         aktZahlung.Währung = Währung;
@@ -1288,7 +1288,7 @@ namespace BuchungModul
                             }
                         }
 
-                        OPVerbuchen();
+                        aktOPBuchung = OPVerbuchen();
                         aktOPBuchung.QueryEditmode();
                         BuchungsvorgängeBuchen();
 
@@ -2218,7 +2218,8 @@ namespace BuchungModul
             // number 5 makes 6 and 7 into 5 and 6. The highest later ID of the year bounds the
             // update.
             string maxBuchungID = dbConn.gettext("SELECT MAX(BuchungID) FROM buchung b LEFT JOIN buchungsperiode bp USING(PeriodeID) WHERE BuchungID>" + ID + " AND JahrID=" + AktPeriode.JahrID + " GROUP BY JahrID");
-            dbConn.nonquery("UPDATE buchung SET Nummer=Nummer-1 WHERE BuchungID>" + ID + (maxBuchungID == null ? "" : " AND BuchungID<=" + maxBuchungID));
+            if (maxBuchungID != null)
+                dbConn.nonquery("UPDATE buchung SET Nummer=Nummer-1 WHERE BuchungID>" + ID + (maxBuchungID == null ? "" : " AND BuchungID<=" + maxBuchungID));
         }
 
 
@@ -2285,8 +2286,8 @@ namespace BuchungModul
                 }
                 else if (KontoHaben.KontoArt == KontoArt.Sachkonto &&
                          ((FiBuModul.SachKonto)KontoHaben).Funktion == KontoFunktion.Geldkonto &&
-                         ((FiBuModul.SachKonto)KontoSoll).Funktion == KontoFunktion.Mehrwertst ||
-                         ((FiBuModul.SachKonto)KontoSoll).Funktion == KontoFunktion.Vorst)
+                         (((FiBuModul.SachKonto)KontoSoll).Funktion == KontoFunktion.Mehrwertst ||
+                         ((FiBuModul.SachKonto)KontoSoll).Funktion == KontoFunktion.Vorst))
                 {
                     tmpSteuerschlüssel = KontoSoll.Steuerschlüssel.ID;
                     tmpSteuerschlüsselArt = ((FiBuModul.SachKonto)KontoSoll).Funktion == KontoFunktion.Mehrwertst
@@ -2810,8 +2811,8 @@ namespace BuchungModul
                     buch.Betrag = Math.Abs(konto.SaldoVorJahr);
                     // Zero balances are skipped, as are the receivables and payables accounts,
                     // whose balances come from the personal accounts.
-                    if (buch.Betrag != 0 && konto != buch.fibuParameter.Forderungenkonto &&
-                        konto != buch.fibuParameter.Verbindlichkeitenkonto)
+                    if (buch.Betrag != 0 && (buch.fibuParameter.Forderungenkonto == null || konto.KontoNr != buch.fibuParameter.Forderungenkonto.KontoNr) &&
+                        (buch.fibuParameter.Verbindlichkeitenkonto == null || konto.KontoNr != buch.fibuParameter.Verbindlichkeitenkonto.KontoNr))
                     {
                         if (konto.SaldoVorJahr < 0)
                         {
