@@ -245,6 +245,7 @@ namespace BuchungModul
                     // is cleared because a standard booking does not show it.
                     MaskeLadenKontoHaben();
                     MaskeLadenKontoSoll();
+                    isLoading = true;
                     LeereMaskeLaden(tabOP);
                 }
                 else
@@ -523,7 +524,7 @@ namespace BuchungModul
                 cobWährung.Visible = visible;
                 tbKurs.Visible = visible;
                 laWährung.Visible = visible;
-                cobWährung.SetSelectedValueDBKey(währungID);
+                cobWährung.SetSelectedValueDBKey(wThis.ID);
                 tbKurs.Value = wThis.Kurs;
                 laWährungBez1.Text = wThis.WKZ;
             }
@@ -532,7 +533,7 @@ namespace BuchungModul
                 cobWährungOP.Visible = visible;
                 tbKursOP.Visible = visible;
                 laWährungOP.Visible = visible;
-                cobWährungOP.SetSelectedValueDBKey(währungID);
+                cobWährungOP.SetSelectedValueDBKey(wThis.ID);
                 tbKursOP.Value = wThis.Kurs;
                 laWährungBez2.Text = wThis.WKZ;
             }
@@ -660,8 +661,8 @@ namespace BuchungModul
                         ucSitzung1.setFocus();
                     }
                 }
-                // fibuParameter is read here without the null check used above.
-                if (fibuParameter.Maske == Maske.Nur_Buchungstext && editiermodus)
+                // fibuParameter is read here with the same null check used above.
+                if (fibuParameter != null && fibuParameter.Maske == Maske.Nur_Buchungstext && editiermodus)
                 {
                     cobBuchText.Text = "";// Initiale Buchungsbez glöscht
                     if (aktSitzung != null)
