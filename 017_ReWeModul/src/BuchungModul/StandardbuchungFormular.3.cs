@@ -159,6 +159,7 @@ namespace BuchungModul
                         opSuchPanel.UpdateListView(aktOP);
                         MaskenLaden(aktOP);
                     }
+                    edit.Dispose();
                     buBearbeiten.Enabled = true;
                     return;
                 }
@@ -242,7 +243,7 @@ namespace BuchungModul
             {
                 aktBuchung.Reject();
             }
-            errorProvider1.Dispose();
+            errorProvider1.Clear();
             errorProvider1.SetError(tcFormular, "");
         }
 
@@ -898,6 +899,7 @@ namespace BuchungModul
                 kSTBuchenDialogAufgerufen = false;
                 buchungErfolgt = false;
             }
+            kstDialog.Dispose();
             // The flag ends up equal to the outcome no matter which branch ran, so the true set in
             // the Valuta branch survives only when ValutaBuchen succeeds.
             kSTBuchenDialogAufgerufen = buchungErfolgt;
