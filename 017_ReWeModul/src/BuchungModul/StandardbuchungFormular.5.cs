@@ -75,7 +75,7 @@ namespace BuchungModul
             Zahlungsbedingung zahlungsbedingung = aktBuchung.KontoHaben.Zahlungsbedingung;
             if (zahlungsbedingung != null)
             {
-               aktBuchung.SkontoEin = zahlungsbedingung.SkontoSatz > 0 || zahlungsbedingung.SkontoSatz > 0;
+               aktBuchung.SkontoEin = zahlungsbedingung.SkontoSatz > 0 || zahlungsbedingung.SkontoSatz2 > 0;
             }
             aktBuchung.SteuerschlüsselPrüfen();
             // Without SollBesteuerung, the tax key is forced to the null key and locked.
@@ -412,7 +412,7 @@ namespace BuchungModul
         // The booking date was just set from the database clock with the date part only. Discounts
         // apply only when the proforma amount equals the full gross total, so a partial prepayment
         // is compared against the undiscounted amount.
-        if (anzahlung == aktBeleg.BruttoGesamtWert)
+        if (anzahlung == aktBeleg.BruttoGesamtWert && bedingung != null)
         {
           // The discount window includes its last day. With SkontoTage 10, a booking ten days
           // after the document date still gets the discount, and one eleven days after does not.
