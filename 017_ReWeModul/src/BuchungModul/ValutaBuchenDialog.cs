@@ -576,6 +576,7 @@ namespace BuchungModul
 							if (dialog.DialogResult == DialogResult.OK)
 							{
 								dialog.Close();
+								dialog.Dispose();
 								this.DialogResult = DialogResult.OK;
 								this.Close();
 								return;
@@ -583,6 +584,7 @@ namespace BuchungModul
 							else
 							{
 								dialog.Close();
+								dialog.Dispose();
 								// On a modal dialog, setting DialogResult alone closes it.
 								this.DialogResult = DialogResult.Cancel;
 								return;
@@ -596,6 +598,7 @@ namespace BuchungModul
 			catch (ApplicationException ex)
 			{
 				// Only ApplicationException is caught and shown here; other exceptions propagate.
+				this.DialogResult = DialogResult.None;
 				MessageBox.Show(ex.Message,
 					Sprachtools.Translate("Achtung"),MessageBoxButtons.OK,MessageBoxIcon.Asterisk);
 			}
