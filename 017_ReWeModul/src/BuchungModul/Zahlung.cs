@@ -136,6 +136,8 @@ namespace BuchungModul
                 this.kurs = reader.GetDecimal("fpZahlungskurs");
             }
 
+            this.sachKonto = this.sachkontoID != 0 ? new SachKonto(this.sachkontoID) : null;
+
             this.rowVersionInfo = CreateRowVersionInfo();
         }
 
