@@ -288,13 +288,13 @@ namespace MahnwesenModul
         }
 
         /// <summary>
-        /// Looks up the row whose Tag equals aktFirma.ID and overwrites its cells. If no row
+        /// Looks up the row whose Tag equals mvorschlag.ID and overwrites its cells. If no row
         /// matches, nothing happens.
         /// </summary>
         public void UpdateKundenListView(Geschäftspartner aktFirma, MahnVorschlag mvorschlag)
         {
             int maxMahnstufe = FiBuModul.FiBuEinrichtung.FiBuParameter.GetFibuParameter().MaxMahnStufe;
-            ListViewItem item = FindByTag(aktFirma.ID);
+            ListViewItem item = FindByTag(mvorschlag.ID);
             if (item != null)
             {
                 // Pads rows that have fewer sub-items than columns, so the indexed writes below
@@ -309,7 +309,7 @@ namespace MahnwesenModul
                 item.SubItems[chBetrag.Index].Text = mvorschlag.BetragOPs.ToString("n2");
                 item.SubItems[chZinsenM.Index].Text = mvorschlag.ZinsenOPs.ToString("n2");
                 item.SubItems[chGebührM.Index].Text = mvorschlag.Gebühr.ToString("n2");
-                item.SubItems[chLM.Index].Text = aktFirma.MahnungDate != null ? aktFirma.MahnungDate.Date.ToShortDateString() : "";
+                item.SubItems[chLM.Index].Text = aktFirma.MahnungDate != null && aktFirma.MahnungDate.Date != new DateTime(1, 1, 1) ? aktFirma.MahnungDate.Date.ToShortDateString() : "";
 
                 if (mvorschlag.MahnStufe > maxMahnstufe)
                     item.ImageIndex = ImageIndexR;
