@@ -187,7 +187,7 @@ namespace MahnwesenModul
 			dbConn.UpdateValues("Mahnvorschlag", "MVorschlagId="+mahnVorschlagID,
 				new Parameter("dateAktMahn",DatumAktMahn),
 				new Parameter("dateZahlungsziel",DatumZahlungsziel),
-				new Parameter("AnspID",ansp),
+				new Parameter("AnspID",Ansprechpartner),
 				new Parameter("AnschriftID",AnschriftID),
 				new Parameter("aFirma",Firmenname),
 				new Parameter("dateLtzBuch",DatumLtzBuch),
@@ -414,6 +414,7 @@ namespace MahnwesenModul
 						if (liste.GetZephirDate("dateNeuFaellig") >= jetzt && liste.GetBoolean("bStunden"))
 						{
 							mahnVorschlag = false;
+							stunden = true;
 						}
 						else
 						{
