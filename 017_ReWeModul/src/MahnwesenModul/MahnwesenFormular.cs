@@ -1306,6 +1306,8 @@ namespace MahnwesenModul
 				{
 					System.Windows.Forms.MessageBox.Show(ex.Message, Sprachtools.Translate("Benutzerlimit"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				}
+				if (aktEinrichtung != null)
+					aktEinrichtung.LeaveEditmode();
 				throw ex;
 			}
 			// The designer texts are the customer ones, so supplier forms relabel them here.
@@ -1420,6 +1422,7 @@ namespace MahnwesenModul
 			{
 				// Item changes are written first, so the proposal totals that UpdateMahnung
 				// recalculates already include them.
+				geänderterGebührenWert = 0;
 				if (aktOP != null && aktOP.Editiermodus)
 				{
 					// The fee is captured before UpdateMahnung reloads the fee field from the
@@ -1434,7 +1437,7 @@ namespace MahnwesenModul
 				aktVorschlag.Ansprechpartner = ucAnsprechpartner.Ansprechpartner;
 				aktVorschlag.ZinsenOPs = tbZinsenM.Value;
 				aktVorschlag.AnzahlOPs = tbAnzahlOP.Value;
-				aktVorschlag.BetragOPs = tbBetragM.Value;
+				aktVorschlag.BetragOPs = aktVorschlag.BetragOPs < 0 ? -Math.Abs(tbBetragM.Value) : tbBetragM.Value;
 				// A captured fee of zero falls back to the current field value.
 				aktVorschlag.Gebühr = geänderterGebührenWert != 0 ? geänderterGebührenWert : tbGebührM.Value;
 				aktVorschlag.MahnStufe = tbStufeM.Value;
@@ -1715,7 +1718,8 @@ namespace MahnwesenModul
 			listView.NoAutoFocus = true;
 			listView.Focus();
 			ListViewItem item = listView.FindByTag(aktMahnung.MahnungID);
-			item.Focused = true;
+			if (item != null)
+				item.Focused = true;
 			listView.NoAutoFocus = false;
 			LeereMaskeLaden(gbOP);
 			isLoading = false;
@@ -2177,7 +2181,7 @@ namespace MahnwesenModul
 							}
 							else
 							{
-								Bezeichnung = Sprachtools.Translate(new MahnStufe (Benutzerverwaltung.User.Current, aktMahnung.MahnStufe).Bezeichnung);
+								Bezeichnung = Sprachtools.Translate(new MahnStufe (Benutzerverwaltung.User.Current, aktMahnung.MahnStufe + 1).Bezeichnung);
 								if (ucSuchPanel.TabControl.SelectedTab == ucSuchPanel.tabVorschlag)
 								{
 									vals.Add(new FormParam("MahnstufeOffset", 1));
@@ -2200,7 +2204,10 @@ namespace MahnwesenModul
 							{
 								UpdateKundeOP(aktFirma, aktMahnung);
 								aktVorschlag.Delete();
+								int anzahl = ucSuchPanel.ActiveListView.Items.Count;
 								ucSuchPanel.ActiveListView.DeleteItem(aktVorschlag.ID);
+								if (ucSuchPanel.ActiveListView.Items.Count < anzahl)
+									i--;
 							}
 							else
 							{
