@@ -83,7 +83,7 @@ namespace ReWeModul.Buchung.Data
         #region Constructors
         public Buchungsvorgang(User User)
         {
-            this.user = User.Current;
+            this.user = User;
             this.dbConn = user.Datenbankverbindung;
         }
 
@@ -708,9 +708,9 @@ namespace ReWeModul.Buchung.Data
         /// </summary>
         public void KorrekturKontenErstellen(Buchung.Data.Standardbuchung AktBuchung)
         {
-            // Lines where either side is a carry-forward account are not reversed from turnover.
-            // If such a line is not BWA_JA_NV, nothing is reversed at all.
-            if (AktBuchung.Herkunft != Herkunft.BWA_JA_NV && !Konto.Saldenvortragkonto && !GegenKonto.Saldenvortragkonto)
+            // Lines that are not BWA_JA_NV are reversed from turnover, matching the posting in the
+            // constructor.
+            if (AktBuchung.Herkunft != Herkunft.BWA_JA_NV)
             {
                 // Reverses whichever side is non-zero, testing Soll first. A line with both
                 // amounts at zero reverses zero on the Haben side.
@@ -779,11 +779,13 @@ namespace ReWeModul.Buchung.Data
         {
             // Finds the highest line ID of the same fiscal year in later entries, which is the
             // upper bound for renumbering. When there are no later lines the query gives null and
-            // the update is left without an upper bound.
+            // nothing is renumbered.
             string aktuellesJahr = (User.Current.Datenbankverbindung.gettext("SELECT MAX(BuchungvorgangID) FROM " +
                 "buchungsvorgang bv JOIN buchung b ON b.BuchungID=bv.BuchungID JOIN buchungsperiode bp " +
                 "ON bp.PeriodeID=b.PeriodeID WHERE bv.BuchungID>" + AktBuchung.ID.ToString() + " AND JahrID=" + AktBuchung.AktPeriode.JahrID.ToString() +
                 " GROUP BY JahrID"));
+            if (aktuellesJahr == null)
+                return;
             // Zuerst gilt für alle folgenden
             string sql = "UPDATE buchungsvorgang SET Nummer=Nummer-" + Count.ToString() + " WHERE BuchungvorgangID>" + ID.ToString();
             // dann schränken wir ein
