@@ -68,7 +68,8 @@ namespace ReWeModul.Buchung.Data
 			// Amount and discount come from the open item, not from the payment line.
 			ZahlungsBetrag = OP.ZahlungsBetrag;
 			SkontoAbzug = OP.SkontoAbzug;
-			// opID is never set here, so OPID returns 0 for objects built by this constructor.
+			// opID is taken from the open item, so OPID matches the stored OPID.
+			opID = OP.ID;
 			opZahlungID = dbConn.InsertValues_ID("OPZahlungZuordnung", [new("ZahlungspositionID", AktZahlungsposition.ID)
 					,new("OPID",OP.ID)
 					,new("fpZahlungsBetrag",ZahlungsBetrag)
