@@ -56,7 +56,7 @@ namespace ReWeModul.Buchung.Data
                 IKontoInterface konto4201VST = aktStSchl.VstKonto;
                 IKontoInterface konto4701MwSt = aktStSchl.MwStKonto;
                 // das Skontokonto ist aus dem Steuerschlüssel oder aus einem Standardparameter zu entnehmen
-                IKontoInterface iKontoSkonto = aktStSchl.SkontoKonto ?? (KontoHaben.KontoArt == KontoArt.Kunde ? fibuParameter.KuSkontikonto : fibuParameter.LiSkontikonto);
+                IKontoInterface iKontoSkonto = aktStSchl.SkontoKonto ?? ((KontoHaben.KontoArt == KontoArt.Kunde || KontoSoll.KontoArt == KontoArt.Kunde) ? fibuParameter.KuSkontikonto : fibuParameter.LiSkontikonto);
 
                 // The sign of Restbetrag and which side holds the customer or supplier account
                 // decide the direction. This branch books the discount and its tax against the
@@ -549,14 +549,15 @@ namespace ReWeModul.Buchung.Data
         private void NummernAktualisieren()
         {
             // GROUP BY JahrID makes this query return no row when no later booking of the same
-            // year exists. In that case the upper limit is left out of the update.
+            // year exists. In that case no number needs lowering and the update is skipped.
             string liHöchsteBuchungsID = dbConn.gettext("SELECT MAX(BuchungID)" +
                                                     " FROM buchung b" +
                                                     " LEFT JOIN buchungsperiode bp USING(PeriodeID)" +
                                                     " WHERE BuchungID>" + ID.ToString() + " AND JahrID=" + AktPeriode.JahrID.ToString() + " GROUP BY JahrID");
             // Every booking number above this ID is lowered by one, so the numbering stays without
             // gaps after this booking is taken out.
-            dbConn.nonquery("UPDATE buchung" +
+            if (liHöchsteBuchungsID != null)
+                dbConn.nonquery("UPDATE buchung" +
                             " SET Nummer=Nummer-1 WHERE BuchungID>" + ID.ToString() + (liHöchsteBuchungsID == null ? "" : " AND BuchungID<=" + liHöchsteBuchungsID));
         }
         #endregion
