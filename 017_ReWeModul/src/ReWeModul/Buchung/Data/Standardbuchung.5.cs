@@ -98,8 +98,8 @@ namespace ReWeModul.Buchung.Data
                 }
                 else if (KontoHaben.KontoArt == KontoArt.Sachkonto &&
                     ((FiBuModul.Sachkonto.SachKonto)KontoHaben).Funktion == KontoFunktion.Geldkonto &&
-                    ((FiBuModul.Sachkonto.SachKonto)KontoSoll).Funktion == KontoFunktion.Mehrwertst ||
-                    ((FiBuModul.Sachkonto.SachKonto)KontoSoll).Funktion == KontoFunktion.Vorst)
+                    (((FiBuModul.Sachkonto.SachKonto)KontoSoll).Funktion == KontoFunktion.Mehrwertst ||
+                    ((FiBuModul.Sachkonto.SachKonto)KontoSoll).Funktion == KontoFunktion.Vorst))
                 {
                     tmpSteuerschlüssel = KontoSoll.Steuerschlüssel.ID;
                     tmpSteuerschlüsselArt = ((FiBuModul.Sachkonto.SachKonto)KontoSoll).Funktion == KontoFunktion.Mehrwertst ?
