@@ -213,7 +213,7 @@ namespace ReWeModul.Buchung.Data
 
 			if (Seite == KontoSeite.Soll)
 			{
-				KontoSoll = Korrektur ? Buchung.kontoHaben : Buchung.KontoSoll;
+				KontoSoll = Korrektur ? Buchung.KontoHaben : Buchung.KontoSoll;
 			    if (kontoSoll.KontoArt == KontoArt.Sachkonto)
 				{
 			        KontoHaben = fibuParameter.SaldenvortragSKkonto;
