@@ -368,7 +368,7 @@ namespace ReWeModul.Buchung.Data
 							{
 								// Edit mode is entered here only if the caller has not already
 								// entered it. The finally block leaves only what was entered here.
-								if (Beleg == null || !Beleg.Editiermodus)
+								if (!urBeleg.Editiermodus)
 								{
 									urBeleg.QueryEditmode();
 									beleg_aus_db = true;
