@@ -1185,7 +1185,8 @@ namespace ReWeModul.Buchung.Data
                 this.währungID = rd.GetNullsafeInt("WaehrungID");
                 this.kurs = rd.GetDecimal("fpZahlungskurs");
             }
-            this.rowVersionInfo = CreateRowVersionInfo();
+            if (this.rowVersionInfo == null)
+                this.rowVersionInfo = CreateRowVersionInfo();
         }
 
         /// <summary>
