@@ -251,6 +251,11 @@ namespace ReWeModul.Buchung.Export
         {
             foreach (Buchung b in Liste)
             {
+                if (ListeBuchungen.IndexOf(b) < 0)
+                {
+                    continue;
+                }
+
                 foreach (Buchungsvorgang vorgang in ListeBuchungsvorgänge.FindAll(delegate (Buchungsvorgang ergebnis) { return ergebnis.buchungid == b.id; }))
                 {
                     Buchung buchung = new Buchung();
@@ -338,6 +343,14 @@ namespace ReWeModul.Buchung.Export
                 if (!RD.IsDBNull("eHerkunft") && RD.GetByte("eHerkunft") == (byte)Herkunft.Sammelzahlung)
                 {
                     buchung.istSammelzahlung = true;
+                }
+
+                Buchung vorhanden = ListeBuchungen.Find(delegate (Buchung ergebnis) { return ergebnis.id == buchung.id; });
+
+                if (vorhanden != null)
+                {
+                    vorhanden.istSammelzahlung = vorhanden.istSammelzahlung || buchung.istSammelzahlung;
+                    return;
                 }
 
                 ListeBuchungen.Add(buchung);
@@ -1781,6 +1794,11 @@ namespace ReWeModul.Buchung.Export
         {
             foreach (Buchung b in Liste)
             {
+                if (ListeBuchungen.IndexOf(b) < 0)
+                {
+                    continue;
+                }
+
                 foreach (Buchungsvorgang vorgang in ListeBuchungsvorgänge.FindAll(delegate (Buchungsvorgang ergebnis) { return ergebnis.buchungid == b.id; }))
                 {
                     Buchung buchung = new Buchung();
@@ -1905,8 +1923,8 @@ namespace ReWeModul.Buchung.Export
 
         /// <summary>
         /// A null bound leaves that side open, and with both null there is no WHERE. Year and month
-        /// are compared in separate terms. Example: from March 2023 gives "Jahr &gt;= '2023' AND
-        /// Monat &gt;= '3'".
+        /// are compared together. Example: from March 2023 gives "(Jahr &gt; '2023' OR (Jahr =
+        /// '2023' AND Monat &gt;= '3'))".
         /// </summary>
         private string WhereErstellen()
         {
@@ -1916,11 +1934,11 @@ namespace ReWeModul.Buchung.Export
             {
                 if (string.IsNullOrEmpty(where))
                 {
-                    where = " WHERE Jahr >= '" + zeitraumVon.Date.Year + "' AND Monat >= '" + zeitraumVon.Date.Month + "'";
+                    where = " WHERE (Jahr > '" + zeitraumVon.Date.Year + "' OR (Jahr = '" + zeitraumVon.Date.Year + "' AND Monat >= '" + zeitraumVon.Date.Month + "'))";
                 }
                 else
                 {
-                    where += " AND Jahr >= '" + zeitraumVon.Date.Year + "' AND Monat >= '" + zeitraumVon.Date.Month + "'";
+                    where += " AND (Jahr > '" + zeitraumVon.Date.Year + "' OR (Jahr = '" + zeitraumVon.Date.Year + "' AND Monat >= '" + zeitraumVon.Date.Month + "'))";
                 }
             }
 
@@ -1928,11 +1946,11 @@ namespace ReWeModul.Buchung.Export
             {
                 if (string.IsNullOrEmpty(where))
                 {
-                    where = " WHERE Jahr <= '" + zeitraumBis.Date.Year + "' AND Monat <= '" + zeitraumBis.Date.Month + "'";
+                    where = " WHERE (Jahr < '" + zeitraumBis.Date.Year + "' OR (Jahr = '" + zeitraumBis.Date.Year + "' AND Monat <= '" + zeitraumBis.Date.Month + "'))";
                 }
                 else
                 {
-                    where += " AND Jahr <= '" + zeitraumBis.Date.Year + "' AND Monat <= '" + zeitraumBis.Date.Month + "'";
+                    where += " AND (Jahr < '" + zeitraumBis.Date.Year + "' OR (Jahr = '" + zeitraumBis.Date.Year + "' AND Monat <= '" + zeitraumBis.Date.Month + "'))";
                 }
             }
 
