@@ -562,7 +562,7 @@ namespace ReWeModul.Buchung.Export
             {
                 // A new export object is built on every refresh from the current checkboxes and
                 // dates. Data from an earlier refresh is replaced, not merged.
-                Export = new FibuExport(cbSammelzahlungen.Checked, 
+                FibuExport tmpExport = new FibuExport(cbSammelzahlungen.Checked, 
                                         cbSplitbuchungen.Checked,
                                         cbBelegpositionen.Checked, 
                                         cbBuchungsVorgänge.Checked, 
@@ -572,7 +572,8 @@ namespace ReWeModul.Buchung.Export
                                         cbZahlungsvorgänge.Checked, 
                                         dpZeitraumVon.ZephirValue, 
                                         dpZeitraumBis.ZephirValue);
-                Export.AuslesenInitialisierung(TPD);
+                tmpExport.AuslesenInitialisierung(TPD);
+                Export = tmpExport;
             }
             catch (Exception axcp)
             {
@@ -920,10 +921,11 @@ namespace ReWeModul.Buchung.Export
 
                                 // Encoding.Default writes in the system's ANSI code page, not
                                 // UTF-8.
-                                StreamWriter SW = new StreamWriter(dateiname, false, Encoding.Default);
-
-                                SW.Write(CVS.ToString());
-                                SW.Close();
+                                using (StreamWriter SW = new StreamWriter(dateiname, false, Encoding.Default))
+                                {
+                                    SW.Write(CVS.ToString());
+                                    SW.Close();
+                                }
 
                                 Rueckgabe = true;
                             }
@@ -1213,6 +1215,7 @@ namespace ReWeModul.Buchung.Export
             }
             else if (e.ClickedItem == tsRefresh)
             {
+                bool cacheAktiv = false;
                 try
                 {
                     // Nothing is loaded while a control, such as a date field, holds invalid
@@ -1220,6 +1223,7 @@ namespace ReWeModul.Buchung.Export
                     if (ValidateAllControls(this))
                     {
                         ZephirEvents.BeginCacheEvents();
+                        cacheAktiv = true;
                         using (TimeProgressDialog TPD = new TimeProgressDialog(true, true, true))
                         {
                             if (AUSLESEN_IN_EIGENEM_THREAD)
@@ -1240,15 +1244,22 @@ namespace ReWeModul.Buchung.Export
                             {
                                 ZephirEvents.ClearCache();
                                 ZephirEvents.EndCacheEvents(null);
+                                cacheAktiv = false;
                                 return;
                             }
                             ZephirEvents.EndCacheEvents(null);
+                            cacheAktiv = false;
                         }
                     }
                 }
                 catch (Exception axcp)
                 {
                     throw new ApplicationException(axcp.Message);
+                }
+                finally
+                {
+                    if (cacheAktiv)
+                        ZephirEvents.EndCacheEvents(null);
                 }
             }            
             else
