@@ -159,7 +159,10 @@ namespace ReWeModul.Buchung.GUI
 			}
 			// Entering a number of instalments cancels open-ended repetition, keeping the two
 			// choices exclusive.
-			cbWiederholung.Checked = false;
+			if (tbAnzRaten.Text != "")
+			{
+				cbWiederholung.Checked = false;
+			}
 		}
 
 		/// <summary>
@@ -194,7 +197,7 @@ namespace ReWeModul.Buchung.GUI
 			{
 				ZephirEvents.Notification(Sprachtools.Translate("Bitte wählen Sie die Anzahl der Raten aus\noder wählen Sie das Kontrollkästchen für Wiederholen ohne festgelegtes Ende!"));
 				tbAnzRaten.Focus();
-				this.DialogResult = DialogResult.Cancel;
+				this.DialogResult = DialogResult.None;
 			}
 			else
 			{
