@@ -84,7 +84,7 @@ namespace ReWeModul.Buchung.GUI
 		#region Methoden
 
 		/// <summary>
-		/// Checks location, then account, then whether the rate parses as a decimal. The first
+		/// Checks location, then account, then whether the rate parses as a decimal below 100. The first
 		/// failure shows a message, focuses that field and returns false.
 		/// </summary>
 		private bool Validierung()
@@ -105,7 +105,12 @@ namespace ReWeModul.Buchung.GUI
 			{
 				try
 				{
-					decimal.Parse(this.cobStSatz.Text);
+					if (decimal.Parse(this.cobStSatz.Text) >= 100)
+					{
+						MessageBox.Show(this, Sprachtools.Translate("Ungültiger Steuersatz"), Sprachtools.S_Achtung, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+						cobStSatz.Focus();
+						return false;
+					}
 				}
 				catch (FormatException exc)
 				{
@@ -144,7 +149,7 @@ namespace ReWeModul.Buchung.GUI
 		#region Ereignissmethoden
 		/// <summary>
 		/// The rate must parse and be below 100; for example 99.5 passes and 100 is rejected. This
-		/// handler only notifies and refocuses, and the check is not repeated on closing.
+		/// handler only notifies and refocuses; Validierung repeats the check on closing.
 		/// </summary>
 		private void cobStSatz_Leave(object sender, EventArgs e)
 		{
