@@ -101,10 +101,10 @@ namespace ReWeModul.Buchung.GUI
             aktBuchung.Betrag = aktBuchung.WertEingeben(tbZahlungsbetrag.Value);
             if (cobZahlungsart.SelectedIndex == 1)
             { //Überweisung
-              // For a transfer, a supplier is credited and the general-ledger account debited. Any
-              // other personal account gets the opposite sides.
-              aktBuchung.KontoSoll = ucPersKonto.Konto.KontoArt == KontoArt.Lieferant ? ucSachkonto.Konto : ucPersKonto.Konto;
-              aktBuchung.KontoHaben = ucPersKonto.Konto.KontoArt == KontoArt.Lieferant ? ucPersKonto.Konto : ucSachkonto.Konto;
+              // A transfer is paid out: the personal account (a supplier paid, a customer refunded)
+              // is debited and the general-ledger account credited, as in the payment run.
+              aktBuchung.KontoSoll = ucPersKonto.Konto;
+              aktBuchung.KontoHaben = ucSachkonto.Konto;
               zahlungsart = ZahlungsArt.Überweisung;
             }
             else
@@ -321,7 +321,6 @@ namespace ReWeModul.Buchung.GUI
         if (c.Controls.Count > 0)
         {
           FelderMarkieren(c, Markieren);
-          errorProvider1.Dispose();
           errorProvider1.SetError(c, "");
         }
       }
@@ -654,7 +653,7 @@ namespace ReWeModul.Buchung.GUI
         laWährung.Tag = true;
         buKurs.Tag = user.Mandant.Währung;
         buKurs.Visible = währungenladen;
-        buKurs.Protected = währungenladen;
+        buKurs.Protected = !währungenladen;
         tbKurs.Visible = währungenladen;
         laWährung.Visible = währungenladen;
       }
