@@ -321,7 +321,7 @@ namespace ReWeModul.Buchung.GUI
                     decimal skontob;
                     // Da die Buchung nicht immer in der OP-Währung erstellt wird,
                     // prüfen wir, ob die OP-Werte umgerechnet werden müssen.
-                    if (((Währung)buKursOP.Tag).ID == tmpOP.Währung.ID)
+                    if (((Währung)buKursOP.Tag).ID == (tmpOP.Währung ?? tmpOP.AktBuchung.Währung).ID)
                     {
                         opb = tmpOP.WertAnzeigen(tmpOP.Restbetrag);
                         skontob = tmpOP.WertAnzeigen(tmpOP.SkontoAbzug);
@@ -484,7 +484,7 @@ namespace ReWeModul.Buchung.GUI
                 // withholding tax panel, so it has to run before them.
                 NeuBuchung(); // Nicht löschen
                 tsSpeichern.Text = Sprachtools.Translate("Buchen");
-                errorProvider1.Dispose();
+                errorProvider1.Clear();
                 errorProvider1.SetError(tcFormular, "");
                 InitWährung(false, user.Mandant.WährungID);
                 // An expanded item panel is collapsed by simulating a click on its toggle button.
