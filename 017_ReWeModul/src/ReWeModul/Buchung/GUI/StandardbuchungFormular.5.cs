@@ -310,9 +310,9 @@ namespace ReWeModul.Buchung.GUI
                 {
                     // The result is rejected if the entries contradict each other. An open-ended
                     // schedule must have 0 instalments. A schedule with an end needs a positive
-                    // instalment count and an end date. These checks read aktBuchung, not the
-                    // parameter AktBuchung.
-                    if ((aktBuchung.OhneEndZeitpunkt && PeriodischVB.AnzRaten != 0) || (aktBuchung.OhneEndZeitpunkt == false && PeriodischVB.AnzRaten <= 0) || (!aktBuchung.OhneEndZeitpunkt && (PeriodischVB.DatumEnde == null)))
+                    // instalment count and an end date. These checks read the choice made in the
+                    // dialog.
+                    if ((PeriodischVB.Wiederholung && PeriodischVB.AnzRaten != 0) || (PeriodischVB.Wiederholung == false && PeriodischVB.AnzRaten <= 0) || (!PeriodischVB.Wiederholung && (PeriodischVB.DatumEnde == null)))
                     {
                         return false;
                     }
@@ -320,8 +320,8 @@ namespace ReWeModul.Buchung.GUI
                     aktBuchung.DatumletzteBuchung = PeriodischVB.DatumEnde;
                     aktBuchung.AnzWiederholungen = PeriodischVB.AnzRaten;
                     aktBuchung.WiederkehrendeZBEDID = PeriodischVB.Zahlungsbedingung.ID;
-                    // OhneEndZeitpunkt is overwritten only after the check, which used its
-                    // previous value.
+                    // OhneEndZeitpunkt takes the dialog choice, which the check above also
+                    // used.
                     aktBuchung.OhneEndZeitpunkt = PeriodischVB.Wiederholung;
 
 
