@@ -569,9 +569,9 @@ public partial class StandardbuchungFormular : ZephirBaseForm2
 			// The ledger setup is read inside the try block, so an unconfigured ledger only shows
 			// a message and disables the New button instead of stopping the form.
 			fibuParameter = FiBuParameter.GetFibuParameter(user);
-			// A null fibuParameter passes this check, and the lines below then dereference it. Any
-			// resulting exception lands in the same catch as the setup message.
-			if (fibuParameter != null && !fibuParameter.Eingerichtet)
+			// A null fibuParameter is treated like a ledger that is not set up. The resulting
+			// exception lands in the same catch as the setup message.
+			if (fibuParameter == null || !fibuParameter.Eingerichtet)
 			{
 				throw new ApplicationException(Sprachtools.Translate("Richten Sie bitte die Finanzbuchhaltung unter Rechnungswesen->Einrichtung->Finanzbuchhaltung ein!"));
 			}
