@@ -237,6 +237,7 @@ namespace ReWeModul.Buchung.GUI
             catch (ApplicationException ex)
             {
                 MessageBox.Show(this, ex.Message, Sprachtools.S_Achtung, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                this.DialogResult = DialogResult.Cancel;
             }
         }
 
