@@ -86,14 +86,13 @@ namespace ReWeModul.Kasse
                                 }
                                 catch (ApplicationException exception)
                                 {
-                                    // A cast, not "as": an inner exception of any other type
-                                    // throws here. A null inner exception leaves beleg set, so the
-                                    // invoice is still used after the failed edit check.
-                                    EditmodeFailedException innerException = (EditmodeFailedException)exception.InnerException;
+                                    // The invoice is dropped after any failed edit check; only a
+                                    // failed edit mode request asks for another number.
+                                    EditmodeFailedException innerException = exception.InnerException as EditmodeFailedException;
                                     ZephirEvents.Notification(exception);
+                                    beleg = null;
                                     if (innerException != null)
                                     {
-                                        beleg = null;
                                         erneutFragen = true;
                                     }
                                     break;
