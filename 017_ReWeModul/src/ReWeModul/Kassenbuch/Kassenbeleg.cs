@@ -518,10 +518,11 @@ namespace ReWeModul.Kassenbuch
 			{
 				bestand = anfangsbestand + betragEinnahme - betragAusgabe;
 			}
-			else if (Nummer > 1 && intAnzahleintraege > 1)
+			else if (Nummer > 1 && intAnzahleintraege > 1 && Nummer <= intAnzahleintraege)
 			{
 				// The loop assumes the numbers run 1..count without gaps. Each step reads the
 				// balance of row i-1, which the previous step has just written.
+				decimal einnahme = 0M, ausgabe = 0M, bestandEintrag = 0M;
 				for (int i = Nummer; i <= intAnzahleintraege; i++)
 				{
 					//vorhergehende Bestand laden
@@ -535,16 +536,21 @@ namespace ReWeModul.Kassenbuch
 							throw new ApplicationException(Sprachtools.Translate("Kein Kassenblatt gefunden!"));
 						}
 
-						// These fields are overwritten, so after the loop they hold the amounts of
-						// the last row that was recomputed.
-						betragEinnahme = dbReaderDatenLaden.GetDecimal("fpEinnahmen");
-						betragAusgabe = dbReaderDatenLaden.GetDecimal("fpAusgaben");
+						// The amounts of each row are read into locals, so this entry's fields
+						// keep their values.
+						einnahme = dbReaderDatenLaden.GetDecimal("fpEinnahmen");
+						ausgabe = dbReaderDatenLaden.GetDecimal("fpAusgaben");
 
 					}
-					bestand = bestand + betragEinnahme - betragAusgabe;
+					bestand = bestand + einnahme - ausgabe;
+					if (i == Nummer)
+					{
+						bestandEintrag = bestand;
+					}
 					dbConn.UpdateValues("kassenbeleg", "KassenblattID=" + kassenblattID.ToString() + " AND Nummer=" + i.ToString(),
 						new Parameter("fpBestand", bestand));
 				}
+				bestand = bestandEintrag;
 			}
 			else
 			{
@@ -932,9 +938,9 @@ namespace ReWeModul.Kassenbuch
 						return;
 					}
 				}
-				// && binds tighter than ||, so a Konto with the function Vorst matches here
-				// whatever the contra account is.
-				if (Gegenkonto.KontoArt == KontoArt.Sachkonto && ((Sachkonto.SachKonto)Gegenkonto).Funktion == KontoFunktion.Geldkonto && ((Sachkonto.SachKonto)Konto).Funktion == KontoFunktion.Mehrwertst || ((Sachkonto.SachKonto)Konto).Funktion == KontoFunktion.Vorst)
+				// This matches only a money contra account together with a Konto that has the
+				// function Mehrwertst or Vorst.
+				if (Gegenkonto.KontoArt == KontoArt.Sachkonto && ((Sachkonto.SachKonto)Gegenkonto).Funktion == KontoFunktion.Geldkonto && (((Sachkonto.SachKonto)Konto).Funktion == KontoFunktion.Mehrwertst || ((Sachkonto.SachKonto)Konto).Funktion == KontoFunktion.Vorst))
 				{
 
 					tmpSteuerschlüssel = Konto.Steuerschlüssel.ID;
@@ -955,7 +961,7 @@ namespace ReWeModul.Kassenbuch
 				{
 					if (((Sachkonto.SachKonto)Gegenkonto).Funktion == KontoFunktion.Mehrwertst || ((Sachkonto.SachKonto)Gegenkonto).Funktion == KontoFunktion.Vorst)
 					{
-						tmpSteuerschlüssel = Konto.Steuerschlüssel.ID;
+						tmpSteuerschlüssel = Gegenkonto.Steuerschlüssel.ID;
 						tmpSteuerschlüsselArt = ((Sachkonto.SachKonto)Gegenkonto).Funktion == KontoFunktion.Mehrwertst ? SchlüsselArt.Mehrwertsteuer : SchlüsselArt.Vorsteuer;
 						return;
 					}
