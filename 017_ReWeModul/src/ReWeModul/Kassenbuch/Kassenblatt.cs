@@ -434,7 +434,9 @@ public class Kassenblatt: ILockableDatensatz {
     /// Erstellt eine neue Buchung für die EC-Karte.
     /// </summary>
     public IBeleg BelegBargeldlosBuchen(BelegBase Beleg, decimal Zahlbetrag, decimal Skonto, FiBuModul.Base.ZahlungsArt Zahlungsart, BelegController Belegcontroller, Token Token, BelegTyp NextBelegTyp) {
+        var ae = !Editiermodus;
         QueryEditmode();
+        try {
 
         var isRetourebon = false;
 
@@ -607,6 +609,9 @@ public class Kassenblatt: ILockableDatensatz {
             throw ex;
         }
         return BelegNach;
+        } finally {
+            if (ae) LeaveEditmode();
+        }
     }
 
     /// <summary>
@@ -626,6 +631,9 @@ public class Kassenblatt: ILockableDatensatz {
 
         BelegBase? BelegNach;
         var bt = Beleg.BelegTyp;
+        var jetzt = dbConn.GetDateTime();
+        Kassenbeleg kBeleg;
+        try {
         if (bt == BelegTyp.Rechnung) {
             BelegNach = Beleg;
         } else {
@@ -648,8 +656,7 @@ public class Kassenblatt: ILockableDatensatz {
 
         #region Kassenbeleg erstellen
 
-        var jetzt = dbConn.GetDateTime();
-        var kBeleg = new Kassenbeleg(Beleg.Bearbeiter, this)
+        kBeleg = new Kassenbeleg(Beleg.Bearbeiter, this)
         {
             BelegNr1 = BelegNach.BelegNummer.ToString(),
             BelegNr2 = BelegNach.BelegNummer2,
@@ -677,7 +684,6 @@ public class Kassenblatt: ILockableDatensatz {
         kBeleg.Save();
 
         if (isRetourebon) endbestand -= Zahlbetrag; else endbestand += Zahlbetrag;
-        endbestand += isRetourebon ? -Zahlbetrag : Zahlbetrag;
 
         // Save writes the sheet row. Ausrechnen_Kassenblatt then rebuilds the sums from the stored
         // entries and sets endbestand from the database. That happens before the book
@@ -692,9 +698,11 @@ public class Kassenblatt: ILockableDatensatz {
 
         // The lock is released before the booking section. Failures after this point leave the
         // cash-book entry saved and unposted.
+        } finally {
         if (ae) {
             // VBO muss nun den RowLocker zum Freigeben hergeben!
             LeaveEditmode();
+        }
         }
         #endregion
 
@@ -1070,7 +1078,8 @@ public class Kassenblatt: ILockableDatensatz {
                 Kassenbuch.WiederÖffnen();
             }
             if (!rowVersionInfo.Editiermodus) {
-                QueryEditmode();
+                if (!rowVersionInfo.QueryEditmode()) return false;
+                Load();
             }
             verbucht = false;
             dateVerbucht = null;
