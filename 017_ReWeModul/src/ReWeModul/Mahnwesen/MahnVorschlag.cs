@@ -517,7 +517,7 @@ namespace ReWeModul.Mahnwesen {
                     // The four extra characters cover the column name followed by "=0" with up to
                     // two spaces. If the select filters on bMahnVorschlag=0, the stage is not
                     // raised and the maximum stage is forced to 0.
-                    if (List.Substring(startIndex, colname.Length + 4).Replace(" ", "")
+                    if (List.Substring(startIndex, Math.Min(colname.Length + 4, List.Length - startIndex)).Replace(" ", "")
                         .StartsWith(colname + "=0", StringComparison.OrdinalIgnoreCase)) {
                         offset = 0;
                         MaxMahnStufeOPs = 0;
@@ -558,20 +558,25 @@ namespace ReWeModul.Mahnwesen {
                             :aktMahnStufe.MahnStufeNr - 1 ;
 
                 if (Aktualisierung && MStufe != this.MahnStufe) update = true;
+                int gespeicherteMahnStufe = this.MahnStufe;
                 this.MahnStufe = MStufe;
 
-                // The stage counts as outdated when the stored value does not match the current
-                // stage number, treating 0 as 1. An outdated stage makes MahnTextSetzen take the
+                // The stage counts as outdated when the previously stored value does not match the
+                // newly computed stage value. An outdated stage makes MahnTextSetzen take the
                 // new text without asking.
-                bool veraltet = Aktualisierung && !((aktMahnStufe.MahnStufeNr == 0 ? aktMahnStufe.MahnStufeNr + 1 : aktMahnStufe.MahnStufeNr) == MahnStufe);
+                bool veraltet = Aktualisierung && MStufe != gespeicherteMahnStufe;
                 MahnTextSetzen(aktMahnStufe, Aktualisierung, veraltet, this.Ansprechpartner);
                 
                 // Changes are saved only when an amount, count, status, fee, stage or text differs
                 // from the loaded values, which can only happen when Aktualisierung is true.
                 if (update) {
-                    // QueryEditmode reloads the record from the database, so the fields just
-                    // computed are overwritten before Save writes them.
-                    QueryEditmode();
+                    // Edit mode is requested without reloading the record, so the fields just
+                    // computed are kept when Save writes them.
+                    try {
+                        rowVersionInfo.QueryEditmode();
+                    } catch (EditmodeFailedException ex) {
+                        throw new ApplicationException(Sprachtools.Translate("Der Vorschlag kann nicht bearbeitet werden, da er bereits von {0} bearbeitet wird.", ex.User.VollName));
+                    }
                     Save();
                     LeaveEditmode();
                 }
@@ -624,7 +629,7 @@ namespace ReWeModul.Mahnwesen {
             dbConn.UpdateValues("mahnvorschlag", "MVorschlagId=" + mahnVorschlagID.ToString(),
                                     new Parameter("dateAktMahn", DatumAktMahn),
                                     new Parameter("dateZahlungsziel", DatumZahlungsziel),
-                                    new Parameter("AnspID", ansp),
+                                    new Parameter("AnspID", Ansprechpartner),
                                     new Parameter("AnschriftID", AnschriftID),
                                     new Parameter("aFirma", Firmenname),
                                     new Parameter("dateLtzBuch", DatumLtzBuch),
@@ -700,10 +705,11 @@ namespace ReWeModul.Mahnwesen {
                     cnt = d.Subtract(dFallMitSkonto).Days;
 
                     // An item counts as deferred only while its new due date is today or later and
-                    // the deferral flag is set; then it is not reminded. The stunden flag is never
-                    // set to true here, so it is always saved as false.
+                    // the deferral flag is set; then it is not reminded. The stunden flag stays
+                    // set while the deferral applies.
                     if (r.GetFenvitoDate("dateNeuFaellig") != null && r.GetFenvitoDate("dateNeuFaellig") >= d && r.GetBoolean("bStunden")) {
                         mahnen = false;
+                        stunden = true;
                     } 
                     else {
                         stunden = false;
