@@ -73,6 +73,8 @@ namespace ReWeModul.Mahnwesen
 		{
 			user = User;
 			dbConn = user.Datenbankverbindung;
+			opID = OP.ID;
+			MahnstufeOP = OP.MahnStufe;
 
 			// The next free ID is read first and then inserted, so two sessions inserting at the
 			// same time can pick the same ID.
