@@ -101,7 +101,7 @@ namespace ReWeModul.Sitzung
         {
             get
             {
-                if (this.EndeBearbeiterID != -1)
+                if (this.EndeBearbeiterID != -1 && this.EndeBearbeiterID != 0)
                 {
                     return new User(this.user, this.EndeBearbeiterID);
                 }
