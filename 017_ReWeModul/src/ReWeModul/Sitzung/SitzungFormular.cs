@@ -155,8 +155,11 @@ namespace ReWeModul.Sitzung
 			}
 			// The booking-text list is filtered by the parameter's SKR Kolumbien setting and
 			// sorted by text.
-			this.cobBuchText.SetContent("Buchungstext", this.dbConn, "Buchungstext", "textID", "aText", "WHERE bSKR98eingestellt = " + this.aktParameter.SKRKolumbienEingestellt + " ORDER BY aText");
-			this.cobBuchText.SKRKolumbienEingestellt = this.aktParameter.SKRKolumbienEingestellt;
+			if(this.aktParameter != null)
+			{
+				this.cobBuchText.SetContent("Buchungstext", this.dbConn, "Buchungstext", "textID", "aText", "WHERE bSKR98eingestellt = " + this.aktParameter.SKRKolumbienEingestellt + " ORDER BY aText");
+				this.cobBuchText.SKRKolumbienEingestellt = this.aktParameter.SKRKolumbienEingestellt;
+			}
 			this.ucKontoSoll.user = this.user;
 			this.ucKontoHaben.user = this.user;
 			this.ucKontoHaben.SetKontoArt();
