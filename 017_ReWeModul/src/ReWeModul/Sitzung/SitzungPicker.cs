@@ -200,9 +200,6 @@ namespace ReWeModul.Sitzung
                 Sitzung = Sitzung.SitzungLaden(user, tbCode.Value);
             else
                 Sitzung = null;
-            // Raises the change event a second time, since the Sitzung setter above already raised
-            // it once.
-            OnAuswahlGeändert();
         }
 
 
