@@ -660,12 +660,12 @@ namespace WindowsControlLibrary {
                                                                 });
             Buchungnachweis.SetColumnTypes(new FenvitoColumnTypes[]{
                                                                     FenvitoColumnTypes.String,		//Konto
+                                                                    FenvitoColumnTypes.String,		//Gegenkonto
                                                                     FenvitoColumnTypes.Decimal,		//UmsatzSoll
                                                                     FenvitoColumnTypes.Decimal,		//UmsatzHaben
                                                                     FenvitoColumnTypes.String,		//Buchungstext
                                                                     FenvitoColumnTypes.String,		//Kostenstelle
-                                                                    FenvitoColumnTypes.String,		//BelegNr
-                                                                    FenvitoColumnTypes.String		//Gegenkonto
+                                                                    FenvitoColumnTypes.String		//BelegNr
                                                                 });
             VorgangListView.SetColumnTypes(new FenvitoColumnTypes[]{
                                                                     FenvitoColumnTypes.Integer,		//ID
@@ -751,13 +751,13 @@ namespace WindowsControlLibrary {
             if(gbSuche.ContainsFocus) {
                 EnsureListViewSelected(lvBuchungListView);
             }
-            else if(tabBuchung.ContainsFocus) {
-                EnsureListViewSelected(lvVorgangListView);
-            }
             else if(gbBuchung.ContainsFocus) {
                 EnsureListViewSelected(lvBuchungsnachweis);
             }
             else if(gbBuchungsnachweis.ContainsFocus) {
+                EnsureListViewSelected(lvVorgangListView);
+            }
+            else if(tabBuchung.ContainsFocus) {
                 EnsureListViewSelected(lvVorgangListView);
             }
             else if(tabVorgang.ContainsFocus) {
