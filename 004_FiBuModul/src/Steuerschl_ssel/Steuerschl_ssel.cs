@@ -686,7 +686,10 @@ namespace FiBuModul.Steuerschlüssel
 						if (o != null)
 							schlNr = Convert.ToInt32(o);
 					}
-					catch { }
+					catch (Exception ex)
+					{
+						throw new ApplicationException(Sprachtools.Translate("Die Nummer des Steuerschlüssels für die ID={0} konnte nicht geladen werden!", stSchlID), ex);
+					}
 				}
 				return schlNr;
 			}
@@ -1175,7 +1178,7 @@ namespace FiBuModul.Steuerschlüssel
 				Steuerschlüssel schlüssel = new Steuerschlüssel(User.Current, SchlüsselID);
 				// neuen Steuerschlüssel erzeugen
 				temp = new Steuerschlüssel(schlüssel);
-				temp.Bezeichnung = "Importschlüssel " + schlüssel.Steuersatz + "% aus Originalschlüssel " + schlüssel.stSchlNr;
+				temp.Bezeichnung = "Importschlüssel " + schlüssel.Steuersatz + "% aus Originalschlüssel " + schlüssel.StSchlNr;
 				// The import key takes the number just below the top number block of the
 				// original's type, which keeps it clear of regular forward numbering.
 				temp.StSchlNr = schlüssel.GetFreiNummerBackwards((int)schlüssel.Schlüsselart);
@@ -1221,6 +1224,7 @@ namespace FiBuModul.Steuerschlüssel
 				vstKontoID = AktSteuerschlüssel.vstKontoID,
 				verkaufsKontoID = AktSteuerschlüssel.verkaufsKontoID,
 				einkaufsKontoID = AktSteuerschlüssel.einkaufsKontoID,
+				befreiungsKontoID = AktSteuerschlüssel.befreiungsKontoID,
 				befreiungsKonto = AktSteuerschlüssel.befreiungsKonto,
 				kostenstelleID = AktSteuerschlüssel.kostenstelleID,
 				kostenträgerID = AktSteuerschlüssel.kostenträgerID,
@@ -1228,6 +1232,7 @@ namespace FiBuModul.Steuerschlüssel
 				stSchlID = AktSteuerschlüssel.stSchlID,
 				stSchlNrOriginal = AktSteuerschlüssel.stSchlNrOriginal,
 				skrNummer = AktSteuerschlüssel.SKRNummer,
+				sperre = AktSteuerschlüssel.sperre,
 				isNew = false,
 				modified = false
 			};
