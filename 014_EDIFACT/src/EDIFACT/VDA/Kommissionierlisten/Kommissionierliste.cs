@@ -759,8 +759,9 @@ namespace EDIFACT.VDA.Kommissionierlisten
 				else
 				{
 					// The first position is taken whatever its quantity. After that, a position
-					// replaces it only when it has a later date and a quantity above 0.
-					if (pos.Termin > kommpos.Termin && pos.Liefermenge > 0)
+					// with a quantity above 0 replaces it when it has a later date or the current
+					// one has no quantity.
+					if ((pos.Termin > kommpos.Termin || kommpos.Liefermenge <= 0) && pos.Liefermenge > 0)
 					{
 						kommpos = pos;
 					}
@@ -1084,7 +1085,7 @@ namespace EDIFACT.VDA.Kommissionierlisten
 							Message = Message + "#";
 						}
 
-						Message = Sprachtools.Translate("Es droht ein negativer Lagerbestand für den Artikel {0} im Lagerplatz {1}\r\nSollmenge: {2}\r\nMax. Liefermenge: {3}#", Artikel.Bezeichnung + " (" + Artikel.Artikelnummer + ")", lp.FullName + " (Nr. " + lp.Nummer.ToString() + ")", Format.Menge(uebSoll_menge), Format.Menge(uebGesamt));
+						Message = Message + Sprachtools.Translate("Es droht ein negativer Lagerbestand für den Artikel {0} im Lagerplatz {1}\r\nSollmenge: {2}\r\nMax. Liefermenge: {3}#", Artikel.Bezeichnung + " (" + Artikel.Artikelnummer + ")", lp.FullName + " (Nr. " + lp.Nummer.ToString() + ")", Format.Menge(uebSoll_menge), Format.Menge(uebGesamt));
 
 						Message = Message + Sprachtools.Translate("Sperre: Negativer Lagerbestand");
 						return false;

@@ -1061,9 +1061,7 @@ namespace WaWi.Belege.Kommissionierlisten
 						{
 							Message	+= "#";
 						}
-						// This assignment replaces the message built so far, including an earlier
-						// warning, before the blocking text is returned.
-						Message	= Sprachtools.Translate("Es droht ein negativer Lagerbestand für den Artikel {0} im Lagerplatz {1}\r\nSollmenge: {2}\r\nMax. Liefermenge: {3}#", Artikel.Bezeichnung + " (" + Artikel.Artikelnummer + ")", lp.FullName + " (Nr. " + lp.Nummer.ToString() + ")", WindowsControlLibrary.Misc.Format.Menge(menge), WindowsControlLibrary.Misc.Format.Menge(maxÜberführungsmenge));
+						Message	+= Sprachtools.Translate("Es droht ein negativer Lagerbestand für den Artikel {0} im Lagerplatz {1}\r\nSollmenge: {2}\r\nMax. Liefermenge: {3}#", Artikel.Bezeichnung + " (" + Artikel.Artikelnummer + ")", lp.FullName + " (Nr. " + lp.Nummer.ToString() + ")", WindowsControlLibrary.Misc.Format.Menge(menge), WindowsControlLibrary.Misc.Format.Menge(maxÜberführungsmenge));
 						Message = Message + Sprachtools.Translate("Sperre: Negativer Lagerbestand");
 						return false;
 					}
