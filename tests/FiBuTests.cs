@@ -148,6 +148,26 @@ namespace Tests
 			}
 		}
 
+		// Issue 174: a copy of a payment term keeps the second discount period and rate.
+		[Fact]
+		public void PaymentTermCopyKeepsTheSecondDiscount()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				Zahlungsbedingung neu = new Zahlungsbedingung(m.User);
+				neu.Bezeichnung_Text = "10 Tage 3 %, 20 Tage 1,5 %, 30 Tage netto";
+				neu.NettoTage = 30;
+				neu.SkontoTage2 = 20;
+				neu.SkontoSatz2 = 1.5m;
+				neu.Save();
+
+				Zahlungsbedingung kopie = new Zahlungsbedingung(new Zahlungsbedingung(m.User, neu.Matchcode));
+
+				Assert.Equal(20, kopie.SkontoTage2);
+				Assert.Equal(1.5m, kopie.SkontoSatz2);
+			}
+		}
+
 		[Fact]
 		public void CostCentreSavedIsFoundByNumberAndKind()
 		{
