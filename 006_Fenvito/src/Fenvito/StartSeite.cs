@@ -634,7 +634,8 @@ namespace Fenvito
 									Environment.Exit( 0 );
 
 								server = Dlg.Server;
-								port = uint.Parse( Dlg.Port );
+								try{ port = uint.Parse( Dlg.Port );}
+								catch{ port = 0;}
 								login = Dlg.Login;
 								pass = Dlg.Password;
 								dbname = Dlg.Database;
