@@ -115,6 +115,8 @@ namespace Fenvito
 
                 // Failed records, subtracted from the total for the final report.
                 Int32 iFails=0;
+                // Groups of shared TextIDs; the first row of each keeps its text and is not repaired.
+                Int32 iGroups=0;
                 Int32 textid = 0;
 
                 if (iCount > 0)
@@ -132,6 +134,7 @@ namespace Fenvito
                         {
                             // 1. Satz
                             lastvalue = dt.GetInt32(2);// TextID
+                            iGroups++;
                             dt.Next();
                         }
                         else
@@ -156,12 +159,19 @@ namespace Fenvito
                                             {
                                                 WaWi.Artikel.Artikelstamm.BasisArtikel ba = new WaWi.Artikel.Artikelstamm.BasisArtikel(user,textid);
                                                 ba.QueryEditmode();
+                                                try
+                                                {
                                                 Trace.WriteLine("$$ BA_KT " + textid + " " + x);
                                                 // Die Fehldatensätze bekommen neue Einträge die gleichen Texten
                                                 Int32 new_textid = WindowsControlLibrary.SpecialControls.MehrsprachenText.Duplicate(conn, x);
                                                 // Die Zuordnung ersetzen
                                                 conn.UpdateValues("BasisArtikel", "BasisArtikelID="+textid, new Parameter("KurzBeschrid", new_textid));
+                                                }
+                                                finally
+                                                {
+                                                // Edit mode is left once it was entered, also on an exception.
                                                 ba.LeaveEditmode();
+                                                }
                                             }
                                             catch (Exception m)
                                             {
@@ -373,6 +383,7 @@ namespace Fenvito
                                 // A new TextID starts a new group. Its first record keeps the
                                 // original text, so nothing is duplicated for it.
                                 lastvalue = x;
+                                iGroups++;
                             }
                             dt.Next();
                         }
@@ -390,9 +401,9 @@ namespace Fenvito
                     s = iCount == 1 ? Sprachtools.Translate("Es wurde 1 inkonsistenter Eintrag gefunden und ") :
                                             Sprachtools.Translate("Es wurden {0} inkonsistente Einträge gefunden und ", iCount);
                     // The first part of the message has already used the full count. From here on,
-                    // iCount holds the count less failures. Example: 3 rows found and 1 failure
-                    // gives "3 found and 2 repaired".
-                    iCount-=iFails;
+                    // iCount holds the count less the kept first row of each group and the failures.
+                    // Example: 3 rows on one TextID and 1 failure gives "3 found and 1 repaired".
+                    iCount-=iFails+iGroups;
                     s += iCount == 1 ? Sprachtools.Translate("1 Eintrag repariert.") :
                                             Sprachtools.Translate("{0} Einträge repariert.", iCount);
                 }
