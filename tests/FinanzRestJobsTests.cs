@@ -85,5 +85,39 @@ namespace Tests
 				}
 			}
 		}
+
+		// Issue 174: Management > Aufgaben with completed tasks hidden still lists an open task without a parent task (a new task is
+		// saved with HauptAufgabenID NULL): the left-joined parent's status was NULL, so the task was dropped.
+		[Fact]
+		public void TaskSearchHidingCompletedKeepsOpenTaskWithoutParent()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				m.Db.Conn.InsertValues("ujahresabschluss", new Parameter("UJahresabschlussID", 1), new Parameter("Jahr", 2026));
+				m.Db.Conn.InsertValues("personal", new Parameter("PersID", 1), new Parameter("aName", "Meier"), new Parameter("UJahresabschlussID", 1));
+				m.Db.Conn.InsertValues("aufgaben", new Parameter("AufgabenNummer", 1), new Parameter("aBezeichnung", "Stand aufbauen"),
+					new Parameter("BearbeiterID", 1), new Parameter("HauptAufgabenID", DBNull.Value));
+				using (var form = new ProjektModul.Aufgaben.AufgabenFormular())
+				{
+					form.Show();
+					B.Feld<CheckBox>(form, "cbAbgeschlossene").Checked = false;
+					B.Aufrufen(form, "Laden");
+					Assert.Equal(new[] { "Stand aufbauen" }, form.Liste.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text));
+				}
+			}
+		}
+
+		// Issue 174: the project search by the published search type Status gives valid SQL and finds the project (no condition
+		// followed the WHERE clause's trailing AND).
+		[Fact]
+		public void ProjectSearchByStatusFindsTheProject()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				int id = m.Db.Conn.InsertValues_ID("projekte", new Parameter("Nummer", 20), new Parameter("aBezeichnung", "Messe"));
+				string sql = ProjektModul.ProjektSuche.Suchen("", ProjektModul.ProjektSuche.Status, true, true, true, null, null, null);
+				Assert.Equal(id, Convert.ToInt32(m.Db.Conn.getScalar(sql)));
+			}
+		}
 	}
 }
