@@ -171,14 +171,14 @@ namespace AuswertungModul
         }
 
         /// <summary>
-        /// Returns null unless the ledger group box itself holds focus, so callers must handle a
+        /// Returns null unless focus is within the ledger group box, so callers must handle a
         /// null list.
         /// </summary>
         public override ZephirListView ActiveListView
         {
             get
             {
-                if (this.gbKontenblätter.Focused)
+                if (this.gbKontenblätter.ContainsFocus)
                 {
                     return this.lvKontenblätterListView;
                 }
