@@ -487,6 +487,27 @@ namespace Tests
 				}
 			}
 		}
+		// Job: Rechnungswesen > Auswertungen > Kennzahlen, Deckungsgrad des Umlaufvermögens (308): a receivable due within one
+		// year is current assets like the longer-running ones, so the month's 500,00 on such an account is the first operand.
+		[Fact]
+		public void KeyFigureCurrentAssetsTakeReceivablesDueWithinAYear()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				int periode = Periode(m, 3, BPStatus.Aktuell);
+				int jahrID = Convert.ToInt32(m.Db.Conn.getScalar("SELECT GeschaeftsJahrID FROM fibuparameter"));
+				m.Db.Conn.InsertValues("kennzahlen", new Parameter("KZID", 308), new Parameter("KZNr", "308"), new Parameter("aBezeichnung", "Liquidität"),
+					new Parameter("aDetailliert", "Deckungsgrad des Umlaufvermögens"));
+				int konto = m.Db.Conn.InsertValues_ID("sachkonto", new Parameter("Nummer", 1400), new Parameter("aBezeichnung", "Forderungen"),
+					new Parameter("SKRNummer", SachKontoRahmen.SKR03.ID), new Parameter("Bilanz1", 1), new Parameter("KategorieID", KontenKategorie.Forderungen_LaufzeitBis1Jahr.ID));
+				int buchung = m.Db.Conn.InsertValues_ID("buchung", new Parameter("PeriodeID", periode), new Parameter("eStapelKennzeichen", 1));
+				m.Db.Conn.InsertValues("buchungsvorgang", new Parameter("BuchungID", buchung), new Parameter("KontoID", konto), new Parameter("Konto", 1400),
+					new Parameter("eKontoArtKonto", KontoArt.Sachkonto.ID), new Parameter("fpUmsatzSoll", 500m));
+				AuswertungModul.FormelSuchPanel figuren = new AuswertungModul.FormelSuchPanel { User = m.User };
+				figuren.SucheBeginnen(new AuswertungModul.Kennzahlen(m.User, 308), periode, periode, new GeschaeftsJahr(m.User, jahrID));
+				Assert.Equal(500m.ToString("n2"), figuren.KennzahlFormelListView.Items[0].SubItems[Feld<ColumnHeader>(figuren, "chOperand1").Index].Text.TrimStart('-'));
+			}
+		}
 			// Job: Rechnungswesen > Einrichtung > Auswertungsaufbau > Bilanz: a new position is stored on the side of
 		// the tab chosen (Aktiva, Passiva) for the client's chart, and the screen opened again shows it in its tree.
 		[Fact]
