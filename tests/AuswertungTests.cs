@@ -140,6 +140,27 @@ namespace Tests
 				}
 			}
 		}
+		// Job: Rechnungswesen > Auswertungen > Kostenstellen und -träger, tab Kostenträger: the search text entered narrows the
+		// cost objects listed, as on the cost-centre tab (all were listed whatever was entered).
+		[Fact]
+		public void CostObjectListTakesTheSearchText()
+		{
+			using (AuswertungMandant a = new AuswertungMandant())
+			{
+				foreach (var (nummer, name) in new[] { (700, "Projekt Nord"), (701, "Projekt Süd") })
+					a.M.Db.Conn.InsertValues("kostenstelle", new Parameter("Nummer", nummer), new Parameter("aName", name),
+						new Parameter("eTyp", FiBuModul.Kostenstelle.KstKtrTyp.Kostenträger.ID), new Parameter("bAktiv", true));
+				using (AuswertungModul.KstKontenblätterFormular form = new AuswertungModul.KstKontenblätterFormular(a.M.User))
+				{
+					form.Show();
+					AuswertungModul.KstKontenSuchPanel suche = Feld<AuswertungModul.KstKontenSuchPanel>(form, "ucSuchPanel");
+					Feld<TabControl>(suche, "tabControl1").SelectedTab = Feld<TabPage>(suche, "tpKostenträger");
+					Feld<Control>(suche, "tbSuchText").Text = "Süd";
+					suche.SucheBeginnen();
+					Assert.Equal(new[] { "701" }, suche.KostenträgerListView.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray());
+				}
+			}
+		}
 			// Job: Rechnungswesen > Auswertungen > Kontenblätter: choosing a ledger account shows its account sheet, the
 		// bookings of the period, and the period's debit turnover.
 		[Fact]
