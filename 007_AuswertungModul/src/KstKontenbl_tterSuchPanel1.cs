@@ -773,11 +773,12 @@ namespace AuswertungModul
 				}
 
 				//Sortierung nach Belegdatum oder nach Nummerierung?
+				string sqlOrder = "";
 				if (einrichtung.SortiertBelegdatumK)
-					sqlWhere += " order by dateBelegDatum";
+					sqlOrder = " order by dateBelegDatum";
 
 				List<ListViewItem> listViewItems = new List<ListViewItem>(100);
-				using (IDataReaderEx rdr = this.dbConn.getResultReaderEx(received + sqlFrom + sqlWhere))
+				using (IDataReaderEx rdr = this.dbConn.getResultReaderEx(received + sqlFrom + sqlWhere + sqlOrder))
 				{
 					while (rdr.Read())
 					{
@@ -827,9 +828,8 @@ namespace AuswertungModul
 					" left join Sachkonto s on bv.Konto=s.Nummer";
 
 				// Reuses sqlWhere with a smaller FROM, so the sums cover the same cost centre,
-				// period range and journal/batch filter as the grid. sqlWhere may end in "order by
-				// dateBelegDatum"; that column must stay resolvable here. The debit sum is
-				// negated, matching the sign of the yearly debit fields below.
+				// period range and journal/batch filter as the grid; the ordering is left out of it. The
+				// debit sum is negated, matching the sign of the yearly debit fields below.
 				IList lst = this.dbConn.getSingleRow_Raw("select ifnull(-sum(bv.fpUmsatzSoll),0),ifnull(sum(bv.fpUmsatzHaben),0)" + rahmenFrom + sqlWhere);
 
 				// If the aggregate row is missing or cannot be converted, the period turnover
