@@ -478,16 +478,14 @@ namespace AnlagenBuchhaltung.AnlagenGüter
                     MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) ==
                 DialogResult.Yes)
             {
-                // The documents attached to the record are removed before the record itself is
-                // deleted.
-                docControl1.Activate(aktAnlagengut.ID, "");
-                docControl1.KillColumn(aktAnlagengut.ID);
                 aktAnlagengut.Delete();
 
                 // Delete can leave the record in place; this flag, not an exception, decides
-                // whether the list entry is removed.
+                // whether the documents and the list entry are removed.
                 if (aktAnlagengut.Deleted)
                 {
+                    docControl1.Activate(aktAnlagengut.ID, "");
+                    docControl1.KillColumn(aktAnlagengut.ID);
                     ucSuchPanel.AnlageGutListView.DeleteItem(aktAnlagengut.ID);
                     // The mask is emptied only when no other list entry got selected after the
                     // removal.
