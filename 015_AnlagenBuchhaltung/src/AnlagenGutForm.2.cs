@@ -539,6 +539,7 @@ namespace AnlagenBuchhaltung
                 {
                     iTeil.Delete();
                     lvBestandteile.DeleteItem(iTeil);
+                    AktAnlagengut.Bestandteile.Remove(iTeil);
                     tbAK.Value = aktAnlagengut.AnschaffungskostenBerechnen();
                 }
                 catch (ApplicationException ae)
