@@ -693,8 +693,11 @@ namespace AnlagenBuchhaltung
         {
             UpdateButtons();
             // Without a method, both rates are reset to 0.
-            tbAfaSatzLinear.Value = 0;
-            tbAfaSatzDegressiv.Value = 0;
+            if (raKeineAbschreibung.Checked)
+            {
+                tbAfaSatzLinear.Value = 0;
+                tbAfaSatzDegressiv.Value = 0;
+            }
         }
 
         private void raLinear_CheckedChanged(object sender, EventArgs e)
