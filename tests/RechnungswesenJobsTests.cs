@@ -295,6 +295,30 @@ namespace Tests
 			Assert.Equal(7, Convert.ToInt32(mandant.Db.getScalar("SELECT KategorieNr FROM anlagenkategorien WHERE aKategorieName LIKE '%Betriebsausstattung%'")));
 		}
 
+		// Rechnungswesen > Einrichtung > Anlagekategorien (issue 174): two categories added under the same one both stay
+		// inside it and side by side; the second took the first one's place in the tree (its stale right bound).
+		[Fact]
+		public void SecondChildCategoryDoesNotOverlapTheFirst()
+		{
+			AnlagenBuchhaltung.Kategorien.Kategorie fuhrpark = new AnlagenBuchhaltung.Kategorien.Kategorie(mandant.User, 2);
+			int pkw = fuhrpark.AddChild("PKW").ID;
+			int lkw = fuhrpark.AddChild("LKW").ID;
+			Func<string, int, int> wert = (spalte, id) => Convert.ToInt32(mandant.Db.getScalar("SELECT " + spalte + " FROM anlagenkategorien WHERE KategorieID=" + id));
+			Assert.True(wert("lft", 2) < wert("lft", pkw) && wert("rgt", pkw) < wert("lft", lkw) && wert("rgt", lkw) < wert("rgt", 2));
+		}
+
+		// Rechnungswesen > Einrichtung > Anlagekategorien (issue 174): saving a category keeps it in its tree (root);
+		// root was never loaded, so a save wrote 0.
+		[Fact]
+		public void SavedCategoryKeepsItsTree()
+		{
+			AnlagenBuchhaltung.Kategorien.Kategorie fuhrpark = new AnlagenBuchhaltung.Kategorien.Kategorie(mandant.User, 2);
+			fuhrpark.QueryEditmode();
+			fuhrpark.Save();
+			fuhrpark.LeaveEditmode();
+			Assert.Equal(1, Convert.ToInt32(mandant.Db.getScalar("SELECT root FROM anlagenkategorien WHERE KategorieID=2")));
+		}
+
 		// Job: Rechnungswesen > Kassenbuchung: a new cash sheet of a cash book takes an income and an expense, and is
 		// booked with its closing balance.
 		[Fact]
