@@ -249,6 +249,9 @@ namespace EDIFACT.Dialoge
         /// <returns></returns>
         private System.Xml.XmlNode SegmentStrukturLesen(string segType, string msgVersion)
         {
+            DatabaseLibrary.DataReaderEx drdr = null;
+            System.IO.StreamReader sr = null;
+            System.Windows.Forms.Cursor vorherigerCursor = this.Cursor;
             try
             {
                 System.Xml.XmlDocument xmlDoc = new System.Xml.XmlDocument();
@@ -263,13 +266,13 @@ namespace EDIFACT.Dialoge
 
                 this.dbConn = this.user.Datenbankverbindung;
 
-                DatabaseLibrary.DataReaderEx drdr = dbConn.getResultReaderEx(sStatement, null);
+                drdr = dbConn.getResultReaderEx(sStatement, null);
 
                 //READ
                 drdr.Read();
 
                 //CONVERT
-                System.IO.StreamReader sr = new System.IO.StreamReader(drdr.GetStream("blobSegment"));
+                sr = new System.IO.StreamReader(drdr.GetStream("blobSegment"));
 
                 //LOAD
                 xmlDoc.Load(sr.BaseStream);
@@ -290,9 +293,12 @@ namespace EDIFACT.Dialoge
             }
             finally
             {
-                // The wait cursor set by the caller is reset here even on failure, so a failed
-                // lookup returns null with a normal cursor.
-                this.Cursor = System.Windows.Forms.Cursors.Default;
+                if (sr != null)
+                    sr.Close();
+                if (drdr != null)
+                    drdr.Close();
+                // The cursor set by the caller is restored, so the wait cursor stays for the whole load.
+                this.Cursor = vorherigerCursor;
             }
         }
 
