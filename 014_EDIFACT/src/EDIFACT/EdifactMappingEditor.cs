@@ -1423,12 +1423,12 @@ namespace EDIFACT
         /// </summary>
         private void miUnterknotenErweitern_Click(object sender, System.EventArgs e)
         {
-            if (this.tlvEdifactStruktur.FocusedItem.IsExpanded)
+            bool erweitern = !this.tlvEdifactStruktur.FocusedItem.IsExpanded;
+            UpdateButtons();
+            if (!erweitern)
                 this.tlvEdifactStruktur.FocusedItem.CollapseAll();
             else
                 this.tlvEdifactStruktur.FocusedItem.ExpandAll();
-            
-            UpdateButtons();
         }
 
         private void miNachrichtEinfügen_Click(object sender, System.EventArgs e)
