@@ -29,5 +29,21 @@ namespace Tests
 				}
 			}
 		}
+
+		// Neu > Funktion, "Konstante" chosen and then "InterchangeReferenzNummer": the function is no more taken as computed,
+		// so the editor wraps it in #FS#…#FE# instead of writing its name as a constant.
+		[Fact]
+		public void FunctionChosenAfterConstantIsNotComputed()
+		{
+			using (FunktionDialog dlg = new FunktionDialog("D96A"))
+			{
+				dlg.Show();
+				ComboBox funktionen = Feld<ComboBox>(dlg, "cbFuntionenAuswahl");
+				funktionen.SelectedItem = EdifactEnums.Funktionen.Konstante.ToString();
+				Assert.True(dlg.Berechnet);
+				funktionen.SelectedItem = EdifactEnums.Funktionen.InterchangeReferenzNummer.ToString();
+				Assert.False(dlg.Berechnet);
+			}
+		}
 	}
 }
