@@ -378,5 +378,15 @@ namespace Tests
 				Assert.Equal("3", EDIFACT.EdifactParser.Zuordnung_Pfad(mandant.Db, tlv.Items[1].Items[0].SubItems[Spalten.Zuordnung].Text, beleg));
 			}
 		}
+
+		// EDIFACT date formats: a month beside the year is the month also where no day follows (CCYYMM), not the minutes.
+		[Fact]
+		public void EdifactDateFormatWithCenturyYearAndMonthGivesTheMonth()
+		{
+			EDIFACT.EdifactFunktionen funktionen = new EDIFACT.EdifactFunktionen();
+			DateTime zeit = new DateTime(2024, 3, 5, 14, 7, 0);
+			Assert.Equal("202403", funktionen.DatumFormatieren(zeit, "CCYYMM"));
+			Assert.Equal("202403051407", funktionen.DatumFormatieren(zeit, "CCYYMMDDHHMM"));
+		}
 	}
 }
