@@ -748,8 +748,8 @@ namespace BuchungModul {
 		/// <returns>Eine Liste mit allen Kassenblatt-IDs.</returns>
 		public static System.Collections.IList AlleOffenenKassenblätterIDs(User user) 
 		{
-			// Only sheets with bVerbucht = 1 opened by this user are returned.
-			System.Collections.IList ids = user.Datenbankverbindung.getSingleColumn("select KassenblattID from Kassenblatt where bVerbucht = 1 and GeoeffnetBearbeiterID = " + user.UserID);
+			// Only sheets with bVerbucht = 0 opened by this user are returned.
+			System.Collections.IList ids = user.Datenbankverbindung.getSingleColumn("select KassenblattID from Kassenblatt where bVerbucht = 0 and GeoeffnetBearbeiterID = " + user.UserID);
 			return ids;
 		}
 	}

@@ -973,11 +973,11 @@ namespace ReWeModul.Kassenbuch
 		}
 
 		/// <summary>
-		/// Returns the IDs of sheets with bVerbucht=1 that were opened by this user.
+		/// Returns the IDs of sheets with bVerbucht=0 that were opened by this user.
 		/// </summary>
 		public static IList AlleOffenenKassenblätterIDs(User User)
 		{
-			return User.Datenbankverbindung.getSingleColumn_Raw("SELECT KassenblattID FROM kassenblatt WHERE bVerbucht=1 AND GeoeffnetBearbeiterID=" + User.UserID.ToString());
+			return User.Datenbankverbindung.getSingleColumn_Raw("SELECT KassenblattID FROM kassenblatt WHERE bVerbucht=0 AND GeoeffnetBearbeiterID=" + User.UserID.ToString());
 		}
 	}
 }
