@@ -132,7 +132,8 @@ namespace FiBuModul.Sachkonto
 		{
 			// The dialog opens with the number already typed and is filtered by the current
 			// Funktion.
-			SachKontoFormular skf = new SachKontoFormular(this.User, true, this.tbNummer.Text);
+			using (SachKontoFormular skf = new SachKontoFormular(this.User, true, this.tbNummer.Text))
+			{
 			skf.Kontofunktion = this.kontoFunktion;
 
 			// Cancel leaves Konto untouched and returns false; OK returns true even when no
@@ -155,6 +156,7 @@ namespace FiBuModul.Sachkonto
 			{
 				return false;
 			}
+			}
 		}
 
 		private void tbCode_GotFocus(object sender, System.EventArgs e)
@@ -174,6 +176,7 @@ namespace FiBuModul.Sachkonto
 			set
 			{
 				this.textBoxVisible = value;
+				this.tbBezeichnung.Visible = this.textBoxVisible;
 			}
 		}
 
