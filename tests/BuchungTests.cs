@@ -417,6 +417,23 @@ namespace Tests
 			}
 		}
 
+		// Job: Rechnungswesen > Einrichtung > Kassenbücher: a user's link to a cash book, loaded again and saved
+		// unchanged, is written and not taken for a second link of the same user.
+		[Fact]
+		public void CashBookUserLinkSavedAgainIsWritten()
+		{
+			using (Buchhaltung b = new Buchhaltung())
+			{
+				int kb = b.M.Db.Conn.InsertValues_ID("kassenbuch", new Parameter("Nummer", 7), new Parameter("aBezeichnung", "Nebenkasse"));
+				int link = b.M.Db.Conn.InsertValues_ID("kassenbuchuser", new Parameter("KassenbuchID", kb), new Parameter("UserID", b.User.ID));
+				BuchungModul.Kassenbuchuser kbu = new BuchungModul.Kassenbuchuser(b.User, link);
+				kbu.QueryEditmode();
+				kbu.Save();
+				kbu.LeaveEditmode();
+				Assert.Equal(1, Convert.ToInt32(b.M.Db.Conn.getScalar("SELECT COUNT(*) FROM kassenbuchuser WHERE KassenbuchID=" + kb + " AND UserID=" + b.User.ID)));
+			}
+		}
+
 		// Rule: a cash book is kept only on a cash account; on another account it is not saved.
 		[Fact]
 		public void CashBookOnANonCashAccountIsNotSaved()
