@@ -300,9 +300,8 @@ namespace BuchungModul
         /// </summary>
         public void KorrekturKontenErstellen(Standardbuchung aktBuchung)
         {
-            // Ordinary lines are reversed as turnover only if neither account is a carry-forward
-            // account. In the remaining cases nothing is reversed.
-            if (aktBuchung.Herkunft != Herkunft.Eröffnungsbilanz && !Konto.Saldenvortragkonto && !GegenKonto.Saldenvortragkonto)
+            // Ordinary lines are reversed as turnover, matching the posting in the constructor.
+            if (aktBuchung.Herkunft != Herkunft.Eröffnungsbilanz)
             {
                 // A line carries its amount on only one side. A nonzero debit selects debit,
                 // otherwise the credit amount is reversed, even if it is zero.
