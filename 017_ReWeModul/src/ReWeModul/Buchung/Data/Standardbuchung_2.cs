@@ -187,9 +187,9 @@ namespace ReWeModul.Buchung.Data
 						if (konto == null)
 						{
 							// When the discount tax key has no discount account, the parameter
-							// account is used. KontoHaben being a customer selects the customer
-							// account, and every other case selects the supplier account.
-							konto = KontoHaben.KontoArt == FiBuModul.Base.KontoArt.Kunde ? fibuParameter.KuSkontikonto : fibuParameter.LiSkontikonto;
+							// account is used. A customer on either side selects the customer
+							// account, as in the posting; every other case selects the supplier account.
+							konto = (KontoHaben.KontoArt == FiBuModul.Base.KontoArt.Kunde || KontoSoll.KontoArt == FiBuModul.Base.KontoArt.Kunde) ? fibuParameter.KuSkontikonto : fibuParameter.LiSkontikonto;
 						}
 						if (!locked_Rows.ContainsKey(((DatabaseLibrary.IDatabaseRow)konto).ID))
 						{
