@@ -65,8 +65,8 @@ namespace BuchungModul
                 // Without an end date, the installment count must be 0. With an end date, there
                 // must be a positive count and an end date. Any other combination rejects the
                 // dialog input without changing the posting.
-                if ((aktBuchung.OhneEndZeitpunkt && dialog.AnzRaten != 0)
-                    || (!aktBuchung.OhneEndZeitpunkt &&
+                if ((dialog.Wiederholung && dialog.AnzRaten != 0)
+                    || (!dialog.Wiederholung &&
                     (dialog.AnzRaten <= 0 || dialog.DatumEnde == null)))
                 {
                     return false;
@@ -75,8 +75,7 @@ namespace BuchungModul
                 aktBuchung.DatumletzteBuchung = dialog.DatumEnde;
                 aktBuchung.AnzWiederholungen = dialog.AnzRaten;
                 aktBuchung.WiederkehrendeZBEDID = dialog.Zahlungsbedingung.ID;
-                // OhneEndZeitpunkt is read in the check above before the dialog's value overwrites
-                // it here. The check therefore uses the flag the posting had before the dialog.
+                // OhneEndZeitpunkt takes the dialog's choice, which the check above also used.
                 aktBuchung.OhneEndZeitpunkt = dialog.Wiederholung;
                 return true;
             }
