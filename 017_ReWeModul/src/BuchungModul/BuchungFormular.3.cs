@@ -289,9 +289,9 @@ namespace BuchungModul
                 // The recurrence is rejected in three cases: no end date together with a count of
                 // instalments, an end date with a count of zero or less, or an end date that is
                 // missing.
-                if ((aktBuchung.OhneEndZeitpunkt && periodischVBDialog.AnzRaten != 0) 
-                    || (!aktBuchung.OhneEndZeitpunkt && periodischVBDialog.AnzRaten <= 0) 
-                    || (!aktBuchung.OhneEndZeitpunkt && periodischVBDialog.DatumEnde == null))
+                if ((periodischVBDialog.Wiederholung && periodischVBDialog.AnzRaten != 0) 
+                    || (!periodischVBDialog.Wiederholung && periodischVBDialog.AnzRaten <= 0) 
+                    || (!periodischVBDialog.Wiederholung && periodischVBDialog.DatumEnde == null))
                 {
                     return false;
                 }
@@ -301,8 +301,8 @@ namespace BuchungModul
                     aktBuchung.DatumletzteBuchung = periodischVBDialog.DatumEnde;
                     aktBuchung.AnzWiederholungen = periodischVBDialog.AnzRaten;
                     aktBuchung.WiederkehrendeZBEDID = periodischVBDialog.Zahlungsbedingung.ID;
-                    // OhneEndZeitpunkt is checked above before the dialog's Wiederholung value
-                    // overwrites it, so the check uses the value from before the dialog.
+                    // OhneEndZeitpunkt takes the dialog's Wiederholung value, which the check above
+                    // also used.
                     aktBuchung.OhneEndZeitpunkt = periodischVBDialog.Wiederholung;
                     return true;
                 }
