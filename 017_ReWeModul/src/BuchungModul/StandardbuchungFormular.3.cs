@@ -723,12 +723,10 @@ namespace BuchungModul
                         aktBuchung.Kurs = tbKursOP.Value;
                         if (cobZahlungsart.SelectedIndex == 1)
                         {
-                            // With index 1 the Lieferant is credited and the Sachkonto debited.
-                            // For any other personal account the Sachkonto is credited. The else
-                            // branch swaps both sides, so the payment direction follows only from
-                            // the account type and the selected payment method.
-                            aktBuchung.KontoSoll = ucPersKonto.Konto.KontoArt == KontoArt.Lieferant ? ucSachkonto.Konto : ucPersKonto.Konto;
-                            aktBuchung.KontoHaben = ucPersKonto.Konto.KontoArt == KontoArt.Lieferant ? ucPersKonto.Konto : ucSachkonto.Konto;
+                            // With index 1 (transfer, paid out) the personal account is debited
+                            // and the Sachkonto credited, as in the payment run.
+                            aktBuchung.KontoSoll = ucPersKonto.Konto;
+                            aktBuchung.KontoHaben = ucSachkonto.Konto;
                             zahlungsart = ZahlungsArt.Überweisung;
                         }
                         else
