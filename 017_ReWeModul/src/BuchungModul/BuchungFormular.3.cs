@@ -60,14 +60,14 @@ namespace BuchungModul
                     else//OPBuchung
                     {
                         // Index 1 of the payment-type combo is bank transfer, anything else is
-                        // direct debit. The two branches put the personal and the general account
-                        // on opposite sides, and a supplier account swaps the sides again.
-                        // Example: for a transfer to a supplier the general account is debit and
-                        // the supplier is credit.
+                        // direct debit. A transfer is paid out, so the personal account is debit
+                        // and the general account credit, as in the payment run. Example: for a
+                        // transfer to a supplier the supplier is debit and the general account is
+                        // credit.
                         if (cobZahlungsart.SelectedIndex == 1)
                         {
-                            aktBuchung.KontoSoll = ucPersKonto.Konto.KontoArt == KontoArt.Lieferant ? ucSachkonto.Konto : ucPersKonto.Konto;
-                            aktBuchung.KontoHaben = ucPersKonto.Konto.KontoArt == KontoArt.Lieferant ? ucPersKonto.Konto : ucSachkonto.Konto;
+                            aktBuchung.KontoSoll = ucPersKonto.Konto;
+                            aktBuchung.KontoHaben = ucSachkonto.Konto;
                             zahlungsart = ZahlungsArt.Überweisung;
                         }
                         else
