@@ -355,6 +355,31 @@ namespace Tests
 			}
 		}
 
+		// Rule (a booking deleted, Buchungsvorgang): a booking against a carry-forward account, deleted, takes its
+		// turnover back from the expense account, as it was posted.
+		[Fact]
+		public void DeletedBookingAgainstACarryForwardAccountTakesItsTurnoverBack()
+		{
+			using (Buchhaltung b = new Buchhaltung())
+			{
+				b.M.Db.Conn.nonquery("UPDATE fibuparameter SET KontoSaldenvortragSK=" + Buchhaltung.Konto(9000, "Saldenvorträge Sachkonten", KontoFunktion.KeineUmsatzbuchung).ID
+					+ ", KontoSaldenvortragKu=" + Buchhaltung.Konto(9008, "Saldenvorträge Debitoren", KontoFunktion.KeineUmsatzbuchung).ID
+					+ ", KontoSaldenvortragLi=" + Buchhaltung.Konto(9009, "Saldenvorträge Kreditoren", KontoFunktion.KeineUmsatzbuchung).ID);
+				Buchhaltung.Zurücksetzen();
+				ReWeModul.Sitzung.Sitzung sitzung = new ReWeModul.Sitzung.Sitzung(b.User);
+				ReWeModul.Buchung.Data.Standardbuchung buchung = new ReWeModul.Buchung.Data.Standardbuchung(b.User)
+				{
+					KontoSoll = SachKonto.SachKontoLaden(4900), KontoHaben = SachKonto.SachKontoLaden(9000), Betrag = 250m,
+					AktStSchl = Steuerschlüssel.SteuerschlüsselLaden(b.User, Steuerschlüssel.NullSchlüsselNummer), Belegnummer1 = "RE-4715", BuchungText = "Porto",
+					Belegdatum = new DateTime(2026, 3, 10), SitzungID = sitzung.SitzungID, AktPeriode = sitzung.AktPeriode
+				};
+				Assert.True(buchung.StandardBuchungVerbuchen());
+				Assert.Equal(250m, Convert.ToDecimal(b.M.Db.Conn.getScalar("SELECT fpUmsatzSollJahr FROM sachkonto WHERE Nummer=4900")));
+				new ReWeModul.Buchung.Data.Standardbuchung(b.User, buchung.ID).Delete();
+				Assert.Equal(0m, Convert.ToDecimal(b.M.Db.Conn.getScalar("SELECT fpUmsatzSollJahr FROM sachkonto WHERE Nummer=4900")));
+			}
+		}
+
 		// Rule (a booking deleted, Buchungsvorgang): the customer turnover of a booking in the last month of the
 		// previous year is taken back from the customer account.
 		[Fact]
@@ -394,6 +419,23 @@ namespace Tests
 				string csv = export.ExportCSV(new WindowsControlLibrary.Misc.ZephirBackgroundWorker(), new System.Text.StringBuilder()).ToString();
 				Assert.Contains("*-BUCHUNGEN-*", csv);
 				Assert.Contains("RE-4713", csv);
+			}
+		}
+
+		// Job: Datei > Export > FIBU Datenexport: a period over the turn of the year (May to April) reads the
+		// bookings of its months in the new year.
+		[Fact]
+		public void ExportOverTheTurnOfTheYearReadsItsBookings()
+		{
+			using (Buchhaltung b = new Buchhaltung())
+			{
+				ReWeModul.Sitzung.Sitzung sitzung = new ReWeModul.Sitzung.Sitzung(b.User);
+				using (BuchungModul.StandardbuchungFormular form = new BuchungModul.StandardbuchungFormular(b.User, 0, null))
+					Assert.True(Buchen(form, sitzung, 4900, 1200, 250m, "RE-4714"));
+				ReWeModul.Buchung.Export.FibuExport export = new ReWeModul.Buchung.Export.FibuExport(false, false, false, true, false, false, false, false,
+					new ZephirDate(new DateTime(2025, 5, 1)), new ZephirDate(new DateTime(2026, 4, 30)));
+				export.AuslesenInitialisierung(null);
+				Assert.Single(export.ListeBuchungen);
 			}
 		}
 
