@@ -138,7 +138,8 @@ namespace BuchungModul
 
             this.sachKonto = this.sachkontoID != 0 ? new SachKonto(this.sachkontoID) : null;
 
-            this.rowVersionInfo = CreateRowVersionInfo();
+            if (this.rowVersionInfo == null)
+                this.rowVersionInfo = CreateRowVersionInfo();
         }
 
         #endregion
