@@ -157,7 +157,6 @@ namespace BuchungModul
 			{
 				Sitzung = null;
 			}
-			OnAuswahlGeändert();
 		}
 
 		/// <summary>
