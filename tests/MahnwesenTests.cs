@@ -190,5 +190,41 @@ namespace Tests
 				Assert.Equal(2, Convert.ToInt32(m.M.Db.Conn.getScalar("SELECT MahnStufe FROM offene_posten WHERE OPID=" + m.OPID)));
 			}
 		}
+
+		// Job: Rechnungswesen > Mahnwesen > Kunden: opening the form recomputes the open items; an item deferred to a
+		// date still ahead keeps its deferral flag.
+		[Fact]
+		public void DeferredItemKeepsDeferral()
+		{
+			using (Mahnmandant m = new Mahnmandant(false))
+			{
+				m.M.Db.Conn.UpdateValues("offene_posten", "OPID=" + m.OPID, new Parameter("bStunden", true), new Parameter("dateNeuFaellig", DateTime.Today.AddDays(10)));
+				MahnwesenModul.MahnVorschlag.UpdateOP(m.User, GeschäftspartnerTyp.Kunde);
+				Assert.True(Convert.ToBoolean(m.M.Db.Conn.getScalar("SELECT bStunden FROM offene_posten WHERE OPID=" + m.OPID)));
+			}
+		}
+
+		// A stored proposal that is loaded and saved again keeps its contact person for dunning.
+		[Fact]
+		public void SavedProposalKeepsContactPerson()
+		{
+			using (Mahnmandant m = new Mahnmandant(true))
+			{
+				m.M.Db.Conn.InsertValues("anrede", new Parameter("AnredeID", 1), new Parameter("aAnrede", "Frau"));
+				m.M.Db.Conn.InsertValues("titel", new Parameter("TitelID", 1), new Parameter("aTitel", ""));
+				int ansp = m.M.Db.Conn.InsertValues_ID("ansprechpartner", new Parameter("KundenID", m.KundenID), new Parameter("AnschriftID", 1),
+					new Parameter("AnredeID", 1), new Parameter("TitelID", 1), new Parameter("aVName", "Eva"), new Parameter("aName", "Berg"), new Parameter("Nummer", 1), new Parameter("bMahnung", 1));
+				m.M.Db.Conn.InsertValues("mahnvorschlag", new Parameter("MVorschlagID", m.KundenID), new Parameter("KundenID", m.KundenID),
+					new Parameter("dateAktMahn", DateTime.Today), new Parameter("dateZahlungsziel", DateTime.Today.AddDays(14)), new Parameter("dateLtzBuch", DateTime.Today),
+					new Parameter("AnspID", ansp), new Parameter("AnschriftID", 1), new Parameter("Mahnstufe", 1), new Parameter("aFirma", "Säumig GmbH"),
+					new Parameter("fpBetrag", 119m), new Parameter("fpZinsen", 0m), new Parameter("AnzahlOP", 1), new Parameter("fpGebuehr", 0m),
+					new Parameter("bMahnstatus", true), new Parameter("aText", ""));
+				MahnwesenModul.MahnVorschlag vorschlag = new MahnwesenModul.MahnVorschlag(m.User, WaWi.Geschäftspartner.Geschäftspartner.CreateGeschäftspartner(m.KundenID));
+				vorschlag.QueryEditmode();
+				vorschlag.Save();
+				vorschlag.LeaveEditmode();
+				Assert.Equal(ansp, Convert.ToInt32(m.M.Db.Conn.getScalar("SELECT AnspID FROM mahnvorschlag WHERE KundenID=" + m.KundenID)));
+			}
+		}
 	}
 }
