@@ -471,7 +471,7 @@ namespace WaWi.Belege.Kommissionierlisten
 			// A warning or block is triggered when the transferable quantity is below Liefermenge,
 			// or when the direct-deliverable quantity is below it and the article has the warning
 			// flag set. ArtikelID above 1 is required before Artikel is read in the second test.
-			if (menge < MaxMenge || (Pos.GetMaxLieferMenge(WaWi.Belege.Base.LieferbarkeitsTyp.Direkt, false, false) < MaxMenge && Pos.ArtikelID > 1 && Pos.Artikel.BasisArtikel.Negativbestandwarnung))
+			if (menge < MaxMenge || (Pos.GetMaxLieferMenge(WaWi.Belege.Base.LieferbarkeitsTyp.Direkt, false, false) < MaxMenge && Pos.ArtikelID > 1 && Pos.Artikel != null && Pos.Artikel.BasisArtikel.Negativbestandwarnung))
 			{
 				if (Pos.Artikel != null)
 				{
