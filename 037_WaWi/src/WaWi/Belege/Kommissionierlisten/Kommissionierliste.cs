@@ -388,7 +388,16 @@ namespace WaWi.Belege.Kommissionierlisten
 				}
 				catch (Exception ex)
 				{
-					throw new ApplicationException(Sprachtools.Translate("Fehler beim Auslesen der Auftragspositionen\n\n\r") + ex.Message);
+					string										meldung						= Sprachtools.Translate("Fehler beim Auslesen der Auftragspositionen\n\n\r") + ex.Message;
+					// Read from a pool thread for the dialog, a rethrow would end the program: the
+					// error is shown and the dialog marked as aborted, so the form keeps its list.
+					if (dlg != null)
+					{
+						dlg.IsAborting		= true;
+						MessageBox.Show(meldung, Sprachtools.Translate("Fehler"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+						return;
+					}
+					throw new ApplicationException(meldung);
 				}
 				finally
 				{
