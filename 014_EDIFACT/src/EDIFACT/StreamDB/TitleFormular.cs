@@ -239,7 +239,6 @@ namespace EDIFACT.StreamDB
             }
             else
             {
-                speichert = false;
                 return false;
             }
         }
@@ -282,6 +281,8 @@ namespace EDIFACT.StreamDB
             ResetModifiedHandler();
 
             base.OnClosing(e);
+            if (e.Cancel)
+                SetModifiedHandler();
         }
 
         protected override void OnClosed(EventArgs e)
