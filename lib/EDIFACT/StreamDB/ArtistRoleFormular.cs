@@ -201,6 +201,8 @@ namespace EDIFACT.StreamDB
 		{
 			tbRolle.ContentChanged -= new EventHandler(ModifiedHandler);
 			base.OnClosing(e);
+			if (e.Cancel)
+				tbRolle.ContentChanged += new EventHandler(ModifiedHandler);
 		}
 
 		protected override void OnClosed(EventArgs e)
