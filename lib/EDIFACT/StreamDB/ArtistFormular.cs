@@ -254,6 +254,9 @@ namespace EDIFACT.StreamDB
 			foreach (ZephirTextBox tb in Felder)
 				tb.ContentChanged -= new EventHandler(ModifiedHandler);
 			base.OnClosing(e);
+			if (e.Cancel)
+				foreach (ZephirTextBox tb in Felder)
+					tb.ContentChanged += new EventHandler(ModifiedHandler);
 		}
 
 		protected override void OnClosed(EventArgs e)
