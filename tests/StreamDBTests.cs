@@ -230,6 +230,22 @@ namespace Tests
 			Assert.Equal(1, IDVon("SELECT COUNT(*) FROM artistroles WHERE RoleName=@Name", "Name", "Produzent"));
 		}
 
+		// A stored role loaded by its ID, renamed and saved is updated in place, not stored a second time.
+		[Fact]
+		public void LoadedRoleSavedUnderANewNameIsUpdated()
+		{
+			ArtistRole rolle = new ArtistRole(sdb);
+			rolle.RoleName = "Texterin";
+			rolle.Save();
+			ArtistRole geladen = new ArtistRole(sdb);
+			geladen.Load(rolle.ID);
+			geladen.RoleName = "Songtexterin";
+			geladen.Save();
+			Assert.Equal(rolle.ID, geladen.ID);
+			Assert.Equal(0, IDVon("SELECT COUNT(*) FROM artistroles WHERE RoleName=@Name", "Name", "Texterin"));
+			Assert.Equal(1, IDVon("SELECT COUNT(*) FROM artistroles WHERE RoleName=@Name", "Name", "Songtexterin"));
+		}
+
 		// A distribution list imported again adds no rows: a row equal in content to a stored one (its links
 		// to title and album aside) is skipped.
 		[Fact]
