@@ -175,6 +175,19 @@ namespace Tests
 			Assert.Equal(2, Convert.ToInt32(mandant.Db.getScalar("SELECT letzteNummer FROM vda4905uenummer WHERE kundeID=1")));
 		}
 
+		// A schedule line given as a calendar week (after the period mark 555555; month 00, day field = week 16 of 2026) is
+		// due from the Monday of that week, 13 April 2026, through its Sunday.
+		[Fact]
+		public void WeekScheduleLineRunsFromMondayToSundayOfItsWeek()
+		{
+			string datei = Datei("abruf3.vda", "SN-4711", 4);
+			File.WriteAllText(datei, File.ReadAllText(datei, Encoding.Default).Replace("260415000000250000000" + new string(' ', 15), "555555000000000260016000000250000000"), Encoding.Default);
+			IVDAreader leser = Lesen(datei);
+			IVDAabrufdatum woche = leser.Daten[0].Liefertermine.Single(a => a.Menge == 250);
+			Assert.Equal(new DateTime(2026, 4, 13), woche.LieferVon);
+			Assert.Equal(new DateTime(2026, 4, 19), woche.LieferBis);
+		}
+
 		// A customer part number without an article (none assigned, none with it as second article number) is named,
 		// and the dialog does not let the import start.
 		[Fact]
