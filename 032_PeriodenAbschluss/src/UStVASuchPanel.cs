@@ -175,9 +175,9 @@ using FiBuModul.Base;
 		{
 			get
 			{
-				// Only the return list is reported as active, and only while its group box has
-				// focus; otherwise callers get null.
-				if (gbPeriode.Focused)
+				// Only the return list is reported as active, and only while focus is within its
+				// group box; otherwise callers get null.
+				if (gbPeriode.ContainsFocus)
 					return lvUStVAListView;
 				else
 					return null;
