@@ -379,7 +379,7 @@ namespace WindowsControlLibrary
         {
             get 
             {
-                if (this.gbPeriode.Focused)
+                if (this.gbPeriode.ContainsFocus)
                 {
                     return this.PeriodeListView;
                 }
