@@ -161,16 +161,16 @@ namespace Fenvito
                                                 ba.QueryEditmode();
                                                 try
                                                 {
-                                                Trace.WriteLine("$$ BA_KT " + textid + " " + x);
-                                                // Die Fehldatensätze bekommen neue Einträge die gleichen Texten
-                                                Int32 new_textid = WindowsControlLibrary.SpecialControls.MehrsprachenText.Duplicate(conn, x);
-                                                // Die Zuordnung ersetzen
-                                                conn.UpdateValues("BasisArtikel", "BasisArtikelID="+textid, new Parameter("KurzBeschrid", new_textid));
+                                                    Trace.WriteLine("$$ BA_KT " + textid + " " + x);
+                                                    // Die Fehldatensätze bekommen neue Einträge die gleichen Texten
+                                                    Int32 new_textid = WindowsControlLibrary.SpecialControls.MehrsprachenText.Duplicate(conn, x);
+                                                    // Die Zuordnung ersetzen
+                                                    conn.UpdateValues("BasisArtikel", "BasisArtikelID="+textid, new Parameter("KurzBeschrid", new_textid));
                                                 }
                                                 finally
                                                 {
-                                                // Edit mode is left once it was entered, also on an exception.
-                                                ba.LeaveEditmode();
+                                                    // Edit mode is left once it was entered, also on an exception.
+                                                    ba.LeaveEditmode();
                                                 }
                                             }
                                             catch (Exception m)
