@@ -131,7 +131,7 @@ namespace WindowsControlLibrary
 		{
 			// Switches focus back and forth: from the search field into the book list, selecting
 			// the first row when there is one, and from the book group back to the search text.
-			if(gbKassenbuch.Focused==false)
+			if(gbKassenbuch.ContainsFocus==false)
 			{
 				lvKassenbuchListView.Focus();
 				lvKassenbuchListView.Select();
