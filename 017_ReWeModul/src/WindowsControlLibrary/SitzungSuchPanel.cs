@@ -492,7 +492,7 @@ namespace WindowsControlLibrary
 		public override void Listenwechsel()
 		{
 			// Each call moves focus to the other list and selects its first row if there is one.
-			if ( !gbSitzung.Focused )
+			if ( !lvSitzungListView.Focused )
 			{
 				lvSitzungListView.Focus();
 				lvSitzungListView.Select();
