@@ -94,7 +94,10 @@ namespace DatabaseUpdate
 			// The update record for this version must exist; every later query depends on its
 			// UpdateID.
 			if (zdtUpd.RowCount==0)
+			{
+				dbc.nonquery ("use "+projdb);
 				throw new Exception(Sprachtools.Translate("Keine Updateversion gefunden."));
+			}
 
 			zdtScripts = new FenvitoDataTable(dbc,"Scripts","SELECT * FROM Scripts WHERE UpdateID="+zdtUpd.GetString("UpdateID"),null, new string[] {"ScriptID"});
 			coldef = new ColumnDescriptor[1];
@@ -189,7 +192,7 @@ namespace DatabaseUpdate
 						{
 							zdtTab[ordin_name] = tn;
 						}
-						if (tp_iterator.A.Field_Mapping.Count!=0 && tindex != -1 && zdtTab.GetString(ordin_nameNeu) != Table_Mapping[tn].ToString())
+						if (tindex != -1 && zdtTab.GetString(ordin_nameNeu) != Table_Mapping[tn].ToString())
 						{
 							zdtTab[ordin_nameNeu] = Table_Mapping[tn];
 						}
@@ -472,7 +475,7 @@ namespace DatabaseUpdate
 			if (tblDefN!=null && tblDefA != null)
 				tab_pairs = CompareTables(tblDefN, tblDefA, this);
 
-			bool bAllEqual = (tab_pairs.Length>0 && tblDefA.Length == tblDefN.Length);	// für schnellere Entscheidung
+			bool bAllEqual = (tab_pairs.Length>0 && tab_pairs.Length == tblDefA.Length && tblDefA.Length == tblDefN.Length);	// für schnellere Entscheidung
 																						// nicht zwingend nötig.
 			if (bAllEqual)
 			{
@@ -487,15 +490,19 @@ namespace DatabaseUpdate
 			}
 			if (bAllEqual)			// es gibt keine Änderung - Skript löschen wenn vorhanden und fertig.
 			{
-				if (File.Exists(UpdateFileName))
+				for (int k=0;k<max_scripts;k++)
 				{
-					try
+					string fnDel = UpdateFileName + @"-" + k.ToString() + ".sql";
+					if (File.Exists(fnDel))
 					{
-						File.SetAttributes(UpdateFileName, FileAttributes.Normal);
-						File.Delete(UpdateFileName);
+						try
+						{
+							File.SetAttributes(fnDel, FileAttributes.Normal);
+							File.Delete(fnDel);
+						}
+						catch
+						{}
 					}
-					catch
-					{}
 				}
 				return true;
 			}
@@ -553,7 +560,7 @@ namespace DatabaseUpdate
 			}
 
 
-			if (bFirstRun)
+			if (bFirstRun && this.Progress != null)
 				this.Progress(null,null);
 
 this.script.Clear();
@@ -797,7 +804,7 @@ this.script.Clear();
 	Append_Script(6);
 
 	
-	if (bFirstRun)
+	if (bFirstRun && this.Progress != null)
 		this.Progress(null,null);
 
 	{
