@@ -236,6 +236,8 @@ namespace DatabaseUpdate
 				{
 					temp = definition;
 				}
+				int pl = temp.IndexOf('(');
+				if( pl > 0 ) temp = temp.Substring(0, pl);
 				tempcol[z] = Toolz.Cleaner(temp);
 				z++;
 			} while( rb > -1 );
@@ -436,7 +438,9 @@ namespace DatabaseUpdate
 		public string Add_Script()
 		{
 			sb.Length = 0;
-			sb.Append( "  ADD FOREIGN KEY" );
+			sb.Append( "  ADD" );
+			if( Name != "" ) { sb.Append( " CONSTRAINT `" ); sb.Append( Name ); sb.Append( '`' ); }
+			sb.Append( " FOREIGN KEY" );
 			if( ForKeyName != "" ) { sb.Append( " `" ); sb.Append( ForKeyName ); sb.Append( '`' ); }
 			sb.Append( " (" );
 			foreach( string s in foreignKey.Columns ) { sb.Append( '`' ); sb.Append( s ); sb.Append( "`," ); }
