@@ -323,7 +323,7 @@ namespace Import
                         {
                             if (bhilf)
                             {
-                                a = ((Info)artikelid.id[list[m, 1]]).Text;
+                                a = artikelid.id[list[m, 1]] != null ? ((Info)artikelid.id[list[m, 1]]).Text : list[m, 1];
                             }
                             else
                             {
@@ -435,22 +435,21 @@ namespace Import
                             DatenbankqueryBasisartikel.Append(i.neuID);
                             DatenbankqueryBasisartikel.Append(",");
 
-                            // When field 17 is neither "N" nor "J", no value is written before the
-                            // comma. That also leaves kurzbeztxt holding the value from the
-                            // previous record.
+                            // Field 17 "N" writes 0, any other value 1; field 25 "1" writes 1, any
+                            // other value 0.
                             if (list[m, 17] == "N")
                             {
                                 DatenbankqueryBasisartikel.Append(0);
                                 kurzbeztxt = "0";
                             }
-                            else if (list[m, 17] == "J")
+                            else
                             {
                                 DatenbankqueryBasisartikel.Append(1);
                                 kurzbeztxt = "1";
                             }
                             DatenbankqueryBasisartikel.Append(",");
 
-                            if (list[m, 25] == "0")
+                            if (list[m, 25] != "1")
                             {
                                 DatenbankqueryBasisartikel.Append(0);
                             }
@@ -738,7 +737,7 @@ namespace Import
                                 dum = dun;
                                 dun = null;
                                 dun = "#002" + nu + "01";
-                                for (int pp = 0; pp < 20 - dum.Length; pp++)
+                                for (int pp = 0; pp < 25 - dum.Length; pp++)
                                 {
                                     dun = dun + "0";
                                 }
@@ -754,6 +753,9 @@ namespace Import
                                 }
                                 if (loa == "")
                                 {
+                                    DatenbankqueryTextBaustein.Append("NULL");
+                                    DatenbankqueryTextBaustein = FieldContentsAppend(DatenbankqueryTextBaustein, 4, m);
+                                    anzahl++;
                                     continue;
                                 }
 
