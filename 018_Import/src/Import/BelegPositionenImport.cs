@@ -708,7 +708,7 @@ namespace Import
                 string s = list[idx, (int)auftragpos.ArtikelBezeichnung1] + " " + list[idx, (int)auftragpos.ArtikelBezeichnung2]
                             + " " + list[idx, (int)auftragpos.ArtikelBezeichnung3] + " " + list[idx, (int)auftragpos.ArtikelBezeichnung4]
                             + " " + list[idx, (int)auftragpos.ArtikelBezeichnung5];
-                if (s != "")
+                if (s.Trim() != "")
                 {
                     s = Converter.ConvertTextToRtf(s.Trim());
                     DatenbankqueryBestellungArtikel.Append("'" + DbTools.Escape(s) + "'");//aKurztext
