@@ -682,18 +682,24 @@ namespace Import
                         {
                             id=1;
 
-                            using (System.IO.StreamWriter strw = new System.IO.StreamWriter(@"d:\import_stschl.txt", true))
+                            try
                             {
-                                strw.Write("StSchl. nicht gefunden: ");
-                                for (int j = 1; j < this.list.GetLength(1); j++)
+                                using (System.IO.StreamWriter strw = new System.IO.StreamWriter(@"d:\import_stschl.txt", true))
                                 {
-                                    strw.Write(this.list[idx, j]);
-                                    strw.Write(';');
-                                }
-                                strw.WriteLine();
+                                    strw.Write("StSchl. nicht gefunden: ");
+                                    for (int j = 1; j < this.list.GetLength(1); j++)
+                                    {
+                                        strw.Write(this.list[idx, j]);
+                                        strw.Write(';');
+                                    }
+                                    strw.WriteLine();
 
-                                strw.Flush();
-                                strw.Close();
+                                    strw.Flush();
+                                    strw.Close();
+                                }
+                            }
+                            catch (IOException)
+                            {
                             }
                         }
                         else
@@ -711,6 +717,7 @@ namespace Import
                         stschlid = "NULL";
                         zuordnung = "0-0-0";
                     }
+                    if (stschlid == "-1") stschlid = "NULL";
                     this.DatenbankqueryAutrag.Append(stschlid);
                     this.DatenbankqueryAutrag.Append(",");
 
@@ -750,18 +757,24 @@ namespace Import
                         {
                             id=1;
 
-                            using (System.IO.StreamWriter strw = new System.IO.StreamWriter(@"d:\import_stschl.txt", true))
+                            try
                             {
-                                strw.Write("StSchl. nicht gefunden: ");
-                                for (int j = 1; j < this.list.GetLength(1); j++)
+                                using (System.IO.StreamWriter strw = new System.IO.StreamWriter(@"d:\import_stschl.txt", true))
                                 {
-                                    strw.Write(this.list[idx, j]);
-                                    strw.Write(';');
-                                }
-                                strw.WriteLine();
+                                    strw.Write("StSchl. nicht gefunden: ");
+                                    for (int j = 1; j < this.list.GetLength(1); j++)
+                                    {
+                                        strw.Write(this.list[idx, j]);
+                                        strw.Write(';');
+                                    }
+                                    strw.WriteLine();
 
-                                strw.Flush();
-                                strw.Close();
+                                    strw.Flush();
+                                    strw.Close();
+                                }
+                            }
+                            catch (IOException)
+                            {
                             }
                         }
                         else
