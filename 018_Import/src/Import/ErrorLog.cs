@@ -25,7 +25,7 @@ namespace Import
       this.pfad=System.Windows.Forms.Application.StartupPath;
       // The file name ends in the short date string of the current culture, so each client name
       // gets one file per day, and a second run that day overwrites it.
-      this.pfad=pfad+"\\ErrorLog_"+name+"_"+(System.DateTime.Now.ToShortDateString());
+      this.pfad=pfad+"\\ErrorLog_"+name+"_"+(System.DateTime.Now.ToShortDateString().Replace('/','-'));
       this.write=new StreamWriter(pfad,false,System.Text.Encoding.GetEncoding(1252));      
     }
 
@@ -47,7 +47,7 @@ namespace Import
       try
       {	
         this.pfad=System.Windows.Forms.Application.StartupPath;
-        this.pfad=pfad+"\\ErrorLog_"+name+"_"+d;
+        this.pfad=pfad+"\\ErrorLog_"+name+"_"+d.Replace('/','-');
         this.reader=new StreamReader(pfad,System.Text.Encoding.GetEncoding(1252));
         string s="";
         StringBuilder b=new StringBuilder(1000);
@@ -62,6 +62,11 @@ namespace Import
       }
       catch
       { return null; }          
+      finally
+      {
+        if (this.reader!=null)
+          this.reader.Close();
+      }
     }
 
     public void ErrologSchreiben(string b)
