@@ -303,7 +303,7 @@ namespace Import
 			// ****** Prüfen ob der Importassistent eingerichtet ist ******
 			if(name == "Einrichten")
 			{
-				if(key.GetValue("Einrichten").ToString() == "1")
+				if(key != null && key.GetValue("Einrichten") != null && key.GetValue("Einrichten").ToString() == "1")
 					return true;
 				else
 				{
