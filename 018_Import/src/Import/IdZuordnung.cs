@@ -93,7 +93,7 @@ namespace Import {
             // call.
             if (Name.ToUpper().Contains("HILFSSTEUER")) {
                 close_first = true;
-                if (this.schreiben != null && this.schreiben.BaseStream.CanWrite) {
+                if (this.schreiben != null && this.schreiben.BaseStream != null && this.schreiben.BaseStream.CanWrite) {
                     this.schreiben.Close();
                 }
                 // Append mode keeps the lines written by previous calls, unlike the truncating
@@ -123,7 +123,8 @@ namespace Import {
         /// Schließt den Lesestrom.
         /// </summary>
         public void LesenSchließen() {
-            this.lesen.Close();
+            if (this.lesen != null)
+                this.lesen.Close();
         }
 
         /// <summary>
@@ -159,10 +160,14 @@ namespace Import {
         /// </summary>
         public void Lesen_() {
             string dateiname = this.pfad.ToString();
-            // The path always starts with C:\, so the "User_" test never matches and the message
-            // appears whenever the file is missing; the StreamReader below then still throws.
-            if (dateiname.IndexOf("User_") != 0 && !File.Exists(dateiname)) {
-                MessageBox.Show("Die Datei '" + dateiname + "' konnte nicht gefunden werden. Ohne diese Datei können keine Beleg importiert werden!", "Fehler", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            // A missing file leaves an empty mapping; the message appears unless the file name
+            // (name, '_', mandant) starts with "User_".
+            if (!File.Exists(dateiname)) {
+                if ((this.Name + "_").IndexOf("User_") != 0) {
+                    MessageBox.Show("Die Datei '" + dateiname + "' konnte nicht gefunden werden. Ohne diese Datei können keine Beleg importiert werden!", "Fehler", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
+                this.id = new SortedList();
+                return;
             }
 
             this.lesen = new StreamReader(dateiname, Encoding.GetEncoding(1252));
