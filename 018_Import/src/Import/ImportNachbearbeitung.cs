@@ -22,13 +22,13 @@ namespace Import {
             string query = "update kategorien set lft = 2 * kategorienID, rgt = 2 * kategorienID + 1 where root=?";
             User.Current.Datenbankverbindung.nonquery(query, new Parameter("root", (int)typ));
 
-            // @anz counts all rows in kategorien, not only this root, so the root interval may be
+            // @anz is the highest kategorienID in kategorien, not only this root, so the root interval may be
             // wider than the tree needs.
-            User.Current.Datenbankverbindung.nonquery("set @anz = (select count(*)from kategorien);");
+            User.Current.Datenbankverbindung.nonquery("set @anz = (select max(kategorienID)from kategorien);");
 
-            // IDs up to 10 count as root nodes; with 30 rows the root spans lft 1 to rgt 61,
+            // IDs up to 10 count as root nodes; with highest ID 30 the root spans lft 1 to rgt 62,
             // enclosing every child interval.
-            query = "update kategorien k set lft=1, rgt = 2*@anz+1 where kategorienID<=10 and root=?";
+            query = "update kategorien k set lft=1, rgt = 2*@anz+2 where kategorienID<=10 and root=?";
             User.Current.Datenbankverbindung.nonquery(query, new Parameter("root", (int)typ));
         }
     }
