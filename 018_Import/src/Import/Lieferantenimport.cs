@@ -108,11 +108,18 @@ namespace Import
 			}
 			vorwahl = new SortedList();
 			IDataReaderEx reader = dbConn.getResultReaderEx("select aVorwahl from Handy where Handyid!=0");
-			while (reader.Read())
+			try
 			{
-				string a;
-				a = (string)reader.GetString("aVorwahl");
-				vorwahl.Add(a, "1");
+				while (reader.Read())
+				{
+					string a;
+					a = (string)reader.GetString("aVorwahl");
+					vorwahl.Add(a, "1");
+				}
+			}
+			finally
+			{
+				reader.Close();
 			}
 			Transferdateilesen();
 		}//*********************************************************
@@ -223,6 +230,10 @@ namespace Import
 							catch
 							{
 								dbConn.Rollback();
+								DatenbankqueryUpdateLieferanten.Length = l1;
+								DatenbankUpdateBankverbindung.Length = l4;
+								DatenbankUpdateBank.Length = l3;
+								DatenbankUpdateAnschrift.Length = l2;
 							}
 						}
 						else
@@ -314,7 +325,7 @@ namespace Import
 							DatenbankqueryLieferanten.Append(i.neuID);
 							DatenbankqueryLieferanten.Append(",");
 
-							DatenbankqueryLieferanten.Append("'" + DatabaseLibrary.DbTools.Escape(list[num, 1]) + "'");
+							DatenbankqueryLieferanten.Append("'" + DatabaseLibrary.DbTools.Escape(Artikelnummer) + "'");
 							DatenbankqueryLieferanten.Append(",");
 							artnrNeu = null;
 							if (vorwahl[list[num, 22]] != null)
@@ -366,7 +377,7 @@ namespace Import
 							}
 							
 							DatenbankqueryLieferanten.Append(",");
-							if (artnrNeu == "/")
+							if (artnrNeu == "/\r\n")
 								artnrNeu = "";
 							i = (Info)Zuordnung("PO", "#004" + nu + list[num, 1]);
 							if (i.neuID != "NULL")
