@@ -80,6 +80,7 @@ namespace Import
 			catch 
 			{
 				dbConn.Rollback();
+				throw;
 			}
 		}
 	}
