@@ -99,9 +99,9 @@ namespace Import
 		protected override void ImportVorbereiten()
 		{
 			dbConn=user.Datenbankverbindung;
-            // Each ID counter continues from the table's current maximum; pVortragsdatenid is not
-            // read from the table and starts at 0.
+            // Each ID counter continues from the table's current maximum.
             Personalid = this.GetMaxID("personal", "persid");
+            pVortragsdatenid = this.GetMaxID("pvortragsdaten", "pvortragsdatenid");
             Anschriftid = this.GetMaxID("anschrift","anschriftid");
             Bankid = this.GetMaxID("bank", "bankid");
 			Bankverbindungid=this.GetMaxID("bankverbindung","bankverbindungid");
@@ -325,7 +325,10 @@ namespace Import
 							DatenbankUpdatequeryPersonal.Append(",");
 							
 							DatenbankUpdatequeryPersonal=this.UpdateBuild(DatenbankUpdatequeryPersonal,3,i,list,pid,"persid");
-							DatenbankUpdatequeryAnschrift=this.UpdateBuild(DatenbankUpdatequeryAnschrift,0,i,list,aid,"anschriftid");
+							if (aid!="1")
+							{
+								DatenbankUpdatequeryAnschrift=this.UpdateBuild(DatenbankUpdatequeryAnschrift,0,i,list,aid,"anschriftid");
+							}
 							// Bank and bank connection are updated only when the person already
 							// has a bank connection; a new one is never created here.
 							if (  bvid!=null)
@@ -370,6 +373,10 @@ namespace Import
 							catch
 							{
 								dbConn.Rollback();
+								DatenbankUpdatequeryPersonal.Length=ll;
+								DatenbankUpdatequeryBankverbindung.Length=l4;
+								DatenbankUpdatequeryBank.Length=l3;
+								DatenbankUpdatequeryAnschrift.Length=l2;
 							}
 							// Skips the insert path, so an updated person never also gets a new
 							// personnel record.
@@ -554,8 +561,8 @@ namespace Import
                         // stored as it is.
                         if (imJahr)
                         {
-                            decimal  spUrlaubsUebertrag = decimal.Parse(list[i, 36].Replace('.', ',')) * -1;
-                            DatenbankqueryVortragsdaten.Append("'" + spUrlaubsUebertrag.ToString().Replace(',', '.') + "'");
+                            decimal  spUrlaubsUebertrag = decimal.Parse(list[i, 36].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture) * -1;
+                            DatenbankqueryVortragsdaten.Append("'" + spUrlaubsUebertrag.ToString(System.Globalization.CultureInfo.InvariantCulture) + "'");
                         }
                         else
                         {
