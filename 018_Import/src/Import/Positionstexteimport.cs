@@ -71,7 +71,7 @@ namespace Import
 			while ( text != null)
 			{
 				text = pl.ReadLine();
-				if (text == null) return;
+				if (text == null) { pl.Close(); return; }
 				// Einlesen der jeweiligen Zeile
 				
 				string[] column = text.Split('=');
