@@ -124,7 +124,7 @@ namespace Import
 						
 						DatenbankqueryStücklistenPosition.Append(",");
                         string rtf = "";
-                        string artt = "''";
+                        string artt = "";
                         // Type 1 (article) stores g=10 and type 3 (heading) stores g=30; any other
                         // type keeps the g of the previous row, which starts at 0.
                         if (list[i, 3] == "1"){
