@@ -137,7 +137,7 @@ namespace Import
 								DatenbankqueryStaffelpreise.Append(",");
 								DatenbankqueryStaffelpreise.Append(artikel.neuID);
 								DatenbankqueryStaffelpreise.Append(",");
-								DatenbankqueryStaffelpreise.Append(decimal.Parse(hilf[0].Trim('\x007F').Replace('.',',')));
+								DatenbankqueryStaffelpreise.Append(MengeAlsZahl(hilf[0].Trim('\x007F').Replace(',','.')));
 								DatenbankqueryStaffelpreise.Append(",");
 								DatenbankqueryStaffelpreise.Append(((EnumWrapper)WaWiBereich.Verkauf).ID);
 								DatenbankqueryStaffelpreise.Append(",");
@@ -256,7 +256,8 @@ namespace Import
 
 		public void Transferdateilesen()
 		{
-			StreamReader sr1 = new StreamReader(pfad,Encoding.GetEncoding(1252));
+			using (StreamReader sr1 = new StreamReader(pfad,Encoding.GetEncoding(1252)))
+			{
 			l = new ArrayList();
 			string zeile="";
 			while (zeile!=null)
@@ -278,6 +279,7 @@ namespace Import
 				
 					l.Add(define);
 				}
+			}
 			}
 
 		}
