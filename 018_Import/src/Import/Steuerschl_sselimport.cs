@@ -131,9 +131,9 @@ namespace Import
 									steuerschlüssel.Kostenkonto = FiBuModul.Base.KontoFactory.CreateKonto(this.user,int.Parse(this.list[i,5]),FiBuModul.Base.KontoArt.Sachkonto);
 								}
 								steuerschlüssel.Bezeichnung=this.list[i,8];
-								// The dot is replaced by a comma so a comma-decimal culture can
-								// parse it. For example, "19.00" becomes "19,00", which is 19.
-								steuerschlüssel.Steuersatz=decimal.Parse (this.list[i,2].Replace('.',','));
+								// A comma is replaced by a dot and parsed with the invariant
+								// culture. For example, "19.00" or "19,00" both become 19.
+								steuerschlüssel.Steuersatz=decimal.Parse (this.list[i,2].Replace(',','.'), System.Globalization.CultureInfo.InvariantCulture);
 								steuerschlüssel.SkontoKonto = FiBuModul.Base.KontoFactory.CreateKonto(this.user,int.Parse(this.list[i,6]),FiBuModul.Base.KontoArt.Sachkonto);
 								steuerschlüssel.DatevID=int.Parse(this.list[i,11]);
 								steuerschlüssel.SchlüsselCheck();
@@ -195,12 +195,12 @@ namespace Import
 				}
 			}
 
+			// Each line of the file has '='-separated fields. Field 1 is the account ID and
+			// field 2 is the old tax key.
+			using (StreamReader st1 = new StreamReader(@"C:\Importtemp\Sachkontenstamm_" + this.MDNr + "" +
+				"" +
+				".txt" ,System.Text.Encoding.GetEncoding(1252)))
 			{
-				// Each line of the file has '='-separated fields. Field 1 is the account ID and
-				// field 2 is the old tax key.
-				StreamReader st1 = new StreamReader(@"C:\Importtemp\Sachkontenstamm_" + this.MDNr + "" +
-					"" +
-					".txt" ,System.Text.Encoding.GetEncoding(1252));
 			
 				string zaehler = "";
 				while (zaehler != null)
