@@ -168,10 +168,16 @@ namespace Import
 			{
 				this.error.ErrologSchreiben("'" +StSchlBeleg+ "'");
 				StreamWriter erro;
-				erro = new StreamWriter ("d:\\import_stschl.txt", true);
-				erro.Write("Fehler beim Generieren: StSchlBeleg=" + StSchlBeleg.ToString() + " ; Satz=" + Satz.ToString());
-				erro.Flush();
-				erro.Close();
+				try
+				{
+					erro = new StreamWriter ("d:\\import_stschl.txt", true);
+					erro.Write("Fehler beim Generieren: StSchlBeleg=" + StSchlBeleg.ToString() + " ; Satz=" + Satz.ToString());
+					erro.Flush();
+					erro.Close();
+				}
+				catch (Exception)
+				{
+				}
 				return 1;
 			}
 		}
