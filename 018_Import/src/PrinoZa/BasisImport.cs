@@ -258,6 +258,7 @@ namespace PrinoZa
 						}
 					}
 				}
+				sr.Close();
 			}
 			Datentyp_Defaultwerte();
 		}
@@ -503,7 +504,7 @@ namespace PrinoZa
 						{
 							// Characters beyond the last known column are dropped, so a line with
 							// more fields than the structure file never overruns the buffer width.
-							if (spalte < HashFenvito.Count)
+							if (spalte <= HashFenvito.Count)
 							{
 								char test = txtdatei[j];
 								if (test == separator)
@@ -528,6 +529,10 @@ namespace PrinoZa
 										}
 
 										sb.Length = 0;
+										if (spalte == HashFenvito.Count)
+										{
+											break;
+										}
 										spalte++;
 									}
 									else
@@ -638,13 +643,12 @@ namespace PrinoZa
 						wert = DbTools.Escape(wert);
 					}
 				}
-				// Reading wert[0] throws on an empty date value, and a value that does not parse
-				// throws in DateTime.Parse.
-				if (datentyp[index, j] == "d" && char.IsNumber(wert[0]))
+				// A value that does not parse throws in DateTime.Parse.
+				if (datentyp[index, j] == "d" && !String.IsNullOrEmpty(wert) && char.IsNumber(wert[0]))
 				{
 					wert = DB_Connection.DateToDBString(System.DateTime.Parse(wert));
 				}
-				else if (datentyp[index, j] == "d" && wert == "          ")
+				else if (datentyp[index, j] == "d" && (wert == "" || wert == "          "))
 				{
 					wert = "NULL";
 				}
@@ -681,17 +685,20 @@ namespace PrinoZa
 			for (int j = 0; j < zae; j++)
 			{
 				sbt.Append(",");
-				// The flag compared here is upper-cased when read, so the mixed-case "Za" cannot
-				// match one read by Transfer_ or Transfer_Kennzeichen.
-				if (kennzeichen[index, j] == "Za")
+				// The flag compared here is upper-cased when read, so it is compared in upper case.
+				if (kennzeichen[index, j] == "ZA")
 				{
 					wert = Zuordnung("Z", list[pos, nummer[index, j]]).neuID;
 				}
 				else if (kennzeichen[index, j] == "Z")
 				{
-					// Enum returns a value already wrapped in quotes, which is quoted again when
-					// appended below.
+					// Enum returns a value already wrapped in quotes; these are removed because the
+					// value is quoted when appended below.
 					wert = Enum("ZA", list[pos, nummer[index, j]]);
+					if (wert != "''")
+					{
+						wert = wert.Trim('\'');
+					}
 				}
 				else if (kennzeichen[index, j] == "P")
 				{
@@ -741,11 +748,11 @@ namespace PrinoZa
 				}
 				// Here a non-blank date is parsed without a digit check, so any other text in a
 				// date field throws.
-				if (datentyp[index, j] == "d" && wert != "          ")
+				if (datentyp[index, j] == "d" && wert != "          " && wert != "" && wert != "NULL")
 				{
 					wert = DB_Connection.DateToDBString(System.DateTime.Parse(wert));
 				}
-				else if (wert == "          ")
+				else if (wert == "          " || datentyp[index, j] == "d")
 				{
 					wert = "NULL";
 				}
@@ -1099,6 +1106,7 @@ namespace PrinoZa
 						strk = struk;
 					}
 				}
+				sr2.Close();
 				if (strk == "")
 				{
 					strk = "Mandant wurde nicht gefunden!";
@@ -1646,22 +1654,21 @@ namespace PrinoZa
 					}
 					if (datentyp[idx, j] == "s")
 					{
-						// A null text value becomes '' and is then quoted again, producing a
-						// four-quote literal.
+						// A null text value becomes an empty string and is stored as empty text.
 						if (wert != null)
 						{
 							wert = DbTools.Escape(wert);
 						}
 						else
 						{
-							wert = "''";
+							wert = "";
 						}
 					}
-					if (datentyp[idx, j] == "d" && wert != "          ")
+					if (datentyp[idx, j] == "d" && wert != "          " && !String.IsNullOrEmpty(wert) && wert != "NULL")
 					{
 						wert = DB_Connection.DateToDBString(System.DateTime.Parse(wert));
 					}
-					else if (wert == "          ")
+					else if (wert == "          " || datentyp[idx, j] == "d")
 					{
 						wert = "NULL";
 					}
