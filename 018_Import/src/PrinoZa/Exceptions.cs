@@ -29,7 +29,7 @@ namespace PrinoZa
         public Exceptions()
         {
             // OpenSubKey returns null when the key does not exist, and every flag lookup in Check
-            // then throws. The key is opened read-only.
+            // then counts as not set. The key is opened read-only.
             key = Registry.CurrentUser.OpenSubKey(User.Current.RegistryBasePath + "\\Import");
         }
 
@@ -213,10 +213,9 @@ namespace PrinoZa
             
             if (name == "Einrichten")
             {
-                // GetValue returns null for an absent value, and ToString on it throws, so a
-                // missing flag raises an exception rather than returning false. The same applies
-                // to every helper below.
-                if (key.GetValue("Einrichten").ToString() == "1")
+                // A missing key or value counts as not set, so the message is shown and false is
+                // returned. The same applies to every helper below.
+                if (FlagSet("Einrichten"))
                     return true;
                 MessageBox.Show(FenvitoBaseForm4.MainWindow, Sprachtools.Translate("Sie müssen zuerst den Import einrichten"), Sprachtools.Translate("Achtung!"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return false;
@@ -344,7 +343,7 @@ namespace PrinoZa
         /// </summary>
         private void Kunden()
         {
-            if (key.GetValue("Kunden").ToString() == "1")
+            if (FlagSet("Kunden"))
                 this.level++;
             else
                 MessageBox.Show(FenvitoBaseForm4.MainWindow, Sprachtools.Translate("Kein Kundenstamm vorhanden"), Sprachtools.Translate("Achtung!"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -352,7 +351,7 @@ namespace PrinoZa
 
         private void Zahlungsbedingung()
         {
-            if (key.GetValue("Zahlungsbed").ToString() == "1")
+            if (FlagSet("Zahlungsbed"))
                 this.level++;
             else
                 MessageBox.Show(FenvitoBaseForm4.MainWindow, Sprachtools.Translate("Keine Zahlungsbedingung vorhanden"), Sprachtools.Translate("Achtung!"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -360,7 +359,7 @@ namespace PrinoZa
 
         private void Kostenstelle()
         {
-            if (key.GetValue("Kostenstelle").ToString() == "1")
+            if (FlagSet("Kostenstelle"))
                 this.level++;
             else
                 MessageBox.Show(FenvitoBaseForm4.MainWindow, Sprachtools.Translate("Keine Kostenstelle vorhanden"), Sprachtools.Translate("Achtung!"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -368,7 +367,7 @@ namespace PrinoZa
 
         private void Steuerschluessel()
         {
-            if (key.GetValue("Steuerschluessel").ToString() == "1")
+            if (FlagSet("Steuerschluessel"))
                 this.level++;
             else
                 MessageBox.Show(FenvitoBaseForm4.MainWindow, Sprachtools.Translate("Keine Steuerschlüssel vorhanden"), Sprachtools.Translate("Achtung!"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -376,7 +375,7 @@ namespace PrinoZa
 
         private void Personal()
         {
-            if (key.GetValue("Personal").ToString() == "1")
+            if (FlagSet("Personal"))
                 this.level++;
             else
                 MessageBox.Show(FenvitoBaseForm4.MainWindow, Sprachtools.Translate("Kein Personalstamm vorhanden"), Sprachtools.Translate("Achtung!"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -384,7 +383,7 @@ namespace PrinoZa
 
         private void Lieferant()
         {
-            if (key.GetValue("Lieferanten").ToString() == "1")
+            if (FlagSet("Lieferanten"))
                 this.level++;
             else
                 MessageBox.Show(FenvitoBaseForm4.MainWindow, Sprachtools.Translate("Kein Lieferantenstamm vorhanden"), Sprachtools.Translate("Achtung!"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -392,7 +391,7 @@ namespace PrinoZa
 
         private void Sachkonten()
         {
-            if (key.GetValue("Sachkonten").ToString() == "1")
+            if (FlagSet("Sachkonten"))
                 this.level++;
             else
                 MessageBox.Show(FenvitoBaseForm4.MainWindow, Sprachtools.Translate("Kein Sachkontenstamm vorhanden"), Sprachtools.Translate("Achtung!"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -400,7 +399,7 @@ namespace PrinoZa
 
         private void Artikel()
         {
-            if (key.GetValue("Artikel").ToString() == "1")
+            if (FlagSet("Artikel"))
                 this.level++;
             else
                 MessageBox.Show(FenvitoBaseForm4.MainWindow, Sprachtools.Translate("Kein Artikelstamm vorhanden"), Sprachtools.Translate("Achtung!"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -408,7 +407,7 @@ namespace PrinoZa
 
         private void Stuecklisten()
         {
-            if (key.GetValue("Stueckliste").ToString() == "1")
+            if (FlagSet("Stueckliste"))
                 this.level++;
             else
                 MessageBox.Show(FenvitoBaseForm4.MainWindow, Sprachtools.Translate("Keine Stücklisten vorhanden"), Sprachtools.Translate("Achtung!"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -416,10 +415,15 @@ namespace PrinoZa
 
         private void PosTexte()
         {
-            if (key.GetValue("Zusatztexte").ToString() == "1")
+            if (FlagSet("Zusatztexte"))
                 this.level++;
             else
                 MessageBox.Show(FenvitoBaseForm4.MainWindow, Sprachtools.Translate("Keine Positionstexte vorhanden"), Sprachtools.Translate("Achtung!"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        }
+
+        private bool FlagSet(string valueName)
+        {
+            return key != null && System.Convert.ToString(key.GetValue(valueName)) == "1";
         }
 
         public void NoFileFound()
