@@ -106,8 +106,9 @@ namespace PrinoZa
 						this.DatenbankqueryStücklistenPosition.Append(ABez);
 						this.DatenbankqueryStücklistenPosition.Append(",");
 						string rtf = "";
-						string t = "''";
-						// Art is declared outside the loop and only types "1" and "3" set it. Type
+						string t = "";
+						Art = 0;
+						// Art is reset for each row and only types "1" and "3" set it. Type
 						// "3" is a text row, so it drops all article references.
 						if(this.list[i,3] == "1")//Artikel
 						{
