@@ -115,9 +115,9 @@ namespace PrinoZa
 									steuerschlüssel.Kostenkonto = SachKonto.SachKontoLaden(int.Parse(list[i,5]));
 								}
 								steuerschlüssel.Bezeichnung = this.list[i,8];
-								// The file uses '.' as decimal point. Replacing it with ',' lets
-								// decimal.Parse succeed only under a culture that uses a comma.
-								steuerschlüssel.Steuersatz = decimal.Parse(list[i,2].Replace('.',','));
+								// The file uses '.' as decimal point, and a comma is read as one too.
+								// Parsing with the invariant culture reads it the same under every culture.
+								steuerschlüssel.Steuersatz = decimal.Parse(list[i,2].Replace(',','.'), System.Globalization.CultureInfo.InvariantCulture);
 								steuerschlüssel.SkontoKonto = SachKonto.SachKontoLaden(int.Parse(list[i,6]));
 								steuerschlüssel.DatevID = int.Parse(list[i,11]);
 								steuerschlüssel.SchlüsselCheck();
@@ -153,6 +153,8 @@ namespace PrinoZa
 			sSachkonto sSK = new sSachkonto();
 			SortedList SK = new SortedList();
 			IDataReaderEx idreader = dbConn.getResultReaderEx("select * from sachkonto");
+			try
+			{
 			while(idreader.Read())
 			{
 				sSK.ID = int.Parse(idreader["Sachkontoid"].ToString());
@@ -161,11 +163,17 @@ namespace PrinoZa
 				// duplicate account id.
 				SK.Add(sSK.ID.ToString(), sSK);
 			}
-			idreader.Close();
+			}
+			finally
+			{
+				idreader.Close();
+			}
 
 			StreamReader SRTransfer = new StreamReader(@"C:\Importtemp\Sachkontenstamm_" + MDNr + ".txt", System.Text.Encoding.GetEncoding(1252));
 			string linesT = "";
 			string[] piecesT;
+			try
+			{
 				while(linesT != null)
 				{
 					linesT = SRTransfer.ReadLine();
@@ -193,6 +201,11 @@ namespace PrinoZa
 						}
 					}
 				}
+			}
+			finally
+			{
+				SRTransfer.Close();
+			}
 		}
 		public struct sSachkonto
 		{
