@@ -148,11 +148,20 @@ namespace PrinoZa
             catch
             {
                 error.ErrologSchreiben("'" + StSchlBeleg.ToString() + "'");
-                using (StreamWriter sw = new StreamWriter(@"d:\import_stschl.txt", true))
+                try
                 {
-                    sw.Write("Fehler beim Generieren: StSchlBeleg=" + StSchlBeleg + " ; Satz=" + Satz);
-                    sw.Flush();
-                    sw.Close();
+                    using (StreamWriter sw = new StreamWriter(@"d:\import_stschl.txt", true))
+                    {
+                        sw.Write("Fehler beim Generieren: StSchlBeleg=" + StSchlBeleg + " ; Satz=" + Satz);
+                        sw.Flush();
+                        sw.Close();
+                    }
+                }
+                catch (IOException)
+                {
+                }
+                catch (System.UnauthorizedAccessException)
+                {
                 }
                 // Any failure is written to both the error log and the file, and 1 is returned as
                 // the tax key ID.
@@ -171,8 +180,8 @@ namespace PrinoZa
             tmp.Nummer = HStSchlUnit.StSchlNr;
             tmp.Steuersatz = aSatz;
 
-            // The same s.ID cannot be added twice; a second Add throws.
-            HStSchl.Add(s.ID, tmp);
+            // An existing entry for s.ID is replaced by the newly created key.
+            HStSchl[s.ID] = tmp;
 
             // Hilfssteuerschlüssel
             hilfssteuerschlüssel.Schreiben_(StSchlBeleg.ToString(), HStSchlUnit.ID.ToString(), "Not use");
