@@ -296,8 +296,8 @@ namespace Import
                                     if (DatenbankqueryUpdateBankverbindung.Length>l4)
                                         this.dbConn.nonquery(DatenbankqueryUpdateBankverbindung.ToString());
                                     this.dbConn.Commit();
-                                    // The buffers are reset to their headers only after a
-                                    // successful commit.
+                                    // The buffers are reset to their headers after the commit,
+                                    // and after a rollback as well.
                                     DatenbankqueryUpdateKunden.Length = l1;
                                     DatenbankqueryUpdateBankverbindung.Length = l4;
                                     DatenbankqueryUpdateBank.Length = l3;
@@ -307,6 +307,10 @@ namespace Import
                             catch
                             {
                                 this.dbConn.Rollback();
+                                DatenbankqueryUpdateKunden.Length = l1;
+                                DatenbankqueryUpdateBankverbindung.Length = l4;
+                                DatenbankqueryUpdateBank.Length = l3;
+                                DatenbankqueryUpdateAnschrift.Length = l2;
                             }
                         }
                         else
@@ -351,10 +355,13 @@ namespace Import
                                 DatenbankqueryKunden.Append("NULL");
                             DatenbankqueryKunden.Append(",");
                             // Anschriftanlegen returns -1 when fields 6, 7 and 128 are all empty.
-                            // The value is appended to the customer row as returned.
+                            // In that case NULL is appended to the customer row.
                             Anschriftid = Anschriftanlegen(index);
                     
-                            DatenbankqueryKunden.Append(Anschriftid);
+                            if (Anschriftid == -1)
+                                DatenbankqueryKunden.Append("NULL");
+                            else
+                                DatenbankqueryKunden.Append(Anschriftid);
                             DatenbankqueryKunden.Append(",");
 
 
@@ -436,7 +443,7 @@ namespace Import
                                 this.DatenbankqueryKunden.Append("NULL");
                             }
                             this.DatenbankqueryKunden.Append(",");
-                            this.DatenbankqueryKunden.Append("'" + DbTools.Escape(this.list[index, 1]) + "'");
+                            this.DatenbankqueryKunden.Append("'" + DbTools.Escape(this.Artikelnummer) + "'");
                             this.DatenbankqueryKunden.Append(",");
                             num1 = null;
                             //////////Telefonnummer
@@ -555,6 +562,7 @@ namespace Import
                             }
 
                            ////////////////Ansprech
+                            num1 = null;
                             if (this.list[index, 75] != "")
                             {
                                 this.Ansprechid++;
@@ -669,8 +677,8 @@ namespace Import
                                 }
 
                                 // num1 carries any phone number that did not fit a column into the
-                                // contact's notes. It may still hold the customer's notes text
-                                // from earlier in this iteration.
+                                // contact's notes. It is cleared before the contacts are
+                                // built.
                                 this.DatenbankqueryAnsprech.Append("'" + DbTools.Escape(num1) + "'");
                                 this.DatenbankqueryAnsprech.Append(",");
 
