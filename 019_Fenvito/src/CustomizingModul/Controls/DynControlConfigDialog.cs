@@ -114,6 +114,14 @@ namespace CustomizingModul.Controls
 			int DynSynapseID = ((DynControlTag)control.Tag).DynSynapseID;
 			string sqlStmtConfig = "";
 
+			// An empty TabIndex returns before anything is applied or saved. The dialog stays
+			// open so the input can be corrected.
+			if(integerTextBoxTabIndex.Text.Length == 0)
+			{
+				MessageBox.Show(this, Sprachtools.Translate("TabIndex darf nicht leer sein."), Sprachtools.Translate("Falsche Eingabe"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				return;
+			}
+
 			if(control is WindowsControlLibrary.SpecialControls.IntegerTextBox)
 			{
 				if(integerTextBox1.Text.Length == 0)
@@ -178,7 +186,7 @@ namespace CustomizingModul.Controls
 				for(int i = this.integerTextBox2.Value; i > 0; i--)
 					nachkomma += "9";
 
-				((WindowsControlLibrary.SpecialControls.DecimalTextBox)this.control).MaxValue = Convert.ToDecimal(vorkomma + "," + nachkomma);
+				((WindowsControlLibrary.SpecialControls.DecimalTextBox)this.control).MaxValue = Convert.ToDecimal(vorkomma + System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + nachkomma);
 				((WindowsControlLibrary.SpecialControls.DecimalTextBox)this.control).MinValue = ((WindowsControlLibrary.SpecialControls.DecimalTextBox)this.control).MaxValue * -1;
 				((WindowsControlLibrary.SpecialControls.DecimalTextBox)this.control).Format = "n" + integerTextBox2.Text;
 		
@@ -242,14 +250,6 @@ namespace CustomizingModul.Controls
 
 			try
 			{
-				// An empty TabIndex returns before anything is applied or saved. The dialog stays
-				// open so the input can be corrected.
-				if(integerTextBoxTabIndex.Text.Length == 0)
-				{
-					MessageBox.Show(this, Sprachtools.Translate("TabIndex darf nicht leer sein."), Sprachtools.Translate("Falsche Eingabe"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
-					return;
-				}
-
 				// The field's TabIndex changes before the database update. If the update throws,
 				// the form keeps the new order and the error is only reported.
 				this.control.TabIndex = integerTextBoxTabIndex.Value;
