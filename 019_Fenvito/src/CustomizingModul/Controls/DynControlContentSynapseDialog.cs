@@ -135,12 +135,17 @@ namespace CustomizingModul.Controls {
 		/// </summary>
 		private void bDelete_Click(object sender, EventArgs e) {
 			if (MessageBox.Show(this, Sprachtools.Translate("Möchten Sie diese Synapsenkonfiguration wirklich löschen?"), Sprachtools.Translate("Synapsenkonfiguration zurücksetzen"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes) {
-				User.Current.Datenbankverbindung.EnableExceptions();
-				User.Current.Datenbankverbindung.nonquery("UPDATE DynSynapse SET aPfad='', aKlasse='', bSynapseEnabled=0 WHERE DynSynapseID=" + this.controlTag.DynSynapseID.ToString());
-				controlTag.DynContentSource = "";
-				controlTag.DynContentDestination = "";
-				controlTag.SynapseEnabled = false;
-				this.Close();
+				try {
+					User.Current.Datenbankverbindung.EnableExceptions();
+					User.Current.Datenbankverbindung.nonquery("UPDATE DynSynapse SET aPfad='', aKlasse='', bSynapseEnabled=0 WHERE DynSynapseID=" + this.controlTag.DynSynapseID.ToString());
+					controlTag.DynContentSource = "";
+					controlTag.DynContentDestination = "";
+					controlTag.SynapseEnabled = false;
+					this.Close();
+				}
+				catch (Exception ex) {
+					MessageBox.Show(this, Sprachtools.Translate("Aktualisierung fehlgeschlagen.\r\n\r\n{0}", ex.Message), "", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				}
 			}
 		}
 
