@@ -39,7 +39,7 @@ namespace CustomizingModul.Controls
       this.InitializeComponent();
 
       IList sqllist;
-      // Without secondIdCol the list carries AbfrageID, otherwise the ID column, and deletion then
+      // Without secondIdCol the list carries AbfrageID, otherwise secondIdCol, and deletion then
       // matches by secondIdCol.
       if( this.decob.secondIdCol == null )
       {
@@ -49,7 +49,7 @@ namespace CustomizingModul.Controls
       else
       {
         sqllist = User.Current.Datenbankverbindung.getmore( "select " + this.decob.Abfragespalte + ", " +
-        "ID" + " from " + this.decob.Tabelle + " " + this.decob.Where );
+        this.decob.secondIdCol + " from " + this.decob.Tabelle + " " + this.decob.Where );
       }
       this.listView.Items.Clear();
       foreach( IList sqlline in sqllist )
