@@ -275,12 +275,13 @@ namespace CustomizingModul.Controls
 		}
 
 		/// <summary>
-		/// Loads a stored control. The size is clamped before Location is set, so the limits are
-		/// measured against the control's position before loading, not the stored one; minimum
+		/// Loads a stored control. Location is set before the size is clamped, so the limits are
+		/// measured against the stored position; minimum
 		/// 20x20.
 		/// </summary>
 		private void SetControlSettings(System.Windows.Forms.Control b, ZephirDataTable zdt)
 		{
+			b.Location = new Point(zdt.GetInt32("links"), zdt.GetInt32("oben"));
 			if ( b.Width < 20 )
 			{
 				b.Width = 20;
@@ -301,7 +302,6 @@ namespace CustomizingModul.Controls
 				b.Height = this.Height - b.Top;
 			}
 
-			b.Location = new Point(zdt.GetInt32("links"), zdt.GetInt32("oben"));
 			b.Name = zdt.GetString("aName");
 			b.Text = zdt.GetString("aBeschriftung");
 			// Buttons keep the class, path and enabled flag of their action in the tag; all other
@@ -380,8 +380,8 @@ namespace CustomizingModul.Controls
 
 
 		/// <summary>
-		/// Reads the colour formats. "SC:" followed by a system colour name that is not a system
-		/// colour returns the default; the "0x" form is read with Convert.ToInt32. Anything else,
+		/// Reads the colour formats. "SC:" followed by a system colour name returns that colour, any
+		/// other name the default; the "0x" form is read as hexadecimal. Anything else,
 		/// or a failed conversion, falls through to reading four decimal A, R, G, B parts split by
 		/// "@@@".
 		/// </summary>
@@ -398,13 +398,14 @@ namespace CustomizingModul.Controls
 					{
 						return DefaultColor;
 					}
+					return System.Drawing.Color.FromName(s[0].Substring(3));
 				}
 
 				else if( s[0].StartsWith("0x") )
 				{
 					try
 					{
-						return System.Drawing.Color.FromArgb(System.Convert.ToInt32(s[0]));
+						return System.Drawing.Color.FromArgb(System.Convert.ToInt32(s[0], 16));
 					}
 					catch( Exception )
 					{
@@ -655,12 +656,13 @@ namespace CustomizingModul.Controls
 			// The tag has to be set before insertDynSyn, which writes the new ID into it.
 			b.Tag = new DynControlTag();
 
-			insertDynSyn(b);
+			int newId = insertDynSyn(b);
 
 			// When the insert fails, insertDynSyn returns -1 and this control is disposed; callers
 			// such as newButton_Click still go on to use it afterwards.
-			if( ( ( DynControlTag ) b.Tag ).DynSynapseID == -1 )
+			if( newId == -1 )
 			{
+				( ( DynControlTag ) b.Tag ).DynSynapseID = -1;
 				b.Dispose();
 			}
 		}
@@ -743,9 +745,14 @@ namespace CustomizingModul.Controls
 					}
 					// The control is added to userControls before SetControlSettings, which
 					// disposes it when the database insert fails; a control that failed to insert
-					// then stays in the list and still gets RecordChanged and SaveRecord calls.
+					// is then taken out of the list again.
 					userControls.Add(obj);
 					SetControlSettings(ctr);
+					if( ctr.IsDisposed )
+					{
+						userControls.Remove( obj );
+						return;
+					}
 
 					// The folder of the DLL is stored in aPfad only after insertDynSyn has given
 					// the control its ID, because the insert itself writes no path.
@@ -856,6 +863,7 @@ namespace CustomizingModul.Controls
 			Graphics g1 = CreateGraphics();
 			StringFormat format = StringFormat.GenericDefault;
 			SizeF sizeF = g1.MeasureString( b.Text, b.Font, -1, format );
+			g1.Dispose();
 			if ( b is Label )
 			{
 				b.Width = (int) sizeF.Width + 2;
@@ -1087,6 +1095,7 @@ namespace CustomizingModul.Controls
 				Graphics g1 = CreateGraphics();
 				StringFormat format = StringFormat.GenericDefault;
 				SizeF sizeF = g1.MeasureString(b.Text, b.Font, -1, format);
+				g1.Dispose();
 				// An exact type check, unlike the is-check above, so a subclass of ZephirLabel
 				// gets the 20 px button padding.
 				if (b.GetType() == typeof(ZephirLabel))
@@ -1326,7 +1335,7 @@ namespace CustomizingModul.Controls
 		{
 			String ss = b.Font.Name + separator + b.Font.Size.ToString() + separator + b.Font.Bold.ToString() + separator + b.Font.Italic.ToString() + separator + b.Font.Underline.ToString() + separator + b.Font.Strikeout.ToString();
 			dbConn.UpdateValues( "DynSynapse", "DynSynapseID = " + ( ( DynControlTag ) b.Tag ).DynSynapseID.ToString(),
-				new Parameter( "aBeschriftung", ( b.GetType() == typeof( Button ) || b.GetType() == typeof( ZephirLabel ) || b.GetType() == typeof( ZephirCheckBox ) ) ? b.Text : "" ),
+				new Parameter( "aBeschriftung", ( b is Button || b.GetType() == typeof( ZephirLabel ) || b.GetType() == typeof( ZephirCheckBox ) ) ? b.Text : "" ),
 				new Parameter( "links", b.Left ),
 				new Parameter( "oben", b.Top ),
 				new Parameter( "aName", b.Name ),
@@ -1605,8 +1614,9 @@ namespace CustomizingModul.Controls
 					{
 						dynComboBox.FillComboBox();
 					}
-					catch
+					catch( Exception ex )
 					{
+						ZephirEvents.Notification( ex );
 						return;
 					}
 				}
