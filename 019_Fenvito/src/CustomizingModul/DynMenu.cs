@@ -154,10 +154,6 @@ public string aClass="";
 
 				isnew=false;
 				modified=false;
-
-				// This runs only after the commit, so it changes the in-memory value and not the
-				// stored one: a stored "a\\\\b" leaves aDll as "a\\b".
-				this.aDll=this.aDll.Replace(@"\\",@"\");
 			}
 			catch(Exception exc)
 			{
