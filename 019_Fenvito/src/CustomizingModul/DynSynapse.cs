@@ -109,8 +109,7 @@ namespace CustomizingModul {
 
 		/// <summary>
 		/// Copies a record by first running the insert constructor, which gives the copy a new ID
-		/// and row, then saves the copied fields into that row. aDynControlConfig is not copied, so
-		/// the copy keeps its empty default.
+		/// and row, then saves the copied fields, including aDynControlConfig, into that row.
 		/// </summary>
 		public DynSynapse(DynSynapse aktDynSynapse) 
 		 : this( aktDynSynapse.user){
@@ -123,6 +122,7 @@ namespace CustomizingModul {
             this.aDynControlPK = aktDynSynapse.aDynControlPK;
             this.aDynControlDestination = aktDynSynapse.aDynControlDestination;
             this.aDynControlSource = aktDynSynapse.aDynControlSource;
+            this.aDynControlConfig = aktDynSynapse.aDynControlConfig;
             this.TabIndex = aktDynSynapse.TabIndex;
             this.bSynapseEnabled = aktDynSynapse.bSynapseEnabled;
             this.aPfad = aktDynSynapse.aPfad;
