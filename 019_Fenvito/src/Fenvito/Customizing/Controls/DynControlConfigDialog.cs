@@ -277,6 +277,12 @@ namespace Fenvito.Customizing.Controls
 		{
 			int iDynSynapseID = ((DynControlTag)this.control.Tag).DynSynapseID;
 			string aDynControlConfig = "";
+			// An empty TabIndex aborts before the control or the database is touched.
+			if( this.integerTextBoxTabIndex.Text.Length == 0 )
+			{
+				MessageBox.Show( Sprachtools.Translate("TabIndex darf nicht leer sein."), Sprachtools.Translate("Falsche Eingabe"), MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1 );
+				return;
+			}
 			if( control is WindowsControlLibrary.SpecialControls.IntegerTextBox )
 			{
 				if( this.integerTextBox1.Text.Length == 0 )
@@ -387,13 +393,6 @@ namespace Fenvito.Customizing.Controls
 			}
 			try
 			{
-				// An empty TabIndex aborts before the control's TabIndex or the database is
-				// touched.
-				if( this.integerTextBoxTabIndex.Text.Length == 0 )
-				{
-					MessageBox.Show( Sprachtools.Translate("TabIndex darf nicht leer sein."), Sprachtools.Translate("Falsche Eingabe"), MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1 );
-					return;
-				}
 				this.control.TabIndex = this.integerTextBoxTabIndex.Value;
 				User.Current.Datenbankverbindung.UpdateValues( "DynSynapse", "dynSynapseID=" + iDynSynapseID, parameters );
 			}
