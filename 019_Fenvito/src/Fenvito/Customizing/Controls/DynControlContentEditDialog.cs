@@ -129,15 +129,16 @@ namespace Fenvito.Customizing.Controls
 			}
 
 			// The order of these tests matters. bool and tinyint(1) are tested before "^int".
-			// "^date" also catches datetime, and "^time" also catches timestamp.
+			// "^date$" and "^time" with an optional precision match only date and time, not
+			// datetime or timestamp.
 			if( Regex.IsMatch( columnType, "^(bool|tinyint\\(1\\))" ) )
 				fenvitoComboBoxType.SelectedIndex = (int)ColumnType.Boolean;
-			else if( Regex.IsMatch( columnType, "^date" ) )
+			else if( Regex.IsMatch( columnType, "^date$" ) )
 				fenvitoComboBoxType.SelectedIndex = (int)ColumnType.Date;
 			else if( Regex.IsMatch( columnType, "^decimal" ) )
 			{
 				// For "decimal(10,2)" the match is "(10,2)". This gives 10 total digits and takes
-				// a single character after the last comma, here 2.
+				// the digits after the last comma, here 2.
 				Match m = Regex.Match( columnType, @"\(.+,.+\)$" );
 				if( m.Success && m.Value.Length > 3 )
 				{
@@ -145,7 +146,7 @@ namespace Fenvito.Customizing.Controls
 					{
 						fenvitoComboBoxType.SelectedIndex = (int)ColumnType.Decimal;
 						fenvitoTextBoxDec1.Text = m.Value.Substring( 1, m.Value.IndexOf( "," ) - 1 );
-						fenvitoTextBoxDec2.Text = m.Value.Substring( m.Value.LastIndexOf( "," ) + 1, 1 );
+						fenvitoTextBoxDec2.Text = m.Value.Substring( m.Value.LastIndexOf( "," ) + 1, m.Value.Length - m.Value.LastIndexOf( "," ) - 2 );
 					}
 					catch( Exception ex )
 					{
@@ -172,16 +173,16 @@ namespace Fenvito.Customizing.Controls
 					}
 				}
 			}
-			else if( Regex.IsMatch( columnType, "^time" ) )
+			else if( Regex.IsMatch( columnType, "^time(\\(\\d\\))?$" ) )
 				fenvitoComboBoxType.SelectedIndex = (int)ColumnType.Time;
 			else if( Regex.IsMatch( columnType, "^text" ) )
 				fenvitoComboBoxType.SelectedIndex = (int)ColumnType.Text;
 			else
 			{
 				MessageBox.Show( Sprachtools.Translate( "Das Datenformat \"{0}\" ist nicht implementiert.", columnType ), Sprachtools.Translate( "Tabellenspalte bearbeiten" ), MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1 );
-				// For an unknown type the message is shown and Boolean is preselected, so OK would
-				// change the column to bool.
-				fenvitoComboBoxType.SelectedIndex = (int)ColumnType.Boolean;
+				// For an unknown type the message is shown and no type is preselected, so OK asks
+				// for one.
+				fenvitoComboBoxType.SelectedIndex = -1;
 			}
 		}
 
@@ -224,7 +225,7 @@ namespace Fenvito.Customizing.Controls
 
 					// The comparison uses the prefixed, lower-cased name. Keeping the current
 					// column's own name does not count as a duplicate.
-					if( columns.Contains( (Base.CustomColumnPrefix + fenvitoTextBoxName.Text).ToLower() ) && fenvitoTextBoxName.Text.ToLower() != columnName.ToLower() )
+					if( columns.Contains( (Base.CustomColumnPrefix + Regex.Replace( fenvitoTextBoxName.Text, @"\s+", "_" )).ToLower() ) && Regex.Replace( fenvitoTextBoxName.Text, @"\s+", "_" ).ToLower() != columnName.ToLower() )
 					{
 						MessageBox.Show( Sprachtools.Translate( "Die Spalte \"{0}\" existiert bereits.", fenvitoTextBoxName.Text ), Sprachtools.Translate( "Spalte bereits vorhanden" ), MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1 );
 						return;
@@ -349,28 +350,33 @@ namespace Fenvito.Customizing.Controls
 				catch( Exception e3 )
 				{
 					MessageBox.Show( this.ParentForm, Sprachtools.Translate( "Fehler in SQL - Anweisung oder ungültiger Datensatz.Tabellen-ID konnte nicht ermittelt werden.\n\n{0}", e3.StackTrace.ToString() ), Sprachtools.Translate( "Fehler" ), MessageBoxButtons.OK, MessageBoxIcon.Error );
+					return;
 				}
 
 				if( insertNew )
 				{
-					// Without NULL the column gets an empty-string default, so existing rows
-					// receive '' when the column is added.
-					query = "ALTER TABLE " + tableName + " ADD COLUMN " + Base.CustomColumnPrefix + fenvitoTextBoxName.Text + " " + feldTyp + " " + ( fenvitoCheckBoxAllowNull.Checked ? "DEFAULT NULL" : "DEFAULT '' NOT NULL" );
-					connection.InsertValues_ID( "Datenbankfelder", parameter );
+					// Without NULL a string column gets an empty-string default, so existing rows
+					// receive '' when the column is added; other types use their implicit default.
+					query = "ALTER TABLE " + tableName + " ADD COLUMN " + Base.CustomColumnPrefix + fenvitoTextBoxName.Text + " " + feldTyp + " " + ( fenvitoCheckBoxAllowNull.Checked ? "DEFAULT NULL" : ( fenvitoComboBoxType.SelectedIndex == (int)ColumnType.String ? "DEFAULT '' NOT NULL" : "NOT NULL" ) );
 				}
 				else
 				{
 					// CHANGE COLUMN renames from the old prefixed name to the new one and sets the
-					// type in one statement.
-					query = "ALTER TABLE " + tableName + " CHANGE COLUMN " + Base.CustomColumnPrefix + columnName + " " + Base.CustomColumnPrefix + fenvitoTextBoxName.Text + " " + feldTyp + " " + ( fenvitoCheckBoxAllowNull.Checked ? "DEFAULT NULL" : "DEFAULT '' NOT NULL" );
+					// type in one statement; the default follows the type as when adding.
+					query = "ALTER TABLE " + tableName + " CHANGE COLUMN " + Base.CustomColumnPrefix + columnName + " " + Base.CustomColumnPrefix + fenvitoTextBoxName.Text + " " + feldTyp + " " + ( fenvitoCheckBoxAllowNull.Checked ? "DEFAULT NULL" : ( fenvitoComboBoxType.SelectedIndex == (int)ColumnType.String ? "DEFAULT '' NOT NULL" : "NOT NULL" ) );
+				}
+
+				Benutzerverwaltung.User.Current.Datenbankverbindung.EnableExceptions();
+				// The metadata row is written only after the table has been altered.
+				Benutzerverwaltung.User.Current.Datenbankverbindung.nonquery( query, new DatabaseLibrary.Parameter[] { } );
+				if( insertNew )
+					connection.InsertValues_ID( "Datenbankfelder", parameter );
+				else
+				{
 					// The metadata row is found by the old prefixed name, so it follows a rename.
 					string where = "aFeld = '" + ( Base.CustomColumnPrefix + columnName ).Replace( "'", "''" ) + "'";
 					connection.UpdateValues( "Datenbankfelder", where, parameter );
 				}
-
-				Benutzerverwaltung.User.Current.Datenbankverbindung.EnableExceptions();
-				// The table is altered only after the metadata row has been written.
-				Benutzerverwaltung.User.Current.Datenbankverbindung.nonquery( query, new DatabaseLibrary.Parameter[] { } );
 
 				// The reset runs only if confirmed above and the option is still enabled. It
 				// writes NULL or '' to match the null setting.
@@ -391,9 +397,9 @@ namespace Fenvito.Customizing.Controls
 				}
 				else if( uniqueKey && !fenvitoCheckBoxUnique.Checked )
 				{
-					// The index is dropped by the column's current name, so this relies on the
-					// index having that name.
-					string sql = "ALTER TABLE " + tableName + " DROP INDEX " + Base.CustomColumnPrefix + fenvitoTextBoxName.Text;
+					// The index is dropped by the column's original name, because renaming the
+					// column keeps the index name.
+					string sql = "ALTER TABLE " + tableName + " DROP INDEX " + Base.CustomColumnPrefix + columnName;
 					Benutzerverwaltung.User.Current.Datenbankverbindung.EnableExceptions();
 					Benutzerverwaltung.User.Current.Datenbankverbindung.nonquery( sql, new DatabaseLibrary.Parameter[] { } );
 				}
