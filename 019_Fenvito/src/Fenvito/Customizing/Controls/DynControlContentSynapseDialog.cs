@@ -238,11 +238,11 @@ namespace Fenvito.Customizing.Controls
 			
 			try
 			{
-				// Backslashes are doubled and single quotes doubled before the path goes into the
-				// SQL text; the class name only has its quotes doubled.
+				// Backslashes are doubled and single quotes doubled before the path and the class
+				// name go into the SQL text.
 				string Pfad=tbPath.Text.Replace("\\", "\\\\").Replace("'", "''");
 				User.Current.Datenbankverbindung.EnableExceptions();
-				User.Current.Datenbankverbindung.nonquery("UPDATE DynSynapse SET aPfad='" + Pfad + "', aKlasse='" + tbClass.Text.Replace("'", "''") + "', bSynapseEnabled=" + (cbEnabled.Checked ? "1" : "0") + " WHERE DynSynapseID=" + this.controlTag.DynSynapseID);
+				User.Current.Datenbankverbindung.nonquery("UPDATE DynSynapse SET aPfad='" + Pfad + "', aKlasse='" + tbClass.Text.Replace("\\", "\\\\").Replace("'", "''") + "', bSynapseEnabled=" + (cbEnabled.Checked ? "1" : "0") + " WHERE DynSynapseID=" + this.controlTag.DynSynapseID);
 
 				// The tag is updated only after the database update succeeds, so on failure it
 				// keeps its previous values.
@@ -301,6 +301,8 @@ namespace Fenvito.Customizing.Controls
 		{
 			if(System.Windows.Forms.MessageBox.Show(Sprachtools.Translate("Möchten Sie diese Synapsenkonfiguration wirklich löschen?"), Sprachtools.Translate("Synapsenkonfiguration zurücksetzen"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning)==DialogResult.Yes)
 			{
+				try
+				{
 				User.Current.Datenbankverbindung.EnableExceptions();
 				User.Current.Datenbankverbindung.nonquery("UPDATE DynSynapse SET aPfad='', aKlasse='', bSynapseEnabled=0 WHERE DynSynapseID=" + this.controlTag.DynSynapseID);
 
@@ -309,6 +311,11 @@ namespace Fenvito.Customizing.Controls
 				this.controlTag.SynapseEnabled=false;
 
 				this.Close();
+				}
+				catch(Exception Ex)
+				{
+					MessageBox.Show(Sprachtools.Translate("Aktualisierung fehlgeschlagen.\r\n\r\n{0}", Ex.Message), Sprachtools.Translate(""), MessageBoxButtons.OK, MessageBoxIcon.Error);
+				}
 			}
 		}
 
