@@ -33,7 +33,7 @@ namespace Fenvito.Customizing.Controls
 		
 			System.Collections.IList plist;
 
-			// With a second ID column the rows are keyed by the ID column instead of IdCol,
+			// With a second ID column the rows are keyed by that second ID column instead of IdCol,
 			// matching the column the delete uses.
 			if (this.decob.secondIdCol == null)
 			{	
@@ -41,7 +41,7 @@ namespace Fenvito.Customizing.Controls
 			}
 			else
 			{
-				plist = User.Current.Datenbankverbindung.getmore("select " + this.decob.TextCol + ", ID from " + this.decob.Table + " " + this.decob.Appendix);
+				plist = User.Current.Datenbankverbindung.getmore("select " + this.decob.TextCol + ", " + this.decob.secondIdCol + " from " + this.decob.Table + " " + this.decob.Appendix);
 			}
 							
 		
@@ -50,7 +50,7 @@ namespace Fenvito.Customizing.Controls
 
 			foreach(IList il in plist )
 			{
-					ListViewItem item = new ListViewItem(il[0].ToString());
+					ListViewItem item = new ListViewItem(Convert.ToString(il[0]));
 					// Tag must be an int because the delete casts it back; a non-numeric key would
 					// throw here.
 					item.Tag = int.Parse(il[1].ToString());
