@@ -945,11 +945,9 @@ namespace Fenvito.Customizing.Controls
 
             // The Tag must exist before insertDynSyn, which writes the new DynSynapseID into it.
             myControl.Tag = new DynControlTag();
-            insertDynSyn(myControl);
-            // insertDynSyn returns -1 on failure without touching the Tag, which then keeps the ID
-            // of a fresh DynControlTag. A control disposed here is removed from the field again;
-            // callers still read its Tag afterwards.
-            if (((DynControlTag)myControl.Tag).DynSynapseID == -1)
+            // insertDynSyn returns -1 on failure. A control disposed here is removed from the
+            // field again; callers still read its Tag afterwards.
+            if (insertDynSyn(myControl) == -1)
                 myControl.Dispose();
         }
         /// <summary>
@@ -1426,7 +1424,7 @@ namespace Fenvito.Customizing.Controls
                         myControl.Top = 20;
                     updateDynSyn(myControl);
                 }
-                else if (!(myControl is UserControl))
+                else if (resize && !(myControl is UserControl))
                 {
                     // Combo boxes need at least 30 pixels of width, other controls 20. The right
                     // and bottom margin of 5 keeps the control inside the field.
@@ -2016,7 +2014,8 @@ namespace Fenvito.Customizing.Controls
                     if (((DynControlTag)myCom.Tag).DynContentSource.Length > 0)
                     {
                         myCom.FragenObHinzufügen = false;
-                        myCom.SetContent(this, "Elemente", User.Current.Datenbankverbindung, tableName, tablePK, ((DynControlTag)myCom.Tag).DynContentSource);
+                        var zdtSrc = new ZephirDataTable(User.Current.Datenbankverbindung, "SELECT aDynControlModul, aDynControlPK FROM DynSynapse WHERE DynSynapseID=" + ((DynControlTag)myCom.Tag).DynSynapseID.ToString());
+                        myCom.SetContent(this, "Elemente", User.Current.Datenbankverbindung, zdtSrc.GetString("aDynControlModul"), zdtSrc.GetString("aDynControlPK"), ((DynControlTag)myCom.Tag).DynContentSource);
                     }
                     else
                     {
