@@ -134,7 +134,7 @@ namespace Fenvito.Customizing
 		{
 			if( count > DisplayMax )
 			{
-				this.tbSearchResult.Text = (Sprachtools.Translate("Zu viele Datensätze gefunden(" + count + "). Es werden nur die ersten {0} angezeigt.", DisplayMax));
+				this.tbSearchResult.Text = (Sprachtools.Translate("Zu viele Datensätze gefunden({0}). Es werden nur die ersten {1} angezeigt.", count, DisplayMax));
 			}
 			else if( count == 0 )
 			{
