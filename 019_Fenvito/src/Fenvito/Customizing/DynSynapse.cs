@@ -62,9 +62,10 @@ namespace Fenvito.Customizing
             }
             catch (Exception e)
             {
-                // A failure before this point leaves dbConn null, so the rollback itself throws a
-                // NullReferenceException in place of the original error.
-                dbConn.Rollback();
+                // No transaction is begun here and dbConn may still be null, so a failing rollback
+                // must not replace the original error.
+                try { if (dbConn != null) dbConn.Rollback(); }
+                catch (Exception) { }
                 throw e;
             }
         }
@@ -91,6 +92,7 @@ namespace Fenvito.Customizing
             aDynControlPK=aktDynSynapse.aDynControlPK;
             aDynControlDestination=aktDynSynapse.aDynControlDestination;
             aDynControlSource=aktDynSynapse.aDynControlSource;
+            aDynControlConfig=aktDynSynapse.aDynControlConfig;
             TabIndex = aktDynSynapse.TabIndex;
 
             //NEU 22.02.09 für DynSynapse.aPfad,aKlasse,bSynapseEnabled für DynControl
@@ -206,8 +208,8 @@ namespace Fenvito.Customizing
                 modified = false;
 
                 // Runs only after the commit, so the stored value keeps doubled backslashes while
-                // the in-memory path gets them collapsed; a later Save writes the collapsed form.
-                aPfad=aPfad.Replace(@"\\", @"\");
+                // the in-memory path gets them collapsed, except a leading network-path prefix.
+                aPfad = aPfad.StartsWith(@"\\") ? @"\\" + aPfad.Substring(2).Replace(@"\\", @"\") : aPfad.Replace(@"\\", @"\");
             }
             catch (Exception e)
             {
