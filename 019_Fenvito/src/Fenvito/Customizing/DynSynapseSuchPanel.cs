@@ -239,6 +239,11 @@ namespace Fenvito.Customizing
                 case DynControlOption1:
                     sql += WindowsControlLibrary.SucheToolkit.GetSuchString(new string[] { "aDynControlConfig" }, search);
                     break;
+                case DynControlOption2:
+                    // Option2 is not read into the list, so it is empty in every row: an empty search
+                    // finds all rows, as for the other fields, and any other text finds none.
+                    sql += ( search.Trim().Length == 0 || search.Trim() == "*" ) ? " 1 = 1 " : " 1 = 0 ";
+                    break;
                 case DynControlTabIndex:
                     sql += WindowsControlLibrary.SucheToolkit.GetSuchString(new string[] { DynControlTabIndex }, search);
                     break;
