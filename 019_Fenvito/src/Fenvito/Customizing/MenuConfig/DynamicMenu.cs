@@ -101,6 +101,7 @@ namespace Fenvito.Customizing.MenuConfig
         {
             foreach (DynamicMenuItem dynamicMenuItem in dynamicMenuItems)
                 dynamicMenuItem.Delete();
+            dynamicMenuItems.Clear();
         }
 
         private static bool CheckItem(MenuItem menuItem, int depth)
@@ -111,7 +112,7 @@ namespace Fenvito.Customizing.MenuConfig
 
             foreach (MenuItem childItem in menuItem.MenuItems)
             {
-                if (childItem.IsParent)
+                if (childItem.IsParent && depth < menuPath.Length && (menuPath[depth].Length == 0 || Regex.Replace(childItem.Text, "&(?!&)", "") == menuPath[depth]))
                     parentItems.Add(childItem);
 
                 if (depth < menuPath.Length)
@@ -143,7 +144,7 @@ namespace Fenvito.Customizing.MenuConfig
                     return false;
             }
 
-            // Only after no direct child matched does the search descend into every submenu, and
+            // Only after no direct child matched does the search descend into every matching submenu, and
             // the first successful insertion ends it.
             if (parentItems.Count > 0)
             {
