@@ -132,9 +132,14 @@ namespace Fenvito.Customizing
 							hasFunctions,
 							imageIndex);
 
+						// A class in the global namespace sits directly at the root.
+						if(t.Namespace == null)
+						{
+							TreeView.Nodes.Add(node);
+						}
 						// A namespace seen before only needs the class node appended to its
 						// existing folder node.
-						if(namespaces.Contains(t.Namespace))
+						else if(namespaces.Contains(t.Namespace))
 						{
 							((TreeNode)nodes[namespaces.IndexOf(t.Namespace)]).Nodes.Add(node);
 						}
@@ -259,7 +264,7 @@ namespace Fenvito.Customizing
 				}
 				// The name is rebuilt from the stored namespace and the node text, which holds
 				// only the class name.
-				_string = s.Namespace + "." + TreeView.SelectedNode.Text;
+				_string = (s.Namespace == null ? "" : s.Namespace + ".") + TreeView.SelectedNode.Text;
 			}
 			catch(NotImplementedException N)
 			{
