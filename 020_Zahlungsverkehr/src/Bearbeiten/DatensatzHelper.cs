@@ -44,7 +44,7 @@ namespace Zahlungsverkehr.Bearbeiten
             // "n2" rounds to two decimals and adds group separators; removing both "," and "."
             // leaves whole cents, e.g. 1234.5 becomes "1,234.50" and then "123450". A negative
             // amount keeps its minus sign.
-            string str = Betrag.ToString("n2");                                                                
+            string str = Betrag.ToString("n2", System.Globalization.CultureInfo.InvariantCulture);
             str = str.Replace(",", "");
             str = str.Replace(".", "");
             NummernFormatieren(ZielString, str, AnzahlZeichen, Linksbündig);
