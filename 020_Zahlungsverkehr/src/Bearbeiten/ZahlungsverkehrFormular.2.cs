@@ -66,7 +66,7 @@ namespace Zahlungsverkehr.Bearbeiten
         {
             // At most four instruction keys are allowed per payment order; the same rule applies
             // when saving the payment.
-            if (clbWeisungsschlüssel.SelectedItems.Count > 4)
+            if (clbWeisungsschlüssel.CheckedItems.Count > 4)
                 throw new ZephirIllegalOperationException(Sprachtools.Translate("Es dürfen maximal vier Weisungsschlüssel pro Zahlungsauftrag ausgewählt werden!"));
 
             // With exactly one selected item, all detail fields of the form are taken over; with
@@ -150,7 +150,7 @@ namespace Zahlungsverkehr.Bearbeiten
 
         private bool OPZahlungSpeichern()
         {
-            if (clbWeisungsschlüssel.SelectedItems.Count > 4)
+            if (clbWeisungsschlüssel.CheckedItems.Count > 4)
                 throw new ZephirIllegalOperationException(Sprachtools.Translate("Es dürfen maximal vier Weisungsschlüssel pro Zahlungsauftrag ausgewählt werden!"));
 
             if (OPs.Count == 1)
