@@ -101,8 +101,13 @@ namespace Zahlungsverkehr.Bearbeiten
 
 				private void lvSonstiges_ItemLöschen(object sender, ListViewEditEventArgs e)
 				{
-						// Unlike the edit handler, there is no check for a selection or a null Tag
-						// here; the record is loaded before the user confirms the deletion.
+						if (lvSonstiges.SelectedItems.Count == 0 || lvSonstiges.SelectedItems[0].Tag == null)
+						{
+								return;
+						}
+
+						// As in the edit handler, a selection with a Tag is required; the record
+						// is loaded before the user confirms the deletion.
 						Meldedatensatz md = new Meldedatensatz((int)lvSonstiges.SelectedItems[0].Tag);
 						if (MessageBox.Show(this, Sprachtools.Translate("Möchten Sie diesen Meldedatensatz wirklich löschen?"),
 								Sprachtools.Translate("Löschen"), MessageBoxButtons.YesNo, MessageBoxIcon.Question,
@@ -164,6 +169,11 @@ namespace Zahlungsverkehr.Bearbeiten
 
 				private void lvTransithandel_ItemLöschen(object sender, ListViewEditEventArgs e)
 				{
+						if (lvTransithandel.SelectedItems.Count == 0 || lvTransithandel.SelectedItems[0].Tag == null)
+						{
+								return;
+						}
+
 						// Loads the selected record before asking; as in the other delete handler,
 						// Tag must hold the record ID.
 						Meldedatensatz md = new Meldedatensatz((int)lvTransithandel.SelectedItems[0].Tag);
