@@ -407,6 +407,7 @@ namespace Zahlungsverkehr.Bearbeiten
                 {
                     File.Delete(filename);
                 }
+                user.Datenbankverbindung.Rollback();
                 MessageBox.Show(this, ofex.Message, Sprachtools.S_Achtung, MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
                 return;
             }
