@@ -35,7 +35,7 @@ namespace Zahlungsverkehr.SEPA
         /// and space. Checked after umlauts are replaced and before quotes are escaped, because the
         /// entities "&amp;apos;" and "&amp;quot;" contain characters outside this set.
         /// </summary>
-        private Regex pattern = new Regex("^([a-zA-Z0-9':?,(+ -.)/]{0,140})+$");
+        private Regex pattern = new Regex("^[a-zA-Z0-9':?,(+ \\-.)/]*$");
         public string xml;
         private string MethodeÜberweisung = "TRF";
         private string MethodeLastschrift = "DD";
@@ -84,7 +84,7 @@ namespace Zahlungsverkehr.SEPA
             name = ZeichenXMLSEPAFormartieren(user.Mandant.Firma);
             if (name.Length > 70)
             {
-                name = name.Substring(0, 70);
+                name = Kürzen(name, 70);
             }
             ErstelleXML();
         }
@@ -129,6 +129,24 @@ namespace Zahlungsverkehr.SEPA
                 pi += "\t";
             }
             return pi;
+        }
+
+        /// <summary>
+        /// Cuts the text to the given length without leaving a partial entity at the end.
+        /// </summary>
+        private string Kürzen(string Zeichenkette, int Länge)
+        {
+            if (Zeichenkette.Length <= Länge)
+            {
+                return Zeichenkette;
+            }
+            Zeichenkette = Zeichenkette.Substring(0, Länge);
+            int pos = Zeichenkette.LastIndexOf('&');
+            if (pos >= 0 && Zeichenkette.IndexOf(';', pos) < 0)
+            {
+                Zeichenkette = Zeichenkette.Substring(0, pos);
+            }
+            return Zeichenkette;
         }
 
         // Methode erstellt XML Header für pain.001.001.03 und pain.008.001.02
@@ -238,12 +256,12 @@ namespace Zahlungsverkehr.SEPA
 
                 if (Empfängername.Length > 70)
                 {
-                    Empfängername = Empfängername.Substring(0, 70);
+                    Empfängername = Kürzen(Empfängername, 70);
                 }
 
                 if (Zeichenkette.Length > 140)
                 {
-                    Zeichenkette = Zeichenkette.Substring(0, 140);
+                    Zeichenkette = Kürzen(Zeichenkette, 140);
                 }
 
 
@@ -261,9 +279,8 @@ namespace Zahlungsverkehr.SEPA
                             throw new ApplicationException();
 
                         }
-                        // The text typed in the dialog is used as entered and does not go through
-                        // the character cleaning again.
-                        Zeichenkette = dlg.tbZeichenkette.Text;
+                        // The text typed in the dialog goes through the same character cleaning.
+                        Zeichenkette = ZeichenXMLSEPAFormartieren(dlg.tbZeichenkette.Text);
                     }
                 }
 
@@ -377,12 +394,12 @@ namespace Zahlungsverkehr.SEPA
                 string Zahlungspflichtiger = ZeichenXMLSEPAFormartieren(zaposition.Firmenname);
                 if (Zahlungspflichtiger.Length > 70)
                 {
-                    Zahlungspflichtiger = Zahlungspflichtiger.Substring(0, 70);
+                    Zahlungspflichtiger = Kürzen(Zahlungspflichtiger, 70);
                 }
                 string Zeichenkette = ZeichenXMLSEPAFormartieren(zaposition.VZweck1 + " " + zaposition.VZweck2 + " " + zaposition.VZweck3 + " " + zaposition.VZweck4);
                 if (Zeichenkette.Length > 140)
                 {
-                    Zeichenkette = Zeichenkette.Substring(0, 140);
+                    Zeichenkette = Kürzen(Zeichenkette, 140);
                 }
 
                 if(Zeichenkette.Length == 3)
@@ -397,7 +414,7 @@ namespace Zahlungsverkehr.SEPA
                             throw new ApplicationException();
 
                         }
-                        Zeichenkette = dlg.tbZeichenkette.Text;
+                        Zeichenkette = ZeichenXMLSEPAFormartieren(dlg.tbZeichenkette.Text);
                     }
                 }
       
@@ -408,7 +425,7 @@ namespace Zahlungsverkehr.SEPA
                 string Mandatsreferenz = Zeichenkette;
                 if (Mandatsreferenz.Length > 35)
                 {
-                    Mandatsreferenz = Mandatsreferenz.Substring(0, 35);
+                    Mandatsreferenz = Kürzen(Mandatsreferenz, 35);
                 }
                 Mandatsreferenz = Mandatsreferenz.Replace(" ", "");
 
