@@ -61,7 +61,7 @@ namespace Zahlungsverkehr.Verbuchen
         {
             get
             {
-                return User.Current;
+                return this.user;
             }
 
             // Takes over the user's database connection. Null drops it, and searches then do
