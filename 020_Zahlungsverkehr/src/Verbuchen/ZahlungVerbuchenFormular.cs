@@ -221,6 +221,8 @@ namespace Zahlungsverkehr.Verbuchen
 					BuchungModul.OffenePosten aktOffenePosten = new BuchungModul.OffenePosten(User.Current, (int)opSuchPanel.OPListView.SelectedItems[0].Tag);
 
 					aktOffenePosten.QueryEditmode();
+					try
+					{
 					using (var dlg = new KursDialog(aktOffenePosten.Kurs))
 					{
 						if (dlg.ShowDialog(this) == DialogResult.OK)
@@ -232,8 +234,12 @@ namespace Zahlungsverkehr.Verbuchen
 							opSuchPanel.SucheBeginnen();
 						}
 								
-						// Edit mode is left whether the dialog was confirmed or cancelled. An
-						// exception from Save skips this call.
+					}
+					}
+					finally
+					{
+						// Edit mode is left whether the dialog was confirmed or cancelled, and
+						// also when Save throws.
 						aktOffenePosten.LeaveEditmode();
 					}
 				}
@@ -267,9 +273,15 @@ namespace Zahlungsverkehr.Verbuchen
 									// Every open item takes over the payment's new rate. Each item
 									// is locked, saved and released on its own, so an exception
 									// part way through leaves the earlier items already changed.
-									op.Zahlungskurs = aktZahlung.Kurs;
-									op.Save();
-									op.LeaveEditmode();
+									try
+									{
+										op.Zahlungskurs = aktZahlung.Kurs;
+										op.Save();
+									}
+									finally
+									{
+										op.LeaveEditmode();
+									}
 								}
 
 								opSuchPanel.SucheBeginnen();
@@ -283,6 +295,10 @@ namespace Zahlungsverkehr.Verbuchen
 				catch (System.ApplicationException ex)
 				{
 					ZephirEvents.Notification(ex);
+				}
+				finally
+				{
+					aktZahlung.LeaveEditmode();
 				}
 			}
 		}
@@ -307,13 +323,15 @@ namespace Zahlungsverkehr.Verbuchen
 						aktZahlung.Delete();
 						// A row is removed from the list only when Delete really marked the
 						// payment as deleted. Otherwise the row stays and its edit mode is
-						// released in finally.
+						// released right away.
 						if (aktZahlung.Deleted)
 						{
 							aktZahlung.LeaveEditmode();
 							ucSuchPanel.PositionListView.Items.Clear();
 							ucSuchPanel.ZahlungListView.DeleteItem(aktZahlung.ID);
 						}
+						else
+							aktZahlung.LeaveEditmode();
 					}
 				}
 				// The mask is cleared once no open payments remain, even when the user answered
