@@ -312,6 +312,7 @@ namespace Zahlungsverkehr
                     VZwSkonto = rdr.GetBoolean("bVZwSkonto");
 
                     währungID = rdr.GetInt32("waehrungID");
+                    währung = null;
                     AWVMeldegrenze = rdr.GetDecimal("fpAWVMeldegrenze");
                     AWVMeldung = rdr.GetBoolean("bAWVMeldung");
                     Firmennummer = rdr.GetInt32("Firmennummer");
@@ -319,7 +320,8 @@ namespace Zahlungsverkehr
                 }
             }
             // The lock is created after loading so it refers to ZVEinrichtungID 1.
-            rowVersionInfo = CreateRowVersionInfo();
+            if (rowVersionInfo == null)
+                rowVersionInfo = CreateRowVersionInfo();
             ZahlParameter.aktParameter = this;
         }
 
