@@ -71,8 +71,8 @@ namespace Zahlungsverkehr {
 				buOK.Enabled = false;
 			}																																
 						
-			// Runs after fibuParameter is loaded; if loading failed, fibuParameter is null and the
-			// resulting exception from MaskenLaden is not an ApplicationException.
+			// Runs after fibuParameter is loaded; if loading failed, fibuParameter is null and
+			// MaskenLaden leaves the clearing account empty.
 			MaskenLaden();			
 		}
 		
@@ -90,7 +90,8 @@ namespace Zahlungsverkehr {
 				// Setting Konto is expected to raise AuswahlGeändert, which fills sammelKonto, the
 				// description and the balance; the handler is subscribed in the constructor before
 				// MaskenLaden, so this order must stay.
-				this.ucSammelkonto.Konto = fibuParameter.Postenkonto;				
+				if (fibuParameter != null)
+					this.ucSammelkonto.Konto = fibuParameter.Postenkonto;				
 				ucSitzung1.Focus();								
 			}
 			catch(ApplicationException ex){
@@ -124,10 +125,9 @@ namespace Zahlungsverkehr {
 				result = MessageBox.Show(this, WindowsControlLibrary.Globalization.Sprachtools.Translate("Das Belegdatum ist größer als das Buchungsdatum!\n Möchten Sie trotzdem buchen?"),
 				                         WindowsControlLibrary.Globalization.Sprachtools.Translate("Achtung"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);	
 			}						
-			// A Yes on the future-date prompt above is overwritten here, so this answer alone
-			// decides; a No there still posts if the date only falls outside the period check's
-			// trigger, and vice versa any No here blocks.
-			if (tbBelegdatum.Value.Month != aktSitzung.AktPeriode.Monat || tbBelegdatum.Value.Year != aktSitzung.AktPeriode.Jahr)
+			// The period prompt is only shown if the future-date prompt was not declined, so a No
+			// on either prompt blocks.
+			if (result == DialogResult.Yes && (tbBelegdatum.Value.Month != aktSitzung.AktPeriode.Monat || tbBelegdatum.Value.Year != aktSitzung.AktPeriode.Jahr))
 			{
 				// Rueckfrage ob sie gebucht werden moechten
 				result = MessageBox.Show(this, WindowsControlLibrary.Globalization.Sprachtools.Translate("Das Belegdatum liegt außerhalb der ausgewählten Buchungsperiode!\n Möchten Sie trotzdem buchen?"),
