@@ -168,6 +168,8 @@ namespace Zahlungsverkehr
 								}
 								tmpOP.LeaveEditmode();
 							}
+							else
+								tmpOP.LeaveEditmode();
 						}
 		
 						// The header payment is saved only after all positions, so its totals and
@@ -387,6 +389,7 @@ namespace Zahlungsverkehr
 		{
 			if(!this.buDTAUS.Enabled) return;
 
+			bool exportGestartet = false;
 			try
 			{
 				BearbeitenVerlassen(true);
@@ -411,6 +414,7 @@ namespace Zahlungsverkehr
 					if(saveFileDialog.ShowDialog() == DialogResult.OK)
 					{
 						user.Datenbankverbindung.BeginTransaction();
+						exportGestartet = true;
 						aktZahlung = new Zahlung(user, ucSuchPanel.ZahlungsArt);
 						aktZahlung.QueryEditmode();
 						aktZahlung.BLZ = long.Parse(Verwaltung.Bankverbindung.Bank.BLZ);
@@ -533,17 +537,24 @@ namespace Zahlungsverkehr
 			catch(OverflowException)
 			{
 				// An overflow, for example from parsing an overly long account number, deletes the
-				// file but is rethrown as a new exception without a rollback or a message box
-				// here.
-				File.Delete(saveFileDialog.FileName);
-				throw new Exception(Sprachtools.Translate("Prüfen Sie bitte die Bankverbindungen."));
+				// file, rolls back this run and asks the user to check the bank details.
+				if(exportGestartet)
+				{
+					File.Delete(saveFileDialog.FileName);
+					user.Datenbankverbindung.Rollback();
+				}
+				MessageBox.Show(this, Sprachtools.Translate("Prüfen Sie bitte die Bankverbindungen."), Sprachtools.Translate("Achtung"), 
+					MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
 			}
 			catch(Exception ex)
 			{
 				// Any other failure deletes the partly written file and rolls back all positions
 				// and blocked items of this run.
-				File.Delete(saveFileDialog.FileName);
-				user.Datenbankverbindung.Rollback();
+				if(exportGestartet)
+				{
+					File.Delete(saveFileDialog.FileName);
+					user.Datenbankverbindung.Rollback();
+				}
 				MessageBox.Show(this, ex.Message, Sprachtools.Translate("Achtung"), 
 					MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
 			}
