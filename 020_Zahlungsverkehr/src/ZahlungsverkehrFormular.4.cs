@@ -85,6 +85,7 @@ namespace Zahlungsverkehr {
                 foreach (OffenePosten op in OPs) {
                     tmpOP = new OffenePosten(User.Current, op.ID);
                     tmpOP.QueryEditmode();
+                    try {
                     if (!tmpOP.ZVSammel) {
                         tmpOP.ZahlungGesperrt = cbGesperrt.Checked;
                         tmpOP.Zusammenfassen = cbZusammen.Checked;
@@ -95,9 +96,12 @@ namespace Zahlungsverkehr {
                         tmpOP.Save();
                         ucSuchPanel.UpdateListView(tmpOP, währungsNKS, isFremdwährung);
                     }
+                    }
+                    finally {
                     // Edit mode is left for every item, including skipped merged ones, because
                     // QueryEditmode was called on each.
                     tmpOP.LeaveEditmode();
+                    }
                 }
             }
             return true;
@@ -153,13 +157,17 @@ namespace Zahlungsverkehr {
                     // item by ID before changing it.
                     tmpOP = op;
                     tmpOP.QueryEditmode();
+                    try {
                     tmpOP.ZahlungGesperrt = cbGesperrt.Checked;
                     tmpOP.Zusammenfassen = cbZusammen.Checked;
                     tmpOP.ZahlungsArt = ZahlungsArt.GetByID(cobZahlungsart.SelectedIndex);
                     if (tmpOP.ZahlungsArt == ZahlungsArt.Auslandsüberweisung)
                         SpeichernAuslandszahlung(tmpOP);
                     tmpOP.Save();
+                    }
+                    finally {
                     tmpOP.LeaveEditmode();
+                    }
                     ucSuchPanel.UpdateListView(tmpOP, währungsNKS, isFremdwährung);
                 }
             }
@@ -392,7 +400,7 @@ namespace Zahlungsverkehr {
                     }
                     OPAusgewählt((Int32)ucSuchPanel.OPListView.SelectedItems[0].Tag);
                     // Only shows a warning; the selection of a customer item is kept.
-                    if ((ucSuchPanel.AusgewählteSpalte == 1) && (aktOP.Geschäftspartner != null) && (aktOP.Geschäftspartner.Typ.Bezeichnung == "Kunde")) {
+                    if ((ucSuchPanel.AusgewählteSpalte == 1) && (aktOP != null) && (aktOP.Geschäftspartner != null) && (aktOP.Geschäftspartner.Typ.Bezeichnung == "Kunde")) {
                         MessageBox.Show("Kunden und Lieferanten dürfen nicht in einem Zahlungslauf erscheinen, sonst sind Folgefehler zu befürchten.");
                     }
                 }
