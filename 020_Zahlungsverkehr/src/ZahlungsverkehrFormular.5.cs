@@ -75,7 +75,7 @@ namespace Zahlungsverkehr
 							{
 								// Items flagged for payment but locked are skipped here and also
 								// when the file is written.
-								if(tmpOP.Bankverbindung.SWIFT == null || tmpOP.Bankverbindung.SWIFT == "")
+								if(tmpOP.Bankverbindung == null || tmpOP.Bankverbindung.SWIFT == null || tmpOP.Bankverbindung.SWIFT == "")
 									throw new ApplicationException(Sprachtools.Translate("{0}\nBank Identifier Code(BIC) der Bank des Begünstigten ist Pflicht.",
 										tmpOP.Geschäftspartner.Firmenname));
 							}
@@ -325,9 +325,13 @@ namespace Zahlungsverkehr
 					}
 				}
 			}
-			catch (OverflowException)
+			catch (OverflowException ex)
 			{
-				throw new Exception(Sprachtools.Translate("Prüfen Sie bitte die Bankverbindungen."));
+				user.Datenbankverbindung.Rollback();
+
+				MessageBox.Show(this, Sprachtools.Translate("Prüfen Sie bitte die Bankverbindungen.") + "\n" + ex.Message, 
+					Sprachtools.Translate("Achtung"), 
+					MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
 			}
 			catch (Exception ex)
 			{
