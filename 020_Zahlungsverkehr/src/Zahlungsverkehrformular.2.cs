@@ -185,9 +185,8 @@ namespace Zahlungsverkehr
 		/// </summary>
 		protected override void MaskenLaden()
 		{
-			// isLoading blocks change handlers while the fields are filled. It is reset after the
-			// catch block, but any exception other than ApplicationException leaves it set to
-			// true.
+			// isLoading blocks change handlers while the fields are filled. It is reset in the
+			// finally block, whatever exception occurs.
 			isLoading = true;
 			try
 			{
@@ -219,6 +218,8 @@ namespace Zahlungsverkehr
 					cbZusammen.Checked = aktOP.Zusammenfassen;
 					cbGesperrt.Checked = aktOP.ZahlungGesperrt;
 					cbZVSammel.Checked = aktOP.ZVSammel || aktOP.ZVEinzel;
+					cbSkontoEinAus1.Checked = false;
+					cbSkontoEinAus2.Checked = false;
 					//prüft ob in die Masken die Skontobeträge geladen werden 
 					if(user.Datenbankverbindung.GetDate() <= aktOP.DatumMitSkonto1 &&
 						aktOP.SkontoBetrag1 > 0)
@@ -322,16 +323,20 @@ namespace Zahlungsverkehr
 					tbSkonto2.Value = alleSkonto2;
 					tbZahlungsbetrag.Value = alleZahl;
 					tbSkonto.Value = alleAnzeigen;
-					// This takes the payment type from aktOP, not from the summed items. It throws
-					// if aktOP is null, for example when nothing is selected.
-					cobZahlungsart.SelectedItem = aktOP.ZahlungsArt;
+					// This takes the payment type from aktOP, not from the summed items. It is
+					// skipped if aktOP is null, for example when nothing is selected.
+					if(aktOP != null)
+						cobZahlungsart.SelectedItem = aktOP.ZahlungsArt;
 				}
 			}
 			catch(ApplicationException aExc)
 			{
 				ZephirEvents.Notification(aExc);
 			}
-			isLoading = false;
+			finally
+			{
+				isLoading = false;
+			}
 		}
 
 		/// <summary>
@@ -493,9 +498,6 @@ namespace Zahlungsverkehr
 							alDaten.Add(new FormularModul.FormParam("KontoBegünstigter", aktOP.Bankverbindung.Kontonummer));
 							alDaten.Add(new FormularModul.FormParam("KreditinstitutBegünstigter",
 								aktOP.Bankverbindung.Bank.Name));
-							// For transfers, BLZKreditinstitut takes the partner's BLZ, which is
-							// different from the direct-debit branch.
-							alDaten.Add(new FormularModul.FormParam("BLZKreditinstitut", aktOP.Bankverbindung.Bank.BLZ));
 							alDaten.Add(new FormularModul.FormParam("Betrag", aktOP.ZahlungsBetrag));
 							alDaten.Add(new FormularModul.FormParam("Verwendungszweck1", aktOP.VerwZweck1));
 							alDaten.Add(new FormularModul.FormParam("Verwendungszweck2", aktOP.VerwZweck2));
@@ -523,10 +525,16 @@ namespace Zahlungsverkehr
 						// the preview closes. QueryEditmode must come before the change and
 						// LeaveEditmode after Save, so the edit lock is held only for this write.
 						aktOP.QueryEditmode();
-						aktOP.ZahlungGesperrt = true;
-						aktOP.ZVEinzel = true;
-						aktOP.Save();
-						aktOP.LeaveEditmode();
+						try
+						{
+							aktOP.ZahlungGesperrt = true;
+							aktOP.ZVEinzel = true;
+							aktOP.Save();
+						}
+						finally
+						{
+							aktOP.LeaveEditmode();
+						}
 						// The search runs again so the now-locked item shows its new state in the
 						// list. aktOP is not reset here.
 						ucSuchPanel.SucheBeginnen();
