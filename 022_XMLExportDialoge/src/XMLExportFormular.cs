@@ -344,9 +344,8 @@ namespace XMLExport.Dialoge
 			private void SetSchemaInfos()
 			{
 				this.schema.Name = this.tbName.Text;
-				// The date text was written as dd.MM.yyyy, and Convert.ToDateTime parses it with
-				// the current culture.
-				this.schema.Datum = Convert.ToDateTime(this.tbDatum.Text);
+				// The date text was written as dd.MM.yyyy and is parsed with that exact format.
+				this.schema.Datum = DateTime.ParseExact(this.tbDatum.Text, "dd.MM.yyyy", System.Globalization.CultureInfo.InvariantCulture);
 				this.schema.Beschreibung =this.riBeschreibung.Text;
 			}
 
@@ -378,8 +377,8 @@ namespace XMLExport.Dialoge
 			}
 
 			/// <summary>
-			/// When the schema was not new, this reloads it from the selected list item, so a
-			/// selection is required here.
+			/// When the schema was not new, this reloads its saved version and tree by its ID; the
+			/// list may hold no selection (saving refills it).
 			/// </summary>
 			protected override void Verwerfen()
 			{
@@ -394,8 +393,10 @@ namespace XMLExport.Dialoge
 				}
 				else
 				{
+					int id = this.schema.ID;
 					this.schema = null;
-					LoadSchema(this.ucSuchPanel.MusterListView.SelectedItems[0].Tag);
+					LoadSchema(id);
+					this.FillTrvgewählt(this.schema.exportschema);
 				}
 				
 				UpdateButtons();
@@ -902,8 +903,8 @@ namespace XMLExport.Dialoge
 
 		private void LoadSchema(object tag)
 		{
-			// The tag goes through Int16, so ids outside -32768..32767 throw an OverflowException.
-			this.schema = new XSDNeu(this.user,(Int32)Convert.ToInt16(tag),true);
+			// The tag is converted to Int32.
+			this.schema = new XSDNeu(this.user,(Int32)Convert.ToInt32(tag),true);
 			this.tbName.Text = schema.Name;
 			this.tbDatum.Text = schema.Datum.ToString("dd.MM.yyyy");
 			this.riBeschreibung.Text = schema.Beschreibung;
@@ -1154,6 +1155,7 @@ namespace XMLExport.Dialoge
 								exportdata.Add(chooseIds);
 							}
 						}
+						new_datenansicht.Dispose();
 					}
 					else
 					{
@@ -1176,6 +1178,7 @@ namespace XMLExport.Dialoge
 								exportdata.Add(chooseIds);
 							}
 						}
+						new_datenansicht.Dispose();
 					}	
 				
 				}
@@ -1242,8 +1245,9 @@ namespace XMLExport.Dialoge
 			this.trvAuswahl.Nodes.Clear();
 			if(this.trvGewählt.Nodes.Count > 0)
 			{
-				foreach(ExportTreeNode tn in this.trvGewählt.Nodes)
+				for(int n = this.trvGewählt.Nodes.Count - 1; n >= 0; n--)
 				{
+					ExportTreeNode tn = (ExportTreeNode)this.trvGewählt.Nodes[n];
 					if(tn.Nodes.Count < 1)
 					{
 						this.trvGewählt.Nodes.Remove(tn);
