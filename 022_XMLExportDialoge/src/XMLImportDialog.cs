@@ -1018,9 +1018,9 @@ namespace XMLExport.Dialoge
 		}
 
 		/// <summary>
-		/// Turns the children of a complex type's sequence into tree nodes. Every item of the
-		/// sequence is cast to XmlSchemaElement, so choices, groups or any-particles inside a
-		/// sequence throw InvalidCastException. Nested complex types recurse with ziel null, so
+		/// Turns the children of a complex type's sequence into tree nodes. Only element items of
+		/// the sequence are read; choices, groups or any-particles inside a sequence are
+		/// skipped. Nested complex types recurse with ziel null, so
 		/// only top-level elements go into ziel.
 		/// </summary>
 		public void BuildXmlSchemaElements(XmlSchemaComplexType t, ExportTreeNode parent, TreeView ziel, bool intern)
@@ -1031,7 +1031,9 @@ namespace XMLExport.Dialoge
 
 				foreach(XmlSchemaObject o in ((XmlSchemaSequence)t.Particle).Items)
 				{
-					XmlSchemaElement e = (XmlSchemaElement)o;
+					XmlSchemaElement e = o as XmlSchemaElement;
+					if(e == null)
+						continue;
 
 					ExportTreeNode elem = new ExportTreeNode();
 					if(e.SchemaType is XmlSchemaComplexType)
@@ -1089,8 +1091,8 @@ namespace XMLExport.Dialoge
 		/// <summary>
 		/// Mirrors an XML node into trvImportDaten. Element nodes with children become LemonChiffon
 		/// branches. A text node becomes a LightCoral leaf showing its value, and a childless
-		/// element gets a translated "&lt;empty&gt;" child. The leaf branch adds to parent, so it
-		/// expects to be called below the document element.
+		/// element gets a translated "&lt;empty&gt;" child. The leaf branch adds to parent, or to
+		/// the tree itself when parent is null (an empty document element, shown without a child).
 		/// </summary>
 		public void DisplayTree(System.Xml.XmlNode node, ExportTreeNode parent)
 		{
@@ -1124,12 +1126,20 @@ namespace XMLExport.Dialoge
 				else
 				{
 					rtn.Text = node.Name;
-					ExportTreeNode cn = new ExportTreeNode();
-					cn.Text = Sprachtools.Translate("<empty>");
-					cn.BackColor =Color.LightCoral;
-					rtn.Nodes.Add(cn);
+					// An empty document element gets no placeholder, which the import would take
+					// for a record.
+					if(parent != null)
+					{
+						ExportTreeNode cn = new ExportTreeNode();
+						cn.Text = Sprachtools.Translate("<empty>");
+						cn.BackColor =Color.LightCoral;
+						rtn.Nodes.Add(cn);
+					}
 				}
-				parent.Nodes.Add(rtn);
+				if(parent != null)
+					parent.Nodes.Add(rtn);
+				else
+					trvImportDaten.Nodes.Add(rtn);
 			}
 		}
 
@@ -1438,6 +1448,7 @@ namespace XMLExport.Dialoge
 					}
 					else if(fInfo.FieldType.IsArray)
 					{
+						node.Text = fInfo.Name;
 						node.BackColor = Color.LemonChiffon;
 						part = Datentypart.Complex;
 						
@@ -1458,6 +1469,7 @@ namespace XMLExport.Dialoge
 						{
 							child.type = Datentypart.Complex;
 		
+							node.Nodes.Add(child);
 							Metadaten i = new Metadaten(t,infos.felder);
 							ReadFieldInfos(i,child, id);
 						}
@@ -1553,6 +1565,8 @@ namespace XMLExport.Dialoge
 				Point movePos = ((TreeView)sender).PointToClient(new Point(e.X, e.Y));
 				// GetNodeAt returns null when the drop is on empty space.
 				ExportTreeNode destination = (ExportTreeNode)((TreeView)sender).GetNodeAt(movePos);
+				if(destination == null)
+					return;
 				
 				source = (ExportTreeNode)e.Data.GetData("XMLExport.Komponenten.ExportTreeNode");
 
