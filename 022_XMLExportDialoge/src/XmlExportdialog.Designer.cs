@@ -256,9 +256,9 @@ namespace XMLExport.Dialoge
                         | System.Windows.Forms.AnchorStyles.Right)));
             this.buShRight.Font = new System.Drawing.Font("Arial", 14.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((Byte)(0)));
             this.buShRight.Image = (System.Drawing.Image)(resources.GetObject("buShRight.Image"));
-            this.buShRight.Location = new System.Drawing.Point(288, 232);
+            this.buShRight.Location = new System.Drawing.Point(256, 232);
             this.buShRight.Name = "buShRight";
-            this.buShRight.Size = new System.Drawing.Size(0, 48);
+            this.buShRight.Size = new System.Drawing.Size(56, 48);
             this.buShRight.TabIndex = 20;
             this.toolTip.SetToolTip(this.buShRight, "Leertaste drücken, um den Button zu aktivieren");
             this.buShRight.Click += new System.EventHandler(this.buÜbernehmen_Click);
