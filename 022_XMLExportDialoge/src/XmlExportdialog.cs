@@ -191,9 +191,10 @@ namespace XMLExport.Dialoge
                         tsNeu.Enabled = true;
                         tsBearbeiten.Enabled = true;
                         tsLöschen.Enabled = true;
-                        // tsSpeichern and tsExport keep their previous state when a saved schema
-                        // is only being viewed.
+                        // A saved schema that is only being viewed can be exported but not saved.
+                        tsSpeichern.Enabled = false;
                         tsVerwerfen.Enabled = false;
+                        tsExport.Enabled = true;
                     }
                 }
             }
@@ -342,10 +343,12 @@ namespace XMLExport.Dialoge
             }
             else
             {
+                // Reloads the saved version of the schema and its tree to discard edits; the list
+                // may hold no selection (saving refills it).
+                int id = schema.ID;
                 schema = null;
-                // Reloads the saved version of the selected schema to discard edits. This expects
-                // an item to be selected in the list. The tree itself is not reloaded.
-                LoadSchema(ucSuchPanel.MusterListView.SelectedItems[0].Tag);
+                LoadSchema(id);
+                this.FillTrvgewählt(schema.exportschema);
             }
             UpdateButtons();
             SetEditable(this, false);
@@ -549,6 +552,7 @@ namespace XMLExport.Dialoge
                             docnode.Nodes.Add(Elem);
                             Metadaten info = new Metadaten(elemType, infos.felder);
                             ReadFieldInfos(info,Elem,id);
+                            info.felder.RemoveAt(info.felder.Count - 1);
                         }
                     }
                     else
@@ -573,8 +577,7 @@ namespace XMLExport.Dialoge
                         ReadFieldInfos(info, docnode,id);
                         // The Metadaten constructor evidently appends the type name to the shared
                         // felder list. Removing the last entry after the recursion lets sibling
-                        // branches use the same type again. For arrays there is no matching
-                        // removal.
+                        // branches use the same type again; array elements are removed the same way.
                         info.felder.RemoveAt(info.felder.Count - 1);
                     }
                     docnode.type = datentyp;
@@ -629,6 +632,7 @@ namespace XMLExport.Dialoge
                             docnode1.Nodes.Add(Elem);
                             Metadaten info = new Metadaten(elemType, infos.felder);
                             ReadFieldInfos(info, Elem,id);
+                            info.felder.RemoveAt(info.felder.Count - 1);
                         }
                     }
                     else
@@ -690,9 +694,9 @@ namespace XMLExport.Dialoge
                                 tn1.type = st.type;
                                 
                                 if (portedNode != null)
-                                    buildNodeStructure(portedNode, tn1);
+                                    buildNodeStructure(portedNode, tn1, rt.Nodes);
                                 else
-                                    buildNodeStructure(TreeNode, tn1);
+                                    buildNodeStructure(TreeNode, tn1, rt.Nodes);
                             }
                         }
                     }
@@ -704,21 +708,22 @@ namespace XMLExport.Dialoge
             UpdateButtons();
         }
 
-        private ExportTreeNode buildNodeStructure(ExportTreeNode ziel, ExportTreeNode quelle)
+        private ExportTreeNode buildNodeStructure(ExportTreeNode ziel, ExportTreeNode quelle, TreeNodeCollection art)
         {
             foreach (ExportTreeNode tn in quelle.Nodes)
             {
                 if (tn.Checked)
                 {
                     ExportTreeNode eine = new ExportTreeNode(tn);
-                    // ct is the node in trvGewählt that already stands for the source parent. New
-                    // children go below it, so a second transfer extends the existing branch.
-                    var ct = FindExportTreeNodeByTag(quelle.Tag, trvGewählt.Nodes, quelle.FullPath);  // hat der gewählte Baum das Tag        
+                    // ct is the node below the Art root art that already stands for the source
+                    // parent. New children go below it, so a second transfer extends the existing
+                    // branch; other Art roots are not searched.
+                    var ct = FindExportTreeNodeByTag(quelle.Tag, art, quelle.FullPath);  // hat der gewählte Baum das Tag
                     // A child that already exists at the same path is not added again, but its own
                     // checked children are still walked below the new copy eine. In that case eine
                     // is never attached to the tree, and only children that are missing from the
                     // chosen tree, found through ct, end up in it.
-                    if (FindExportTreeNodeByTag(tn.Tag, trvGewählt.Nodes,tn.FullPath) == null)
+                    if (FindExportTreeNodeByTag(tn.Tag, art, tn.FullPath) == null)
                     {
                         if (ct != null)
                             ct.Nodes.Add(eine);
@@ -727,7 +732,7 @@ namespace XMLExport.Dialoge
                     }
                     
                     if (tn.Nodes.Count > 0)
-                        buildNodeStructure(eine, tn);
+                        buildNodeStructure(eine, tn, art);
                 }
             }
             return ziel;
@@ -1193,12 +1198,12 @@ namespace XMLExport.Dialoge
             trvAuswahl.Nodes.Clear();
             if (trvGewählt.Nodes.Count > 0)
             {
-                // Removes the Art roots that have no children before the new Art is read. Removing
-                // items during foreach changes the collection while it is enumerated.
-                foreach (ExportTreeNode etn in trvGewählt.Nodes)
+                // Removes the Art roots that have no children before the new Art is read. The
+                // collection is walked backwards so removals do not shift unvisited roots.
+                for (int i = trvGewählt.Nodes.Count - 1; i >= 0; i--)
                 {
-                    if (etn.Nodes.Count < 1)
-                        trvGewählt.Nodes.Remove(etn);
+                    if (trvGewählt.Nodes[i].Nodes.Count < 1)
+                        trvGewählt.Nodes.RemoveAt(i);
                 }
             }
             if (cobArt.SelectedIndex != -1)
