@@ -22,6 +22,11 @@ namespace BcdScanner
         private static WindowsControlLibrary.Interfaces.ICodeScanner_1D_2D instance = null;
 
         bool it3800 = false, mg1100i = false;
+
+        /// <summary>
+        /// The shared scanner that this wrapper set up, or null.
+        /// </summary>
+        private WindowsControlLibrary.Interfaces.ICodeScanner_1D_2D own = null;
         #endregion
 
         #region Constructor
@@ -138,6 +143,7 @@ namespace BcdScanner
                         return;
                     }
                 }
+                own = instance;
             }
             else
             {
@@ -146,11 +152,12 @@ namespace BcdScanner
         }
 
         /// <summary>
-        /// Clears the shared scanner so a later constructor can build a new one.
+        /// Clears the shared scanner, if this wrapper set it, so a later constructor can build a new one.
         /// </summary>
         ~CodeScanner_1D_2D()
         {
-            instance = null;
+            if (own != null)
+                System.Threading.Interlocked.CompareExchange(ref instance, null, own);
         }
         #endregion
 
