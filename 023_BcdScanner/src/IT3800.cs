@@ -192,6 +192,8 @@ namespace BcdScanner
             string tag = "";
             if (Symbol.Length != 6)
                 tag = Symbol + "ENA";
+            else
+                tag = Symbol;
             // For example, "C39" becomes "C39ENA", which is sent as tag C39 with subtag ENA.
             return scanCmd.Send(tag, Enabled ? "1" : "0");
         }
