@@ -149,6 +149,7 @@ namespace BcdScanner
 
             // The handler is subscribed before sending so that no reply byte passes unseen. It is
             // removed again on completion or timeout.
+            term.RxEventHandler -= new RxEvent(OnRxEvent);
             term.RxEventHandler += new RxEvent(OnRxEvent);
             term.Send(ba);
 
