@@ -68,6 +68,7 @@ namespace BcdScanner
 
 			Init();
 
+			storage = Storage;
 			string cmd = Cmd;
 			
 			tag = cmd;
