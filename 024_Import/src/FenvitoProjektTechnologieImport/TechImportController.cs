@@ -119,6 +119,8 @@ namespace Import.FenvitoProjektTechnologieImport
                 int dateiZeilen = reader.Init(TechnologiePositionsDatei, ref reader1);
 
                 int konflikt = 0;
+                try
+                {
                 ladebalken.Aktion = Sprachtools.Translate("Importiere Technologiepositionen");
                 for (int i = 0; i < dateiZeilen - 1; i++)
                 {
@@ -140,9 +142,9 @@ namespace Import.FenvitoProjektTechnologieImport
 
                     TechnologieDataSet.TechnologiePositionRow row = techDS.TechnologiePosition.NewTechnologiePositionRow();
                     row.Technologienummer = s.Count > 1 ? s[1] : null;
-                    // Menge is converted without the count guard and without the dot-to-comma swap
+                    // Menge is converted without the count guard, with the dot-to-comma swap
                     // the other files use.
-                    row.Menge = Convert.ToDecimal(s[4]);
+                    row.Menge = Convert.ToDecimal(s[4].Replace(".", ","));
                     row.Nummer = s.Count > 5 ? s[5] : null;
                     row.Bezeichnung = s.Count > 6 ? s[6] : null;
                     row.Einheit = s.Count > 24 ? s[24] : null;
@@ -158,6 +160,11 @@ namespace Import.FenvitoProjektTechnologieImport
                     {
                         konflikt++;
                     }
+                }
+                }
+                finally
+                {
+                    if (reader1 != null) reader1.Close();
                 }
                 //Ausgeschlossene Technologien entfernen
                 mDBereich.AusgeschlosseneTechnologien.Clear();
