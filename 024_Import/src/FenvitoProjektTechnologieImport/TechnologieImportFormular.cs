@@ -375,7 +375,7 @@ namespace Import.FenvitoProjektTechnologieImport
             }
             finally
             {
-                ladebalken.Close();
+                if (ladebalken != null) ladebalken.Close();
                 Update();
             }
         }
@@ -454,15 +454,15 @@ namespace Import.FenvitoProjektTechnologieImport
         #region große Schaltflächen
 
         /// <summary>
-        /// On cancel, SelectedPath is whatever the dialog holds, so the text box is overwritten
-        /// even when no folder was picked.
+        /// The text box is overwritten only when the user confirms a folder, so on cancel the
+        /// previous path stays.
         /// </summary>
         private void buPfad_Click(object sender, EventArgs e)
         {
             using (FolderBrowserDialog folder = new FolderBrowserDialog())
             {
-                folder.ShowDialog(this);
-                tbPfad.Text = folder.SelectedPath;
+                if (folder.ShowDialog(this) == DialogResult.OK)
+                    tbPfad.Text = folder.SelectedPath;
             }
         }
 
@@ -825,8 +825,8 @@ namespace Import.FenvitoProjektTechnologieImport
         {
             using (FolderBrowserDialog folder = new FolderBrowserDialog())
             {
-                folder.ShowDialog(this);
-                tbAuslagerungsPfad.Text = folder.SelectedPath;
+                if (folder.ShowDialog(this) == DialogResult.OK)
+                    tbAuslagerungsPfad.Text = folder.SelectedPath;
             }
         }
 
