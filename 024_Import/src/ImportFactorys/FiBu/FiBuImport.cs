@@ -406,7 +406,7 @@ namespace Import.ImportFactorys.FiBu
                         Bedingung = NeuBuchung.KontoSoll.Zahlungsbedingung;
 
                     if (Bedingung != null)
-                        NeuBuchung.SkontoEin = Bedingung.SkontoSatz > 0 || Bedingung.SkontoSatz > 0;
+                        NeuBuchung.SkontoEin = Bedingung.SkontoSatz > 0 || Bedingung.SkontoSatz2 > 0;
 
                     // An amount of exactly 0 is rejected. Negative amounts pass this check.
                     if (Row.Betrag == 0)
@@ -583,7 +583,7 @@ namespace Import.ImportFactorys.FiBu
 
                             // The cost centre is attached to the side that held the original debit
                             // account. When the accounts were swapped, that is the credit side.
-                            if (!blnSollHaben)
+                            if (blnSollHaben)
                                 NeuBuchung.KSTSoll = SoKST;
                             else
                                 NeuBuchung.KSTHaben = SoKST;
@@ -601,7 +601,7 @@ namespace Import.ImportFactorys.FiBu
                                 SoKT.Save();
                             }
 
-                            if (!blnSollHaben)
+                            if (blnSollHaben)
                                 NeuBuchung.KTRSoll = SoKT;
                             else
                                 NeuBuchung.KTRHaben = SoKT;
