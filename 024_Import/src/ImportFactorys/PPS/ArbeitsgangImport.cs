@@ -27,6 +27,8 @@ namespace Import.ImportFactorys.PPS
             pd.SetMaximum(AGDS.Arbeitsgang.Rows.Count); ;
             pd .Show();
             ZephirEvents.BeginCacheEvents();
+            try
+            {
             for (int  i = 0;  i < AGDS.Arbeitsgang.Rows.Count; i++)
             {
                 ArbeitsgangDataSet.ArbeitsgangRow  AGRow = (ArbeitsgangDataSet.ArbeitsgangRow ) AGDS.Arbeitsgang.Rows[i];
@@ -160,8 +162,12 @@ namespace Import.ImportFactorys.PPS
                         ArG.LeaveEditmode();
                 }
             }
-            pd?.CloseDialog(false);
-            ZephirEvents.EndCacheEvents(null);
+            }
+            finally
+            {
+                pd?.CloseDialog(false);
+                ZephirEvents.EndCacheEvents(null);
+            }
         }
     }
 }
