@@ -22,6 +22,8 @@ namespace Import.ImportFactorys.PPS
             PD3.Show();
             // Paired with EndCacheEvents after the loop.
             ZephirEvents.BeginCacheEvents();
+            try
+            {
             for (Int32 i = 0; i < MADS.Maschine.Rows.Count; i++)
             {
                 // The counter is zero-based, so the first row reads 0 of N.
@@ -65,11 +67,15 @@ namespace Import.ImportFactorys.PPS
                     }
                 }
             }
+            }
+            finally
+            {
             if (PD3 != null)
             {
                 PD3.CloseDialog(false);
             }
             ZephirEvents.EndCacheEvents(null);
+            }
         }
     }
 }
