@@ -442,7 +442,7 @@ namespace Import.ImportFactorys.PPS
 							}
 							else if (Row.Losgröße_Einheit == "m²") Einheit = WindowsControlLibrary.SpecialControls.Einheiten.EinheitenTabelle.GetEinheitByID(23); // m²
 				
-							else if (Row.Losgröße_Einheit.ToUpper() == "Satz")
+							else if (Row.Losgröße_Einheit.ToUpper() == "SATZ")
 								throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Unbekannte Einheit! {0} --> {1}" ,Row.Technologienummer ,Row.Losgröße_Einheit));
 							else																			Einheit = WindowsControlLibrary.SpecialControls.Einheiten.EinheitenTabelle.GetEinheitByID(32); // Stk
 
