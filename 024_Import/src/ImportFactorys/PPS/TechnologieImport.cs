@@ -82,6 +82,7 @@ namespace Import.ImportFactorys.PPS
 			Technologie Tech				= null;
             WindowsControlLibrary.SpecialControls.ProgressDialoge.ProgressDialog3 PD = new WindowsControlLibrary.SpecialControls.ProgressDialoge.ProgressDialog3();
 			PD.SetMaximum(TechDS.Technologie.Rows.Count);
+			int Anzahl						= TechDS.Technologie.Rows.Count;
 
 			PD.Show();
             WindowsControlLibrary.Misc.ZephirEvents.BeginCacheEvents();
@@ -89,7 +90,7 @@ namespace Import.ImportFactorys.PPS
 			{
 				TechnologieDataSet.TechnologieRow Row	= (TechnologieDataSet.TechnologieRow)TechDS.Technologie.Rows[i];
 
-				PD.Text									= WindowsControlLibrary.Globalization.Sprachtools.Translate("Technologien erstellen: {0} von {1}" , i , TechDS.Technologie.Rows.Count);
+				PD.Text									= WindowsControlLibrary.Globalization.Sprachtools.Translate("Technologien erstellen: {0} von {1}" , Anzahl - TechDS.Technologie.Rows.Count , Anzahl);
 				PD.Increment(1);
 				Tech									= null;
 
@@ -118,7 +119,7 @@ namespace Import.ImportFactorys.PPS
 							Menge = 2.0M;
 						}
 						else if (Row.Losgröße_Einheit == "m²") Einheit = WindowsControlLibrary.SpecialControls.Einheiten.EinheitenTabelle.GetEinheitByID(23); // m²
-						else if (Row.Losgröße_Einheit.ToUpper() == "Satz")
+						else if (Row.Losgröße_Einheit.ToUpper() == "SATZ")
 							throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Unbekannte Einheit! {0} --> {1}" , Row.Nummer , Row.Losgröße_Einheit));
 						else
 							Einheit = WindowsControlLibrary.SpecialControls.Einheiten.EinheitenTabelle.GetEinheitByID(32); // Stk
