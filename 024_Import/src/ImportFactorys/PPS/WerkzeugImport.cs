@@ -18,6 +18,8 @@ namespace Import.ImportFactorys.PPS
       // Event caching spans the whole loop and is ended after it, so the import batches
       // notifications instead of raising them per tool.
       WindowsControlLibrary.Misc.ZephirEvents.BeginCacheEvents();
+      try
+      {
       for (int i = 0; i < WZDS.Werkzeug.Rows.Count; i++)
       {
         // The counter shows i before it is incremented, so the first row reads "0 von N".
@@ -51,8 +53,12 @@ namespace Import.ImportFactorys.PPS
           werkzeug?.LeaveEditmode();
         }
       }
-      ProgDiag?.CloseDialog(false);
-      WindowsControlLibrary.Misc.ZephirEvents.EndCacheEvents(null);
+      }
+      finally
+      {
+        ProgDiag?.CloseDialog(false);
+        WindowsControlLibrary.Misc.ZephirEvents.EndCacheEvents(null);
+      }
     }
   }
 }
