@@ -94,7 +94,7 @@ namespace Import.ImportFactorys.Personal
                     {
                         pers.Anrede = PersonalRow.Anrede;
                         string anredequery = "SELECT AnredeID FROM anrede WHERE aAnrede='" + DatabaseLibrary.DbTools.EscapeFullText(PersonalRow.Anrede) + "'";
-                        System.Data.IDataReader reader = User.Current.Datenbankverbindung.getResultReader(anredequery);
+                        using (System.Data.IDataReader reader = User.Current.Datenbankverbindung.getResultReader(anredequery))
                         if (reader != null && reader.Read())
                         {
                             pers.AnredeID = reader.GetInt32(0);
@@ -266,7 +266,7 @@ namespace Import.ImportFactorys.Personal
                         // Both sides are upper-cased, so an insurer is matched regardless of case.
                         // A new entry keeps the row's original spelling.
                         string krankenkassequery = "SELECT KrankenkasseID FROM Krankenkasse WHERE UPPER(aKrankenkasse)='" + DatabaseLibrary.DbTools.EscapeFullText(PersonalRow.Krankenkasse).ToUpper() + "'";
-                        System.Data.IDataReader reader = User.Current.Datenbankverbindung.getResultReader(krankenkassequery);
+                        using (System.Data.IDataReader reader = User.Current.Datenbankverbindung.getResultReader(krankenkassequery))
                         if (reader != null && reader.Read())
                         {
                             pers.KrankenkasseID = reader.GetInt32(0);
@@ -291,7 +291,7 @@ namespace Import.ImportFactorys.Personal
                     if (!PersonalRow.IsTitelNull())
                     {
                         string tquery = "SELECT TitelID, aTitel FROM Titel WHERE UPPER(aTitel)='" + DatabaseLibrary.DbTools.EscapeFullText(PersonalRow.Titel).ToUpper() + "'";
-                        System.Data.IDataReader reader = User.Current.Datenbankverbindung.getResultReader(tquery);
+                        using (System.Data.IDataReader reader = User.Current.Datenbankverbindung.getResultReader(tquery))
                         if (reader != null && reader.Read())
                         {
                             pers.TitelID = reader.GetInt32(0);
