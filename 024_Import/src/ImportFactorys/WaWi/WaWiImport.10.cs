@@ -278,9 +278,8 @@ namespace Import.ImportFactorys.WaWi
                             li.Preisliste = row.Preisliste;
                         }
 
-                        // This note is overwritten further down, because Notizen is set anew from
-                        // row.Notizen or to "" after the address is taken over. The preislist note
-                        // therefore does not survive.
+                        // The notes taken from row.Notizen further down are placed in front of
+                        // this note, so the preislist note is kept.
                         if (li.Notizen == "")
                         {
                             li.Notizen += Sprachtools.Translate("PreislisteID: ") + row.Preisliste;
@@ -300,11 +299,11 @@ namespace Import.ImportFactorys.WaWi
                     {
                         // From here on, notes are built up by appending. A leading line break is
                         // added only when Notizen already has text.
-                        li.Notizen = row.Notizen;
+                        li.Notizen = row.Notizen + (row.Notizen != "" && !string.IsNullOrEmpty(li.Notizen) ? "\r\n" : "") + li.Notizen;
                     }
                     else
                     {
-                        li.Notizen = "";
+                        li.Notizen = li.Notizen ?? "";
                     }
 
                     // Zusatzinfo1 ist eigentlich nicht im waWiModul, kommt jedoch mit den Daten des DATEV scripts.
@@ -366,7 +365,7 @@ namespace Import.ImportFactorys.WaWi
                     }
 
                     // Prüfen ob es die ZBED schon gibt
-                    if (row.Zahlungsbedingung?.Trim() != "")
+                    if (!row.IsNull("Zahlungsbedingung") && row.Zahlungsbedingung.Trim() != "")
                     {
                         string zBedM = row.Zahlungsbedingung.Trim();
                         // The matchcode is also tried with a leading "0", so "14" finds "014".
@@ -508,15 +507,15 @@ namespace Import.ImportFactorys.WaWi
                     {
                         // A bank connection is created only when there is an account number or
                         // IBAN and also a bank code or BIC.
-                        if (row.Kontonummer.Trim() != "" || row.IBAN != "")
+                        if ((!row.IsKontonummerNull() && row.Kontonummer.Trim() != "") || (!row.IsIBANNull() && row.IBAN != ""))
                         {
                             if (!row.IsBankleitzahlNull() || !row.Is_SWIFT_BICNull())
                             {
-                                if (row._SWIFT_BIC.Trim() != "" || row.Bankleitzahl.Trim() != "")
+                                if ((!row.Is_SWIFT_BICNull() && row._SWIFT_BIC.Trim() != "") || (!row.IsBankleitzahlNull() && row.Bankleitzahl.Trim() != ""))
                                 {
                                     Bankverbindung b = new Bankverbindung(li.Bankverbindungen);
-                                    b.Kontonummer = row.Kontonummer ?? "";
-                                    b.IBAN = row.IBAN ?? "";
+                                    b.Kontonummer = row.IsKontonummerNull() ? "" : row.Kontonummer;
+                                    b.IBAN = row.IsIBANNull() ? "" : row.IBAN;
 
                                     if (!row.IsKontotypNull())
                                     {
