@@ -84,7 +84,7 @@ namespace Import.ImportFactorys.WaWi
                         // project's own default.
                         if (row.Status.ToUpper() == StatusTyp.offen.Bezeichnung.ToUpper())
                             objProjekt.Status = StatusTyp.offen;
-                        else if (row.Status.ToUpper() == StatusTyp.aktiv.ToString())
+                        else if (row.Status.ToUpper() == StatusTyp.aktiv.ToString().ToUpper())
                             objProjekt.Status = StatusTyp.aktiv;
                         else
                             objProjekt.Status = StatusTyp.abgeschlossen; //Nur wenn entwerder explizit drinnen steht oder gar nichts geht startert das Projekt als abgeschlossen
@@ -328,6 +328,8 @@ namespace Import.ImportFactorys.WaWi
                                         Statusdialog.Select();
                                         Statusdialog.Refresh();
                                     }
+                                    else
+                                        Statusdialog = null;
                                     ListeAlleStriNr.Add(row.Stücklistennummer);
                                 }
                     }
@@ -346,7 +348,7 @@ namespace Import.ImportFactorys.WaWi
                         bool PosNrfVergabe = true;
                         foreach (StücklistenPosition pos in StücklistestToWork)
                         {
-                            if (pos.Position == (int) row.Positionsnummer)
+                            if (pos.Position == TmpPositionNumberNeu)
                                 if (pos != objStücklistenPosition)
                                     PosNrfVergabe = false;
                             if (pos.Position > TmpPositionNumberExistend)
