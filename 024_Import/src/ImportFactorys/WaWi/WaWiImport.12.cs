@@ -98,7 +98,7 @@ namespace Import.ImportFactorys.WaWi
                                 Abfrage =
                                                     "SELECT aBestellnummer FROM lieferantenartikelstamm WHERE aBestellnummer LIKE '!IMPORT_" +
                                                     DatabaseLibrary.DbTools.Escape(now) +
-                                                    " %' ORDER BY lieferantenartikelstammid DESC LIMIT 1";
+                                                    "%' ORDER BY lieferantenartikelstammid DESC LIMIT 1";
                                 using (DatabaseLibrary.IDataReaderEx drLast = WindowsControlLibrary.Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx(Abfrage, new DatabaseLibrary.Parameter[] { }))
                                 {
                                     if (drLast.Read())
