@@ -769,11 +769,11 @@ namespace Import.ImportFactorys.WaWi
                     if(!Artikel.IsBeschreibungNull() && Artikel.Beschreibung != "")
                     {                           
                         // The new key is max+1 inside this row's transaction. On an empty table,
-                        // max is NULL and int.Parse throws, so the row is rolled back.
+                        // max is NULL and the key stays 1.
                         int New_txtzuordnKey = 1;
                         using (IDataReaderEx dataReaderEx = User.Current.Datenbankverbindung.getResultReaderEx("select max(TextzuordnungID) as ID from textzuordnung"))
                         {
-                            if (dataReaderEx.Read())
+                            if (dataReaderEx.Read() && !(dataReaderEx["ID"] is DBNull))
                             {
                                 New_txtzuordnKey = 1 + int.Parse(dataReaderEx["ID"].ToString());
                             }
@@ -781,10 +781,9 @@ namespace Import.ImportFactorys.WaWi
                         
                         User.Current.Datenbankverbindung.nonquery("insert into textzuordnung values ("
                                                                     + New_txtzuordnKey + ")");
-                        // The text is stored under language ID 17, whatever SprachID the current
-                        // user has.
+                        // The text is stored under the SprachID of the current client.
                         User.Current.Datenbankverbindung.nonquery("insert into sprachtext (TexteID, SprachID, aText) values ("
-                                                                    + New_txtzuordnKey + ", 17, '" + DbTools.Escape(Artikel.Beschreibung) + "')");
+                                                                    + New_txtzuordnKey + ", " + SprachID + ", '" + DbTools.Escape(Artikel.Beschreibung) + "')");
                         User.Current.Datenbankverbindung.nonquery("update basisartikel set kurzbeschrid = "
                                                                     + New_txtzuordnKey + " where basisartikelid = " + ba.ID);
                     }
