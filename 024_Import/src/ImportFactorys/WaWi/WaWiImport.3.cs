@@ -167,8 +167,7 @@ namespace Import.ImportFactorys.WaWi
                                 int LieferartikelID = ridlg.GetInt32("LieferantenArtikelstammID");
                                 int kundID = ridlg.GetInt32("kundenid");
                                 // In this statement the supplier currency from the article master
-                                // lands in the BelegTyp slot, and währung (still 0 here) goes into
-                                // WaehrungID.
+                                // goes into WaehrungID.
                                 int lieferantWaehrung = ridlg.GetNullsafeInt("waehrungid");
                                 insert = "INSERT INTO rabatte(techPosID,variantenID,ArtikelKategorieID,KundenID,KundenKategorieID,LieferantID,LieferantenartikelID,HerstellerID,ProjektID,fpAbMenge,dateVon,dateBis,BelegNr,BelegTyp,eWaWiBereich,eRabattTyp,aKundenArtikelnummer,kalkulationsschemaID,WaehrungID,aBemerkung,fpPL1,fpPL2,fpPL3,fpPL4,fpPL5,fpPL6,lieferzeit,lieferzeitWE) VALUES(NULL," + variantenID.ToString() + // variantenID
                                     ",NULL,"  //ArtikelKategorieID
@@ -180,9 +179,9 @@ namespace Import.ImportFactorys.WaWi
                                     + gültigVon + "," //dateVon
                                     + gültigBis + "," //dateBis
                                     + "-1," // belegNr
-                                    + lieferantWaehrung.ToString() + ",1,"
+                                    + "0,1," // BelegTyp,eWaWiBereich
                                     + "4," //rabatttyp
-                                    + "'',0," + währung.ToString() // Waehrungsid
+                                    + "'',0," + lieferantWaehrung.ToString() // Waehrungsid
                                     + ",''"; // aBemerkung
                                 for (int j = 0; j < 6; j++)
                                 {
@@ -207,14 +206,16 @@ namespace Import.ImportFactorys.WaWi
                     
                     try
                     {
-                        // The delete runs before the insert. If the insert then fails, the old row
-                        // is already gone, because the two statements are not wrapped in a
-                        // transaction here.
+                        // The delete runs before the insert. Both statements share one
+                        // transaction, so if the insert fails the old row is kept.
+                        User.Current.Datenbankverbindung.BeginTransaction();
                         User.Current.Datenbankverbindung.nonquery(loesch);
                         User.Current.Datenbankverbindung.nonquery(insert);
+                        User.Current.Datenbankverbindung.Commit();
                     }
                     catch (Exception exc)
                     {
+                        User.Current.Datenbankverbindung.Rollback();
                         df.Hinzufügen(Sprachtools.Translate("Zeile ") + (i + 1).ToString() + exc.Message);
                         continue;
                     }
@@ -534,8 +535,8 @@ namespace Import.ImportFactorys.WaWi
 
                     if (!Scr.IsKundennummerNull())
                     {
-                        // If the partner cannot be loaded or saved, the error is dropped and the
-                        // document is still saved. When both a customer and a supplier number are
+                        // If the partner cannot be loaded or saved, the row fails and is logged and
+                        // rolled back. When both a customer and a supplier number are
                         // given, the supplier is set last and replaces the customer.
                         try
                         {
@@ -545,6 +546,7 @@ namespace Import.ImportFactorys.WaWi
                         }
                         catch(Exception)
                         {
+                            throw;
                         }
                         
                         finally
@@ -562,6 +564,7 @@ namespace Import.ImportFactorys.WaWi
                         }
                         catch(Exception)
                         {
+                            throw;
 
                         }
                         finally
@@ -579,6 +582,7 @@ namespace Import.ImportFactorys.WaWi
                         }
                         catch (Exception)
                         {
+                            throw;
 
                         }
                         finally
