@@ -522,6 +522,12 @@ namespace Import.ImportFactorys.WaWi
             // is used in the log messages.
             for (int index = 0; index < WawiDS.Folgeartikel.Rows.Count; index++)
             {
+                if (progressDialog.IsAborting)
+                {
+                    progressDialog.Close();
+                    Fehler.Hinzufügen(Sprachtools.Translate("Import durch Nutzer abgebrochen"));
+                    break;
+                }
                 int varFa = 0;
                 int varFaFa = 0;
                 Decimal mg = Decimal.One;
@@ -599,7 +605,7 @@ namespace Import.ImportFactorys.WaWi
                     Fehler.Hinzufügen(Sprachtools.Translate("Zeile ") + (index + 1) + exp.Message);
                     continue;
                 }
-                // Cancellation is checked only after a row has been handled, so the current row is
+                // Cancellation is also checked after a row has been handled, so the current row is
                 // already inserted when the import stops.
                 if (progressDialog.IsAborting)
                 {
