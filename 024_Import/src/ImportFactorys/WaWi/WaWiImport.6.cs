@@ -42,13 +42,17 @@ namespace Import.ImportFactorys.WaWi
             // Starts as a dummy transaction so the Rollback in the catch blocks is callable before
             // any real transaction has been opened.
             IDbTransaction t = DatabaseLibrary.DummyTransaction.Instance;
+            Fehlerdatei fe = null;
+            ProgressDialog3 pdg = null;
+            bool cacheEventsAktiv = false;
             try
             {
-                Fehlerdatei fe = new Fehlerdatei("Katalogartikelpreiselog");
+                fe = new Fehlerdatei("Katalogartikelpreiselog");
 
                 ZephirEvents.BeginCacheEvents();
+                cacheEventsAktiv = true;
 
-                ProgressDialog3 pdg = new ProgressDialog3();
+                pdg = new ProgressDialog3();
                 pdg.SetMaximum(WawiDS.Katalogartikelpreise.Rows.Count);
                 pdg.Show();
                 int i = 0;
@@ -153,8 +157,9 @@ namespace Import.ImportFactorys.WaWi
                     if (!rK.IsLieferantenNummerNull() & kategorieGefunden && Int32.TryParse(rK.LieferantenNummer.Trim(), out lieferantennummer) && lieferantennummer > 0)
                     {
                         // The supplier object is reused while consecutive rows carry the same
-                        // number, which saves a query per row. If the lookup finds no row, the
-                        // previous supplier is kept.
+                        // number, which saves a query per row. If the lookup finds no row or fails,
+                        // the row is logged and skipped, and the selections are emptied so the rows
+                        // below it do not price the previous block's articles.
                         if (l == null || lieferantennummer != l.Nummer)
                         {
                             try
@@ -168,9 +173,22 @@ namespace Import.ImportFactorys.WaWi
                                     {
                                         l = new global::WaWi.Geschäftspartner.Lieferant(dbdrE.GetInt32("KundenID"));
                                     }
+                                    else
+                                    {
+                                        l = null;
+                                        fe.Hinzufügen(Sprachtools.Translate("Preisliste Meldung: Lieferant {0} nicht gefunden.", lieferantennummer));
+                                        ka1 = ka2 = ka3 = new ArtikelAusKategorien(new List<int>(), null, fe);
+                                        continue;
+                                    }
                                 }
                             }
-                            catch { l = null; }
+                            catch (Exception ex)
+                            {
+                                l = null;
+                                fe.Hinzufügen(Sprachtools.Translate("Preisliste Meldung: ") + ex.Message);
+                                ka1 = ka2 = ka3 = new ArtikelAusKategorien(new List<int>(), null, fe);
+                                continue;
+                            }
                         }
                     }
                     else
@@ -347,6 +365,7 @@ namespace Import.ImportFactorys.WaWi
                                                         ra.DateBis = null;
                                                         ra.DateVon = new ZephirDate(datum);
                                                         ra.RabattTyp = RabattTyp.FestpreisBisMenge;
+                                                        ra.Menge = pI_I_HalbePAlBis1;
                                                         eingefügt = true;
                                                     }
                                                     else if (pI_I_HalbePAl1 > 0 &&
@@ -413,7 +432,10 @@ namespace Import.ImportFactorys.WaWi
                                                             }
                                                         }
 
-                                                        ra.DateBis = new ZephirDate(datum.AddDays(-1));
+                                                        if (ra.DateBis == null || ra.DateBis.Date.Date >= datum.Date)
+                                                        {
+                                                            ra.DateBis = new ZephirDate(datum.AddDays(-1));
+                                                        }
                                                     }
                                                     ra.LieferantID = k.LieferantenID;
                                                     ra.Katalogartikel = k;
@@ -588,7 +610,7 @@ namespace Import.ImportFactorys.WaWi
                                 {
                                     // Rows that priced nothing new are logged under the CSV
                                     // header. Only the columns of price block 1 are written.
-                                    fe.Hinzufügen($"{rK.LieferantenNummer},{rK.Kategorie_1},{rK.Stärke},{rK.Kosten_pro_Einzelplatte_1},{rK.Kosten_pro_Palette_1},{rK.Kosten_pro_Palette_1_bis},{rK.Kosten_pro_halbe_Palette_1},{rK.Kosten_pro_halbe_Palette_1_bis}");
+                                    fe.Hinzufügen($"{(rK.IsLieferantenNummerNull() ? string.Empty : rK.LieferantenNummer)},{(rK.IsKategorie_1Null() ? string.Empty : rK.Kategorie_1)},{rK.Stärke},{(rK.IsKosten_pro_Einzelplatte_1Null() ? string.Empty : rK.Kosten_pro_Einzelplatte_1)},{(rK.IsKosten_pro_Palette_1Null() ? string.Empty : rK.Kosten_pro_Palette_1)},{(rK.IsKosten_pro_Palette_1_bisNull() ? string.Empty : rK.Kosten_pro_Palette_1_bis)},{(rK.IsKosten_pro_halbe_Palette_1Null() ? string.Empty : rK.Kosten_pro_halbe_Palette_1)},{(rK.IsKosten_pro_halbe_Palette_1_bisNull() ? string.Empty : rK.Kosten_pro_halbe_Palette_1_bis)}");
                                 }
                                 t.Commit();
                             }
@@ -644,6 +666,7 @@ namespace Import.ImportFactorys.WaWi
                                 t = dbc.BeginTransaction();
                                 ra.ImportSave();
                                 t.Commit();
+                                t = DatabaseLibrary.DummyTransaction.Instance;
                             }
                         }
                         catch (Exception ex)
@@ -654,16 +677,19 @@ namespace Import.ImportFactorys.WaWi
                     }
                 }
 
-                pdg?.CloseDialog(false);
-
-                ZephirEvents.EndCacheEvents();
-
-                fe.DateiAbschließen();
-
                 return "Katalogartikelpreiselog";
             }
             finally
             {
+                pdg?.CloseDialog(false);
+
+                if (cacheEventsAktiv)
+                {
+                    ZephirEvents.EndCacheEvents();
+                }
+
+                fe?.DateiAbschließen();
+
                 global::WaWi.Artikel.Artikelstamm.Artikel.CacheDataFromDB = false;
             }
         }
