@@ -33,7 +33,10 @@ namespace Import.ImportFactorys.WaWi
             // Events are cached for the whole run and released after the loop.
             ZephirEvents.BeginCacheEvents();
 
-            WindowsControlLibrary.SpecialControls.ProgressDialoge.ProgressDialog3 progress = new WindowsControlLibrary.SpecialControls.ProgressDialoge.ProgressDialog3();
+            WindowsControlLibrary.SpecialControls.ProgressDialoge.ProgressDialog3 progress = null;
+            try
+            {
+            progress = new WindowsControlLibrary.SpecialControls.ProgressDialoge.ProgressDialog3();
             progress.SetMaximum(AnzahlImRahmen);
             progress.Show();
 
@@ -243,7 +246,7 @@ namespace Import.ImportFactorys.WaWi
                         // A variant is linked only when the manufacturer name and manufacturer
                         // article number both match; with several matches the first one read is
                         // used.
-                        using (IDataReaderEx r = User.Current.Datenbankverbindung.getResultReaderEx("SELECT variantenID FROM varianten v JOIN basisartikel ba ON ba.BasisartikelID = v.BasisartikelID JOIN kunden l on l.KundenID = ba.DefaultHerstellerID WHERE l.aFirm1 = '" + DbTools.EscapeFullText(CurrentRow.Hersteller) + "' AND v.aHerstellernummer = '" + DbTools.EscapeFullText(CurrentRow.Herstellerartikelnummer) + "'"))
+                        using (IDataReaderEx r = User.Current.Datenbankverbindung.getResultReaderEx("SELECT variantenID FROM varianten v JOIN basisartikel ba ON ba.BasisartikelID = v.BasisartikelID JOIN kunden l on l.KundenID = ba.DefaultHerstellerID WHERE l.aFirm1 = '" + DbTools.EscapeFullText(CurrentRow.IsHerstellerNull() ? "" : CurrentRow.Hersteller) + "' AND v.aHerstellernummer = '" + DbTools.EscapeFullText(CurrentRow.IsHerstellerartikelnummerNull() ? "" : CurrentRow.Herstellerartikelnummer) + "'"))
                         {
                             if (r.Read())
                                 LieferantenArtikel.VariantenID = r.GetInt32("VariantenID");
@@ -353,10 +356,14 @@ namespace Import.ImportFactorys.WaWi
                 }
             }
 
+            }
+            finally
+            {
             ZephirEvents.EndCacheEvents();
 
             if (progress != null)
                 progress.CloseDialog(false);
+            }
 
             mDateiFehler.DateiAbschließen();
             // Returns the log file name; the log is written even when no row failed.
