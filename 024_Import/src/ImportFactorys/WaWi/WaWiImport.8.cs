@@ -293,11 +293,11 @@ namespace Import.ImportFactorys.WaWi
             ((Geschäftspartner) kunden).FakturaNotizen = kundenRow.Fakturahinweis;
           // A bank connection is created only when an account number or IBAN is present together
           // with a bank code or BIC.
-          if ((!kundenRow.IsKontonummerNull() || !kundenRow.IsIBANNull()) && (kundenRow.Kontonummer.Trim() != "" || kundenRow.IBAN != "") && (!kundenRow.IsBLZNull() || !kundenRow.Is_SWIFT_BICNull()) && (kundenRow._SWIFT_BIC.Trim() != "" || kundenRow.BLZ.Trim() != ""))
+          if (((!kundenRow.IsKontonummerNull() && kundenRow.Kontonummer.Trim() != "") || (!kundenRow.IsIBANNull() && kundenRow.IBAN != "")) && ((!kundenRow.IsBLZNull() && kundenRow.BLZ.Trim() != "") || (!kundenRow.Is_SWIFT_BICNull() && kundenRow._SWIFT_BIC.Trim() != "")))
           {
             Bankverbindung bankverbindung = new Bankverbindung(((Geschäftspartner) kunden).Bankverbindungen);
-            bankverbindung.Kontonummer = kundenRow.Kontonummer ?? "";
-            bankverbindung.IBAN = kundenRow.IBAN ?? "";
+            bankverbindung.Kontonummer = !kundenRow.IsKontonummerNull() ? kundenRow.Kontonummer : "";
+            bankverbindung.IBAN = !kundenRow.IsIBANNull() ? kundenRow.IBAN : "";
             // Only account types 1 and 2 are taken over. Other values leave the default.
             if (!kundenRow.IsKontotypNull() && (kundenRow.Kontotyp == (sbyte) 1 || kundenRow.Kontotyp == (sbyte) 2))
               bankverbindung.Kontotyp = (int) kundenRow.Kontotyp;
@@ -307,7 +307,7 @@ namespace Import.ImportFactorys.WaWi
             else if (!kundenRow.Is_SWIFT_BICNull())
               bankverbindung.Bank = Bank.LadenOderErstellen(null, null, null, null, null, null, null, null, kundenRow._SWIFT_BIC);
           }
-          if (kundenRow.Zahlungsbedingung?.Trim() != "")
+          if (!kundenRow.IsNull("Zahlungsbedingung") && kundenRow.Zahlungsbedingung.Trim() != "")
           {
             string s = kundenRow.Zahlungsbedingung.Trim();
             // The payment term is matched by match code with and without a leading zero, and the
@@ -354,7 +354,8 @@ namespace Import.ImportFactorys.WaWi
         {
           fehlerdatei.Hinzufügen(Sprachtools.Translate("Kundennummer: ") + kundenRow["Nummer"].ToString() + "|" + ex.Message);
           User.Current.Datenbankverbindung.Rollback();
-          continue;
+          if (!timeProgress.IsAborting)
+            continue;
         }
         finally
         {
