@@ -264,8 +264,9 @@ namespace Import.ImportFactorys.WaWi
                                                     if (connection.getSingleRow("SELECT LagerObjektID FROM lagereinzelobjekte WHERE aSeriennummer='" + DbTools.Escape(serial) + "' AND VariantenID=" + artikelID)?.Count > 0)
                                                     {
                                                         errorLog.Hinzufügen(Sprachtools.Translate("Die Serienummer {0} zum Artikel {1} ist schon vergeben.", serial, current.Artikelnummer_1) + "\r\n");
-                                                        // This continue leaves the row without Commit or
-                                                        // Rollback. The finally block still restores both
+                                                        connection.Rollback();
+                                                        // The row is rolled back before this continue. The
+                                                        // finally block still restores both
                                                         // flags. The progress counter is not advanced for
                                                         // this row.
                                                         continue;
@@ -273,10 +274,10 @@ namespace Import.ImportFactorys.WaWi
                                                     else
                                                     {
                                                         // Serial-number articles are booked one unit per
-                                                        // serial. The log message reads buchung after it is
-                                                        // already set to 1.
+                                                        // serial. The log message shows the imported
+                                                        // quantity.
                                                         buchung = 1;
-                                                        errorLog.Hinzufügen(Sprachtools.Translate("Artikel {0} ist seriennummerpflichtig. Die Menge {2} wurde auf eins gesetzt.", current.Artikelnummer_1, buchung.ToString("n2")) + "\r\n");
+                                                        errorLog.Hinzufügen(Sprachtools.Translate("Artikel {0} ist seriennummerpflichtig. Die Menge {1} wurde auf eins gesetzt.", current.Artikelnummer_1, current.Bestand.ToString("n2")) + "\r\n");
                                                     }
                                                 }
 
@@ -307,7 +308,8 @@ namespace Import.ImportFactorys.WaWi
                                 {
                                     errorLog.Hinzufügen(Sprachtools.Translate("Artikel nicht gefunden: Artikel {0}", current.Artikelnummer_1) + @"
 ");
-                                    // Same as above: no Commit or Rollback, and the progress bar
+                                    connection.Rollback();
+                                    // The row is rolled back; the progress bar
                                     // is not advanced.
                                     continue;
                                 }
