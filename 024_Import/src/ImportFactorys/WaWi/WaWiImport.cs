@@ -126,7 +126,7 @@ namespace Import.ImportFactorys.WaWi
                 // The purchase price is brought to a per-unit value. For example, 100 divided by a
                 // factor of 2 and then by 10 per price gives 5.
                 Stückpos.EkPreis = r.Einkaufspreis;
-                if (r.FaktorEkZuLagerZurAnzeige > 0)
+                if (r.FaktorEkZuLagerZurBerechnung > 0)
                 {
                     Stückpos.EkPreis /= r.FaktorEkZuLagerZurBerechnung;
                 }
@@ -411,7 +411,7 @@ namespace Import.ImportFactorys.WaWi
                         // or as the country code. The first matching row is used.
                         string Befehl = "SELECT LandID FROM land WHERE alandname='" + DbTools.Escape(ZeileAP.Land) + "' OR aLandnameENG='" + DbTools.Escape(ZeileAP.Land) + "' OR aLandnameSPA='" + DbTools.Escape(ZeileAP.Land) + "' OR aLandnameFRE='" + DbTools.Escape(ZeileAP.Land) + "' OR akrzzeichen='" + DbTools.Escape(ZeileAP.Land) + "'";
 
-                        IDataReader Reader = User.Current.Datenbankverbindung.getResultReader(Befehl);
+                        using (IDataReader Reader = User.Current.Datenbankverbindung.getResultReader(Befehl))
                         if (Reader != null && Reader.Read())
                         {
                             Land Land;
@@ -449,7 +449,10 @@ namespace Import.ImportFactorys.WaWi
                         // When getResultReader returns null, the comparison yields false, so
                         // nothing is inserted. A new prefix is added only when the query runs and
                         // finds no row.
-                        if (User.Current.Datenbankverbindung.getResultReader(Command)?.Read() == false)
+                        bool? Gefunden;
+                        using (IDataReader Reader = User.Current.Datenbankverbindung.getResultReader(Command))
+                            Gefunden = Reader?.Read();
+                        if (Gefunden == false)
                         {
                             using (IDataReader Reader2 = User.Current.Datenbankverbindung.getResultReader("SELECT MAX(handyid) FROM handy"))
                             {
@@ -510,7 +513,7 @@ namespace Import.ImportFactorys.WaWi
                     {
                         string Sql = "SELECT glSprachID FROM Sprache WHERE UPPER(aSprache)='" + DbTools.EscapeFullText(ZeileAP.Sprache).ToUpper() + "'";
 
-                        IDataReader Reader = User.Current.Datenbankverbindung.getResultReader(Sql);
+                        using (IDataReader Reader = User.Current.Datenbankverbindung.getResultReader(Sql))
                         if (Reader != null && Reader.Read())
                             AP.SprachID = Reader.GetInt32(0);
                         else
