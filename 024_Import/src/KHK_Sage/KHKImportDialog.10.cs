@@ -110,11 +110,14 @@ namespace Import.KHK_Sage
                 if ((position.GesamtPreis != vkBelegPos.GesamtpreisIntern) && (position.GesamtPreis != vkBelegPos.Gesamtpreis))
                 {
                     short preiseinheit = vkBelegPos.Preiseinheit;
-                    decimal preisFaktor = position.GesamtPreis / vkBelegPos.Gesamtpreis;
+                    decimal preisFaktor = (vkBelegPos.Gesamtpreis != decimal.Zero) ? position.GesamtPreis / vkBelegPos.Gesamtpreis : decimal.Zero;
                     // Gives 10^(Preiseinheit-1). Example: Preiseinheit 1 gives 1 and Preiseinheit
                     // 3 gives 100, so a unit price of 500 becomes 5.
                     decimal preisEinheitFaktor = Convert.ToDecimal(Math.Pow(10.0, Convert.ToDouble(preiseinheit - 1)));
-                    position.MengeProPreis = Math.Round(preisFaktor);
+                    if (vkBelegPos.Gesamtpreis != decimal.Zero)
+                    {
+                        position.MengeProPreis = Math.Round(preisFaktor);
+                    }
                     if ((position.GesamtPreis != vkBelegPos.GesamtpreisIntern) && (position.GesamtPreis != vkBelegPos.Gesamtpreis))
                     {
                         if (position.LieferantenartikelID != 0)
@@ -262,7 +265,7 @@ namespace Import.KHK_Sage
                     }
                 }
             }
-            if (folgePosition.EinzelPreisNetto != ekBelegPos.Einzelpreis)
+            if ((((BelegBase)Beleg).BruttoNetto != BruttoNetto.Brutto) && (folgePosition.EinzelPreisNetto != ekBelegPos.Einzelpreis))
             {
                 folgePosition.EinzelPreis = ekBelegPos.Einzelpreis;
             }
