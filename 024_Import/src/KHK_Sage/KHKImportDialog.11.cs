@@ -142,16 +142,32 @@ namespace Import.KHK_Sage
 							// The dummy IDs are counted downward until they are no longer used as
 							// keys. This keeps synthetic mapping rows from colliding with existing
 							// ones.
-							while (dtBelegPos.Rows.Contains(dummyKHKBelegID))
+							var auftragKHKBelegID = dummyKHKBelegID;
+							if (!auftragExists)
 							{
-								dummyKHKBelegID--;
+								while (dtBelege.Rows.Contains(dummyKHKBelegID))
+								{
+									dummyKHKBelegID--;
+								}
+								auftragKHKBelegID = dummyKHKBelegID;
+							}
+							else
+							{
+								foreach (DataRow auftragRow in dtBelege.Rows)
+								{
+									if ((int)auftragRow["ZpAvBelegID"] == auftrag.ID)
+									{
+										auftragKHKBelegID = (int)auftragRow["KHKBelegID"];
+										break;
+									}
+								}
 							}
 							while (dtBelegPos.Rows.Contains(dummyKHKBelegPosID))
 							{
 								dummyKHKBelegPosID--;
 							}
 							DataRow newRow = dtBelegPos.NewRow();
-							newRow["KHKBelegID"] = dummyKHKBelegID;
+							newRow["KHKBelegID"] = auftragKHKBelegID;
 							newRow["KHKBelegPosID"] = dummyKHKBelegPosID;
 							newRow["ZpAvBelegID"] = auftrag.ID;
 							newRow["ZpAvBelegPosID"] = basisPosition.ID;
@@ -162,7 +178,7 @@ namespace Import.KHK_Sage
 							if (!auftragExists)
 							{
 								newRow = dtBelege.NewRow();
-								newRow["KHKBelegID"] = dummyKHKBelegID;
+								newRow["KHKBelegID"] = auftragKHKBelegID;
 								newRow["KHKBelegTyp"] = "-";
 								newRow["KHKBelegVorID"] = 0;
 								newRow["ZpAvBelegID"] = auftrag.ID;
@@ -236,8 +252,8 @@ namespace Import.KHK_Sage
 		}
 
 		/// <summary>
-		/// Events are cached during the import and released in finally. Exceptions are swallowed,
-		/// so "OK" is always shown.
+		/// Events are cached during the import and released in finally. An exception is shown
+		/// to the user instead of "OK".
 		/// </summary>
 		private void button11_Click(object sender, EventArgs e)
 		{
@@ -248,7 +264,8 @@ namespace Import.KHK_Sage
 			}
 			catch (Exception ex)
 			{
-				_ = ex.Message;
+				MessageBox.Show(this, ex.Message);
+				return;
 			}
 			finally
 			{
@@ -453,9 +470,9 @@ namespace Import.KHK_Sage
 										DataRow khkBelegRow = dtBelege.Rows.Find(khkBelegID);
 										if (khkBelegRow != null)
 										{
-											// A missing position is reported for every type except
-											// "VLL".
-											if ((string)khkBelegRow["KHKBelegTyp"] != "VLL")
+											// A missing position is reported for every type except the
+											// delivery notes ("VLL" from the header import, "VVL" from Lonely_LS_Helper).
+											if ((string)khkBelegRow["KHKBelegTyp"] != "VLL" && (string)khkBelegRow["KHKBelegTyp"] != "VVL")
 											{
 												ZephirEvents.Notification("Beleg " + khkBelegRow["KHKBelegTyp"].ToString() + " KHKID=" + khkBelegID + " fehlt Pos.");
 											}
