@@ -389,6 +389,7 @@ namespace Import.KHK_Sage
                 // The mapping XML is always written back, so positions mapped before a failure are
                 // kept.
                 FolgeArtikelPosition.Only4Import_0_Menge_zulassen = false;
+                FolgeArtikelPosition.Only4Import_Ignore_ProformaMenge = false;
                 if (ImportPath != null)
                     dsBelegPos.WriteXml(ImportPath, XmlWriteMode.WriteSchema);
             }
@@ -528,12 +529,26 @@ namespace Import.KHK_Sage
             }
             catch (Exception ex)
             {
-                ww.Hide();
-                dbConn.Rollback();
+                if (ww != null) ww.Hide();
+                if (dbConn.InTransaction) dbConn.Rollback();
+                if (ZephirEvents.IsCacheEventsActive)
+                {
+                    ZephirEvents.EndCacheEvents(ZephirBaseForm4.MainWindow);
+                    ZephirEvents.Notification(ex.Message);
+                    ZephirEvents.BeginCacheEvents();
+                }
+                else
+                {
+                    ZephirEvents.Notification(ex.Message);
+                }
             }
             finally
             {
-                ww.Hide();
+                if (ww != null)
+                {
+                    ww.Close();
+                    ww = null;
+                }
                 if (dsBelegPos != null && ImportPath != null)
                     dsBelegPos.WriteXml(ImportPath, XmlWriteMode.WriteSchema);
             }
