@@ -101,8 +101,12 @@ namespace Import.KHK_Sage
 					d2 = System.Convert.ToDecimal(Math.Pow(10, PE - 1));
 					// Ratio of computed to source total gives the price unit. Computed 1000
 					// against source 10 gives MengeProPreis = 100.
-					d1 = bap.GesamtPreis / ekBelegPos.Gesamtpreis;
-					bap.MengeProPreis = Math.Round(d1);
+					// A zero source total gives no ratio; MengeProPreis is then left as it is.
+					if (ekBelegPos.Gesamtpreis != 0)
+					{
+						d1 = bap.GesamtPreis / ekBelegPos.Gesamtpreis;
+						bap.MengeProPreis = Math.Round(d1);
+					}
 					//Werte-Prüfung
 					if (bap.GesamtPreis != ekBelegPos.GesamtpreisIntern && bap.GesamtPreis != ekBelegPos.Gesamtpreis)
 					{
@@ -125,7 +129,7 @@ namespace Import.KHK_Sage
 				{
 					if (ekBelegPos.PlatzID == 3) platzid = 204;
 					else if (ekBelegPos.PlatzID == 4) platzid = 205;
-					else platzid = 123345;
+					else platzid = 205;
 					bap.Ausgangslager = WaWi.Artikel.Lagerverwaltung.LagerManager.GetLagerPlatz(platzid);
 					bap.ZielLager = bap.Ausgangslager;
 				}
@@ -260,9 +264,9 @@ namespace Import.KHK_Sage
 					}
 				}
 			}
-			// Runs after the gross branch, so a differing net unit price from the source replaces
-			// the derived one.
-			if (bapAbg.EinzelPreisNetto != ekBelegPos.Einzelpreis)
+			// For net documents a differing net unit price from the source replaces the derived
+			// one.
+			if (Beleg.BruttoNetto != BruttoNetto.Brutto && bapAbg.EinzelPreisNetto != ekBelegPos.Einzelpreis)
 			{
 				bapAbg.EinzelPreis = ekBelegPos.Einzelpreis;
 			}
@@ -391,7 +395,7 @@ namespace Import.KHK_Sage
 			const string query = @"SELECT b.BelID,b.Belegnummer,b.Belegjahr,p.*
  FROM KHKEKVorgaengePositionen vp
  JOIN KHKEKBelegePositionen p ON vp.VorPosID=p.VorPosID
- JOIN KHKEKBelege b ON p.BelID=b.BelID AND b.Belegkennzeichen='ELL'
+ JOIN KHKEKBelege b ON p.BelID=b.BelID AND b.Belegkennzeichen=@Belegkennzeichen
  LEFT JOIN KHKEKBelegePositionenReferenz bpr ON vp.VorPosID=bpr.VorPosID
  WHERE b.BelID={0} AND p.BelPosID IN({1})";
 			var helper = new WindowsControlLibrary.Base.Helper.Token();
@@ -412,6 +416,7 @@ namespace Import.KHK_Sage
 					i++;
 				}
 				cmd = GetCommand(kHKEKBelegeTableAdapter.Connection, string.Format(query, ekbID, bpIDs.ToString()));
+				cmd.Parameters.AddWithValue("@Belegkennzeichen", Belegkennzeichen ?? string.Empty);
 				Lonely_WE_Helper(helper, bc, dictBelegBasis, Belegkennzeichen, cmd, strFilenameBelege, strFilenameBelegPos, false);
 			}
 			cmdtxt = @"SELECT r.*
@@ -439,9 +444,11 @@ namespace Import.KHK_Sage
 			foreach (var vl in belegIDs)
 			{
 				int ID = Convert.ToInt32(vl);
-				// Throws KeyNotFoundException if a target document of this type has no mapping row
-				// for this identifier.
-				int khkId = dict_kl_r1_22[ID];
+				// A target document of this type without a mapping row for this identifier is
+				// skipped.
+				int khkId;
+				if (!dict_kl_r1_22.TryGetValue(ID, out khkId))
+					continue;
 				cmd = GetCommand(kHKEKBelegeTableAdapter.Connection, string.Format(cmdtxt, khkId));
 				using (var reader = cmd.ExecuteReader())
 				{
