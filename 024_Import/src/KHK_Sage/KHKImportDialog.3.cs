@@ -35,10 +35,10 @@ namespace Import.KHK_Sage
                     {
                         int belID = dr.GetInt32(dr.GetOrdinal("BelID"));
                         int bel_posID = dr.GetInt32(dr.GetOrdinal("BelPosID"));
-                        // The key is the sum of BelID and BelPosID, e.g. BelID 100 and BelPosID 5
-                        // give 105. Only the first reader row with a given sum is processed, and
-                        // every later row with the same sum is skipped.
-                        long we_posID = belID + bel_posID;
+                        // The key holds BelID in the high and BelPosID in the low 32 bits. Only
+                        // the first reader row with a given key is processed, and every later
+                        // row with the same key is skipped.
+                        long we_posID = ((long)belID << 32) | (uint)bel_posID;
                         if (!WE_POS.Contains(we_posID))
                         {
                             WE_POS.Add(we_posID);
@@ -235,7 +235,8 @@ namespace Import.KHK_Sage
         private void button17_Click(object sender, EventArgs e)
         {
             // Events are cached during the import. EndCacheEvents runs in the finally so they are
-            // released even after an exception, and the OK box is shown in every case.
+            // released even after an exception. The OK box is shown only on success; an exception
+            // shows its message instead.
             ZephirEvents.BeginCacheEvents();
             try
             {
@@ -244,6 +245,8 @@ namespace Import.KHK_Sage
             catch (Exception ex)
             {
                 string s = ex.Message;
+                MessageBox.Show(this, s);
+                return;
             }
             finally
             {
@@ -713,12 +716,12 @@ Langtext,Menge
                                         {
                                             decimal cNetto = blgBase.NettoGesamtWert;
                                             decimal cTax = blgBase.SteuerBetrag;
-                                            // Either total matching is enough. The zeroed
+                                            // Both totals must match. The zeroed
                                             // positions are then deleted; otherwise their saved
                                             // discounts are put back. Both branches continue with
                                             // the next document, and the finally still leaves edit
                                             // mode.
-                                            if (SollNetto == cNetto || SollTax == cTax)
+                                            if (SollNetto == cNetto && SollTax == cTax)
                                             {
                                                 foreach (var key in kBuffer.Keys)
                                                 {
