@@ -150,7 +150,8 @@ namespace Import.KHK_Sage
 				}
 				finally
 				{
-					ww.Hide();
+					ww.Close();
+					ww = null;
 					// Always paired with BeginCacheEvents, even when the import throws.
 					ZephirEvents.EndCacheEvents(this);
 				}
@@ -172,7 +173,8 @@ namespace Import.KHK_Sage
 				}
 				finally
 				{
-					ww.Hide();
+					ww.Close();
+					ww = null;
 					ZephirEvents.EndCacheEvents(this);
 				}
 			}
@@ -213,7 +215,7 @@ bg.Belegkennzeichen,bg1.Belegkennzeichen as VorBelegKnz,bpr.*
  JOIN KHKEKBelegePositionen bp1 ON bpr.Referenz1=bp1.BelPosID
  JOIN KHKEKBelege bg1 ON bp1.BelID=bg1.BelID
  JOIN KHKEKVorgaengePositionen vp ON vp.VorPosID=bp.VorPosID
- WHERE bpr.Referenz2=0 AND bg.Belegkennzeichen=@ZielbelegTyp");
+ WHERE bg.Belegkennzeichen=@ZielbelegTyp");
 
 				// VorgangID 0 selects every reference from 2010 on; any other value restricts the
 				// selection to that VorID.
@@ -224,7 +226,7 @@ bg.Belegkennzeichen,bg1.Belegkennzeichen as VorBelegKnz,bpr.*
 					@"
  AND bg.Belegjahr>=2010 AND bpr.VorID=" + VorgangID.ToString());
 
-				// With Ref2 false, Referenz2=0 is appended once more. With Ref2 true and Ref3
+				// With Ref2 false, Referenz2=0 is appended. With Ref2 true and Ref3
 				// false, Referenz3=0 is required as well.
 				if (!Ref2)
 				{
@@ -401,16 +403,20 @@ bg.Belegkennzeichen,bg1.Belegkennzeichen as VorBelegKnz,bpr.*
 							bel.Save();
 
 							int bbID = -1;
-							// Picks the first negative key not yet used in dtBelege, because
+							// A receipt already mapped in dtBelege keeps its key. Otherwise picks
+							// the first negative key not yet used in dtBelege, because
 							// KHKBelegID is the primary key. With -1 and -2 taken, bbID becomes
 							// -3.
-							for (; dtBelege.Rows.Contains(bbID); bbID--)
+							DataRow[] bbRows = dtBelege.Select("ZpAvBelegID=" + bel.ID.ToString());
+							for (; bbRows.Length == 0 && dtBelege.Rows.Contains(bbID); bbID--)
 							{ }
+							if (bbRows.Length > 0)
+								bbID = (int)bbRows[0]["KHKBelegID"];
 							if (!dtBelegPos.Rows.Contains(KHKPos.BelPosID))
 							{
 								DataRow KHKBelPosRow = dtBelegPos.NewRow();
 								KHKBelPosRow["KHKBelegID"] = bbID;
-								KHKBelPosRow["KHKBelegPosID"] = 0;
+								KHKBelPosRow["KHKBelegPosID"] = KHKPos.BelPosID;
 								KHKBelPosRow["ZpAvBelegID"] = bel.ID;
 								KHKBelPosRow["ZpAvBelegPosID"] = newPos.ID;
 								KHKBelPosRow["ZpAvBelegPosTyp"] = 'F'; // Folgepositionen
@@ -609,6 +615,7 @@ bg.Belegkennzeichen,bg1.Belegkennzeichen as VorBelegKnz,bpr.*
 				// The position map is written back with its schema even when the run fails, so the
 				// next run starts from every link created so far.
 				WaWi.Belege.Base.FolgeArtikelPosition.Only4Import_0_Menge_zulassen = false;
+				WaWi.Belege.Base.FolgeArtikelPosition.Only4Import_Ignore_ProformaMenge = false;
 				if (fn != null)
 				{
 					dsBelegPos.WriteXml(fn, XmlWriteMode.WriteSchema);
@@ -653,8 +660,9 @@ bg.Belegkennzeichen,bg1.Belegkennzeichen as VorBelegKnz,bpr.*
 		}
 		/// <summary>
 		/// Reuses an already loaded set, then tries the file, and only then builds an empty table.
-		/// KHKBelegID is the primary key and ZpAvBelegID must be unique. Errors are swallowed, and
-		/// the path is returned regardless.
+		/// KHKBelegID is the primary key and ZpAvBelegID must be unique. A file that exists but
+		/// cannot be read throws, so it is never replaced by an empty table; other errors are
+		/// swallowed, and the path is returned.
 		/// </summary>
 		private string Create_DS_Belege(bool EKBelege)
 		{
@@ -679,6 +687,11 @@ bg.Belegkennzeichen,bg1.Belegkennzeichen as VorBelegKnz,bpr.*
 					}
 					catch
 					{
+						if (System.IO.File.Exists(fn))
+						{
+							dsBelege = null;
+							throw;
+						}
 					}
 				}
 				if (dtBelege == null)
@@ -705,6 +718,8 @@ bg.Belegkennzeichen,bg1.Belegkennzeichen as VorBelegKnz,bpr.*
 			catch (Exception ex)
 			{
 				string cText = ex.Message;
+				if (dsBelege == null)
+					throw;
 			}
 
 			return fn;
@@ -742,6 +757,11 @@ bg.Belegkennzeichen,bg1.Belegkennzeichen as VorBelegKnz,bpr.*
 					}
 					catch
 					{
+						if (System.IO.File.Exists(fn))
+						{
+							dsBelegPos = null;
+							throw;
+						}
 					}
 				}
 
@@ -778,6 +798,8 @@ bg.Belegkennzeichen,bg1.Belegkennzeichen as VorBelegKnz,bpr.*
 			catch (Exception ex)
 			{
 				string cText = ex.Message;
+				if (dsBelegPos == null)
+					throw;
 			}
 
 			return fn;
