@@ -183,6 +183,7 @@ namespace Import.KHK_Sage
                             if (Artikelnummer != "" && KHKLagerplatzID != -1)
                                 this.UpdateLagerBestand(Artikelnummer, bestand, KHKLagerplatzID);
                             Artikelnummer = lagerplatzbestaendeRow.Artikelnummer;
+                            KHKLagerplatzID = -1;
                             bestand = 0M;
                         }
                     }
@@ -396,6 +397,11 @@ namespace Import.KHK_Sage
             }
         }
 
+        private static bool BeginntMitAnrede(string s, string wort)
+        {
+            return s.StartsWith(wort) && (s.Length == wort.Length || !char.IsLetter(s[wort.Length]));
+        }
+
         /// <summary>
         /// erkennt Ansprechpartner und legt ggf. neu an.
         /// </summary>
@@ -418,14 +424,18 @@ namespace Import.KHK_Sage
             string Nachname = "";
             // Substring(7) drops "Fahrer" plus one following separator character.
             if (Titel.StartsWith("Fahrer"))
-                Titel = Titel.Substring(7);
+            {
+                Titel = Titel.Substring(Math.Min(7, Titel.Length));
+                if (Titel.Trim().Length == 0)
+                    return (Ansprechpartner)null;
+            }
             if (Titel.Contains("Dr."))
             {
                 AnSiteTitel = "Dr.";
                 Titel = Titel.Replace("Dr.", "");
             }
             string[] array;
-            if (Titel.StartsWith("Frau") || Titel.StartsWith("Fr.") || (Titel.StartsWith("Herr") || Titel.StartsWith("Hr.")))
+            if (BeginntMitAnrede(Titel, "Frau") || Titel.StartsWith("Fr.") || (BeginntMitAnrede(Titel, "Herr") || BeginntMitAnrede(Titel, "Herrn") || Titel.StartsWith("Hr.")))
             {
                 // The split stops at 3 parts, so the salutation, first token and rest stay apart.
                 // "Herr Müller, Hans" gives ["Herr","Müller,","Hans"], which the comma swap below
@@ -437,13 +447,18 @@ namespace Import.KHK_Sage
                 else if (AnSiteAnrede == "Fr.")
                     AnSiteAnrede = "Frau";
                 // A comma after the first name token means "Nachname, Vorname" order, so the two
-                // tokens are swapped and the comma dropped. With only two parts array[2] does not
-                // exist and the lookup throws.
+                // tokens are swapped and the comma dropped. With only two parts the comma is just
+                // dropped.
                 if (array[1].Contains(","))
                 {
                     string str = array[1].Replace(",", "");
-                    array[1] = array[2];
-                    array[2] = str;
+                    if (array.Length > 2)
+                    {
+                        array[1] = array[2];
+                        array[2] = str;
+                    }
+                    else
+                        array[1] = str;
                 }
             }
             else
