@@ -83,11 +83,10 @@ namespace Import.KHK_Sage
 
 							gp.QueryEditmode();
 
-							// The number was already scaled by ten above, so this can scale it a
-							// second time when the scaled value is still below the minimum; the
-							// dictionary lookup and the saved mapping both use the once-scaled
+							// The number was already scaled by ten above; the saved number, the
+							// dictionary lookup and the saved mapping all use the once-scaled
 							// value.
-							gp.Nummer = (gpNummer < kkMinNummer) ? (gpNummer * 10) : gpNummer;
+							gp.Nummer = gpNummer;
 						}
 
 						else
@@ -178,7 +177,7 @@ namespace Import.KHK_Sage
 								anschrift.LandID = Convert.ToInt32(objLandID);
 							}
 							else
-								anschrift.Landname = dataAdr.PostLand;
+								anschrift.Landname = pLand;
 						}
 
 						else if (!dataAdr.IsLieferLandNull())
@@ -294,10 +293,12 @@ namespace Import.KHK_Sage
 							try
 							{
 								// A "0" is appended to match the times-ten numbering used for
-								// imported partners, e.g. "D1234" looks up "12340". A failed
-								// lookup only raises a notification, as the target may not be
-								// imported yet.
-								egp = data.Rechnungsempfaenger + "0";
+								// imported partners below the minimum number, e.g. "D1234" looks
+								// up "12340". A failed lookup only raises a notification, as the
+								// target may not be imported yet.
+								egp = (Convert.ToInt32(data.Rechnungsempfaenger.Substring(1)) < kkMinNummer)
+									? data.Rechnungsempfaenger + "0"
+									: data.Rechnungsempfaenger;
 
 								if (egp.StartsWith("K"))
 									//Lieferant
@@ -421,13 +422,23 @@ namespace Import.KHK_Sage
 					catch (Exception exc)
 					{
 						var exMsg = exc.Message;
-						//Do nothin'
+						// Skip this account and continue with the next one
+						WindowsControlLibrary.Misc.ZephirEvents.Notification(
+								WindowsControlLibrary.Globalization.Sprachtools.Translate("Ein Geschäftspartner konnte nicht importiert werden.\n\n({0})", exMsg),
+								WindowsControlLibrary.Globalization.Sprachtools.Translate("Fehler"),
+								System.Windows.Forms.MessageBoxIcon.Error
+							);
 					}
 				}
 			}
 			catch (Exception exc1)
 			{
 				var msg = exc1.Message;
+				WindowsControlLibrary.Misc.ZephirEvents.Notification(
+						WindowsControlLibrary.Globalization.Sprachtools.Translate("Beim Import der Geschäftspartner ist ein Fehler aufgetreten.\n\n({0})", msg),
+						WindowsControlLibrary.Globalization.Sprachtools.Translate("Fehler"),
+						System.Windows.Forms.MessageBoxIcon.Error
+					);
 			}
 
 			finally
@@ -445,8 +456,8 @@ namespace Import.KHK_Sage
 
 		/// <summary>
 		/// Loads the article mapping from Artikel.xml on the desktop if it exists, or creates an
-		/// empty table keyed uniquely by the old article number. Read errors are ignored, so a
-		/// damaged file starts a fresh table that overwrites it on save.
+		/// empty table keyed uniquely by the old article number. A file that exists but cannot be
+		/// read throws, so it is never replaced by an empty table on save.
 		/// </summary>
 		private string Create_DS_Artikel()
 		{
@@ -467,6 +478,11 @@ namespace Import.KHK_Sage
 					}
 					catch
 					{
+						if (System.IO.File.Exists(dsFile))
+						{
+							dsArtikel = null;
+							throw;
+						}
 					}
 				}
 
@@ -491,6 +507,8 @@ namespace Import.KHK_Sage
 			catch (Exception exc)
 			{
 				var KHKmsg = exc.Message;
+				if (dsArtikel == null)
+					throw;
 			}
 
 			return dsFile;
@@ -519,6 +537,11 @@ namespace Import.KHK_Sage
 					}
 					catch
 					{
+						if (System.IO.File.Exists(dsFile))
+						{
+							dsGP = null;
+							throw;
+						}
 					}
 				}
 
@@ -541,6 +564,8 @@ namespace Import.KHK_Sage
 			catch (Exception exc)
 			{
 				var KHKmsg = exc.Message;
+				if (dsGP == null)
+					throw;
 			}
 
 			return dsFile;
@@ -568,6 +593,11 @@ namespace Import.KHK_Sage
 					}
 					catch
 					{
+						if (System.IO.File.Exists(dsFile))
+						{
+							dsLfArtikel = null;
+							throw;
+						}
 					}
 				}
 
@@ -591,6 +621,8 @@ namespace Import.KHK_Sage
 			catch (Exception exc)
 			{
 				var KHKmsg = exc.Message;
+				if (dsLfArtikel == null)
+					throw;
 			}
 
 			return dsFile;
@@ -655,6 +687,11 @@ namespace Import.KHK_Sage
 			catch (Exception exc)
 			{
 				var KHKmsg = exc.Message;
+				WindowsControlLibrary.Misc.ZephirEvents.Notification(
+						WindowsControlLibrary.Globalization.Sprachtools.Translate("Beim Import der Artikel ist ein Fehler aufgetreten.\n\n({0})", KHKmsg),
+						WindowsControlLibrary.Globalization.Sprachtools.Translate("Fehler"),
+						System.Windows.Forms.MessageBoxIcon.Error
+					);
 			}
 
 			finally
