@@ -222,22 +222,25 @@ SELECT COUNT(*)
                         }
                         catch (Exception e)
                         {
-                            var tmp = e.Message;
+                            ZephirEvents.Notification(e.Message);
                         }
                     }
 
                     // Saves the last bill. The group-change branch only saves a bill when the
                     // following bill begins.
-                    zstk.Save();
-                    zstk.LeaveEditmode();
-                    var artrow = dtArtikel.Rows.Find(stk_v);
-                    if (artrow != null)
-                        artrow["ZpAvStkListID"] = zstk.ID;
+                    if (zstk != null)
+                    {
+                        zstk.Save();
+                        zstk.LeaveEditmode();
+                        var artrow = dtArtikel.Rows.Find(stk_v);
+                        if (artrow != null)
+                            artrow["ZpAvStkListID"] = zstk.ID;
+                    }
                 }
             }
             catch (Exception e)
             {
-                var tmp = e.Message;
+                ZephirEvents.Notification(e.Message);
             }
             finally
             {
@@ -349,14 +352,16 @@ ORDER BY 1,Sortierung";
                                         var qstr = $"SELECT IFNULL(ELT(b.eVkEinheitModus,eh.aEinheitenzeichen,eh.aBez,eh.aBezeichnungMZ),eh.aEinheitenzeichen) FROM basisartikel b JOIN varianten v ON b.BasisArtikelID=v.BasisArtikelID JOIN ppseinheit eh ON eh.EinheitID=b.VkEinheitID WHERE v.aArtikelNummer={DbTools.ValueToDBValue(stkp.Artikelnummer)}";
                                         var z_modEin = dbConn.getScalar(qstr);
 
-                                        // When the target system returns no unit, wEinheit keeps
-                                        // the value TryGetValue left in it, and that value is
+                                        // When the target system returns no unit, wEinheit is set
+                                        // to the piece unit, and that value is
                                         // assigned below.
                                         if (z_modEin != null)
                                         {
                                             wEinheit = new WaWiEinheit(new DatabaseLibrary.JSON.ZJson(isoLng, z_modEin.ToString()).GetString());
                                             articleNumbers.Add(stkp.Artikelnummer, wEinheit);
                                         }
+                                        else
+                                            wEinheit = WaWiEinheit.StückEinheit;
                                     }
 
                                     stkp.WaWiEinheit = wEinheit;
@@ -382,21 +387,24 @@ ORDER BY 1,Sortierung";
                         }
                         catch (Exception e)
                         {
-                            var tmp = e.Message;
+                            ZephirEvents.Notification(e.Message);
                         }
                     }
 
                     // Saves the last bill, which no later group change reaches.
-                    zstk.Save();
-                    zstk.LeaveEditmode();
-                    var artrow = dtArtikel.Rows.Find(stk_v);
-                    if (artrow != null)
-                        artrow["ZpAvStkListID"] = zstk.ID;
+                    if (zstk != null)
+                    {
+                        zstk.Save();
+                        zstk.LeaveEditmode();
+                        var artrow = dtArtikel.Rows.Find(stk_v);
+                        if (artrow != null)
+                            artrow["ZpAvStkListID"] = zstk.ID;
+                    }
                 }
             }
             catch (Exception e)
             {
-                var tmp = e.Message;
+                ZephirEvents.Notification(e.Message);
             }
             finally
             {
@@ -417,7 +425,7 @@ ORDER BY 1,Sortierung";
             artikelGruppenKHK.Add(1000, 2037); // Einkaufsartikel	
             artikelGruppenKHK.Add(1100, 2042); // Kunststoffe	
             artikelGruppenKHK.Add(1200, 2043); // Zukaufteile	
-            artikelGruppenKHK.Add(1300, 2053); // Fremdleistung	
+            artikelGruppenKHK.Add(1300, 2044); // Fremdleistung	
             artikelGruppenKHK.Add(1310, 2047); // Einkauf Druckguss	
             artikelGruppenKHK.Add(1400, 2046); // sonstiges	
             artikelGruppenKHK.Add(1500, 2040); // Verpackungsmaterial	
@@ -428,7 +436,7 @@ ORDER BY 1,Sortierung";
             artikelGruppenKHK.Add(2110, 2056); // Spritzguss	
             artikelGruppenKHK.Add(2120, 2052); // Druckguss	
             artikelGruppenKHK.Add(2200, 2050); // Werkzeugbau	
-            artikelGruppenKHK.Add(2201, 2044); // Fremdleistungen	
+            artikelGruppenKHK.Add(2201, 2053); // Fremdleistungen	
             artikelGruppenKHK.Add(2202, 2054); // Spritzgusswerkzeuge	
             artikelGruppenKHK.Add(2203, 2055); // Druckgusswerzeuge	
             artikelGruppenKHK.Add(2300, 2048); // Dosimetrie	
@@ -569,6 +577,7 @@ WHERE einkaufbeleg.BelegID=tmp_empty.BelegID");
 
         private void button15_Click(object sender, EventArgs e)
         {
+            var committed = false;
             try
             {
                 // All changes made by Lonely_Lieferschein_2 are committed together. If an
@@ -576,19 +585,22 @@ WHERE einkaufbeleg.BelegID=tmp_empty.BelegID");
                 dbConn.BeginTransaction();
                 Lonely_Lieferschein_2();
                 dbConn.Commit();
+                committed = true;
 
 
             }
             catch (Exception exception)
             {
                 var tmp = exception.Message;
+                MessageBox.Show(this, exception.Message, Translate("Fehler"), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             finally
             {
                 if (dbConn.InTransaction)
                     dbConn.Rollback();
-                // Shown in every case, including after a rollback.
-                MessageBox.Show(this, "OK");
+                // Shown only after a successful commit.
+                if (committed)
+                    MessageBox.Show(this, "OK");
             }
         }
 
@@ -648,7 +660,8 @@ WHERE einkaufbeleg.BelegID=tmp_empty.BelegID");
                 }
                 finally
                 {
-                    ww.Hide();
+                    ww.Close();
+                    ww = null;
                     ZephirEvents.EndCacheEvents(this);
                 }
             }
@@ -658,11 +671,17 @@ WHERE einkaufbeleg.BelegID=tmp_empty.BelegID");
         {
             if (MessageBox.Show(this, Translate("Möchten sie den Beleg-Import starten"), "", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
-                // Not in a finally block here. If Do_Import_VKBelegPos throws, event caching stays
-                // active.
+                // Ended in a finally block, so event caching stops even if Do_Import_VKBelegPos
+                // throws.
                 ZephirEvents.BeginCacheEvents();
-                Do_Import_VKBelegPos();
-                ZephirEvents.EndCacheEvents(this);
+                try
+                {
+                    Do_Import_VKBelegPos();
+                }
+                finally
+                {
+                    ZephirEvents.EndCacheEvents(this);
+                }
             }
 
             MessageBox.Show(this, "OK");
