@@ -175,6 +175,7 @@ namespace Import.KHK_Sage
      catch(Exception ex)
      {
       string msg = ex.Message;
+      ZephirEvents.Notification(msg);
      }
     }
 
@@ -192,6 +193,7 @@ namespace Import.KHK_Sage
      }
      catch (Exception ex) {
       string msg = ex.Message;
+      ZephirEvents.Notification(msg);
      }
      finally
      {
@@ -241,13 +243,18 @@ namespace Import.KHK_Sage
      }
      catch (Exception ex)
      {
-      ww.Hide();
+      if (ww != null) ww.Hide();
       string msg = ex.Message;
-      this.dbConn.Rollback();
+      if (this.dbConn.InTransaction) this.dbConn.Rollback();
+      ZephirEvents.Notification(msg);
      }
      finally
      {
-      ww.Hide();
+      if (ww != null)
+      {
+       ww.Close();
+       ww = null;
+      }
       if (this.dsBelegPos != null && sFilePath != null)
        this.dsBelegPos.WriteXml(sFilePath, XmlWriteMode.WriteSchema);
      }
@@ -335,7 +342,7 @@ namespace Import.KHK_Sage
     {
      // For invoice and credit documents the invoice recipient is used when it is present and
      // differs from A0Empfaenger. Otherwise the ordering customer is used.
-     geg = (row.A0Empfaenger == (row.IsRechnungsempfaengerNull() ? "" : row.Rechnungsempfaenger)) ? row.A0Empfaenger : row.Rechnungsempfaenger;
+     geg = (row.IsRechnungsempfaengerNull() || row.A0Empfaenger == row.Rechnungsempfaenger) ? row.A0Empfaenger : row.Rechnungsempfaenger;
     }
     else
     {
@@ -502,8 +509,8 @@ namespace Import.KHK_Sage
  /// <summary>
  /// Adds the positions of one already-created offer or order. Type 1 becomes an article position,
  /// and types 0, 2 and 3 become text, subtotal or long-text positions. Header text goes to the
- /// front and footer text to index 32767. Exceptions on the whole document are swallowed. The
- /// finally block always turns off the article cache and leaves edit mode.
+ /// front and footer text to index 32767. Exceptions on the whole document go to the caller, which
+ /// rolls the run back. The finally block always turns off the article cache and leaves edit mode.
  /// </summary>
  void VKBelegPositionen_Import_HB(int KHKBelegID)
     {
@@ -676,6 +683,7 @@ namespace Import.KHK_Sage
  }
     catch (Exception)
     {
+     throw;
     }
  finally
  {
