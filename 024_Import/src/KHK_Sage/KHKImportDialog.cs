@@ -110,6 +110,7 @@ namespace Import.KHK_Sage
             catch (Exception ex)
             {
                 string msg=ex.Message;
+                MessageBox.Show(this, msg);
             }
             finally
             {
@@ -169,7 +170,8 @@ namespace Import.KHK_Sage
                 }
                 finally
                 {
-                    ww.Hide();
+                    ww.Close();
+                    ww = null;
                     // Closes the event cache even when the import throws.
                     ZephirEvents.EndCacheEvents(this);
                 }
@@ -344,6 +346,7 @@ namespace Import.KHK_Sage
             catch (Exception ex)
             {
                 string msg = ex.Message;
+                MessageBox.Show(this, msg);
             }
         }
 
@@ -358,6 +361,7 @@ namespace Import.KHK_Sage
             catch (Exception ex)
             {
                 String msg = ex.Message;
+                MessageBox.Show(this, msg);
             }
             finally
             {
@@ -416,13 +420,18 @@ namespace Import.KHK_Sage
             }
             catch (Exception e)
             {
-                ww.Hide();
+                if (ww != null) ww.Hide();
                 string msg=e.Message;
-                dbConn.Rollback();
+                if (dbConn.InTransaction) dbConn.Rollback();
+                MessageBox.Show(this, msg);
             }
             finally
             {
-                ww.Hide();
+                if (ww != null)
+                {
+                    ww.Close();
+                    ww = null;
+                }
                 // The position mapping is written whenever its path exists, whatever the outcome
                 // above.
                 if (dsBelegPos != null && xmlBelegPos != null) dsBelegPos.WriteXml(xmlBelegPos, XmlWriteMode.WriteSchema);
@@ -799,6 +808,7 @@ namespace Import.KHK_Sage
             }
             catch (Exception)
             {
+                throw;
             }
             finally
             {
