@@ -542,7 +542,7 @@ namespace Import.Module
 
 											// Choosing the stored article keeps the row as it is;
 											// choosing the other one rewrites the stored article
-											// id. Both cases mark the mapping as MultipleChoice.
+											// id and number. Both cases mark the mapping as MultipleChoice.
 											if (tempa == oldPID)
 											{
 												pids[0] = tempa;
@@ -550,6 +550,7 @@ namespace Import.Module
 											else
 											{
 												r[dcVariantenID] = tempa;
+												r[dcBez1] = dictArtIDBez1[tempa];
 											}
 											r[dcMultipleChoice] = true;
 										}
@@ -561,7 +562,7 @@ namespace Import.Module
 
 							if (übernehmen)
 							{
-								dictFullHits.Add(key, ds);
+								dictFullHits[key] = ds;
 								result += "ZF-";
 								continue;
 							}
@@ -572,7 +573,7 @@ namespace Import.Module
 							DataRow r = dtZNrArtikelMapping.Rows.Find(znlo);
 							if (r == null)
 							{
-								dictFullHitsDup.Add(key, ds);
+								dictFullHitsDup[key] = ds;
 								result += "zf-";
 								mc++;
 
@@ -598,7 +599,7 @@ namespace Import.Module
 										r = dtZNrArtikelMapping.NewRow();
 										r[dcZeichnungsnummer] = znlo;
 										r[dcVariantenID] = tempa;
-										r[dcBez1] = dictArtIDBez1[pids[0]];
+										r[dcBez1] = dictArtIDBez1[tempa];
 										r[dcMultipleChoice] = true;
 										dtZNrArtikelMapping.Rows.Add(r);
 										continue;
@@ -607,7 +608,7 @@ namespace Import.Module
 							}
 							else
 							{
-								dictFullHits.Add(key, ds);
+								dictFullHits[key] = ds;
 								result += "ZF-";
 								full++;
 								continue;
@@ -636,7 +637,7 @@ namespace Import.Module
 									dtZNrArtikelMapping.Rows.Add(r);
 								}
 
-								dictOnlyNumHits.Add(key, ds);
+								dictOnlyNumHits[key] = ds;
 								result += "ZL-";
 								continue;
 							}
@@ -646,7 +647,7 @@ namespace Import.Module
 								DataRow r = dtZNrArtikelMapping.Rows.Find(znlo);
 								if (r == null)
 								{
-									dictFullHitsDup.Add(key, ds);
+									dictFullHitsDup[key] = ds;
 									result += "zl-";
 									mc++;
 
@@ -673,7 +674,7 @@ namespace Import.Module
 											r = dtZNrArtikelMapping.NewRow();
 											r[dcZeichnungsnummer] = znlo;
 											r[dcVariantenID] = tempa;
-											r[dcBez1] = dictArtIDBez1[pids[0]];
+											r[dcBez1] = dictArtIDBez1[tempa];
 											r[dcMultipleChoice] = true;
 											dtZNrArtikelMapping.Rows.Add(r);
 											continue;
@@ -682,7 +683,7 @@ namespace Import.Module
 								}
 								else
 								{
-									dictFullHits.Add(key, ds);
+									dictFullHits[key] = ds;
 									result += "ZF-";
 									full++;
 									continue;
@@ -870,6 +871,7 @@ namespace Import.Module
 			catch (Exception exc)
 			{
 				System.Windows.Forms.MessageBox.Show(exc.Message + "\r\n" + exc.StackTrace);
+				return;
 			}
 
 			zlvZN_OK.Items.Clear();
@@ -1796,7 +1798,7 @@ namespace Import.Module
 			// its colons replaced by '-', since colons are not allowed in Windows file names.
 			string fnExport = Path.GetDirectoryName(fnImportDatei) + "\\" +
 				Path.GetFileNameWithoutExtension(fnImportDatei) + "__" + DateTime.Now.ToString("u").Replace(':', '-') + Path.GetExtension(fnImportDatei);
-			FileStream fsExport = File.Open(fnExport, FileMode.Create, FileAccess.Write);
+			using (FileStream fsExport = File.Open(fnExport, FileMode.Create, FileAccess.Write))
 
 			using (FileStream fs = File.Open(fnImportDatei, FileMode.Open, FileAccess.Read))
 			{
@@ -1904,7 +1906,7 @@ namespace Import.Module
 							if (tlav.Bestand == 0)
 								continue;
 
-							if (lp.ID == tlav.ID)
+							if (lp.ID == tlav.LagerPlatz.ID)
 							{
 								foundLagerplatz = true;
 								break;
@@ -2018,7 +2020,7 @@ namespace Import.Module
 								artLine.Bezeichnung + "\t" +
 								artLine.Beschreibung);
 
-							correctedLagerVarianten.Add(art_lv.ID, art_lv);
+							correctedLagerVarianten[art_lv.ID] = art_lv;
 							abgleichOK++;
 						}
 					}
@@ -2570,7 +2572,7 @@ namespace Import.Module
 				}
 
 				tRotomat = new ZephirDataTable(conn,
-					"SELECT ev.entnahmevorschlagid, ev.varid, ev.lagerplatzid, IFNULL(lp.lagerplanungid,0) AS Lagerplanung, lp.lagerplatzid, ev.fapid, \r\n" +
+					"SELECT ev.entnahmevorschlagid, ev.varid, ev.lagerplatzid, IFNULL(lp.lagerplanungid,0) AS Lagerplanung, IFNULL(lp.lagerplatzid,0) AS LPLagerplatz, ev.fapid, \r\n" +
 					"\t\t\t\t\tlp.matposid, ev.matposid, fap.fpistmenge, fap.fpsollmenge\r\n" +
 					"\t\t\t\t\tFROM EntnahmeVorschlag ev LEFT JOIN lagerplanung lp ON lp.lagerplanungid=ev.reservid\r\n" +
 					"\t\t\t\t\tLEFT JOIN fertigungsauftragsposition fap ON fap.positionid=ev.fapid");
@@ -2596,7 +2598,7 @@ namespace Import.Module
 							conn.nonquery("UPDATE entnahmevorschlag SET LagerplatzID=" + lp_id_old.ToString() + " WHERE EntnahmeVorschlagID=" + tRotomat.GetInt32("EntnahmeVorschlagID"));
 							// Planning rows whose lagerplatzid is 5 are left out: neither the
 							// planning row nor the reservation counters are moved for them.
-							if (tRotomat.GetInt32("Lagerplanung") != 0 && tRotomat.GetInt32("lagerplatzid") != 5)
+							if (tRotomat.GetInt32("Lagerplanung") != 0 && tRotomat.GetInt32("LPLagerplatz") != 5)
 							{
 								conn.nonquery("UPDATE lagerplanung SET LagerplatzID=" + lp_id_old.ToString() + " WHERE lagerplanungID=" + tRotomat.GetInt32("Lagerplanung"));
 								LagerVarianteHelper hlp_alt;
