@@ -245,7 +245,10 @@ namespace Import.ZephirProjektTechnologieImport
             {
                 // Clearing first also empties the old list for any caller that still holds it;
                 // after that the new list is used by reference.
-                mandanten.Clear();
+                if (!ReferenceEquals(mandanten, value))
+                {
+                    mandanten.Clear();
+                }
                 mandanten = value;
             }
         }
@@ -261,7 +264,10 @@ namespace Import.ZephirProjektTechnologieImport
             set
             {
                 // As with Mandanten, the old list is emptied before the new one replaces it.
-                daten.Clear();
+                if (!ReferenceEquals(daten, value))
+                {
+                    daten.Clear();
+                }
                 daten = value;
             }
         }
