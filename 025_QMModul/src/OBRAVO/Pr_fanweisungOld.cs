@@ -127,6 +127,11 @@ namespace QMModul.OBRAVO
             this.spUmfang = orig.SpUmfang;
             this.posnummer = orig.Nummer;
             this.stichproben = orig.stichproben;
+            this.trashStichproben = new List<Stichprobe>();
+            this.bAttributiv = orig.Attributiv;
+            this.frequenz = orig.Frequenz;
+            this.dokuArt = orig.DokuArt;
+            this.prüfort = orig.Prüfort;
             this.kurzText = orig.kurzText;  
         }
         #endregion
