@@ -230,14 +230,14 @@ namespace QMModul.OBRAVO
 			{
 				try
 				{
-                    // The document control has to be activated for this order before its document
-                    // column can be removed; both happen before the order itself is deleted.
-                    docControl.Activate(aktPrüfauftrag.ID, "");
-                    docControl.KillColumn(aktPrüfauftrag.ID);
-                    
                     // Deletion failures are reported through ZephirEvents and leave the current
                     // order and mask unchanged.
                     aktPrüfauftrag.Delete();
+
+                    // The document control has to be activated for this order before its document
+                    // column can be removed; both happen after the order itself is deleted.
+                    docControl.Activate(aktPrüfauftrag.ID, "");
+                    docControl.KillColumn(aktPrüfauftrag.ID);
 					aktPrüfauftrag = null;
                     LeereMaskeLaden(tcPrüfauftrag);
                     ucPrüfaufträge.SucheBeginnen();
@@ -404,8 +404,8 @@ namespace QMModul.OBRAVO
                 aktPrüfauftrag = new Prüfauftrag((int)ucPrüfaufträge.ActiveListView.SelectedItems[0].Tag);
 
                 // In dialog mode an order that is not released is rejected before the mask is
-                // loaded, but aktPrüfauftrag already points to it, so the toolbar buttons keep the
-                // state of the previous selection.
+                // loaded; the current order, mask and instruction list are cleared so nothing
+                // can be transferred.
                 if (modus == PlanFensterModus.DialogÜberführung && aktPrüfauftrag.Status != PrüfauftragStatus.Freigegeben)
                 {
                     MessageBox.Show(
@@ -415,6 +415,11 @@ namespace QMModul.OBRAVO
                         MessageBoxButtons.OK,
                         MessageBoxIcon.Asterisk);
 
+                    aktPrüfauftrag = null;
+                    lvPrüfanweisungen.Items.Clear();
+                    this.miDatensatzÄnderungen.Enabled = false;
+                    LeereMaskeLaden(tcPrüfauftrag);
+                    UpdateButtons();
                     return;
                 }
 
@@ -484,10 +489,13 @@ namespace QMModul.OBRAVO
 			else if(lvPrüfanweisungen.SelectedItems.Count > 1)
 			{
                 this.tsÜberführen.Text = Sprachtools.Translate("Positionen");
-				// With more than one row selected, only the last selected row is appended and the
-				// list is not cleared first, so it builds up one entry per selection change; the
-				// single-row branch above resets it to exactly one entry.
-				aktAnweisungen.Add((Prüfanweisung)lvPrüfanweisungen.SelectedItems[lvPrüfanweisungen.SelectedItems.Count-1].Tag);
+				// With more than one row selected, the list is rebuilt from all currently
+				// selected rows.
+				aktAnweisungen.Clear();
+				foreach(ListViewItem i in lvPrüfanweisungen.SelectedItems)
+				{
+					aktAnweisungen.Add((Prüfanweisung)i.Tag);
+				}
                 komplettÜberführen = false;
 			}
 			else
