@@ -158,6 +158,8 @@ namespace QMModul.OBRAVO
 					new Parameter("ressID", aktRessourcenID),
 					new Parameter("aZeichnNummer", zeichnungsNummer),
 					new Parameter("typID", (int) typ),
+					// Parameter writes a MehrsprachenText as its ID, which the text gets when the mask saves
+					// it; kurzTextID is still 0 for a new item.
 					new Parameter("kurzBeschrID", kurztext),
 					prp
 				};
@@ -245,8 +247,18 @@ namespace QMModul.OBRAVO
 
 				// Reads kurzBeschrID fresh from the database before deleting, so an unsaved
 				// in-memory value cannot remove the wrong texts. The texts go before the item row.
-				dbConn.DeleteMultipleRows("sprachtext", "texteID=" + kurzTextID.ToString());
-				dbConn.DeleteRow("Pruefmittel", "pruefmittelID=" + id.ToString());
+				dbConn.BeginTransaction();
+				try
+				{
+					dbConn.DeleteMultipleRows("sprachtext", "texteID=" + kurzTextID.ToString());
+					dbConn.DeleteRow("Pruefmittel", "pruefmittelID=" + id.ToString());
+					dbConn.Commit();
+				}
+				catch
+				{
+					dbConn.Rollback();
+					throw;
+				}
 			}
 			catch (Exception ex)
 			{
@@ -281,6 +293,7 @@ namespace QMModul.OBRAVO
 		public bool IsInVerwendung(ref IList trefferListe)
 		{
 			Dictionary<string, object> aNummerN = new Dictionary<string, object>();
+			int anzahlVorher = trefferListe.Count;
 
 			DataReaderEx rst;
 			// eTyp 3 selects orders whose prueflingID refers to test equipment; aNummerN records
@@ -329,9 +342,9 @@ namespace QMModul.OBRAVO
 					}
 				}
 			}
-			// Returns true if the list was already non-empty on entry, even with no hits for this
-			// item.
-			return trefferListe.Count > 0;
+			rst.Dispose();
+			// Returns true only if entries were added for this item.
+			return trefferListe.Count > anzahlVorher;
 		}
 
 
