@@ -302,11 +302,16 @@ namespace QMModul.OBRAVO
                                         new Parameter("fpPpmRate",              ppmRate)
                                                            };
 
+            bool saved = false;
             try
             {
                 if (isNew)
                 {
                     id = dbConn.InsertValues_ID("Pruefplan", param);
+                    this.isNew = false;
+                    // The stored plan keeps edit mode, so a retry after a failed instruction save
+                    // updates it.
+                    QueryEditmode();
                 }
                 else
                 {
@@ -333,14 +338,15 @@ namespace QMModul.OBRAVO
                         a.Delete();
                     }//if
                 }//foreach
+                anweisungsTrash.Clear();
 
-                // Set only after the plan row and all instructions are written, so a failed insert
-                // is tried again as an insert.
+                // Already cleared right after the insert, so a later save updates the existing row.
                 this.isNew = false;
 
                 KurztextSpeichern();
                 // Asks for the lock again after saving, so the plan stays in edit mode.
                 QueryEditmode();
+                saved = true;
             }
             catch (ZephirDuplicateEntryException)
             {
@@ -354,9 +360,11 @@ namespace QMModul.OBRAVO
             }
             finally
             {
-                // Cleared even when saving fails, so a second Save call returns at once unless
-                // something is changed again.
-                modified = false;
+                // Cleared only when saving succeeded, so a failed save can be tried again.
+                if (saved)
+                {
+                    modified = false;
+                }
             }//end: try ... finally
         }
 
@@ -462,10 +470,10 @@ namespace QMModul.OBRAVO
         /// </summary>
         public int GetNextKopieNummer()
         {
-            // The first copy of a plan gets 0 when no row refers to it as original; otherwise one
+            // The first copy of a plan gets 1 when no row refers to it as original; otherwise one
             // more than the highest copy number so far. Nothing is reserved, so two callers asking
             // before either saves get the same number.
-            string sql = "SELECT COALESCE(MAX(kopienNummer)+1, 0) FROM pruefplan WHERE originalPlanID=" + this.id.ToString();
+            string sql = "SELECT COALESCE(MAX(kopienNummer)+1, 1) FROM pruefplan WHERE originalPlanID=" + this.id.ToString();
             return int.Parse(dbConn.gettext(sql));
         }
 
@@ -504,11 +512,12 @@ namespace QMModul.OBRAVO
             // array of type, number and name.
             string sql = "SELECT aNummer, aBez, 'Prüfmittel' as typ FROM pruefmittel WHERE pruefplanID=" + this.id + " UNION " +
                          "SELECT aArtikelNummer, aBez, 'Artikel' as typ FROM varianten WHERE pruefplanID=" + this.id;
-            DataReaderEx dr = dbConn.getResultReaderEx(sql);
-
-            while (dr.Read())
+            using (DataReaderEx dr = dbConn.getResultReaderEx(sql))
             {
-                treffer.Add(new string[]{dr.GetString("typ"), dr.GetString("aNummer"), dr.GetString("aBez")});
+                while (dr.Read())
+                {
+                    treffer.Add(new string[]{dr.GetString("typ"), dr.GetString("aNummer"), dr.GetString("aBez")});
+                }
             }
             // Hits are added to the list passed in, so entries already in it also make the result
             // true.
