@@ -169,7 +169,7 @@ namespace QMModul.OBRAVO
         {
             // Delete is passed on to the base as well after Löschen, so the focused control still
             // gets the key.
-            if (keyData == Keys.Delete)
+            if (keyData == Keys.Delete && lvPrüfanweisungen.Focused && lvPrüfanweisungen.SelectedItems.Count > 0)
             {
                 Löschen();
             }
@@ -177,7 +177,7 @@ namespace QMModul.OBRAVO
             {
                 // F7 (the create key) is always consumed here, even when creating is not
                 // permitted, so the base class never handles it.
-                if (PermSet.New || tsNeuDropDown.Enabled || tsNeuDropDown.Visible)
+                if (PermSet.New && tsNeuDropDown.Enabled && tsNeuDropDown.Visible)
                 {
                     OnNeuBeide();
                 }
