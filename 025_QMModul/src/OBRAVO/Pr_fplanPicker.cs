@@ -135,6 +135,14 @@ namespace QMModul.OBRAVO
 		{
 			string nummer, bezeichnung;
 			QMModul.OBRAVO.Prüfplan.GetNrUndBezAusDB(planID, out nummer, out bezeichnung);
+			try
+			{
+				prüfplan = new QMModul.OBRAVO.Prüfplan(planID);
+			}
+			catch (ZephirRecordNotFoundException)
+			{
+				prüfplan = null;
+			}
 			tbNummer.Text = nummer;
 			tbBezeichnung.Text = bezeichnung;
 		}
