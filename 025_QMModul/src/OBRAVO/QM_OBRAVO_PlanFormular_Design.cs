@@ -340,7 +340,7 @@ namespace QMModul.OBRAVO
 
         /// <summary>
         /// Only the Überführung dialog mode tracks instructions. One selected row replaces the
-        /// list, several rows append only the last selected row, and no selection clears the list
+        /// list, several rows replace it with all selected rows, and no selection clears the list
         /// and switches to handing over the whole plan.
         /// </summary>
         private void lvPrüfanweisungen_SelectedIndexChanged(object sender, EventArgs e)
@@ -358,10 +358,11 @@ namespace QMModul.OBRAVO
             else if (lvPrüfanweisungen.SelectedItems.Count > 1)
             {
                 tsÜberführen.Text = Sprachtools.Translate("Positionen");
-                // With several rows selected, each selection change appends the last selected item
-                // without clearing, so the list grows by one entry per change and can hold the
-                // same instruction more than once.
-                aktAnweisungen.Add((Prüfanweisung)lvPrüfanweisungen.SelectedItems[lvPrüfanweisungen.SelectedItems.Count - 1].Tag);
+                // With several rows selected, each selection change rebuilds the list from all
+                // currently selected items.
+                aktAnweisungen.Clear();
+                foreach (ListViewItem item in lvPrüfanweisungen.SelectedItems)
+                    aktAnweisungen.Add((Prüfanweisung)item.Tag);
                 komplettÜberführen = false;
             }
             else
@@ -415,8 +416,8 @@ namespace QMModul.OBRAVO
 
         /// <summary>
         /// A new Prüfplan is loaded from the Tag of the first selected row. In the Überführung mode
-        /// a plan that is not released triggers the message and returns early. That plan is still
-        /// held in aktPrüfplan, but the mask and the buttons are not refreshed for it.
+        /// a plan that is not released triggers the message, clears the current plan, the mask and
+        /// the chosen instructions, refreshes the buttons and returns early.
         /// </summary>
         private void PrüfplanListView_SelectedIndexChanged(object sender, EventArgs e)
         {
@@ -431,6 +432,12 @@ namespace QMModul.OBRAVO
                 if (modus == PlanFensterModus.DialogÜberführung && aktPrüfplan.Status != PrüfplanStatus.Freigegeben)
                 {
                     MessageBox.Show(this, Sprachtools.Translate("Der ausgewählte Prüfplan ist nicht zur Verwendung freigegeben."), Sprachtools.S_Achtung, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    aktPrüfplan = null;
+                    aktAnweisungen.Clear();
+                    lvPrüfanweisungen.Items.Clear();
+                    miDatensatzÄnderungen.Enabled = false;
+                    LeereMaskeLaden(tcPrüfplan);
+                    UpdateButtons();
                     return;
                 }
 
