@@ -178,9 +178,8 @@ namespace QMModul.QDE.GUI
 		{
 			// Guards against inserting a second "Neu" row: the first row counts as the placeholder
 			// only when its text is "Neu" and it is blue. The text set below goes through
-			// Sprachtools.Translate, so with a non-German translation this check does not match
-			// and each call inserts another row.
-			if ((this.lvMesswerte.Items.Count > 0) && (this.lvMesswerte.Items[0].Text == "Neu") && (this.lvMesswerte.Items[0].ForeColor == Color.Blue))
+			// Sprachtools.Translate, so the check compares against the translated text as well.
+			if ((this.lvMesswerte.Items.Count > 0) && (this.lvMesswerte.Items[0].Text == Sprachtools.Translate("Neu")) && (this.lvMesswerte.Items[0].ForeColor == Color.Blue))
 				return;
 			ListViewItem newItem = new ListViewItem(new string[this.lvMesswerte.Columns.Count]);
 			newItem.SubItems[this.chNummer.Index].Text = Sprachtools.Translate("Neu");
@@ -276,8 +275,11 @@ namespace QMModul.QDE.GUI
 				return;
 			if (MessageBox.Show(this, Sprachtools.Translate("Möchten Sie den Messwert Nr. {0} wirklich löschen?", aktMesswert.Nummer), Sprachtools.Translate("Achtung!"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 			{
+				bool mitNeu = (this.lvMesswerte.Items.Count > 0) && (this.lvMesswerte.Items[0].Tag as string == "neuesItem");
 				this.aktStichprobe.RemoveMesswert(aktMesswert);
 				this.FillMesswerteInListView();
+				if (mitNeu)
+					this.AddLviNeu();
 			}
 		}
 
@@ -400,10 +402,20 @@ namespace QMModul.QDE.GUI
 			if (this.aktStichprobe == null)
 				return;
 
-            // A sample without measured values leaves the per-sample fields at their previous
-            // values instead of clearing them.
+            // A sample without measured values resets the per-sample fields to their initial
+            // state.
             if (this.aktStichprobe.Messwerte.Count == 0)
+            {
+                this.tbSPMwGesamt.Text = string.Empty;
+                this.tbSPMwIO.Text = string.Empty;
+                this.tbSpMwNIO.Text = string.Empty;
+                this.dtbMittelwert.Value = 0m;
+                this.dtbStdAbweichung.Value = 0m;
+                this.dtbSpannweite.Value = 0m;
+                this.dtbMinimum.Value = 0m;
+                this.dtbMaximum.Value = 0m;
                 return;
+            }
 
 			try
 			{
