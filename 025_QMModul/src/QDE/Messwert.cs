@@ -105,13 +105,14 @@ namespace QMModul.QDE
 
                     // The attribute column may be null; the variable value is read
                     // unconditionally.
-                    if (!messwert.IsDBNull(ISTATTR_COL))
+                    attributiv = !messwert.IsDBNull(ISTATTR_COL);
+                    if (attributiv)
                         istwertAttributiv = messwert.GetString(ISTATTR_COL);
 
                     istwertVariabel = messwert.GetDecimal(ISTVAR_COL);
                     ergebnis = (StichprobenErgebnis)messwert.GetInt32(ERGEBNIS_COL);
-                    // The attributiv flag is not restored on load, so loaded values always report
-                    // false.
+                    // The attributiv flag is restored from whether the attribute column holds a
+                    // value.
                     stichprobenID = messwert.GetInt32(STICHPR_ID_COL);
                 }
             }
