@@ -110,10 +110,10 @@ namespace QMModul.QDE
                     // (about 0.13 %) is never counted.
                     double step = (x - u) / num;
                     // The two end points enter the trapezoid sum with half weight.
-                    double fix = (NormDist(u, erwartungswert, stdabweichung, false) + NormDist(x, erwartungswert, stdabweichung, false)) * 0.5;
+                    double fix = (Math.Pow(Math.E, -0.5 * Math.Pow((u - erwartungswert) / stdabweichung, 2)) + Math.Pow(Math.E, -0.5 * Math.Pow((x - erwartungswert) / stdabweichung, 2))) * 0.5;
 
-                    // The loop stops at num - 2, so the interior point just before x is not added.
-                    for (int i = 1; i < (num - 1); i++)
+                    // The loop adds every interior point from 1 to num - 1.
+                    for (int i = 1; i < num; i++)
                     {
                         fix += Math.Pow(Math.E, -0.5 * Math.Pow((u + i * step - erwartungswert) / stdabweichung, 2));
                     }
