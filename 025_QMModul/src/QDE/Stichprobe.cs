@@ -310,7 +310,7 @@ namespace QMModul.QDE
         public Personal Prüfer
         {
             get { return prüfer; }
-            set { prüfer = value; }
+            set { prüfer = value; modified = true; }
         }
         #endregion Properties
     }
