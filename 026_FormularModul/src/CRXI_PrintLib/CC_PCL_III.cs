@@ -526,8 +526,8 @@ namespace CRXI_PrintLib
 		public void LoadConfig(string Name)
 		{
 			MemoryStream str = ((DataRecordEx)zdt).GetStream("tCodes");
-			// Text is decoded with the system ANSI code page.
-			StreamReader sr = new StreamReader(str,Encoding.Default);
+			// Text is decoded as UTF-8, the encoding SaveConfig writes.
+			StreamReader sr = new StreamReader(str,Encoding.UTF8);
 			while(true)
 			{
 				string s = sr.ReadLine();
