@@ -472,7 +472,7 @@ namespace CRXI_PrintLib
 			UpdateButtons();
 			// A set whose name equals its base language name is a built-in language set. Only the
 			// non-language fields may be edited there.
-			if (cc.Name == cc.BaseCC.Name)
+			if (cc.BaseCC != null && cc.Name == cc.BaseCC.Name)
 			{
 				Maske_Schützen(1);
 			}
@@ -668,10 +668,10 @@ namespace CRXI_PrintLib
                         string[]	strTmp = cc.AsgPrinter.Split('\n');
                         foreach (string s in strTmp)
                         {
-                            // Entries of three characters or fewer are skipped, so empty lines
+                            // Blank entries are skipped, so empty lines
                             // from the stored list are never shown. The lookup below uses the
                             // untrimmed entry, while the list item shows the trimmed one.
-                            if (s.Length > 3)
+                            if (s.Trim().Length > 0)
                             {
                                 ListViewItem	lvi = new ListViewItem(s.Trim());
                                 zlvAsgPrinter.Items.Add (lvi);
@@ -927,6 +927,11 @@ namespace CRXI_PrintLib
                 }
                 MessageBox.Show(s, Sprachtools.Translate(" Formulardruck"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
+            }
+            finally
+            {
+                rd.Close();
+                rd.Dispose();
             }
             MessageBox.Show(Sprachtools.Translate("Es wurde kein kompatibler Drucker für dieses Formular gefunden.\r" +
 				"Bitte prüfen Sie ob dem Steuercode '{0}' ein Drucker zugeordnet wurde.\r",
