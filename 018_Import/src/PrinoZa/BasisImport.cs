@@ -340,6 +340,7 @@ namespace PrinoZa
 						}
 					}
 				}
+				sr.Close();
 			}
 
 			Datentyp_Defaultwerte();
@@ -407,6 +408,7 @@ namespace PrinoZa
 						}
 					}
 				}
+				sr.Close();
 			}
 			Datentyp_Defaultwerte();
 		}
