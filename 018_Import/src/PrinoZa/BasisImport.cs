@@ -570,7 +570,8 @@ namespace PrinoZa
 			}
 			finally
 			{
-				Tread.Close();
+				if (Tread != null)
+					Tread.Close();
 				AllesSchließen();            // virtuelle function
 			}
 		}
