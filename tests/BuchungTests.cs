@@ -334,6 +334,40 @@ namespace Tests
 			}
 		}
 
+		// Rule (Einrichtung > Sitzungen): the list switch moves the focus into the session list, and from there on to
+		// the list of its bookings.
+		[Fact]
+		public void ListSwitchMovesFromTheSessionsToTheirBookings()
+		{
+			using (Buchhaltung b = new Buchhaltung())
+			using (ReWeModul.Sitzung.SitzungFormular form = new ReWeModul.Sitzung.SitzungFormular(b.User))
+			{
+				form.Show();
+				WindowsControlLibrary.SitzungSuchPanel suche = Feld<WindowsControlLibrary.SitzungSuchPanel>(form, "ucSuchPanel");
+				suche.Listenwechsel();
+				Assert.True(suche.SitzungListView.Focused);
+				suche.Listenwechsel();
+				Assert.True(suche.BuchungListView.Focused);
+			}
+		}
+
+		// Rule (Einrichtung > Kassenbücher): the list switch moves the focus into the cash book list, and from there
+		// back to the search text.
+		[Fact]
+		public void ListSwitchMovesFromTheCashBooksBackToTheSearchText()
+		{
+			using (Buchhaltung b = new Buchhaltung())
+			using (BuchungModul.KassenbuchFormular form = new BuchungModul.KassenbuchFormular(b.User))
+			{
+				form.Show();
+				WindowsControlLibrary.KassenbuchSuchPanel suche = Feld<WindowsControlLibrary.KassenbuchSuchPanel>(form, "ucSuchPanel");
+				suche.Listenwechsel();
+				Assert.True(suche.KassenbuchListView.Focused);
+				suche.Listenwechsel();
+				Assert.True(suche.tbSuchText.Focused);
+			}
+		}
+
 		// Job: Rechnungswesen > Vortragsbuchung: the opening balance of the bank booked against the carry-forward
 		// account is stored as a carry-forward booking.
 		[Fact]
