@@ -151,6 +151,35 @@ namespace Tests
 			Assert.Equal(0, Convert.ToInt32(db.getScalar("SELECT COUNT(*) FROM kostenstelle WHERE aName=@B", new Parameter("B", "Fremd"))));
 		}
 
+		// The import reads each target table's definition as the server writes it (SHOW CREATE TABLE): a key over a
+		// column prefix keeps its column name, and a named foreign key, dropped and added again by the scripts the
+		// definitions make, keeps its name, so a later drop by that name still finds it.
+		[Fact]
+		public void KeyAndForeignKeyDefinitionsKeepTheirNames()
+		{
+			DB_Connection db = mandant.User.Datenbankverbindung;
+			db.nonquery("CREATE TABLE schluessel_kopf (KopfID INT NOT NULL PRIMARY KEY) ENGINE=InnoDB");
+			db.nonquery("CREATE TABLE schluessel_pos (PosID INT NOT NULL PRIMARY KEY, KopfID INT NULL, aName VARCHAR(50) NULL,"
+				+ " KEY ix_name (aName(10)), CONSTRAINT fk_pos_kopf FOREIGN KEY (KopfID) REFERENCES schluessel_kopf (KopfID)) ENGINE=InnoDB");
+			try
+			{
+				DatabaseUpdate.DatabaseDef def = new DatabaseUpdate.DatabaseDef(mandant.User, new[] { "schluessel_pos" });
+				def.Load_NewDB_Ex();
+				DatabaseUpdate.TableDef tabelle = def.tblDefN[0];
+				Assert.Equal(new[] { "aName" }, tabelle.Keys.Single(k => k.Name == "ix_name").Columns);
+
+				DatabaseUpdate.ConstraintDef fk = tabelle.Constraints.Single();
+				db.nonquery("ALTER TABLE schluessel_pos " + fk.Drop_Script().TrimEnd(',', '\r', '\n'));
+				db.nonquery("ALTER TABLE schluessel_pos " + fk.Add_Script().TrimEnd(',', '\r', '\n'));
+				Assert.Equal("fk_pos_kopf", new DatabaseUpdate.TableDef(db, "schluessel_pos").Constraints.Single().Name);
+			}
+			finally
+			{
+				db.nonquery("DROP TABLE schluessel_pos");
+				db.nonquery("DROP TABLE schluessel_kopf");
+			}
+		}
+
 		// Datei > Import > ASCII: Neu > Profil, its name, then at once Neu > Skript over a file, Speichern: the profile is
 		// stored with its name and date, the script under its ID (issue 100 AT2).
 		[Fact]
