@@ -85,11 +85,10 @@ namespace Import
 						}
 						DatenbankqueryStücklisten.Append(ii.neuID);
 						DatenbankqueryStücklisten.Append(",");
-                        // Decimal values arrive with a dot and are parsed after swapping it for a
-                        // comma, so this depends on a culture that uses the comma as decimal
-                        // separator.
-                        decimal spfp = decimal.Parse(list[i, 7].Replace('.', ','));
-						decimal fpShingle=decimal.Parse(list[i,21].Replace('.',','));
+                        // Decimal values arrive with a dot (a comma is read as one too) and are
+                        // parsed with the invariant culture, the same under every culture.
+                        decimal spfp = decimal.Parse(list[i, 7].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
+						decimal fpShingle=decimal.Parse(list[i,21].Replace(',','.'), System.Globalization.CultureInfo.InvariantCulture);
                         // The stored price is column 7 minus column 21, for example 12.50 - 2.50
                         // gives 10.00.
                         decimal fp = spfp - fpShingle;
