@@ -75,8 +75,8 @@ namespace PrinoZa
 						}
 						this.DatenbankqueryStücklisten.Append("'" + DbTools.Escape(i1.neuID) + "'");
 						this.DatenbankqueryStücklisten.Append(",");
-						decimal kp = decimal.Parse(list[i,7].Replace('.',','));
-						decimal st = decimal.Parse(list[i,21].Replace('.',','));
+						decimal kp = decimal.Parse(list[i,7].Replace(',','.'), System.Globalization.CultureInfo.InvariantCulture);
+						decimal st = decimal.Parse(list[i,21].Replace(',','.'), System.Globalization.CultureInfo.InvariantCulture);
 						// Purchase price is column 7 minus column 21, for example 120.50 - 20.50 =
 						// 100.00.
 						decimal ek = kp - st;
