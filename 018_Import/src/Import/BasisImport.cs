@@ -361,6 +361,7 @@ namespace Import
                     }
 
                 }
+                tr.Close();
                
             }
             
@@ -465,6 +466,7 @@ namespace Import
                     }
 
                 }
+                tr.Close();
 
                 
             }
@@ -535,6 +537,7 @@ namespace Import
                     }
 
                 }
+                tr.Close();
           
             }
 
@@ -670,10 +673,9 @@ namespace Import
                         // Split up read source into array items ( columns)
                         for (int i = 0; i < source.Length; i++)
                         {
-                            // Once u reaches the field count, the rest of the line is dropped. So
-                            // the last field can only receive characters that came before the
-                            // limit was hit.
-                            if (u < HashZephir.Count)
+                            // The last field takes the characters up to the next unquoted
+                            // delimiter; anything after that on the line is dropped.
+                            if (u <= HashZephir.Count)
                             {
                                 char currChar = source[i];
                                 if (currChar == charQuote)
@@ -682,6 +684,8 @@ namespace Import
                                 }
                                 else if (!quoted && currChar == ',') // if currChar IS delimiter...
                                 {
+                                    if (u == HashZephir.Count)
+                                        break;
                                     if (fieldBuilder.Length > 0)
                                         list[p, u] = fieldBuilder.ToString();
                                     else
@@ -721,8 +725,9 @@ namespace Import
             finally
             {
                 // If the StreamReader constructor threw, Tread is null here or still holds an
-                // earlier reader. Closing may then raise a new exception that hides the original.
-                Tread.Close();
+                // earlier reader, so it is only closed when set.
+                if (Tread != null)
+                    Tread.Close();
                 AllesSchließen();
             }
 
@@ -806,14 +811,13 @@ namespace Import
                 }
 
 
-                // content[0] throws on an empty string. So an empty date field in the file fails
-                // unless it is exactly ten blanks.
-                if (datentyp[index, j] == "d" && Char.IsNumber(content[0]))
+                // An empty date field or one of exactly ten blanks is written as NULL.
+                if (datentyp[index, j] == "d" && content.Length > 0 && Char.IsNumber(content[0]))
                 {
                     content = DB_Connection.DateToDBString(DateTime.Parse(content));
                 }
 
-                else if (datentyp[index, j] == "d" && content == "          ") //Überprüfung der leeren Datumswerte
+                else if (datentyp[index, j] == "d" && (content == "          " || content == "")) //Überprüfung der leeren Datumswerte
                 {
                     content = "NULL";
                 }
@@ -858,18 +862,20 @@ namespace Import
             {
                 bool ausDaten = false;
                 Q.Append(",");
-                // Flags are stored upper-cased by the mapping readers, so "Za" with a lower-case a
-                // never matches a stored flag.
-                if (kennzeichen[index, j] == "Za")
+                // Flags are stored upper-cased by the mapping readers, so the payment-term flag is
+                // compared as "ZA".
+                if (kennzeichen[index, j] == "ZA")
                 {
                     c = Zuordnung("Z", list[pos, nummer[index, j]]);
                     content = c.neuID;
                 }
                 else if (kennzeichen[index, j] == "Z")
                 {
-                    // Enum "ZA" already returns the value wrapped in quotes. Line 848 then wraps
-                    // it again.
+                    // Enum "ZA" returns the value wrapped in quotes. They are removed here because
+                    // the value is wrapped again below; "''" stays as the default marker.
                     content = Enum("ZA", list[pos, nummer[index, j]]);
+                    if (content != "''")
+                        content = content.Trim('\'');
 
                 }
                 else if (kennzeichen[index, j] == "P")
@@ -933,14 +939,14 @@ namespace Import
                     }
                 }
 
-                // Any date other than ten blanks goes through DateTime.Parse, so an empty string
-                // or "NULL" in a date column throws.
-                if (datentyp[index, j] == "d" && content != "          ")
+                // Dates that are ten blanks, empty or NULL are written as NULL; any other date
+                // goes through DateTime.Parse.
+                if (datentyp[index, j] == "d" && content != "          " && content != "" && content != "NULL")
                 {
                     content = DB_Connection.DateToDBString(DateTime.Parse(content));
 
                 }
-                else if (content == "          ") //Überprüfung der leeren Datumswerte
+                else if (content == "          " || (datentyp[index, j] == "d" && content == "")) //Überprüfung der leeren Datumswerte
                 {
                     content = "NULL";
                 }
@@ -1354,7 +1360,7 @@ namespace Import
                 }
 
 
-
+                Reader.Close();
                 // An empty description, even on a matching line, is reported the same as not
                 // found.
                 if (Mandant == "")
@@ -1985,12 +1991,12 @@ namespace Import
 
                     // Any non-date item that is exactly ten blanks also becomes NULL, since the
                     // else branch does not check the type.
-                    if (datentyp[idx, i] == "d" && item != "          ")
+                    if (datentyp[idx, i] == "d" && item != "          " && item != "")
                     {
                         item = DB_Connection.DateToDBString(DateTime.Parse(item));
 
                     }
-                    else if (item == "          ") //Überprüfung der leeren Datumswerte
+                    else if (item == "          " || (datentyp[idx, i] == "d" && item == "")) //Überprüfung der leeren Datumswerte
                     {
                         item = "NULL";
                     }
