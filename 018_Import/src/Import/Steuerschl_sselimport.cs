@@ -144,7 +144,7 @@ namespace Import
 							// The mapping is keyed by the file number without the 450 offset. The
 							// "Not use" marker is the value SteuerschlZuSachkonto skips.
 							this.idzuordnung.Schreiben_(this.list[i,1],id,"Not use");
-							this.stat.Schritt(this.anzdatensaetze,0);
+							this.stat.Schritt(1,0);
 						}
 					}
 					catch (System.ApplicationException) {
