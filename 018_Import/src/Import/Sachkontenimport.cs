@@ -135,7 +135,7 @@ namespace Import
                             // 59 value that new accounts carry.
                             idzuordnung.Schreiben_(list[counter, 1], getKtoidSKRallgemein, "Not use");
                         }
-                        stat.Schritt(anzdatensaetze, 0);
+                        stat.Schritt(1, 0);
                     }
                 }
             }
