@@ -102,7 +102,7 @@ namespace Import
 							this.idzuordnungKostentraeger.Schreiben_(this.list[i,10],id,"Not use");
 							anzahl++;
 						};
-						this.stat.Schritt(this.anzdatensaetze,0);
+						this.stat.Schritt(1,0);
 					}
 				}
 			}
