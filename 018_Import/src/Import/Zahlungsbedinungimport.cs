@@ -85,7 +85,7 @@ namespace Import
 						this.idzuordnung.Schreiben_(this.list[i,1],id,"Not use");
 						// anzahl counts every processed row, not only newly created ones.
 						this.anzahl++;
-						this.stat.Schritt(this.anzdatensaetze,0);
+						this.stat.Schritt(1,0);
 					}
 				}
 			} 
