@@ -61,7 +61,7 @@ namespace PrinoZa
 						this.idzuordnung.Schreiben_(list[i,1] , ZBid , "Not use");
 						// Counts every imported row, reused terms included.
 						this.anzahl++;
-						this.stat.Schritt(this.anzdatensaetze, 0);
+						this.stat.Schritt(1, 0);
 					}
 				}
 			}
