@@ -70,6 +70,23 @@ namespace Tests
 			Assert.Equal(30, Convert.ToInt32(db.getScalar("SELECT NettoTage FROM zahlungsbedingungen WHERE aBezeichnung=@B", new Parameter("B", "14 Tage 2%"))));
 			Assert.Equal(0, Convert.ToInt32(db.getScalar("SELECT COUNT(*) FROM zahlungsbedingungen WHERE aBezeichnung=@B", new Parameter("B", "sofort netto"))));
 		}
+
+		// The last field of a record that ends without a comma is read too: here it is the client
+		// number, so the record is imported.
+		[Fact]
+		public void LastFieldOfARecordIsRead()
+		{
+			User user = mandant.Anmelden();
+			DB_Connection db = user.Datenbankverbindung;
+			string struk = Struktur("ZBNR", "BEZEICHNUNG", "SKONTOTAGE", "SKONTOSATZ", "NETTOTAGE", "F6", "F7", "F8", "MANDANT");
+			string trans = Transfer("7,30 Tage netto,0,0,30,,,,01");
+
+			Import.Zahlungsbedinungimport import = new Import.Zahlungsbedinungimport(user, trans, "01", struk);
+			import.Hashtabelleanlegen();
+
+			Assert.Equal(1, import.anzahl);
+			Assert.Equal(30, Convert.ToInt32(db.getScalar("SELECT NettoTage FROM zahlungsbedingungen WHERE aBezeichnung=@B", new Parameter("B", "30 Tage netto"))));
+		}
 	}
 	/// <summary>
 	/// Datei > Import > Technologie-Import: the reader splits the records of the export files
