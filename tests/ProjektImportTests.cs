@@ -87,6 +87,25 @@ namespace Tests
 			Assert.Equal(1, import.anzahl);
 			Assert.Equal(30, Convert.ToInt32(db.getScalar("SELECT NettoTage FROM zahlungsbedingungen WHERE aBezeichnung=@B", new Parameter("B", "30 Tage netto"))));
 		}
+
+		// After a category import the root's interval (IDs up to 10 are roots) encloses every
+		// child's, also when the children's IDs leave a gap after the roots.
+		[Fact]
+		public void RootIntervalEnclosesEveryImportedCategory()
+		{
+			User user = mandant.Anmelden();
+			DB_Connection db = user.Datenbankverbindung;
+			db.nonquery("DELETE FROM kategorien");
+			foreach (int id in new[] { 1, 11, 12, 13 })
+				db.InsertValues("kategorien", new Parameter("KategorienID", id), new Parameter("aBez", "Gruppe " + id), new Parameter("root", 2));
+
+			Import.ImportNachbearbeitung.KategorienUpdate(WindowsControlLibrary.KategorienControls.KategorienTyp.KundenKategorien);
+
+			Assert.Equal(1, Convert.ToInt32(db.getScalar("SELECT lft FROM kategorien WHERE KategorienID=1")));
+			int rootRgt = Convert.ToInt32(db.getScalar("SELECT rgt FROM kategorien WHERE KategorienID=1"));
+			int kinderRgt = Convert.ToInt32(db.getScalar("SELECT MAX(rgt) FROM kategorien WHERE KategorienID>10 AND root=@R", new Parameter("R", 2)));
+			Assert.True(rootRgt > kinderRgt, "root rgt " + rootRgt + ", largest child rgt " + kinderRgt);
+		}
 	}
 	/// <summary>
 	/// Datei > Import > Technologie-Import: the reader splits the records of the export files
