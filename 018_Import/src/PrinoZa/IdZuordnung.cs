@@ -90,7 +90,7 @@ namespace PrinoZa
                 temp = true;
                 if (schreiben != null)
                 {
-                    if (schreiben.BaseStream.CanWrite == true)
+                    if (schreiben.BaseStream != null && schreiben.BaseStream.CanWrite == true)
                         schreiben.Close();
                 }
 
@@ -113,7 +113,8 @@ namespace PrinoZa
 
         public void LesenSchließen()
         {
-            lesen.Close();
+            if (lesen != null)
+                lesen.Close();
         }
         
         /// <summary>
@@ -153,12 +154,14 @@ namespace PrinoZa
         public void Lesen_()
         {
             string p = pfad.ToString();
-            // Pfad always starts with "C:\", so IndexOf("User_") is never 0 and only the existence
-            // test matters. After the warning, the StreamReader still throws
-            // FileNotFoundException.
-            if (p.IndexOf("User_") != 0 && !System.IO.File.Exists(p))
+            // A missing file leaves an empty mapping; the warning appears unless the file name
+            // (name, '_', mandant) starts with "User_".
+            if (!System.IO.File.Exists(p))
             {
-                MessageBox.Show(FenvitoBaseForm4.MainWindow, "Die Datei '" + p + "' konnte nicht gefunden werden. Ohne diese Datei können keine Beleg importiert werden!", "Fehler", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                if ((Name + "_").IndexOf("User_") != 0)
+                    MessageBox.Show(FenvitoBaseForm4.MainWindow, "Die Datei '" + p + "' konnte nicht gefunden werden. Ohne diese Datei können keine Beleg importiert werden!", "Fehler", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                id = new SortedList();
+                return;
             }
             lesen = new StreamReader(p, Encoding.GetEncoding(1252));
 
