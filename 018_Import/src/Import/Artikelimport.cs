@@ -576,13 +576,12 @@ namespace Import
 
                             // This is the price including the rate in field 117. For example, k =
                             // 10 and a rate of 0.19 give z = 19 and x = 10 * (0.19 + 1) = 11.90.
-                            // Parsing replaces '.' with ',', so it depends on a culture that uses
-                            // a comma as the decimal separator. The result is turned back into a
-                            // dot decimal for SQL.
+                            // A comma is read as a decimal point, whatever the culture. The result
+                            // is turned back into a dot decimal for SQL.
                             decimal x = 0;
-                            decimal z = decimal.Parse(list[m, 117].Replace('.', ','));
+                            decimal z = decimal.Parse(list[m, 117].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
                             z = z * 100;
-                            decimal k = decimal.Parse(list[m, 20].Replace('.', ','));
+                            decimal k = decimal.Parse(list[m, 20].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
                             x = k * (z / 100 + 1);
                             DatenbankqueryVarianten.Append("'" + x.ToString().Replace(',', '.') + "'");
                             DatenbankqueryVarianten = FieldContentsAppend(DatenbankqueryVarianten, 1, m);
@@ -616,15 +615,15 @@ namespace Import
                                     // A positive stock is written as given. A negative stock
                                     // becomes 0 when negLagerbestandAufNullSetzen is set, and is
                                     // otherwise kept. A zero stock is written as given.
-                                    if (decimal.Parse(list[m, 44].Replace('.', ',')) > 0)
+                                    if (decimal.Parse(list[m, 44].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture) > 0)
                                     {
                                         DatenbankqueryLagerVariante.Append("'" + DbTools.Escape(list[m, 44]) + "'");
                                     }
-                                    else if (decimal.Parse(list[m, 44].Replace('.', ',')) < 0 && negLagerbestandAufNullSetzen == true)
+                                    else if (decimal.Parse(list[m, 44].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture) < 0 && negLagerbestandAufNullSetzen == true)
                                     {
                                         DatenbankqueryLagerVariante.Append("0");
                                     }
-                                    else if (decimal.Parse(list[m, 44].Replace('.', ',')) < 0 && negLagerbestandAufNullSetzen == false)
+                                    else if (decimal.Parse(list[m, 44].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture) < 0 && negLagerbestandAufNullSetzen == false)
                                     {
                                         DatenbankqueryLagerVariante.Append("'" + DbTools.Escape(list[m, 44]) + "'");
                                     }
@@ -636,7 +635,7 @@ namespace Import
                                     DatenbankqueryLagerVariante = FieldContentsAppend(DatenbankqueryLagerVariante, 2, m);
 
                                     //------------Lager Einzelobjekte-------------
-                                    if (decimal.Parse(list[m, 44].Replace('.', ',')) > 0 || negLagerbestandAufNullSetzen == false)
+                                    if (decimal.Parse(list[m, 44].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture) > 0 || negLagerbestandAufNullSetzen == false)
                                     {
                                         LagerEinzelObjektid++;
                                         if (!I)
