@@ -726,16 +726,16 @@ namespace Import
                     {
                         if (this.list[idx, 12] == "N")
                         {
-                            stschlbetrag = Convert.ToDecimal(this.list[idx, 45].Replace('.', ',')) * (1.0M - Convert.ToDecimal(this.list[idx, 48].Replace('.', ',')) / 100.0M);
+                            stschlbetrag = Convert.ToDecimal(this.list[idx, 45].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture) * (1.0M - Convert.ToDecimal(this.list[idx, 48].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture) / 100.0M);
                             stschlbetrag = FMath.Round(stschlbetrag);
-                            stschlbetrag *= Convert.ToDecimal(this.list[idx, 36].Replace('.', ',')) / 100.0M;
+                            stschlbetrag *= Convert.ToDecimal(this.list[idx, 36].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture) / 100.0M;
                             stschlbetrag = FMath.Round(stschlbetrag);
                         }
                         else if (this.list[idx, 12] == "B")
                         {
-                            stschlbetrag = Convert.ToDecimal(this.list[idx, 45].Replace('.', ',')) * (1.0M - Convert.ToDecimal(this.list[idx, 48].Replace('.', ',')) / 100.0M);
+                            stschlbetrag = Convert.ToDecimal(this.list[idx, 45].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture) * (1.0M - Convert.ToDecimal(this.list[idx, 48].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture) / 100.0M);
                             stschlbetrag = FMath.Round(stschlbetrag);
-                            stschlbetrag *= Convert.ToDecimal(this.list[idx, 36].Replace('.', ',')) / (100.0M + Convert.ToDecimal(this.list[idx, 36].Replace('.', ',')));
+                            stschlbetrag *= Convert.ToDecimal(this.list[idx, 36].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture) / (100.0M + Convert.ToDecimal(this.list[idx, 36].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture));
                             stschlbetrag = FMath.Round(stschlbetrag);
                         }
                     }
@@ -799,16 +799,16 @@ namespace Import
                     {
                         if (this.list[idx, 12] == "N")
                         {
-                            stschlbetrag = Convert.ToDecimal(this.list[idx, 46].Replace('.', ',')) * (1.0M - Convert.ToDecimal(this.list[idx, 48].Replace('.', ',')) / 100.0M);
+                            stschlbetrag = Convert.ToDecimal(this.list[idx, 46].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture) * (1.0M - Convert.ToDecimal(this.list[idx, 48].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture) / 100.0M);
                             stschlbetrag = FMath.Round(stschlbetrag);
-                            stschlbetrag *= Convert.ToDecimal(this.list[idx, 47].Replace('.', ',')) / 100.0M;
+                            stschlbetrag *= Convert.ToDecimal(this.list[idx, 47].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture) / 100.0M;
                             stschlbetrag = FMath.Round(stschlbetrag);
                         }
                         else if (this.list[idx, 12] == "B")
                         {
-                            stschlbetrag = Convert.ToDecimal(this.list[idx, 46].Replace('.', ',')) * (1.0M - Convert.ToDecimal(this.list[idx, 48].Replace('.', ',')) / 100.0M);
+                            stschlbetrag = Convert.ToDecimal(this.list[idx, 46].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture) * (1.0M - Convert.ToDecimal(this.list[idx, 48].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture) / 100.0M);
                             stschlbetrag = FMath.Round(stschlbetrag);
-                            stschlbetrag *= Convert.ToDecimal(this.list[idx, 47].Replace('.', ',')) / (100.0M + Convert.ToDecimal(this.list[idx, 47].Replace('.', ',')));
+                            stschlbetrag *= Convert.ToDecimal(this.list[idx, 47].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture) / (100.0M + Convert.ToDecimal(this.list[idx, 47].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture));
                             stschlbetrag = FMath.Round(stschlbetrag);
                         }
                     }
@@ -816,12 +816,12 @@ namespace Import
                     this.DatenbankqueryAutrag.Append(",");
 
                     decimal wert = 0.0M;;
-                    wert = Convert.ToDecimal(this.list[idx, 45].Replace('.', ',')) * (1.0M - Convert.ToDecimal(this.list[idx, 48].Replace('.', ',')) / 100.0M);
+                    wert = Convert.ToDecimal(this.list[idx, 45].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture) * (1.0M - Convert.ToDecimal(this.list[idx, 48].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture) / 100.0M);
                     this.DatenbankqueryAutrag.Append(wert.ToString().Replace(',', '.'));
                     this.DatenbankqueryAutrag.Append(",");		// Wert St.-Schlüssel 1
 
                     wert = 0.0M;;
-                    wert = Convert.ToDecimal(this.list[idx, 46].Replace('.', ',')) * (1.0M - Convert.ToDecimal(this.list[idx, 48].Replace('.', ',')) / 100.0M);
+                    wert = Convert.ToDecimal(this.list[idx, 46].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture) * (1.0M - Convert.ToDecimal(this.list[idx, 48].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture) / 100.0M);
 
                     this.DatenbankqueryAutrag.Append(wert.ToString().Replace(',', '.'));
                     this.DatenbankqueryAutrag.Append(",");		// Wert St.-Schlüssel 2
