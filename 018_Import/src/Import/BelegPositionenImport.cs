@@ -688,17 +688,16 @@ namespace Import
                     }
                     if (list[idx, (int)auftragpos.MengeBestellt] != "0")
                     {
-                        // Points are swapped for commas before decimal.Parse, which uses the
-                        // current culture. Parsing therefore depends on a culture with a comma
-                        // decimal separator; a thousands separator in the input would be misread.
-                        decimal eingkP = decimal.Parse(list[idx, (int)auftragpos.EingkaufPreis].Replace('.', ','));
-                        d = (eingkP * (decimal.Parse(list[idx, (int)auftragpos.Rabatt].Replace('.', ',')))) / 100;
+                        // Commas are swapped for points and decimal.Parse uses the invariant
+                        // culture; a thousands separator in the input would be misread.
+                        decimal eingkP = decimal.Parse(list[idx, (int)auftragpos.EingkaufPreis].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
+                        d = (eingkP * (decimal.Parse(list[idx, (int)auftragpos.Rabatt].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture))) / 100;
                         d = eingkP - d;
                         // Division binds tighter than subtraction, so only the deduction is spread
                         // over the quantity. Example: price 10, discount 20 gives d = 10 - 2 = 8;
                         // deduction 2 and quantity 4 give EP = 8 - 2/4 = 7.5.
-                        EP = (d - decimal.Parse(list[idx, (int)auftragpos.Abzug].Replace('.', ','))
-                            / decimal.Parse(list[idx, (int)auftragpos.MengeBestellt].Replace('.', ',')));
+                        EP = (d - decimal.Parse(list[idx, (int)auftragpos.Abzug].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture)
+                            / decimal.Parse(list[idx, (int)auftragpos.MengeBestellt].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture));
                     }
                 }
                 // The value is converted back to a point separator because it goes straight into
@@ -899,9 +898,9 @@ namespace Import
                 {
                     if (list[idx, (int)auftragpos.MengeBestellt] != "0")
                     {
-                        d = (decimal.Parse(list[idx, (int)auftragpos.EingkaufPreis].Replace('.', ',')) * (decimal.Parse(list[idx, (int)auftragpos.Rabatt].Replace('.', ',')))) / 100;
-                        d = (decimal.Parse(list[idx, (int)auftragpos.EingkaufPreis].Replace('.', ',')) - d);
-                        EP = d - decimal.Parse(list[idx, (int)auftragpos.Abzug].Replace('.', ',')) / decimal.Parse(list[idx, (int)auftragpos.MengeBestellt].Replace('.', ','));
+                        d = (decimal.Parse(list[idx, (int)auftragpos.EingkaufPreis].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture) * (decimal.Parse(list[idx, (int)auftragpos.Rabatt].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture))) / 100;
+                        d = (decimal.Parse(list[idx, (int)auftragpos.EingkaufPreis].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture) - d);
+                        EP = d - decimal.Parse(list[idx, (int)auftragpos.Abzug].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture) / decimal.Parse(list[idx, (int)auftragpos.MengeBestellt].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
                     }
                 }
                 DatenbankqueryEinkaufArtikelPositionen.Append(EP.ToString().Replace(',', '.'));//fpEKP
