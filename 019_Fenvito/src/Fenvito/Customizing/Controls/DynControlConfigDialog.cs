@@ -342,7 +342,7 @@ namespace Fenvito.Customizing.Controls
 				{
 					after += "9";
 				}
-				((WindowsControlLibrary.SpecialControls.DecimalTextBox)this.control).MaxValue = System.Convert.ToDecimal( before + "," + after );
+				((WindowsControlLibrary.SpecialControls.DecimalTextBox)this.control).MaxValue = System.Convert.ToDecimal( before + System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + after );
 				((WindowsControlLibrary.SpecialControls.DecimalTextBox)this.control).MinValue = ((WindowsControlLibrary.SpecialControls.DecimalTextBox)this.control).MaxValue * -1;
 				((WindowsControlLibrary.SpecialControls.DecimalTextBox)this.control).Format = "n" + this.integerTextBox2.Text;
 				// The stored config for a decimal box is the MaxValue text. The constructor later
