@@ -1157,6 +1157,12 @@ namespace Fenvito.Customizing.Controls
                     userControls.Add(mySteuerelement);
 
                     SetControlSettings(myNewControl);
+                    // A control whose insert failed is disposed there and leaves the list again.
+                    if (myNewControl.IsDisposed)
+                    {
+                        userControls.Remove(mySteuerelement);
+                        return;
+                    }
                     // insertDynSyn stores no folder, so the path is written afterwards.
                     // LoadDynamicField builds the file name from aPfad plus the type name.
                     User.Current.Datenbankverbindung.nonquery("UPDATE DynSynapse SET aPfad='" + EscapeSqlValue(myIc.Path) + "' WHERE DynSynapseID=" + ((DynControlTag)myNewControl.Tag).DynSynapseID);
@@ -2026,8 +2032,9 @@ namespace Fenvito.Customizing.Controls
                     {
                         myCom.FillComboBox();
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        ZephirEvents.Notification(ex);
                     }
                 }
             }
