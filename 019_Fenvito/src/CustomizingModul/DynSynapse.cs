@@ -92,7 +92,10 @@ namespace CustomizingModul {
                 modified = true;
             }
             catch(Exception ex){
-                dbConn.Rollback();
+                // No transaction is begun here and dbConn may still be null, so a failing rollback
+                // must not replace the original error.
+                try { if (dbConn != null) dbConn.Rollback(); }
+                catch (Exception) { }
                 throw ex;
             }
         }
@@ -215,8 +218,9 @@ namespace CustomizingModul {
                 isnew = false;
                 modified = false;
                 // Runs only after the commit, so it changes the in-memory path but not the stored
-                // one; a doubled backslash such as "C:\\x" becomes "C:\x" for later use here.
-                this.aPfad = this.aPfad.Replace(@"\\",@"\");
+                // one; a doubled backslash such as "C:\\x" becomes "C:\x" for later use here. A
+                // leading network-path prefix stays.
+                this.aPfad = this.aPfad.StartsWith(@"\\") ? @"\\" + this.aPfad.Substring(2).Replace(@"\\",@"\") : this.aPfad.Replace(@"\\",@"\");
             } catch(Exception ex){
                 dbConn.Rollback();
                 throw ex;
