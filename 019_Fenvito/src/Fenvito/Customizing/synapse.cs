@@ -163,8 +163,8 @@ namespace Fenvito.Customizing
 				modified = false;
 				
 				// Collapses doubled backslashes in the in-memory path only after the commit, so
-				// the stored value is not changed by this step.
-				aPfad = aPfad.Replace("\\\\","\\");
+				// the stored value is not changed by this step. A leading network-path prefix stays.
+				aPfad = aPfad.StartsWith("\\\\") ? "\\\\" + aPfad.Substring(2).Replace("\\\\","\\") : aPfad.Replace("\\\\","\\");
 			}
 			catch( Exception ex )
 			{
