@@ -211,8 +211,8 @@ namespace CustomizingModul
 				modified = false;
 
 				// Runs only after the commit, so the written value keeps doubled backslashes and
-				// only the in-memory path loses them; a second Save writes the collapsed form.
-				aPfad = aPfad.Replace(@"\\", @"\");
+				// only the in-memory path loses them, except a leading network-path prefix.
+				aPfad = aPfad.StartsWith(@"\\") ? @"\\" + aPfad.Substring(2).Replace(@"\\", @"\") : aPfad.Replace(@"\\", @"\");
 			}
 			catch(Exception ex)
 			{
