@@ -178,7 +178,7 @@ namespace Fenvito.Customizing
         {
             if (count > this.DisplayMax)
             {
-                this.tbSearchResult.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Zu viele Datensätze gefunden(" + count + "). Es werden nur die ersten {0} angezeigt.", this.DisplayMax);
+                this.tbSearchResult.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Zu viele Datensätze gefunden({0}). Es werden nur die ersten {1} angezeigt.", count, this.DisplayMax);
             }
             else if (count == 0)
             {
