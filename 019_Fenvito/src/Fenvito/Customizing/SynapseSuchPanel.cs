@@ -319,7 +319,7 @@ namespace Fenvito.Customizing
 		{
 			// The count is joined into the text before translation, so each different count gives
 			// a different string to translate.
-			if (count > DisplayMax) { tbSearchResult.Text = Sprachtools.Translate("Zu viele Datensätze gefunden(" + count + "). Es werden nur die ersten {0} angezeigt.", DisplayMax); }
+			if (count > DisplayMax) { tbSearchResult.Text = Sprachtools.Translate("Zu viele Datensätze gefunden({0}). Es werden nur die ersten {1} angezeigt.", count, DisplayMax); }
 			else if (count == 0) { tbSearchResult.Text = Sprachtools.Translate("Keine Datensätze gefunden."); }
 			else { tbSearchResult.Text = Sprachtools.Translate("Datensätze: {0}", count); }
 		}
