@@ -70,5 +70,19 @@ namespace Tests
 				DynamicMenu.LoadMenu(hauptfenster.Menu);
 			Assert.Equal(new[] { "&Benutzer", "&Stammdaten", "Preislisten", "&Beenden" }, datei.MenuItems.Cast<MenuItem>().Select(m => m.Text));
 		}
+
+		[Fact]
+		public void MenuEntryIsInsertedBelowTheSubmenuItsPathNames()
+		{
+			MenuItem benutzer = datei.MenuItems[0];
+			benutzer.MenuItems.Add(new MenuItem("&Länder"));
+			db.Conn.InsertValues("dynmenu", new Parameter("DynMenuID", 1), new Parameter("aMenuPath", "Datei/Stammdaten/Länder"), new Parameter("bUnderneath", 1),
+				new Parameter("aText", "Preislisten"), new Parameter("aDll", ""), new Parameter("aClass", ""));
+
+			DynamicMenu.LoadMenu(hauptfenster.Menu);
+
+			Assert.Equal(new[] { "&Länder", "Preislisten" }, datei.MenuItems[1].MenuItems.Cast<MenuItem>().Select(m => m.Text));
+			Assert.Equal(new[] { "&Länder" }, benutzer.MenuItems.Cast<MenuItem>().Select(m => m.Text));
+		}
 	}
 }
