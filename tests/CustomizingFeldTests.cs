@@ -115,6 +115,25 @@ namespace Tests
 		}
 
 		[Fact]
+		public void IntegerColumnWithoutNullIsAddedToItsTableAndRecorded()
+		{
+			db.Conn.InsertValues("tabelle", new Parameter("TabelleID", 12), new Parameter("aTabellenName", "anrede"));
+			using (DynControlContentEditDialog dialog = new DynControlContentEditDialog(null, null, "anrede"))
+			{
+				Feld<TextBox>(dialog, "fenvitoTextBoxName").Text = "Stufe";
+				Feld<ComboBox>(dialog, "fenvitoComboBoxType").SelectedIndex = 3;
+				Feld<CheckBox>(dialog, "fenvitoCheckBoxAllowNull").Checked = false;
+				dialog.GetType().GetMethod("fenvitoButtonOK_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { null, EventArgs.Empty });
+				Assert.Equal(DialogResult.OK, dialog.DialogResult);
+			}
+
+			System.Collections.IList spalte = db.Conn.getSingleRow("SHOW COLUMNS FROM anrede LIKE 'cust_stufe'", null);
+			Assert.Equal("int(11)", Convert.ToString(spalte[1]));
+			Assert.Equal("NO", Convert.ToString(spalte[2]));
+			Assert.Equal(12, Convert.ToInt32(db.Conn.getScalar("SELECT TabelleID FROM datenbankfelder WHERE aFeld='cust_stufe'")));
+		}
+
+		[Fact]
 		public void SynapseOfADynamicControlIsSavedToItsRowAndSwitchedOn()
 		{
 			db.Conn.InsertValues("dynsynapse", new Parameter("DynSynapseID", 7), new Parameter("aName", "Knopf"));
