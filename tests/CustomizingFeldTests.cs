@@ -134,6 +134,20 @@ namespace Tests
 		}
 
 		[Fact]
+		public void NetworkPathOfADynamicControlStaysWhole()
+		{
+			db.Conn.InsertValues("dynsynapse", new Parameter("DynSynapseID", 5), new Parameter("aName", "Knopf"));
+			Fenvito.Customizing.DynSynapse synapse = new Fenvito.Customizing.DynSynapse(user, 5);
+			synapse.aPfad = "\\\\server\\plugins\\Kalender.dll";
+			synapse.aKlasse = "Kalender.Kalender";
+			synapse.Save();
+			synapse.aBeschreibung = "Kalender";
+			synapse.Save();
+
+			Assert.Equal("\\\\server\\plugins\\Kalender.dll", db.Conn.getScalar("SELECT aPfad FROM dynsynapse WHERE DynSynapseID=5"));
+		}
+
+		[Fact]
 		public void SynapseOfADynamicControlIsSavedToItsRowAndSwitchedOn()
 		{
 			db.Conn.InsertValues("dynsynapse", new Parameter("DynSynapseID", 7), new Parameter("aName", "Knopf"));
