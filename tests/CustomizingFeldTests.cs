@@ -148,6 +148,17 @@ namespace Tests
 		}
 
 		[Fact]
+		public void CopiedDynamicControlKeepsItsConfiguration()
+		{
+			db.Conn.InsertValues("dynsynapse", new Parameter("DynSynapseID", 6), new Parameter("aModul", "Tests"), new Parameter("aFormular", "KundenMaske"),
+				new Parameter("aTyp", "ZephirTextBox"), new Parameter("aName", "tbFarbe"), new Parameter("aDynControlConfig", "40"));
+			Fenvito.Customizing.DynSynapse kopie = new Fenvito.Customizing.DynSynapse(new Fenvito.Customizing.DynSynapse(user, 6));
+
+			Assert.NotEqual(6, kopie.DynSynapseID);
+			Assert.Equal("40", db.Conn.getScalar("SELECT aDynControlConfig FROM dynsynapse WHERE DynSynapseID=?", new Parameter("id", kopie.DynSynapseID)));
+		}
+
+		[Fact]
 		public void SynapseOfADynamicControlIsSavedToItsRowAndSwitchedOn()
 		{
 			db.Conn.InsertValues("dynsynapse", new Parameter("DynSynapseID", 7), new Parameter("aName", "Knopf"));
