@@ -435,8 +435,9 @@ namespace Zahlungsverkehr
 		private void lvTransithandel_ItemLöschen(object sender, ListViewEditEventArgs e)
 		{
 			if (!editiermodus && !PermSet.Edit) return;
-			// Unlike the edit handler, this assumes that a row is selected and that its Tag holds
-			// an ID.
+			if (lvTransithandel.SelectedItems.Count == 0 || lvTransithandel.SelectedItems[0].Tag == null)
+				return;
+
 			Meldedatensatz meldeDatensatz = new Meldedatensatz((int) lvTransithandel.SelectedItems[0].Tag);
 
 			DialogResult result = MessageBox.Show(
@@ -508,8 +509,9 @@ namespace Zahlungsverkehr
 		private void lvSonstiges_ItemLöschen(object sender, ListViewEditEventArgs e)
 		{
 			if (!editiermodus && !PermSet.Edit) return;
-			// Unlike the edit handler, this assumes that a row is selected and that its Tag holds
-			// an ID.
+			if (lvSonstiges.SelectedItems.Count == 0 || lvSonstiges.SelectedItems[0].Tag == null)
+				return;
+
 			Meldedatensatz meldeDatensatz = new Meldedatensatz((int) lvSonstiges.SelectedItems[0].Tag);
 
 			DialogResult result = MessageBox.Show(
