@@ -33,7 +33,7 @@ namespace Zahlungsverkehr {
         private bool OPSpeichern() {
             // At most four instruction keys are allowed per payment order; saving stops before
             // anything is written.
-            if (clbWeisungsschlüssel.SelectedItems.Count > 4) {
+            if (clbWeisungsschlüssel.CheckedItems.Count > 4) {
                 throw new ZephirIllegalOperationException(Sprachtools.Translate("Es dürfen maximal vier Weisungsschlüssel pro Zahlungsauftrag ausgewählt werden!"));
             }
 
@@ -108,7 +108,7 @@ namespace Zahlungsverkehr {
         }
 
         private bool OPZahlungSpeichern() {
-            if (clbWeisungsschlüssel.SelectedItems.Count > 4) {
+            if (clbWeisungsschlüssel.CheckedItems.Count > 4) {
                 throw new ZephirIllegalOperationException(Sprachtools.Translate("Es dürfen maximal vier Weisungsschlüssel pro Zahlungsauftrag ausgewählt werden!"));
             }
 
