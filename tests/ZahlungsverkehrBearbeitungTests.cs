@@ -181,5 +181,23 @@ namespace Tests
 			Assert.Equal("Rechnung sieben", Convert.ToString(m.M.Db.Conn.getScalar("SELECT aVerwZweck4 FROM offene_posten WHERE OPID=@id", new Parameter("id", opID))));
 			Assert.Equal(0, gefragt);
 		}
+
+		// Rule: the DTAUS amount field holds whole cents, whatever the regional setting groups thousands with.
+		[Fact]
+		public void DtausAmountIsWholeCentsUnderAnyRegionalSetting()
+		{
+			System.Globalization.CultureInfo vorher = System.Threading.Thread.CurrentThread.CurrentCulture;
+			try
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("fr-FR");
+				System.Text.StringBuilder satz = new System.Text.StringBuilder();
+				Zahlungsverkehr.Bearbeiten.DatensatzHelper.BetragToString(satz, 11, false, 1234.5m);
+				Assert.Equal("00000123450", satz.ToString());
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = vorher;
+			}
+		}
 	}
 }
