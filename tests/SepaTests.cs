@@ -94,6 +94,19 @@ namespace Tests
 			new System.Xml.XmlDocument().LoadXml(xml);
 		}
 
+		// Rule: a payee name that is cut to its 70 characters keeps the XML well-formed when an apostrophe (written as
+		// an entity) stands at the cut: the entity is left out whole.
+		[Fact]
+		public void NameCutAtTheLimitKeepsTheXmlWellFormed()
+		{
+			List<Zahlungsposition> pos = Lauf(ZahlungsArt.Überweisung, "DE02120300000000202051", "70001", out Zahlung z);
+			pos[0].Firmenname = new string('A', 68) + "'s Handelsgesellschaft";
+			string xml = new SepaXML(z, pos, m.User, SEPAZahlungsart.Überweisung, Lastschriftart.KeineLastschrift).xml;
+
+			Assert.Contains("<Nm>" + new string('A', 68) + "</Nm>", xml);
+			new System.Xml.XmlDocument().LoadXml(xml);
+		}
+
 		// Error path: a position without IBAN stops the run (message, then ApplicationException; no XML).
 		[Fact]
 		public void MissingIbanIsRefused()
