@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DatabaseLibrary;
@@ -190,6 +192,37 @@ namespace Tests
 			zahlung.LeaveEditmode();
 			Assert.Equal("1250 10000 1190.000000", db.gettext("SELECT CONCAT(KontoSoll, ' ', KontoHaben, ' ', fpBetrag) FROM buchung WHERE ZahlungID=" + zahlung.ID));
 			Assert.Equal("0 0.000000 0.000000", db.gettext("SELECT CONCAT(eStatus, ' ', fpRestbetragSoll, ' ', fpRestbetragHaben) FROM offene_posten WHERE OPID=" + op.ID));
+		}
+
+		// Zahlungsverkehr > Buchung, Buchen with a document date in the future and outside the session's period: No to
+		// the question about the future date stops the posting, even when the period question would be answered Yes.
+		[Fact]
+		public void DeclinedFutureDateStopsThePosting()
+		{
+			Sitzung sitzung = Rechnung(mandant, 10001, "AR-2", 119m, ZahlungsArt.Lastschrift);
+			List<string> gefragt = new List<string>();
+			using (Timer antworten = new Timer { Interval = 100 })
+			using (Zahlungsverkehr.ZahlungVerbuchenVerwaltung dialog = new Zahlungsverkehr.ZahlungVerbuchenVerwaltung(mandant.User, DateTime.Today.AddYears(1), "LS-2"))
+			{
+				// the user declines the future date; any other question is answered Yes
+				antworten.Tick += (s, e) =>
+				{
+					foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+						if (f.GetType().Name == "MessageBoxForm" && f.DialogResult == DialogResult.None)
+						{
+							string text = Meldungen.Text(f);
+							gefragt.Add(text);
+							f.DialogResult = text.StartsWith("Das Belegdatum ist größer") ? DialogResult.No : DialogResult.Yes;
+						}
+				};
+				antworten.Start();
+				dialog.Show();
+				typeof(Zahlungsverkehr.ZahlungVerbuchenVerwaltung).GetField("aktSitzung", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(dialog, sitzung);
+				typeof(Zahlungsverkehr.ZahlungVerbuchenVerwaltung).GetField("sammelKonto", BindingFlags.NonPublic | BindingFlags.Instance)
+					.SetValue(dialog, FiBuModul.Sachkonto.SachKonto.SachKontoLaden(1250));
+				Assert.False(dialog.Speichern());
+			}
+			Assert.Contains(gefragt, t => t.StartsWith("Das Belegdatum ist größer"));
 		}
 	}
 }
