@@ -777,7 +777,7 @@ namespace BuchungModul
                                 InitWährung(false, user.Mandant.WährungID);
                             Zahlungsbedingung zbed = aktBuchung.KontoHaben.Zahlungsbedingung;
                             if (zbed != null)
-                                aktBuchung.SkontoEin = zbed.SkontoSatz > 0 || zbed.SkontoSatz > 0;
+                                aktBuchung.SkontoEin = zbed.SkontoSatz > 0 || zbed.SkontoSatz2 > 0;
 
                             aktBuchung.SteuerschlüsselPrüfen();
                             // Without Sollbesteuerung the tax key is forced to the null key and
