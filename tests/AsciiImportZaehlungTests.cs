@@ -132,5 +132,43 @@ namespace Tests
 			File.Delete(profil.AktuellesSkript.TransferdateiPfad);
 			Assert.Equal(neu, mandant.User.Datenbankverbindung.gettext("SELECT ATRANSFERPFAD FROM skripte WHERE PROFILID=" + profil.ID));
 		}
+
+		// WaWi import of projects (Art "Projekte"), a row whose status reads "Aktiv": the project is stored as aktiv (the
+		// upper-cased text was compared with "Aktiv" and the project saved as abgeschlossen).
+		[Fact]
+		public void ProjectWithStatusAktivIsStoredActive()
+		{
+			Import.DataSetKlassen.WaWi.WaWiDataSet ds = new Import.DataSetKlassen.WaWi.WaWiDataSet();
+			Import.DataSetKlassen.WaWi.WaWiDataSet.ProjekteRow zeile = ds.Projekte.NewProjekteRow();
+			zeile.Projektnummer = "91741";
+			zeile.Bezeichnung = "Hallendach";
+			zeile.Status = "Aktiv";
+			ds.Projekte.Rows.Add(zeile);
+			Directory.CreateDirectory(Path.Combine(Application.StartupPath, "Import_Log"));
+			Import.ImportFactorys.WaWi.WaWiImport.ImportProjekte(ds);
+
+			Assert.Equal(ProjektModul.StatusTyp.aktiv.ID.ToString(), mandant.User.Datenbankverbindung.gettext("SELECT eStatus FROM projekte WHERE Nummer = @N", new Parameter("N", "91741")));
+		}
+
+		// WaWi import of suppliers (Art "Lieferanten"), a row with a price list and notes: the supplier's notes hold the row's
+		// notes and after them the price list line (the row's notes overwrote that line).
+		[Fact]
+		public void SupplierNotesKeepThePriceListLine()
+		{
+			int nummer = (int)FiBuModul.FiBuEinrichtung.FiBuParameter.GetFibuParameter().Kontonummern.MinLiNr + 917;
+			Import.DataSetKlassen.WaWi.WaWiDataSet ds = new Import.DataSetKlassen.WaWi.WaWiDataSet();
+			Import.DataSetKlassen.WaWi.WaWiDataSet.LieferantenRow zeile = ds.Lieferanten.NewLieferantenRow();
+			zeile.Nummer = nummer;
+			zeile.Firma_1 = "Kranich Holzhandel";
+			zeile.Notizen = "Anlieferung nur vormittags";
+			zeile.Preisliste = 3;
+			ds.Lieferanten.Rows.Add(zeile);
+			Directory.CreateDirectory(Path.Combine(Application.StartupPath, "Import_Log"));
+			Import.ImportFactorys.WaWi.WaWiImport.ImportLieferanten(ds);
+
+			string notizen = mandant.User.Datenbankverbindung.gettext("SELECT aNotizen FROM kunden WHERE Nummer = @N", new Parameter("N", nummer));
+			Assert.StartsWith("Anlieferung nur vormittags", notizen);
+			Assert.EndsWith("PreislisteID: 3", notizen);
+		}
 	}
 }
