@@ -170,5 +170,41 @@ namespace Tests
 			Assert.StartsWith("Anlieferung nur vormittags", notizen);
 			Assert.EndsWith("PreislisteID: 3", notizen);
 		}
+
+		// WaWi import of article prices (Art "Artikelpreise"), a supplier price of an article whose supplier article has a
+		// currency: the price row holds that currency in WaehrungID and document type 0 (the currency went into BelegTyp and
+		// WaehrungID got 0).
+		[Fact]
+		public void SupplierPriceKeepsTheSupplierArticlesCurrency()
+		{
+			DB_Connection db = mandant.User.Datenbankverbindung;
+			Benutzerimport.Base.Profil profil = Profil(Benutzerimport.Base.ImportTyp.Artikel, "AZ-PR1;Leimholzplatte\n", "_Art__Nr__1", "_Bez_1");
+			Benutzerimport.Importklassen.ArtikelImport import = new Benutzerimport.Importklassen.ArtikelImport(profil);
+			import.fortgeschritten += (max, erfolg, fehl, schritt, aktion) => { };
+			profil.LogEintragAnlegen();
+			import.LogMeldungEintragen(import.Scanner(false));
+			import.StarteImport();
+			File.Delete(profil.AktuellesSkript.TransferdateiPfad);
+			int nummer = (int)FiBuModul.FiBuEinrichtung.FiBuParameter.GetFibuParameter().Kontonummern.MinLiNr + 918;
+			Import.DataSetKlassen.WaWi.WaWiDataSet ds = new Import.DataSetKlassen.WaWi.WaWiDataSet();
+			Import.DataSetKlassen.WaWi.WaWiDataSet.LieferantenRow lieferant = ds.Lieferanten.NewLieferantenRow();
+			lieferant.Nummer = nummer;
+			lieferant.Firma_1 = "Brandner Platten";
+			ds.Lieferanten.Rows.Add(lieferant);
+			Directory.CreateDirectory(Path.Combine(Application.StartupPath, "Import_Log"));
+			Import.ImportFactorys.WaWi.WaWiImport.ImportLieferanten(ds);
+			string währung = db.gettext("SELECT MAX(WaehrungID) FROM waehrung");
+			db.nonquery("INSERT INTO lieferantenartikelstamm (VariantenID, LieferantID, WaehrungID, aBestellnummer) SELECT v.VariantenID, k.KundenID, @W, @B FROM varianten v, kunden k "
+				+ "WHERE v.aArtikelNummer = @A AND k.Nummer = @N", new Parameter("W", währung), new Parameter("B", "LP-19"), new Parameter("A", "AZ-PR1"), new Parameter("N", nummer));
+			Import.DataSetKlassen.WaWi.WaWiDataSet.ArtikelpreiseRow preis = ds.Artikelpreise.NewArtikelpreiseRow();
+			preis.Artikelnummer = "AZ-PR1";
+			preis.Lieferantennummer = nummer.ToString();
+			preis.Einzelpreis = 12.5m;
+			ds.Artikelpreise.Rows.Add(preis);
+			Import.ImportFactorys.WaWi.WaWiImport.ImportArtikelpreise(ds);
+
+			Assert.Equal(währung + "|0", db.gettext("SELECT CONCAT(r.WaehrungID, '|', r.BelegTyp) FROM rabatte r JOIN lieferantenartikelstamm l ON l.LieferantenArtikelstammID = r.LieferantenartikelID "
+				+ "WHERE l.aBestellnummer = @B", new Parameter("B", "LP-19")));
+		}
 	}
 }
