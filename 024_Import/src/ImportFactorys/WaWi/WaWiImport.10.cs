@@ -614,9 +614,10 @@ namespace Import.ImportFactorys.WaWi
                     // newly created staff member, the contact person, the bank and the terms. The
                     // error line is added to the log before the rollback.
                     User.Current.Datenbankverbindung.Rollback();
-                    // Jumping to the next row here also skips the cancellation check below. A
-                    // failing row is never a point where the user can cancel.
-                    continue;
+                    // Jumping to the next row here skips the cancellation check below, unless the
+                    // user has cancelled.
+                    if (!Tro.IsAborting)
+                        continue;
                 }
                 finally
                 {
