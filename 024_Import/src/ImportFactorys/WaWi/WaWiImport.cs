@@ -591,7 +591,8 @@ namespace Import.ImportFactorys.WaWi
                 {
                     Datei.Hinzufügen(Sprachtools.Translate("Ansprechpartner Fehler: ") + ex.Message);
                     User.Current.Datenbankverbindung.Rollback();
-                    continue;
+                    if (!Progress.IsAborting)
+                        continue;
                 }
                 
                 // The dialog is closed here and again after the loop. The second Close uses the
