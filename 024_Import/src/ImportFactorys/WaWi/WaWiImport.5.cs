@@ -228,7 +228,8 @@ namespace Import.ImportFactorys.WaWi
                         else
                             fl.Hinzufügen(Sprachtools.Translate("Zeile ") + (i + 1).ToString() + ex.Message);
                         User.Current.Datenbankverbindung.Rollback();
-                        continue;
+                        if (!tp.IsAborting)
+                            continue;
                     }
                     finally
                     {
@@ -237,9 +238,9 @@ namespace Import.ImportFactorys.WaWi
                         if (k?.Editiermodus == true)
                             k.LeaveEditmode();
                     }
-                    // Cancellation is checked only after a row has committed, so it never
-                    // interrupts a transaction; rows that were skipped or rolled back go straight
-                    // to the next row without this check.
+                    // Cancellation is checked only after a row has committed or been rolled back,
+                    // so it never interrupts a transaction; rows that were skipped go straight to
+                    // the next row without this check.
                     if (tp.IsAborting)
                     {
                         tp.Close();
