@@ -37,6 +37,12 @@ namespace Import.ImportFactorys.WaWi
             dialog.Show();
             for (int i = 0; i < WawiDS.Artikelpreise.Rows.Count; i++)
             {
+                if (dialog.IsAborting)
+                {
+                    dialog.Close();
+                    df.Hinzufügen(Sprachtools.Translate("Import durch Nutzer abgebrochen"));
+                    break;
+                }
                 int variantenID = 0;
                 // These strings are pasted into the SQL as they are, so "NULL" stands for a
                 // database NULL and quoted values already carry their apostrophes.
@@ -220,9 +226,8 @@ namespace Import.ImportFactorys.WaWi
                         continue;
                     }
                 }
-                // Cancelling is checked only after a row has been fully handled. Rows that end in
-                // continue skip this check, so the cancel takes effect at the next row that gets
-                // this far.
+                // Cancelling is checked after a row has been fully handled, and at the start of
+                // the next row for rows that end in continue.
                 if (dialog.IsAborting)
                 {
                     dialog.Close();
