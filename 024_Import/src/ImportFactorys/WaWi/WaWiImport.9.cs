@@ -40,6 +40,12 @@ namespace Import.ImportFactorys.WaWi
 
             for (int i = 0; i < WawiDS.Lager.Rows.Count; i++)
             {
+                if (prog.IsAborting)
+                {
+                    prog.Close();
+                    errorLog.Hinzufügen(Sprachtools.Translate("Import durch Nutzer abgebrochen"));
+                    break;
+                }
                 WaWiDataSet.LagerRow current = (WaWiDataSet.LagerRow)WawiDS.Lager.Rows[i];
                 Artikel art = null;
                 // Rows with an empty article number are skipped without a log entry.
@@ -343,8 +349,8 @@ namespace Import.ImportFactorys.WaWi
                             Lagerverwaltung.LagerbestandsWarnungIgnorieren = altFlag;
                         }
 
-                        // Cancellation is checked only after a row that has a storage place. Rows
-                        // that are skipped earlier do not react to the abort button.
+                        // Cancellation is checked after a row that has a storage place, and at the
+                        // start of the next row for rows that are skipped earlier.
                         if (prog.IsAborting)
                         {
                             prog.Close();
