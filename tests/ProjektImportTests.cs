@@ -170,6 +170,24 @@ namespace Tests
 			Assert.Equal("AG10", ((Import.DataSetKlassen.PPS.TechnologieDataSet.TechnologiePositionRow)positionen[0]).Nummer);
 			Assert.Equal(2.5M, ds.TechnologiePosition[0].Menge);
 		}
+
+		// The selection dialog hands back the list it got from the range: assigning the same list
+		// again must keep the excluded clients and dates.
+		[Fact]
+		public void ExcludedClientsAndDatesSurviveAssigningTheSameListAgain()
+		{
+			var bereich = new Import.ZephirProjektTechnologieImport.MandantenDatenBereich();
+			bereich.MandantenBereichFestlegen(1, 10);
+			bereich.Mandanten = new System.Collections.Generic.List<string> { "5" };
+			bereich.Daten = new System.Collections.Generic.List<string> { "2024-01-01" };
+
+			bereich.Mandanten = bereich.Mandanten;
+			bereich.Daten = bereich.Daten;
+
+			Assert.True(bereich.IstMandantAusgeschlossen(5));
+			Assert.False(bereich.IstMandantAusgeschlossen(6));
+			Assert.Equal(new[] { "2024-01-01" }, bereich.Daten.ToArray());
+		}
 	}
 }
 
