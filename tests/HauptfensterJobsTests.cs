@@ -143,5 +143,58 @@ namespace Tests
 				Assert.Equal(new[] { "Welle", "", "R-1", "", "ZN-4711" }, varianten[variante]);
 			}
 		}
+
+		// The Rotomat file can name the same drawing number on the same bin twice (the pre-match counts such
+		// pairs as duplicates): the pre-match goes on to the end and saves the drawing-number mapping.
+		[Fact]
+		public void RotomatPreMatchTakesTheSameDrawingNumberAndBinTwice()
+		{
+			string zn = "ZN-" + new Random().Next(10000, 99999);
+			int basis = Db.InsertValues_ID("basisartikel", new Parameter("aZeichnungsnummer", zn));
+			int variante = Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", "R-" + zn), new Parameter("aBez", "Welle"));
+			string ordner = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "rotomat_" + Guid.NewGuid().ToString("N"));
+			System.IO.Directory.CreateDirectory(ordner);
+			try
+			{
+				using (Import.Module.RotomatImporter form = new Import.Module.RotomatImporter())
+				{
+					form.Show();
+					const System.Reflection.BindingFlags privat = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+					Type t = typeof(Import.Module.RotomatImporter);
+					t.GetMethod("Verarbeite_Artikelliste", privat).Invoke(form, null);
+					var znListen = (System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<int>>)t.GetField("dictZnArtIdList", privat).GetValue(form);
+					string schlüssel = null;
+					foreach (var paar in znListen)
+						if (paar.Value.Count == 1 && paar.Value[0] == variante)
+							schlüssel = paar.Key;
+					Assert.NotNull(schlüssel);
+
+					string datei = System.IO.Path.Combine(ordner, "Rotomat.csv");
+					System.IO.File.WriteAllLines(datei, new[] { "itemid;bin;qty;x;date", schlüssel + ";R01;3;x;2024-01-01", schlüssel + ";R01;2;x;2024-01-02" });
+					System.Data.DataTable mapping = new System.Data.DataTable("ZNrArtID");
+					System.Data.DataColumn dcZnr = mapping.Columns.Add("Zeichnungsnummer", typeof(string));
+					t.GetField("dcZeichnungsnummer", privat).SetValue(form, dcZnr);
+					t.GetField("dcVariantenID", privat).SetValue(form, mapping.Columns.Add("ArtikelID", typeof(int)));
+					t.GetField("dcBez1", privat).SetValue(form, mapping.Columns.Add("Bez1", typeof(string)));
+					t.GetField("dcMultipleChoice", privat).SetValue(form, mapping.Columns.Add("MultipleChoice", typeof(bool)));
+					mapping.PrimaryKey = new[] { dcZnr };
+					t.GetField("dtZNrArtikelMapping", privat).SetValue(form, mapping);
+					t.GetField("fnImportDatei", privat).SetValue(form, datei);
+					string mappingDatei = System.IO.Path.Combine(ordner, "Mapping.xml");
+					t.GetField("fnZNrArtIDMapping", privat).SetValue(form, mappingDatei);
+
+					t.GetMethod("Verarbeite_RotomatListe", privat).Invoke(form, null);
+
+					var treffer = (System.Collections.Generic.SortedDictionary<string, string>)t.GetField("dictFullHits", privat).GetValue(form);
+					Assert.Single(treffer);
+					Assert.Equal(variante, (int)mapping.Rows.Find(schlüssel)["ArtikelID"]);
+					Assert.True(System.IO.File.Exists(mappingDatei));
+				}
+			}
+			finally
+			{
+				System.IO.Directory.Delete(ordner, true);
+			}
+		}
 	}
 }
