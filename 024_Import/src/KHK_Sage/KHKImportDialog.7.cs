@@ -633,7 +633,8 @@ namespace Import.KHK_Sage
                 }
                 finally
                 {
-                    ww.Hide();
+                    ww.Close();
+                    ww = null;
                     ZephirEvents.EndCacheEvents(this);
                 }
             }
