@@ -2213,8 +2213,8 @@ using WindowsControlLibrary.BaseControls;
         private void buPositionstexte_Click(object sender, System.EventArgs e)
         {
             FolderBrowserDialog browse = new FolderBrowserDialog();
-            browse.ShowDialog();
-            tbPfadPositionstext.Text = browse.SelectedPath;
+            if (browse.ShowDialog() == DialogResult.OK)
+                tbPfadPositionstext.Text = browse.SelectedPath;
         }
 
         private void buAuslesen_Click(object sender, System.EventArgs e)
@@ -2253,22 +2253,22 @@ using WindowsControlLibrary.BaseControls;
         private void buStruk_Click(object sender, System.EventArgs e)
         {
             FolderBrowserDialog browse = new FolderBrowserDialog();
-            browse.ShowDialog();
-            tbPfadStruk.Text = browse.SelectedPath;
+            if (browse.ShowDialog() == DialogResult.OK)
+                tbPfadStruk.Text = browse.SelectedPath;
         }
 
         private void buZuord_Click(object sender, System.EventArgs e)
         {
             FolderBrowserDialog browse = new FolderBrowserDialog();
-            browse.ShowDialog();
-            tbPfadZuord.Text = browse.SelectedPath;
+            if (browse.ShowDialog() == DialogResult.OK)
+                tbPfadZuord.Text = browse.SelectedPath;
         }
 
         private void buPfadTrans_Click(object sender, System.EventArgs e)
         {
             FolderBrowserDialog browse = new FolderBrowserDialog();
-            browse.ShowDialog();
-            tbPfadTrans.Text = browse.SelectedPath;
+            if (browse.ShowDialog() == DialogResult.OK)
+                tbPfadTrans.Text = browse.SelectedPath;
         }
 
         private void ImportTreeView_AfterSelect(object sender, TreeViewEventArgs e)
