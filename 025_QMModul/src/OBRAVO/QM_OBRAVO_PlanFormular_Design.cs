@@ -173,11 +173,11 @@ namespace QMModul.OBRAVO
                 IList InUseList = new List<string[]>();
                 if (!aktPrüfplan.IsInVerwendung(ref InUseList))
                 {
+                    aktPrüfplan.Delete();
                     // The document control is activated for this plan before its column is
-                    // removed, and both steps happen before the plan record itself is deleted.
+                    // removed, and both steps happen after the plan record itself is deleted.
                     docControl.Activate(aktPrüfplan.ID, "");
                     docControl.KillColumn(aktPrüfplan.ID);
-                    aktPrüfplan.Delete();
                     aktPrüfplan = null;
                     LeereMaskeLaden(tcPrüfplan);
                     ucPrüfpläne.SucheBeginnen();
