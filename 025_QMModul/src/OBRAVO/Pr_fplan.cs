@@ -508,6 +508,7 @@ namespace QMModul.OBRAVO
         /// <returns></returns>
         public bool IsInVerwendung(ref IList treffer)
         {
+            int vorher = treffer.Count;
             // UNION puts test equipment and article variants in one list; every hit is a string
             // array of type, number and name.
             string sql = "SELECT aNummer, aBez, 'Prüfmittel' as typ FROM pruefmittel WHERE pruefplanID=" + this.id + " UNION " +
@@ -519,9 +520,8 @@ namespace QMModul.OBRAVO
                     treffer.Add(new string[]{dr.GetString("typ"), dr.GetString("aNummer"), dr.GetString("aBez")});
                 }
             }
-            // Hits are added to the list passed in, so entries already in it also make the result
-            // true.
-            return (treffer.Count > 0);
+            // Hits are added to the list passed in; only hits for this plan make the result true.
+            return (treffer.Count > vorher);
         }
 
 
