@@ -311,9 +311,10 @@ namespace QMModul.OBRAVO
             // Samples are saved before the trash is deleted, and isNew is reset only after all
             // steps; if a step throws, the record stays new and a retry would insert it again.
             SaveStichproben();
-            // The trash list is not emptied here, so every later Save calls Delete on the same
+            // The trash list is emptied after deleting, so a later Save does not delete the same
             // samples again.
             DeleteTrash();
+            trashStichproben.Clear();
             SaveBild();
             isNew = false;
             modified = false;
