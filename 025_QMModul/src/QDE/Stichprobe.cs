@@ -117,8 +117,9 @@ namespace QMModul.QDE
             // for new rows as well.
             SavePrüfer();
             SaveMesswerte();
-            // Trashed values are not cleared after deletion, so a later Save deletes them again.
+            // Trashed values are cleared after deletion, so a later Save does not delete them again.
             DeleteTrashMesswerte();
+            trashMesswerte.Clear();
             modified = false;
         }
 
