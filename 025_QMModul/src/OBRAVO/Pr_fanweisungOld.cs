@@ -304,12 +304,15 @@ namespace QMModul.OBRAVO
             // The insert must run first: its returned id is needed by the samples, the picture row
             // and later updates.
             if (isNew)
+            {
                 id = dbConn.InsertValues_ID("Pruefanweisung", paramterArr);
+                isNew = false;
+            }
             else
                 dbConn.UpdateValues("Pruefanweisung", "pruefAnwID=" + id, paramterArr);
 
-            // Samples are saved before the trash is deleted, and isNew is reset only after all
-            // steps; if a step throws, the record stays new and a retry would insert it again.
+            // Samples are saved before the trash is deleted; isNew is reset right after the
+            // insert, so a retry after a failed step updates the row instead of inserting it again.
             SaveStichproben();
             // The trash list is emptied after deleting, so a later Save does not delete the same
             // samples again.
