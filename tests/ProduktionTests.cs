@@ -147,6 +147,32 @@ namespace Tests
 			Assert.Equal(40, gelesen.StichprobenID);
 		}
 
+		// QMS: a measured value entered as an attribute ("i.O.") is read back as an attribute value, a variable one as variable.
+		[Fact]
+		public void AttributiveMeasuredValueIsReadBackAsAttributive()
+		{
+			QMModul.QDE.Messwert attributiv = new QMModul.QDE.Messwert(1, "i.O.");
+			attributiv.StichprobenID = 41;
+			attributiv.Save();
+			QMModul.QDE.Messwert variabel = new QMModul.QDE.Messwert(2, 7.5m);
+			variabel.StichprobenID = 41;
+			variabel.Save();
+
+			QMModul.QDE.Messwert gelesen = new QMModul.QDE.Messwert(attributiv.ID);
+			Assert.True(gelesen.Attributiv);
+			Assert.Equal("i.O.", gelesen.IstWertAttributiv);
+			Assert.False(new QMModul.QDE.Messwert(variabel.ID).Attributiv);
+		}
+
+		// QMS: the cumulative normal distribution (distribution plot of a sample) at the mean is the mass from three standard
+		// deviations below the mean up to it, 0.5 - 0.00135.
+		[Fact]
+		public void CumulativeNormalDistributionAtTheMeanIsTheMassFromThreeSigmaBelow()
+		{
+			double wert = QMModul.QDE.StatistikToolKit.NormDist(10.0, 10.0, 2.0, true);
+			Assert.InRange(wert, 0.4986501 - 1e-6, 0.4986501 + 1e-6);
+		}
+
 		/// <summary>The terminal's worker search, with its two lists open to the test.</summary>
 		private sealed class MitarbeiterSuche : Terminal.Steuerelemente.MitarbeiterSuchDlg
 		{
