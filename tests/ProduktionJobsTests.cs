@@ -203,5 +203,60 @@ namespace Tests
 			Assert.Equal(plan.ID, gelesen.Prüfplan.ID);
 			Assert.Equal("Sichtprüfung Gehäuse", new Prüfplan(plan.ID).Bezeichnung);
 		}
+
+		/// <summary>A record a test plan is assigned to (only its plan is read and written).</summary>
+		private sealed class Prüfling : WindowsControlLibrary.Misc.IPrüfling
+		{
+			public int ID => 0;
+			public bool Modified => false;
+			public int PrüfplanID { get; set; }
+			public string Zeichnungsnummer => "";
+			public void Save() { }
+			public decimal GetMengeInLager(int lagerOrtID) { return 0m; }
+		}
+
+		// QMS: a record's stored test plan loaded into the plan picker is assigned again when the record is saved without
+		// picking the plan anew.
+		[Fact]
+		public void StoredTestPlanLoadedIntoThePickerIsKeptOnSave()
+		{
+			Prüfplan plan = new Prüfplan(false);
+			plan.Nummer = "PP-41";
+			plan.Bezeichnung = "Maßprüfung Welle";
+			plan.Save();
+			plan.LeaveEditmode();
+
+			Prüfling prüfling = new Prüfling { PrüfplanID = plan.ID };
+			using (PrüfplanPicker picker = new PrüfplanPicker())
+			{
+				picker.LoadPlanIntoPicker(plan.ID);
+				picker.PrüflingPlanZuordnen(prüfling);
+			}
+			Assert.Equal(plan.ID, prüfling.PrüfplanID);
+		}
+
+		// QMS: the inspector of a saved sample is changed and saved; the sample is read back with the new inspector.
+		[Fact]
+		public void ChangedInspectorOfASavedSampleIsSaved()
+		{
+			Prüfplan plan = new Prüfplan(false);
+			plan.Bezeichnung = "Sichtprüfung Deckel";
+			Prüfanweisung anweisung = new Prüfanweisung(plan);
+			anweisung.Merkmal = "Kratzer";
+			plan.AddAnweisung(anweisung);
+			plan.Save();
+			plan.LeaveEditmode();
+			QMModul.QDE.Stichprobe stichprobe = new QMModul.QDE.Stichprobe(null, anweisung);
+			stichprobe.Save();
+			mandant.Db.InsertValues("ujahresabschluss", new Parameter("UJahresabschlussID", 41), new Parameter("Jahr", 2025));
+			int prüfer = mandant.Db.InsertValues_ID("personal", new Parameter("aName", "Prüfer"), new Parameter("bMitarbeiternochaktiv", 1),
+				new Parameter("UJahresabschlussID", 41));
+
+			QMModul.QDE.Stichprobe geladen = new QMModul.QDE.Stichprobe(stichprobe.ID, anweisung);
+			geladen.Prüfer = new PersonalModul.Personal(prüfer);
+			geladen.Save();
+
+			Assert.Equal(prüfer, new QMModul.QDE.Stichprobe(stichprobe.ID, anweisung).Prüfer.ID);
+		}
 	}
 }
