@@ -852,9 +852,8 @@ namespace XMLExport.Dialoge
         /// <param name="tag">Kennung des Schemas</param>
         private void LoadSchema(object tag)
         {
-            // The list item's Tag is converted to a 16-bit schema key, so values above 32767 throw
-            // an OverflowException.
-            schema = new XSDNeu(user, Convert.ToInt16(tag), true);
+            // The list item's Tag is converted to the Int32 schema key.
+            schema = new XSDNeu(user, Convert.ToInt32(tag), true);
             tbName.Text = schema.Name;
             tbDatum.Text = schema.Datum.ToShortDateString();
             riBeschreibung.Text = schema.Beschreibung;
