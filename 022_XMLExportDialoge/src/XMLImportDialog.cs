@@ -932,7 +932,7 @@ namespace XMLExport.Dialoge
 		public void LoadSchema(object tag)
 		{
 		
-			schema = new XSDNeu(user,Convert.ToInt16(tag),false);
+			schema = new XSDNeu(user,Convert.ToInt32(tag),false);
 
 			// FindString yields -1 when the stored Art is not among the listed captions, which
 			// leaves the combo box without a selection.
