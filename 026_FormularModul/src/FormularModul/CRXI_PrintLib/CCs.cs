@@ -437,7 +437,8 @@ namespace FormularModul.CRXI_PrintLib
 		public void LoadConfig(string Name)
 		{
 			MemoryStream ms = zdt.GetStream("tCodes");
-			StreamReader sr = new StreamReader(ms, Encoding.Default);
+			// Text is decoded as UTF-8, the encoding SaveConfig writes.
+			StreamReader sr = new StreamReader(ms, Encoding.UTF8);
 			while (true)
 			{
 				string y = sr.ReadLine();
@@ -607,8 +608,7 @@ namespace FormularModul.CRXI_PrintLib
 			// Writes the same "XX value" lines that LoadConfig reads. Every code and its record
 			// field must stay matched in both methods.
 			MemoryStream ms = new MemoryStream();
-			// A StreamWriter with no encoding argument writes UTF-8, while LoadConfig reads with
-			// Encoding.Default. Characters outside ASCII can therefore change when read back.
+			// A StreamWriter with no encoding argument writes UTF-8, which LoadConfig reads.
 			StreamWriter sw = new StreamWriter(ms);
 			sw.WriteLine("S1 " + Font1);
 			sw.WriteLine("S2 " + Font2);
