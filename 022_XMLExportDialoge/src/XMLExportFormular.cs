@@ -745,9 +745,9 @@ namespace XMLExport.Dialoge
 									subNodes.multiline      = st.multiline;
 									subNodes.type           = st.type;
 									if (existNode != null)
-										buildNodeStructure(existNode, subNodes);
+										buildNodeStructure(existNode, subNodes, rootNode.Nodes);
 									else
-										buildNodeStructure(newNode, subNodes);
+										buildNodeStructure(newNode, subNodes, rootNode.Nodes);
 								}
 							}
 						}
@@ -758,20 +758,20 @@ namespace XMLExport.Dialoge
 			}
 
 			/// <summary>
-			/// Each checked child is looked up in the whole trvGewählt tree. It is added under the
+			/// Each checked child is looked up below the Art root art only. It is added under the
 			/// existing copy of its source parent when that copy is found, otherwise under ziel.
 			/// Recursion continues from the fresh copy even if the child already existed.
 			/// </summary>
-			private ExportTreeNode buildNodeStructure(ExportTreeNode ziel, ExportTreeNode quelle)
+			private ExportTreeNode buildNodeStructure(ExportTreeNode ziel, ExportTreeNode quelle, TreeNodeCollection art)
 			{
 				foreach(ExportTreeNode st in quelle.Nodes)
 				{
 					if (st.Checked == true)
 					{
 						ExportTreeNode newNode = new ExportTreeNode((ExportTreeNode)st);
-						ExportTreeNode quelleNode = FindExportTreeNodeByTag(quelle.Tag, this.trvGewählt.Nodes, quelle.FullPath);
+						ExportTreeNode quelleNode = FindExportTreeNodeByTag(quelle.Tag, art, quelle.FullPath);
 						
-						ExportTreeNode existNode = FindExportTreeNodeByTag(st.Tag, this.trvGewählt.Nodes, st.FullPath);
+						ExportTreeNode existNode = FindExportTreeNodeByTag(st.Tag, art, st.FullPath);
 						if (existNode == null)
 						{
 							if (quelleNode != null)
@@ -785,7 +785,7 @@ namespace XMLExport.Dialoge
 						}
 						if (st.Nodes.Count > 0)
 						{
-							buildNodeStructure(newNode, st);
+							buildNodeStructure(newNode, st, art);
 						}
 					}
 				}
