@@ -187,6 +187,55 @@ namespace Tests
 			}
 		}
 
+		// Discarding edits of a structure right after saving it (saving refills the list, so nothing is selected)
+		// brings back the saved name and chosen tree; the structure shown can then be exported but not saved.
+		[Fact]
+		public void DiscardingEditsAfterSavingReloadsTheSavedStructure()
+		{
+			using (XmlExportdialog f = DialogMitStruktur("Artikelexport"))
+			{
+				Assert.True((bool)Aufruf(f, "Speichern"));
+				Assert.Empty(Feld<XMLSchemaSuchPanel>(f, "ucSuchPanel").MusterListView.SelectedItems);
+				TreeView gewählt = Feld<TreeView>(f, "trvGewählt");
+				gewählt.Nodes[0].Nodes[0].Remove();
+				Feld<TextBox>(f, "tbName").Text = "Geändert";
+
+				Aufruf(f, "Verwerfen");
+
+				Assert.Equal("Artikelexport", Feld<TextBox>(f, "tbName").Text);
+				Assert.Equal(4, gewählt.Nodes[0].Nodes.Count);
+				Assert.True(Feld<ToolStripSplitButton>(f, "tsExport").Enabled);
+				Assert.False(typeof(WindowsControlLibrary.Base.ZephirBaseForm2).GetField("tsSpeichern", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f) is ToolStripButton speichern && speichern.Enabled);
+			}
+		}
+
+		// A second Art with the same class structure gets its own full branch below its own root; the first
+		// Art's branch stays as it was.
+		[Fact]
+		public void SecondArtWithTheSameStructureGetsItsOwnBranch()
+		{
+			using (XmlExportdialog f = DialogMitStruktur("Artikelexport"))
+			{
+				TreeView auswahl = Feld<TreeView>(f, "trvAuswahl");
+				auswahl.Nodes.Clear();
+				Aufruf(f, "ReadFieldInfos", new Metadaten(typeof(ExportArtikel), null), null, 'A');
+				Aufruf(f, "InsertRootTreeNode", "Lagerartikel", "Lager/Lagerartikel");
+				AllesAnkreuzen(auswahl.Nodes);
+				Aufruf(f, "ShiftRight", "Lagerartikel");
+
+				TreeView gewählt = Feld<TreeView>(f, "trvGewählt");
+				foreach (TreeNode wurzel in gewählt.Nodes)
+				{
+					string[] texte = Texte(wurzel.Nodes);
+					Assert.Equal(new[] { "Angelegt", "Nummer", "Preis", "Staffel" }, texte.OrderBy(t => t));
+					TreeNode staffel = wurzel.Nodes[Array.IndexOf(texte, "Staffel")];
+					Assert.Single(staffel.Nodes);
+					Assert.Equal(new[] { "Ab", "Betrag" }, Texte(staffel.Nodes[0].Nodes).OrderBy(t => t));
+				}
+				Assert.Equal(new[] { "Artikel", "Lagerartikel" }, Texte(gewählt.Nodes));
+			}
+		}
+
 		// A structure without a name is refused and not stored; deleting a saved one removes its row.
 		[Fact]
 		public void StructureWithoutNameIsNotStoredAndDeleteRemovesIt()
