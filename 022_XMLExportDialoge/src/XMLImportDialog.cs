@@ -1360,6 +1360,7 @@ namespace XMLExport.Dialoge
 							
 							Metadaten n = new Metadaten(t,infos.felder);
 							ReadFieldInfos(n,child, id);
+							n.felder.RemoveAt(n.felder.Count-1);
 						}
 					}
 					else
@@ -1472,6 +1473,7 @@ namespace XMLExport.Dialoge
 							node.Nodes.Add(child);
 							Metadaten i = new Metadaten(t,infos.felder);
 							ReadFieldInfos(i,child, id);
+							i.felder.RemoveAt(i.felder.Count-1);
 						}
 					}
 					else
