@@ -606,6 +606,7 @@ namespace XMLExport.Dialoge
 								tn.Nodes.Add(ptn);
 								Metadaten am = new Metadaten(arrayType, infos.felder);
 								ReadFieldInfos(am, ptn, id);
+								am.felder.RemoveAt(am.felder.Count-1);
 							}
 						}
 						else
@@ -681,6 +682,7 @@ namespace XMLExport.Dialoge
 
 								Metadaten am = new Metadaten(arrayType, infos.felder);
 								ReadFieldInfos(am, ptn, id);
+								am.felder.RemoveAt(am.felder.Count-1);
 							}
 						}
 						else
