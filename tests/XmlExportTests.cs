@@ -30,6 +30,13 @@ namespace Tests
 		public decimal Betrag { get; set; }
 	}
 
+	/// <summary>A record with an array of a class and, after it, a single member of that class.</summary>
+	public class ExportAuftrag
+	{
+		public ExportStaffel[] Staffeln { get; set; }
+		public ExportStaffel Grundstaffel { get; set; }
+	}
+
 	/// <summary>
 	/// Datei > Export > XML (XmlExportdialog of 022 with the XMLExport library): the export structure is built
 	/// from a class, saved in xmlschema and read back; the data file it writes fits its schema. A client database
@@ -233,6 +240,21 @@ namespace Tests
 					Assert.Equal(new[] { "Ab", "Betrag" }, Texte(staffel.Nodes[0].Nodes).OrderBy(t => t));
 				}
 				Assert.Equal(new[] { "Artikel", "Lagerartikel" }, Texte(gewählt.Nodes));
+			}
+		}
+
+		// A member of an array's element type that follows the array is offered too: reading the array's
+		// elements does not leave their type marked as a recursion.
+		[Fact]
+		public void MemberOfTheArraysElementTypeAfterTheArrayIsOffered()
+		{
+			using (XmlExportdialog f = new XmlExportdialog(user))
+			{
+				Aufruf(f, "ReadFieldInfos", new Metadaten(typeof(ExportAuftrag), null), null, 'A');
+				TreeNodeCollection knoten = Feld<TreeView>(f, "trvAuswahl").Nodes;
+				Assert.Equal(new[] { "Grundstaffel", "Staffeln" }, Texte(knoten).OrderBy(t => t));
+				foreach (TreeNode k in knoten)
+					Assert.Equal(new[] { "Ab", "Betrag" }, Texte(k.Text == "Staffeln" ? k.Nodes[0].Nodes : k.Nodes).OrderBy(t => t));
 			}
 		}
 
