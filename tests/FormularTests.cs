@@ -180,6 +180,30 @@ namespace Tests
 				Assert.Contains("Nadel Lager", Feld<ListView>(Feld<CRXI_PrintLib.CCSuchPanel>(form, "ccSuchPanel1"), "lvCC").Items.Cast<ListViewItem>().Select(i => i.Text));
 		}
 
+		// A printer with a name of three characters or fewer, assigned to a set and saved, is shown as assigned
+		// (and not as available) when the set is loaded again.
+		[Fact]
+		public void PrinterWithAShortNameStaysAssignedWhenTheSetIsLoadedAgain()
+		{
+			using (CRXI_PrintLib.SteuercodesSetup form = new CRXI_PrintLib.SteuercodesSetup(user))
+			{
+				typeof(CRXI_PrintLib.SteuercodesSetup).GetMethod("Neu", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null);
+				Feld<TextBox>(form, "ztbName").Text = "Nadel Etikett";
+				Feld<ComboBox>(form, "cbBaseCC").SelectedIndex = 1;
+				Feld<ListView>(form, "zlvAsgPrinter").Items.Add("HP1");
+				Assert.True((bool)typeof(CRXI_PrintLib.SteuercodesSetup).GetMethod("Speichern", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null));
+			}
+			Assert.Equal("HP1", db.Conn.gettext("SELECT tDruckerzuordnung FROM steuerbefehle WHERE aName='Nadel Etikett'"));
+
+			using (CRXI_PrintLib.SteuercodesSetup form = new CRXI_PrintLib.SteuercodesSetup(user))
+			{
+				CRXI_PrintLib.CC_Custom cc = new CRXI_PrintLib.CC_Custom("Nadel Etikett", true);
+				typeof(CRXI_PrintLib.SteuercodesSetup).GetField("cc", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, cc);
+				form.Maske_Laden(cc);
+				Assert.Equal(new[] { "HP1" }, Feld<ListView>(form, "zlvAsgPrinter").Items.Cast<ListViewItem>().Select(i => i.Text));
+			}
+		}
+
 		// After Speichern the saved set is offered for Bearbeiten, Löschen and Kopieren again (the mask went back to "no set").
 		[Fact]
 		public void SavedControlCodeSetIsOfferedForEditingAgain()
