@@ -253,5 +253,35 @@ namespace Tests
 				Assert.Contains(modul.Nodes.Cast<System.Windows.Forms.TreeNode>(), n => (string)n.Tag == "Hersteller");
 			}
 		}
+
+		// Datei > Import > XML > XML-Import: a data file whose root element has no children is shown as that root
+		// alone (no entry that the import would take for a record), and a structure whose sequence holds a choice
+		// lists its elements.
+		[Fact]
+		public void EmptyDataFileAndStructureWithAChoiceAreShown()
+		{
+			WindowsControlLibrary.Benutzerverwaltung.User user = mandant.Anmelden();
+			using (XMLExport.Dialoge.XMLImportDialog form = new XMLExport.Dialoge.XMLImportDialog(user))
+			{
+				System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+				doc.LoadXml("<Artikelexport/>");
+				form.ShowDocument(doc);
+				System.Windows.Forms.TreeView daten = (System.Windows.Forms.TreeView)typeof(XMLExport.Dialoge.XMLImportDialog)
+					.GetField("trvImportDaten", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form);
+				System.Windows.Forms.TreeNode wurzel = Assert.Single(daten.Nodes.Cast<System.Windows.Forms.TreeNode>());
+				Assert.Equal("Artikelexport", wurzel.Text);
+				Assert.Empty(wurzel.Nodes);
+
+				System.Xml.Schema.XmlSchemaSequence folge = new System.Xml.Schema.XmlSchemaSequence();
+				folge.Items.Add(new System.Xml.Schema.XmlSchemaElement { Name = "Nummer", SchemaTypeName = new System.Xml.XmlQualifiedName("string", "http://www.w3.org/2001/XMLSchema") });
+				System.Xml.Schema.XmlSchemaChoice wahl = new System.Xml.Schema.XmlSchemaChoice();
+				wahl.Items.Add(new System.Xml.Schema.XmlSchemaElement { Name = "EAN", SchemaTypeName = new System.Xml.XmlQualifiedName("string", "http://www.w3.org/2001/XMLSchema") });
+				folge.Items.Add(wahl);
+				folge.Items.Add(new System.Xml.Schema.XmlSchemaElement { Name = "Preis", SchemaTypeName = new System.Xml.XmlQualifiedName("decimal", "http://www.w3.org/2001/XMLSchema") });
+				XMLExport.Komponenten.ExportTreeNode artikel = new XMLExport.Komponenten.ExportTreeNode();
+				form.BuildXmlSchemaElements(new System.Xml.Schema.XmlSchemaComplexType { Particle = folge }, artikel, null, false);
+				Assert.Equal(new[] { "Nummer", "Preis" }, artikel.Nodes.Cast<System.Windows.Forms.TreeNode>().Select(n => (string)n.Tag));
+			}
+		}
 	}
 }
