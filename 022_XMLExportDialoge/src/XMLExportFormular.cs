@@ -235,7 +235,9 @@ namespace XMLExport.Dialoge
 							buNeu.Enabled           = true;
 							buBearbeiten.Enabled  = true;
 							buLöschen.Enabled     = true;
+							buSpeichern.Enabled    = false;
 							buVerwerfen.Enabled  = false;
+							buExport.Enabled = true;
 						}
 					}
 				}
