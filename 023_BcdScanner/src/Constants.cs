@@ -18,8 +18,8 @@ namespace BcdScanner
 	public static class Symbologies
 	{
 		/// <summary>
-		/// Three-character type codes; the echo check compares exactly three characters, so the
-		/// six-character UPC-E codes exceed that.
+		/// Three-character type codes; the six-character UPC-E codes are sent as tag and subtag,
+		/// which the echo check compares three characters at a time.
 		/// </summary>
 		public const string All      = "ALL";
 		public const string ChinaPostCode = "CPC";
