@@ -596,6 +596,7 @@ namespace CRXI_PrintLib
 			System.IO.Stream page = this.source1.GetPage(pageRequestContext);
 			CrystalDecisions.CrystalReports.EPFPageObjectFactory.PageObjectFactory pageObjectFactory = new CrystalDecisions.CrystalReports.EPFPageObjectFactory.PageObjectFactory();
 			CrystalDecisions.CrystalReports.ViewerObjectModel.PageObject page2 = pageObjectFactory.GetPage(page);
+			page.Close();
 			if (page2 == null)
 			{
 				ev.Cancel = true;
@@ -798,6 +799,18 @@ namespace CRXI_PrintLib
 					}
 				}
 			}
+			if (flag)
+			{
+				this.WriteMemStream(ZFormatEngine.Esc_Converter(this.cc.Bold_Off, null));
+			}
+			if (flag2)
+			{
+				this.WriteMemStream(ZFormatEngine.Esc_Converter(this.cc.Italic_Off, null));
+			}
+			foreach (System.Drawing.Font cachedFont in sortedList.Values)
+			{
+				cachedFont.Dispose();
+			}
 			// A logical page wider than the sheet is printed over several sheets. The report page
 			// number advances only once the summed physical widths reach the logical width.
 			this.m_val2 += page2.PhysSize.Width;
@@ -931,6 +944,7 @@ namespace CRXI_PrintLib
 				fileStream = new System.IO.FileStream(structFAX.TmpFile, System.IO.FileMode.Open);
 			}
 			ZPrintController zPrintController = new ZPrintController();
+			bool flag = false;
 			try
 			{
 				zPrintController.OpenRaw(structFAX.Druckername);
@@ -940,13 +954,16 @@ namespace CRXI_PrintLib
 					zPrintController.SendBytesToPrinter(array, num4);
 				}
 				fileStream.Close();
+				flag = true;
 			}
 			catch (System.Exception value3)
 			{
 				System.Diagnostics.Trace.WriteLine(value3.Message, "TobitFax-Ende");
+				throw;
 			}
 			finally
 			{
+				fileStream.Close();
 				// Closing the raw job, deleting the source file and deleting the temp file each
 				// have their own try, so one failure does not stop the others.
 				try
@@ -959,7 +976,7 @@ namespace CRXI_PrintLib
 				}
 				try
 				{
-					if (!string.IsNullOrEmpty(structFAX.Filename) && System.IO.File.Exists(structFAX.Filename))
+					if (flag && !string.IsNullOrEmpty(structFAX.Filename) && System.IO.File.Exists(structFAX.Filename))
 					{
 						System.IO.File.Delete(structFAX.Filename);
 					}
