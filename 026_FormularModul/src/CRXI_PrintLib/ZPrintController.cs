@@ -67,45 +67,52 @@ namespace CRXI_PrintLib {
             }
             // The assert stays in effect for the rest of this method and is not reverted here.
             IntSecurity.AllPrintingAndUnmanagedCode.Assert();
-            if (!document.PrinterSettings.IsValid) {
-                throw new InvalidPrinterException(document.PrinterSettings);
+            try {
+                if (!document.PrinterSettings.IsValid) {
+                    throw new InvalidPrinterException(document.PrinterSettings);
+                }
+                int cbNeeded;
+                // The first call with a null buffer only reports the size that the level 2 info needs.
+                PrinterSupport.GetPrinter(this.hPrinter, 2, IntPtr.Zero, 0, out cbNeeded);
+                if (cbNeeded <= 0) {
+                    throw new Exception("Unable to allocate memory");
+                }
+                IntPtr pAddr = Marshal.AllocHGlobal(cbNeeded);
+                int num2 = 0;
+                int num3 = Convert.ToInt32(PrinterSupport.GetPrinter(this.hPrinter, 2, pAddr, cbNeeded, out num2));
+                if (num3 == 0) {
+                    int lastWin32Error = Marshal.GetLastWin32Error();
+                    throw new Win32Exception(lastWin32Error);
+                }
+                // The structure is copied out before the buffer is freed, so string pointers inside it
+                // must not be used after FreeHGlobal.
+                PRINTER_INFO_2 printer_info_ = (PRINTER_INFO_2)Marshal.PtrToStructure(pAddr, typeof(PRINTER_INFO_2));
+                Marshal.FreeHGlobal(pAddr);
+                num3 = 1;
+                PrinterSupport.DOC_INFO_1 structure = new PrinterSupport.DOC_INFO_1();
+                structure.pDocName = document.DocumentName;
+                if (document.PrinterSettings.PrintToFile) {
+                    // The print file name is sent when printing to file and null otherwise, so
+                    // the spooler chooses the destination.
+                    structure.pOutputFile = document.PrinterSettings.PrintFileName;
+                }
+                else {
+                    structure.pOutputFile = null;
+                }
+                // RAW means the spooler passes the bytes to the printer unchanged, with no driver
+                // rendering.
+                structure.pDataType = "RAW";
+                this.printJob = PrinterSupport.StartDocPrinter(this.hPrinter, num3, ref structure);
+                // StartDocPrinter returns zero on failure; the value is unsigned, so this test only
+                // catches zero.
+                if (this.printJob <= 0) {
+                    throw new Win32Exception();
+                }
             }
-            int cbNeeded;
-            // The first call with a null buffer only reports the size that the level 2 info needs.
-            PrinterSupport.GetPrinter(this.hPrinter, 2, IntPtr.Zero, 0, out cbNeeded);
-            if (cbNeeded <= 0) {
-                throw new Exception("Unable to allocate memory");
-            }
-            IntPtr pAddr = Marshal.AllocHGlobal(cbNeeded);
-            int num2 = 0;
-            int num3 = Convert.ToInt32(PrinterSupport.GetPrinter(this.hPrinter, 2, pAddr, cbNeeded, out num2));
-            if (num3 == 0) {
-                int lastWin32Error = Marshal.GetLastWin32Error();
-                throw new Win32Exception(lastWin32Error);
-            }
-            // The structure is copied out before the buffer is freed, so string pointers inside it
-            // must not be used after FreeHGlobal.
-            PRINTER_INFO_2 printer_info_ = (PRINTER_INFO_2)Marshal.PtrToStructure(pAddr, typeof(PRINTER_INFO_2));
-            Marshal.FreeHGlobal(pAddr);
-            num3 = 1;
-            PrinterSupport.DOC_INFO_1 structure = new PrinterSupport.DOC_INFO_1();
-            structure.pDocName = document.DocumentName;
-            if (document.PrinterSettings.PrintToFile) {
-                // An empty output file name is sent when printing to file and null otherwise, so
-                // the spooler chooses the destination.
-                structure.pOutputFile = "";
-            }
-            else {
-                structure.pOutputFile = null;
-            }
-            // RAW means the spooler passes the bytes to the printer unchanged, with no driver
-            // rendering.
-            structure.pDataType = "RAW";
-            this.printJob = PrinterSupport.StartDocPrinter(this.hPrinter, num3, ref structure);
-            // StartDocPrinter returns zero on failure; the value is unsigned, so this test only
-            // catches zero.
-            if (this.printJob <= 0) {
-                throw new Win32Exception();
+            catch {
+                PrinterSupport.ClosePrinter(this.hPrinter);
+                this.hPrinter = IntPtr.Zero;
+                throw;
             }
         }
 
@@ -141,6 +148,14 @@ namespace CRXI_PrintLib {
         public override void OnEndPrint(PrintDocument document, PrintEventArgs e) {
 			this.CheckSecurity(document);
 			IntSecurity.UnmanagedCode.Assert();
+            if (this.graphics != null) {
+                this.graphics.Dispose();
+                this.graphics = null;
+            }
+            if (this.modeHandle != IntPtr.Zero) {
+                Marshal.FreeHGlobal(this.modeHandle);
+                this.modeHandle = IntPtr.Zero;
+            }
             if (e.Cancel) {
                 if (!PrinterSupport.AbortPrinter(this.hPrinter)) {
                     throw new Win32Exception();
@@ -152,9 +167,11 @@ namespace CRXI_PrintLib {
                 }
             }
 
-            // The handle is closed after both abort and normal end, but hPrinter is not reset to
+            // The handle is closed after both abort and normal end, and hPrinter is reset to
             // zero here.
-            if (!PrinterSupport.ClosePrinter(this.hPrinter)) {
+            IntPtr closingHandle = this.hPrinter;
+            this.hPrinter = IntPtr.Zero;
+            if (!PrinterSupport.ClosePrinter(closingHandle)) {
                 throw new Win32Exception();
             }
             CodeAccessPermission.RevertAssert();
