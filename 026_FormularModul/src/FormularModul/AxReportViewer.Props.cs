@@ -216,6 +216,9 @@ namespace FormularModul
 					Trace.WriteLine(exc.Message, "EXC::ReportSource3");
 					if (exc.InnerException != null)
 						Trace.WriteLine(exc.InnerException.Message, "EXC::ReportSource3");
+					m_reportDocHolder = null;
+					crystalAXReportViewer.Hide();
+					throw;
 				}
 			}
 		}
