@@ -55,14 +55,15 @@ namespace FormularModul.CRXI_R2
 			// Fields can only be appended before Open, and rows can only be added after it.
 			Recordset.Open(Type.Missing, Type.Missing, CursorTypeEnum.adOpenStatic, LockTypeEnum.adLockOptimistic, 0);
 
-			int fieldCount = DataTable.Columns.Count;
+			int fieldCount = Recordset.Fields.Count;
 			foreach (DataRow rowValues in DataTable.Rows)
 			{
 				Recordset.AddNew(0, 0);
-				// Values are copied by position, so field i is assumed to belong to column i.
+				// Values are copied by field name, so skipped columns do not shift later fields.
 				for (int i = 0; i < fieldCount; i++)
 				{
-					Recordset.Fields[i].Value = rowValues[i];
+					object value = rowValues[Recordset.Fields[i].Name];
+					Recordset.Fields[i].Value = value is TimeSpan ? (object)((TimeSpan)value).Ticks : value;
 				}
 			}
 			return Recordset;
@@ -96,6 +97,9 @@ namespace FormularModul.CRXI_R2
 
 			if (DataColumn_DataType.Equals(typeof(int)))
 				return DataTypeEnum.adInteger;
+
+			if (DataColumn_DataType.Equals(typeof(long)))
+				return DataTypeEnum.adBigInt;
 
 			if (DataColumn_DataType.Equals(typeof(sbyte)))
 				return DataTypeEnum.adTinyInt;
