@@ -172,6 +172,8 @@ namespace FormularModul.CRXI_R2
 					Trace.WriteLine(e.Message, "EXC::ReportSource3");
 					if (e.InnerException != null)
 						Trace.WriteLine(e.InnerException.Message, "EXC::ReportSource3");
+					m_reportDocHolder = null;
+					this.crystalAXReportViewer.Hide();
 				}
 			}
 		}
