@@ -235,7 +235,9 @@ namespace FormularModul.CRXI_R2
             catch (Exception ex)
             {
                 Trace.WriteLine(ex.Message);
-                Debugger.Break();
+                if (Debugger.IsAttached)
+                    Debugger.Break();
+                return false;
             }
             return true;
         }
@@ -838,7 +840,7 @@ namespace FormularModul.CRXI_R2
                                         if (al.Count >= 2)
                                         {
                                             field.AddCurrentRange(al[0], al[1], CRRangeInfo.crRangeNotIncludeUpperLowerBound);
-                                            res.Add(z, DocParm.name);
+                                            res[z] = DocParm.name;
                                             continue;
                                         }
                                         else
@@ -945,7 +947,7 @@ namespace FormularModul.CRXI_R2
 #if TRACE
                     Trace.WriteLine(ex.Message, "SetParameter");
 #endif
-                    MessageBox.Show(ZephirBaseForm4.MainWindow, Sprachtools.Translate("Fehler beim Setzen des {0}. Parameters ({1}) aufgetreten.\r{2}\r{3}", z + 1, field.Name, ex.Message, si), Sprachtools.Translate("FormularModul (AX)"));
+                    MessageBox.Show(ZephirBaseForm4.MainWindow, Sprachtools.Translate("Fehler beim Setzen des {0}. Parameters ({1}) aufgetreten.\r{2}\r{3}", z, field.Name, ex.Message, si), Sprachtools.Translate("FormularModul (AX)"));
                 }
             }
             return res;
@@ -1004,8 +1006,10 @@ namespace FormularModul.CRXI_R2
                     ReportDoc.BottomMargin = Convert.ToInt32(f_margin * PP.RandUnten);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Trace.WriteLine(ex.Message, "KernelAx::WinToCR(2)");
+                return false;
             }
             return true;
         }
