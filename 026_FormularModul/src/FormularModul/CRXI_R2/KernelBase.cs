@@ -196,6 +196,7 @@ namespace FormularModul.CRXI_R2
 				return user.DSN;
 
 			string DSN = "";
+			RegistryKey IfaceKey = null;
 
 			try
 			{
@@ -220,9 +221,9 @@ namespace FormularModul.CRXI_R2
 				// key path is known only after reading CR_Driver. The assert is then reverted and
 				// made again with the widened permission set.
 				Rp.Assert();
-				RegistryKey IfaceKey = Registry.CurrentUser.OpenSubKey(SubPath);
-				// A missing key or value makes this throw. The catch below then returns an empty
-				// or partial DSN, and user.DSN stays unset, so the next call tries again.
+				IfaceKey = Registry.CurrentUser.OpenSubKey(SubPath);
+				// A missing key or value makes this throw. The catch below then closes the open key
+				// and returns an empty DSN, and user.DSN stays unset, so the next call tries again.
 				string CrDriverPath = @"Software\ODBC\ODBCINST.INI\" + IfaceKey.GetValue("CR_Driver").ToString();
 				IfaceKey.Close();
 				
@@ -254,6 +255,9 @@ namespace FormularModul.CRXI_R2
 			{
 				string s = exc.Message;
 				System.Diagnostics.Trace.WriteLine("KernelBase::BuildDSN - EXCEPTION: " + exc.Message);
+				if (IfaceKey != null)
+					IfaceKey.Close();
+				DSN = "";
 			}
 
 			return DSN;
@@ -529,6 +533,7 @@ namespace FormularModul.CRXI_R2
 			catch (Exception exc)
 			{
 				ZephirEvents.Notification (exc, Sprachtools.Translate("Fehler beim Laden des Formulars"));
+				Buffer = null;
 			}
 			return Buffer;
 		}
@@ -582,8 +587,8 @@ namespace FormularModul.CRXI_R2
 			}
 			finally
 			{
-				// The temp file is deleted only when a document was created from it.
-				if (RDH != null && TempFile != null && File.Exists(TempFile))
+				// The temp file is deleted whether or not a document was created from it.
+				if (TempFile != null && File.Exists(TempFile))
 					File.Delete (TempFile);
 			}
 		}
@@ -1015,6 +1020,7 @@ namespace FormularModul.CRXI_R2
 				return false;
 
             wawi = null;
+            ReportDocumentHolder RDH_Param = null;
 
             try
             {
@@ -1033,7 +1039,6 @@ namespace FormularModul.CRXI_R2
 				}
 
 				string ErrMsg = "";
-                ReportDocumentHolder RDH_Param = null;
 				ReportDocumentHolder RDH = new ReportDocumentHolder(crViewerType, null, "", FormParam, FormID);
 
 				if (!LoadPrinterParamsQuick(RDH))
@@ -1124,6 +1129,7 @@ namespace FormularModul.CRXI_R2
 				// The document is released before returning, so RDH_Param must not be used
 				// afterwards.
 				DisposeDocument(ref RDH_Param);
+				RDH_Param = null;
 
 				return Result;
 			}
@@ -1139,6 +1145,8 @@ namespace FormularModul.CRXI_R2
 					wawi.bDenyClosing = false;
 					wawi.Close();
 				}
+                if (RDH_Param != null)
+                    DisposeDocument(ref RDH_Param);
                 ZephirBaseForm2.PerfLogger(this, 'C');
 			}
 		}
@@ -1292,6 +1300,10 @@ namespace FormularModul.CRXI_R2
                 {
                     if (FP.sp == FormParam.SpecialParam.Copies)
                     {
+                        if (RDH.PP == null)
+                            RDH.PP = LoadPrinterParams(RDH, false);
+                        if (RDH.PP == null)
+                            break;
                         long l = Convert.ToInt64(FP.val);
                         if (l > MaxCopies)
                             RDH.PP.Kopien = MaxCopies;
