@@ -78,8 +78,8 @@ namespace FormularModul
 				icrToolbar.CR_TB_Click += new ToolBarButtonEventHandler(icrToolbar_CR_TB_Click);
 			}
 
-			// With NoViewer icrToolbar stays null, so this line throws; callers must not reach it
-			// with that viewer type.
+			// With NoViewer icrToolbar stays null, so no toolbar is docked or added.
+			if (icrToolbar == null) return;
 			icrToolbar.Dock = DockStyle.Fill;
 			// Only the inner control is added; icrToolbar.Control of the wrapper returns the
 			// wrapper itself, not the inner one.
