@@ -141,6 +141,7 @@ namespace FormularModul
 				string s = "Es sind nur Werte zwischen 1 und "+maxpage.ToString()+" zulässig!";
 				System.Windows.Forms.MessageBox.Show(s,global::WindowsControlLibrary.Globalization.Sprachtools.Translate(" Fehler"),MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				// Returning here keeps the dialog open so the user can correct the entry.
+				DialogResult = DialogResult.None;
 				return;
 			}
 			
