@@ -79,7 +79,7 @@ namespace FormularModul
 			this.dtbLastPage.Value = lastPageSel;
 
 			if(currPage < 1) { currPage = 1; }
-			else if(currPage > lastPageSel) { currPage = lastPageSel; }
+			else if(currPage > Pages) { currPage = Pages; }
 			this.rbCurrPage.Text = Sprachtools.Translate("Aktuelle Seite ({0})", currPage);
 
 			if(Pages <= 1)
