@@ -200,10 +200,10 @@ namespace FormularModul {
 				ps_curr.Collate = pp_curr.Sortieren;
 				if (pp_curr.Benutzerdef) {
 					pgs.Landscape = pp_curr.Querformat;
-					pgs.Margins.Top = pp_curr.RandOben;
-					pgs.Margins.Left = pp_curr.RandLinks;
-					pgs.Margins.Right = pp_curr.RandRechts;
-					pgs.Margins.Bottom = pp_curr.RandUnten;
+					pgs.Margins.Top = PrinterUnitConvert.Convert(pp_curr.RandOben, PrinterUnit.TenthsOfAMillimeter, PrinterUnit.Display);
+					pgs.Margins.Left = PrinterUnitConvert.Convert(pp_curr.RandLinks, PrinterUnit.TenthsOfAMillimeter, PrinterUnit.Display);
+					pgs.Margins.Right = PrinterUnitConvert.Convert(pp_curr.RandRechts, PrinterUnit.TenthsOfAMillimeter, PrinterUnit.Display);
+					pgs.Margins.Bottom = PrinterUnitConvert.Convert(pp_curr.RandUnten, PrinterUnit.TenthsOfAMillimeter, PrinterUnit.Display);
 				}
 				pp_curr.PrtSet.PrinterName = pp_curr.Druckername;
 				return true;
@@ -361,6 +361,7 @@ namespace FormularModul {
 			}
 			catch (Exception ex) {
 				Trace.WriteLine(ex.Message, "FormEinrichtung");
+				MessageBox.Show(ex.Message, Sprachtools.Translate(" Speichern"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 
 		}
@@ -798,6 +799,7 @@ namespace FormularModul {
 			this.dtbKopien.Size = new System.Drawing.Size(32, 21);
 			this.dtbKopien.TabIndex = 19;
 			this.dtbKopien.Value = new decimal(new int[] {1, 0, 0, 0});
+			this.dtbKopien.Validated += new System.EventHandler(this.dtbKopien_Validated);
 			// 
 			// label9
 			// 
