@@ -243,7 +243,7 @@ public class Formularansicht : Form, IPreviewForm, INativeForm, IPerfLogger
           String defFor = "";
           // Index of the first extra column from col_desc (BlobGeladen). Every row gets it set to
           // false, which marks its blob as not yet loaded.
-          int fnr = zdt1.ColumnCount + 1;
+          int fnr = zdt1.GetOrdinal("BlobGeladen");
           while (!zdt1.EOF)
           {
               FormularModul.CRXI_R2.FormZ2 fz = new FormZ2(zdt1.GetInt32(0), zdt1.GetString(1), zdt1.GetString(3), zdt1.GetDateTime(2), zdt1.GetInt32(4));
@@ -566,7 +566,7 @@ public class Formularansicht : Form, IPreviewForm, INativeForm, IPerfLogger
     string tbName = e.Button.Tag.ToString();
     if (tbName == "tbDrucken")
     {
-      crToolbar1.Ausgedruckt = kernel.StdPrint((int)zdt1.GetInt32("FormularID"), Parameter, crToolbar1.Document, crToolbar1.Pages, crToolbar1.CurrentPage, docParams, datenbankAnmeldung, komplettesDataset, dataSet, subReportDataSources, false);
+      crToolbar1.Ausgedruckt = kernel.StdPrint(crToolbar1.FormID, Parameter, crToolbar1.Document, crToolbar1.Pages, crToolbar1.CurrentPage, docParams, datenbankAnmeldung, komplettesDataset, dataSet, subReportDataSources, false);
       return;
     }
     if (tbName == "tbFax")
