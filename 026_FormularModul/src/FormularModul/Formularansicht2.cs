@@ -63,7 +63,7 @@ namespace FormularModul
 		private int iTimestamp = 2;
 		private int iFormCodes = 3;
 		private int iVersion = 4;
-		private int iBlobGeladen = 6;
+		private int iBlobGeladen = 5;
 
 		protected override void Dispose(bool disposing)
 		{
@@ -221,7 +221,7 @@ namespace FormularModul
 		}
 		public void Laden(Benutzerverwaltung.User user, int ModulID, int MaskeID, int SubMaskeID, int Variante, ArrayList DocParams, DataSet ds, MailMessage EMHeader, bool komplettesDataset, ReportDocumentErzeugtHandler reportDocumentErzeugt, params SubreportDataSource[] parms)
 		{
-			Laden_(user, ModulID, MaskeID, SubMaskeID, Variante, DocParams, ds, EMHeader, komplettesDataset, null, parms);
+			Laden_(user, ModulID, MaskeID, SubMaskeID, Variante, DocParams, ds, EMHeader, komplettesDataset, reportDocumentErzeugt, parms);
 		}
 		/// <summary>
 		/// Escapes a value before it is placed inside a single-quoted SQL literal: the backslash is
@@ -720,7 +720,7 @@ namespace FormularModul
 
 			if (sName == "tsDrucken")
 			{
-				this.crToolbar1.Ausgedruckt = kbase.StdPrint((int)this.zdt1.GetInt32("FormularID"), this.Parameter, this.crToolbar1.Document, this.crToolbar1.Pages, this.crToolbar1.CurrentPage, this.docParams, this.datenbankAnmeldung, this.komplettesDataset, this.dataSet, this.subReportDataSources, false);
+				this.crToolbar1.Ausgedruckt = kbase.StdPrint(((FormZ2)this.cbFormulare.SelectedItem).id, this.Parameter, this.crToolbar1.Document, this.crToolbar1.Pages, this.crToolbar1.CurrentPage, this.docParams, this.datenbankAnmeldung, this.komplettesDataset, this.dataSet, this.subReportDataSources, false);
 				this.Activate();
 				this.crToolbar1.SetFocus();
 			}
@@ -733,13 +733,16 @@ namespace FormularModul
 
 				// The first fax remembers the original fax number. Later faxes restore it, because
 				// the previous fax run may have changed it.
-				if (this.faxFirstLoad)
+				if (this.kbase.EmailHeader != null)
 				{
-					this.alteFaxNr = this.kbase.EmailHeader.Fax;
-					this.faxFirstLoad = false;
+					if (this.faxFirstLoad)
+					{
+						this.alteFaxNr = this.kbase.EmailHeader.Fax;
+						this.faxFirstLoad = false;
+					}
+					else
+						this.kbase.EmailHeader.Fax = this.alteFaxNr;
 				}
-				else
-					this.kbase.EmailHeader.Fax = this.alteFaxNr;
 
 				ReportDocumentHolder rdh = this.crToolbar1.Document;
 				// The fax printer settings replace the document's own settings only for this
@@ -751,7 +754,7 @@ namespace FormularModul
 				this.kbase.WinToCR(rdh);
 				try
 				{
-					this.crToolbar1.Ausgedruckt = this.kbase.StdPrint((int)this.zdt1.GetInt32("FormularID"), this.Parameter, rdh, this.crToolbar1.Pages, this.crToolbar1.CurrentPage, this.docParams, this.datenbankAnmeldung, this.komplettesDataset, this.dataSet, this.subReportDataSources, true);
+					this.crToolbar1.Ausgedruckt = this.kbase.StdPrint(((FormZ2)this.cbFormulare.SelectedItem).id, this.Parameter, rdh, this.crToolbar1.Pages, this.crToolbar1.CurrentPage, this.docParams, this.datenbankAnmeldung, this.komplettesDataset, this.dataSet, this.subReportDataSources, true);
 				}
 				finally
 				{
