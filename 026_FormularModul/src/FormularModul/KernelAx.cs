@@ -142,7 +142,11 @@ namespace FormularModul
             catch (Exception ex)
             {
                 Trace.WriteLine(ex.Message);
-                Debugger.Break();
+                if (Debugger.IsAttached)
+                {
+                    Debugger.Break();
+                }
+                return false;
             }
 
             return true;
@@ -364,6 +368,8 @@ namespace FormularModul
             catch (Exception ex)
             {
                 string warn = ex.Message;
+                Trace.WriteLine(warn, "KernelAx::WinToCR");
+                return false;
             }
 
             return true;
@@ -944,13 +950,11 @@ namespace FormularModul
                                     //experimental
                                     if (iSwitch == 3)
                                     {
-                                        if (valuesList.Count >= 3)
+                                        if (valuesList.Count > 3)
                                         {
-                                            // Only a mixed parameter with at least three list
+                                            // Only a mixed parameter with at least four list
                                             // entries reads a value here, and it takes the fourth
-                                            // entry; with exactly three entries the index is out
-                                            // of range and the catch below reports the failure in
-                                            // a message box.
+                                            // entry.
                                             val = valuesList[3];
                                         }
                                     }
@@ -997,7 +1001,7 @@ namespace FormularModul
                                         // become the lower and upper bound, and both bounds are
                                         // excluded.
                                         Paraf.AddCurrentRange(valuesList[0], valuesList[1], CRRangeInfo.crRangeNotIncludeUpperLowerBound);
-                                        Return.Add(a, FP.name);
+                                        Return[a] = FP.name;
                                         continue;
                                     }
                                     else
