@@ -614,6 +614,7 @@ namespace FormularModul
 				return user.DSN;
 
 			string dsn = "";
+			Microsoft.Win32.RegistryKey r = null;
 
 			try
 			{
@@ -641,7 +642,7 @@ namespace FormularModul
 				// the HKCU DSN key are covered as well.
 				register_right.Assert();
 
-				Microsoft.Win32.RegistryKey r = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(BaseKey);
+				r = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(BaseKey);
 				string path2alias = @"Software\ODBC\ODBCINST.INI\" + r.GetValue("CR_Driver").ToString();
 
 				r.Close();
@@ -680,6 +681,10 @@ namespace FormularModul
 			catch(Exception exc)
 			{
 				string check = exc.Message;
+				System.Diagnostics.Trace.WriteLine(check, "KernelBase::BuildDSN");
+				if(r != null)
+					r.Close();
+				dsn = "";
 			}
 			return dsn;
 			#endregion
@@ -790,6 +795,7 @@ namespace FormularModul
 			}
 			catch(Exception exc)
 			{
+				tmp = null;
 				ZephirEvents.Notification(exc, Sprachtools.Translate("Fehler beim Laden des Formulars"));
 			}
 			return tmp;
@@ -956,7 +962,7 @@ namespace FormularModul
 			finally
 			{
 				// delete temp
-				if(report != null && tmpName != null)
+				if(tmpName != null)
 					if(File.Exists(tmpName))
 						File.Delete(tmpName);
 			}
