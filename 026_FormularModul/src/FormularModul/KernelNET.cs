@@ -187,6 +187,7 @@ namespace FormularModul
 				string scomErr = (ex is System.Runtime.InteropServices.COMException)
 					? "externer Fehler im Crystal Reports" : "Fehler";
 				Trace.WriteLine("Es ist beim Setzen der Druckparameter ein " + scomErr + " aufgetreten: " + ex.Message + " Die geänderten Einstellungen wurden nicht übernommen.");
+				return false;
 			}
 			return true;
 		}
@@ -752,8 +753,10 @@ namespace FormularModul
 									}
 								}
 							}
-							catch
+							catch(Exception ex)
 							{
+								Erg = DialogResult.Cancel;
+								cErrorMessage = ex.Message;
 							}
 							finally
 							{
