@@ -264,7 +264,7 @@ namespace FormularModul
 
 				zdt1.First();
 				string fn = "";
-				int DataColumn = zdt1.ColumnCount+1;
+				int DataColumn = zdt1.GetOrdinal("BlobGeladen");
 			
 				while(!zdt1.EOF)
 				{
@@ -278,7 +278,7 @@ namespace FormularModul
 					if (f.id == fID)
 						fn = f.Name;
 
-					// Writes false into the column at ColumnCount+1 for every loaded row.
+					// Marks the row's blob as not yet loaded.
 					zdt1[DataColumn] = false;
 			
 					zdt1.Next();
@@ -668,7 +668,7 @@ namespace FormularModul
 			if (str == "tbDrucken")
 			{
 				crToolbar1.Ausgedruckt = kernel.StdPrint(
-						(int)zdt1.GetInt32("FormularID"), Parameter, crToolbar1.Document,
+						(int)crToolbar1.FormID, Parameter, crToolbar1.Document,
 						crToolbar1.Pages, crToolbar1.CurrentPage, docParams, datenbankAnmeldung, komplettesDataset,
 						dataSet, subReportDataSources, false);
 			}// tbDrucken
