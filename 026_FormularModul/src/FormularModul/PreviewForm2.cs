@@ -49,7 +49,7 @@ namespace FormularModul
     int iTimestamp = 2;
     int iFormCodes = 3;
     int iVersion = 4;
-    int iBlobGeladen = 6;
+    int iBlobGeladen = 5;
 
     #region public event ReportDocumentErzeugtHandler ReportDocumentErzeugt
     /// <summary>
@@ -238,9 +238,7 @@ namespace FormularModul
                       ReportDocumentErzeugtHandler reportDocumentErzeugt,
                       params SubreportDataSource[] parms)
     {
-      // The reportDocumentErzeugt argument is not passed on here; handlers have to be attached
-      // through the ReportDocumentErzeugt event.
-      Laden_(user, ModulID, MaskeID, SubMaskeID, Variante, DocParams, ds, EMHeader, komplettesDataset, null,parms);
+      Laden_(user, ModulID, MaskeID, SubMaskeID, Variante, DocParams, ds, EMHeader, komplettesDataset, reportDocumentErzeugt,parms);
     }
 
     private void Laden_(Benutzerverwaltung.User user,
@@ -384,9 +382,9 @@ namespace FormularModul
         while (!zdt1.EOF)
         {
           // Columns are read by fixed index: FormularID 0, aName 1, Timestamp 2, aFormCodes 3,
-          // Version 4 follow the SELECT order, and BlobGeladen at 6 sits after the SELECT columns
-          // and the blobDaten column added through the descriptors. Changing the SELECT list or
-          // the descriptor order shifts these indexes.
+          // Version 4 follow the SELECT order, and BlobGeladen at 5 and blobDaten at 6 follow as
+          // the columns added through the descriptors. Changing the SELECT list or the descriptor
+          // order shifts these indexes.
           FormZ2 f2 = new FormZ2((int)zdt1[iFormularID], (string)zdt1[iName], (string)zdt1[iFormCodes], ((DateTime)zdt1[iTimestamp]), zdt1.GetNullsafeInt(iVersion));
           cbFormulare.Items.Add(f2);
           if (f2.id == varid)
@@ -894,7 +892,7 @@ namespace FormularModul
       if (name == "tsDrucken")
       {
         //Formulardrucken:
-        crToolbar1.Ausgedruckt = kbase.StdPrint(Convert.ToInt32(zdt1[0]),
+        crToolbar1.Ausgedruckt = kbase.StdPrint(((FormZ2)cbFormulare.SelectedItem).id,
                                                 Parameter,
                                                 crToolbar1.Document,
                                                 crToolbar1.Pages,
@@ -913,12 +911,12 @@ namespace FormularModul
           return;
         // On the first fax the number in the header is remembered and restored on later faxes, so
         // a number changed during one fax does not carry over to the next.
-        if (faxFirstLoad)
+        if (kbase.EmailHeader != null && faxFirstLoad)
         {
           alteFaxNr = kbase.EmailHeader.Fax;
           faxFirstLoad = false;
         }
-        else
+        else if (kbase.EmailHeader != null)
         {
           kbase.EmailHeader.Fax = alteFaxNr;
         }
@@ -935,7 +933,7 @@ namespace FormularModul
 
         try
         {
-          crToolbar1.Ausgedruckt = kbase.StdPrint(Convert.ToInt32(zdt1[0]),
+          crToolbar1.Ausgedruckt = kbase.StdPrint(((FormZ2)cbFormulare.SelectedItem).id,
                           Parameter,
                           /*RDH*/newRDH,
                           crToolbar1.Pages,
