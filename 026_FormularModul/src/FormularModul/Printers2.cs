@@ -80,11 +80,10 @@ namespace FormularModul {
                         // settings are used and Name becomes the default printer's name.
                         ps = new PrinterSettings();
                         Name = ps.PrinterName;
-                        // This stores a PrinterSettings, not a PRINTER_PARAMS2, under the default
-                        // printer's name; the "as" cast at line 316 then yields null for that
-                        // entry on its next lookup.
-                        Printers2.sl_printers[Name] = ps;
-                        pm.PrtSet = ps;
+                        // Fresh parameters for the default printer are stored under the default
+                        // printer's name.
+                        pm = new PRINTER_PARAMS2(ps);
+                        Printers2.sl_printers[Name] = pm;
                         Trace.WriteLine(Name, "Prt REFRESH");
                     }
                 }
