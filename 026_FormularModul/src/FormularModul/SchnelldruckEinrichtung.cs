@@ -130,8 +130,8 @@ namespace FormularModul
             // Outside editing, orientation stays disabled whatever the checkbox shows.
             if (this.editiermodus)
             {
-                this.SetEditable(this.gbCustomFormat, true);
                 flag = this.cbCustomFormat.Checked;
+                this.SetEditable(this.gbCustomFormat, flag);
                 this.SetModified();
             }
             else
@@ -839,12 +839,12 @@ namespace FormularModul
                                 break;
                             }
                         }
-                        // The stored values in tenths of a millimetre are passed straight to
-                        // Margins, which takes hundredths of an inch, without conversion.
-                        settings.DefaultPageSettings.Margins = new Margins(ex.GetInt32("RandLinks"), ex.GetInt32("RandRechts"), ex.GetInt32("RandOben"), ex.GetInt32("RandUnten"));
+                        // The stored values in tenths of a millimetre are converted to hundredths
+                        // of an inch, which Margins takes.
+                        settings.DefaultPageSettings.Margins = new Margins(PrinterUnitConvert.Convert(ex.GetInt32("RandLinks"), PrinterUnit.TenthsOfAMillimeter, PrinterUnit.Display), PrinterUnitConvert.Convert(ex.GetInt32("RandRechts"), PrinterUnit.TenthsOfAMillimeter, PrinterUnit.Display), PrinterUnitConvert.Convert(ex.GetInt32("RandOben"), PrinterUnit.TenthsOfAMillimeter, PrinterUnit.Display), PrinterUnitConvert.Convert(ex.GetInt32("RandUnten"), PrinterUnit.TenthsOfAMillimeter, PrinterUnit.Display));
                         settings.DefaultPageSettings.Landscape = ex.GetBoolean("bQuerformat");
-                        // Copies is read as a byte, so values above 255 cannot come through.
-                        settings.Copies = (short) ex.GetByte("Kopien");
+                        // Copies is read as an integer, so values up to the box limit come through.
+                        settings.Copies = (short) ex.GetInt32("Kopien");
                         settings.Collate = ex.GetBoolean("bSortierung");
                         settings.PrintToFile = false;
                         int num = ex.GetInt32("eDuplex");
