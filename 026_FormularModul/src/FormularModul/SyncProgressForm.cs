@@ -151,7 +151,7 @@ namespace FormularModul
 				}
 				else
 				{
-					SyncError = "Synchronisierungs-Fehler!";
+					SyncError = "Synchronisierungs-Fehler! " + SyncError;
 				}
 			}
 			catch (Exception exc)
@@ -178,7 +178,7 @@ namespace FormularModul
 					}
 					catch (AbandonedMutexException)
 					{
-						continue;
+						SyncPDF.bMtxOwner = true;
 					}
 					if (SyncPDF.bMtxOwner)
 					{
@@ -199,6 +199,8 @@ namespace FormularModul
 			catch (Exception exc)
 			{
 				SyncError = "Ausnahme: " + exc.Message;
+				this.DialogResult = DialogResult.Cancel;
+				return;
 			}
 			SyncError = "Die Synchronisierung ist fehlgeschlagen.";
 			this.DialogResult = DialogResult.Cancel;
