@@ -211,7 +211,12 @@ namespace CallaTia
 									{
 										_br.ReadInt32();
 									}
-									_size = _br.Read(data, 0, CrytoData.Length);
+									_size = 0;
+									int _read;
+									while ((_read = _br.Read(data, _size, CrytoData.Length - _size)) > 0)
+									{
+										_size += _read;
+									}
 								}
 							}
 							dec.Dispose();
