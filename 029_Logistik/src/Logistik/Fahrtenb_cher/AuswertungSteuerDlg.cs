@@ -108,9 +108,9 @@ namespace Logistik.Fahrtenbücher
 			cbBis.Items.AddRange(Monat.GetValues());
 			cbVon.Items.AddRange(Monat.GetValues());
 
-			// Both ends start at December, so the preselected range is one month long.
+			// The range starts at the first month and ends at December, so the whole year is preselected.
 			cbBis.Text = Monat.Dezember.Bezeichnung;
-			cbVon.Text = Monat.Dezember.Bezeichnung;
+			cbVon.SelectedIndex = 0;
 		}
 
 		#endregion
