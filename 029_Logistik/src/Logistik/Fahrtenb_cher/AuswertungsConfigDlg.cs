@@ -208,7 +208,7 @@ namespace Logistik.Fahrtenbücher
 		private void AuswertungsConfigDlg_Closing(object sender, CancelEventArgs e)
 		{
 			// Tag is null when no user was present or for cost reports; then no driver check runs.
-			if(this.cobFahrer.Tag != null)
+			if(this.cobFahrer.Tag != null && this.DialogResult != DialogResult.Cancel)
 			{
 				// Prüfung: keinen Fahrer gewählt, aber Filter 'nach Fahrer' gesetzt
 				if(cobFahrer.SelectedIndex == -1 && cbFahrer.Checked)
