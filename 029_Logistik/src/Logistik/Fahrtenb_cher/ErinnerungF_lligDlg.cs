@@ -50,14 +50,16 @@ namespace Logistik.Fahrtenbücher
 			this.FahrzeugID = FahrzeugID;
 			string where = " where ";
 			// Builds "where ID = a or ID = b or " and then cuts the trailing " or ". An empty list
-			// leaves only " where ", which Remove cuts down to a single space, so no filter is
-			// applied and every reminder row is loaded.
+			// gets a condition that matches no row, so no reminder is loaded.
 			foreach (int i in this.erinnerungen)
 			{
 				where += this.eritab.FahrzeugErinnerungID.ColumnName + " = " +
 				                  i.ToString() + " or ";
 			}
-			where = where.Remove(where.Length - 4, 4);
+			if (this.erinnerungen.Count > 0)
+				where = where.Remove(where.Length - 4, 4);
+			else
+				where += "1 = 0";
 			// The IDs are plain ints, so concatenating them puts only digits into the SQL text.
 			using (IDataReaderEx Mydata = this.dbConn.getResultReaderEx("SELECT * FROM " + this.eritab.TableName + where))
 			{
