@@ -543,12 +543,16 @@ namespace Logistik.Fahrtenbücher
             set
             {
                 // A route that is already cached is only swapped when the new ID is valid and
-                // different. An invalid ID leaves the old route object in place.
+                // different. An invalid ID drops the old route object.
                 this.routenID = value;
                 if (this.route != null)
                     if (DatensatzToolkit.IsValidID(this.routenID))
+                    {
                         if (this.route.ID != this.routenID)
                             this.route = new Route(user, routenID);
+                    }
+                    else
+                        this.route = null;
             }
         }
 
@@ -663,7 +667,7 @@ namespace Logistik.Fahrtenbücher
             {
                 this.dbConn.BeginTransaction();
                 this.dbConn.DeleteRow("fahrtenbuch", "FahrtenbuchID = " + this.ID);
-                // Deleting does not set the deleted flag, so Deleted stays false.
+                this.deleted = true;
                 this.modified = false;
                 this.isnew = false;
                 dbConn.Commit();
@@ -698,6 +702,8 @@ namespace Logistik.Fahrtenbücher
                     this.ankunft = Mydata.GetDateTime("datetimeAnkunft");
                     this.vonOrt = Mydata.GetString("aVonOrt");
                     this.routenID = Mydata.GetNullsafeInt("FahrzeugRouteID");
+                    // A cached route is dropped, so Route follows the loaded RoutenID.
+                    this.route = null;
                     this.nachOrt = Mydata.GetString("aNachOrt");
                     this.fahrername = Mydata.GetString("aFahrerName");
                     this.fahrervorname = Mydata.GetString("aFahrerVorname");
@@ -767,7 +773,9 @@ namespace Logistik.Fahrtenbücher
         /// </summary>
         public void Reject()
         {
-            // Only clears the flag. Field values are not reset.
+            // Clears the flag and reloads saved entries from the database.
+            if (!this.isnew)
+                this.Laden();
             this.modified = false;
         }
 
@@ -899,12 +907,11 @@ namespace Logistik.Fahrtenbücher
                     where = "FahrtenbuchID = " + this.fahrtenbuchID;
                     this.dbConn.UpdateValues("fahrtenbuch", where, parameters);
                 }
-                // The flags are cleared before Commit. If Commit fails, they are already false
-                // even though nothing was saved.
+                // The flags are cleared only after a successful Commit.
+                this.dbConn.Commit();
+
                 this.modified = false;
                 this.isnew = false;
-
-                this.dbConn.Commit();
             }
             catch (Exception ex)
             {
