@@ -106,13 +106,16 @@ namespace Logistik.Fuhrpark
                 {
                     // The date is checked before any other field is written. If it fails, the
                     // remaining fields of erg keep their old values.
-                    erg.Datum = pickdatum.ZephirValue;
+                    if (pickdatum.ZephirValue != null)
+                    {
+                        erg.Datum = pickdatum.ZephirValue;
+                    }
                 }
                 catch
                 {
                     throw new System.ArgumentException(Sprachtools.Translate("Das Datum ist fehlerhaft."));
                 }
-                if (erg.Datum == null)
+                if (pickdatum.ZephirValue == null)
                 {
                     throw (new System.ArgumentException(Sprachtools.Translate("Es muss ein Datum eingegeben werden.")));
                 }
