@@ -191,6 +191,7 @@ namespace Logistik.Fuhrpark
                 dbConn.Rollback();
 
                 ZephirEvents.Notification(exRuntime.Message);
+                return;
             }
 
             try
