@@ -132,10 +132,9 @@ namespace Logistik.Fuhrpark
 						}
 						break;
 					case 1:
-						// The km field counts as empty when its text is "" or exactly "0,00"; this
-						// compares formatted text, so a zero shown in any other format passes the
-						// check.
-						if(tbKmStand.Text != "" && tbKmStand.Text != "0,00")
+						// The km field counts as empty when its text is "" or its value is zero,
+						// whatever number format the text is shown in.
+						if(tbKmStand.Text != "" && tbKmStand.Value != 0)
 						{
 							er.kmStand = tbKmStand.Value;
 							er.datum = null;
@@ -149,7 +148,7 @@ namespace Logistik.Fuhrpark
 						}
 						break;
 					case 2:
-						if(pickDatum.ZephirValue != null && tbKmStand.Text != "" && tbKmStand.Text != "0,00")
+						if(pickDatum.ZephirValue != null && tbKmStand.Text != "" && tbKmStand.Value != 0)
 						{
 							er.datum = pickDatum.ZephirValue;
 							er.kmStand = tbKmStand.Value;
@@ -163,7 +162,7 @@ namespace Logistik.Fuhrpark
 						}
 						break;
 					case 3:
-						if(pickDatum.ZephirValue != null && tbKmStand.Text != "" && tbKmStand.Text != "0,00")
+						if(pickDatum.ZephirValue != null && tbKmStand.Text != "" && tbKmStand.Value != 0)
 						{
 							er.datum = pickDatum.ZephirValue;
 							er.kmStand = tbKmStand.Value;							
