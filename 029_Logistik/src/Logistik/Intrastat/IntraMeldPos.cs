@@ -70,7 +70,7 @@ namespace Logistik.Intrastat
 		public int GeschaeftsArt
 		{
 			get { return zdr.GetNullsafeInt("GeschaeftsArtNr"); }
-			set { zdr["GeschaeftsArtID"] = value; }
+			set { zdr["GeschaeftsArtNr"] = value; }
 		}
 
 		public int IntraMeldungsID
@@ -126,19 +126,19 @@ namespace Logistik.Intrastat
 			// These getters return an empty string instead of null, so the short-code lookups in
 			// Save always get a string value.
 			get { return zdr.GetString("aBestimmungsUrsprungsRegion") ?? ""; }
-			set { zdr["BestimmungsUrsprungsRegionID"] = value; }
+			set { zdr["aBestimmungsUrsprungsRegion"] = value; }
 		}
 
 		public string UrsprungsLand
 		{
 			get { return zdr.GetString("aUrsprungsLand") ?? ""; }
-			set { zdr["UrsprungsLandID"] = value; }
+			set { zdr["aUrsprungsLand"] = value; }
 		}
 
 		public string VersendungsBestimmungsLand
 		{
 			get { return zdr.GetString("aVersendungsBestimmungsLand") ?? ""; }
-			set { zdr["VersendungsBestimmungsLandID"] = value; }
+			set { zdr["aVersendungsBestimmungsLand"] = value; }
 		}
 
 		public string WarenBezeichnung
