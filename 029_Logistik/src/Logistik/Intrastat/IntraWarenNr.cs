@@ -137,6 +137,7 @@ namespace Logistik.Intrastat
                 deleted = true;
             }
             catch (ZephirDuplicateEntryException sException) { dbConn.Rollback(); throw new ApplicationException(sException.Message); }
+            catch (Exception) { dbConn.Rollback(); throw; }
         }
 
 
