@@ -251,8 +251,8 @@ namespace Logistik.Intrastat
     /// </summary>
     protected override bool Speichern()
     {
-      // The controls are validated only when no record is current.
-      if (this.aktIntraWarenNr == null && this.ValidateAllControls(this.tabControl1) == false)
+      // Without a current record nothing is saved; otherwise the controls must validate.
+      if (this.aktIntraWarenNr == null || this.ValidateAllControls(this.tabControl1) == false)
       {
         return false;
       }
@@ -302,6 +302,7 @@ namespace Logistik.Intrastat
         // Dem Benutzer mitteilen, dass die Speicherung aus irgend einem Grunde nicht
         // funktioniert hat.
         // In diesem Falle nicht, der Benutzer hat dies anderweitig mitbekommen.
+        return false;
       }
       return true;
     }
@@ -364,6 +365,7 @@ namespace Logistik.Intrastat
         if (this.intraWarenNrSuchPanel2.WarenNrListView.SelectedItems.Count > 0)
         {
           this.aktIntraWarenNr = new IntraWarenNr((int)this.intraWarenNrSuchPanel2.WarenNrListView.SelectedItems[0].Tag);
+          this.AktListViewItem = this.intraWarenNrSuchPanel2.WarenNrListView.SelectedItems[0];
         }
         // The on-demand loader skips pages it already counts as loaded. They are reset here so
         // that MaskenLaden really refills the fields.
