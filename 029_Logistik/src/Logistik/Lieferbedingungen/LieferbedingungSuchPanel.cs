@@ -102,7 +102,7 @@ namespace Logistik.Lieferbedingungen
 					fromWhere += " 1=1 ";
 
 				// The count uses the same FROM and WHERE, so it matches the rows listed below.
-				int resultCount = Convert.ToInt32(dbConn.gettext("SELECT COUNT(l.LieferbedingungID) " + fromWhere));
+				int resultCount = Convert.ToInt32(dbConn.gettext("SELECT COUNT(DISTINCT l.LieferbedingungID) " + fromWhere));
 				
 				base.DisplayResultStatus(tbSearchResult, resultCount);
 
@@ -111,6 +111,8 @@ namespace Logistik.Lieferbedingungen
 
 				foreach (IList addressList in dbConn.getmore(selectAddresses))
 				{
+					if (LieferbedingungListView.Items.Count >= DisplayMax)
+						break;
 					ListViewItem item = new ListViewItem(addressList[1].ToString());
 
 					item.SubItems.Add(addressList[2].ToString());
@@ -144,7 +146,7 @@ namespace Logistik.Lieferbedingungen
 
 		private void cobSuchFelder_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			SucheBeginnen(tbSuchText.Text, AlleFelder);
+			SucheBeginnen(tbSuchText.Text, cobSuchFelder.Text);
 		}
 
 		private void suchVerzögerungsTimer_Tick(object sender, EventArgs e)
