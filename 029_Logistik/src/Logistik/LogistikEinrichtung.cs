@@ -142,7 +142,8 @@ namespace Logistik
             
             // The locker is only created once a row has been read. With an empty table,
             // Editiermodus stays false and QueryEditmode always returns false.
-            rowVersionInfo = this.ErzeugeDataRowLocker();
+            if (rowVersionInfo == null)
+                rowVersionInfo = this.ErzeugeDataRowLocker();
         }
 
         public bool QueryEditmode()
@@ -253,7 +254,10 @@ namespace Logistik
 
             // The return type is built with the default carrier, so this costs a second query for
             // the carrier.
-            return new Transportart(LogistikEinrichtung.StandardTransportDienst(), rt.GetInt32("WrTransportArtID"));
+            int iRückgabeArtId = rt.GetNullsafeInt("WrTransportArtID");
+            if (iRückgabeArtId == 0)
+                return null;
+            return new Transportart(LogistikEinrichtung.StandardTransportDienst(), iRückgabeArtId);
         }
 
         public static Logistik.Transportdienste.Transportart StandardTransportArt()
