@@ -67,17 +67,27 @@ namespace Logistik {
 		#region Masken
 
         protected override void MaskenLaden() {
-            // If either value is missing, nothing is filled: packer, path and Direktversand keep
-            // their designer values, and Direktversand stays checked.
-            if (logistikEinrichtung.TransportArt == null || logistikEinrichtung.TransportDienst == null) return;
-            tdPicker.Transportdienst = logistikEinrichtung.TransportDienst;
-            tdPicker.Transportart = logistikEinrichtung.TransportArt;
-            // The return method is set only as text, so SelectedItem can stay null. Unless an item
-            // is picked again, saving sets RückgabeArt to null.
+            // If either value is missing, carrier and method are not set in the picker.
+            if (logistikEinrichtung.TransportArt != null && logistikEinrichtung.TransportDienst != null) {
+                tdPicker.Transportdienst = logistikEinrichtung.TransportDienst;
+                tdPicker.Transportart = logistikEinrichtung.TransportArt;
+            }
+            // The return list is filled from the method list (the combo raises ContentChanged only
+            // for a user's choice), and the return method is selected from its items when one
+            // matches, so saving keeps it.
+            cbTransportArt_ContentChanged(this, EventArgs.Empty);
             cbRückgabe.Text = logistikEinrichtung.RückgabeArt == null ? "" : logistikEinrichtung.RückgabeArt.Bezeichnung;
+            foreach (object item in cbRückgabe.Items) {
+                if (item is Transportart && logistikEinrichtung.RückgabeArt != null
+                    && ((Transportart)item).Bezeichnung == logistikEinrichtung.RückgabeArt.Bezeichnung) {
+                    cbRückgabe.SelectedItem = item;
+                    break;
+                }
+            }
             packerPicker.Mitarbeiter = logistikEinrichtung.Packer;
             tbPfad.Text = logistikEinrichtung.DatenbankPfad;
-            cbDirektversand.Checked = logistikEinrichtung.Direktversand;
+            // Without a stored setup, Direktversand stays on, as GetDirektversand counts it.
+            cbDirektversand.Checked = logistikEinrichtung.Eingerichtet ? logistikEinrichtung.Direktversand : true;
 		}
         #endregion
 
