@@ -188,6 +188,8 @@ namespace Logistik.Reisen
 			// The payload is the ArrayList of ListViewItems built by the ItemDrag handlers; the
 			// dropped rows are copied, never moved.
 			ArrayList selected = (ArrayList)e.Data.GetData(typeof(ArrayList));
+			if(selected == null)
+				return;
 			Point cp = lvReise.PointToClient(new Point(e.X, e.Y));
 			ListViewItem lvi = lvReise.GetItemAt(cp.X, cp.Y);
 			ListViewItem newlvi ;
