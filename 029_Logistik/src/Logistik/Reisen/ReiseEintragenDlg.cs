@@ -54,7 +54,7 @@ namespace Logistik.Reisen
         private ZephirLabel laKategorie;
         private StrukturenPicker pickKategorie;
 
-        private DB_Connection dbConn = User.Current.Datenbankverbindung;
+        private DB_Connection dbConn = User.Current != null ? User.Current.Datenbankverbindung : null;
 
         public ReiseEintragenDlg( Reise Reise, int FremdFahrerID, int NichtFremdFahrerID, int KategorieID )
         {
