@@ -229,13 +229,13 @@ namespace Logistik.Transportdienste
         }
 
         /// <summary>
-        /// Note the query filters on glTransportdienstID, so the id passed here is matched against
-        /// the carrier column of transportarten.
+        /// Note the query filters on glTransportartenID, so the id passed here is matched against
+        /// the shipping method column of transportarten.
         /// </summary>
         public static bool ConfirmInDB(int id)
         {
             object o = User.Current.Datenbankverbindung.getScalar("SELECT glTransportdienstID" +
-                " FROM transportarten WHERE glTransportdienstID=" + id,
+                " FROM transportarten WHERE glTransportartenID=" + id,
                 new Parameter[] { });
             return o != null;
         }
