@@ -159,7 +159,7 @@ namespace Transportdienste {
         /// either way.
         /// </summary>
         public static bool ConfirmInDB(int id) {
-            using (DataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx("SELECT glTransportdienstID FROM transportarten WHERE glTransportdienstID=" + id)) {
+            using (DataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx("SELECT glTransportartenID FROM transportarten WHERE glTransportartenID=" + id)) {
                 return rd.Read();
             }
         }
