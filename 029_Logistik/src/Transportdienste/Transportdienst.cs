@@ -162,7 +162,7 @@ namespace Transportdienste
         {
             if (TransportSoftware == null)
             {
-                return new Parameter[11] {
+                return new Parameter[13] {
                  new Parameter("aBezeichnung", Bezeichnung),
                  new Parameter("aNotizen", Notizen),
                  new Parameter("aHomepage", Hompage),
@@ -173,6 +173,8 @@ namespace Transportdienste
                  new Parameter("aFaxVorw", FaxVorw),
                  new Parameter("aFax", Fax),
                  new Parameter("glanschriftID", Anschrift.AnschriftID),
+                 new Parameter("aPreTrack",PräTrack),
+                 new Parameter("aPostTrack",PostTrack),
                  new Parameter("TransportSoftwareID",null)};
             }
 
