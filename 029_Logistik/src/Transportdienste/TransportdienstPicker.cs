@@ -188,11 +188,11 @@ namespace Logistik.Transportdienste
                 return;
             }
             Transportdienst td = Transportdienste.Transportdienst.LadenFromMatchcode(User, tbNummer.Text);
-            if (td == null) {
+            if (td == null || td.Transportarten.Count == 0) {
                 Transportart = null;
                 return;
             } else {
-                // Takes the carrier's first method. This throws if the carrier has no methods.
+                // Takes the carrier's first method.
                 Transportart = (Transportart)td.Transportarten[0];
             }
 
