@@ -122,6 +122,8 @@ namespace Logistik.Transportdienste
 		/// </summary>
 		public void VorauswahlSetzen(string transportdienst, string transportart)
 		{
+			this.transportdienst=transportdienst;
+			this.transportart=transportart;
 			if(transportdienst!= null && transportdienst!="")
 			{
 				this.tbSuchText.Focus();
@@ -179,7 +181,7 @@ namespace Logistik.Transportdienste
 			int count=int.Parse(dbConn.gettext(" SELECT COUNT(DISTINCT t.glTransportdienstID) "+from));
 			DisplayResultStatus(count);
 			iLstDS = dbConn.getmore(@" SELECT glTransportdienstID, aMatchCode,"+
-				@"aBezeichnung,aHomepage,CONCAT(aVorw,' ',aTel) "+from+" GROUP BY glTransportdienstID");
+				@"aBezeichnung,aHomepage,CONCAT(aVorw,' ',aTel) "+from+" GROUP BY glTransportdienstID LIMIT "+DisplayMax);
 
             foreach (IList record in iLstDS)
             {
