@@ -398,9 +398,10 @@ namespace Fenvito
 #if false // DatensätzeAuslagern: the fuller copy stands in the other half of MainWindow
     internal void DatensätzeAuslagern()
       {
+      StreamWriter f = null;
       try
         {
-        StreamWriter f = new StreamWriter(@"z:\bank.sql", false, Encoding.Default);
+        f = new StreamWriter(@"z:\bank.sql", false, Encoding.Default);
         StringBuilder sql = new StringBuilder();
         ZephirDataTable table = new ZephirDataTable(User.Current.Datenbankverbindung, "SELECT BankID,aSwift,aBankname,aBLZ,aWeb FROM bank ORDER BY BankID");
         int i = 0;
@@ -423,16 +424,15 @@ namespace Fenvito
 
           if (sql.Length > 0)
             {
-            // The order of checks matters. With i==100 or i%10==0 and EOF reached together, the
-            // loop ends without taking the EOF branch. For example, 10 rows leave the statement
-            // ending in ',' with no ';'.
+            // The order of checks matters. With i==100 and EOF reached together, the loop ends
+            // without taking the EOF branch, as the statement already ends in ';'.
             if (i == 100)
               {
               sql[sql.Length - 1] = ';';
               f.WriteLine(sql.ToString());
               sql.Length = 0; i = 0;
               }
-            else if (i % 10 == 0)
+            else if (i % 10 == 0 && !table.EOF)
               {
               f.WriteLine(sql.ToString());
               sql.Length = 0;
@@ -453,6 +453,10 @@ namespace Fenvito
       catch (Exception ex)
         {
         Trace.WriteLine(ex.Message, "AUSLAGERUNG");
+        }
+      finally
+        {
+        if (f != null) { f.Close(); }
         }
       }
 #endif
