@@ -331,9 +331,9 @@ namespace Fenvito {
 			} catch (Exception AExceptionObj) {
 				try {
 					// The first argument of MessageBox.Show is the text and the second is the
-					// caption. Here the caption receives the long message.
-					MessageBox.Show("Fatal Non-UI Error",
-						"Fatal Non-UI Error. Could not write the error to the event log. Reason: " + AExceptionObj.Message, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+					// caption. Here the text receives the long message.
+					MessageBox.Show("Fatal Non-UI Error. Could not write the error to the event log. Reason: " + AExceptionObj.Message,
+						"Fatal Non-UI Error", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
 				} finally {
 					Application.Exit();
 				}
@@ -572,6 +572,7 @@ namespace Fenvito {
 		/// </summary>
 		void MainWindow_Load(object sender, EventArgs e) {
 			ThreadErinnerung();
+			if (user.Mandant.Einrichtungsstatus != WindowsControlLibrary.Mandanten.Mandant.EinrichtungsstatusEnum.OK && !user.RolePermission("43", RoleAccess.WRITE)) return;
 
 			Sprachtools.KeyKonvertieren_V3("Auswertung im Modul 'Leitstand manuell'");
 			
