@@ -151,10 +151,9 @@ namespace Fenvito
         private void miKorrDokumentenpfade_Click(object sender, EventArgs e)
         {
             // only boss
-            if (User.Current.VollName.ToLower().Trim() != "boss")
+            if (User.Current.Username != "boss")
             {
-                // The check compares VollName lower-cased and trimmed. The stock reset below
-                // compares Username exactly.
+                // The check compares Username exactly, as the stock reset below does.
                 MessageBox.Show(this, Sprachtools.Translate("Nur der Benutzer boss kann diesen Dienst ausführen."), Sprachtools.S_Hinweis, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);              
                 return;
             }
@@ -592,8 +591,8 @@ namespace Fenvito
             // allow only for boss and admin
             if (User.Current.Username != "boss" && User.Current.Username != "admin")
             {
-                // Username is compared exactly and with case, unlike the VollName check for the
-                // document path correction.
+                // Username is compared exactly and with case, as in the check for the document
+                // path correction.
                 MessageBox.Show(this, Sprachtools.Translate("Nur die Benutzer 'boss' und 'admin' dürfen diesen Dienst ausführen!"), Sprachtools.S_Hinweis, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
