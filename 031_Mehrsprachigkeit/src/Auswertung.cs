@@ -102,6 +102,8 @@ namespace Mehrsprachigkeit
 			int i = 1;
 
 			DataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(qs + qf);
+			try
+			{
 			while (rd.Read())
 			{
 				string aKey = rd.GetString("aKey");
@@ -113,6 +115,11 @@ namespace Mehrsprachigkeit
 				dtk.Rows.Add(new object[] { i, aKey, deutsch, aus });
 
 				i++;
+			}
+			}
+			finally
+			{
+				rd.Close();
 			}
 			ds.Tables.Add(dtk);	
 		}
