@@ -253,6 +253,7 @@ namespace Mehrsprachigkeit
                 {
                     NewKey.RemoveAt(i);
                     NewSize.RemoveAt(i);
+                    i--;
                 }
                 #endregion
                 //check ob gelöscht oder nicht
@@ -267,6 +268,7 @@ namespace Mehrsprachigkeit
                         {
                             NewKey.RemoveAt(i);
                             NewSize.RemoveAt(i);
+                            i--;
                         }
                     }
                 }
@@ -1030,8 +1032,8 @@ namespace Mehrsprachigkeit
                                 List<string> Referenz = new List<string>();
                                 Referenz.Add("Button");
                                 Referenz.Add("Label");
-                                Referenz.Add("Textbox");
-                                Referenz.Add("Tappage");
+                                Referenz.Add("TextBox");
+                                Referenz.Add("TabPage");
                                 Referenz.Add("Panel");
                                 Referenz.Add("MenuItem");
                                 Referenz.Add("DataGridTextBoxColumn");
@@ -1049,8 +1051,8 @@ namespace Mehrsprachigkeit
                                         {
                                             case "Button": BreiteneuauflegenSize = "75"; break;
                                             case "Label": BreiteneuauflegenSize = "100"; break;
-                                            case "Textbox": BreiteneuauflegenSize = "100"; break;
-                                            case "Tappage": BreiteneuauflegenSize = "200"; break;
+                                            case "TextBox": BreiteneuauflegenSize = "100"; break;
+                                            case "TabPage": BreiteneuauflegenSize = "200"; break;
                                             case "Panel": BreiteneuauflegenSize = "200"; break;
                                             case "MenuItem": BreiteneuauflegenSize = "200"; break;
                                             case "DataGridTextBoxColumn": BreiteneuauflegenSize = "250"; break;
@@ -1165,7 +1167,7 @@ namespace Mehrsprachigkeit
                         // Each verbatim line is followed by Environment.NewLine, so the result
                         // keeps the line breaks of the source.
                         zerlegterText = zerlegterText + Environment.NewLine;
-                        bool voll = true;
+                        bool voll = !DesignerBlock[TextMarker].EndsWith(";");
                         while (voll)
                         {
                             //  Array Wächter
@@ -1319,7 +1321,7 @@ namespace Mehrsprachigkeit
                     Leerzeichenbool = true;
                 }
             }
-            Ressource = "http.";
+            Ressource = "http:";
             if (Textdoppelt.Length > Ressource.Length)
             {
                 if (Textdoppelt.Substring(0, Ressource.Length) == Ressource)
