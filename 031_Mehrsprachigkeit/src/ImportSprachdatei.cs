@@ -110,9 +110,9 @@ namespace Mehrsprachigkeit
                         {
                             if (textReader.MoveToContent() != XmlNodeType.None)
                             {
-                                // ReadElementContentAsInt throws on non-numeric content, which
+                                // XmlConvert.ToInt32 throws on non-numeric content, which
                                 // also ends the import.
-                                sprTup.MaxPixel = textReader.ReadElementContentAsInt();
+                                sprTup.MaxPixel = XmlConvert.ToInt32(textReader.ReadString());
                             }
                         }
                         else  if (textReader.Name == "Text")
