@@ -713,7 +713,7 @@ namespace Mehrsprachigkeit
                 if (this.mandSprachID != 1)
                 {
                     // Stringkeys zu neue Sprachstrings hinzufügen ...........
-                    List<Int32> verwaisteKeys = dbConn.getSingleColumn_Int32("SELECT sp1.StringKeyID FROM sprachstring sp1 LEFT JOIN sprachstring sp2 ON sp1.StringKeyID=sp2.StringKeyID AND sp2.MandantenspracheID<>1 WHERE sp1.MandantenspracheID=1 AND sp2.StringKeyID IS NULL AND sp1.aTextupdate<=1");
+                    List<Int32> verwaisteKeys = dbConn.getSingleColumn_Int32("SELECT sp1.StringKeyID FROM sprachstring sp1 LEFT JOIN sprachstring sp2 ON sp1.StringKeyID=sp2.StringKeyID AND sp2.MandantenspracheID=@MandSprachID WHERE sp1.MandantenspracheID=1 AND sp2.StringKeyID IS NULL AND sp1.aTextupdate<=1", new Parameter("MandSprachID", this.mandSprachID));
                     if (verwaisteKeys.Count > 0)
                     {
                         foreach (Int32 keyID in verwaisteKeys)
@@ -911,9 +911,9 @@ namespace Mehrsprachigkeit
             catch (Exception x)
             {
                 // A file that cannot be opened is reported and leaves the dictionaries empty. The
-                // caller still runs its import with that empty state.
+                // error is then passed on to the caller.
                 MessageBox.Show(Sprachtools.Translate("Fehler beim Einlesen der XML-Datei '{0}': {1}",aFilePath,x.Message) , Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                return;
+                throw;
             }
 
             // XML Datei einlesen
@@ -1093,7 +1093,7 @@ namespace Mehrsprachigkeit
                                 {
                                     if (xml.MoveToContent() != XmlNodeType.None)
                                     {
-                                        sprachEintrag.MaxPixel = xml.ReadElementContentAsInt();
+                                        sprachEintrag.MaxPixel = XmlConvert.ToInt32(xml.ReadString());
                                     }
                                 }
                             }
@@ -1117,7 +1117,7 @@ namespace Mehrsprachigkeit
             {
                 MessageBox.Show(Sprachtools.Translate("Fehler beim Einlesen der XML-Datei '{0}': {1}", aFilePath, x.Message), Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 xml.Close();
-                return;
+                throw;
             }
             xml.Close();
         }  // readXMLDatei
