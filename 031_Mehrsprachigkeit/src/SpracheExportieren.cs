@@ -46,7 +46,8 @@ namespace Mehrsprachigkeit
                     cbSprache.Items.Add(kvpSprache);
                 }
             }
-            cbSprache.SelectedIndex = 0;
+            if (cbSprache.Items.Count > 0)
+                cbSprache.SelectedIndex = 0;
 
         }
         //-------------------------------------------------------------------------
