@@ -94,7 +94,8 @@ namespace Mehrsprachigkeit
             {
                 // The record's ID is appended straight into the query text, and the join is a left
                 // join, so a key without language strings is still found by its StringKeyID.
-                return new StringBuilder().Append("SELECT k.aKey FROM StringKey k LEFT JOIN sprachstring s on k.StringKeyID=s.StringKeyID WHERE k.StringKeyID=").Append(ID)
+                return new StringBuilder().Append("SELECT k.aKey, k.StringKeyID, s.").Append(table2.aText.ColumnName)
+                    .Append(" FROM StringKey k LEFT JOIN sprachstring s on k.StringKeyID=s.StringKeyID WHERE k.StringKeyID=").Append(ID)
                     .ToString();
             }
         }
