@@ -236,9 +236,9 @@ namespace PeriodenAbschluss.Elster
                 SchlüsselErzeugen = r.GetBoolean(cSchlüsselErzeugen);
                 Email = r.GetString(cEmail);
             }
-            // A new lock object is built on every load, including the reload inside QueryEditmode.
-            // Any edit state held by the previous locker object is dropped at that point.
-            rowVersionInfo = CreateRowVersionInfo();
+            // The lock object is built on the first load only; the reload inside QueryEditmode
+            // keeps the existing locker object and its edit state.
+            if (rowVersionInfo == null) rowVersionInfo = CreateRowVersionInfo();
         }
 
         /// <summary>
@@ -271,8 +271,9 @@ namespace PeriodenAbschluss.Elster
         /// </summary>
         public void Reject()
         {
-            // This only clears the flag. Changes already written to the public fields stay in
-            // memory until the next QueryEditmode reloads the row from the database.
+            // This reloads the saved values from the database into the public fields and clears
+            // the flag.
+            Load();
             modified = false;
         }
 
