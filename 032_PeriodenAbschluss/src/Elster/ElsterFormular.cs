@@ -751,6 +751,7 @@ namespace PeriodenAbschluss.Elster
                 if (Bearbeitungsflag == eric_bearbeitung_flag_t.ERIC_VALIDIERE_UND_SENDE_UND_PRINT_PDF ||
                     Bearbeitungsflag == eric_bearbeitung_flag_t.ERIC_VALIDIERE_UND_SENDE)
                 {
+                    serverantwort = serverantwortpuffer.Inhalt;
                     // Jetzt wird untersucht und gespeichert, ob auch eine Serverantwort vorhanden ist.
                     if (string.IsNullOrEmpty(serverantwortpuffer.Inhalt) == false)
                     {
@@ -853,6 +854,8 @@ namespace PeriodenAbschluss.Elster
                             PublicKeyPuf.Dispose();
                             return 1;
                         }
+                        Fingerprintpuf.Dispose();
+                        Zertnamepuf.Dispose();
                     }
                     else
                     {
@@ -918,6 +921,7 @@ namespace PeriodenAbschluss.Elster
                             }
                             else
                             {
+                                ERiC_Modul.EricCloseHandleToCertificate(zerthandle);
                                 PublicKeyPuf.Dispose();
                                 return 1;
                             }
@@ -933,6 +937,7 @@ namespace PeriodenAbschluss.Elster
                             }
                             else
                             {
+                                ERiC_Modul.EricCloseHandleToCertificate(zerthandle);
                                 PublicKeyPuf.Dispose();
                                 return 1;
                             }
@@ -946,6 +951,7 @@ namespace PeriodenAbschluss.Elster
                     if ((Nutzdaten == Abholungsschritt.Abholung && datei.idliste.Count == 0) || (Nutzdaten == Abholungsschritt.Bestätigung && datei.idliste.Count == 0))
                     {
                         this.zrtFehler.Text = Sprachtools.Translate("Es sind keine Bescheiddaten vorhanden.");
+                        ERiC_Modul.EricCloseHandleToCertificate(zerthandle);
                         return 1;
                     }
                     if (datei.rc == 0)
@@ -991,7 +997,7 @@ namespace PeriodenAbschluss.Elster
                                         Fehler = "";
                                         continue;
                                     }
-                                    Datei += Dekodierpuffer;
+                                    Datei += Dekodierpuffer.Inhalt;
                                     anzahl ++;
                               
                                 }
@@ -1536,6 +1542,7 @@ namespace PeriodenAbschluss.Elster
                         {
                             this.Zertifikatspfad = dlg.tbPfad.Text;
                             this.Pin = dlg.tbPin.Text;
+                            dlg.Dispose();
 
                             if (Zertifizierung == false && Bescheidabholung == true)
                             {
@@ -1608,6 +1615,7 @@ namespace PeriodenAbschluss.Elster
                         }
                         else
                         {
+                            dlg.Dispose();
                             PublicKeyPuffer.Dispose();
                             return 1;
                         }
