@@ -117,9 +117,8 @@ namespace PeriodenAbschluss.Elster
             AbsOrt      = Spacer(30)         ;                        
             EmpName     = new string(' ', 45);
             EmpStr      = new string(' ', 30);
-            // Set to five blanks, although the field was declared with 12, which shortens the
-            // record by seven characters.
-            EmpPlz      = new string(' ', 5) ;
+            // Set to twelve blanks, matching the declared field width.
+            EmpPlz      = new string(' ', 12);
             EmpOrt      = new string(' ', 30);     
             ArtDerDatensätze = "UST";
             Erstelldatum= user.Datenbankverbindung.GetDateTime().ToString("yyyyMMdd");
