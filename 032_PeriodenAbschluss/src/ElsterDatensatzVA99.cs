@@ -121,8 +121,14 @@ namespace PeriodenAbschluss
 				+ VersionExtern + Testmerker + Puffer + Satzendekennzeichen;
 
 			System.IO.StreamWriter sw = new System.IO.StreamWriter(ElsterFormular.ElsterPath + FILE_NAME,false,System.Text.Encoding.Default);
-			sw.Write(satz);
-			sw.Close();
+			try
+			{
+				sw.Write(satz);
+			}
+			finally
+			{
+				sw.Close();
+			}
 		}
 
 		public ElsterDatensatzVA99(bool test, string SteuerNummer_Elster, int jahr):this(test, SteuerNummer_Elster, jahr, false, null, null)
