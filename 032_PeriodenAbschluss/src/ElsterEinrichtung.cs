@@ -133,8 +133,9 @@ namespace PeriodenAbschluss
                 SchlüsselErzeugen = reader.GetBoolean("bSchluesselErzeugen");
                 Email = reader.GetString("aEmail");
             }
-            // The lock helper is rebuilt on every load and is tied to the fixed ID 1.
-            rowVersionInfo = CreateRowVersionInfo();
+            // The lock helper is built on the first load only and is tied to the fixed ID 1; the
+            // reload inside QueryEditmode keeps it and its edit state.
+            if (rowVersionInfo == null) rowVersionInfo = CreateRowVersionInfo();
         }
 
         #region IDatensatz Member
@@ -227,11 +228,11 @@ namespace PeriodenAbschluss
         }
 
         /// <summary>
-        /// Only clears the flag; field values already changed in memory stay as they are until the
-        /// next Load.
+        /// Reloads the saved field values and clears the flag; the current lock helper is kept.
         /// </summary>
         public void Reject()
         {
+            Load();
             modified = false;
         }
 
