@@ -436,8 +436,8 @@ namespace PeriodenAbschluss
 
                         return true;
                     }
-                    // On failure kill stays true, so finally does not close the progress bar on
-                    // this path.
+                    // On failure kill stays true, so finally closes the progress bar on this
+                    // path.
                     MaskenLaden();
                     UpdateButtons();
                     return false;
@@ -451,7 +451,7 @@ namespace PeriodenAbschluss
                 }
                 finally
                 {
-                    if (!kill)
+                    if (kill)
                         ProgressDialogAsyncNew.Instance.DisposeProgressbar();
                     Cursor = cursor;
                 }
