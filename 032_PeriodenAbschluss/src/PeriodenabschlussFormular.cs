@@ -121,7 +121,7 @@ namespace PeriodenAbschluss
 
         fibuParameter = FiBuParameter.GetFibuParameter(user);
         // A missing or unset FiBu setup only shows a message; the form still opens and is usable.
-        if (fibuParameter != null && !fibuParameter.Eingerichtet)
+        if (fibuParameter == null || !fibuParameter.Eingerichtet)
           throw new ApplicationException(Sprachtools.Translate("Richten Sie bitte die Finanzbuchhaltung unter Rechnungswesen->Einrichtung->Finanzbuchhaltung ein!"));
       }
       catch (ApplicationException Ex)
