@@ -200,7 +200,7 @@ namespace PeriodenAbschluss.Quellensteuer
         // isNew is set only after this insert succeeds; a failure in the year lookup above leaves
         // it false, so Reject then has no row to delete.
         qStID = dbConn.InsertValues_ID("qstmeldung", new Parameter("dateDatum", DatumQStAbschluss),
-          new Parameter("Periode", Periode),
+          new Parameter("Periode", this.Periode),
           new Parameter("Jahr", Jahr),
           new Parameter("OrtID", OrtID),
           new Parameter("eTyp", Intervall),
@@ -711,6 +711,7 @@ namespace PeriodenAbschluss.Quellensteuer
       dataSet = new DataSet("ica");
       var t = new DataTable("ica");
       var row = t.NewRow();
+      qStZahllast = 0;
       ztbl.First();
       while (!ztbl.EOF)
       {
