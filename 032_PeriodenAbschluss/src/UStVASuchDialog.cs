@@ -214,7 +214,9 @@ namespace PeriodenAbschluss
             }
             else
             {
-                jahr = 0;
+                jahr = ucSuchPanel.QuartalListView.SelectedItems.Count != 0
+                    ? int.Parse(ucSuchPanel.QuartalListView.Items[ucSuchPanel.QuartalListView.SelectedIndices[0]].SubItems[1].Text)
+                    : 0;
             }
             UpdateButtons();
         }
