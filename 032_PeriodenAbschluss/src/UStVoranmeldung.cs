@@ -199,7 +199,7 @@ namespace PeriodenAbschluss
                 {
                     uStVAID = dbConn.InsertValues_ID("ustva",
                                                     new Parameter ("dateDatum", DatumUStVAAbschluss),
-                                                    new Parameter("Periode",Periode),
+                                                    new Parameter("Periode",this.Periode),
                                                     new Parameter("Jahr",Jahr),
                                                     new Parameter("eTyp",Typ));
                     isNew = true;
@@ -208,7 +208,7 @@ namespace PeriodenAbschluss
                 {
                     // For a corrected return the existing header is looked up by period, year and
                     // type; int.Parse throws if no such row exists.
-                    uStVAID=int.Parse(dbConn.gettext( "SELECT UStVAID FROM ustva WHERE Periode=" + Periode + 
+                    uStVAID=int.Parse(dbConn.gettext( "SELECT UStVAID FROM ustva WHERE Periode=" + this.Periode + 
                                                     " AND Jahr=" + Jahr + " AND eTyp=" +Typ.ID));
                     isNew = false;
                 }
@@ -273,8 +273,13 @@ namespace PeriodenAbschluss
                         datastore.Next();
                     }
             }
-            catch (ApplicationException)
+            catch (Exception)
             {
+                if (isNew)
+                {
+                    isNew = false;
+                    dbConn.nonquery("DELETE FROM ustva WHERE UStVAID=@UStVAID", new Parameter("UStVAID", uStVAID));
+                }
                 throw;
             }
         }
@@ -389,6 +394,10 @@ namespace PeriodenAbschluss
                         + "GROUP BY ustpos.USTZeile,ustpos.USTSpalte ORDER BY UStZeile,UstSpalte";
                     ZephirDataTable datastore = new ZephirDataTable (dbConn, SQL);
 
+                    // The check runs before the items are copied, so any tax amount it
+                    // rewrites in the table reaches UstVAListPos.
+                    UStVerprobung(datastore);
+
                     datastore.First();
 
                     while (!datastore.EOF)
@@ -402,13 +411,14 @@ namespace PeriodenAbschluss
                         UstVAListPos.Add(tva);
                         datastore.Next();
                     }
-
-                    // Here the check runs after the items are copied, so any tax amount it
-                    // rewrites in the table does not reach UstVAListPos.
-                    UStVerprobung(datastore);
             }
-            catch (ApplicationException)
+            catch (Exception)
             {
+                if (isNew)
+                {
+                    isNew = false;
+                    dbConn.nonquery("DELETE FROM ustva WHERE UStVAID=@UStVAID", new Parameter("UStVAID", uStVAID));
+                }
                 throw;
             }
         }
