@@ -148,8 +148,8 @@ namespace PeriodenAbschluss
                 }
 
                 Betrag = rdr.GetDecimal("fpBetrag");
-                // The stored label column is not read back, so a loaded item has an empty label.
-                Bezeichnung = "";
+                // The stored label column is read back so a loaded item keeps its label.
+                Bezeichnung = rdr.GetString("aBezeichnung");
                 UStVAID = rdr.GetInt32("UStVAID");
                 UStZeile = rdr.GetInt32("UStZeile");
                 UStSpalte = rdr.GetInt32("UStSpalte");
