@@ -312,7 +312,10 @@ namespace PeriodenAbschluss.Umsatzsteuer
                 textBox.Hide();
             }
             else
+            {
+                e.Cancel = true;
                 textBox.Focus();
+            }
         }
 
         protected override void OnToolstripItemClick(ToolStripItemClickedEventArgs e)
