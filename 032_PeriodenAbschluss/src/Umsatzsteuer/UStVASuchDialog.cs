@@ -77,8 +77,8 @@ namespace PeriodenAbschluss.Umsatzsteuer
         private void UpdateButtons()
         {
             // OK stays enabled while any one selection value is set; jahr alone is enough, and it
-            // is shared by the month and quarter lists, so clearing one list resets the year taken
-            // from the other.
+            // is shared by the month and quarter lists, so clearing one list takes the year again
+            // from the other while it still has a selection.
             buOK.Enabled = this.AusgewählteUStVA != null
                 || this.ausgewähltePeriode != null
                 || this.AusgewählteQuartal > 0
@@ -129,10 +129,10 @@ namespace PeriodenAbschluss.Umsatzsteuer
             else
             {
                 // Clearing resets every value either branch may have set, so UpdateButtons sees no
-                // month selection.
+                // month selection; the year is taken again from a quarter that is still selected.
                 ausgewähltePeriode = null;
                 monatsintervall = 0;
-                jahr = 0;
+                jahr = ucSuchPanel.QuartalListView.SelectedItems.Count == 0 ? 0 : System.Convert.ToInt32(ucSuchPanel.QuartalListView.Items[ucSuchPanel.QuartalListView.SelectedIndices[0]].SubItems[ucSuchPanel.chJahrQ.Index].Tag);
             }
 
             UpdateButtons();
@@ -168,7 +168,7 @@ namespace PeriodenAbschluss.Umsatzsteuer
             else
             {
                 quartal = 0;
-                jahr = 0;
+                jahr = monatsintervall == 0 || ucSuchPanel.MonatsListView.SelectedItems.Count == 0 ? 0 : int.Parse(ucSuchPanel.MonatsListView.Items[ucSuchPanel.MonatsListView.SelectedIndices[0]].SubItems[ucSuchPanel.chJahrMonat.Index].Text);
             }
 
             UpdateButtons();
