@@ -428,7 +428,7 @@ namespace PeriodenAbschluss.Umsatzsteuer
 				// Here only the first line seen for 37 and for 50 is recorded, and its columns are
 				// created. Their values are filled in after the loop, once all current amounts are
 				// known.
-				if (berichtigungMitVorgänger)
+				if (year >= 2021 && Correction)
 				{
 					if (kz50 == Kennzahl || kz37 == Kennzahl)
 					{
@@ -767,7 +767,7 @@ namespace PeriodenAbschluss.Umsatzsteuer
 				int skr = FiBuParameter.GetFibuParameter().SKR.ID;
 
 				string subQueryKz = "SELECT sachkontoid FROM sachkonto sk LEFT JOIN ustvakontozuordnung uvk ON uvk.SkID = sk.sachkontoID" +
-										 " LEFT JOIN ustpositionen ustpos ON ustpos.UStID = uvk.UStID WHERE sk.bUSTVA = 1 AND sk.SKRNummer = " + skr + " AND ustpos.Jahr = " + year + " AND ustpos.eTyp = 0" +
+										 " LEFT JOIN ustpositionen ustpos ON ustpos.UStID = uvk.UStID WHERE sk.bUSTVA = 1 AND sk.SKRNummer = " + skr + " AND ustpos.Jahr = " + ustposYear + " AND ustpos.eTyp = 0" +
 										 " AND ustpos.kennzahl = ";
 
 				using (DataReaderEx reader = User.Current.Datenbankverbindung.getResultReaderEx(subQueryKz + kz37))
