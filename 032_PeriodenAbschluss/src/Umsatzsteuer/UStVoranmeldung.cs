@@ -209,9 +209,9 @@ namespace PeriodenAbschluss.Umsatzsteuer
 					}
 				}
 			}
-			catch (ZephirException Z)
+			catch (ZephirException)
 			{
-				ZephirEvents.Notification(Z);
+				throw;
 			}
 		}
 
@@ -675,13 +675,11 @@ namespace PeriodenAbschluss.Umsatzsteuer
 			{
 				anrechnung = value;  
 				// query ist nur nach Erstellung gesetzt; dann wird die ganze deutsche Meldung neu
-				// berechnet. Danach wird das Vorzeichen der Anrechnung umgedreht, sodass ein
-				// zweiter Aufruf mit dem gelesenen Wert das Vorzeichen erneut wechselt.
+				// berechnet.
 				if (!string.IsNullOrEmpty(query))
 				{
 					dataSet.Tables[0].Rows[0][dcParamsAnrechnung] = value;
 					initialisierenDeutschUSt(query);
-					anrechnung = -anrechnung;
 				}
 			}
 		}
@@ -820,12 +818,14 @@ namespace PeriodenAbschluss.Umsatzsteuer
          // Summenbuchungen werden ausgeschlossen, damit keine Beträge doppelt zählen.
          query = query + " WHERE b.eHerkunft<>" + ((int)Herkunft.Summenbuchung).ToString();
 
-			// Bei manueller Meldung mit anderem Intervall gibt es keine Periodeneinschränkung;
-			// dann zählen alle Buchungen.
+			// Zwei- und viermonatliche Meldungen sind bereits über den Join auf die
+			// Buchungsperiode eingeschränkt.
 			if (intervall == Abrechnungsintervall.Monatliche)
 				query = query + " AND b.PeriodeID=" + buchungsperiode.ID.ToString();
 			else if (intervall == Abrechnungsintervall.Vierteljährliche)
 				query = query + " AND bp.jahr=" + Jahr.ToString() + " AND bp.Quartal=" + Periode.ToString();
+			else if (intervall == Abrechnungsintervall.Jährliche)
+				query = query + " AND b.PeriodeID IN (SELECT PeriodeID FROM buchungsperiode WHERE Jahr=" + Jahr.ToString() + ")";
 
          // Für Quellensteuer werden alle Konten einbezogen, für Umsatzsteuer nur die für die UStVA
          // markierten.
@@ -920,7 +920,7 @@ namespace PeriodenAbschluss.Umsatzsteuer
 				}
 
 				//zeilennummer holen die sich evtl. werden kann
-				if (berichtigungMitVorgänger)
+				if (jahr >= 2021 && Berichtigt)
 				{
 					// Hier werden nur die Zeilennummern von 37 und 50 gemerkt und ihre Spalten
 					// angelegt; der Wert folgt erst im Berichtigungsblock nach der Schleife.
@@ -1125,9 +1125,9 @@ namespace PeriodenAbschluss.Umsatzsteuer
 							cent = decimal.Truncate(cent);
 							#endregion
 
-							drUStVAValues[dcVANummerVorCarry] = bcarry == 0 ? "" : bcarry.ToString();
-							// Bei einem Wert unter einem Euro wie -0,50 bleibt der Euroteil leer
-							// und das Vorzeichen fehlt in der Ausgabe.
+							// Bei einem Wert unter einem Euro wie -0,50 trägt der Euroteil "-0" das
+							// Vorzeichen.
+							drUStVAValues[dcVANummerVorCarry] = bcarry == 0 ? (carry < 0 && cent != 0 ? "-0" : "") : bcarry.ToString();
 							drUStVAValues[dcVANummerVorWhole] = bcarry == 0 && cent == 0 ? "" : cent.ToString("00");
 
 							carryGeschrieben = true;
@@ -1170,7 +1170,7 @@ namespace PeriodenAbschluss.Umsatzsteuer
                      ecent = decimal.Truncate(ecent);
 						#endregion
 
-						drUStVAValues[dcVANummerWhole] = bbetrag == 0 ? "" : bbetrag.ToString();
+						drUStVAValues[dcVANummerWhole] = bbetrag == 0 ? (betrag < 0 && ecent != 0 ? "-0" : "") : bbetrag.ToString();
 						drUStVAValues[dcVANummerCarry] = bbetrag == 0 && ecent == 0 ? "" : ecent.ToString("00");
 
 					}
@@ -1253,7 +1253,7 @@ namespace PeriodenAbschluss.Umsatzsteuer
 						dcent = decimal.Truncate(dcent);
 						#endregion
 
-						drUStVAValues[dcVANummerWhole] = (dbetrag == 0 ? "" : dbetrag.ToString());
+						drUStVAValues[dcVANummerWhole] = (dbetrag == 0 ? (betrag < 0 && dcent != 0 ? "-0" : "") : dbetrag.ToString());
 						drUStVAValues[dcVANummerCarry] = (dbetrag == 0 && dcent == 0 ? "" : dcent.ToString("00"));
 
                         // Die Zahllast ist der Wert der letzten Summenzeile in Zeilenreihenfolge.
@@ -1421,7 +1421,7 @@ namespace PeriodenAbschluss.Umsatzsteuer
                 c = decimal.Truncate(c);
                 #endregion
 
-                drUStVAValues[dcVANummerWhole] = (b == 0 ? "" : b.ToString());
+                drUStVAValues[dcVANummerWhole] = (b == 0 ? (kz66Berichtigung < 0 && c != 0 ? "-0" : "") : b.ToString());
 				drUStVAValues[dcVANummerCarry] = (b == 0 && c == 0 ? "" : c.ToString("00"));
 
                 #region KZ50
@@ -1523,6 +1523,7 @@ namespace PeriodenAbschluss.Umsatzsteuer
 
 			decimal betrag = 0;
 			Decimal summ = 0;
+			uStZahllast = 0;
 
 			dtUStVASum.First();
 			while (!dtUStVASum.EOF)
@@ -1821,8 +1822,9 @@ namespace PeriodenAbschluss.Umsatzsteuer
 				else if (ustspalte == 2)
 				{
                     #region nummerkennnzahl == 82
-                    // Kennzahl 82 trägt den Vorsaldo: Der Buchungsbetrag wird auf den Vorsaldo
-                    // addiert und der Gesamtwert ausgegeben. Es wird hier keine Position angelegt,
+                    // Kennzahl 82 trägt den Vorsaldo: Bei neuer Berechnung wird der Buchungsbetrag auf den
+                    // Vorsaldo addiert, beim Laden enthält der gespeicherte Betrag ihn bereits; der
+                    // Gesamtwert wird ausgegeben. Es wird hier keine Position angelegt,
                     // das geschieht nach der Schleife.
                     if (nummerkennnzahl == 82)
 					{
@@ -1859,7 +1861,10 @@ namespace PeriodenAbschluss.Umsatzsteuer
 							betrag = LaufSumm;
 						}
 
-						bvorherigerSaldo += betrag;
+						if (isReport)
+							bvorherigerSaldo = betrag;
+						else
+							bvorherigerSaldo += betrag;
 						kennzahlVorherigerSaldo = nummerkennnzahl;
 						ustzeileVorherigerSaldo = ustzeile;
 						ustspalteVorherigerSaldo = ustspalte;
