@@ -93,8 +93,7 @@ namespace AusstattungsModul
             dateRueckgabe = kopie.dateRueckgabe;
             dateRückgabefrist = kopie.dateRückgabefrist;
             Bemerkungen = kopie.Bemerkungen;
-			// The copy is not added to any equipment's loan list and leaves ausstattung null, so
-			// Delete on it needs ausstattung set first.
+			// The copy is not added to any equipment's loan list and leaves ausstattung null.
 			InsertNew();
 		}
 		#endregion
@@ -206,12 +205,12 @@ namespace AusstattungsModul
 					AusstattungsID = DB_Connection.DBToInt(rd["AusstattungsID"]);
                     PersID = rd.GetNullsafeInt("PersID");
                     LeiharbID = rd.GetNullsafeInt("LeihArbID");
-                    Nachname = (string) rd["aNachname"];
-                    Vorname = (string) rd["aVorname"];
+                    Nachname = rd["aNachname"] as string;
+                    Vorname = rd["aVorname"] as string;
                     Gesamtmenge = (decimal) rd["fpGesamtmenge"];
                     Ausgebucht = (decimal) rd["fpAusgebucht"];
                     Restmenge = (decimal) rd["fpRestmenge"];
-                    Bemerkungen = (string) rd["aBemerkungen"];
+                    Bemerkungen = rd["aBemerkungen"] as string;
                     dateAusleihe = rd.GetFenvitoDate("dateAusleihe");
                     dateRueckgabe = rd.GetFenvitoDate("dateRueckgabe");
                     dateRückgabefrist = rd.GetFenvitoDate("dateRueckgabefrist");
@@ -234,7 +233,7 @@ namespace AusstattungsModul
 			}
 			catch (Exception)
 			{
-				// Every load failure, including a missing row or a null text column, is rethrown
+				// Every load failure, including a missing row, is rethrown
 				// as this one message and the inner exception is dropped.
 				throw new ApplicationException(Sprachtools.Translate("Fehler beim Laden der Ausleihe #{0}\" aufgetreten.", ausleiheID));
 			}
@@ -249,7 +248,8 @@ namespace AusstattungsModul
             dbConn.nonquery("delete from Ausleihe where AusleiheID=" + AusleiheID);
 			// The loan is also taken out of its equipment's list so that list matches the
 			// database.
-			ausstattung.Ausleihen.Remove(this);
+			if (ausstattung != null)
+				ausstattung.Ausleihen.Remove(this);
 		}
 
 		public void Reject()
