@@ -183,10 +183,10 @@ namespace AusstattungsModul
 				if ( ausleihe.Restmenge == 0 )
 				{
 					item.ForeColor = System.Drawing.Color.Silver;
-					buRückgabe.Visible = true;
-					buAusbuchen.Visible = true;
-					lbMenge.Visible = true;
-					tbMenge.Visible = true;
+					buRückgabe.Visible = false;
+					buAusbuchen.Visible = false;
+					lbMenge.Visible = false;
+					tbMenge.Visible = false;
 				}
 				else if ( ausleihe.dateRückgabefrist != null
 						  && ausleihe.dbConn.GetDate ( ) > ausleihe.dateRückgabefrist.Date )
@@ -653,7 +653,7 @@ namespace AusstattungsModul
 						throw new ApplicationException ( Sprachtools.Translate ( "Die Lagermenge ist überschritten!\n" +
 																				 "Die Ausleihe wird nicht gespeichert." ) );
 					}
-					if ( ausleihe.Gesamtmenge == 0 )
+					if ( ( ausleihe.IsNew ? tbGesamt.Value : ausleihe.Gesamtmenge ) == 0 )
 					{
 						throw new ApplicationException ( Sprachtools.Translate ( "Ungültige Eingabe bitte" +
 																				 " korrigieren Sie die Gesamtmenge." ) );
