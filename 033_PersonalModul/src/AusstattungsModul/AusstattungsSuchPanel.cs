@@ -238,7 +238,7 @@ namespace PersonalModul.Ausstattung
                     string sBezeichnung = "a.aBezeichnung like '" + s + "%'";
                     string sBeschreibung = "a.aBeschreibung like '" + s + "%'";
                     string sPID = "b.PersID like '" + s + "%'";
-                    string sPersonalname = "b.aNachname and b.aVorname like '" + s + "%' or b.aVorname or b.aNachname like '" + s + "%' or b.aVorname like '" + s + "%' or b.aNachname like '" + s + "%'";
+                    string sPersonalname = "b.aVorname like '" + s + "%' or b.aNachname like '" + s + "%'";
                     string sBemerkungen = "b.aBemerkungen like '" + s + "%'";
                     stWhere += " and (";
                     switch (searchLocation)
@@ -279,7 +279,7 @@ namespace PersonalModul.Ausstattung
             }
             else
             {
-                stWhere+="and AusstattungsID="+AusstattungsID;
+                stWhere+="and a.AusstattungID="+AusstattungsID;
             }
             string stHauptaktivitäten = "select a.AusstattungID,a.aInventarnummer,a.aSeriennummer,a.aBezeichnung,a.aBeschreibung,a.fpGesamtmenge,a.fpGesamtmenge-Coalesce(Sum(b.fpRestmenge),0),a.dateKauf" + stWhere + " group by a.AusstattungID";
             IList lHauptaktivitäten = dbConn.getmore( stHauptaktivitäten);
@@ -438,6 +438,8 @@ namespace PersonalModul.Ausstattung
 				if (ausleihe.Restmenge == 0) //nicht ausgeliehen (übertrag oder abgeschlossen)
 				{
 					lvi.ForeColor = Color.Silver;
+					if (lvi.ImageIndex == Rückgabefristüberschritten)
+						lvi.ImageIndex = -1;
 				}
 				else if(ausleihe.dateRückgabefrist != null && 
                         dbConn.GetDateTime() > ausleihe.dateRückgabefrist.Date )
@@ -448,6 +450,8 @@ namespace PersonalModul.Ausstattung
 				else //alles in Ordnung
 				{
 					lvi.ForeColor = Color.Blue;
+					if (lvi.ImageIndex == Rückgabefristüberschritten)
+						lvi.ImageIndex = -1;
                 }
             }
 		}
