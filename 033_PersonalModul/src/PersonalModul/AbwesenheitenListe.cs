@@ -245,9 +245,17 @@ namespace PersonalModul
 				if (AbwListe.Count == 0)
 					return result;
 
-				// Only the first entry is looked at. Given the fill order, a holiday wins over a
-				// sick note when both exist, which is not the precedence stated in the summary.
+				// A sick note on that day takes precedence; otherwise the first entry is looked at,
+				// which by the fill order is a holiday before an absence.
 				Abwesenheit abw = (Abwesenheit)AbwListe[0];
+				foreach (Abwesenheit a in AbwListe)
+				{
+					if (a.Art == 'K' && a.DatumVon.Date <= datum.Date && (a.DatumBis == null || a.DatumBis.Date >= datum.Date))
+					{
+						abw = a;
+						break;
+					}
+				}
 				// statusArt keeps the last evaluated kind for AbwesenheitsArt: 1 holiday, 2 sick
 				// note, 3 absence, 0 none.
 				statusArt = 0;
