@@ -48,19 +48,18 @@ namespace PersonalModul
 						throw new ApplicationException(Sprachtools.Translate("Keine Datensätze gefunden!\nBitte informieren Sie Ihren Systemadministrator.")); 
 					}
 
-					// The direct string casts throw if a column holds DBNull, and that ends up as
-					// the load error.
-					Status = (string)reader["aStatus"];
+					// Columns that hold DBNull are read as null strings.
+					Status = reader["aStatus"] as string;
 										
-					Nachname = (string)reader["aNachname"];
-					Vorname = (string)reader["aVorname"];					
+					Nachname = reader["aNachname"] as string;
+					Vorname = reader["aVorname"] as string;					
 					anschriftID = DB_Connection.DBToInt(reader["AnschriftID"]);
 
-					Telefon = (string)reader["aTelefon"];
-					Email = (string)reader["aEmail"];
+					Telefon = reader["aTelefon"] as string;
+					Email = reader["aEmail"] as string;
 					
                     Geburtstag = reader.GetZephirDate("dateGebDat");
-					Anmerkungen = (string)reader["aAnmerkungen"];	
+					Anmerkungen = reader["aAnmerkungen"] as string;	
 				}
 				finally
 				{
@@ -71,10 +70,9 @@ namespace PersonalModul
 				// open on the connection at once.
 				anschrift = new WindowsControlLibrary.AnschriftControls.Anschrift(anschriftID);				
 
-				// A loaded relative is still flagged as new and modified until Save clears both
-				// flags.
-				isnew = true;
-				modified = true;
+				// A loaded relative is neither new nor modified.
+				isnew = false;
+				modified = false;
 			}
 			catch(Exception)
 			{
