@@ -52,8 +52,8 @@ namespace PersonalModul
 		public bool Gebucht;
 		public bool Feiertag;
 		/// <summary>
-		/// Pausenzeit is written by Save into the Pause column but is never read back by the
-		/// loading constructors or GetAnwesenheiten.
+		/// Pausenzeit is written by Save into the Pause column and is read back by the
+		/// loading constructors and GetAnwesenheiten.
 		/// </summary>
 		public int Pausenzeit;
 
@@ -93,10 +93,11 @@ namespace PersonalModul
 
 					PersID = DB_Connection.DBToInt(r["PersID"]);
 					Datum = r.GetZephirDate("dateDatum");
-					UhrzeitVon = (DateTime)r["timeVon"];
-					UhrzeitBis = (DateTime)r["timeBis"];
+					UhrzeitVon = (r["timeVon"] as DateTime?) ?? DateTime.MinValue;
+					UhrzeitBis = (r["timeBis"] as DateTime?) ?? DateTime.MinValue;
 					AußerHaus = r.GetBoolean("bAusserHaus");
-					Bemerkungen = (string)r["aBemerkungen"];
+					Bemerkungen = r["aBemerkungen"] as string;
+					Pausenzeit = DB_Connection.DBToInt(r["Pause"]);
 					Gebucht = r.GetBoolean("bGebucht");
 					Feiertag = r.GetBoolean("bFeiertag");
 				}
@@ -107,8 +108,7 @@ namespace PersonalModul
 			}
 			catch (Exception)
 			{
-				// Any failure, including a cast of a DB null in timeVon, timeBis or aBemerkungen,
-				// ends up as this one message and the inner exception is dropped.
+				// Any failure ends up as this one message and the inner exception is dropped.
 				throw new ApplicationException(Sprachtools.Translate("Fehler beim Laden der Anwesenheit #{0} aufgetreten.", anwesenheitsID));
 			}
 		}
@@ -138,6 +138,7 @@ namespace PersonalModul
 					// Reads LeihArbID from the row, so it can differ from leiharbeiter.ID if the
 					// ID belongs to another record.
 					LeihArbID = DB_Connection.DBToInt(r["LeihArbID"]);
+					Pausenzeit = DB_Connection.DBToInt(r["Pause"]);
 					Datum = r.GetZephirDate("dateDatum");
 					UhrzeitVon = (DateTime)r["timeVon"];
 					UhrzeitBis = (DateTime)r["timeBis"];
@@ -181,6 +182,7 @@ namespace PersonalModul
             {
                 ZephirEvents.Notification(ex, Sprachtools.Translate("Fehler beim Erstellen"));
                 dbConn.Rollback();
+                throw;
             }
 		}
 
@@ -208,6 +210,7 @@ namespace PersonalModul
 			{
 				ZephirEvents.Notification(ex, Sprachtools.Translate("Fehler beim Erstellen"));
 				dbConn.Rollback();
+				throw;
 			}
 		}
 
@@ -235,9 +238,8 @@ namespace PersonalModul
             if (bis > DateTime.MinValue)
                 sql += " AND datedatum <='" + DB_Connection.DateTimeToDBString(bis) + "'";
 
-            // The reader is never disposed here, so the connection stays busy until it is
-            // collected.
-            IDataReaderEx r = Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx(sql);
+            // The reader is disposed once all rows have been read.
+            using (IDataReaderEx r = Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx(sql))
  
             while (r.Read())
             {
@@ -252,10 +254,11 @@ namespace PersonalModul
                 // Overwrites the PersID set just above with the value from the row.
                 anw.PersID = DB_Connection.DBToInt(r["PersID"]);
                 anw.Datum = r.GetZephirDate("dateDatum");
-                anw.UhrzeitVon = (DateTime)r["timeVon"];
-                anw.UhrzeitBis = (DateTime)r["timeBis"];
+                anw.UhrzeitVon = (r["timeVon"] as DateTime?) ?? DateTime.MinValue;
+                anw.UhrzeitBis = (r["timeBis"] as DateTime?) ?? DateTime.MinValue;
                 anw.AußerHaus = r.GetBoolean("bAusserHaus");
-                anw.Bemerkungen = (string)r["aBemerkungen"];
+                anw.Bemerkungen = r["aBemerkungen"] as string;
+                anw.Pausenzeit = DB_Connection.DBToInt(r["Pause"]);
                 anw.Gebucht = r.GetBoolean("bGebucht");
                 anw.Feiertag = r.GetBoolean("bFeiertag");
 
