@@ -826,6 +826,10 @@ namespace PersonalModul
                         {
                             throw new ApplicationException(Sprachtools.Translate("Bitte geben Sie ein Datum ein."));
                         }
+                        if (raDatum.Checked && ucdatebiszum.FenvitoValue == null)
+                        {
+                            throw new ApplicationException(Sprachtools.Translate("Bitte geben Sie das Enddatum ein"));
+                        }
                         // Midnight counts as "no time entered", so an entry that starts or ends at
                         // exactly 00:00 cannot be saved.
                         if (ucUhrzeitVon.Value.TimeOfDay == TimeSpan.Zero || ucUhrzeitBis.Value.TimeOfDay == TimeSpan.Zero)
@@ -937,6 +941,7 @@ namespace PersonalModul
                         {
                             Ende = anwesenheit.UhrzeitBis;
                         }
+                        bool warGebucht = anwesenheit.Gebucht;
                         //Anwesenheit editieren
                         anwesenheit.Gebucht = buchen;
                         anwesenheit.Datum = ucDatum.FenvitoValue;
@@ -968,12 +973,12 @@ namespace PersonalModul
                             // Copies only when the date is not a Sunday (DayOfWeek 0). It copies
                             // from the next day up to the following Sunday. Example: Wednesday
                             // gives Thursday (4) plus 3, which is Sunday, so 4 days. A Saturday
-                            // gives Sunday (0) plus 7, which is the Sunday after that, so 8 days.
+                            // gives Sunday (0) plus 0, so only that Sunday.
                             if (raWoche.Checked && (int)ucDatum.FenvitoValue.Date.DayOfWeek > 0)
                             {
                                 wertelautschichtmodellübernommen = true;
                                 FenvitoDate datum = new FenvitoDate(ucDatum.FenvitoValue.Date.AddDays(1));
-                                FenvitoDate datum2 = new FenvitoDate(datum.Date.AddDays(7 - (int)datum.Date.DayOfWeek));
+                                FenvitoDate datum2 = new FenvitoDate(datum.Date.AddDays((7 - (int)datum.Date.DayOfWeek) % 7));
                                 TimeSpan diff = datum2.Date - datum.Date;
                                 int diffint = diff.Days;
                                 statdialog = new StatusDialog();
@@ -1010,8 +1015,8 @@ namespace PersonalModul
                                         neueAnwesenheit.Datum = new FenvitoDate(datum.Date);
                                         // With the checkbox set, each day gets its own shift
                                         // times; otherwise it gets the times typed in this dialog.
-                                        neueAnwesenheit.UhrzeitVon = cbLautSchichtmodell.Checked ? Start1 : ucUhrzeitVon.Value;
-                                        neueAnwesenheit.UhrzeitBis = cbLautSchichtmodell.Checked ? Ende1 : ucUhrzeitBis.Value;
+                                        neueAnwesenheit.UhrzeitVon = cbLautSchichtmodell.Checked ? Start1 : datum.Date.Date.Add(ucUhrzeitVon.Value.TimeOfDay);
+                                        neueAnwesenheit.UhrzeitBis = cbLautSchichtmodell.Checked ? Ende1 : datum.Date.Date.Add(ucUhrzeitBis.Value.TimeOfDay);
                                         neueAnwesenheit.AußerHaus = cbStatus.Checked;
                                         neueAnwesenheit.Bemerkungen = tbBemerkungen.Text;
                                         neueAnwesenheit.Pausenzeit = Betriebskalendar.Betriebskalendar.KapazitaetZeitraum(datum.Date, datum.Date, personal.ID, true)[1];
@@ -1058,8 +1063,8 @@ namespace PersonalModul
                                         }
                                         Anwesenheit neueAnwesenheit = new Anwesenheit(personal);
                                         neueAnwesenheit.Datum = new FenvitoDate(datum.Date);
-                                        neueAnwesenheit.UhrzeitVon = cbLautSchichtmodell.Checked ? Start1 : ucUhrzeitVon.Value;
-                                        neueAnwesenheit.UhrzeitBis = cbLautSchichtmodell.Checked ? Ende1 : ucUhrzeitBis.Value;
+                                        neueAnwesenheit.UhrzeitVon = cbLautSchichtmodell.Checked ? Start1 : datum.Date.Date.Add(ucUhrzeitVon.Value.TimeOfDay);
+                                        neueAnwesenheit.UhrzeitBis = cbLautSchichtmodell.Checked ? Ende1 : datum.Date.Date.Add(ucUhrzeitBis.Value.TimeOfDay);
                                         neueAnwesenheit.AußerHaus = cbStatus.Checked;
                                         neueAnwesenheit.Bemerkungen = tbBemerkungen.Text;
                                         neueAnwesenheit.Pausenzeit = Betriebskalendar.Betriebskalendar.KapazitaetZeitraum(datum.Date, datum.Date, personal.ID, true)[1];
@@ -1073,9 +1078,9 @@ namespace PersonalModul
                             }
                             else if (raDatum.Checked)
                             {
-                                // The end date is only checked here, after the entry itself has
-                                // already been saved. Throwing now keeps the dialog open with that
-                                // entry already stored.
+                                // A missing end date is already rejected before the entry is
+                                // saved, so this check is repeated here only as a
+                                // safeguard.
                                 if (ucdatebiszum.FenvitoValue == null)
                                 {
                                     throw new ApplicationException(Sprachtools.Translate("Bitte geben Sie das Enddatum ein"));
@@ -1111,8 +1116,8 @@ namespace PersonalModul
                                         }
                                         Anwesenheit neueAnwesenheit = new Anwesenheit(personal);
                                         neueAnwesenheit.Datum = new FenvitoDate(datum.Date);
-                                        neueAnwesenheit.UhrzeitVon = cbLautSchichtmodell.Checked ? Start1 : ucUhrzeitVon.Value;
-                                        neueAnwesenheit.UhrzeitBis = cbLautSchichtmodell.Checked ? Ende1 : ucUhrzeitBis.Value;
+                                        neueAnwesenheit.UhrzeitVon = cbLautSchichtmodell.Checked ? Start1 : datum.Date.Date.Add(ucUhrzeitVon.Value.TimeOfDay);
+                                        neueAnwesenheit.UhrzeitBis = cbLautSchichtmodell.Checked ? Ende1 : datum.Date.Date.Add(ucUhrzeitBis.Value.TimeOfDay);
                                         neueAnwesenheit.AußerHaus = cbStatus.Checked;
                                         neueAnwesenheit.Bemerkungen = tbBemerkungen.Text;
                                         neueAnwesenheit.Pausenzeit = Betriebskalendar.Betriebskalendar.KapazitaetZeitraum(datum.Date, datum.Date, personal.ID, true)[1];
@@ -1134,7 +1139,7 @@ namespace PersonalModul
                             {
                                 wertelautschichtmodellübernommen = true;
                                 FenvitoDate datum = new FenvitoDate(ucDatum.FenvitoValue.Date.AddDays(1));
-                                FenvitoDate datum2 = new FenvitoDate(datum.Date.AddDays(7 - (int)datum.Date.DayOfWeek));
+                                FenvitoDate datum2 = new FenvitoDate(datum.Date.AddDays((7 - (int)datum.Date.DayOfWeek) % 7));
                                 TimeSpan diff = datum2.Date - datum.Date;
                                 int diffint = diff.Days;
                                 statdialog = new StatusDialog();
@@ -1160,8 +1165,8 @@ namespace PersonalModul
                                         }
                                         Anwesenheit neueAnwesenheit = new Anwesenheit(leiharbeiter);
                                         neueAnwesenheit.Datum = new FenvitoDate(datum.Date);
-                                        neueAnwesenheit.UhrzeitVon = cbLautSchichtmodell.Checked ? Start1 : ucUhrzeitVon.Value;
-                                        neueAnwesenheit.UhrzeitBis = cbLautSchichtmodell.Checked ? Ende1 : ucUhrzeitBis.Value;
+                                        neueAnwesenheit.UhrzeitVon = cbLautSchichtmodell.Checked ? Start1 : datum.Date.Date.Add(ucUhrzeitVon.Value.TimeOfDay);
+                                        neueAnwesenheit.UhrzeitBis = cbLautSchichtmodell.Checked ? Ende1 : datum.Date.Date.Add(ucUhrzeitBis.Value.TimeOfDay);
                                         neueAnwesenheit.AußerHaus = cbStatus.Checked;
                                         neueAnwesenheit.Bemerkungen = tbBemerkungen.Text;
                                         neueAnwesenheit.Pausenzeit = Betriebskalendar.Betriebskalendar.KapazitaetZeitraum(datum.Date, datum.Date, leiharbeiter.ID, false)[1];
@@ -1201,8 +1206,8 @@ namespace PersonalModul
                                         }
                                         Anwesenheit neueAnwesenheit = new Anwesenheit(leiharbeiter);
                                         neueAnwesenheit.Datum = new FenvitoDate(datum.Date);
-                                        neueAnwesenheit.UhrzeitVon = cbLautSchichtmodell.Checked ? Start1 : ucUhrzeitVon.Value;
-                                        neueAnwesenheit.UhrzeitBis = cbLautSchichtmodell.Checked ? Ende1 : ucUhrzeitBis.Value;
+                                        neueAnwesenheit.UhrzeitVon = cbLautSchichtmodell.Checked ? Start1 : datum.Date.Date.Add(ucUhrzeitVon.Value.TimeOfDay);
+                                        neueAnwesenheit.UhrzeitBis = cbLautSchichtmodell.Checked ? Ende1 : datum.Date.Date.Add(ucUhrzeitBis.Value.TimeOfDay);
                                         neueAnwesenheit.AußerHaus = cbStatus.Checked;
                                         neueAnwesenheit.Bemerkungen = tbBemerkungen.Text;
                                         neueAnwesenheit.Pausenzeit = Betriebskalendar.Betriebskalendar.KapazitaetZeitraum(datum.Date, datum.Date, leiharbeiter.ID, false)[1];
@@ -1244,8 +1249,8 @@ namespace PersonalModul
                                         }
                                         Anwesenheit neueAnwesenheit = new Anwesenheit(leiharbeiter);
                                         neueAnwesenheit.Datum = new FenvitoDate(datum.Date);
-                                        neueAnwesenheit.UhrzeitVon = cbLautSchichtmodell.Checked ? Start1 : ucUhrzeitVon.Value;
-                                        neueAnwesenheit.UhrzeitBis = cbLautSchichtmodell.Checked ? Ende1 : ucUhrzeitBis.Value;
+                                        neueAnwesenheit.UhrzeitVon = cbLautSchichtmodell.Checked ? Start1 : datum.Date.Date.Add(ucUhrzeitVon.Value.TimeOfDay);
+                                        neueAnwesenheit.UhrzeitBis = cbLautSchichtmodell.Checked ? Ende1 : datum.Date.Date.Add(ucUhrzeitBis.Value.TimeOfDay);
                                         neueAnwesenheit.AußerHaus = cbStatus.Checked;
                                         neueAnwesenheit.Bemerkungen = tbBemerkungen.Text;
                                         neueAnwesenheit.Pausenzeit = Betriebskalendar.Betriebskalendar.KapazitaetZeitraum(datum.Date, datum.Date, leiharbeiter.ID, false)[1];
@@ -1260,7 +1265,7 @@ namespace PersonalModul
                         }
                         // Time account balances are refreshed only for booked entries, over the
                         // widened Start–Ende range. Copied days are not part of that range.
-                        if (buchen == true || anwesenheit.Gebucht == true)
+                        if (buchen == true || warGebucht == true)
                         {
                             if (personal != null)
                             {
