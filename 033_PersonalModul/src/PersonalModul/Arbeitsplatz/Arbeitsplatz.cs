@@ -161,6 +161,7 @@ namespace PersonalModul.Arbeitsplatz
 			this.zjRaum=ap.zjRaum.Clone();
 			this.bereicheID=ap.bereicheID;
 			this.status=ap.status;
+			this.mehrfachBelegbar=ap.mehrfachBelegbar;
 			isnew=true;
 			modified=true;
 		}
@@ -251,6 +252,7 @@ namespace PersonalModul.Arbeitsplatz
 			}
 			catch(ZephirIllegalOperationException ex)
 			{
+				dbConn.Rollback();
 				throw(new ApplicationException(ex.Message));
 			}
 
