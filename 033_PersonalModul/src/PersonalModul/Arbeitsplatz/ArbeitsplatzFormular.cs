@@ -1006,7 +1006,7 @@ namespace PersonalModul.Arbeitsplatz
       // tbArbeitsplatznummer
       // 
       this.tbArbeitsplatznummer.Location = new System.Drawing.Point(109, 24);
-      this.tbArbeitsplatznummer.MaxLength = 1;
+      this.tbArbeitsplatznummer.MaxLength = 32767;
       this.tbArbeitsplatznummer.MinValue = 0;
       this.tbArbeitsplatznummer.Name = "tbArbeitsplatznummer";
       this.tbArbeitsplatznummer.Size = new System.Drawing.Size(112, 21);
