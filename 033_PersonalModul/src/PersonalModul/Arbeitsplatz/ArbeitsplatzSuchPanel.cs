@@ -155,7 +155,7 @@ namespace PersonalModul.Arbeitsplatz
             string mysql = "SELECT a.ArbeitsplatzID,a.Nummer,a.aBezeichnung,a.aMatchCode, b.aBez, a.eStatus, a.bMehrfachbelegbar, IF(s.SchichtModellSetID IS NULL, 0, 1) as belegt, IF(p.PersID IS NULL, '-', CONCAT(p.aVName, ' ', p.aName)) as Belegung " +
                 " FROM Arbeitsplaetze a " +
                 " LEFT JOIN Bereiche b on a.BereicheID = b.BereicheID " +
-                "LEFT JOIN (SELECT ArbeitsplatzID,Eintrittsdatum,SchichtModellSetID,ROW_NUMBER() OVER (PARTITION BY ArbeitsplatzID ORDER BY Eintrittsdatum ASC) AS rown FROM Schichtmodellhistoryset WHERE Eintrittsdatum <= CURDATE() GROUP BY ArbeitsplatzID,Eintrittsdatum) AS s ON a.ArbeitsplatzID = s.ArbeitsplatzID " +
+                "LEFT JOIN (SELECT ArbeitsplatzID,Eintrittsdatum,SchichtModellSetID,ROW_NUMBER() OVER (PARTITION BY ArbeitsplatzID ORDER BY Eintrittsdatum DESC) AS rown FROM Schichtmodellhistoryset WHERE Eintrittsdatum <= CURDATE() AND (Austrittsdatum IS NULL OR Austrittsdatum >= CURDATE()) GROUP BY ArbeitsplatzID,Eintrittsdatum) AS s ON a.ArbeitsplatzID = s.ArbeitsplatzID AND s.rown = 1 " +
                 "LEFT JOIN Personal p ON p.SchichtModellSetID = s.SchichtModellSetID " + //And for that we'll join to the person
                 " WHERE 1=1 " + //Puffer für die Status and/or conditions
                 " AND "; //Puffer für den Filter
