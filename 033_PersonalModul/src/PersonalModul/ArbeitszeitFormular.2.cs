@@ -543,11 +543,11 @@ namespace PersonalModul
                 if (lfd)
                 {
                     // Setting Checked to a value it already has raises no event, so the handler is
-                    // called by hand when the radio was reset to unchecked.
+                    // called by hand when the radio is still checked.
                     if (raLfdJahr.Checked)
-                        raLfdJahr.Checked = true;
-                    else
                         raLfdJahr_CheckedChanged(null, null);
+                    else
+                        raLfdJahr.Checked = true;
                 }
                 else if (folge)
                 {
