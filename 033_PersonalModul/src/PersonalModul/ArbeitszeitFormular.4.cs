@@ -164,11 +164,12 @@ namespace PersonalModul
 				FehlzeitDialog fzd = new FehlzeitDialog(fz, personal);
 				if (fzd.ShowDialog() == DialogResult.OK)
 				{
+					bool warGebucht = cbGebuchtFehlzeit.Checked;
 					cbGebuchtFehlzeit.Checked = false;
 
 
 					if (fzd.split) FehlzeitLaden(cbGebuchtFehlzeit.Checked);
-					else
+					else if (!warGebucht)
 					{
 						ListViewItem lvi = new ListViewItem(new string[lvFehlzeiten.Columns.Count]);
 						lvi.Tag = fz;
