@@ -437,7 +437,7 @@ namespace PersonalModul
                     // The new entry object is created before the dialog opens. If the dialog is
                     // not confirmed, the object is passed to Delete() in the else branch.
                     Anwesenheit anw = new Anwesenheit(leiharbeiter);
-                    AnwesenheitDialog dialog = new AnwesenheitDialog(anw, leiharbeiter);
+                    using (AnwesenheitDialog dialog = new AnwesenheitDialog(anw, leiharbeiter))
                     if (dialog.ShowDialog() == DialogResult.OK)
                     {
                         ListViewItem lvi = new ListViewItem(new string[lvAnwesenheiten.Columns.Count]);
@@ -462,7 +462,7 @@ namespace PersonalModul
                 else if (leiharbeiter == null && personal != null)
                 {
                     Anwesenheit anw = new Anwesenheit(personal);
-                    AnwesenheitDialog dialog = new AnwesenheitDialog(anw, personal);
+                    using (AnwesenheitDialog dialog = new AnwesenheitDialog(anw, personal))
                     if (dialog.ShowDialog() == DialogResult.OK)
                     {
                         ListViewItem lvi = new ListViewItem(new string[lvAnwesenheiten.Columns.Count]);
@@ -506,7 +506,7 @@ namespace PersonalModul
             if (personal != null)
             {
                 Anwesenheit anw = (Anwesenheit)lvAnwesenheiten.SelectedItems[0].Tag;
-                AnwesenheitDialog dialog = new AnwesenheitDialog(anw, personal);
+                using (AnwesenheitDialog dialog = new AnwesenheitDialog(anw, personal))
                 if (dialog.ShowDialog() == DialogResult.OK)
                 {
                     // The same row object is updated, then taken out and inserted again. This
@@ -531,7 +531,7 @@ namespace PersonalModul
             else if (leiharbeiter != null)
             {
                 Anwesenheit anw = (Anwesenheit)lvAnwesenheiten.SelectedItems[0].Tag; ;
-                AnwesenheitDialog dialog = new AnwesenheitDialog(anw, leiharbeiter);
+                using (AnwesenheitDialog dialog = new AnwesenheitDialog(anw, leiharbeiter))
                 if (dialog.ShowDialog() == DialogResult.OK)
                 {
                     ListViewItem lvi = lvAnwesenheiten.SelectedItems[0];
@@ -618,17 +618,15 @@ namespace PersonalModul
             inserting = true;
             if (lvi == null)
                 return;
-            // With exactly one row present, the new row is appended without comparing dates. With
-            // zero rows, the loop below does not run and the row is appended as well.
-            if (lvAnwesenheiten.Items.Count == 1)
+            // With zero rows present, the new row is appended without comparing dates.
+            if (lvAnwesenheiten.Items.Count == 0)
                 // Item kann direkt eingefügt werden
                 lvAnwesenheiten.Items.Add(lvi);
             else
             {
-                // The loop starts at index 1, so the first row is never compared. A new row is
-                // placed before the first later row from index 1 on. If there is none, it is
-                // appended.
-                for (int i = 1; i < lvAnwesenheiten.Items.Count; i++)
+                // The loop starts at index 0. A new row is placed before the first later row. If
+                // there is none, it is appended.
+                for (int i = 0; i < lvAnwesenheiten.Items.Count; i++)
                 {
                     DateTime listViewDat = StringToDateTime(lvAnwesenheiten.Items[i].SubItems[chDatum.Index].Text);
                     DateTime einzufuegendesDat = StringToDateTime(lvi.SubItems[chDatum.Index].Text);
@@ -646,9 +644,9 @@ namespace PersonalModul
                         DateTime einzufuegendeZeit = StringToTime(lvi.SubItems[chUhrzeitVon.Index].Text);
                         if (listViewZeit > einzufuegendeZeit)
                         {	// der Einführeintrag ist chronologisch vorher als der indizierte Eintrag; vorher einfügen
-                            // The new row goes in at i-1, one slot before the later row. The
+                            // The new row goes in at i, directly before the later row. The
                             // existing rows from that slot onward move down by one.
-                            lvAnwesenheiten.Items.Insert(i - 1, lvi);	// i-1, da der neue Eintrag eingefügt werden muss, der chronologischer ist und
+                            lvAnwesenheiten.Items.Insert(i, lvi);	// i, da der neue Eintrag vor dem indizierten Eintrag eingefügt werden muss und
                             // dann der Eintrag in der Liste verschoben wird
                             inserting = false;
                             return;
