@@ -138,10 +138,9 @@ namespace PersonalModul
         ///<returns>string Monatsname</returns>
         private string MonatNummerZuName(int num)
         {
-            // Maps a month number through num % 12 into monatsNamen, so 12 lands on index 0. This
-            // only pairs up with MonatNameZuNummer, which returns index + 1, if month 12 is stored
-            // at index 0 and months 1 to 11 at their own index.
-            return monatsNamen[num % 12];
+            // Maps a month number 1 to 12 to index num - 1 in monatsNamen. This pairs up with
+            // MonatNameZuNummer, which returns index + 1.
+            return monatsNamen[num - 1];
         }
         ///<summary>
         ///Monatsname in Nummer convertieren
@@ -154,7 +153,7 @@ namespace PersonalModul
                 if (monatsNamen[i].Equals(name))
                 {
                     // Returns 1 to 12, one more than the list index, so the result is a month
-                    // number and not an index. MonatNummerZuName reverses this with num % 12.
+                    // number and not an index. MonatNummerZuName reverses this with num - 1.
                     return (i + 1);
                 }
             }
@@ -332,8 +331,8 @@ namespace PersonalModul
                 //Ausdruck Anwesenheitsliste
                 if (tcFormular.SelectedTab == tpAnwesenheiten)
                 {
-                    // The wait cursor is only set for agency workers and is not reset in this
-                    // method.
+                    // The wait cursor is only set for agency workers and is reset at the end of
+                    // this method.
                     this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
 
                     pparams = new System.Collections.ArrayList(5);                    
@@ -390,6 +389,7 @@ namespace PersonalModul
                 // Shown when neither own staff nor an agency worker is loaded.
                 System.Windows.Forms.MessageBox.Show(Sprachtools.Translate("Es wurde nichts zum Drucken ausgewählt.") , Sprachtools.Translate("Drucken"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
             }
+            this.Cursor = System.Windows.Forms.Cursors.Default;
         }
 
         private void miEinzel_Click(object sender, System.EventArgs e)
