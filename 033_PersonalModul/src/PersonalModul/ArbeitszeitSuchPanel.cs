@@ -447,25 +447,21 @@ namespace PersonalModul
                 // .Date drops the time of day, so the string compared with dateDatum contains the
                 // calendar day only.
                 date = new FenvitoDate(ucAuswahlDatum.FenvitoValue.Date);
-                // The staff part uses the aliases p, fehl, url and kr, so it is valid only in the
-                // Personal query. For each absence, leave and sick-note join row, it drops the row
-                // only when the entry starts on the chosen date and that date lies inside the
-                // entry's from–to range.
+                // The staff part uses the alias p, so it is valid only in the Personal query. It
+                // drops a person when any absence, leave or sick-note entry of that person has a
+                // from–to range containing the chosen date.
                 this.queryStringPers = queryStringPers +
-                            " and ((fehl.datevon is null or not fehl.dateVon='" +
-                            DB_Connection.DateTimeToDBString(date.Date) + "') OR" +
-                            " not ('" + DB_Connection.DateTimeToDBString(date.Date) + "'>=fehl.dateVon " +
-                            " and '" + DB_Connection.DateTimeToDBString(date.Date) + "'<= fehl.dateBis))" +
+                            " and not exists (select 1 from fehlzeit fz where p.persid=fz.persid " +
+                            " and '" + DB_Connection.DateTimeToDBString(date.Date) + "'>=fz.dateVon " +
+                            " and '" + DB_Connection.DateTimeToDBString(date.Date) + "'<= fz.dateBis)" +
 
-                            " and ((url.datevon is null or not url.dateVon='" +
-                            DB_Connection.DateTimeToDBString(date.Date) + "') OR" +
-                            " not ('" + DB_Connection.DateTimeToDBString(date.Date) + "'>=url.dateVon " +
-                            " and '" + DB_Connection.DateTimeToDBString(date.Date) + "'<= url.dateBis))" +
+                            " and not exists (select 1 from urlaub ur where p.persid=ur.persid " +
+                            " and '" + DB_Connection.DateTimeToDBString(date.Date) + "'>=ur.dateVon " +
+                            " and '" + DB_Connection.DateTimeToDBString(date.Date) + "'<= ur.dateBis)" +
 
-                            " and ((kr.dateKrankVon is null or not kr.dateKrankVon='" +
-                            DB_Connection.DateTimeToDBString(date.Date) + "') OR" +
-                            " not ('" + DB_Connection.DateTimeToDBString(date.Date) + "'>=kr.dateKrankVon " +
-                            " and '" + DB_Connection.DateTimeToDBString(date.Date) + "'<= kr.dateKrankBis))" +
+                            " and not exists (select 1 from krankmeldungen km where p.persid=km.persid " +
+                            " and '" + DB_Connection.DateTimeToDBString(date.Date) + "'>=km.dateKrankVon " +
+                            " and '" + DB_Connection.DateTimeToDBString(date.Date) + "'<= km.dateKrankBis)" +
 
                             " and not exists (select 1 from Anwesenheit anw where p.persid=anw.persid " +
                             "and anw.dateDatum='" + DB_Connection.DateTimeToDBString(date.Date) + "')";
