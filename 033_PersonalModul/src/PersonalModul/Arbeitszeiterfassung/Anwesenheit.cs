@@ -259,7 +259,7 @@ namespace PersonalModul.Arbeitszeiterfassung
 			if (Bis != DateTime.MinValue)
 				sql += " AND datedatum <='" + DB_Connection.DateTimeToDBString(Bis) + "'";
 
-			IDataReaderEx reader = User.Current.Datenbankverbindung.getResultReaderEx(sql, null);
+			using (IDataReaderEx reader = User.Current.Datenbankverbindung.getResultReaderEx(sql, null))
 			while (reader.Read())
 			{
 				var anw = new Anwesenheit();
