@@ -577,6 +577,7 @@ namespace PersonalModul.Arbeitszeiterfassung
 						// that decides the booked flag and whether closings are recalculated
 						// below.
 						bool gebucht = this.ucDatum.ZephirValue.Date < buchungsmonat.Date;
+						bool warGebucht = anwesenheit.Gebucht;
 
 						if(this.ucDatum.ZephirValue.Date.Month != this.dtBuchungsmonat.Month || 
 							this.ucDatum.ZephirValue.Date.Year != this.dtBuchungsmonat.Year )
@@ -639,7 +640,7 @@ namespace PersonalModul.Arbeitszeiterfassung
 							von = anwesenheit.UhrzeitVon;
 						}
 						DateTime bis = this.ucUhrzeitBis.Value;
-						if(anwesenheit.UhrzeitBis > this.ucUhrzeitVon.Value) {
+						if(anwesenheit.UhrzeitBis > this.ucUhrzeitBis.Value) {
 							bis = anwesenheit.UhrzeitBis;
 						}
 
@@ -696,7 +697,7 @@ namespace PersonalModul.Arbeitszeiterfassung
 						}
 						// Closings are recalculated when the entry is or was booked, so that
 						// corrections to closed months reach the time account.
-						if (gebucht || anwesenheit.Gebucht)
+						if (gebucht || warGebucht)
 						{
 							if(personal != null) {
 								Zeitkonto.AktualisiereAbschlüsse(von, bis, personal);
