@@ -67,8 +67,11 @@ public partial class ArbeitszeitFormular : ZephirBaseForm2
 
 			// Both totals are recalculated only after the carry-over values are saved, because
 			// they read the stored carry-over values.
-			UpdateUrlaubskonto();
-			UpdateKrankenStatistik();
+			if (personal != null)
+			{
+				UpdateUrlaubskonto();
+				UpdateKrankenStatistik();
+			}
 		}
 
 		return true;
@@ -169,7 +172,7 @@ public partial class ArbeitszeitFormular : ZephirBaseForm2
 			tbBeanspruchtFolgejahr.Protected = true;
 			tbRestFolgejahr.Protected = true;
 			cbGebucht.Protected = true;
-			lvAnwesenheiten.Protected = true;
+			lvUrlaub.Protected = true;
 		}
 	}
 
@@ -478,8 +481,8 @@ public partial class ArbeitszeitFormular : ZephirBaseForm2
 			laStatus.Visible = false;
 		}
 
-		// The "until" box is filled from gültigAb.
-		tbBis.Text = gültigAb.ToShortDateString();
+		// The "until" box is filled from gültigBis.
+		tbBis.Text = gültigBis.ToShortDateString();
 	}
 
 	/// <summary>
