@@ -309,8 +309,8 @@ namespace PersonalModul.Arbeitszeiterfassung
 		private bool vonAktuelleMonat(int Monat, int Jahr)
 		{
 			// The current month is the one after the last monthly closing. After a December
-			// closing it is January, in the closing year if the server date is still in that year,
-			// otherwise in the next. Example: last closing 12/2023 with server date in 2024 gives
+			// closing it is January of the next year, whatever the server date.
+			// Example: last closing 12/2023 with server date in 2024 gives
 			// 1/2024.
 			int AktuelleMonat = 0;
 			int AktuellesJahr = 0;
@@ -319,7 +319,7 @@ namespace PersonalModul.Arbeitszeiterfassung
 				AktuelleMonat = 1;
 				if(User.Current.Datenbankverbindung.GetDateTime().Year == Monatsabschluss.LetzterMonatsabschluss().Jahr)
 				{
-					   AktuellesJahr = Monatsabschluss.LetzterMonatsabschluss().Jahr; 
+					   AktuellesJahr = Monatsabschluss.LetzterMonatsabschluss().Jahr + 1; 
 				}
 				else
 				{
@@ -487,9 +487,9 @@ namespace PersonalModul.Arbeitszeiterfassung
 					tbÜberstdDiff.ForeColor = WarnFarbe(Zeitkonto.StringToStunden(tbÜberstdDiff.Text) < 0);
 					zeitkontogeladen = true;
 
-					// Compares month numbers only. After a year change, for example today in
-					// January with the open month in December, the else branch is taken.
-					if(today.Month > month.Month)
+					// Checks whether the open month has ended, also across a year change, for
+					// example today in January with the open month in December.
+					if(today.Date > MonatsEnde)
 					{
 						// Stundensaldo
 						tbStundenSaldoVortrag.Text = Zeitkonto.StundenToString(ÜberStd);
@@ -505,14 +505,18 @@ namespace PersonalModul.Arbeitszeiterfassung
 								SollstundenCache.Get(personal,MonatsAnfang,today,soll_cache)
 								)
 							);
-						// Balance of the following month is target − actual so far, the opposite
-						// sign of the running month. Example: target 40, actual 32 gives +8.
+						// Balance of the following month is (actual + absence) − target so far, the
+						// same sign as the running month. Example: target 40, actual 32 gives −8.
 						tbStundenSaldoFolgeMon.Text = Zeitkonto.StundenToString
 							(
 							Zeitkonto.Differenz
 								(
-								SollstundenCache.Get(personal,new DateTime(nextmonth.Year,nextmonth.Month,1),today,soll_cache),
-								Convert.ToDecimal(IststundenCache.Get(personal,new DateTime(nextmonth.Year,nextmonth.Month,1),today,false,ist_cache))
+								Zeitkonto.Summe
+									(
+									Convert.ToDecimal(IststundenCache.Get(personal,new DateTime(nextmonth.Year,nextmonth.Month,1),today,false,ist_cache)),
+									Convert.ToDecimal(FehlzeitenCache.Get(personal,new DateTime(nextmonth.Year,nextmonth.Month,1),today,false,fehl_cache))
+									),
+								SollstundenCache.Get(personal,new DateTime(nextmonth.Year,nextmonth.Month,1),today,soll_cache)
 								)
 							);
 						// Total is carry-over + running month + following month. The sum is taken
@@ -594,12 +598,12 @@ namespace PersonalModul.Arbeitszeiterfassung
 
 					decimal ÜberStd = Zeitkonto.ÜberstundenVortrag(leiharbeiter,lastmonth_mon,lastmonth_year);
 					tbÜberstdVortrag.Text = Zeitkonto.StundenToString(ÜberStd);
-					if(today.Month > month.Month)
+					if(today.Date > MonatsEnde)
 					{
 						// Berechnung des Stundenkontos
 						tbStundenSaldoVortrag.Text = Zeitkonto.StundenToString(ÜberStd);
 						tbStundeSaldoLfdMon.Text = Zeitkonto.StundenToString(Convert.ToDecimal(IststundenCache.Get(leiharbeiter,MonatsAnfang,today,false,ist_cache)) - SollstundenCache.Get(leiharbeiter,MonatsAnfang,today,soll_cache));
-						tbStundenSaldoFolgeMon.Text = Zeitkonto.StundenToString(SollstundenCache.Get(leiharbeiter,new DateTime(nextmonth.Year,nextmonth.Month,1),today,soll_cache) - Convert.ToDecimal(IststundenCache.Get(leiharbeiter,new DateTime(nextmonth.Year,nextmonth.Month,1),today,false,ist_cache)));
+						tbStundenSaldoFolgeMon.Text = Zeitkonto.StundenToString(Convert.ToDecimal(IststundenCache.Get(leiharbeiter,new DateTime(nextmonth.Year,nextmonth.Month,1),today,false,ist_cache)) - SollstundenCache.Get(leiharbeiter,new DateTime(nextmonth.Year,nextmonth.Month,1),today,soll_cache));
 						tbSSaldoDif.Text = Zeitkonto.StundenToString(ÜberStd + Zeitkonto.StringToStunden(tbStundeSaldoLfdMon.Text) + Zeitkonto.StringToStunden(tbStundenSaldoFolgeMon.Text));
 					}
 					else
@@ -615,7 +619,7 @@ namespace PersonalModul.Arbeitszeiterfassung
 				}
 			}
 			catch(Exception ex)
-			{ throw ex; }
+			{ this.Cursor = Cursors.Default; throw ex; }
 		}
 	}
 }
