@@ -73,10 +73,9 @@ namespace PersonalModul.Arbeitszeiterfassung
                     // BuchungsmonatAusgeben sets dtBuchungsmonat per worker, so the von/bis range
                     // is recomputed for every worker and can differ between them.
                     BuchungsmonatAusgeben(null, lea);
-                    var von = new DateTime(dtBuchungsmonat.Year, dtBuchungsmonat.Month, 1);
+                    var von = new DateTime(dtBuchungsmonat.Year, nurJahr ? 1 : dtBuchungsmonat.Month, 1);
                     DateTime bis;
-                    // In year mode the range runs from the booking month to 31 December, not from
-                    // January.
+                    // In year mode the range runs from 1 January to 31 December.
                     if (nurJahr)
                     {
                         bis = new DateTime(dtBuchungsmonat.Year, 12, 31);
@@ -134,50 +133,55 @@ namespace PersonalModul.Arbeitszeiterfassung
                         // evening overlap wins over morning overlap.
                         var startnacht = new DateTime(ana.UhrzeitVon.Year, ana.UhrzeitVon.Month, ana.UhrzeitVon.Day, 20, 0, 0);
                         var endenacht = new DateTime(ana.UhrzeitVon.Year, ana.UhrzeitVon.Month, ana.UhrzeitVon.Day, 6, 0, 0);
+                        // A shift past midnight is stored with its end on the same date as its
+                        // start, so its end is moved to the next day here.
+                        var bisNacht = ana.UhrzeitBis < ana.UhrzeitVon ? ana.UhrzeitBis.AddDays(1) : ana.UhrzeitBis;
 
                         // A shift that starts before 20:00 and ends after it counts from 20:00.
                         // For example, 18:00–22:00 gives 120 minutes.
-                        if (ana.UhrzeitBis >= startnacht && ana.UhrzeitVon <= startnacht)
+                        if (bisNacht >= startnacht && ana.UhrzeitVon <= startnacht)
                         {
-                            tag = ana.UhrzeitBis - startnacht;
+                            tag = (bisNacht > endenacht.AddDays(1) ? endenacht.AddDays(1) : bisNacht) - startnacht;
                             nachtarbeitenMinuten += tag.TotalMinutes;
                         }
-                        else if (ana.UhrzeitBis >= startnacht && ana.UhrzeitVon >= startnacht)
+                        else if (bisNacht >= startnacht && ana.UhrzeitVon >= startnacht)
                         {
-                            tag = ana.UhrzeitBis - ana.UhrzeitVon;
+                            tag = (bisNacht > endenacht.AddDays(1) ? endenacht.AddDays(1) : bisNacht) - ana.UhrzeitVon;
                             nachtarbeitenMinuten += tag.TotalMinutes;
                         }
-                        else if (ana.UhrzeitBis >= endenacht && ana.UhrzeitVon <= endenacht)
+                        else if (bisNacht >= endenacht && ana.UhrzeitVon <= endenacht)
                         {
                             tag = endenacht - ana.UhrzeitVon;
                             nachtarbeitenMinuten += tag.TotalMinutes;
                         }
-                        else if (ana.UhrzeitBis <= endenacht && ana.UhrzeitVon <= endenacht)
+                        else if (bisNacht <= endenacht && ana.UhrzeitVon <= endenacht)
                         {
-                            tag = ana.UhrzeitBis - ana.UhrzeitVon;
+                            tag = bisNacht - ana.UhrzeitVon;
                             nachtarbeitenMinuten += tag.TotalMinutes;
                         }
 
                         // The 00:00–04:00 window is separate from the 20:00–06:00 one, so these
                         // minutes are also contained in nachtarbeitenMinuten.
-                        var startBis4Uhr = new DateTime(ana.UhrzeitVon.Year, ana.UhrzeitVon.Month, ana.UhrzeitVon.Day, 4, 0, 0);
-                        var  startvon0Uhr = new DateTime(ana.UhrzeitVon.Year, ana.UhrzeitVon.Month, ana.UhrzeitVon.Day, 0, 0, 0);
+                        var tag04 = bisNacht.Date > ana.UhrzeitVon.Date ? bisNacht : ana.UhrzeitVon;
+                        var startBis4Uhr = new DateTime(tag04.Year, tag04.Month, tag04.Day, 4, 0, 0);
+                        var  startvon0Uhr = new DateTime(tag04.Year, tag04.Month, tag04.Day, 0, 0, 0);
+                        var beginn04 = ana.UhrzeitVon > startvon0Uhr ? ana.UhrzeitVon : startvon0Uhr;
                         double nachtarbeit04Tag = 0;
                         // The tentative minutes are capped at 04:00 when the shift runs past it.
                         // For example, 02:30–07:00 gives 90 minutes.
-                        if (ana.UhrzeitBis >= startBis4Uhr)
+                        if (bisNacht >= startBis4Uhr)
                         {
-                            tag = startBis4Uhr - ana.UhrzeitVon;
+                            tag = startBis4Uhr - beginn04;
                             nachtarbeit04Tag += tag.TotalMinutes;
                         }
                         else
                         {
-                            tag = ana.UhrzeitBis - ana.UhrzeitVon;
+                            tag = bisNacht - beginn04;
                             nachtarbeit04Tag += tag.TotalMinutes;
                         }
-                        // The tentative minutes are added only when the shift starts between 00:00
-                        // and 04:00 on its own day, so a shift starting later adds nothing here.
-                        if (ana.UhrzeitVon >= startvon0Uhr && ana.UhrzeitVon <= startBis4Uhr)
+                        // The tentative minutes are added only when the counted part starts between
+                        // 00:00 and 04:00, so a shift ending before midnight adds nothing here.
+                        if (beginn04 >= startvon0Uhr && beginn04 <= startBis4Uhr)
                         { 
                             nachtarbeit04Minuten += nachtarbeit04Tag;
                         }
