@@ -372,13 +372,13 @@ namespace PersonalModul.Arbeitszeiterfassung
 
                     // The month end is found as the first of the next month minus one day. For
                     // example, month 4 gives 30 April.
-                    zldec_sollMonat = Zeitkonto.Sollstunden(zeilenpersonal, new DateTime(dtBuchungsmonat.Year, dtBuchungsmonat.Month, 1), new DateTime(dtBuchungsmonat.Year, dtBuchungsmonat.Month + 1, 1).AddDays(-1));
+                    zldec_sollMonat = Zeitkonto.Sollstunden(zeilenpersonal, new DateTime(dtBuchungsmonat.Year, dtBuchungsmonat.Month, 1), new DateTime(dtBuchungsmonat.Year, dtBuchungsmonat.Month, 1).AddMonths(1).AddDays(-1));
                     // The yearly target runs from 1 January up to the end of the booking month, so
                     // it is a year-to-date figure.
-                    zldec_sollJahr = Zeitkonto.Sollstunden(zeilenpersonal, new DateTime(dtBuchungsmonat.Year, 1, 1), new DateTime(dtBuchungsmonat.Year, dtBuchungsmonat.Month + 1, 1).AddDays(-1));
+                    zldec_sollJahr = Zeitkonto.Sollstunden(zeilenpersonal, new DateTime(dtBuchungsmonat.Year, 1, 1), new DateTime(dtBuchungsmonat.Year, dtBuchungsmonat.Month, 1).AddMonths(1).AddDays(-1));
                     zldec_istMonat = Zeitkonto.Iststunden(zeilenpersonal, dtvonDatum, dtbisDatum, true);
-                    zldbl_fehlMonat = Zeitkonto.Fehlzeiten(zeilenpersonal, new DateTime(dtBuchungsmonat.Year, dtBuchungsmonat.Month, 1), new DateTime(dtBuchungsmonat.Year, dtBuchungsmonat.Month + 1, 1).AddDays(-1), false);
-                    zldbl_fehlJahr = Zeitkonto.Fehlzeiten(zeilenpersonal, new DateTime(dtBuchungsmonat.Year, 1, 1), new DateTime(dtBuchungsmonat.Year, dtBuchungsmonat.Month + 1, 1).AddDays(-1), false);
+                    zldbl_fehlMonat = Zeitkonto.Fehlzeiten(zeilenpersonal, new DateTime(dtBuchungsmonat.Year, dtBuchungsmonat.Month, 1), new DateTime(dtBuchungsmonat.Year, dtBuchungsmonat.Month, 1).AddMonths(1).AddDays(-1), false);
+                    zldbl_fehlJahr = Zeitkonto.Fehlzeiten(zeilenpersonal, new DateTime(dtBuchungsmonat.Year, 1, 1), new DateTime(dtBuchungsmonat.Year, dtBuchungsmonat.Month, 1).AddMonths(1).AddDays(-1), false);
 
                     statdialog.UpdateTextBox(Sprachtools.Translate("Name: ") + zeilenpersonal.VollName);
 
@@ -389,7 +389,7 @@ namespace PersonalModul.Arbeitszeiterfassung
                     buchungsmonatrow[sollJahr] = zldec_sollJahr;
                     buchungsmonatrow[istMonat] = zldec_istMonat;
                     buchungsmonatrow[fehlMonat] = zldbl_fehlMonat;
-                    buchungsmonatrow[istJahr] = zldec_istMonat;
+                    buchungsmonatrow[istJahr] = Zeitkonto.Iststunden(zeilenpersonal, new DateTime(dtBuchungsmonat.Year, 1, 1), dtbisDatum, false);
                     buchungsmonatrow[fehlJahr] = zldbl_fehlJahr;
                     buchungsmonatrow[PersID] = zeilenpersonal.PersID;
 
@@ -447,11 +447,7 @@ namespace PersonalModul.Arbeitszeiterfassung
                         DateTime dtvonDatum = new DateTime(dtBuchungsmonat.Year, dtBuchungsmonat.Month, 1);
                         DateTime dtbisDatum = nurJahr ? new DateTime(dtBuchungsmonat.Year, 12, 31) : new DateTime(dtBuchungsmonat.Year, dtBuchungsmonat.Month, DateTime.DaysInMonth(dtBuchungsmonat.Year, dtBuchungsmonat.Month));
 
-                        if (nurJahr)
-                        {
-                            break;
-                        }
-                        if (!vonAktuelleMonat(dtBuchungsmonat.Month, dtBuchungsmonat.Year))
+                        if (!nurJahr && vonAktuelleMonat(dtBuchungsmonat.Month, dtBuchungsmonat.Year))
                         {
                             break;
                         }
