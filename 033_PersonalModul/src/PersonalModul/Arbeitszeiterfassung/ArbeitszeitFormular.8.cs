@@ -585,9 +585,9 @@ namespace PersonalModul.Arbeitszeiterfassung
         {
             if (personal != null)
             {
-                // Validated stores the shown value as it is, without subtracting the carry-over as
-                // Leave does; both handlers write RestVJ for the same field.
-                personal.RestVJ = tbRestVJ.Value;
+                // Validated stores the shown value minus the carry-over, as Leave does; both
+                // handlers write RestVJ for the same field.
+                personal.RestVJ = tbRestVJ.Value - Vortragsdaten.VortragUrlaub(personal);
                 UpdateUrlaubskonto();
             }
         }
