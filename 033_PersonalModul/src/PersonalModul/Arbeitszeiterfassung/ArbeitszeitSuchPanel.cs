@@ -173,21 +173,20 @@ namespace PersonalModul.Arbeitszeiterfassung
 			if (this.ucAuswahlDatum.ZephirValue != null)
 			{
 				abfrageDatum = new ZephirDate(this.ucAuswahlDatum.ZephirValue.Date);
-				// For staff, each of absence, leave and sickness either has no entry or has no
+				// For staff, no absence, leave or sickness entry of the person may have a
 				// range that covers the date. On top of that, no Anwesenheit row may exist for
 				// that day. The date is written into the SQL as a quoted string by
 				// DateTimeToDBString.
 				this.queryStringPers = this.queryStringPers +
-				                       " and ((fehl.datevon is null or not fehl.dateVon='" + DB_Connection.DateTimeToDBString(abfrageDatum.Date) +
-				                       "') OR not ('" +
-				                       DB_Connection.DateTimeToDBString(abfrageDatum.Date) + "'>=fehl.dateVon  and '" +
-				                       DB_Connection.DateTimeToDBString(abfrageDatum.Date) + "'<= fehl.dateBis)) and " +
-				                       "((url.datevon is null or not url.dateVon='" + DB_Connection.DateTimeToDBString(abfrageDatum.Date) + "') OR not ('" +
-				                       DB_Connection.DateTimeToDBString(abfrageDatum.Date) + "'>=url.dateVon  and '" +
-				                       DB_Connection.DateTimeToDBString(abfrageDatum.Date) + "'<= url.dateBis)) and " +
-				                       "((kr.dateKrankVon is null or not kr.dateKrankVon='" + DB_Connection.DateTimeToDBString(abfrageDatum.Date) + "') OR not ('" +
-				                       DB_Connection.DateTimeToDBString(abfrageDatum.Date) + "'>=kr.dateKrankVon  and '" +
-				                       DB_Connection.DateTimeToDBString(abfrageDatum.Date) + "'<= kr.dateKrankBis)) and " +
+				                       " and not exists (select 1 from fehlzeit fz where p.persid=fz.persid and '" +
+				                       DB_Connection.DateTimeToDBString(abfrageDatum.Date) + "'>=fz.dateVon  and '" +
+				                       DB_Connection.DateTimeToDBString(abfrageDatum.Date) + "'<= fz.dateBis) and " +
+				                       "not exists (select 1 from urlaub ur where p.persid=ur.persid and '" +
+				                       DB_Connection.DateTimeToDBString(abfrageDatum.Date) + "'>=ur.dateVon  and '" +
+				                       DB_Connection.DateTimeToDBString(abfrageDatum.Date) + "'<= ur.dateBis) and " +
+				                       "not exists (select 1 from krankmeldungen km where p.persid=km.persid and '" +
+				                       DB_Connection.DateTimeToDBString(abfrageDatum.Date) + "'>=km.dateKrankVon  and '" +
+				                       DB_Connection.DateTimeToDBString(abfrageDatum.Date) + "'<= km.dateKrankBis) and " +
 				                       "not exists (select 1 from Anwesenheit anw where p.persid=anw.persid and anw.dateDatum='" +
 				                       DB_Connection.DateTimeToDBString(abfrageDatum.Date) + "')";
 				// For agency staff, only attendance is checked: the date must have no Anwesenheit
