@@ -207,15 +207,14 @@ public class DruckDialog : FenvitoBaseDialog
         var iActualMonth = 0;
         var iActualYear = 0;
 
-        // After a December closing the month wraps to 1. The year only moves on when the database
-        // date is not already in the closing year.
+        // After a December closing the month wraps to 1 and the year moves on to the next one.
         if (Monatsabschluss.LetzterMonatsabschluss().Monat == 12)
         {
             iActualMonth = 1;
 
             if (User.Current.Datenbankverbindung.GetDateTime().Year == Monatsabschluss.LetzterMonatsabschluss().Jahr)
             {
-                iActualYear = Monatsabschluss.LetzterMonatsabschluss().Jahr;
+                iActualYear = Monatsabschluss.LetzterMonatsabschluss().Jahr + 1;
             }
             else
             {
@@ -410,9 +409,10 @@ public class DruckDialog : FenvitoBaseDialog
             else
             {
                 // In this mode only the year is returned, and Monat keeps its earlier value.
-                if (cobBerufsJahr.Text.Length > 0)
+                if (cobBerufsJahr.Text.Length > 0 &&
+                    int.TryParse(cobBerufsJahr.Text, out var berufsJahr))
                 {
-                    Jahr = int.Parse(cobBerufsJahr.Text);
+                    Jahr = berufsJahr;
                 }
             }
         }
