@@ -48,12 +48,12 @@ namespace PersonalModul.Arbeitszeiterfassung
 		{
 			get
 			{
-				// When DateBis is set, its Date is returned as is and UhrzeitBis is not applied;
-				// the time is only added when DateBis is null.
-				if (DateBis != null) return DateBis.Date;
-				if (DateVon == null) return default(System.DateTime);
-				System.DateTime vonDate = this.DateVon.Date;
-				// Rebuilding from year, month and day drops any time part of DateVon before the
+				// The day comes from DateBis, or from DateVon when DateBis is null; the clock time
+				// of UhrzeitBis is added to it.
+				ZephirDate basisDate = (DateBis != null ? DateBis : DateVon);
+				if (basisDate == null) return default(System.DateTime);
+				System.DateTime vonDate = basisDate.Date;
+				// Rebuilding from year, month and day drops any time part of that date before the
 				// clock time is added.
 				System.DateTime result = new System.DateTime(vonDate.Year, vonDate.Month, vonDate.Day);
 				if (UhrzeitBis != null)
