@@ -286,7 +286,7 @@ namespace PersonalModul.Arbeitszeiterfassung
         /// True    = Eintragevorgang abgebrochen. </returns>
         private bool WerteSplitten()
         {
-            this.Wertelautschichtmodellübernommen = true;
+            this.Wertelautschichtmodellübernommen = false;
             bool ende = false;
             int SchiNr = 0;
             DateTime SchKommt = DateTime.MinValue;
@@ -468,6 +468,8 @@ namespace PersonalModul.Arbeitszeiterfassung
                     // Both checks run before anything is written. CheckÜberschneidung already
                     // deletes or splits other records, so the shift check must come first: an
                     // exception there leaves nothing changed.
+                    var alteVon = this.krankmeldung.KrankVon;
+                    var alteBis = this.krankmeldung.KrankBis;
                     this.CheckaufSchicht();
                     this.CheckÜberschneidung();
 
@@ -507,6 +509,10 @@ namespace PersonalModul.Arbeitszeiterfassung
                     {
                         //Gesperrten Monat wurde verändert.
                         Zeitkonto.AktualisiereAbschlüsse(this.dateKrankVon.ZephirValue.Date, this.dateKrankBis.ZephirValue.Date, this.personal);
+                        if (this.krankmeldungWarGebucht && alteVon != null && alteBis != null)
+                        {
+                            Zeitkonto.AktualisiereAbschlüsse(alteVon.Date, alteBis.Date, this.personal);
+                        }
                     }
 
                 }
