@@ -283,6 +283,7 @@ namespace PersonalModul.Arbeitszeiterfassung
             U2.urlaubsart   = U1.urlaubsart;
             U2.HalbVon      = U1.HalbVon;
             U2.HalbBis      = U1.HalbBis;
+            U2.gebucht      = U1.gebucht;
             // The address is copied into the target's own address object rather than shared, so
             // both records keep separate addresses.
             U2.Anschrift.Übernehmen(U1.Anschrift);
