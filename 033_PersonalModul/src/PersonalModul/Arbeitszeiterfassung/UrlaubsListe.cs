@@ -210,8 +210,8 @@ namespace PersonalModul.Arbeitszeiterfassung
                     resttage += u.Urlaubslänge;
                 }
             }
-            // Subtracted from Gesamt for this year, not from GesamtFolgeJahr.
-            return (Gesamt - resttage);
+            // Subtracted from GesamtFolgeJahr, the annual days of the next year.
+            return (GesamtFolgeJahr - resttage);
         }
         public void Save()
         {
