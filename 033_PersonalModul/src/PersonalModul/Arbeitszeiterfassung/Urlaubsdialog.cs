@@ -21,7 +21,8 @@ namespace PersonalModul.Arbeitszeiterfassung
         private DB_Connection dbConn;
 
         private ZephirDate bis, von;
-        private bool hbis, hvon;
+        private bool hbis, hvon, gebucht;
+        private int jahr;
         private IContainer components;
         private WindowsControlLibrary.BaseControls.ZephirComboBox cobUrlaubsart;
         private PersonalModul.PersonalPicker ucVertretung;
@@ -174,7 +175,7 @@ namespace PersonalModul.Arbeitszeiterfassung
 
         /// <summary>
         /// isLoading suppresses recalculation of the requested days while the fields are filled.
-        /// The loaded values are also kept in von, bis, hvon, hbis and art, so that a rejected or
+        /// The loaded values are also kept in von, bis, hvon, hbis, art, jahr and gebucht, so that a rejected or
         /// cancelled edit can restore the entry.
         /// </summary>
         private void MaskenLaden()
@@ -197,6 +198,8 @@ namespace PersonalModul.Arbeitszeiterfassung
             this.hvon = this.urlaub.HalbVon;
             this.hbis = this.urlaub.HalbBis;
             this.art = this.urlaub.uArt;
+            this.jahr = this.urlaub.Urlaubsjahr;
+            this.gebucht = this.urlaub.gebucht;
             this.isLoading = false;
         }
 
@@ -517,6 +520,8 @@ namespace PersonalModul.Arbeitszeiterfassung
                         this.urlaub.HalbVon = this.hvon;
                         this.urlaub.HalbBis = this.hbis;
                         this.urlaub.uArt = this.art;
+                        this.urlaub.Urlaubsjahr = this.jahr;
+                        this.urlaub.gebucht = this.gebucht;
                         e.Cancel = true;
                     }
                     return;
@@ -529,6 +534,8 @@ namespace PersonalModul.Arbeitszeiterfassung
             this.urlaub.HalbVon = this.hvon;
             this.urlaub.HalbBis = this.hbis;
             this.urlaub.uArt = this.art;
+            this.urlaub.Urlaubsjahr = this.jahr;
+            this.urlaub.gebucht = this.gebucht;
         }
 
         private void ucdateBis_Leave(object sender, EventArgs e)
