@@ -62,10 +62,11 @@ namespace PersonalModul.Arbeitszeiterfassung
             }
             catch (Exception e)
             {
-                // A failed insert is only reported, not rethrown. The object stays usable, but
-                // VortragsdatenID may point to a row that was never committed, or may still be 0.
+                // A failed insert is reported, rolled back and rethrown, so no object is returned
+                // whose VortragsdatenID points to a row that was never committed.
                 ZephirEvents.Notification(e, Sprachtools.Translate("Fehler beim Erstellen"));
                 dbConn.Rollback();
+                throw;
             }
         }
         /// <summary>
@@ -91,6 +92,7 @@ namespace PersonalModul.Arbeitszeiterfassung
             {
                 ZephirEvents.Notification(e, Sprachtools.Translate("Fehler beim Erstellen"));
                 dbConn.Rollback();
+                throw;
             }
         }
 
