@@ -442,8 +442,10 @@ namespace PersonalModul
 
                             tbStundenSaldoFolgeMon.Text = Arbeitszeiterfassung.Zeitkonto.StundenToString(
                                                             Arbeitszeiterfassung.Zeitkonto.Differenz(
-                                                            SollstundenCache.Get(personal, new DateTime(dtLastMonthLast.Year, dtLastMonthLast.Month, 1), DatenbankDTHeute, SollstundenJahrFüllung),
-                                                            Convert.ToDecimal(IststundenCache.Get(personal, new DateTime(dtLastMonthLast.Year, dtLastMonthLast.Month, 1), DatenbankDTHeute,false, IstStundenJahrFüllung))));
+                                                            Arbeitszeiterfassung.Zeitkonto.Summe(
+                                                            Convert.ToDecimal(IststundenCache.Get(personal, new DateTime(dtLastMonthLast.Year, dtLastMonthLast.Month, 1), DatenbankDTHeute,false, IstStundenJahrFüllung)),
+                                                            Convert.ToDecimal(FehlzeitenCache.Get(personal, new DateTime(dtLastMonthLast.Year, dtLastMonthLast.Month, 1), DatenbankDTHeute,false, FehlzeittenJahrFüllung))),
+                                                            SollstundenCache.Get(personal, new DateTime(dtLastMonthLast.Year, dtLastMonthLast.Month, 1), DatenbankDTHeute, SollstundenJahrFüllung)));
 
                             // The total is summed from the parsed text boxes, so each part is
                             // rounded once by StundenToString before it is added.
@@ -523,7 +525,7 @@ namespace PersonalModul
                     {
                         tbStundenSaldoVortrag.Text = Arbeitszeiterfassung.Zeitkonto.StundenToString(ÜStdVortrg);
                         tbStundeSaldoLfdMon.Text = Arbeitszeiterfassung.Zeitkonto.StundenToString(Convert.ToDecimal(IststundenCache.Get(leiharbeiter, dtMonatserster, DatenbankDTHeute,false, IstStundenJahrFüllung)) - SollstundenCache.Get(leiharbeiter, dtMonatserster, DatenbankDTHeute, SollstundenJahrFüllung));
-                        tbStundenSaldoFolgeMon.Text = Arbeitszeiterfassung.Zeitkonto.StundenToString(SollstundenCache.Get(leiharbeiter, new DateTime(dtLastMonthLast.Year, dtLastMonthLast.Month, 1), DatenbankDTHeute, SollstundenJahrFüllung) - Convert.ToDecimal(IststundenCache.Get(leiharbeiter, new DateTime(dtLastMonthLast.Year, dtLastMonthLast.Month, 1), DatenbankDTHeute,false, IstStundenJahrFüllung)));
+                        tbStundenSaldoFolgeMon.Text = Arbeitszeiterfassung.Zeitkonto.StundenToString(Convert.ToDecimal(IststundenCache.Get(leiharbeiter, new DateTime(dtLastMonthLast.Year, dtLastMonthLast.Month, 1), DatenbankDTHeute,false, IstStundenJahrFüllung)) - SollstundenCache.Get(leiharbeiter, new DateTime(dtLastMonthLast.Year, dtLastMonthLast.Month, 1), DatenbankDTHeute, SollstundenJahrFüllung));
                         tbSSaldoDif.Text = Arbeitszeiterfassung.Zeitkonto.StundenToString(ÜStdVortrg + Arbeitszeiterfassung.Zeitkonto.StringToStunden(tbStundeSaldoLfdMon.Text) + Arbeitszeiterfassung.Zeitkonto.StringToStunden(tbStundenSaldoFolgeMon.Text));
                     }
                     else
@@ -543,9 +545,10 @@ namespace PersonalModul
             }
             catch (Exception exe)
             {
-                // Any failure is passed on to the caller. The wait cursor set above is not reset
+                // Any failure is passed on to the caller. The wait cursor set above is reset
                 // on this path.
-                throw exe;
+                this.Cursor = Cursors.Default;
+                throw;
             }
         }
     }
