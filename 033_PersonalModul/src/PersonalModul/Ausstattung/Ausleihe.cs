@@ -178,7 +178,7 @@ namespace PersonalModul.Ausstattung
 			dirty = false;
 			deleted = true;
 			dbConn.nonquery("DELETE FROM ausleihe WHERE AusleiheID=" + AusleiheID );
-			ausstattung.Ausleihen.Remove(this);
+			ausstattung?.Ausleihen.Remove(this);
 		}
 
 		/// <summary>
@@ -202,7 +202,7 @@ namespace PersonalModul.Ausstattung
 	{
 		try
 		{
-			// Any failure in this block, including a missing row, a null text column or an
+			// Any failure in this block, including a missing row or an
 			// unparsable Nummer, ends up as the single error message below that carries the loan
 			// ID.
 			using(var rdr=dbConn.getResultReaderEx("SELECT * FROM ausleihe a WHERE a.AusleiheID=" + AusleiheID))
@@ -212,12 +212,12 @@ namespace PersonalModul.Ausstattung
 				AusstattungsID  = DB_Connection.DBToInt(rdr["AusstattungsID"]);
 				PersID          = rdr.GetNullsafeInt("PersID");
 				LeiharbID       = rdr.GetNullsafeInt("LeihArbID");
-				Nachname        = (string)rdr["aNachname"];
-				Vorname         = (string)rdr["aVorname"];
+				Nachname        = rdr["aNachname"] as string;
+				Vorname         = rdr["aVorname"] as string;
 				Gesamtmenge     = (decimal)rdr["fpGesamtmenge"];
 				Ausgebucht      = (decimal)rdr["fpAusgebucht"];
 				Restmenge       = (decimal)rdr["fpRestmenge"];
-				Bemerkungen     = (string)rdr["aBemerkungen"];
+				Bemerkungen     = rdr["aBemerkungen"] as string;
 				dateAusleihe	= rdr.GetZephirDate("dateAusleihe");
 				dateRueckgabe	= rdr.GetZephirDate("dateRueckgabe");
 				dateRückgabefrist = rdr.GetZephirDate("dateRueckgabefrist");
