@@ -604,10 +604,10 @@ namespace PersonalModul.Ausstattung
 					if (tempEntity.Restmenge == 0)
 					{
 						item.ForeColor = Color.Silver;
-						buRückgabe.Visible = true;
-						buAusbuchen.Visible = true;
-						lbMenge.Visible = true;
-						tbMenge.Visible = true;
+						buRückgabe.Visible = false;
+						buAusbuchen.Visible = false;
+						lbMenge.Visible = false;
+						tbMenge.Visible = false;
 					}
 					else if (tempEntity.dateRückgabefrist != null && tempEntity.dbConn.GetDate() > tempEntity.dateRückgabefrist.Date)
 					{
@@ -701,8 +701,13 @@ namespace PersonalModul.Ausstattung
 				// Ausstattung
 				AusstattungSpeichern();
 			}
-			catch (Exception)
+			catch (ApplicationException)
 			{
+				return false;
+			}
+			catch (Exception exc)
+			{
+				ZephirEvents.Notification(exc, Sprachtools.Translate("Speichern"));
 				return false;
 			}
 
