@@ -455,9 +455,9 @@ namespace PersonalModul
             DateTime time = this.cobFeiertageDatum.AddDays((double) this.tbTage.Value);
             if (time.Year != this.cobFeiertageDatum.Year)
             {
-                // Throws if the day does not exist in that year, such as 29 Feb moved into a
-                // non-leap year.
-                time = new DateTime(this.cobFeiertageDatum.Year, time.Month, time.Day);
+                // A day that does not exist in that year, such as 29 Feb moved into a
+                // non-leap year, becomes the last day of that month.
+                time = new DateTime(this.cobFeiertageDatum.Year, time.Month, Math.Min(time.Day, DateTime.DaysInMonth(this.cobFeiertageDatum.Year, time.Month)));
                 TimeSpan span = time.Subtract(this.cobFeiertageDatum);
                 this.tbTage.Value = span.Days;
             }
