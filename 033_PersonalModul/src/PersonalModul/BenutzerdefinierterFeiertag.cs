@@ -21,8 +21,8 @@ namespace PersonalModul
         public User user;
         private bool isnew, modified, deleted;
         /// <summary>
-        /// Loads an existing row yet marks it new and modified, so a later Reject deletes that row
-        /// from the database unless Save or InsertNew ran first.
+        /// Loads an existing row and marks it modified; it does not count as new, so Reject keeps
+        /// the stored row.
         /// </summary>
         public BenutzerdefinierterFeiertag(User user, int ID, int year)
 			{
@@ -52,7 +52,7 @@ namespace PersonalModul
 					throw new ApplicationException("Fehler beim Laden der Feiertage aufgetreten.".Translate());
 				}
 
-				isnew = true;
+				isnew = false;
 				modified = true;
 			}
 			/// <summary>
@@ -135,6 +135,8 @@ namespace PersonalModul
 			public void InsertNew()
 			{
 				dbConn.BeginTransaction();
+				try
+				{
 				FeiertagID=dbConn.NextAvailableID("Feiertage","FeiertagID");
 				dbConn.InsertValues("Feiertage",
                     new Parameter("FeiertagID", FeiertagID),
@@ -144,6 +146,12 @@ namespace PersonalModul
 					new Parameter("dateFeiertag",dateFeiertag), 
                     new Parameter("bBenutzerdef",benutzerdef),
                     new Parameter("bbasiertauf", basiertauf));
+				}
+				catch
+				{
+					dbConn.Rollback();
+					throw;
+				}
 				modified = true;
 				isnew = true;
 
