@@ -174,7 +174,7 @@ namespace PersonalModul
 			get
 			{
 				// A midnight start or end counts as no time given and yields zero hours.
-				if ( UhrzeitVon.Date.TimeOfDay == TimeSpan.Zero || UhrzeitBis.Date.TimeOfDay == TimeSpan.Zero )
+				if ( UhrzeitVon == null || UhrzeitBis == null || UhrzeitVon.Date.TimeOfDay == TimeSpan.Zero || UhrzeitBis.Date.TimeOfDay == TimeSpan.Zero )
 					return TimeSpan.Zero;
 				return UhrzeitBis.Date-UhrzeitVon.Date;
 			}
@@ -200,6 +200,7 @@ namespace PersonalModul
 			{					
 				ZephirEvents.Notification(e, Sprachtools.Translate("Fehler beim Erstellen"));
 				dbConn.Rollback();
+				throw;
 			}
 		}		
 		public void Save()
