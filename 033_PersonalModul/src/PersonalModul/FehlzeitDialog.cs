@@ -504,9 +504,10 @@ namespace PersonalModul
 		private void CheckaufSchicht()
 		{
 			ZephirDate z = ucDateVon.ZephirValue;
+			ZephirDate bisDatum = cobZeitraum.SelectedIndex == 1 ? ucDateVon.ZephirValue : ucDateBis.ZephirValue;
 			// Only checked when both dates are set and in order; when they are reversed no
 			// exception is raised here.
-			if (ucDateVon.ZephirValue != null && ucDateBis.ZephirValue != null && ucDateVon.ZephirValue <= ucDateBis.ZephirValue && !personal.SchichtZugeordnet(ucDateVon.ZephirValue.Date, ucDateBis.ZephirValue.Date))
+			if (ucDateVon.ZephirValue != null && bisDatum != null && ucDateVon.ZephirValue <= bisDatum && !personal.SchichtZugeordnet(ucDateVon.ZephirValue.Date, bisDatum.Date))
 				throw new ApplicationException(Sprachtools.Translate("Die Fehlzeit kann nicht angelegt werden es existiert nicht für jeden Tag ein Schichtmodell."));
 		}
 
