@@ -117,10 +117,10 @@ namespace Tests
 		}
 
 		// BL2 Personal > Fremdpersonal, "nur ausgeschiedenes Fremdpersonal", a former worker, without the licence: Reaktivieren (tool
-		// bar and menu) is grey and asks, locks and stores nothing; with the right given by hand an error on the way (a history entry
-		// as applicant without an end, which the reactivation reads) is boxed and frees the lock.
+		// bar and menu) is grey and asks, locks and stores nothing; with the right given by hand a history entry as applicant without
+		// an end, which the reactivation reads, no longer stops it: after the one question the worker is active and the lock is free.
 		[Fact]
-		public void ReactivatingATemporaryWorkerNeedsTheEditRightAndAnErrorFreesTheLock()
+		public void ReactivatingATemporaryWorkerNeedsTheEditRightAndFreesTheLock()
 		{
 			int leih = db.InsertValues_ID("leiharbeiter", new Parameter("Nummer", 9101), new Parameter("aName", "Ehemals"), new Parameter("bNochaktiv", false),
 				new Parameter("dateEintritt", DateTime.Today.AddYears(-1)), new Parameter("dateAustritt", DateTime.Today.AddMonths(-1)),
@@ -145,7 +145,8 @@ namespace Tests
 				new DatensatzPermSet("", CallaTia.LizenzTyp.Init, false, form);
 				form.Verschieben();
 			}
-			Assert.Equal(2, geöffnet.Count);
+			Assert.Single(geöffnet);
+			Assert.Equal(1L, Convert.ToInt64(db.getScalar("SELECT bNochaktiv FROM leiharbeiter WHERE LeihArbID=" + leih)));
 			Assert.Equal(0L, Convert.ToInt64(db.getScalar("SELECT VersionHash >> 32 FROM leiharbeiter WHERE LeihArbID=" + leih)));
 		}
 

@@ -293,9 +293,11 @@ namespace PersonalModul
                     else
                     {
                         // With a closed new period, an entry is removed when the new start or the
-                        // new end falls inside the entry's dates, bounds included.
+                        // new end falls inside the entry's dates, bounds included, or when the new
+                        // period covers the entry entirely.
                         if ((Eintrittsdatum >= e.EintrittsDatum && Eintrittsdatum <= e.AustrittsDatum) ||
-                            (Austrittsdatum >= e.EintrittsDatum && Austrittsdatum <= e.AustrittsDatum))
+                            (Austrittsdatum >= e.EintrittsDatum && Austrittsdatum <= e.AustrittsDatum) ||
+                            (Eintrittsdatum <= e.EintrittsDatum && Austrittsdatum >= e.AustrittsDatum))
                         {
                             e.Löschen();
                             idx.Add(i);
@@ -342,7 +344,7 @@ namespace PersonalModul
         {            
             foreach (ArbeitshistorieEintrag e in historieListe)
             {
-                if (e.ART.ID == PersonalArt.Bewerber.ID && e.AustrittsDatum.AddDays(-1) == Austrittsdatum)
+                if (e.ART.ID == PersonalArt.Bewerber.ID && e.AustrittsDatum != null && e.AustrittsDatum.AddDays(-1) == Austrittsdatum)
                 {
                     e.AustrittsDatum = Austrittsdatum;
                     e.Aktualisieren();
