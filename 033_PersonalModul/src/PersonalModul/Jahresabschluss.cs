@@ -176,7 +176,8 @@ namespace PersonalModul {
 				mitarbeiter.Save();
 
 				return true;
-			} catch(Exception) {
+			} catch(Exception ex) {
+				FenvitoEvents.Notification(ex,Sprachtools.Translate("Fehler beim Speichern"));
 				return false;
 			}
 		}
