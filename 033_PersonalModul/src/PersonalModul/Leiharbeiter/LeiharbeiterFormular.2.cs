@@ -189,22 +189,28 @@ namespace PersonalModul.Leiharbeiter
             try
             {
                 string Meldung = Sprachtools.Translate("Sind Sie sicher dass Sie diesen Fremdarbeiter reaktivieren wollen?");
-                leiharbeiter.QueryEditmode();
                 if (MessageBox.Show(this, Meldung, Sprachtools.S_Achtung, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
                 {
-                    // Clears all exit data before the history is updated, so AustrittsDatum is
-                    // already null when passed to Löschen below.
-                    leiharbeiter.AustrittsDatum = null;
-                    leiharbeiter.AustrittsGrund = "";
-                    leiharbeiter.AustrittsGrundID = 0;
-                    leiharbeiter.NochAktiv = true;
-                    leiharbeiter.EintrittsDatum=dbConn.GetDate();
-                    // The history is reactivated as of yesterday while the new entry date is
-                    // today, so the two dates do not overlap.
-                    leiharbeiter.Arbeitshistorie.Reaktivierung(dbConn.GetDate().AddDays(-1));
-                    leiharbeiter.Arbeitshistorie.Löschen(leiharbeiter.EintrittsDatum, leiharbeiter.AustrittsDatum);
-                    leiharbeiter.Save();
-                    leiharbeiter.LeaveEditmode();
+                    leiharbeiter.QueryEditmode();
+                    try
+                    {
+                        // Clears all exit data before the history is updated, so AustrittsDatum is
+                        // already null when passed to Löschen below.
+                        leiharbeiter.AustrittsDatum = null;
+                        leiharbeiter.AustrittsGrund = "";
+                        leiharbeiter.AustrittsGrundID = 0;
+                        leiharbeiter.NochAktiv = true;
+                        leiharbeiter.EintrittsDatum=dbConn.GetDate();
+                        // The history is reactivated as of yesterday while the new entry date is
+                        // today, so the two dates do not overlap.
+                        leiharbeiter.Arbeitshistorie.Reaktivierung(dbConn.GetDate().AddDays(-1));
+                        leiharbeiter.Arbeitshistorie.Löschen(leiharbeiter.EintrittsDatum, leiharbeiter.AustrittsDatum);
+                        leiharbeiter.Save();
+                    }
+                    finally
+                    {
+                        leiharbeiter.LeaveEditmode();
+                    }
                     // The person is active again and so is removed from the list of former staff.
                     ucSuchPanel.LeiharbeiterListView.DeleteItem(leiharbeiter.ID);
                 }
@@ -370,7 +376,7 @@ namespace PersonalModul.Leiharbeiter
 			if (!dateEintritt.Protected)
 			{
 				laKeinAufbau.Visible = false;
-				if (ucSM.SchichtModell != null)
+				if (ucSM.SchichtModell != null && dateEintritt.ZephirValue != null)
 				{
 					this.cobSchichtArtAusfuellung(ucSM.SchichtModell.ID, dateEintritt.ZephirValue.Date);
 				}
