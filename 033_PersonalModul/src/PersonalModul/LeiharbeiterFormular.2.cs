@@ -52,7 +52,7 @@ namespace PersonalModul.Leiharbeiter
 
                 // A record already in edit mode is left alone, so a repeated call does not reload
                 // the mask or move the focus again.
-                if (!leiharbeiter.Editiermodus)
+                if (leiharbeiter != null && !leiharbeiter.Editiermodus)
                 {
                     // QueryEditmode returning true means the data was refreshed, so the mask is
                     // reloaded before the fields are unlocked.
