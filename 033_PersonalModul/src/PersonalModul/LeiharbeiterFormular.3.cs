@@ -390,12 +390,13 @@ namespace PersonalModul.Leiharbeiter
             ucSM.SchichtModell = leiharbeiter.AktSchichtModell;
             laKeinAufbau.Visible = false;
             // Shift types can only be listed for a current shift model, and they depend on the
-            // entry date, so that date is expected to be set here.
+            // entry date, so they are listed only when that date is set.
             if (leiharbeiter.AktSchichtModell != null)
             {
-                cobSchichtArtAusfuellung(
-                    ucSM.SchichtModell.ID,
-                    leiharbeiter.EintrittsDatum.Date);
+                if (leiharbeiter.EintrittsDatum != null)
+                    cobSchichtArtAusfuellung(
+                        ucSM.SchichtModell.ID,
+                        leiharbeiter.EintrittsDatum.Date);
                 if (leiharbeiter.Schicht != null)
                     cobSchichtArt.Text = leiharbeiter.Schicht.Bezeichnung;
             }
