@@ -386,7 +386,9 @@ namespace PersonalModul.Leiharbeiter
 			{
 				if (MessageBox.Show(Sprachtools.Translate("Sind Sie sicher dass folgender Leiharbeiter ausscheidet: {0}?", ausgeschiedener.VollName), Sprachtools.Translate("Achtung"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
 				{
+					this.leiharbeiter = ausgeschiedener;
 					this.LeiharbeiterLöschen();
+					this.leiharbeiter = null;
 				}
 			}
 		}
@@ -584,7 +586,11 @@ namespace PersonalModul.Leiharbeiter
 					leiharbeiter.Personengruppe = cobPersonenGruppe.Text;
 
 					// Abrechnung personalwirtschaftlich
-					leiharbeiter.lieferantPersNr = int.Parse(this.tbLieferantPersNr.Text);
+					// An empty field stands for no supplier staff number (0).
+					int lieferantPersNr = 0;
+					if (this.tbLieferantPersNr.Text.Trim().Length > 0 && !int.TryParse(this.tbLieferantPersNr.Text, out lieferantPersNr))
+						throw new ApplicationException(Sprachtools.Translate("Bitte geben Sie eine gültige Lieferantenpersonalnummer ein."));
+					leiharbeiter.lieferantPersNr = lieferantPersNr;
 					leiharbeiter.LieferantID = ((ILieferantenPicker)ucLieferantenPicker).LieferantID;
 					leiharbeiter.aktKostenstelle = ucKstPicker.Kostenstelle;
 					leiharbeiter.aktKostenträger = ucKtrPicker.Kostenstelle;
@@ -612,12 +618,14 @@ namespace PersonalModul.Leiharbeiter
 					// An active worker with an exit date in the past is dismissed at once.
 					if (this.leiharbeiter.NochAktiv 
 						&& this.dateAustritt.ZephirValue!=null 
-						&& this.dateAustritt.ZephirValue.Date < dbConn.GetDate())
+						&& this.dateAustritt.ZephirValue.Date < dbConn.GetDate().Date)
 					{
 						//Es muss sich um einen Leiharbeiter handeln, der autom. gelöscht wurde,
 						// weil sein Austrittsdatum in vergangenem Tag gelegen ist und nun ein Datum von dem JETZT hinweggelegt
 						//wurde .....
 						LeiharbeiterLöschen();
+						if (leiharbeiter == null)
+							return true;
 					}
 					// The entry date may not be later than the exit date; an equal date is
 					// allowed.
