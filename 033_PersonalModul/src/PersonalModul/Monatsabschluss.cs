@@ -39,10 +39,9 @@ namespace PersonalModul
             //Hole aktive Mitarbeit
             IList ids = dbConn.getSingleColumn ("select PersID from personal where bmitarbeiternochaktiv=1 and bBewerber = 0  and PersID>1");
                 
-            // If there are no active employees, the method returns before InsertNew, so no
-            // PMonatsabschluss row is written for the month and temporary workers are not loaded
-            // either.
-            if(ids.Count == 0)
+            // If there are neither active employees nor active temporary workers, the method
+            // returns before InsertNew, so no PMonatsabschluss row is written for the month.
+            if(ids.Count == 0 && dbConn.getSingleColumn ("select LeihArbID from Leiharbeiter where bnochaktiv=1 and LeihArbID>1").Count == 0)
                 return;
 
             //Mitarbeiter geladen? hole die gültige Datasets
@@ -52,7 +51,7 @@ namespace PersonalModul
                 personalliste.Add(persListe);
             }
 
-            // The month is recorded once employees exist, and before temporary workers are loaded.
+            // The month is recorded once employees or temporary workers exist, and before temporary workers are loaded.
             // InsertNew skips this if the year and month are already present.
             InsertNew();
 
@@ -106,7 +105,10 @@ namespace PersonalModul
             object id = dbConn.gettext ( "select PMonatsabschlussID from PMonatsabschluss where Jahr=" + Jahr + " and Monat=" + Monat);
 
             if ( id != null ) 
+            {
+                monatsabschlussID = Convert.ToInt32(id);
                 return;
+            }
 
             try
             {
