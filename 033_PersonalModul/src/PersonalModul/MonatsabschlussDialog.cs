@@ -602,9 +602,10 @@ namespace PersonalModul.PersonalEinrichtung.Monatsabschluss
 		{
 			foreach( ListViewItem li in lvPersonal.SelectedItems )
 			{
-				// Selecting rows toggles their check state, so clicking a row works like clicking
-				// its checkbox. The event also fires when the selection is cleared, but then
-				// SelectedItems is empty.
+				// Selecting a row toggles the check state of the focused row only, so clicking a
+				// row works like clicking its checkbox. The event also fires when the selection is
+				// cleared, but then SelectedItems is empty.
+				if( li != lvPersonal.FocusedItem ) continue;
 				li.Checked = !li.Checked;
 			}		
         }		
