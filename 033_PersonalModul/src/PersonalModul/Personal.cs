@@ -120,8 +120,8 @@ namespace PersonalModul
 			try
 			{
 				// The new number, the SchichtModellSet row and the personal row are all written
-				// inside one transaction. Only an ApplicationException causes a rollback here; any
-				// other exception leaves the constructor without rolling back.
+				// inside one transaction. Any exception causes a rollback here; an
+				// ApplicationException is replaced by a general message, others are rethrown.
 				dbConn.BeginTransaction();
 				Anschrift = new Anschrift();
 
@@ -214,6 +214,11 @@ namespace PersonalModul
 			{
 				dbConn.Rollback();
 				throw new ApplicationException(Sprachtools.Translate("Fehler beim Anlegen des Datensatzes aufgetreten"));
+			}
+			catch (Exception)
+			{
+				dbConn.Rollback();
+				throw;
 			}
 		}
 
@@ -995,7 +1000,7 @@ namespace PersonalModul
 					new Parameter("krankVJ", KranktageVJ),
 					new Parameter("krankVortrag", KranktageVortrag),
 					#endregion Urlaub + Krankheit
-					new Parameter("aText", this.text)
+					new Parameter("aText", this.text ?? this.Text)
 					);
 
 
