@@ -87,7 +87,10 @@ namespace PersonalModul
 				}
 				// The locker is built only after the row has been read, so an empty table throws
 				// before any lock object exists.
-				this.rowLocker = this.CreateDataRowLocker();
+				if (this.rowLocker == null)
+				{
+					this.rowLocker = this.CreateDataRowLocker();
+				}
 			}
 			catch (Exception)
 			{
@@ -478,7 +481,12 @@ namespace PersonalModul
 			PersonalEinrichtung pe = new PersonalEinrichtung();
 			int currentYear = datum.Year;  //momentanes Jahr
 			// Erster und letzter Jahresabschluß
-			int FirstYear = int.Parse(User.Current.Datenbankverbindung.gettext("select min(jahr) from UJahresabschluss"));
+			string firstYearText = User.Current.Datenbankverbindung.gettext("select min(jahr) from UJahresabschluss");
+			if(firstYearText == null || firstYearText == "")
+			{
+				return false;
+			}
+			int FirstYear = int.Parse(firstYearText);
 			int LastYear = int.Parse(User.Current.Datenbankverbindung.gettext("select max(jahr) from UJahresabschluss"));
 
 			int AbschlussYear = currentYear-1;
