@@ -366,9 +366,9 @@ namespace PersonalModul.PersonalEinrichtung
 			DateTime ResultDate = this.cobFeiertageDatum.AddDays(this.tbTage.Value);
 			if (ResultDate.Year != this.cobFeiertageDatum.Year)
 			{
-				// Throws for 29 February when the base year is not a leap year, because new
-				// DateTime rejects that date.
-				ResultDate = new DateTime(this.cobFeiertageDatum.Year, ResultDate.Month, ResultDate.Day);
+				// A 29 February result becomes 28 February when the base year is not a leap year,
+				// because new DateTime rejects that date.
+				ResultDate = new DateTime(this.cobFeiertageDatum.Year, ResultDate.Month, Math.Min(ResultDate.Day, DateTime.DaysInMonth(this.cobFeiertageDatum.Year, ResultDate.Month)));
 				TimeSpan diff = ResultDate.Subtract(this.cobFeiertageDatum);
 				this.tbTage.Value = diff.Days;
 			}
