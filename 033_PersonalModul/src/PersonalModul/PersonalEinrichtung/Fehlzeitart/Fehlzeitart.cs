@@ -119,7 +119,7 @@ namespace PersonalModul.PersonalEinrichtung.Fehlzeitart
 				dbConn.Commit();
 			}
 			catch(Exception)
-			{dbConn.Rollback();}
+			{dbConn.Rollback();throw;}
 		}
 
 		private void InsertNew()
@@ -133,7 +133,7 @@ namespace PersonalModul.PersonalEinrichtung.Fehlzeitart
 				dbConn.Commit();
 			}
 			catch(Exception)
-			{dbConn.Rollback();}
+			{dbConn.Rollback();throw;}
 		}
 
 		public void Save()
@@ -147,7 +147,7 @@ namespace PersonalModul.PersonalEinrichtung.Fehlzeitart
 				dbConn.Commit();
 			}
 			catch(Exception)
-			{dbConn.Rollback();}
+			{dbConn.Rollback();throw;}
 		}
 
 		/// <summary>
