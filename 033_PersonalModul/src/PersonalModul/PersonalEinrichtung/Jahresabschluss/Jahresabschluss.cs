@@ -245,8 +245,9 @@ namespace PersonalModul.PersonalEinrichtung.Jahresabschluss
 				Mitarbeiter.Save();
 				return true;
 			}
-			catch(System.Exception)
+			catch(System.Exception ex)
 			{
+				ZephirEvents.Notification(ex, Sprachtools.Translate("Fehler beim Speichern"));
 				return false;
 			}
 		}
