@@ -31,6 +31,8 @@ namespace PersonalModul.PersonalEinrichtung.Monatsabschluss
 		/// </summary>
 		private Monatsabschluss()
 		{
+			user=User.Current;
+			this.dbConn=user.Datenbankverbindung;
             			try 
 			{
                 using (
@@ -127,9 +129,11 @@ namespace PersonalModul.PersonalEinrichtung.Monatsabschluss
 
 		private void InsertNew()
 		{
-			// Skips the insert when the month already has a row; monatsabschlussID then stays 0.
-			if(dbConn.gettext("select PMonatsabschlussID from PMonatsabschluss where Jahr="+Jahr.ToString()+" and Monat="+Monat.ToString())!=null)
+			// Skips the insert when the month already has a row; monatsabschlussID then takes that row's ID.
+			string vorhandeneID=dbConn.gettext("select PMonatsabschlussID from PMonatsabschluss where Jahr="+Jahr.ToString()+" and Monat="+Monat.ToString());
+			if(vorhandeneID!=null)
 			{
+				monatsabschlussID=int.Parse(vorhandeneID);
 				return;
 			}
 			try
