@@ -501,6 +501,7 @@ namespace PersonalModul.PersonalEinrichtung
         {
             Monatsabschluss.MonatsabschlussDialog dlg;
             #region Variablen
+            personaleinrichtung = GetPersonalEinrichtung();
             DB_Connection dbConn = User.Datenbankverbindung;
             IList MitarbeiterListe = new ArrayList(); //Liste aller MA bei welchen noch kein Monatsabschluss durchgeführt wurde.
             IList LMitarbeiterListe = new ArrayList(); //Liste aller LMAbei welchen noch kein Monatsabschluss durchgeführt wurde.
