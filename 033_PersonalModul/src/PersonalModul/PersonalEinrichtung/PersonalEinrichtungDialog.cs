@@ -738,8 +738,6 @@ namespace PersonalModul.PersonalEinrichtung
 															"Ungültiges Format.\n" +
 															"Bitte geben Sie den Buchungsmonat im Format \"01/1900\" ein.\n" +
 															"Der Monat darf nicht kleiner als 01 und nicht größer als 12 sein."));
-						BuchungsmonatFestlegen();
-
 					}
 
 
@@ -767,6 +765,8 @@ namespace PersonalModul.PersonalEinrichtung
 					// here skips Save and reports the error as an input error.
 					if (raVerfall.Checked && ucdateVerfallen.ZephirValue == null)
 						throw new ApplicationException(Sprachtools.Translate("Geben Sie ein Datum ein wann die Urlaubsrestansprüche verfallen sollen."));
+					if (!tbBuchungsmonat.Protected)
+						BuchungsmonatFestlegen();
 					personaleinrichtung.Save();
 
 					UpdateButtons();
@@ -1120,11 +1120,12 @@ namespace PersonalModul.PersonalEinrichtung
 				if (MdiHelper.BeginAddChild(typeof(Mandantenverwaltung), true))
 					MdiHelper.EndAddChild(new Mandantenverwaltung(User.Current, true));
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
 				// A failure after BeginAddChild is closed with a null child so the pending add is
 				// ended.
 				MdiHelper.EndAddChild(null);
+				ZephirEvents.Notification(ex, Sprachtools.Translate("Mandantenverwaltung"));
 			}
 		}
 
