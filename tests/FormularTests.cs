@@ -106,6 +106,40 @@ namespace Tests
 			Assert.IsType<BadImageFormatException>(e.InnerException);
 		}
 
+		// --- Form data for the ActiveX report engine ----------------------------------------------------------
+
+		private static ADODB.Recordset AlsRecordset(System.Data.DataTable tabelle)
+		{
+			Type helfer = typeof(KernelBase).Assembly.GetType("FormularModul.CRXI_R2.AxCrystalHelper");
+			return (ADODB.Recordset)helfer.GetMethod("ConvertToADORecordSet").Invoke(null, new object[] { tabelle });
+		}
+
+		// A table with a 64-bit key column ahead of a text column keeps both values in their own fields.
+		[Fact]
+		public void TableWithA64BitKeyColumnIsHandedToTheReportWithEveryValueInItsField()
+		{
+			System.Data.DataTable tabelle = new System.Data.DataTable("kunden");
+			tabelle.Columns.Add("KundenID", typeof(long));
+			tabelle.Columns.Add("aName", typeof(string));
+			tabelle.Rows.Add(5L, "Anna");
+			ADODB.Recordset rs = AlsRecordset(tabelle);
+			rs.MoveFirst();
+			Assert.Equal(5L, rs.Fields["KundenID"].Value);
+			Assert.Equal("Anna", rs.Fields["aName"].Value);
+		}
+
+		// A time-span column with a value reaches the report as its ticks in the 64-bit field.
+		[Fact]
+		public void TableWithATimeSpanColumnIsHandedToTheReportAsTicks()
+		{
+			System.Data.DataTable tabelle = new System.Data.DataTable("zeiten");
+			tabelle.Columns.Add("Dauer", typeof(TimeSpan));
+			tabelle.Rows.Add(TimeSpan.FromMinutes(90));
+			ADODB.Recordset rs = AlsRecordset(tabelle);
+			rs.MoveFirst();
+			Assert.Equal(TimeSpan.FromMinutes(90).Ticks, rs.Fields["Dauer"].Value);
+		}
+
 		// --- Datei > Administration > Formulartor ----------------------------------------------------------
 
 		[Fact]
