@@ -219,6 +219,7 @@ namespace FormularModul {
 				return user.DSN;
 			}
 			string dsn = "";
+			Microsoft.Win32.RegistryKey rk = null;
 
 			try {
 				string instanceName = dbConn.getIFace;
@@ -235,7 +236,7 @@ namespace FormularModul {
 				rp.Assert();
 				// CR_Driver in the instance's registry key names the ODBCINST entry, whose Driver
 				// value is copied into the new DSN.
-				Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(registryPath);
+				rk = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(registryPath);
 				string driver_key = "Software\\ODBC\\ODBCINST.INI\\" + rk.GetValue("CR_Driver").ToString();
 				rk.Close();
 
@@ -263,6 +264,10 @@ namespace FormularModul {
 			}
 			catch (Exception e) {
 				string stx = e.Message;
+				if (rk != null) {
+					rk.Close();
+				}
+				dsn = "";
 			}
 			return dsn;
 		}
@@ -779,6 +784,7 @@ namespace FormularModul {
 				}
 			}
 			catch (Exception e) {
+				buffer_out = null;
 				ZephirEvents.Notification(e, Sprachtools.Translate("Fehler beim Laden des Formulars"));
 			}
 			return buffer_out;
