@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using FormularModul;
@@ -191,6 +192,80 @@ namespace Tests
 				Assert.Equal("Laser 1", Feld<ComboBox>(form, "cbPrinters").Text);
 				Assert.Equal(12.5m, Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(form, "dtbOben").Value);
 				Assert.True(Feld<RadioButton>(form, "rbQuerfmt").Checked);
+			}
+		}
+
+		// Unticking the custom format while a quick print setting is edited locks its margins again.
+		[Fact]
+		public void MarginsAreLockedAgainWhenTheCustomFormatIsUntickedWhileEditing()
+		{
+			int formID = Tools.EncodeID(ModulNummer.WaWiBelegeModul, 3, 2, 0);
+			new Formulare(user, 0) { ID = formID, Bezeichnung = "Rechnung", Matchcode = "RE" }.Speichern();
+			db.Conn.InsertValues("druckerparam", new Parameter("FormularID", formID), new Parameter("aDruckerName", "Laser 1"), new Parameter("bQuick", 1),
+				new Parameter("Kopien", 1), new Parameter("bCustomFormat", 1), new Parameter("RandOben", 100));
+
+			using (SchnelldruckEinrichtung form = new SchnelldruckEinrichtung(user))
+			{
+				form.Show();
+				Application.DoEvents();
+				ListViewItem item = Feld<SchnelldruckSuchPanel>(form, "ucSchnellDruck").zephirListView1.Items[0];
+				item.Selected = false;
+				item.Selected = true;
+				// Bearbeiten's steps up to the printer check (the form kernel, which that check needs, is refused here)
+				typeof(SchnelldruckEinrichtung).GetMethod("SwitchButtons", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { 3 });
+				typeof(SchnelldruckEinrichtung).GetMethod("ProtectControls", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { false });
+				Assert.True(Feld<CheckBox>(form, "cbCustomFormat").Checked);
+				Assert.False(Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(form, "dtbOben").Protected);
+
+				Feld<CheckBox>(form, "cbCustomFormat").Checked = false;
+				Assert.True(Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(form, "dtbOben").Protected);
+			}
+		}
+
+		// --- PDF export: waiting for the PDF converter's lock ------------------------------------------------
+
+		// A holder of the lock that ended without giving it back: the export that waited gets the lock, and after it
+		// the lock is free again for the next one.
+		[Fact]
+		public void PdfLockLeftByAnEndedHolderIsFreeAgainAfterTheExport()
+		{
+			Mutex halter = null;
+			Thread t = new Thread(() => halter = new Mutex(true, "fenvito_syncpdf"));
+			t.Start();
+			t.Join();
+			try
+			{
+				Assert.False(SyncPDF.GetMutex());
+				using (SyncProgressForm form = new SyncProgressForm { Modus = 2 })
+				{
+					typeof(SyncProgressForm).GetMethod("GetMutex", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null);
+					Assert.Equal(DialogResult.OK, form.DialogResult);
+				}
+				SyncPDF.FreeMutex();
+
+				bool frei = false;
+				Thread nächster = new Thread(() => { frei = halter.WaitOne(0); if (frei) halter.ReleaseMutex(); });
+				nächster.Start();
+				nächster.Join();
+				Assert.True(frei);
+			}
+			finally
+			{
+				SyncPDF.FreeMutex();
+				halter.Close();
+			}
+		}
+
+		// Without the shared lock the wait fails and tells its cause.
+		[Fact]
+		public void PdfLockWaitWithoutTheLockTellsTheCause()
+		{
+			SyncPDF.mtx = null;
+			using (SyncProgressForm form = new SyncProgressForm { Modus = 2 })
+			{
+				typeof(SyncProgressForm).GetMethod("GetMutex", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null);
+				Assert.Equal(DialogResult.Cancel, form.DialogResult);
+				Assert.StartsWith("Ausnahme: ", form.SyncError);
 			}
 		}
 
