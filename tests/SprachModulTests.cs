@@ -181,6 +181,75 @@ namespace Tests
 				new Parameter("k", key), new Parameter("m", sprache)));
 		}
 
+		/// <summary>Sprachen > Export of one language: the written file (bzip2 XML).</summary>
+		private string Exportiert(int sprache, string bezeichnung)
+		{
+			string[] vorher = Directory.GetFiles(Application.StartupPath, "*.xml.bz2");
+			using (SprachModul form = new SprachModul())
+				Aufrufen(form, "Exportieren", new Dictionary<string, int> { { bezeichnung, sprache } });
+			return Directory.GetFiles(Application.StartupPath, "*.xml.bz2").Except(vorher).Single();
+		}
+
+		// A language file written without whitespace between its elements (a text equal to the German one is
+		// exported with MaxPixel right before its Text): the import still reads the Text after MaxPixel.
+		[Fact]
+		public void DateiOhneLeerraumWirdMitDemTextNachMaxPixelEingelesen()
+		{
+			DB_Connection c = f.Db.Conn;
+			int key = Schlüssel("Radio");
+			int sprache = NeueSprache("Irisch", "en-IE");
+			c.UpdateValues("sprachstring", "StringKeyID=" + key + " AND MandantenspracheID=" + sprache, new Parameter("aText", "Radio"));
+
+			string bz2 = Exportiert(sprache, "Irisch");
+			string datei = Path.Combine(Path.GetTempPath(), "sprache_kompakt.xml");
+			try
+			{
+				System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+				doc.Load(new MemoryStream(WindowsControlLibrary.Bzip2.BzipStream.Decompress(File.ReadAllBytes(bz2))));
+				using (System.Xml.XmlWriter w = System.Xml.XmlWriter.Create(datei, new System.Xml.XmlWriterSettings { Indent = false }))
+					doc.Save(w);
+				Assert.Contains("</MaxPixel><Text", File.ReadAllText(datei));
+
+				c.UpdateValues("sprachstring", "MandantenspracheID=" + sprache, new Parameter("aText", ""));
+				string name;
+				Assert.Equal(sprache, new Importieren().Import(datei, out name));
+			}
+			finally
+			{
+				File.Delete(bz2);
+				File.Delete(datei);
+			}
+			Assert.Equal("Radio", c.gettext("SELECT aText FROM sprachstring WHERE StringKeyID=@k AND MandantenspracheID=@m",
+				new Parameter("k", key), new Parameter("m", sprache)));
+		}
+
+		// Import of a language while a German text (marked unchanged, aTextupdate 1) has a row in another language
+		// only: the imported language gets its (empty) row for that text too.
+		[Fact]
+		public void ImportErgänztDenTextDerNurInEinerAnderenSpracheSteht()
+		{
+			DB_Connection c = f.Db.Conn;
+			int key = Schlüssel("Schließen");
+			int sprache = NeueSprache("Australisch", "en-AU");
+			c.UpdateValues("sprachstring", "StringKeyID=" + key + " AND MandantenspracheID=" + sprache, new Parameter("aText", "Close"));
+			string datei = Exportiert(sprache, "Australisch");
+			try
+			{
+				int neu = Schlüssel("Beenden");
+				c.UpdateValues("sprachstring", "StringKeyID=" + neu + " AND MandantenspracheID=1", new Parameter("aTextupdate", 1));
+				NeueSprache("Kanadisch", "en-CA");
+
+				string name;
+				Assert.Equal(sprache, new Importieren().Import(datei, out name));
+				Assert.Equal(1L, Convert.ToInt64(c.getScalar("SELECT COUNT(*) FROM sprachstring WHERE StringKeyID=@k AND MandantenspracheID=@m",
+					new Parameter("k", neu), new Parameter("m", sprache))));
+			}
+			finally
+			{
+				File.Delete(datei);
+			}
+		}
+
 		// The check the save runs on every text: a format placeholder of the German text must stay in the translation.
 		[Fact]
 		public void FehlenderPlatzhalterWirdGemeldet()
