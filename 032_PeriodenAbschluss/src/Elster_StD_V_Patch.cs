@@ -161,7 +161,7 @@ namespace PeriodenAbschluss
             
             EmpName = new string(' ', 45);
             EmpStr = new string(' ', 30);
-            EmpPlz = new string(' ', 5);
+            EmpPlz = new string(' ', 12);
             EmpOrt = new string(' ', 30);
             ArtDerDatensätze = "UST";
             // The creation date comes from the database connection, not from the local clock.
