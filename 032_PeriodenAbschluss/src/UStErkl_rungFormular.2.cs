@@ -530,6 +530,7 @@ namespace PeriodenAbschluss
             }
             else
             {
+                e.Cancel = true;
                 textBox.Focus();
                 return;
             }
