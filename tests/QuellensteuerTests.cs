@@ -382,5 +382,18 @@ namespace Tests
 			Assert.ThrowsAny<ZephirException>(() => new QStMeldung(m.User, 2026, BerichtigungsArtQStGwSt.Keine, SachKontoRahmen.KolumbienPuc98, new Stammdaten.Orte.Ort(ort)));
 			Assert.Equal(0, Convert.ToInt32(m.Db.Conn.getScalar("SELECT COUNT(*) FROM qstmeldung WHERE OrtID=" + ort)));
 		}
+
+		// Job: a saved monthly GwSt return opened again has the payable amount it was saved with (row 8 plus 15 %).
+		[Fact]
+		public void SavedGwStReturnLoadsWithItsPayableAmount()
+		{
+			int ort = m.Ort("Neiva");
+			int konto = m.Konto(417001);
+			m.GwStPosition(ort, 1, 8, 1, konto);
+			m.Buchen(m.März, konto, 417001, 1000m, ort);
+			QStMeldung meldung = new QStMeldung(m.User, new BuchungPeriode(m.User, m.März), BerichtigungsArtQStGwSt.Keine, SachKontoRahmen.KolumbienPuc98, new Stammdaten.Orte.Ort(ort));
+			meldung.Save();
+			Assert.Equal(1150m, new QStMeldung(m.User, meldung.ID).QStZahllast);
+		}
 	}
 }
