@@ -238,6 +238,31 @@ namespace Tests
 				Assert.Empty(Feld<ListView>(form, "lvMeldungen").Items);
 		}
 
+		// Job: the yearly withholding-tax return of a year sums the bookings of that year only, not those of the year before.
+		[Fact]
+		public void YearlyWithholdingTaxReturnSumsOnlyItsYear()
+		{
+			m.Neu();
+			int märz = Periode(3, BPStatus.Aktuell);
+			int vorjahr = m.Db.InsertValues_ID("buchungsperiode", new Parameter("JahrID", Convert.ToInt32(m.Db.getScalar("SELECT GeschaeftsJahrID FROM fibuparameter"))),
+				new Parameter("Monat", 12), new Parameter("Jahr", 2025), new Parameter("Nummer", 12), new Parameter("Quartal", 4), new Parameter("aBezeichnung", "12/2025"),
+				new Parameter("eStatus", BPStatus.Vorperiode.ID), new Parameter("bGesperrt", true));
+			int erlöse = Konto(8400, "Erlöse");
+			m.Db.InsertValues("qstkontozuordnung", new Parameter("UStID", Position(4, 2026, "Gewinn", 1, 20, 1, 81)), new Parameter("SkID", erlöse));
+			Haben(märz, erlöse, 8400, 1000m);
+			Haben(vorjahr, erlöse, 8400, 700m);
+			using (var form = new PeriodenAbschluss.UStVAFormular(m.User, UStVoranmeldungSteuerart.Quellensteuer))
+			{
+				form.Show();
+				LizenzMaskenTests.RechtGeben(form);
+				form.Intervall = Abrechnungsintervall.Jährliche;
+				form.PeriodeID = 2026 * 100 + 1;
+				form.Berechnen();
+				Assert.Equal(1000m, form.Meldung.UstVAListPos.Single(x => x.UStZeile == 20 && x.UStSpalte == 1).Betrag);
+				form.Close();
+			}
+		}
+
 		// Rule: the VAT pre-return sums only the accounts marked for it (bUSTVA), the withholding-tax return every
 		// account of its layout.
 		[Fact]
