@@ -171,6 +171,41 @@ namespace Tests
 			Assert.Null(gefragt);
 		}
 
+		// Rule: a value typed into a field that fails its format check keeps the editor (validation is cancelled) and
+		// leaves the field's value as it was.
+		[Fact]
+		public void ValueFailingTheFormatCheckKeepsTheEditor()
+		{
+			m.Neu();
+			m.Feld(2026, 3003302, 33, 2);
+			m.Haben(2026, 3, 8400, 1000m);
+			using (var form = new PeriodenAbschluss.UStErklärungFormular(m.User))
+			using (Timer timer = new Timer { Interval = 100 })
+			{
+				timer.Tick += delegate
+				{
+					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+						box.DialogResult = DialogResult.OK;
+				};
+				form.Show();
+				timer.Start();
+				ComboBox jahr = Feld<ComboBox>(form, "cobKalenderjahr");
+				jahr.Text = "2026";
+				Aufrufen(form, "Neu");
+				ListViewItem zeile = Feld<ListView>(form, "lvPositionen").Items.Cast<ListViewItem>().Single();
+				string vorher = zeile.SubItems[Feld<ColumnHeader>(form, "chWert").Index].Text;
+				zeile.Selected = true;
+				Aufrufen(form, "Bearbeiten");
+				TextBox editor = Feld<TextBox>(form, "textBox");
+				editor.Text = "zwölf";
+				var prüfung = new System.ComponentModel.CancelEventArgs();
+				form.GetType().GetMethod("OnTextBoxValidating", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { editor, prüfung });
+				Assert.True(prüfung.Cancel);
+				Assert.Equal(vorher, zeile.SubItems[Feld<ColumnHeader>(form, "chWert").Index].Text);
+				form.Close();
+			}
+		}
+
 		// Rule: a field sums only the sales of its year on VAT-relevant accounts and leaves year-end closing bookings
 		// out; for 2005 the total Kz 28 (3006001) is the sum of the turnover fields, listed before it.
 		[Fact]
