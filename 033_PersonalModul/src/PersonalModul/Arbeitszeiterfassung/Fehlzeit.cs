@@ -145,9 +145,9 @@ namespace PersonalModul.Arbeitszeiterfassung
 		{
 			get
 			{
-				// A time of exactly midnight on either end counts as "no time given" and yields
-				// zero. Both times must be non-null, or this throws.
-				if (UhrzeitVon.Date.TimeOfDay == System.TimeSpan.Zero || UhrzeitBis.Date.TimeOfDay == System.TimeSpan.Zero)
+				// A missing time or a time of exactly midnight on either end counts as "no time
+				// given" and yields zero.
+				if (UhrzeitVon == null || UhrzeitBis == null || UhrzeitVon.Date.TimeOfDay == System.TimeSpan.Zero || UhrzeitBis.Date.TimeOfDay == System.TimeSpan.Zero)
 					return System.TimeSpan.Zero;
 
 				// The difference includes the date parts, so times loaded on different days give a
