@@ -295,11 +295,10 @@ namespace PersonalModul
 		{
 			get
 			{
-				// A set end date is returned without any time of day; only an open absence
-				// combines the start date with the end time.
-				if(DateBis!=null) return DateBis.Date;
-				if(DateVon==null) return new DateTime();
-				DateTime ret = new DateTime(DateVon.Date.Year, DateVon.Date.Month, DateVon.Date.Day);
+				// The end time is added to the end date, or to the start date of an open absence.
+				ZephirDate tag = DateBis!=null ? DateBis : DateVon;
+				if(tag==null) return new DateTime();
+				DateTime ret = new DateTime(tag.Date.Year, tag.Date.Month, tag.Date.Day);
 				if(UhrzeitBis != null)
 					ret = ret.AddHours(UhrzeitBis.Date.Hour).AddMinutes(UhrzeitBis.Date.Minute).AddSeconds(UhrzeitBis.Date.Second);
 				return ret;
