@@ -265,6 +265,7 @@ namespace PersonalModul
 		    u2.urlaubsart = u1.urlaubsart;
 		    u2.HalbVon = u1.HalbVon;
 		    u2.HalbBis = u1.HalbBis;
+		    u2.gebucht = u1.gebucht;
 		    u2.Anschrift.Übernehmen(u1.Anschrift);
 		}
 
@@ -506,12 +507,12 @@ namespace PersonalModul
             decimal r = 0;
             foreach (Urlaub urlaub in this.UListe)
             {
-                // This subtracts from Gesamt, which covers the current year's entitlement and not
-                // only the following year's.
+                // Only entries of the following year count; they are subtracted from that year's
+                // annual days.
                 if (urlaub.Urlaubsjahr == personal.AktAbschlussJahr + 2 && urlaub.urlaubID != id)
                     r += urlaub.Urlaubslänge;
             }
-            return this.Gesamt - r;
+            return this.GesamtFolgeJahr - r;
         }
 
 		public static DateTime UStatus(Personal pers, DateTime date)
