@@ -64,10 +64,10 @@ namespace PersonalModul.PersonalEinrichtung.Monatsabschluss
 			// PersID>1 leaves out IDs 0 and 1, and applicants and inactive staff are excluded.
 			IList personalIDListe=dbConn.getSingleColumn("select PersID from personal where bmitarbeiternochaktiv=1 and bBewerber = 0  and PersID>1");
 
-			if(personalIDListe.Count==0)
+			if(personalIDListe.Count==0 && dbConn.getSingleColumn("select LeihArbID from Leiharbeiter where bnochaktiv=1 and LeihArbID>1").Count==0)
 			{
-				// With no active employees, no closing row is written and agency workers are not
-				// loaded.
+				// With neither active employees nor active agency workers, no closing row is
+				// written.
 				return;
 			}
 			foreach(string ID in personalIDListe)
@@ -76,7 +76,7 @@ namespace PersonalModul.PersonalEinrichtung.Monatsabschluss
 				personalliste.Add(pers);
 			}
 			// Runs after the employees are loaded, so the closing row exists only when there is at
-			// least one employee.
+			// least one employee or agency worker.
 			InsertNew();			
 			personalIDListe.Clear();
 			personalIDListe=dbConn.getSingleColumn("select LeihArbID from Leiharbeiter where bnochaktiv=1 and LeihArbID>1");
