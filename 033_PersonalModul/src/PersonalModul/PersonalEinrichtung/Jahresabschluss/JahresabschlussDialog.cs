@@ -267,7 +267,9 @@ namespace PersonalModul.PersonalEinrichtung.Jahresabschluss
 					{
 						MessageBox.Show(this, Sprachtools.Translate("Der Jahresabschluss wurde für alle gewählten Mitarbeiter/Fremdmitarbeiter erfolgreich durchgeführt."), Sprachtools.S_Information, MessageBoxButtons.OK, MessageBoxIcon.Information);
 						// alle Monatsabschlüsse bis Monat des Jahresabschlusses löschen sofern es diesen gibt
-						PersonalEinrichtung.Datenbanklöschen(new DateTime(this.aktAbschlussJahr,1,1), this.user);
+						// (only with automatic deletion switched on in the settings)
+						if (PersonalEinrichtung.GetPersonalEinrichtung().automatischlöschen)
+							PersonalEinrichtung.Datenbanklöschen(new DateTime(this.aktAbschlussJahr,1,1), this.user);
 					}
 					else
 					{
