@@ -232,8 +232,9 @@ namespace PersonalModul
                     {
                         MessageBox.Show( Sprachtools.Translate( "Der Jahresabschluss wurde für alle gewählten Mitarbeiter/Fremdmitarbeiter erfolgreich durchgeführt." ), Sprachtools.Translate( "Information" ), MessageBoxButtons.OK, MessageBoxIcon.Asterisk );
                         // Runs only after every ticked person succeeded, and passes January 1 of
-                        // aktAbschlussJahr as the cut-off.
-                        PersonalEinrichtung.Datenbanklöschen( new DateTime( aktAbschlussJahr, 1, 1 ), user );
+                        // aktAbschlussJahr as the cut-off, and only with automatic deletion switched on.
+                        if( PersonalEinrichtung.GetPersonalEinrichtung().automatischlöschen )
+                            PersonalEinrichtung.Datenbanklöschen( new DateTime( aktAbschlussJahr, 1, 1 ), user );
                     }
                     else
                     {
