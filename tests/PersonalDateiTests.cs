@@ -421,5 +421,52 @@ namespace Tests
 			}
 			Assert.Equal(1L, Convert.ToInt64(mandant.Db.getScalar("SELECT COUNT(*) FROM feiertage WHERE aFeiertage='Betriebsausflug' AND bBenutzerdef=1")));
 		}
+
+		// Zeitwirtschaft > Urlaub for the year after next: the days left there are next year's annual days less what is
+		// planned (they also counted this year's carry-over and extra leave).
+		[Fact]
+		public void ResttageDesFolgejahresZaehlenNurDessenJahresurlaub()
+		{
+			int id = Mitarbeiter("Frühling");
+			mandant.Db.nonquery("UPDATE personal SET fpAnzUtage=30, fpRestVJ=5, fpZusatzurl=2 WHERE PersID=?", new Parameter("id", id));
+			Assert.Equal(30m, new Urlaubsliste(new Personal(id), false).ResttageOhneAktFolgejahr(0));
+		}
+
+		// Zeitwirtschaft > Krankmeldung inside a booked vacation: the vacation is split and its later half stays booked (it was
+		// saved as not booked).
+		[Fact]
+		public void GeteilterGebuchterUrlaubBleibtGebucht()
+		{
+			Personal personal = new Personal(Mitarbeiter("Nebel"));
+			mandant.Db.nonquery("INSERT IGNORE INTO urlaubsarten (UArtID, aArt) VALUES (1, 'Urlaub')");
+			PersonalModul.Arbeitszeiterfassung.Urlaub urlaub = new PersonalModul.Arbeitszeiterfassung.Urlaub(personal);
+			urlaub.DateVon = new ZephirDate(2025, 8, 4);
+			urlaub.DateBis = new ZephirDate(2025, 8, 8);
+			urlaub.Urlaubsjahr = 2025;
+			urlaub.gebucht = true;
+			urlaub.Save();
+			urlaub.SplitUrlaub(new ZephirDate(2025, 8, 6), new ZephirDate(2025, 8, 6));
+			Assert.Equal(new[] { 1L, 1L }, mandant.Db.getSingleColumn("SELECT bGebucht FROM urlaub WHERE PersID=? ORDER BY dateVon", new Parameter("id", personal.PersID))
+				.Cast<object>().Select(Convert.ToInt64).ToArray());
+		}
+
+		// Personal > Einrichtung > Monatsabschluss for a month that has its closing row already: the closing has that row's
+		// ID (it had 0, the first-closing marker row).
+		[Fact]
+		public void MonatsabschlussEinesErfasstenMonatsHatDessenID()
+		{
+			Mitarbeiter("Regen");
+			int jahr = mandant.Db.GetDate().Year - 5;
+			PersonalModul.PersonalEinrichtung.Monatsabschluss.Monatsabschluss erster = new PersonalModul.PersonalEinrichtung.Monatsabschluss.Monatsabschluss(mandant.User, jahr, 3);
+			try
+			{
+				Assert.NotEqual(0, erster.ID);
+				Assert.Equal(erster.ID, new PersonalModul.PersonalEinrichtung.Monatsabschluss.Monatsabschluss(mandant.User, jahr, 3).ID);
+			}
+			finally
+			{
+				erster.Delete();
+			}
+		}
 	}
 }
