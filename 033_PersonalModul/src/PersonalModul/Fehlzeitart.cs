@@ -132,9 +132,10 @@ namespace PersonalModul
             }
 			catch(Exception)
 			{
-				// Failures are rolled back and swallowed; the object then keeps whatever ID
-				// NextAvailableID returned, with no row behind it.
+				// Failures are rolled back and passed on, so no object keeps an ID with no row
+				// behind it.
 				dbConn.Rollback();
+				throw;
 			}
 		}
 
@@ -155,9 +156,10 @@ namespace PersonalModul
             }
 			catch(Exception)
 			{
-				// Errors are swallowed after rollback, so the caller cannot tell whether the
-				// update reached the database.
+				// Errors are passed on after rollback, so the caller learns that the update did
+				// not reach the database.
 				dbConn.Rollback();
+				throw;
 			}
 		}
 
@@ -175,6 +177,7 @@ namespace PersonalModul
 			catch(Exception)
 			{
 				dbConn.Rollback();
+				throw;
 			}
 		}
 
