@@ -693,6 +693,8 @@ namespace PersonalModul
 						throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Bitte korrigieren Sie Ihre Eingabe.\r\nDie Krankmeldung kann maximal in zwei Kalenderjahren liegen.\r\nGegebenenfalls ist eine weitere Krankmeldung anzulegen."));
 					}
 					
+					ZephirDate alteVon					= krankmeldung.KrankVon;
+					ZephirDate alteBis					= krankmeldung.KrankBis;
 					krankmeldung.KrankVon				= dateKrankVon.ZephirValue;
 					krankmeldung.KrankBis				= dateKrankBis.ZephirValue;
 					krankmeldung.AnschriftArzt			= ucAnschriftArzt.Anschrift;
@@ -748,6 +750,9 @@ namespace PersonalModul
 					if ( krankmeldung.Gebucht || this.krankmeldungWarGebucht)
 					{
 						Arbeitszeiterfassung.Zeitkonto.AktualisiereAbschlüsse(dateKrankVon.ZephirValue.Date, dateKrankBis.ZephirValue.Date, personal);
+						// the closed period the sick note was moved out of is recomputed too
+						if (this.krankmeldungWarGebucht && alteVon != null && alteBis != null)
+							Arbeitszeiterfassung.Zeitkonto.AktualisiereAbschlüsse(alteVon.Date, alteBis.Date, personal);
 					}
 				}
 				catch(Exception exkm)
