@@ -88,7 +88,7 @@ namespace PersonalModul.Arbeitszeiterfassung
 					UhrzeitVon = Datum.Date.AddMinutes(reader.GetDateTime("timeVon").TimeOfDay.TotalMinutes);
 					UhrzeitBis = Datum.Date.AddMinutes(reader.GetDateTime("timeBis").TimeOfDay.TotalMinutes);
 					AußerHaus = reader.GetBoolean("bAusserHaus");
-					Bemerkungen = (string) reader["aBemerkungen"];
+					Bemerkungen = reader["aBemerkungen"] as string;
 					Gebucht = reader.GetBoolean("bGebucht");
 					Feiertag = reader.GetBoolean("bFeiertag");
 					Pausenzeit = reader.GetInt32("Pause");
@@ -126,7 +126,7 @@ namespace PersonalModul.Arbeitszeiterfassung
 					UhrzeitVon = Datum.Date.AddMinutes(reader.GetDateTime("timeVon").TimeOfDay.TotalMinutes);
 					UhrzeitBis = Datum.Date.AddMinutes(reader.GetDateTime("timeBis").TimeOfDay.TotalMinutes);
 					AußerHaus = reader.GetBoolean("bAusserHaus");
-					Bemerkungen = (string) reader["aBemerkungen"];
+					Bemerkungen = reader["aBemerkungen"] as string;
 					Gebucht = reader.GetBoolean("bGebucht");
 					Feiertag = reader.GetBoolean("bFeiertag");
 					Pausenzeit = reader.GetInt32("Pause");
@@ -274,7 +274,7 @@ namespace PersonalModul.Arbeitszeiterfassung
 				anw.UhrzeitVon = anw.Datum.Date.AddMinutes(reader.GetDateTime("timeVon").TimeOfDay.TotalMinutes);
 				anw.UhrzeitBis = anw.Datum.Date.AddMinutes(reader.GetDateTime("timeBis").TimeOfDay.TotalMinutes);
 				anw.AußerHaus = reader.GetBoolean("bAusserHaus");
-				anw.Bemerkungen = (string) reader["aBemerkungen"];
+				anw.Bemerkungen = reader["aBemerkungen"] as string;
 				anw.Gebucht = reader.GetBoolean("bGebucht");
 				anw.Feiertag = reader.GetBoolean("bFeiertag");
 				anw.Pausenzeit = reader.GetInt32("Pause");
