@@ -450,6 +450,19 @@ namespace Tests
 				.Cast<object>().Select(Convert.ToInt64).ToArray());
 		}
 
+		// Zeitwirtschaft > Anwesenheiten: an attendance saved without remarks is listed (the listing threw on its empty remarks).
+		[Fact]
+		public void AnwesenheitOhneBemerkungWirdGelistet()
+		{
+			Personal personal = new Personal(Mitarbeiter("Wind"));
+			Anwesenheit anwesenheit = new Anwesenheit(personal);
+			anwesenheit.Datum = new ZephirDate(2025, 8, 4);
+			anwesenheit.UhrzeitVon = new DateTime(2025, 8, 4, 8, 0, 0);
+			anwesenheit.UhrzeitBis = new DateTime(2025, 8, 4, 16, 0, 0);
+			anwesenheit.Save();
+			Assert.Single(Anwesenheit.GetAnwesenheiten(personal, DateTime.MinValue, DateTime.MinValue));
+		}
+
 		// Personal > Einrichtung > Monatsabschluss for a month that has its closing row already: the closing has that row's
 		// ID (it had 0, the first-closing marker row).
 		[Fact]
