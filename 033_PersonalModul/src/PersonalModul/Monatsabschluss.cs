@@ -76,6 +76,8 @@ namespace PersonalModul
         /// </summary>
         Monatsabschluss()
         {
+            user = User.Current;
+            dbConn = user.Datenbankverbindung;
             try
             {
                 // Only the newest closing is read, ordered by year and then month, both
