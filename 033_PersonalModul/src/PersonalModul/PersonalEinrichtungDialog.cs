@@ -1596,11 +1596,12 @@ namespace PersonalModul
                 }
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 // EndAddChild is called with null so that a failed open still ends the pending add
                 // started by BeginAddChild.
                 MdiHelper.EndAddChild(null);
+                ZephirEvents.Notification(ex, Sprachtools.Translate("Mandantenverwaltung"));
             }
         }
 
