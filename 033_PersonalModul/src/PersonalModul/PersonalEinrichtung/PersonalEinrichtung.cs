@@ -448,7 +448,11 @@ namespace PersonalModul.PersonalEinrichtung
             // are read straight from the database.
             PersonalEinrichtung einrichtung = new PersonalEinrichtung();
             int jahr = Datum.Year;
-            int minjahr = int.Parse(User.Current.Datenbankverbindung.gettext("select min(jahr) from UJahresabschluss"));
+            string minjahrText = User.Current.Datenbankverbindung.gettext("select min(jahr) from UJahresabschluss");
+            // Without any year closing there is nothing to delete.
+            if (string.IsNullOrEmpty(minjahrText))
+                return false;
+            int minjahr = int.Parse(minjahrText);
             int maxjahr = int.Parse(User.Current.Datenbankverbindung.gettext("select max(jahr) from UJahresabschluss"));
 
             // Deletion works on the year before the given date. That year must have a closing row
