@@ -157,12 +157,13 @@ namespace PersonalModul.PersonalEinrichtung.Jahresabschluss
 
 		/// <summary>
 		/// Clicking a row toggles its check box, so a row can be picked without hitting the box
-		/// itself.
+		/// itself; only the clicked (focused) row is toggled.
 		/// </summary>
 		private void lvPersonal_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			foreach(ListViewItem lvi in lvPersonal.SelectedItems)
 			{
+				if(lvi != lvPersonal.FocusedItem) continue;
 				lvi.Checked = !lvi.Checked;
 			}
 		}
