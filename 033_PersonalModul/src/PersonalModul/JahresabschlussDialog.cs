@@ -270,12 +270,13 @@ namespace PersonalModul
 
         /// <summary>
         /// Selecting a row toggles its checkbox, so clicking anywhere in the row ticks or unticks
-        /// that person.
+        /// that person; only the clicked (focused) row is toggled.
         /// </summary>
         private void lvPersonal_SelectedIndexChanged( object sender, System.EventArgs e )
         {
             foreach( ListViewItem lvi in lvPersonal.SelectedItems )
             {
+                if( lvi != lvPersonal.FocusedItem ) continue;
                 lvi.Checked = !lvi.Checked;
             }
         }
