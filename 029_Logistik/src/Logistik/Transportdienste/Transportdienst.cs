@@ -170,9 +170,7 @@ namespace Logistik.Transportdienste
 
         protected override Parameter[] GetSaveFields()
         {
-            // Without shipping software the tracking parts aPreTrack and aPostTrack are not
-            // written, so whatever is stored for them stays unchanged; TransportSoftwareID is
-            // saved as null.
+            // Without shipping software TransportSoftwareID is saved as null.
             if (this.TransportSoftware == null)
             {
                 Parameter[] para ={new Parameter("aBezeichnung", this.Bezeichnung),
@@ -185,6 +183,8 @@ namespace Logistik.Transportdienste
 							     new Parameter("aFaxVorw", this.FaxVorw),
 							     new Parameter("aFax", this.Fax),
 							     new Parameter("glanschriftID", this.Anschrift.AnschriftID),
+							     new Parameter("aPreTrack", this.PräTrack),
+							     new Parameter("aPostTrack", this.PostTrack),
                                  new Parameter("TransportSoftwareID", null)};
                 return para;
             }
