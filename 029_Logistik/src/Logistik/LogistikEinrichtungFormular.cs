@@ -156,14 +156,16 @@ namespace Logistik
 		protected override void MaskenLaden()
 		{
 			//mit Daten füllen
-			if (logistikEinrichtung.TransportArt == null || logistikEinrichtung.TransportDienst == null) { return; }
-
-			this.tdPicker.Transportdienst = logistikEinrichtung.TransportDienst;
-			this.tdPicker.Transportart = logistikEinrichtung.TransportArt;
+			if (logistikEinrichtung.TransportArt != null && logistikEinrichtung.TransportDienst != null)
+			{
+				this.tdPicker.Transportdienst = logistikEinrichtung.TransportDienst;
+				this.tdPicker.Transportart = logistikEinrichtung.TransportArt;
+			}
 			cbRückgabe.Text = logistikEinrichtung.RückgabeArt == null ? "" : logistikEinrichtung.RückgabeArt.Bezeichnung;
 			packerPicker.Mitarbeiter = logistikEinrichtung.Packer;
 			this.tbDatenbankPfad.Text = logistikEinrichtung.DatenbankPfad;
-			this.cbDirektversand.Checked = logistikEinrichtung.Direktversand;
+			// without a stored setup Direktversand stays on, as GetDirektversand counts it
+			this.cbDirektversand.Checked = logistikEinrichtung.Eingerichtet ? logistikEinrichtung.Direktversand : true;
 
 			this.tbLieferabrufArchivPfad.Text = logistikEinrichtung.LieferabrufArchivPfad;
 		}
