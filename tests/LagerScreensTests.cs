@@ -163,5 +163,30 @@ namespace Tests
 				Assert.False(Feld<CheckBox>(form, "cbDirektversand").Checked);
 			}
 		}
+
+		// Logistik > Einrichtung: the stored return method stands chosen in the mask and is kept through the next save
+		// of another field.
+		[Fact]
+		public void StoredReturnMethodIsKeptThroughTheNextSave()
+		{
+			DB_Connection db = mandant.Db;
+			int dienst = db.InsertValues_ID("transportdienste", new Parameter("aBezeichnung", "Spedition Süd"));
+			int art = db.InsertValues_ID("transportarten", new Parameter("glTransportdienstID", dienst), new Parameter("aBezeichnung", "Paket"));
+			int retoure = db.InsertValues_ID("transportarten", new Parameter("glTransportdienstID", dienst), new Parameter("aBezeichnung", "Retoure"));
+			db.nonquery("INSERT IGNORE INTO ujahresabschluss (UJahresabschlussID, Jahr) VALUES (8, ?)", new Parameter("Jahr", DateTime.Today.Year));
+			int packer = db.InsertValues_ID("personal", new Parameter("aName", "Packer"), new Parameter("UJahresabschlussID", 8));
+			db.nonquery("DELETE FROM logistikeinrichtung");
+			db.InsertValues("logistikeinrichtung", new Parameter("TransportDienstID", dienst), new Parameter("TransportArtID", art),
+				new Parameter("WrTransportArtID", retoure), new Parameter("PackerID", packer));
+			using (Logistik.LogistikEinrichtungFromular form = new Logistik.LogistikEinrichtungFromular())
+			{
+				Aufrufen(form, "Bearbeiten");
+				Feld<Control>(form, "tbPfad").Text = "L:\\neu";
+				Feld<Logistik.LogistikEinrichtung>(form, "logistikEinrichtung").SetModified();
+				Aufrufen(form, "UpdateButtons");
+				Assert.True((bool)Aufrufen(form, "Speichern"));
+			}
+			Assert.Equal(retoure, Convert.ToInt32(db.getScalar("SELECT WrTransportArtID FROM logistikeinrichtung")));
+		}
 	}
 }

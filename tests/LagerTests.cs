@@ -197,6 +197,27 @@ namespace Tests
 			Assert.Null(Transportdienst.LadenFromMatchcode(mandant.User, "UPS"));
 		}
 
+		// Logistik > Fahrtenbuch: a saved trip whose edits are rejected holds its stored values again.
+		[Fact]
+		public void RejectedTripEditsAreDiscarded()
+		{
+			Fahrzeug fz = NeuesFahrzeug("F-V", 3000m);
+			Fahrtenbuch fahrt = Fahrt(fz, new DateTime(2026, 5, 4, 8, 0, 0), new DateTime(2026, 5, 4, 9, 0, 0), 3000m, 40m);
+			fahrt.Fahrername = "Schulz";
+			fahrt.Reject();
+			Assert.Equal("Maier", fahrt.Fahrername);
+		}
+
+		// Logistik > Transportdienste: a shipping method is found in the database by its own ID.
+		[Fact]
+		public void ShippingMethodIsConfirmedByItsID()
+		{
+			int dienst = mandant.Db.InsertValues_ID("transportdienste", new Parameter("aBezeichnung", "Kurier Nord"));
+			mandant.Db.InsertValues("transportarten", new Parameter("glTransportartenID", 987654), new Parameter("glTransportdienstID", dienst),
+				new Parameter("aBezeichnung", "Express"));
+			Assert.True(Transportart.ConfirmInDB(987654));
+		}
+
 		private static T Feld<T>(object Form, string Name) =>
 			(T)Form.GetType().GetField(Name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Form);
 

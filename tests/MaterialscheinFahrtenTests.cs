@@ -226,6 +226,28 @@ namespace Tests
 			}
 		}
 
+		// E8 Fahrtenbuch > Auswertung, Steuerbetrachtung confirmed as preselected: the private trips of the whole year are
+		// listed, from January to December.
+		[Fact]
+		public void TaxEvaluationAsPreselectedCoversTheWholeYear()
+		{
+			Logistik.Fuhrpark.Fahrzeug fz = new Logistik.Fuhrpark.Fahrzeug(mandant.User) { Fahrzeugnr = "FZ-S", Marke = "Opel", Kennzeichen = "UL-S", AnfangsKm = 1000m };
+			fz.Save();
+			int jahr = DateTime.Now.Year - 1;
+			int märz = Fahrt(fz.ID, Logistik.Tools.NutzungsArt.Privat.ID, "Maier", "", new DateTime(jahr, 3, 2, 8, 0, 0));
+			int dezember = Fahrt(fz.ID, Logistik.Tools.NutzungsArt.Privat.ID, "Maier", "", new DateTime(jahr, 12, 2, 8, 0, 0));
+			using (FahrtenbuchFormular form = new FahrtenbuchFormular())
+			using (AuswertungSteuerDlg dlg = new AuswertungSteuerDlg())
+			{
+				ComboBox fahrzeuge = Feld<ComboBox>(form, "cobFahrzeug");
+				fahrzeuge.SelectedItem = fahrzeuge.Items.Cast<object>().First(e => e.ToString().StartsWith("FZ-S"));
+				form.FahrtenLaden(f => f.Nutzungsid == Logistik.Tools.NutzungsArt.Privat.ID && f.Abfahrt.Year == dlg.Jahr
+					&& f.Abfahrt.Month >= dlg.VonMonat && f.Abfahrt.Month <= dlg.BisMonat);
+				ListView liste = Feld<ListView>(form, "lvFahrten");
+				Assert.Equal(new[] { märz, dezember }, liste.Items.Cast<ListViewItem>().Select(i => (int)i.Tag).OrderBy(i => i));
+			}
+		}
+
 		// E8 Logistik > Reisen: in editing, a log-book trip becomes the journey's next leg (its places, distance and
 		// driving time); a leg is dropped again; outside editing nothing is added.
 		[Fact]
