@@ -465,8 +465,9 @@ MessageBoxButtons.OK);
 
             if (mitarbeiter.AktSchichtModell != null)
             {
-                // The shift types offered are the ones valid at the entry date.
-                cobSchichtArtAusfuellung(ucSM.SchichtModell.ID, mitarbeiter.EintrittsDatum.Date);
+                // The shift types offered are the ones valid at the entry date, when one is set.
+                if (mitarbeiter.EintrittsDatum != null)
+                    cobSchichtArtAusfuellung(ucSM.SchichtModell.ID, mitarbeiter.EintrittsDatum.Date);
                 if (mitarbeiter.Schicht != null)
                 {
                     cobSchichtArt.Text = mitarbeiter.Schicht.Bezeichnung;
