@@ -222,7 +222,7 @@ namespace PersonalModul.Leiharbeiter
 		/// Creates and inserts a new record inside one transaction. Defaults are copied from the
 		/// template record with LeihArbID 1: shift model, calendar, document type, cost rate,
 		/// overtime, supplier, department, function, person group, categories and shift history. On
-		/// an ApplicationException everything is rolled back and a generic error is thrown.
+		/// any exception everything is rolled back; an ApplicationException becomes a generic error.
 		/// </summary>
 		public Leiharbeiter()
 		{
@@ -279,6 +279,11 @@ namespace PersonalModul.Leiharbeiter
 			{
 				dbConn.Rollback();
 				throw new ApplicationException(Sprachtools.Translate("Fehler beim Anlegen des Datensatzes aufgetreten"));
+			}
+			catch (Exception)
+			{
+				dbConn.Rollback();
+				throw;
 			}
 		}
 
@@ -702,7 +707,7 @@ namespace PersonalModul.Leiharbeiter
 				{
 					text2 = dbConn.gettext("select PMonatsabschlussID from PMonatsabschluss where jahr=" + dtAbschlussmonat.Year.ToString() + " and monat=" + dtAbschlussmonat.Month.ToString());
 				}
-				dbConn.UpdateValues("leiharbeiter", "LeihArbID=" + LeihArbID.ToString(), new Parameter("AnschriftID", Anschrift.ID), new Parameter("KostenstelleID", aktKostenstelle), new Parameter("KostentraegerID", aktKostenträger), new Parameter("KSatzEinheitID", num), new Parameter("fpKostensatz", Kostensatz), new Parameter("SteuerID", DB_Connection.NullsafeString(SteuerID)), new Parameter("sozialvers_nr", SozialversNr), new Parameter("dateEintritt", EintrittsDatum), new Parameter("dateAustritt", AustrittsDatum), new Parameter("aLieferantNummer", lieferantPersNr), new Parameter("LieferantID", LieferantID), new Parameter("aVName", Vorname), new Parameter("aName", Name), new Parameter("Matchcode", Matchcode), new Parameter("Nummer", Nummer), new Parameter("AusGrundId", AustrittsGrundID), new Parameter("AnredeID", AnredeID), new Parameter("TitelID", TitelID), new Parameter("AbtID", @int), new Parameter("FunkID", FunktionID), new Parameter("PersGrupID", PersonengruppeID), new Parameter("aVorw", Vorw), new Parameter("aTel", Tel), new Parameter("aFaxVorw", FaxVorw), new Parameter("aFax", Fax), new Parameter("aHandyVorw", HandyVorw), new Parameter("aHandy", Handy), new Parameter("aPagerVorw", PagerVorw), new Parameter("aPager", Pager), new Parameter("aEmail", Email), new Parameter("aWeb", Web), new Parameter("aPrivTelVorw", PrivVorw), new Parameter("aPrivTel", PrivTel), new Parameter("aPrivFaxVorw", PrivFaxVorw), new Parameter("aPrivFax", PrivFax), new Parameter("aPrivHandyVorw", PrivHandyVorw), new Parameter("aPrivHandy", PrivHandy), new Parameter("aPrivPagerVorw", PrivPagerVorw), new Parameter("aPrivPager", PrivPager), new Parameter("bNochaktiv", nochaktiv), new Parameter("bPPS", pps), new Parameter("eDokArt", dokart.ID), new Parameter("DokNr", DokumentNR), new Parameter("BereichID", DB_Connection.NullsafeInt(bereichID)), new Parameter("aText", this.text), new Parameter("aPrivEmail", PrivEmail), new Parameter("PMonatsabschlussID", text2), new Parameter("UJahresabschlussID", text), new Parameter("fpUeberstunden", MaxÜberstunden));
+				dbConn.UpdateValues("leiharbeiter", "LeihArbID=" + LeihArbID.ToString(), new Parameter("AnschriftID", Anschrift.ID), new Parameter("KostenstelleID", aktKostenstelle), new Parameter("KostentraegerID", aktKostenträger), new Parameter("KSatzEinheitID", num), new Parameter("fpKostensatz", Kostensatz), new Parameter("SteuerID", DB_Connection.NullsafeString(SteuerID)), new Parameter("sozialvers_nr", SozialversNr), new Parameter("dateEintritt", EintrittsDatum), new Parameter("dateAustritt", AustrittsDatum), new Parameter("aLieferantNummer", lieferantPersNr), new Parameter("LieferantID", LieferantID), new Parameter("aVName", Vorname), new Parameter("aName", Name), new Parameter("Matchcode", Matchcode), new Parameter("Nummer", Nummer), new Parameter("AusGrundId", AustrittsGrundID), new Parameter("AnredeID", AnredeID), new Parameter("TitelID", TitelID), new Parameter("AbtID", @int), new Parameter("FunkID", FunktionID), new Parameter("PersGrupID", PersonengruppeID), new Parameter("aVorw", Vorw), new Parameter("aTel", Tel), new Parameter("aFaxVorw", FaxVorw), new Parameter("aFax", Fax), new Parameter("aHandyVorw", HandyVorw), new Parameter("aHandy", Handy), new Parameter("aPagerVorw", PagerVorw), new Parameter("aPager", Pager), new Parameter("aEmail", Email), new Parameter("aWeb", Web), new Parameter("aPrivTelVorw", PrivVorw), new Parameter("aPrivTel", PrivTel), new Parameter("aPrivFaxVorw", PrivFaxVorw), new Parameter("aPrivFax", PrivFax), new Parameter("aPrivHandyVorw", PrivHandyVorw), new Parameter("aPrivHandy", PrivHandy), new Parameter("aPrivPagerVorw", PrivPagerVorw), new Parameter("aPrivPager", PrivPager), new Parameter("bNochaktiv", nochaktiv), new Parameter("bPPS", pps), new Parameter("eDokArt", dokart.ID), new Parameter("DokNr", DokumentNR), new Parameter("BereichID", DB_Connection.NullsafeInt(bereichID)), new Parameter("aText", this.text ?? this.Text), new Parameter("aPrivEmail", PrivEmail), new Parameter("PMonatsabschlussID", text2), new Parameter("UJahresabschlussID", text), new Parameter("fpUeberstunden", MaxÜberstunden));
 				SavePassbild();
 				dbConn.Commit();
 				// Creates the planning resource only if none exists and creation is requested;
