@@ -683,7 +683,7 @@ namespace PersonalModul {
                     new Parameter("bNochaktiv", this.NochAktiv),
                     new Parameter("bPPS", this.pps),
                     new Parameter("BereichID", DB_Connection.NullsafeInt(this.bereichID)),
-                    new Parameter("aText", this.text),
+                    new Parameter("aText", this.text ?? this.Text),
                     new Parameter("aPrivEmail", this.PrivEmail),
                     new Parameter("PMonatsabschlussID", Monatid),
                     new Parameter("UJahresabschlussID", JabJahrid),
