@@ -283,5 +283,60 @@ namespace Tests
 			Assert.False(Feiertage.IsFeiertag(new DateTime(2025, 4, 17), 2));
 			Assert.False(Feiertage.IsFeiertag(new DateTime(2026, 1, 6), 3));
 		}
+
+		/// <summary>An employee as MitarbeiterMitSchichtmodell makes him, with the year close and the address that reading and saving him need.</summary>
+		private int MitarbeiterMitJahresabschluss(string Name)
+		{
+			int id = MitarbeiterMitSchichtmodell(Name);
+			mandant.Db.Conn.nonquery("INSERT IGNORE INTO ujahresabschluss (UJahresabschlussID, Jahr) VALUES (9, 2024)");
+			int anschrift = mandant.Db.Conn.InsertValues_ID("anschrift", new Parameter("aOrt", "München"));
+			mandant.Db.Conn.nonquery("UPDATE personal SET UJahresabschlussID=9, AnschriftID=? WHERE PersID=?", new Parameter("anschrift", anschrift), new Parameter("id", id));
+			return id;
+		}
+
+		// Job Personal > Mitarbeiter: an employee read anew and saved without its note being touched keeps the
+		// stored note text.
+		[Fact]
+		public void EmployeeSavedWithoutTouchingItsNoteKeepsIt()
+		{
+			int id = MitarbeiterMitJahresabschluss("Notiz");
+			mandant.Db.Conn.nonquery("UPDATE personal SET aText=? WHERE PersID=?", new Parameter("text", "Schlüssel für Raum 4"), new Parameter("id", id));
+
+			new PersonalModul.Personal(id).Save();
+
+			Assert.Equal("Schlüssel für Raum 4", mandant.Db.Conn.getScalar("SELECT aText FROM personal WHERE PersID=?", new Parameter("id", id)));
+		}
+
+		// Job Personal > Mitarbeiter, Angehörige: a relative saved without telephone, e-mail and remarks is read
+		// back, as a stored and unchanged record.
+		[Fact]
+		public void RelativeWithoutEmailIsReadBackAsStored()
+		{
+			PersonalModul.Personal mitarbeiter = new PersonalModul.Personal(MitarbeiterMitJahresabschluss("Familie"));
+			PersonalModul.Angehöriger angehöriger = new PersonalModul.Angehöriger(mitarbeiter);
+			angehöriger.Nachname = "Familie";
+			angehöriger.Vorname = "Paul";
+			angehöriger.Save();
+
+			PersonalModul.Angehöriger gelesen = new PersonalModul.Angehöriger(mitarbeiter, angehöriger.AngehörigID);
+			Assert.Equal("Paul", gelesen.Vorname);
+			Assert.False(gelesen.IsNew);
+			Assert.False(gelesen.Modified);
+		}
+
+		// Job Personal > Mitarbeiter, Arbeitshistorie: a new closed period that starts before and ends after a
+		// stored period removes that stored period.
+		[Fact]
+		public void HistoryPeriodCoveredByANewPeriodIsRemoved()
+		{
+			int id = MitarbeiterMitJahresabschluss("Historie");
+			int alt = mandant.Db.Conn.InsertValues_ID("arbeitshistorie", new Parameter("PersID", id), new Parameter("eArt", 0),
+				new Parameter("dateEintritt", new DateTime(2021, 3, 1)), new Parameter("dateAustritt", new DateTime(2021, 6, 30)));
+			PersonalModul.Personal mitarbeiter = new PersonalModul.Personal(id);
+
+			new PersonalModul.ArbeitshistorieListe(mitarbeiter, mandant.User).Löschen(new ZephirDate(new DateTime(2021, 1, 1)), new ZephirDate(new DateTime(2021, 12, 31)));
+
+			Assert.Equal(0, Convert.ToInt32(mandant.Db.Conn.getScalar("SELECT COUNT(*) FROM arbeitshistorie WHERE HistorieID=?", new Parameter("id", alt))));
+		}
 	}
 }
