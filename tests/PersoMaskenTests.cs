@@ -92,5 +92,26 @@ namespace Tests
 			}
 			Assert.Equal(1, Convert.ToInt32(mandant.Db.Conn.getScalar("SELECT COUNT(*) FROM ausstattung WHERE aInventarnummer=?", new Parameter("nr", nummer))));
 		}
+
+		// Job Personal > Ausstattung: a loan saved without remarks is read back with its borrower.
+		[Fact]
+		public void LoanSavedWithoutRemarksIsReadBack()
+		{
+			Ausstattung ausstattung = new Ausstattung(mandant.User);
+			ausstattung.Inventarnummer = "INV-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			ausstattung.Bezeichnung = "Leiter";
+			ausstattung.Seriennummer = "S-1";
+			ausstattung.Beschreibung = "Alu";
+			Ausleihe ausleihe = new Ausleihe(ausstattung);
+			ausleihe.Nachname = "Berger";
+			ausleihe.Vorname = "Jan";
+			ausleihe.Restmenge = 1;
+			ausleihe.dateAusleihe = new ZephirDate(DateTime.Today);
+			ausstattung.Save();
+
+			Ausleihe gelesen = new Ausleihe(mandant.User, ausleihe.AusleiheID);
+			Assert.Equal("Berger", gelesen.Nachname);
+			Assert.Equal(1m, gelesen.Restmenge);
+		}
 	}
 }
