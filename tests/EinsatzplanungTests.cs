@@ -180,5 +180,36 @@ namespace Tests
 			Assert.False(Arbeitsplatz.Verfügbar(new ZephirDate(2025, 3, 15), new ZephirDate(2025, 4, 10), platz, null));
 			Assert.True(Arbeitsplatz.Verfügbar(new ZephirDate(2025, 4, 1), new ZephirDate(2025, 4, 30), platz, null));
 		}
+
+		// Job Personal > Arbeitsplätze: a workplace whose only assignment ended in March is listed as free and
+		// without its former holder.
+		[Fact]
+		public void WorkplaceWhoseAssignmentEndedIsListedAsFree()
+		{
+			int pers;
+			int history = MitarbeiterMitFrühschicht("Vormann", out pers);
+			Arbeitsplatz platz = new Arbeitsplatz();
+			platz.Bezeichnung = "Drehbank 4";
+			platz.Save();
+			mandant.Db.Conn.nonquery("UPDATE schichtmodellhistoryset SET ArbeitsplatzID=?, Eintrittsdatum=?, Austrittsdatum=? WHERE SchichtModellHistorySetID=?",
+				new Parameter("ap", platz.ID), new Parameter("von", new DateTime(2025, 3, 1)), new Parameter("bis", new DateTime(2025, 3, 31)),
+				new Parameter("id", history));
+
+			using (ArbeitsplatzSuchPanel panel = new ArbeitsplatzSuchPanel())
+			{
+				panel.VorauswahlSetzen(null);
+				panel.SucheBeginnen();
+				System.Windows.Forms.ListViewItem zeile = null;
+				foreach (System.Windows.Forms.ListViewItem item in panel.ArbeitsplatzListView.Items)
+					if ((int)item.Tag == platz.ID)
+						zeile = item;
+				Assert.NotNull(zeile);
+				foreach (System.Windows.Forms.ListViewItem.ListViewSubItem spalte in zeile.SubItems)
+				{
+					Assert.NotEqual(ArbeitsplatzStatus.Belegt.Bezeichnung, spalte.Text);
+					Assert.DoesNotContain("Vormann", spalte.Text ?? "");
+				}
+			}
+		}
 	}
 }
