@@ -562,11 +562,12 @@ namespace PersonalModul.Arbeitszeiterfassung
 				{
 					if (fDlg.ShowDialog(this) == DialogResult.OK)
 					{
+						bool warGebucht = cbGebuchtFehlzeit.Checked;
 						cbGebuchtFehlzeit.Checked = false;
 
 						if (fDlg.Wertelautschichtmodellübernommen)
 						{ FehlzeitLaden(); }
-						else
+						else if (!warGebucht)
 						{//3.7.0 Die Fehlzeit wird nach der Uebernahme geblockt, wenn man jedoch eine neue 
 							// anlegt, wird das Feld für die blockiert erstmal disabled (bCB) und man kann Daten ändern -> NullPointerException
 							ListViewItem lvi = new ListViewItem(new string[lvFehlzeiten.Columns.Count]);
@@ -639,10 +640,9 @@ namespace PersonalModul.Arbeitszeiterfassung
 
 						if (ItemUhrzeitVon1 > ItemUhrzeitVon2)
 						{
-							// This inserts at i - 1, not at i, when the dates match and the
-							// existing item starts later, so the new item goes one slot ahead of
-							// the first later-starting item on the same day.
-							lvAnwesenheiten.Items.Insert(i - 1, Lvi);
+							// When the dates match and the existing item starts later, the new
+							// item goes directly before it.
+							lvAnwesenheiten.Items.Insert(i, Lvi);
 							inserting = false;
 							return;
 						}
