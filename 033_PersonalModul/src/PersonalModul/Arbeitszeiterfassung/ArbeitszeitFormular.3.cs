@@ -47,12 +47,11 @@ namespace PersonalModul.Arbeitszeiterfassung
 				if (LfdJahr)
 				{
 					// If the option is still checked, setting Checked to true again raises no
-					// CheckedChanged event, so the handler is called directly in the else branch
-					// once it has been cleared.
+					// CheckedChanged event, so the handler is called directly in that case.
 					if (raLfdJahr.Checked)
-						raLfdJahr.Checked = true;
-					else
 						raLfdJahr_CheckedChanged(null, null);
+					else
+						raLfdJahr.Checked = true;
 				}
 				else if (FolgeJahr)
 				{
@@ -552,17 +551,17 @@ namespace PersonalModul.Arbeitszeiterfassung
 		/// </summary>
 		private int MonatNameZuNummer(string Name)
 		{
-			for (int i = 0; i < 12; i++)
+			for (int i = 1; i < 13; i++)
 				if (monatsNamen[i].Equals(Name))
-					return i + 1;
+					return i;
 			return 0;
 		}
 
 		private string MonatNummerZuName(int Num)
 		{
-			// Num % 12 maps 12 to index 0, while 1 to 11 index directly; for example, 3 gives
-			// monatsNamen[3].
-			return monatsNamen[Num % 12];
+			// monatsNamen holds "Jahr" at index 0, so month 1 to 12 is its own index; for
+			// example, 3 gives monatsNamen[3].
+			return monatsNamen[Num];
 		}
 
 		private void MonatsabschlussPrüfen()
