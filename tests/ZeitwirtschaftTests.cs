@@ -364,5 +364,55 @@ namespace Tests
 			Assert.Equal(heute.AddDays(2), bis.Date);
 			Assert.Same(PersonalModul.Arbeitszeiterfassung.PersonalStatus.Krank, PersonalModul.Arbeitszeiterfassung.PersonalStatus.GetByID(status.ID));
 		}
+
+		/// <summary>The employees that the job's search lists with the date chosen.</summary>
+		private static int[] AmTagGelistet(DateTime Tag)
+		{
+			using (ArbeitszeitFormular form = new ArbeitszeitFormular())
+			{
+				form.Show();
+				PersonalModul.Arbeitszeiterfassung.ArbeitszeitSuchPanel panel = Feld<PersonalModul.Arbeitszeiterfassung.ArbeitszeitSuchPanel>(form, "ucSuchPanel");
+				Feld<WindowsControlLibrary.BaseControls.ZephirDatePicker>(panel, "ucAuswahlDatum").ZephirValue = new ZephirDate(Tag);
+				panel.SucheBeginnen();
+				return panel.ArbeitszeitListView.Items.Cast<ListViewItem>().Where(i => i.Tag is int).Select(i => (int)i.Tag).ToArray();
+			}
+		}
+
+		// Personal > Zeitwirtschaft, search with a date chosen: an employee whose absence began the day before and runs
+		// past that date is absent and not listed; an employee without one is.
+		[Fact]
+		public void SearchOnADateLeavesOutAnEmployeeAbsentSinceTheDayBefore()
+		{
+			// the search lists no PersID 1 (the first client's own row)
+			MitarbeiterMitSchichtmodell("Arndt");
+			int abwesend = MitarbeiterMitSchichtmodell("Fort");
+			int da = MitarbeiterMitSchichtmodell("Hier");
+			DateTime tag = Arbeitstag(3);
+			mandant.Db.Conn.InsertValues("fehlzeit", new Parameter("FehlzeitID", 7000 + abwesend), new Parameter("PersID", abwesend),
+				new Parameter("dateVon", tag.AddDays(-1)), new Parameter("dateBis", tag.AddDays(1)));
+
+			int[] gelistet = AmTagGelistet(tag);
+			Assert.Contains(da, gelistet);
+			Assert.DoesNotContain(abwesend, gelistet);
+		}
+
+		// Personal > Zeitwirtschaft, search with a date chosen: an employee absent that day who has a second absence on a
+		// later day is not listed either.
+		[Fact]
+		public void SearchOnADateLeavesOutAnAbsentEmployeeWithASecondAbsence()
+		{
+			MitarbeiterMitSchichtmodell("Arndt");
+			int abwesend = MitarbeiterMitSchichtmodell("Zweimal");
+			int da = MitarbeiterMitSchichtmodell("Hier");
+			DateTime tag = Arbeitstag(3);
+			mandant.Db.Conn.InsertValues("fehlzeit", new Parameter("FehlzeitID", 7000 + abwesend), new Parameter("PersID", abwesend),
+				new Parameter("dateVon", tag), new Parameter("dateBis", tag));
+			mandant.Db.Conn.InsertValues("fehlzeit", new Parameter("FehlzeitID", 7500 + abwesend), new Parameter("PersID", abwesend),
+				new Parameter("dateVon", tag.AddDays(7)), new Parameter("dateBis", tag.AddDays(7)));
+
+			int[] gelistet = AmTagGelistet(tag);
+			Assert.Contains(da, gelistet);
+			Assert.DoesNotContain(abwesend, gelistet);
+		}
 	}
 }
