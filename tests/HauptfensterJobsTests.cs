@@ -27,7 +27,12 @@ namespace Tests
 		public void Anmelden()
 		{
 			if (User == null || User.Current != User)
+			{
 				User = new User(datenbank.Name, Datenbank.Server, Datenbank.Port, "", Datenbank.Benutzer, Datenbank.Passwort);
+				// The purchase factors are cached statically with the client of the test class that loaded them first:
+				// they are read anew from this one, whose new factors take the same IDs.
+				WaWi.Artikel.Artikelstamm.EinkaufsFaktor.Reset();
+			}
 		}
 
 		public void Dispose()
