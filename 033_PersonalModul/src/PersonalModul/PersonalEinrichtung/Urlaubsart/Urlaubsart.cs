@@ -130,7 +130,6 @@ namespace PersonalModul.PersonalEinrichtung.Urlaubsart
 
 		public bool CheckUArtName(string Name)
 		{
-			bool done=false;
 			// The pattern looks for the name as a quoted JSON value after a colon, so it matches
 			// the name in any language entry.
 			IList test=dbConn.getSingleColumn("SELECT UArtID FROM urlaubsarten WHERE aArt LIKE '%:\""+DbTools.Escape(Name)+"\"%'");
@@ -142,18 +141,18 @@ namespace PersonalModul.PersonalEinrichtung.Urlaubsart
 			// its own name passes.
 			foreach(string s in test)
 			{
-				if(uArtID==Convert.ToInt32(s))
+				if(uArtID!=Convert.ToInt32(s))
 				{
-					return true;
+					return false;
 				}					
 			}
-			return done;
+			return true;
 		}
 
 
 		/// <summary>
-		/// Failures are rolled back silently; the caller gets no signal that the row is still
-		/// there.
+		/// Failures are rolled back and passed on to the caller, so the caller knows the row is
+		/// still there.
 		/// </summary>
 		public void Delete()
 		{
@@ -163,7 +162,7 @@ namespace PersonalModul.PersonalEinrichtung.Urlaubsart
 				dbConn.nonquery("DELETE FROM urlaubsarten WHERE UArtID="+uArtID.ToString());
 				dbConn.Commit();
 			}
-			catch(Exception) {dbConn.Rollback();}
+			catch(Exception) {dbConn.Rollback(); throw;}
 		}
 
 		private void InsertNew()
@@ -174,7 +173,7 @@ namespace PersonalModul.PersonalEinrichtung.Urlaubsart
 				uArtID=dbConn.InsertValues_ID("urlaubsarten",new Parameter("UArtID",null));
 				dbConn.Commit();
 			}
-			catch(Exception) {dbConn.Rollback();}
+			catch(Exception) {dbConn.Rollback(); throw;}
 		}
 
 		public void Save()
@@ -185,7 +184,7 @@ namespace PersonalModul.PersonalEinrichtung.Urlaubsart
 				dbConn.UpdateValues("urlaubsarten","UArtID="+uArtID,new Parameter("aArt",jsonUArt.JSON),new Parameter("aBeschreibung",jsonUArtBeschreibung.JSON),new Parameter("bAbgezogen",abgezogen),new Parameter("bBezahlt",bezahlt));
 				dbConn.Commit();
 			}
-			catch(Exception) {dbConn.Rollback();}
+			catch(Exception) {dbConn.Rollback(); throw;}
 		}
 
 		public static List<Urlaubsart> AlleLaden()
