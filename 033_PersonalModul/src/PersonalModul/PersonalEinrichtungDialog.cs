@@ -1195,13 +1195,13 @@ namespace PersonalModul
                     // Prüfen ob Datum des Verfalls nach dem aktuellen Datum liegt
                     if (ucdateVerfallen.ZephirValue != null)
                     {
-                        // A date in the past is replaced with today's date and saving continues,
+                        // A date in the past stops saving so the user can correct it,
                         // so the stored lapse date is never before the save day.
                         if (ucdateVerfallen.ZephirValue < dbConn.GetDate())
                         {
                             MessageBox.Show(Sprachtools.Translate("Das Datum wann die Restansprüche verfallen muss nach dem aktuellen Datum liegen.\n"+
                                 "Bitte korrigieren Sie ihre Eingabe."),Sprachtools.Translate("Hinweis"),MessageBoxButtons.OK,MessageBoxIcon.Asterisk);
-                            ucdateVerfallen.ZephirValue = new ZephirDate(dbConn.GetDate());
+                            return false;
                         }
                     }
 
@@ -1334,6 +1334,7 @@ namespace PersonalModul
             personaleinrichtung.Reject(); // Änderungen verwerfen
             BearbeitenVerlassen(true);
             bearbeiten = false;
+            geladen = false;
             Editiermodus(false);
             MaskenLaden();
             UpdateButtons();
@@ -2139,12 +2140,12 @@ namespace PersonalModul
         /// </summary>
         private void buBereinigen_Click(object sender, System.EventArgs e)
         {
-            DialogResult erg = MessageBox.Show(Sprachtools.Translate("Daten werden älter als {0} Jahr gelöscht!\nSind Sie sich sicher?",cobAlter.Text), Sprachtools.Translate("Achtung"),
+            DialogResult erg = MessageBox.Show(Sprachtools.Translate("Daten werden älter als {0} Jahr gelöscht!\nSind Sie sich sicher?",personaleinrichtung.alter.ToString()), Sprachtools.Translate("Achtung"),
                 (MessageBoxButtons.YesNo),MessageBoxIcon.Warning,MessageBoxDefaultButton.Button2);
             if(erg == DialogResult.Yes)
             {
                 // The cleanup reads the retention age from the stored settings together with the
-                // current database time, not from the unsaved combo box value shown in the prompt.
+                // current database time, the same stored age shown in the prompt.
                 PersonalEinrichtung.Datenbanklöschen(Benutzerverwaltung.User.Current.Datenbankverbindung.GetDateTime(), user);
             }
         }
