@@ -473,9 +473,10 @@ namespace PersonalModul
                     li.Selected = true;
                     li.Focused = true;
                     UpdateAngehörigeItem(li);
-                    // Unselects item 0 so that only the new item stays selected. If the new item
-                    // is the only entry, it is item 0, and it ends up unselected.
-                    lvAngehörige.Items[0].Selected = false;
+                    // Unselects every other item so that only the new item stays selected.
+                    foreach (ListViewItem item in lvAngehörige.Items)
+                        if (item != li)
+                            item.Selected = false;
                 }
                 else
                 {
