@@ -107,7 +107,7 @@ namespace PersonalModul
 			// for the duration of these Init calls.
 			krankenkassennichtladen = true;
 
-		    if (tabZeiterfassungLoaded)
+		    if (!tabZeiterfassungLoaded)
 		        InitTabZeiterfassung();
 
 		    if (!tabFakturadatenLoaded)  
