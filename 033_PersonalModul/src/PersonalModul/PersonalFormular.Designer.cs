@@ -98,12 +98,12 @@ namespace PersonalModul
                     ucSuchPanel.PersonalListView.DeleteItem(id);
                 }
             }
-            catch
+            catch (System.Exception ex)
             {
                 System.Windows.Forms.MessageBox.Show(this, WindowsControlLibrary.Globalization.Sprachtools.Translate("Der {0} kann nicht gelöscht werden.", new object[]
                 {
                     mitarbeiterText
-                }), WindowsControlLibrary.Globalization.Sprachtools.Translate("Löschen"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
+                }) + "\n" + ex.Message, WindowsControlLibrary.Globalization.Sprachtools.Translate("Löschen"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
             }
         }
 
@@ -227,7 +227,7 @@ namespace PersonalModul
                 PersonalModul.Arbeitszeiterfassung.Urlaubsliste urlaubsliste = new PersonalModul.Arbeitszeiterfassung.Urlaubsliste(mitarbeiter, false);
                 decimal resttage = urlaubsliste.Resttage;
                 decimal vorschussTage = urlaubsliste.Genommen[2];
-                if (resttage > 0m && System.Windows.Forms.MessageBox.Show(this, WindowsControlLibrary.Globalization.Sprachtools.Translate("Der {0} hat noch {1} Urlaubstage zur Verfügung.\nWollen Sie wirklich {1}?", new object[]
+                if (resttage > 0m && System.Windows.Forms.MessageBox.Show(this, WindowsControlLibrary.Globalization.Sprachtools.Translate("Der {0} hat noch {2} Urlaubstage zur Verfügung.\nWollen Sie wirklich {1}?", new object[]
                 {
                     mitarbeiterText,
                     mitarbeiterText2,
@@ -236,7 +236,7 @@ namespace PersonalModul
                 {
                     return;
                 }
-                if (vorschussTage > 0m && System.Windows.Forms.MessageBox.Show(this, WindowsControlLibrary.Globalization.Sprachtools.Translate("Dem {0} wurden bereits {1} Tage Urlaubsvorschuss gewährt.\nWollen Sie wirklich {1}?", new object[]
+                if (vorschussTage > 0m && System.Windows.Forms.MessageBox.Show(this, WindowsControlLibrary.Globalization.Sprachtools.Translate("Dem {0} wurden bereits {2} Tage Urlaubsvorschuss gewährt.\nWollen Sie wirklich {1}?", new object[]
                 {
                     mitarbeiterText,
                     mitarbeiterText2,
@@ -526,7 +526,7 @@ namespace PersonalModul
                     li.Selected = true;
                     li.Focused = true;
                     UpdateQualifikationItem(li);
-                    lvQualifikation.Items[0].Selected = false;
+                    if (lvQualifikation.Items[0] != li) lvQualifikation.Items[0].Selected = false;
                     return;
                 }
                 quali.Delete();
