@@ -191,6 +191,10 @@ namespace PersonalModul.Projektstunden
                 tag.Delete();
                 this.ressourcen.Remove(tag);
                 this.lvRessourcen.DeleteItem((object) tag);
+                foreach (Projektstunde stunde in new System.Collections.ArrayList(this.stunden))
+                    if (stunde.Ressource.ID == tag.ID)
+                        this.stunden.Remove(stunde);
+                this.ProjektstundenLaden();
                 this.OnÄnderung();
             }
             catch (Exception ex)
@@ -279,7 +283,10 @@ namespace PersonalModul.Projektstunden
             using (ProjektstundenDialog projektstundenDialog = new ProjektstundenDialog(projektstunde))
             {
                 if (projektstundenDialog.ShowDialog((IWin32Window) this) != DialogResult.OK)
+                {
+                    this.stunden.Remove(projektstunde);
                     return;
+                }
                 // A reload is used instead of updating one row, because the new entry has no list
                 // item yet.
                 this.ProjektstundenLaden();
