@@ -131,7 +131,7 @@ namespace PersonalModul.Projektstunden
                 new Parameter(this.t.aBemerkungen, (object) this.Bemerkungen),
                 new Parameter(this.t.dateDatum, (object) this.Datum),
                 new Parameter(this.t.fpStunden, (object) this.Stunden),
-                new Parameter(this.t.ProjektRessourcenID, (object) this.ressource),
+                new Parameter(this.t.ProjektRessourcenID, (object) this.ressource.ID),
                 new Parameter("bBerechnet", (object) (this.berechnet ? 1 : 0))
             };
         }
