@@ -56,8 +56,8 @@ namespace PersonalModul.Projektstunden
             dummytextbox.Visible = neu;
             raLeiharbeiter.Visible = !neu;
             raMitarbeiter.Visible = !neu;
-            ucPersonal.Visible = !neu;
-            ucLeiharbeiter.Visible = !neu;
+            ucPersonal.Visible = !neu && raMitarbeiter.Checked;
+            ucLeiharbeiter.Visible = !neu && raLeiharbeiter.Checked;
 
             // The radio row is hidden in new mode, so the label, picker and hours field move up by
             // this many pixels. The form shrinks by 30 + 10 = 40.
@@ -128,6 +128,7 @@ namespace PersonalModul.Projektstunden
                             return;
                         }
                         mitarbeiter = ucPersonal.Mitarbeiter;
+                        leiharbeiter = null;
                     }
                     else
                     {
@@ -138,6 +139,7 @@ namespace PersonalModul.Projektstunden
                             return;
                         }
                         leiharbeiter = ucLeiharbeiter.Leiharbeiter;
+                        mitarbeiter = null;
                     }
                 }
                 else
