@@ -321,6 +321,19 @@ namespace PersonalModul.Projektstunden
 					r.Delete();
 					ressourcen.Remove(r);
 					lvRessourcen.DeleteItem(r);
+					List<Projektstunde> entfernt = new List<Projektstunde>();
+					foreach (Projektstunde p in stunden)
+					{
+						if (p.Ressource.ID == r.ID)
+						{
+							entfernt.Add(p);
+						}
+					}
+					foreach (Projektstunde p in entfernt)
+					{
+						stunden.Remove(p);
+					}
+					ProjektstundenLaden();
 					OnÄnderung();
 				}
 			}
@@ -433,7 +446,7 @@ namespace PersonalModul.Projektstunden
         private void lvProjektstunden_ItemHinzufügen(object sender, ListViewEditEventArgs e)
 		{
 			// The new hour is added to the collection before the dialog opens, and the list is
-			// reloaded only if the dialog returns OK.
+			// reloaded only if the dialog returns OK. Otherwise the hour is removed again.
 			Projektstunde p = new Projektstunde(GewählteRessource);
 			stunden.Add(p);
 
@@ -444,6 +457,10 @@ namespace PersonalModul.Projektstunden
 					ProjektstundenLaden();
 					RessourcenAktualisieren();
 					OnÄnderung();
+				}
+				else
+				{
+					stunden.Remove(p);
 				}
 			}
 		}
