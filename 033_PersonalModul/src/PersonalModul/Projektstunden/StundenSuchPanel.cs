@@ -113,22 +113,22 @@ namespace PersonalModul.Projektstunden
             // The date filter uses the values captured at the last refresh, not the pickers' live
             // values. Toggling a checkbox therefore reruns the query with the previously applied
             // range. At startup both snapshots are null, so the first list is unfiltered by date.
-            if (start != null && end != null && dpBis.ZephirValue != null && dpVon.ZephirValue != null) 
+            if (start != null && end != null) 
             {
                 // Only the date part is passed, so BETWEEN covers whole days. For example, 01.03.
                 // to 31.03. includes bookings on both end days.
-                string stringStart = DbTools.DateTimeToDBValueApostr(dpVon.ZephirValue.Date);
-                string EndString = DbTools.DateTimeToDBValueApostr(dpBis.ZephirValue.Date);
+                string stringStart = DbTools.DateTimeToDBValueApostr(start.Date);
+                string EndString = DbTools.DateTimeToDBValueApostr(end.Date);
                 s += "  s.dateDatum BETWEEN " + stringStart + " AND " + EndString;
 
             }
-			else if(start != null && dpVon.ZephirValue != null)
+			else if(start != null)
 			{
-                s += " s.dateDatum >= " + DbTools.DateTimeToDBValueApostr( dpVon.ZephirValue.Date);
+                s += " s.dateDatum >= " + DbTools.DateTimeToDBValueApostr( start.Date);
             }
-			else if(end != null && dpBis.ZephirValue != null)
+			else if(end != null)
 			{
-                s += " s.dateDatum <= " + DbTools.DateTimeToDBValueApostr( dpBis.ZephirValue.Date);
+                s += " s.dateDatum <= " + DbTools.DateTimeToDBValueApostr( end.Date);
             }
 			else
 			{
