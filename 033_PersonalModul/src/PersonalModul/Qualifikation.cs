@@ -231,13 +231,21 @@ namespace PersonalModul
                     }
                     else
                     {
-                        // Same year, different months: the days left in the start month plus the
-                        // day of the end month, with the whole months in between. Example: 20 Jan
-                        // to 5 Mar gives 11 + 5 = 16 days and 1 month.
+                        // Same year, different months: when the end day is before the start day, the
+                        // days left in the start month plus the day of the end month, with the whole
+                        // months in between. Example: 20 Jan to 5 Mar gives 11 + 5 = 16 days and 1 month.
                         Tage = DateTime.DaysInMonth(DateVon.Date.Year, DateVon.Date.Month) - DateVon.Date.Day;
                         int j = DateVon.Date.Month + 1;
                         Monate = DateBis.Date.Month - j;
-                        Tage = Tage + DateBis.Date.Day;
+                        if (DateBis.Date.Day >= DateVon.Date.Day)
+                        {
+                            Monate++;
+                            Tage = DateBis.Date.Day - DateVon.Date.Day;
+                        }
+                        else
+                        {
+                            Tage = Tage + DateBis.Date.Day;
+                        }
                     }
                 }
                 else
@@ -439,6 +447,10 @@ namespace PersonalModul
                             if (l != null && l.Count > 0)
                             {
                                 Sprache = l[0].ToString();
+                            }
+                            else
+                            {
+                                Sprache = r.GetNullsafeString("SPaSprache");
                             }
                         }
                         else
