@@ -131,8 +131,8 @@ namespace PersonalModul
 
 		private void cobSchichtArtAusfuellung(int SchichtModellID, DateTime Datum)
 		{
-			// The shift list is filled only once per dialog. Later changes of the shift model or
-			// the start date do not reload it while this flag is set.
+			// The shift list is filled once per selected shift model. Later changes of the start
+			// date do not reload it while this flag is set.
 			if(schichteGeladen == true)
 			{
 				return;
@@ -252,12 +252,11 @@ namespace PersonalModul
 					{
 						if(testSchichtModellHistorySet.Austrittsdatum != null)
 						{
-							// Flags a collision when the new start or the new end falls inside an
-							// existing closed period. Example: existing 01.03 to 31.03, new 10.02
+							// Flags a collision when the new period and an existing closed period
+							// share at least one day. Example: existing 01.03 to 31.03, new 10.02
 							// to 15.03 collides because the end lies inside. A new period that
-							// fully encloses an existing one is not caught, because neither end
-							// lies inside it.
-							if(Bis >= testSchichtModellHistorySet.Eintrittsdatum && Bis <= testSchichtModellHistorySet.Austrittsdatum || Von >= testSchichtModellHistorySet.Eintrittsdatum && Von <= testSchichtModellHistorySet.Austrittsdatum)
+							// fully encloses an existing one is caught as well.
+							if(Bis >= testSchichtModellHistorySet.Eintrittsdatum && Von <= testSchichtModellHistorySet.Austrittsdatum)
 							{
 								throw new ApplicationException(Sprachtools.Translate("Diese Eingabe würde zu einer Kollision der Schichtmodelle führen."));
 							}
@@ -267,7 +266,7 @@ namespace PersonalModul
 					{
 						if(testSchichtModellHistorySet.Austrittsdatum != null)
 						{
-							if(Von >= testSchichtModellHistorySet.Eintrittsdatum && Von <= testSchichtModellHistorySet.Austrittsdatum)
+							if(Von <= testSchichtModellHistorySet.Austrittsdatum)
 							{
 								throw new ApplicationException(Sprachtools.Translate("Diese Eingabe würde zu einer Kollision der Schichtmodelle führen."));
 							}
@@ -466,6 +465,7 @@ namespace PersonalModul
 		private void ucSM_AuswahlGeändert(object sender, System.EventArgs e)
 		{
 			laKeinAufbau.Visible = false;
+			schichteGeladen = false;
 			if(ucSM.SchichtModell != null && this.dataStartdatum.ZephirValue != null)
 			{
 				cobSchichtArtAusfuellung(ucSM.SchichtModell.ID, dataStartdatum.ZephirValue.Date);
