@@ -505,9 +505,9 @@ namespace PersonalModul.Unternehmensstruktur
                                                                                       new Parameter("rgt", right),
                                                                                       new Parameter("bDefault", gesperrt));
 
-                // The Anschrift getter returns null when no valid AnschriftID is set, so this call
-                // needs an address to be present.
-                Anschrift.Save();
+                // The Anschrift getter returns null when no valid AnschriftID is set; in that case
+                // there is no address to save.
+                Anschrift?.Save();
 
                 
                 dbConn.Commit();
@@ -538,14 +538,15 @@ namespace PersonalModul.Unternehmensstruktur
 
                 dbConn.nonquery("DELETE FROM Bereiche WHERE BereicheID=" + bereichID);
 
-                dbConn.Commit();
                 // Only a still-new sub-branch that has its own address deletes that address with
-                // it. This runs after the commit, so a failure here reaches the catch after the
-                // commit has already happened.
-                if (Niederlassungstyp == NiederlassungsTyp.Unterniederlassung && IsNew && EigeneAnschrift)
+                // it, and only when no other unit still references it. This runs before the
+                // commit, so a failure here rolls back the row delete as well.
+                if (Niederlassungstyp == NiederlassungsTyp.Unterniederlassung && IsNew && EigeneAnschrift
+                    && Convert.ToInt32(dbConn.getScalar("SELECT COUNT(*) FROM bereiche WHERE AnschriftID=?", new Parameter("AnschriftID", AnschriftID))) == 0)
                 {
                     Anschrift.AnschriftLöschen(AnschriftID);
                 }
+                dbConn.Commit();
                 isDeleted = true;
             }
             catch (Exception)
@@ -986,11 +987,11 @@ namespace PersonalModul.Unternehmensstruktur
             var dr = User.Current.Datenbankverbindung;
             var bereich = new Bereich(pk);
             string path = bereich.Bezeichnung;
-            // Only the direct parent is prepended, so the result has at most two segments joined
-            // by the separator.
-            IList il = dr.getSingleRow_Raw("SELECT aBez FROM bereiche WHERE lft<" + bereich.left + " AND rgt>" + bereich.right + " ORDER BY lft DESC LIMIT 1");
+            // Every enclosing unit is prepended, nearest first, joined by the separator.
+            IList il = dr.getSingleColumn("SELECT aBez FROM bereiche WHERE lft<" + bereich.left + " AND rgt>" + bereich.right + " ORDER BY lft DESC");
             if (il is not null)
-                path = new ZJson(User.Current.ISO639_2B, il[0].ToString()).GetString() + Separators[0] + path;
+                foreach (object o in il)
+                    path = new ZJson(User.Current.ISO639_2B, o.ToString()).GetString() + Separators[0] + path;
 
             return path;
         }
