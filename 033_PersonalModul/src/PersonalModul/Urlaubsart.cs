@@ -129,6 +129,7 @@ namespace PersonalModul
 			catch (Exception ) 
 			{
 				dbConn.Rollback();
+				throw;
 			}        
 		}
 		#endregion 
@@ -152,6 +153,7 @@ namespace PersonalModul
 			catch (Exception ) 
 			{
 				dbConn.Rollback();
+				throw;
 			}
 		}
 		#endregion 
@@ -168,6 +170,7 @@ namespace PersonalModul
 			catch (Exception )
 			{
 				dbConn.Rollback();
+				throw;
 			}
 		}
 		#endregion 
@@ -186,7 +189,7 @@ namespace PersonalModul
 			// Assumes getSingleColumn returns its values as strings; any other element type makes
 			// this foreach cast throw.
 			foreach(string val in list )
-				if(uArtID == Int32.Parse(val) ) allowed = true;
+				if(uArtID == Int32.Parse(val) ) allowed = true; else return false;
 
 			return allowed;
 		}
