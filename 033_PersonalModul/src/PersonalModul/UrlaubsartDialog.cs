@@ -78,13 +78,29 @@ namespace PersonalModul
 					}
 
 					// Fields are copied only after both checks pass; if Save fails, the record
-					// already holds the new values while the dialog stays open.
+					// gets its previous values back while the dialog stays open.
+					string altUArt = urlaubsart.uArt;
+					bool altAbgezogen = urlaubsart.abgezogen;
+					bool altBezahlt = urlaubsart.bezahlt;
+					string altUArtBeschreibung = urlaubsart.uArtBeschreibung;
+
 					urlaubsart.uArt = tbUArtName.Text;
 					urlaubsart.abgezogen = cbAbgezogen.Checked;
 					urlaubsart.bezahlt = cbBezahlt.Checked;
 					urlaubsart.uArtBeschreibung = tbUArtBeschreibung.Text;
 
-					urlaubsart.Save(); // Save Urlaubsart
+					try
+					{
+						urlaubsart.Save(); // Save Urlaubsart
+					}
+					catch
+					{
+						urlaubsart.uArt = altUArt;
+						urlaubsart.abgezogen = altAbgezogen;
+						urlaubsart.bezahlt = altBezahlt;
+						urlaubsart.uArtBeschreibung = altUArtBeschreibung;
+						throw;
+					}
 
 				}
 				catch (Exception ex) 
