@@ -413,14 +413,14 @@ namespace PersonalModul
 			ucVertretung.User = urlaub.user;
 			tbUrlaubsjahr.Protected = true;
 
-			// Unbooked leave opens for normal entry. Booked leave is editable only as a new entry
-			// by an admin, or when its year is the last closed year, and then opens in correction
+			// Unbooked leave opens for normal entry. Booked leave is editable only by an admin,
+			// as a new entry or when its year is the last closed year, and then opens in correction
 			// mode. Otherwise the mask is read-only.
 			if (!urlaub.gebucht)
 			{
 				ucdateVon.Focus();
 			}
-			else if ((isAdmin && urlaub.IsNew) || urlaub.Urlaubsjahr == personal.AktAbschlussJahr)
+			else if (isAdmin && (urlaub.IsNew || urlaub.Urlaubsjahr == personal.AktAbschlussJahr))
 			{
 				SwitchModus( true );
 				ucdateVon.Focus();
@@ -755,7 +755,7 @@ namespace PersonalModul
 						}
 					}
 
-					Urlaub urlb;
+					Urlaub urlb = null;
 
 					// Split wenn zwei Jahre betroffen
 					if (urlaub.DateVon.Date.Year < urlaub.DateBis.Date.Year)
@@ -868,6 +868,19 @@ namespace PersonalModul
 						}
 					}
 
+					// The leave is saved before the balance. If saving it fails, a second part
+					// saved by the split is removed again.
+					try
+					{
+						urlaub.Save();
+					}
+					catch
+					{
+						if (urlb != null)
+							urlb.Delete();
+						throw;
+					}
+
 					// Korrektur für einen gebuchter Urlaub. Ist der Urlaub ungebucht wird nix abgezogen, da dies
 					// schon vorher geschehen ist als er angelegt wurde
 					if (urlaub.gebucht)
@@ -876,11 +889,8 @@ namespace PersonalModul
 					}
 
 					personal.RestVJ += alteGebuchteUrlaubslänge; // Gebuchte Urlaubstage zum neuen Resturlaub hinzurechnen
-					// The balance is saved before the leave itself. A failure in urlaub.Save is
-					// not caught here, so the balance would already be changed.
+					// The balance is saved after the leave itself.
 					personal.SaveUrlaub();
-
-					urlaub.Save();
 
 					// Time accounts are recalculated whenever a closed year is touched, whether
 					// the leave is booked now or was booked before.
@@ -951,12 +961,15 @@ namespace PersonalModul
 					cbHalbVon.Checked = false;
 				}
 
-				urlaub.DateBis = ucdateBis.FenvitoValue;
-				urlaub.DateVon = ucdateVon.FenvitoValue;
-				urlaub.uArt = new Urlaubsart ( dbConn, cobUrlaubsart.Text);
-				// Unlike the start-date handler, this writes into urlaub and checks shifts even
-				// while the mask is loading.
-				CheckaufSchicht();
+				if ( !isLoading )
+				{
+					urlaub.DateBis = ucdateBis.FenvitoValue;
+					urlaub.DateVon = ucdateVon.FenvitoValue;
+					urlaub.uArt = new Urlaubsart ( dbConn, cobUrlaubsart.Text);
+					// Like the start-date handler, this writes into urlaub and checks shifts only
+					// when the mask is not loading.
+					CheckaufSchicht();
+				}
 					
 				if ( !isLoading ) 
 				{
