@@ -377,7 +377,7 @@ namespace ProjektModul.Ressourcen
 			if (lvRessourcen.SelectedItems[0].Tag == null) return;
 			Ressource r = (Ressource) lvRessourcen.SelectedItems[0].Tag;
 
-			RessourcenDialog dlg = new RessourcenDialog(r);
+			using (RessourcenDialog dlg = new RessourcenDialog(r))
 
 			if (dlg.ShowDialog() == DialogResult.OK)
 			{
@@ -407,7 +407,13 @@ namespace ProjektModul.Ressourcen
 					// and the list stay unchanged and the error is reported below.
 					r.Delete();
 					ressourcen.Remove(r);
+					System.Collections.ArrayList entfernteStunden = new System.Collections.ArrayList();
+					foreach (Projektstunde ps in stunden)
+						if (ps.Ressource.ID == r.ID) entfernteStunden.Add(ps);
+					foreach (Projektstunde ps in entfernteStunden)
+						stunden.Remove(ps);
 					lvRessourcen.DeleteItem(r);
+					ProjektstundenLaden();
 					OnÄnderung();
 				}             
 			}
@@ -486,7 +492,7 @@ namespace ProjektModul.Ressourcen
 			if (lvProjektstunden.SelectedItems[0].Tag == null) return;
 			Projektstunde ps = (Projektstunde) lvProjektstunden.SelectedItems[0].Tag;
 
-			ProjektstundenDialog dlg = new ProjektstundenDialog(ps);
+			using (ProjektstundenDialog dlg = new ProjektstundenDialog(ps))
 
 			if (dlg.ShowDialog() == DialogResult.OK)
 			{
@@ -501,12 +507,12 @@ namespace ProjektModul.Ressourcen
 		/// </summary>
 		private void lvProjektstunden_ItemHinzufügen(object sender, ListViewEditEventArgs e)
 		{
-			// The entry is added to the collection before the dialog runs and is not removed if
+			// The entry is added to the collection before the dialog runs and is removed again if
 			// the dialog is cancelled.
 			Projektstunde ps = new Projektstunde(GewählteRessource);
 			stunden.Add(ps);
 
-			ProjektstundenDialog dlg = new ProjektstundenDialog(ps);
+			using (ProjektstundenDialog dlg = new ProjektstundenDialog(ps))
 
 			if (dlg.ShowDialog() == DialogResult.OK)
 			{
@@ -515,6 +521,10 @@ namespace ProjektModul.Ressourcen
 				ProjektstundenLaden();
 				RessourcenAktualisieren();
 				OnÄnderung();
+			}
+			else
+			{
+				stunden.Remove(ps);
 			}
 		}
 
