@@ -28,7 +28,7 @@ namespace ProjektModul.Ressourcen
                 ucLeiharbeiter.Leiharbeiter = ressource.Mitarbeiter as PersonalModul.Leiharbeiter;
                 raLeiharbeiter.Checked = true;
             }
-
+            raMitarbeiter_CheckedChanged(this, EventArgs.Empty);
         }
 
         /// <summary>
