@@ -148,15 +148,17 @@ namespace Unternehmensstruktur
 
 		protected override bool Suchen()
 		{
-			ArbeitsplatzFormular dialog = new ArbeitsplatzFormular(true, tbNummer.Text);
-			// Only an OK result changes the selection; cancelling leaves the current one
-			// untouched.
-			if (dialog.ShowDialog()==DialogResult.OK) 
+			using (ArbeitsplatzFormular dialog = new ArbeitsplatzFormular(true, tbNummer.Text))
 			{
-				this.Arbeitsplatz = dialog.GewaehlterArbeitsplatz;
-				return true;
-			} 
-			else return false;
+				// Only an OK result changes the selection; cancelling leaves the current one
+				// untouched.
+				if (dialog.ShowDialog()==DialogResult.OK) 
+				{
+					this.Arbeitsplatz = dialog.GewaehlterArbeitsplatz;
+					return true;
+				} 
+				else return false;
+			}
 		}
 
 		public override string Text
@@ -205,6 +207,7 @@ namespace Unternehmensstruktur
 			try 
 			{
 				this.PickerValidating();
+				error.SetError(this, "");
 			} 
 			catch(ApplicationException) 
 			{
