@@ -141,7 +141,7 @@ namespace Unternehmensstruktur
 				{
 					_query =_query+ " a.eStatus != " + ArbeitsplatzStatus.Gesperrt.ID + " AND ";
 					_query =_query+ " a.eStatus != " + ArbeitsplatzStatus.teilweise.ID + " AND ";
-					having += " AND belegt = true ";
+					having += " AND belegt > 0 ";
 				}
 				else if(status == ArbeitsplatzStatus.Gesperrt)
 				{
