@@ -126,6 +126,11 @@ namespace Unternehmensstruktur
 			{
 				dbConn.BeginTransaction();
 
+				this.bezeichnung = bezeichnung;
+				this.bemerkung = bemerkung;
+				typID = typ;
+				right = int.Parse(dbConn.gettext("SELECT rgt FROM Bereiche WHERE BereicheID=0"));
+
 				// Opens a two-slot gap at the current right value: every node right of it shifts
 				// left by 2, and every node whose rgt is at or beyond it widens by 2. Example:
 				// right=5 gives a new node with lft=5 and rgt=6, and a former rgt of 5 becomes 7.
@@ -138,7 +143,9 @@ namespace Unternehmensstruktur
 				// The new row takes the two freed slots, so rgt - lft = 1 marks it as a leaf.
 				dbConn.InsertValues("Bereiche", new Parameter("BereicheID", BereichID), new Parameter("lft", right),
 					                                    new Parameter("rgt", right + 1), new Parameter("typID", typ),
-					                                    new Parameter("aBemerkung", bemerkung));
+					                                    new Parameter("aBemerkung", bemerkung), new Parameter("aBez", bezeichnung));
+				left = right;
+				right = right + 1;
 				if (ID == 0)
 				{
 					level = 0;
@@ -403,16 +410,17 @@ namespace Unternehmensstruktur
 				}
 
 				dbConn.InsertValues("Bereiche", new Parameter("BereicheID", id), new Parameter("aBez", name), new Parameter("lft", right), new Parameter("rgt", right + 1), new Parameter("typID", typ));
+				right += 2;
 				// This replaces the locker of this parent instance, not of the child; the parent
-				// is then flagged as new and modified.
+				// is then flagged as modified, and the child as new.
 				rowVersionInfo = CreateRowVersionInfo();
 
 				dbConn.Commit();
 
 				isModified = true;
-				isNew = true;
 
 				newItem = new Bereich(id);
+				newItem.isNew = true;
 			}
 			catch (Exception)
 			{
