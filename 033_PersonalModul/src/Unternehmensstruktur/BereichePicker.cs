@@ -126,29 +126,29 @@ namespace Unternehmensstruktur
 				else
 					this.Bereich = null;
 
-				// The Bereich setter already raised the event, so this raises it a second time for
-				// each change.
-				OnAuswahlGeändert();
+				// The Bereich setter raises the event for each change.
 			}
 		}
 
 		protected override bool Suchen()
 		{
-			UnternehmensstrukturFormular form = new UnternehmensstrukturFormular(true);
-			DialogResult result = form.ShowDialog();
-
-			if (result == DialogResult.OK)
+			using (UnternehmensstrukturFormular form = new UnternehmensstrukturFormular(true))
 			{
-				Bereich = form.aktBereich;
-				return true;
-			}
-			else if (result == DialogResult.Abort)
-			{
-				Bereich = null;
-				return true;
-			}
+				DialogResult result = form.ShowDialog();
 
-			return false;
+				if (result == DialogResult.OK)
+				{
+					Bereich = form.aktBereich;
+					return true;
+				}
+				else if (result == DialogResult.Abort)
+				{
+					Bereich = null;
+					return true;
+				}
+
+				return false;
+			}
 		}
 		#endregion
 
