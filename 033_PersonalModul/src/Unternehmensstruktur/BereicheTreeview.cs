@@ -322,14 +322,17 @@ namespace PersonalModul.Unternehmensstruktur
 
         private void DeleteNode(TreeNode node)
         {
-            // The parent row is deleted before its children. If a child is in use, the exception
-            // stops the walk after the earlier deletes have already been done.
-            if( !Löschen((int)node.Tag) )
-                throw new ApplicationException(Sprachtools.Translate("Fehler beim Löschen des Bereiches {0}", Bereich.FullPath((int)node.Tag)));
-            foreach( TreeNode tn in node.Nodes )
+            // The children are deleted before their parent, and each deleted child is removed
+            // from the tree. If a child is in use, the exception stops the walk and its ancestors stay.
+            TreeNode[] kinder = new TreeNode[node.Nodes.Count];
+            node.Nodes.CopyTo(kinder, 0);
+            foreach( TreeNode tn in kinder )
             {
                 DeleteNode(tn);
+                tn.Remove();
             }
+            if( !Löschen((int)node.Tag) )
+                throw new ApplicationException(Sprachtools.Translate("Fehler beim Löschen des Bereiches {0}", Bereich.FullPath((int)node.Tag)));
         }
 
         /// <summary>
