@@ -451,6 +451,7 @@ namespace PersonalModul.Unternehmensstruktur
 				}
 
 				bearbeiten = false;
+				geladen = false;
 
 				// Komponenten der Felder zurücksetzen
 				Editiermodus(false);
@@ -573,6 +574,9 @@ namespace PersonalModul.Unternehmensstruktur
 
 		private void MitarbeiterEntfernen()
 		{
+			if (PersonalListView.SelectedItems.Count == 0)
+				return;
+
 			DialogResult result = MessageBox.Show(Sprachtools.Translate ("Möchten Sie diesen Mitarbeiter wirklich aus dem Bereich löschen?"),
 					Sprachtools.Translate("Löschen"), MessageBoxButtons.YesNoCancel);
 
