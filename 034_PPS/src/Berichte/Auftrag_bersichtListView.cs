@@ -293,17 +293,17 @@ namespace PPS.Berichte
                     }
                     else
                     {
-                        // With no stored row, DateTime.MinValue on the object means "no date" and
-                        // shows as an empty cell.
-                        lvi.SubItems[chAbgabe.Index].Text = (auftrag.abgabetermin != System.DateTime.MinValue) ? auftrag.abgabetermin.Date.ToShortDateString() : "";
-                        lvi.SubItems[chRückgabe.Index].Text = (auftrag.rückgabetermin != System.DateTime.MinValue) ? auftrag.rückgabetermin.Date.ToShortDateString() : "";
+                        // With no stored row, a missing or empty date on the object shows as an
+                        // empty cell.
+                        lvi.SubItems[chAbgabe.Index].Text = (auftrag.abgabetermin != null && !auftrag.abgabetermin.IsNull) ? auftrag.abgabetermin.Date.ToShortDateString() : "";
+                        lvi.SubItems[chRückgabe.Index].Text = (auftrag.rückgabetermin != null && !auftrag.rückgabetermin.IsNull) ? auftrag.rückgabetermin.Date.ToShortDateString() : "";
                     }
                 }
             }
             else
             {
-                lvi.SubItems[chAbgabe.Index].Text = (auftrag.abgabetermin != null) ? auftrag.abgabetermin.Date.ToShortDateString() : "";
-                lvi.SubItems[chRückgabe.Index].Text = (auftrag.rückgabetermin != null) ? auftrag.rückgabetermin.Date.ToShortDateString() : "";
+                lvi.SubItems[chAbgabe.Index].Text = (auftrag.abgabetermin != null && !auftrag.abgabetermin.IsNull) ? auftrag.abgabetermin.Date.ToShortDateString() : "";
+                lvi.SubItems[chRückgabe.Index].Text = (auftrag.rückgabetermin != null && !auftrag.rückgabetermin.IsNull) ? auftrag.rückgabetermin.Date.ToShortDateString() : "";
             }
             // Subitem 22 + i addresses the operation columns. With i starting at 1, the first
             // operation's target is at 23 and its actual at 24, the second at 25 and 26, and so
