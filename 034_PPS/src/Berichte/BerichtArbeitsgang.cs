@@ -664,11 +664,21 @@ JOIN fertigungsauftrag fa ON fa.AuftragID = fap.AuftragID ";
                         //Schade drum...
                     }
 
+                    string childSpalte1 = child.SubItems[(int)ColumnTabelle2.Spalte1].Text;
+                    string childSpalte2 = child.SubItems[(int)ColumnTabelle2.Spalte2].Text;
+                    string childSpalte5 = child.SubItems[(int)ColumnTabelle2.Spalte5].Text;
+                    if (childSpalte1 == VORKALKULATION_NICHT_GEFUNDEN)
+                        childSpalte1 = @"------";
+                    if (childSpalte2 == MATERIAL_NICHT_BERÜCKSICHTIGT)
+                        childSpalte2 = @"------";
+                    if (childSpalte5 == VORKALKULATION_NICHT_GEFUNDEN)
+                        childSpalte5 = @"------";
+
                     s = "INSERT INTO ArbeitsgangBerichtTabelle (PPSBerichtID, LaufendeNummer, Formatierung, aSpalte1, aSpalte2, aSpalte3, aSpalte4, Wert) VALUES ("
                         + id.ToString() + ", " + laufendeNummer.ToString() + ", " + formatierung.ToString()
-                        + ", '" + DbTools.EscapeFullText(child.SubItems[(int)ColumnTabelle2.Spalte1].Text) + "', '" + DbTools.EscapeFullText(child.SubItems[(int)ColumnTabelle2.Spalte2].Text) + spalte2Erweitert + "', '"
+                        + ", '" + DbTools.EscapeFullText(childSpalte1) + "', '" + DbTools.EscapeFullText(childSpalte2) + spalte2Erweitert + "', '"
                         + DbTools.EscapeFullText(child.SubItems[(int)ColumnTabelle2.Spalte3].Text) + "', '" + DbTools.EscapeFullText(child.SubItems[(int)ColumnTabelle2.Spalte4].Text)
-                        + "/" + DbTools.EscapeFullText(child.SubItems[(int)ColumnTabelle2.Spalte5].Text) + "\\\\" + wert2.ToString(CultureInfo.InvariantCulture) + "', '" + wert.ToString(CultureInfo.InvariantCulture) + "')";
+                        + "/" + DbTools.EscapeFullText(childSpalte5) + "\\\\" + wert2.ToString(CultureInfo.InvariantCulture) + "', '" + wert.ToString(CultureInfo.InvariantCulture) + "')";
                     User.Current.Datenbankverbindung.nonquery(s);
                 }
 
