@@ -1136,7 +1136,7 @@ namespace PPS.Berichte
 					// plus the fixed quantity. E.g. 25 pieces, batch 10, MengeVar 1, MengeFix 1
 					// gives 1*3+1 = 4.
 					menge = pos.MengeVar * decimal.Ceiling((lwfa.AGFap.IstMenge.Wert + lwfa.AGFap.Ausschuss.Wert + lwfa.AGFap.Nacharbeit.Wert +
-						lwfa.AGFap.Mehrarbeit.Wert) / pos.BearbeitungsMenge.Wert);
+						lwfa.AGFap.Mehrarbeit.Wert) / NullSicher(pos.BearbeitungsMenge.Wert));
 					menge += pos.MengeFix;
 				}
 				else
@@ -1205,13 +1205,19 @@ namespace PPS.Berichte
 
 				if(lwfa.Vorkalkulation != null)
 				{
-					// These overwrite the panel-wide surcharge factors set in the constructor and
-					// are not reset, so an order without a pre-calculation keeps the factors of
-					// the previous order.
+					// These overwrite the panel-wide surcharge factors; an order without a
+					// pre-calculation uses the setup values as in the constructor.
 					this.materialFaktor = (lwfa.Vorkalkulation.FaktorMaterial + new decimal(100.0))/new decimal(100.0);
 					this.maschineFaktor = (lwfa.Vorkalkulation.FaktorRessourcen + new decimal(100.0))/new decimal(100.0);
 					this.lohnFaktor = (lwfa.Vorkalkulation.FaktorPersonal + new decimal(100.0))/new decimal(100.0);
 					this.fremdleistungFaktor = (lwfa.Vorkalkulation.FaktorFremdleistung + new decimal(100.0))/new decimal(100.0);
+				}
+				else
+				{
+					this.materialFaktor = (PPSEinrichtung.GetEinrichtung().MaterialZuschlag + new decimal(100.0))/new decimal(100.0);
+					this.maschineFaktor = (PPSEinrichtung.GetEinrichtung().MaschineZuschlag + new decimal(100.0))/new decimal(100.0);
+					this.lohnFaktor = (PPSEinrichtung.GetEinrichtung().LohnZuschlag + new decimal(100.0))/new decimal(100.0);
+					this.fremdleistungFaktor = (PPSEinrichtung.GetEinrichtung().FremdleistungZuschlag + new decimal(100.0))/new decimal(100.0);
 				}
 
 
@@ -1777,10 +1783,10 @@ namespace PPS.Berichte
 							decimal prozentualeAngabe = (this.fremdleistungFaktor-1)*100;
 							item.SubItems[this.chBezeichnung.Index].Text = "(" + item.SubItems[this.chBezeichnung.Index].Text + ") + " + prozentualeAngabe.ToString("n2") + "%";
 						}
-						else if(this.fremdleistungFaktor < new decimal(100001, 0, 0, true, 5))
+						else if(this.fremdleistungFaktor < new decimal(99999, 0, 0, false, 5))
 						{
-							decimal prozentualeAngabe = (this.fremdleistungFaktor+1)*100;
-							item.SubItems[this.chBezeichnung.Index].Text = "(" + item.SubItems[this.chBezeichnung.Index].Text + ") + " + prozentualeAngabe.ToString("n2") + "%";
+							decimal prozentualeAngabe = (1-this.fremdleistungFaktor)*100;
+							item.SubItems[this.chBezeichnung.Index].Text = "(" + item.SubItems[this.chBezeichnung.Index].Text + ") - " + prozentualeAngabe.ToString("n2") + "%";
 						}
 						decimal kostenfeldEintrag = new decimal(0.0);
 	                    item.SubItems[this.chKosten.Index].Tag = kostenfeldEintrag;
@@ -1818,7 +1824,7 @@ namespace PPS.Berichte
 	                    else
 						{
 	                        decimal FrSoll; 
-							FrSoll = (bereitsGezahlterPreis + kostenfeldEintrag) * this.fremdleistungFaktor;
+							FrSoll = bereitsGezahlterPreis + kostenfeldEintrag;
 							item.SubItems[this.chKostenSoll.Index].Text = Sprachtools.Translate("Vorkalkulation nicht gefunden");
 							item.SubItems[this.chKostenSoll.Index].ForeColor = Color.Red;
 							item.SubItems[this.chKostenSoll.Index].Tag = FrSoll;
