@@ -107,7 +107,7 @@ namespace PPS.Berichte
                                     "bap.artikelid, bap.aartikelnummer, bap.abez1,bap.akurztext, bap.fpMenge AS belegsollmenge, bap.bfix, eb.belegID, " +
                                     "CONCAT_WS('-',ta.abezeichnung, td.abezeichnung) AS Versandart, " +
                                     "CONCAT(IF(p.aVName IS NULL,'',CONCAT(SUBSTRING(p.aVName,1,1),'. ')), IF(p.aName IS NULL,'',CONCAT(SUBSTRING(p.aName, 1,1),'.'))) AS Verkäufer, " +
-                                    "CONCAT(IF(u.aVName = '','',CONCAT(SUBSTRING(u.aVName, 1,1),'. ')),IF(u.aName IS NULL,'',CONCAT(SUBSTRING(u.aName,1,1),'.'))) AS Bearbeiter, " +
+                                    "CONCAT(IF(u.aVName IS NULL,'',CONCAT(SUBSTRING(u.aVName, 1,1),'. ')),IF(u.aName IS NULL,'',CONCAT(SUBSTRING(u.aName,1,1),'.'))) AS Bearbeiter, " +
                                     "bla.aVersandinfo AS info " +
                             "FROM fertigungsauftrag fa " +
                             "LEFT JOIN feauftragbelegzuordnung fabz ON fabz.feauftragid = fa.auftragid " +
@@ -480,8 +480,8 @@ namespace PPS.Berichte
         }
 
         /// <summary>
-        /// Settings and list rows are written in one transaction. Existing list rows are not
-        /// deleted first, so each call adds the current items again.
+        /// Settings and list rows are written in one transaction. Existing list rows are
+        /// deleted first and replaced by the current items.
         /// </summary>
         public void Update()
         { 
@@ -494,6 +494,8 @@ namespace PPS.Berichte
                               + ",DateVon= " + DbTools.ValueToDBValue(this.DateVon) + ",DateBis= " + DbTools.ValueToDBValue(this.DateBis) + " WHERE BerichtID=" + this.ID;
 
             this.dbConn.nonquery(update);
+
+            this.dbConn.nonquery("DELETE FROM fertigungsauftragberichtListe WHERE BerichtID = ?p0", new Parameter("p0", DbType.Int32, this.id));
 
             foreach (ListViewItem lvItem in LVFAÜbersicht.Items)
             {
