@@ -350,6 +350,8 @@ namespace PPS.Berichte
                 // Anheften vor dem löschen der Bestehenden Termine zwischenspeichern
                 FABericht.LightWeightFertigungsauftragÜbersicht.Clear();
                 WindowsControlLibrary.Benutzerverwaltung.User.Current.Datenbankverbindung.BeginTransaction();
+                try
+                {
                 // Rows that already have an entered date (bTerminEingegeben = 1) are copied into a
                 // temporary table before the delete below, so the dates survive the rebuild of the
                 // list. The copy must run before the DELETE, in the same transaction.
@@ -361,6 +363,12 @@ namespace PPS.Berichte
                 WindowsControlLibrary.Benutzerverwaltung.User.Current.Datenbankverbindung.nonquery(deleteBerIDstring,
                     new DatabaseLibrary.Parameter("p0", DbType.Int32, FABericht.ID));
                 WindowsControlLibrary.Benutzerverwaltung.User.Current.Datenbankverbindung.Commit();
+                }
+                catch
+                {
+                    WindowsControlLibrary.Benutzerverwaltung.User.Current.Datenbankverbindung.Rollback();
+                    throw;
+                }
             }
             else
                 FABericht = new BerichtAuftrag(kunde, artikel, dateVon, dateBis, zeitspanne);
