@@ -660,15 +660,17 @@ namespace PPS.Berichte
                             }
                         }//if-else
 
-                        // Any exception from the target/actual calculation is swallowed, so one
-                        // bad position does not stop the total. It also means an error shows up as
-                        // a lower demand, not as a failure.
+                        // Any exception from the target/actual calculation is reported as a
+                        // notification, so one bad position does not stop the total. The user is
+                        // told that the demand shown may be incomplete.
                         try
                         {
                             this.materialbedarf = this.materialbedarf + fap.SollIstAbgleichMaterialMenge(materialposition, null, this.bericht.SollIst, this.bericht.BDE, this.bericht.Entnommene);
                         }
-                        catch
-                        { }
+                        catch (Exception ex)
+                        {
+                            ZephirEvents.Notification(ex);
+                        }
                     }//foreach
                 }
                 return this.materialbedarf;
