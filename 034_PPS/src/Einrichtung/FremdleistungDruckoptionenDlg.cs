@@ -73,8 +73,11 @@ namespace PPS.Einrichtung
 			{
 				// The template is stored as RTF, including formatting.
 				einrichtung.FLnotiz=rtbNotiz.Rtf;				
-				WindowsControlLibrary.Benutzerverwaltung.User.Current.SetBoolValue(typeof(PPS.Fertigungsaufträge.Fremdleistung.FremdfertigungsDialog),"pps/fa/fl/cbNotiz",cbNotiz.Checked);
-				WindowsControlLibrary.Benutzerverwaltung.User.Current.SetBoolValue(typeof(PPS.Fertigungsaufträge.Fremdleistung.FremdfertigungsDialog),"pps/fa/fl/cbKurzText",cbKT.Checked);
+				if(WindowsControlLibrary.Benutzerverwaltung.User.Current != null)
+				{
+					WindowsControlLibrary.Benutzerverwaltung.User.Current.SetBoolValue(typeof(PPS.Fertigungsaufträge.Fremdleistung.FremdfertigungsDialog),"pps/fa/fl/cbNotiz",cbNotiz.Checked);
+					WindowsControlLibrary.Benutzerverwaltung.User.Current.SetBoolValue(typeof(PPS.Fertigungsaufträge.Fremdleistung.FremdfertigungsDialog),"pps/fa/fl/cbKurzText",cbKT.Checked);
+				}
 				
 			}
 		}
