@@ -571,9 +571,8 @@ namespace PPS.Einrichtung
 
 		public bool FLArtikelTyp
 		{
-			// The getter treats a set bit as true, but the setter clears the bit for true. A value
-			// written here therefore reads back inverted.
-			get { return (optionen & ARTIKELTYP) == ARTIKELTYP; }
+			// Inverted storage: a cleared bit means true, a set bit means false.
+			get { return (optionen & ARTIKELTYP) != ARTIKELTYP; }
 			set { if (value) optionen &= ~ARTIKELTYP; else optionen |= ARTIKELTYP; }
 		}
 		#endregion
