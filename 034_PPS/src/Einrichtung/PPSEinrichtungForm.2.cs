@@ -311,10 +311,9 @@ namespace PPS.Einrichtung
 				aktEinrichtung.FifoStartDate = rbFIFODate.Checked;
 				aktEinrichtung.BedarfInProduktionsliste = rbProduktionsliste.Checked;
 				aktEinrichtung.FAPrintOptions = (FADruckOptionen)ucFADruckOption1.GetFlagFA();
-				// FLArtikelTyp is true for Stammartikel here, while MaskenLaden checks
-				// rbKatalogartikel when it is true. A load-then-save round trip therefore flips
-				// the value.
-				aktEinrichtung.FLArtikelTyp = rbStammartikel.Checked;
+				// FLArtikelTyp is true for Katalogartikel here, matching MaskenLaden, which checks
+				// rbKatalogartikel when it is true.
+				aktEinrichtung.FLArtikelTyp = rbKatalogartikel.Checked;
 				aktEinrichtung.AusschussNachProduktionsmenge = rbAusBezProdmenge.Checked;
 
 				// The unit is looked up by its Einheitenzeichen on save, matching how MaskenLaden
