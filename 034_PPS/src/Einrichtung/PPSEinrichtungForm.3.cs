@@ -20,7 +20,7 @@ namespace PPS.Einrichtung
 			if (cbRestriktiveBDE.Checked && (((PPSEinrichtungFerigstellenStrategieWrapper)cobFertigstellen.SelectedItem).Strategie == AutoFertistellenStrategie.GUTMENGE || ((PPSEinrichtungFerigstellenStrategieWrapper)cobFertigstellen.SelectedItem).Strategie == AutoFertistellenStrategie.GESAMT_GUTMENGE || ((PPSEinrichtungFerigstellenStrategieWrapper)cobFertigstellen.SelectedItem).Strategie == AutoFertistellenStrategie.SOLLMENGE))
 			{
 				// Answering Yes keeps the chosen completion strategy and clears restrictive
-				// shop-floor capture; No reverts the strategy to index 0 and records no change.
+				// shop-floor capture; No reverts the strategy to index 0 and stores that strategy.
 				if (MessageBox.Show(this, Sprachtools.Translate("Das automatische Fertigmelden und Abschließen von Fertigungsaufträgen und die restriktive BDE schließen sich aus.\nMöchten Sie die restriktive BDE zurücksetzen."), Sprachtools.S_Frage, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
 				{
 					aktEinrichtung.RestriktiveBDE = false;
@@ -33,6 +33,11 @@ namespace PPS.Einrichtung
 					cobFertigstellen.SelectedIndexChanged -= new EventHandler(cobFertigstellen_SelectedIndexChanged);
 					cobFertigstellen.SelectedIndex = 0;
 					cobFertigstellen.SelectedIndexChanged += new EventHandler(cobFertigstellen_SelectedIndexChanged);
+					if (cobFertigstellen.SelectedItem != null)
+					{
+						aktEinrichtung.PPSEinrichtungFertigstellenStrategie = ((PPSEinrichtungFerigstellenStrategieWrapper)cobFertigstellen.SelectedItem).Strategie;
+						DatensatzWurdeVerändert();
+					}
 					return;
 				}
 			}
