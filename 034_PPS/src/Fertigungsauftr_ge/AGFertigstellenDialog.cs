@@ -153,6 +153,9 @@ namespace PPS.Fertigungsaufträge
 								}
 							}
 						}
+					}
+					foreach(FertigungsauftragPosition fap in FAP.UnterPositionen)
+					{
 						if(fap.Typ == FAPositionsTyp.Material)
 						{
 							foreach(WaWi.Artikel.Lagerverwaltung.Lagerplanung.Lagerplanung angefordert in WaWi.Artikel.Lagerverwaltung.Lagerplanung.Lagerplanung.GetLagerPlanung(fap.FEAuftrag.ID,fap.WaWiArtikel,fap.TechPosMatZuordnungID))
