@@ -251,7 +251,6 @@ namespace PPS.Fertigungsaufträge.Auschussgruende
 
                     // Lädt den Inhalt des AG/Fehler-Themas
                     sprachenAG = (sprachenAGID == 0) ? new MehrsprachenText() : SprachenAG;
-                    sprachenAG.Save();
 
                     // Lädt den Inhalt des Erklärungstextes
                     sprachenAGText = (sprachenAGTextID == 0) ? new MehrsprachenText() : SprachenAGText;
@@ -288,14 +287,14 @@ namespace PPS.Fertigungsaufträge.Auschussgruende
                     // its stored ID is valid.
                     if (SprachenAG != null)
                     {
-                        Parameters.Add(new Parameter("TexteID", DatabaseLibrary.DB_Connection.NullsafeInt(sprachenAG.ID)));
                         sprachenAG.Save();
+                        Parameters.Add(new Parameter("TexteID", DatabaseLibrary.DB_Connection.NullsafeInt(sprachenAG.ID)));
                     }
 
                     if (SprachenAGText != null)
                     {
-                        Parameters.Add(new Parameter("spAGTexteID", DatabaseLibrary.DB_Connection.NullsafeInt(sprachenAGText.ID)));
                         sprachenAGText.Save();
+                        Parameters.Add(new Parameter("spAGTexteID", DatabaseLibrary.DB_Connection.NullsafeInt(sprachenAGText.ID)));
                     }
 
 
@@ -345,13 +344,16 @@ namespace PPS.Fertigungsaufträge.Auschussgruende
                         dbConn.nonquery(SQLAbfr);
 
                         // Texte löschen
-                        MehrsprachenText mT = MehrsprachenText;
+                        MehrsprachenText mT = SprachenAG;
 
-                        // Null when the record was created via LadenOderErstellen or loaded from
-                        // the database, so no text is deleted then.
+                        // Null when the record has no linked text, so no text is deleted then.
                         if (mT != null)
                         {
                             mT.Delete();
+                        }
+                        if (SprachenAGText != null)
+                        {
+                            SprachenAGText.Delete();
                         }
 
                         dbConn.Commit();
@@ -444,7 +446,8 @@ namespace PPS.Fertigungsaufträge.Auschussgruende
                             i.code = aBezAG;
                         }
 
-                        i.Bezeichnung = aBezAG;
+                        else
+                            i.Bezeichnung = aBezAG;
                         // Without a text object, a later Delete removes only the row.
                         i.mehrsprachenText = null;
                         i.Save();
