@@ -93,8 +93,8 @@ namespace PPS.Fertigungsaufträge.Auschussgruende
 			tabart1.sprachTabContextMenu.MenuItems.Add(new MenuItem(Sprachtools.Translate("Neu"), new EventHandler(NeueSprache)));
 			tabart1.sprachTabContextMenu.MenuItems.Add(new MenuItem(Sprachtools.Translate("Löschen"), new EventHandler(SpracheLöschen)));
 
-			// Called twice with different flags. The flag is ignored, so each rich text box menu
-			// gets the separator and both items appended twice.
+			// Called twice with different flags. Only the call with true appends the separator
+			// and both items to each rich text box menu.
 			AktualisiereContextmenu(true);
 			AktualisiereContextmenu(false);
 		}
@@ -116,8 +116,8 @@ namespace PPS.Fertigungsaufträge.Auschussgruende
 		}
 
 		/// <summary>
-		/// Gives every language tab (all but tabPageNeu) the tab context menu, and appends language
-		/// commands to the text box menu on it.
+		/// Gives every language tab (all but tabPageNeu) the tab context menu, and, when tabArt1 is
+		/// set, appends language commands to the text box menu on it.
 		/// </summary>
 		private void AktualisiereContextmenu(bool tabArt1)
 		{
@@ -125,7 +125,7 @@ namespace PPS.Fertigungsaufträge.Auschussgruende
 			{
 				if (tab != this.tabart1.tabPageNeu)
 				{
-					if (tab.Controls[0] is ZephirRichTextBox)
+					if (tabArt1 && tab.Controls[0] is ZephirRichTextBox)
 						AppendMenu(((ZephirRichTextBox)tab.Controls[0]).ContextMenu);
 
 					tab.ContextMenu = this.tabart1.sprachTabContextMenu;
