@@ -136,6 +136,7 @@ namespace PPS.Fertigungsaufträge.BDE
 				g.DrawIconUnstretched(hint, new Rectangle(icon_posX_variante2, icon_posY_variante2, 
 					SystemIcons.Information.Width, SystemIcons.Information.Height));
 			}
+			hint.Dispose();
 
 		}
 
