@@ -101,9 +101,9 @@ namespace PPS.Fertigungsaufträge.BDE
 
                 //Mengen
                 this.ucGutVor.WertEinheit = arbeitsgang.IstUndMehrMengeAlt;
-                // The current good quantity is Ist plus Mehr, matching the combined old value
-                // shown in the before column.
-                this.ucGutNach.WertEinheit = arbeitsgang.IstMenge + arbeitsgang.Mehrarbeit;
+                // The current good quantity is the combined Ist and Mehr figure, matching the
+                // combined old value shown in the before column.
+                this.ucGutNach.WertEinheit = arbeitsgang.IstUndMehrMenge;
 
                 // Fremdfertigung steps show the separately stored old and current Ist and Mehr
                 // quantities instead of splitting the combined figure.
