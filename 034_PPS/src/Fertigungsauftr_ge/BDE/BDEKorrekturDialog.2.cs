@@ -223,7 +223,7 @@ namespace PPS.Fertigungsaufträge.BDE
                             {
                                 // Without a reason change, scrap entries other than the selected
                                 // one have their Nacharbeit and Mehrarbeit reset to zero.
-                                if (aktHistory.Wert != this.aktHistory.Ausschuss && aktHistory.ID == this.aktHistory.ID)
+                                if (this.aktHistory != null && aktHistory.Wert != this.aktHistory.Ausschuss && aktHistory.ID == this.aktHistory.ID)
                                 {
                                     summenSpeicher.UpdateFertigungsauftragHistory(aktHistory);
                                 }
@@ -595,7 +595,7 @@ namespace PPS.Fertigungsaufträge.BDE
                 {
                     if (filterVonMi != "" && filterVonMi != f.ArbeitskraftName)
                         continue;
-                    if (filterMaschine != "" && filterMaschine != f.Maschinenbezeichung)
+                    if (filterMaschine != "" && filterMaschine != new ZJson(User.Current.ISO639_2B, f.Maschinenbezeichung).ToString())
                         continue;
 
                     // An entry is dropped only if it matches neither the chosen status, nor its
