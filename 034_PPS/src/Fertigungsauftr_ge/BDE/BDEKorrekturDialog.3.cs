@@ -227,7 +227,7 @@ namespace PPS.Fertigungsaufträge.BDE
                             }
                             if (tbAusschussgrund.Text.ToString() != cbAusschussgrund.Text.ToString())
                             {
-                                cbAusschussgrund.SelectedIndex = searchIndexcbAusschussgrund(cbAusschussgrund.Text.ToString(), true);
+                                cbAusschussgrund.SelectedIndex = searchIndexcbAusschussgrund(tbAusschussgrund.Text.ToString(), true);
                             }
                         }
                         else
@@ -246,6 +246,7 @@ namespace PPS.Fertigungsaufträge.BDE
                     else
                     {
                         HideEinheitControls(true);
+                        cbAusschussgrund.SelectedIndexChanged -= new System.EventHandler(cbAusschussgrund_SelectedIndexChanged);
                         cbAusschussgrund.SelectedIndexChanged += new System.EventHandler(cbAusschussgrund_SelectedIndexChanged);
                         tbAusschussgrund.Text = AGaCodefromDataBase(User.Current, aktHistory.AusschussgrundID);
                         tbAusschussgrund.Protected = true;
@@ -519,6 +520,7 @@ namespace PPS.Fertigungsaufträge.BDE
 
         private void cbAusschussgrund_SelectedIndexChanged(object sender, System.EventArgs e)
         {
+            if (skipEventHandlers || cbAusschussgrund.SelectedItem == null) return;
             string aCode = cbAusschussgrund.SelectedItem.ToString();
             getAGIDfromDataBase(User.Current, aCode);
 
