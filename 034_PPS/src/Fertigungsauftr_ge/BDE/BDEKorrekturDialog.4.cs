@@ -31,6 +31,7 @@ namespace PPS.Fertigungsaufträge.BDE
             // DialogResult set beforehand decides whether OnClosing saves or asks.
             if (keyData == ZephirTastenBelegung.GetKey(ZephirKeyActions.OK))
             {
+                this.DialogResult = DialogResult.OK;
                 this.Close();
                 return true;
             }
@@ -235,8 +236,8 @@ namespace PPS.Fertigungsaufträge.BDE
                 // Cancel restores the previous order in the selector and keeps the unsaved copy.
                 if (res == DialogResult.Cancel)
                 {
-                    isLoading = false;
                     ucAuftrag.Fertigungsauftrag = auftrag;
+                    isLoading = false;
                     return;
                 }
                 else if (res == DialogResult.Yes && auftrag != null)
@@ -516,9 +517,8 @@ namespace PPS.Fertigungsaufträge.BDE
 
             ListViewFüllen();
 
-            // The cast assumes the selected item is a FertigungsauftragPosition even when index 0
-            // is chosen and a list row is selected.
-            if (cobArbeitsgang.SelectedIndex > 0 || lvMeldungen.SelectedItems.Count > 0)
+            // The cast is made only when an operation, not the first entry, is chosen.
+            if (cobArbeitsgang.SelectedIndex > 0)
                 aktCachedFap = kopieDerHistorie.GetLwFap(((FertigungsauftragPosition)cobArbeitsgang.SelectedItem).ID);
             else
                 aktCachedFap = null;
@@ -771,9 +771,9 @@ namespace PPS.Fertigungsaufträge.BDE
 
             CachedFAP cfap = kopieDerHistorie.GetLwFap(aktHistory.FapID);
 
-            // Machine entries are added to IstZeit, while the delete check compares machine
-            // entries with IstZeitMaschine.
-            cfap.IstZeit += aktDiff;
+            // Machine entries are added to IstZeitMaschine, which the delete check compares
+            // machine entries with.
+            cfap.IstZeitMaschine += aktDiff;
 
             EinzulagerndeMengenAnzeigen();
             
