@@ -58,12 +58,12 @@ namespace PPS.Fertigungsaufträge.BDE
         private decimal runde(decimal number)
         {
             // Non-negative values use Math.Round's default banker's rounding, negative values are
-            // shifted by the half-unit and then rounded away from zero, e.g. with 2 places -1.234
-            // becomes -1.229 and then -1.23.
+            // rounded with midpoints away from zero, e.g. with 2 places -1.234 becomes -1.23 and
+            // -1.236 becomes -1.24.
             if (number >= 0)
                 return Math.Round(number, nks_int);
             else
-                return Math.Round(number + rundungsSummand, nks_int, MidpointRounding.AwayFromZero);
+                return Math.Round(number, nks_int, MidpointRounding.AwayFromZero);
         }
 
 
