@@ -145,12 +145,13 @@ namespace PPS.Fertigungsaufträge.BDE
 			// Init is skipped.
 			if (User.Current == null) return;
 			// Without write permission "56", the dialog result is set to Abort and Close is
-			// called. The constructor does not return here, so the search status and Init still
-			// run on this path.
+			// called. The constructor then returns, so the search status and Init are skipped
+			// on this path.
 			if (!User.Current.RolePermission("56", RoleAccess.write))
 			{
 				this.DialogResult = DialogResult.Abort;
 				this.Close();
+				return;
 			}
 			ucAuftrag.SuchStatus = new int[] { FertigungsauftragStatus.Abgeschlossen.ID, FertigungsauftragStatus.Ausgesteuert.ID, FertigungsauftragStatus.Eingesteuert.ID };
 
