@@ -300,8 +300,8 @@ namespace PPS.Fertigungsaufträge.BDE
 					// edited; the catch below shows that message, and neither the dialog nor
 					// LeaveEditmode runs then.
 					position.QueryEditmode();
-					BDKDialog dialog = new BDKDialog(position);
-					dialog.ShowDialog();
+					using (BDKDialog dialog = new BDKDialog(position))
+						dialog.ShowDialog();
 					// Refreshes the row from the position after the dialog closes, whatever the
 					// dialog result, so edits show without reloading the order.
 					lvPositionen.PositionAktualisieren(lvPositionen.SelectedItems[0], false);
