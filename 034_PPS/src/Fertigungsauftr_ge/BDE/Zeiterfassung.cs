@@ -129,9 +129,8 @@ namespace PPS.Fertigungsaufträge.BDE
         {
             using (IDataReaderEx r = User.Current.Datenbankverbindung.getResultReaderEx("SELECT " + tab.FapzID.ColumnName + " FROM " + tab.TableName + " WHERE " + tab.PositionID.ColumnName + "=" + fap.ID.ToString(), new Parameter[0]))
             {
-                // Only the first record of the position is stopped, even if the query returns more
-                // rows.
-                if (r.Read())
+                // Every record of the position is stopped.
+                while (r.Read())
                 {
                     Zeiterfassung z = new Zeiterfassung();
                     z.id = r.GetInt32(tab.FapzID.ColumnName);
@@ -159,8 +158,8 @@ namespace PPS.Fertigungsaufträge.BDE
 
             using (IDataReaderEx r = User.Current.Datenbankverbindung.getResultReaderEx("SELECT " + tab.FapzID.ColumnName + " FROM " + tab.TableName + " WHERE " + tab.bTArunning.ColumnName + " = 1 OR " + tab.bTSLohnrunning.ColumnName + " = 1 OR " + tab.bTSMaschinerunning.ColumnName + " = 1", new Parameter[0]))
             {
-                // FieldCount counts the columns in the result, not the rows. So this returns true
-                // whenever the query yields its column, even when no record was running.
+                // FieldCount counts the columns in the result, not the rows. The result is true
+                // only when at least one running record was read and stopped.
                 if (r.FieldCount > 0)
                 {
                     while (r.Read())
@@ -179,9 +178,9 @@ namespace PPS.Fertigungsaufträge.BDE
                         z.saveActive = true;
 
                         z.Save();
-                    }
 
-                    running = true;
+                        running = true;
+                    }
                 }
             }
 
@@ -619,6 +618,10 @@ namespace PPS.Fertigungsaufträge.BDE
             dbConn.Commit();
 
             LEFmaschZeiterfassung.Beenden(this.fapID);
+            if (TArun)
+                FLSZeitErfassung.Beenden(this.maschine, this.mitarbeiter, this.fapID, Bearbeitungstyp.Rüst);
+            if (TSMaschrun)
+                FLSZeitErfassung.Beenden(this.maschine, this.mitarbeiter, this.fapID, Bearbeitungstyp.Durchlauf);
 
 			deleted = true;
 
@@ -647,14 +650,15 @@ namespace PPS.Fertigungsaufträge.BDE
 			if (deleted)
 				throw new ApplicationException(Sprachtools.Translate("Objekt wurde gelöscht."));
 
+			// At most one record per position, worker and machine. The check runs before the
+			// transaction for the insert is opened.
+			if (isnew && Zeiterfassung.GetID(fapID, mitarbeiter, maschine) != 0)
+				throw new InvalidOperationException(Sprachtools.Translate("Zu einer Fertigungsauftragsposition darf nicht mehr als eine Zeitmessung gleichzeitig erfolgen."));
+
             dbConn.BeginTransaction();            
             
 			if (isnew)
 			{
-				// At most one record per position, worker and machine. The check runs inside the
-				// transaction that is opened just before the insert.
-				if (Zeiterfassung.GetID(fapID, mitarbeiter, maschine) != 0)
-					throw new InvalidOperationException(Sprachtools.Translate("Zu einer Fertigungsauftragsposition darf nicht mehr als eine Zeitmessung gleichzeitig erfolgen."));
 
                 // The new key is taken from the insert. isnew is cleared only after the insert
                 // succeeds, so later saves update this row.
