@@ -290,7 +290,7 @@ namespace PPS.Fertigungsaufträge.BDE
 				// are offered. One dialog is shown for each conflicting recording.
 				if (zeitID.ID != zeit.ID && run)
 				{
-					LightweightArbeitsgang lwag = LightweightArbeitsgang.GetByFAP(zeit.FertigungsAuftragPosition);
+					LightweightArbeitsgang lwag = LightweightArbeitsgang.GetByFAP(zeitID.FertigungsAuftragPosition);
 					if (lwag != null)
 					{
 						string meldung;
@@ -336,7 +336,7 @@ namespace PPS.Fertigungsaufträge.BDE
 								"\r\n\r\nWählen Sie 'Nein', um die laufende Zeiterfassung zu stoppen," +
 								"\r\n'Abbrechen', wenn keine neue Zeiterfassung gestartet werden soll.",
 								m.Nummer, m.Bezeichnung, lwag.FAArt.Kürzel + lwag.FANummer,
-								lwag.FAPNummer + " '" + lwag.AGNummer + " " + lwag.AGBezeichung + "'", r.Bezeichnung,
+								lwag.FAPNummer + " '" + lwag.AGNummer + " " + lwag.AGBezeichung + "'", r != null ? r.Bezeichnung : "",
 								ts ? zeitID.StartTSMasch.ToString() : zeitID.StartTA.ToString(), ts ? Sprachtools.Translate("Zeiterfassung") : Sprachtools.Translate("Rüstzeiterfassung"));
 						}
 						else
