@@ -392,8 +392,8 @@ namespace PPS.Fertigungsaufträge.BDE
 				if(ucMaschine.Ressource!=null)
 				{
 					BDE_Meldung bdem = new BDE_Meldung(fap);
-					bdem.RessourcenHeaderID = ucMitarbeiter.Ressource.RessourcenHeaderID;
-					bdem.RessourcenHeaderIDSoll = cbMeldenfürMitarbeiter.SelectedItem!=null ? ((Arbeitskraft)cbMeldenfürMitarbeiter.SelectedItem).RessourcenHeaderID : 0;
+					bdem.RessourcenHeaderID = ucMaschine.Ressource.RessourcenHeaderID;
+					bdem.RessourcenHeaderIDSoll = cbMeldenfürMaschine.SelectedItem!=null ? ((Maschine)cbMeldenfürMaschine.SelectedItem).RessourcenHeaderID : 0;
 					bdem.Menge = ucZurückgemeldet.WertEinheit;
 					bdem.Nacharbeit = ucNacharbeit.WertEinheit;
 					bdem.Ausschuss = ucAusschuss.WertEinheit;
