@@ -224,7 +224,7 @@ namespace PPS.Fertigungsaufträge
         }
         /// <summary>
         /// For a sub-order, the absolute root order and its links are shown instead. Any exception
-        /// is swallowed, which leaves the list unchanged.
+        /// empties the list and is passed on to the caller.
         /// </summary>
         public void Init(int FAID)
         {
@@ -247,6 +247,10 @@ namespace PPS.Fertigungsaufträge
             }
             catch
             {
+                this.auftrag = null;
+                this.bzColl = null;
+                LeereMaskenLaden();
+                throw;
             }
         }
         #region Anzeige
