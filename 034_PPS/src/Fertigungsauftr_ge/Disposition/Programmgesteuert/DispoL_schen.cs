@@ -90,7 +90,7 @@ public class DispoLöschen
 			// Builds a negated sum per position and storage location of performed withdrawals,
 			// e.g. picked 2.5 + 1.5 gives -4; groups netting to zero are skipped. The inserts
 			// below post these as counter-entries.
-			ZephirDataTable nachkomissionierungen = new ZephirDataTable(db, "SELECT PositionID,AuftragID,LagerplatzID,ROUND(-SUM(fpMenge),4) AS fpMenge,fpMengeWE FROM entnahmeeinlagerungzuo WHERE bDurchgefuehrt IN (1,3) AND bEntnahme=1 GROUP BY PositionID,LagerplatzID HAVING fpMenge<>0");
+			ZephirDataTable nachkomissionierungen = new ZephirDataTable(db, "SELECT PositionID,AuftragID,LagerplatzID,ROUND(-SUM(fpMenge),4) AS fpMenge,fpMengeWE FROM entnahmeeinlagerungzuo WHERE AuftragID=" + auftrag.ID + " AND bDurchgefuehrt IN (1,3) AND bEntnahme=1 GROUP BY PositionID,LagerplatzID HAVING fpMenge<>0");
 			for (; !nachkomissionierungen.EOF; nachkomissionierungen.Next())
 			{
 				db.InsertValues("entnahmeeinlagerungzuo", new Parameter("PositionID", (object)((DataRecordEx)nachkomissionierungen).GetInt32("PositionID")), new Parameter("AuftragID", (object)((DataRecordEx)nachkomissionierungen).GetInt32("AuftragID")), new Parameter("LagerplatzID", (object)((DataRecordEx)nachkomissionierungen).GetInt32("LagerplatzID")), new Parameter("fpMenge", (object)((DataRecordEx)nachkomissionierungen).GetDecimal("fpMenge")), new Parameter("fpMengeWE", (object)((DataRecordEx)nachkomissionierungen).GetInt32("fpMengeWE")), new Parameter("aBearbeiter", (object)User.Current.VollName), new Parameter("bDurchgefuehrt", (object)3), new Parameter("bEntnahme", (object)1), new Parameter("dateEintrag", (object)db.Functions.DateAndTime.ExpressionString));
