@@ -88,8 +88,8 @@ namespace PPS.Fertigungsaufträge.Disposition.Programmgesteuert
 
 					lvi.SubItems[this.chArbeitsgang.Index].Text = ag.Bezeichnung;
 					lvi.SubItems[this.chArbeitsgangNummer.Index].Text = ag.Nummer;
-					lvi.SubItems[this.chZeitraumanfang.Index].Text = resbel.DateVon.ToString("dd:MM:yy HH:mm");
-					lvi.SubItems[this.chZeitraumende.Index].Text = resbel.DateBis.ToString("dd:MM:yy HH:mm");
+					lvi.SubItems[this.chZeitraumanfang.Index].Text = resbel.DateVon.ToString("dd.MM.yy HH:mm");
+					lvi.SubItems[this.chZeitraumende.Index].Text = resbel.DateBis.ToString("dd.MM.yy HH:mm");
 
 					// The position stored in Tag is what the selection handler reads to load the
 					// withdrawal suggestions.
