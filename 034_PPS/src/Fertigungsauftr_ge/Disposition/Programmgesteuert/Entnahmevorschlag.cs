@@ -270,6 +270,7 @@ namespace PPS.Fertigungsaufträge.Disposition.Programmgesteuert
         this.dbConn.UpdateValues("EntnahmeVorschlag", "EntnahmeVorschlagID="+entnahmeID,
                                                                 new WertParameter("fpMenge", this.Menge),
                                                                 new EinheitParameter("fpMengeWE", this.menge),
+                                                                new Parameter("LagerplatzID", this.lagerPlatzID),
                                                                 new Parameter("reservID", this.reservID));
         this.dbConn.Commit();
 
@@ -543,9 +544,9 @@ namespace PPS.Fertigungsaufträge.Disposition.Programmgesteuert
         // Live rows are deleted only when at least one row was copied. This keeps a failed or
         // empty copy from removing data that was never archived.
         if (evaArchiviert)
-          dbConn.DeleteMultipleRows("entnahmevorschlag", "FapID=" + FapID);
+          dbConn.DeleteMultipleRows("entnahmevorschlag", "FapID=" + FapID + " AND MatPosID IN (SELECT TechposmatzuordnungID FROM techposmatzuordnung)");
         if (zuoArchiviert)
-          dbConn.DeleteMultipleRows("entnahmeeinlagerungzuo", "PositionID=" + FapID);
+          dbConn.DeleteMultipleRows("entnahmeeinlagerungzuo", "PositionID=" + FapID + " AND bDurchgefuehrt<>3");
 
         dbConn.Commit();
       }
