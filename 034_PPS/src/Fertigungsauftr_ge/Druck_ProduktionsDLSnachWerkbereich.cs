@@ -148,6 +148,12 @@ namespace PPS.Fertigungsaufträge
                       if (!wbs.Contains(id))
                         wbs.Add(id);
                   }
+                  else if (er.Ressource.Werkbereich != null)
+                  {
+                    lastWb = er.Ressource.Werkbereich;
+                    if (!wbs.Contains(lastWb.ID))
+                      wbs.Add(lastWb.ID);
+                  }
                 }
               }
 
