@@ -53,8 +53,8 @@ namespace PPS.Fertigungsaufträge.Druckoptionen
         #region Arbeitsgang
         #region zcbAG
         /// <summary>
-        /// Unchecking the work step box clears its four detail boxes. Their own handlers then
-        /// report the change.
+        /// Unchecking the work step box clears its four detail boxes. The box itself and their own
+        /// handlers report the change.
         /// </summary>
         private void zcbAG_CheckedChanged(object sender, System.EventArgs e)
         {
@@ -64,6 +64,10 @@ namespace PPS.Fertigungsaufträge.Druckoptionen
                 zcbAGKurztext.Checked = false;
                 zcbAG_TA.Checked = false;
                 zcbAG_TS.Checked = false;
+            }
+            if (isLoading == false)
+            {
+                ChangedEventWrapper.Checked = true;
             }
         }
         #endregion
@@ -136,8 +140,8 @@ namespace PPS.Fertigungsaufträge.Druckoptionen
         #region Fertigungsauftrag
         #region zcbBDE_Historie
         /// <summary>
-        /// Unchecking the history box clears all six quantity boxes. Their handlers then report the
-        /// change.
+        /// Unchecking the history box clears all six quantity boxes. The box itself and their
+        /// handlers report the change.
         /// </summary>
         private void zcbBDE_Historie_CheckedChanged(object sender, System.EventArgs e)
         {
@@ -149,6 +153,10 @@ namespace PPS.Fertigungsaufträge.Druckoptionen
                 zcbAusschuss.Checked = false;
                 zcbBDEMehr.Checked = false;
                 zcbBDENach.Checked = false;
+            }
+            if (isLoading == false)
+            {
+                ChangedEventWrapper.Checked = true;
             }
         }
         #endregion
