@@ -248,11 +248,11 @@ namespace PPS.Fertigungsaufträge
 
             // Only QUERY setups are stored, so a mode forced by the setup does not overwrite the
             // user's own choice.
-            if (PPSEinrichtung.DispositionSchema == PPSEinrichtung.QUERY)
+            if (dispoActive && PPSEinrichtung.DispositionSchema == PPSEinrichtung.QUERY)
             {
                 User.Current.SetIntValue(GetType(), "pps/fa/dispauto", this.disposition.ID);
             }
-            if (PPSEinrichtung.TerminierungSchema == PPSEinrichtung.QUERY)
+            if (termActive && PPSEinrichtung.TerminierungSchema == PPSEinrichtung.QUERY)
             {
                 User.Current.SetIntValue(GetType(), "pps/fa/termauto", this.terminierung.ID);
             }
