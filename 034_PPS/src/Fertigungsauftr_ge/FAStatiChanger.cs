@@ -79,9 +79,9 @@ namespace PPS.Fertigungsaufträge
 						FAStatiChanger.Disponiert2Eingesteuert(UnterAuftrag, unteraufträge);
 				}
 			}
-			// This second cache call runs after the sub-orders changed, with different arguments
-			// than in the sibling transitions.
-			fa.CachenEigenleistungen(true, false);
+			// This second cache call runs after the sub-orders changed, with the same arguments
+			// as in the sibling transitions.
+			fa.CachenEigenleistungen(false, unteraufträge);
 			return true;
 		}
 		
@@ -284,7 +284,7 @@ namespace PPS.Fertigungsaufträge
 		{
 			// Without a WaWi article on the main position, nothing is deleted. Otherwise every
 			// plan row for that variant and this order is removed.
-			if(fa.HauptPosition.WaWiArtikel != null)
+			if(fa.HauptPosition != null && fa.HauptPosition.WaWiArtikel != null)
 			{
 				DataReaderEx dre;
 				dre = User.Current.Datenbankverbindung.getResultReaderEx("SELECT LagerplanungID FROM lagerplanung WHERE VariantenID=" + fa.HauptPosition.WaWiArtikel.VariantenID.ToString() + " AND FertigungsAuftragID=" + fa.ID.ToString());
