@@ -190,7 +190,9 @@ namespace PPS.Fertigungsaufträge
                 return (bool)ht[id];
             }
 
-            bool ret = User.Current.Datenbankverbindung.getResultReaderEx(query + id.ToString()).Read();
+            IDataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(query + id.ToString());
+            bool ret = rd.Read();
+            rd.Close();
             ht.Add(id, ret);
             return ret;
         }
@@ -234,6 +236,7 @@ namespace PPS.Fertigungsaufträge
             {
                 ret.Add(new FLRabattCache(rd));
             }
+            rd.Close();
             // With no archived rows, nothing is deleted and nothing is built.
             if (ret.Count == 0)
             {
@@ -256,7 +259,7 @@ namespace PPS.Fertigungsaufträge
             for (int i = ret.Count - 1; i >= 0; i--)
             {
                 FLRabattCache el = ret[i];
-                if (el.lieferantID == 0 || !Exists(kundenIDs, "SELECT kundenid FROM kunden WHERE kundenID = ", el.lieferantID))
+                if (el.lieferantID == 0 || (el.lieferantID > 0 && !Exists(kundenIDs, "SELECT kundenid FROM kunden WHERE kundenID = ", el.lieferantID)))
                 {
                     ret.RemoveAt(i);
                 }
