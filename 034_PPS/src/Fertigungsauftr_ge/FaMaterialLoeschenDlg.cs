@@ -133,8 +133,8 @@ namespace PPS.Fertigungsaufträge
         private void FaMaterialLoeschenDlg_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
 		{
 			Graphics g = e.Graphics;
-			Icon si = new Icon(SystemIcons.Warning, 45, 45);
-			g.DrawIconUnstretched(si, new Rectangle(icon_posX, icon_posY, SystemIcons.Warning.Width, SystemIcons.Warning.Height)); 
+			using (Icon si = new Icon(SystemIcons.Warning, 45, 45))
+				g.DrawIconUnstretched(si, new Rectangle(icon_posX, icon_posY, SystemIcons.Warning.Width, SystemIcons.Warning.Height)); 
 		}
 
 		/// <summary> 
