@@ -322,6 +322,7 @@ namespace PPS.Fertigungsaufträge
             // Overwrites the total set three lines above. "Already produced" shows actual plus
             // extra work, without scrap.
             dtBereitProduziert.Value = Math.Max(auftrag.LetztePosition.IstMenge.Wert + auftrag.LetztePosition.Mehrarbeit.Wert, 0m);
+            dtBereitProduziert.Tag = new WertEinheit(dtBereitProduziert.Value, sollmenge.AktEinheit);
             dtBereitsEingelagert.Tag = auftrag.HauptPosition.Eingelagert;
             dtAusschuss.Value = Math.Max(auftrag.Ausschuss.Wert, 0m);
             dtAusschuss.Tag = new WertEinheit(dtAusschuss.Value, auftrag.Ausschuss.AktEinheit);
@@ -355,9 +356,9 @@ namespace PPS.Fertigungsaufträge
                 ausM.ShowDialog(this);
                 if (ausM.DialogResult == DialogResult.OK)
                 {
-                    // Adds the full scrap total of the order after the report, not just the change
-                    // made in this report.
-                    this.dtGesamtProduktion.Value += auftrag.Ausschuss.Wert;
+                    // Adds only the change of the scrap total made in this report; dtAusschuss
+                    // still shows the previous total at this point.
+                    this.dtGesamtProduktion.Value += auftrag.Ausschuss.Wert - dtAusschuss.Value;
                     dtAusschuss.Value = Math.Max(auftrag.Ausschuss.Wert, 0m);
                     dtAusschuss.Tag = new WertEinheit(dtAusschuss.Value, auftrag.Ausschuss.AktEinheit);
                 }
