@@ -634,7 +634,7 @@ namespace PPS.Fertigungsaufträge
 			}
 			catch
 			{
-				return null;
+				throw;
 			}
 		}
 
@@ -696,7 +696,7 @@ namespace PPS.Fertigungsaufträge
 			}
 			catch
 			{
-				return null;
+				throw;
 			}
 		}
 	}
