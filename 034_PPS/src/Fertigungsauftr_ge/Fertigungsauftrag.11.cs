@@ -102,9 +102,7 @@ public static List<Lagerplanung> GetLagerPlanung(WaWi.Artikel.Artikelstamm.Artik
     }
     catch
     {
-        // Any failure, including a failed load of a single entry, yields null instead of a partial
-        // list, so callers must handle both null and an empty list.
-        return null;
+        throw;
     }
 }
 
@@ -142,7 +140,7 @@ public static List<Lagerplanung> GetLagerPlanung(WaWi.Artikel.Artikelstamm.Artik
                 // Each pass fetches the direct children of the orders collected in the previous
                 // pass, walking the order tree one level per iteration; finding any child sets
                 // EnableUAterm.
-                using (IDataReaderEx idre = DBC.getResultReaderEx("SELECT f.auftragid, f.estatus, COUNT(b.ressourcenbelegungsid) AS cnt FROM fertigungsauftrag f LEFT JOIN ressourcenbelegung b ON b.feauid = f.auftragid WHERE f.root IN (" + where + ") GROUP BY f.auftragid"))
+                using (IDataReaderEx idre = DBC.getResultReaderEx("SELECT f.auftragid, f.estatus, COUNT(b.ressourcenbelegungsid) AS cnt FROM fertigungsauftrag f LEFT JOIN ressourcenbelegung b ON b.feauid = f.auftragid WHERE f.root IN (" + where + ") AND f.auftragid<>f.root GROUP BY f.auftragid"))
                 {
                     Relevants.Clear();
                     while (idre.Read())
