@@ -748,7 +748,7 @@ namespace PPS.Fertigungsaufträge
 									// alternative exists; every field of the new position is taken
 									// from the chosen successor article, while quantities keep the
 									// old numeric values rescaled by the selected quantity.
-									if (matpos.Artikel.ID != frm.ausgewählerArtikel.FolgeArtikel.VariantenID) {
+									if (matpos != null && matpos.Artikel.ID != frm.ausgewählerArtikel.FolgeArtikel.VariantenID) {
 										MaterialPosition newMatPos = new MaterialPosition(Fap.TechPosition, frm.ausgewählerArtikel.FolgeArtikel.VariantenID);
 										newMatPos.PosNum = matpos.PosNum;
 										newMatPos.DirektArtikelBezeichnung = frm.ausgewählerArtikel.FolgeArtikel.Bezeichnung;
