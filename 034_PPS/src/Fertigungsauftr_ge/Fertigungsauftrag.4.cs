@@ -157,6 +157,7 @@ namespace PPS.Fertigungsaufträge {
                             }
                         }
 
+                        if (Unteraufträgelöschen)
                         foreach (Fertigungsauftrag Ufa in UnterAufträge)
                         {
                             // Choice index 2 passes choice 0 as the sub-order's Lagerpflege flag.
@@ -196,7 +197,7 @@ namespace PPS.Fertigungsaufträge {
                         {
                             FertigungsauftragPosition Fap = Entnahme.Auftragsposition;
                             LagerPlatz LP = Entnahme.Lagerplatz;
-                            WaWi.Artikel.Artikelstamm.Artikel Art = Entnahme.Auftragsposition.WaWiArtikel;
+                            WaWi.Artikel.Artikelstamm.Artikel Art = (Fap != null) ? Fap.WaWiArtikel : null;
                             if (Fap != null && Fap.Typ != null && Art != null)
                             {
                                 if (LP == null)
@@ -616,7 +617,8 @@ namespace PPS.Fertigungsaufträge {
 				using (PPS.Fertigungsaufträge.Disposition.Programmgesteuert.DispoControlFormular DCF =
 					new PPS.Fertigungsaufträge.Disposition.Programmgesteuert.DispoControlFormular(Termingründe, this))
 				{
-					DCF.ShowDialog(FenvitoBaseForm4.MainWindow);
+					if (DCF.ShowDialog(FenvitoBaseForm4.MainWindow) == DialogResult.Cancel)
+						return false;
 				}
 			}
 			catch(Exception ex)
@@ -790,6 +792,8 @@ namespace PPS.Fertigungsaufträge {
 		public ArrayList GetGesamtMaterial(bool AuchUnterauftrg)
 		{
 			ArrayList materialpositionen = new ArrayList();
+			if (this.HauptPosition == null)
+				return materialpositionen;
 			// For a technology position, the material of the sub-order with the same technology ID
 			// is added recursively.
 			foreach (FertigungsauftragPosition fap in this.HauptPosition.UnterPositionen)
@@ -800,7 +804,7 @@ namespace PPS.Fertigungsaufträge {
                     {
 						materialpositionen.Add(mp);
                     }
-                    else if (mp.Typ == FAPositionsTyp.Technologie && this.UnterAufträge != null)
+                    else if (AuchUnterauftrg && mp.Typ == FAPositionsTyp.Technologie && this.UnterAufträge != null)
 					{
 						foreach (Fertigungsauftrag unterfa in this.unterAufträge)
 						{
