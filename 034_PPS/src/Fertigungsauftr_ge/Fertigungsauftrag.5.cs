@@ -864,6 +864,9 @@ namespace PPS.Fertigungsaufträge
                     while (reader.Read())
                     {
                         WertRepariertGesamtmenge = reader.GetDecimal("fpMenge");
+                        string chargenNummer = reader.GetString("aChargenNummer");
+                        string seriennummer = reader.GetString("aSeriennummer");
+                        string zeichnungsnummer = reader.GetString("aZeichnungsnummer");
                         reader.Close();
 
                         ArtikelObjekt artikelObjekt = new ArtikelObjekt();
@@ -874,9 +877,9 @@ namespace PPS.Fertigungsaufträge
 
                         // Batch, serial and drawing number are taken over so the returned item
                         // keeps its identity.
-                        lao.Charge = reader.GetString("aChargenNummer");
-                        lao.Serial = reader.GetString("aSeriennummer");
-                        lao.Zeichnungsnummer = reader.GetString("aZeichnungsnummer");
+                        lao.Charge = chargenNummer;
+                        lao.Serial = seriennummer;
+                        lao.Zeichnungsnummer = zeichnungsnummer;
                         lao.Version = "";
                         lao.Bemerkungen = "";
                         lao.EKP = artikelObjekt.Artikel.EKP;
