@@ -347,7 +347,10 @@ namespace PPS.Fertigungsaufträge
 								}
 								else
 								{
-									unterFaMengenvergl.Save();
+									if (SaveArt != Fertigungsauftrag.NICHT_SPEICHERN)
+									{
+										unterFaMengenvergl.Save();
+									}
 								}
 							}
 							// A position with own-production quantity but no sub-order gets one,
