@@ -383,14 +383,15 @@ namespace PPS.Fertigungsaufträge
 							catch
 							{
                                 HauptPosition.Save(this.ID, true);
+								ZephirEvents.Notification(Sprachtools.Translate("Die Mengen des Fertigungsauftrags konnten nicht verrechnet werden!"));
 							}
 						}
 						else
 						{
 							this.Technologie.Positioncollection.Remove(tpos);
 						}
-						// Logs only positions that have an operation and a position number.
-						if (tpos != null && tpos.Arbeitsgang != null && tpos.PositionsNummer != 0)
+						// Logs only confirmed positions that have an operation and a position number.
+						if (dlgRes == DialogResult.OK && tpos != null && tpos.Arbeitsgang != null && tpos.PositionsNummer != 0)
 						{                         
 							History.SaveLogInfo(
 								this.VolleNummer + ": " + Sprachtools.Translate("Arbeitsgang hinzugefügt")
