@@ -116,7 +116,7 @@ namespace PPS.Fertigungsaufträge
                 {
                     if (fap.TechPosition != null)
                     {
-                        History.SaveLogInfo(VolleNummer + "   " + FertigungsauftragKonstanten.PROPERTYNAME_EIGENLEISTUNG + " " + FertigungsauftragKonstanten.PROPERTYNAME_MATERIAL + " wurde gelöscht. Mat.Nr.: " + fap.KomponentenNummer + " Pos.Nr.: " + fap.PositionsNummer + " \""
+                        History.SaveLogInfo(VolleNummer + "   " + FertigungsauftragKonstanten.PROPERTYNAME_EIGENLEISTUNG + " " + FertigungsauftragKonstanten.PROPERTYNAME_BAUGRUPPE + " wurde gelöscht. Baugruppe-Nr.: " + fap.KomponentenNummer + " Pos.Nr.: " + fap.PositionsNummer + " \""
                             + fap.Bezeichnung + "\"", this, HistoryTables.Fertigungsauftrag);
                     }
                 }
