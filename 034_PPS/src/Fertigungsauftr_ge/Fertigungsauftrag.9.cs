@@ -177,12 +177,18 @@ namespace PPS.Fertigungsaufträge
                 // method throws.
                 if (rbA.DateVon < rbB.DateBis)
                 {
-                    rbA.DateBis = rbB.DateBis;
+                    if (rbB.DateVon < rbA.DateVon)
+                        rbA.DateVon = rbB.DateVon;
+                    if (rbA.DateBis < rbB.DateBis)
+                        rbA.DateBis = rbB.DateBis;
                     listOut.Add(rbA);
                 }
                 else if (rbB.DateVon < rbA.DateBis)
                 {
-                    rbB.DateBis = rbA.DateBis;
+                    if (rbA.DateVon < rbB.DateVon)
+                        rbB.DateVon = rbA.DateVon;
+                    if (rbB.DateBis < rbA.DateBis)
+                        rbB.DateBis = rbA.DateBis;
                     listOut.Add(rbB);
                 }
                 else
