@@ -238,6 +238,7 @@ namespace PPS.Fertigungsaufträge
                 // quotation only when a simulated order leaves the Standard type, and this copy
                 // happens before the new type is stored.
                 if (fertigungsauftragTyp == FertigungsauftragTyp.Standard &&
+                    value != FertigungsauftragTyp.Standard &&
                     Simuliert)
                 {
                     //  Ressourcen aus Angebot kopieren
@@ -396,7 +397,7 @@ namespace PPS.Fertigungsaufträge
                                 // target quantity over the technology's variable quantity. For
                                 // example, 50 pieces with MengeVar 10 and a labour time of 30 s
                                 // add 150 s.
-                                if (zeitobjekt.TPMasch != null && pos.TechPosition.MengeVar != 0)
+                                if (zeitobjekt.TPLohn != null && pos.TechPosition.MengeVar != 0)
                                     erg.Wert += ((pos.MengeAGSoll / pos.TechPosition.MengeVar)) * zeitobjekt.TPLohn.Convert(sekunde).Wert;
                                 // Stops after the first labour-type sub-position, so a work step
                                 // with several workers or labour pools still counts its labour
