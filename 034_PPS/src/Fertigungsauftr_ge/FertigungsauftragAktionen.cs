@@ -261,6 +261,7 @@ namespace PPS.Fertigungsaufträge
                             }
                             catch
                             {
+                                throw;
                             }
 
                             haupt.SetModified();
@@ -639,6 +640,7 @@ namespace PPS.Fertigungsaufträge
                         ZephirEvents.Notification( Sprachtools.Translate( "\n" ) );
                     }
 
+                    ZephirEvents.EndCacheEvents( ZephirBaseForm4.MainWindow );
                     conn.Rollback();
                     return false;
                 }
@@ -699,6 +701,7 @@ namespace PPS.Fertigungsaufträge
                         }
                         catch
                         {
+                            throw;
                         }
 
                         haupt.SetModified();
@@ -1207,9 +1210,8 @@ namespace PPS.Fertigungsaufträge
                     StringBuilder meldung = new StringBuilder();
                     Meldungen.Append( unterAuftrag.VolleNummer + ":\r\n" );
 
-                    // The tier and technology checks read the parent order, not the sub-order, so
-                    // every sub-order gets the same notes.
-                    if( unterAuftrag.Vorkalkulation != null && Auftrag.TechnologieGeändertWarnung )
+                    // The tier and technology checks read the sub-order itself.
+                    if( unterAuftrag.Vorkalkulation != null && unterAuftrag.TechnologieGeändertWarnung )
                     {
                         Meldungen.Append( Sprachtools.Translate(
                                               "Die Technologie dieses Fertigungsauftrages wurde geändert. Es wurde" +
@@ -1220,11 +1222,11 @@ namespace PPS.Fertigungsaufträge
                     KalkMengenStaffel staffel = null;
                     // A missing tier only adds a note here. A new pre-costing is always created
                     // below either way.
-                    if( Auftrag.Vorkalkulation != null && Auftrag.Vorkalkulation.Status )
+                    if( unterAuftrag.Vorkalkulation != null && unterAuftrag.Vorkalkulation.Status )
                     {
-                        foreach( KalkMengenStaffel s in Auftrag.Vorkalkulation.KalkulationCollection )
+                        foreach( KalkMengenStaffel s in unterAuftrag.Vorkalkulation.KalkulationCollection )
                         {
-                            if( s.MengeAb == Auftrag.MengeGesamt )
+                            if( s.MengeAb == unterAuftrag.MengeGesamt )
                             {
                                 staffel = s;
                                 break;
@@ -1236,7 +1238,7 @@ namespace PPS.Fertigungsaufträge
                             Meldungen.Append( Sprachtools.Translate(
                                                   "Die Vorkalkulation enthält keine Staffel der Größe {0}." +
                                                   " Es wurde eine neue Vorkalkulation angelegt.\r\n",
-                                                  ( Auftrag.MengeGesamt ).ToString() ) );
+                                                  ( unterAuftrag.MengeGesamt ).ToString() ) );
                         }
                     }
 
@@ -1261,7 +1263,7 @@ namespace PPS.Fertigungsaufträge
                                 User.Current.Datenbankverbindung.BeginTransaction();
 
                                 kalk.CheckPositionZumKalkulieren();
-                                PPS.Planung.Technologien.Kalkulation.Kalkulation.SetKalksNotActual( Auftrag.Technologie );
+                                PPS.Planung.Technologien.Kalkulation.Kalkulation.SetKalksNotActual( unterAuftrag.Technologie );
 
                                 kalk.Status = true;
                                 kalk.SaveDateLastKalk();
@@ -1271,9 +1273,9 @@ namespace PPS.Fertigungsaufträge
                                 //aktuelle Kalkulation im Auftrag setzen:
                                 unterAuftrag.Technologie.AktKalkulation = kalk;
                                 unterAuftrag.VorkalkulationID = kalk.ID;
-                                // The current costing is registered against the parent's
-                                // technology ID, not the sub-order's.
-                                PPS.Planung.Technologien.Kalkulation.Kalkulation.SetAktuelleKalkulation( kalk.ID, Auftrag.Technologie.ID );
+                                // The current costing is registered against the sub-order's
+                                // technology ID.
+                                PPS.Planung.Technologien.Kalkulation.Kalkulation.SetAktuelleKalkulation( kalk.ID, unterAuftrag.Technologie.ID );
                                 unterAuftrag.SetModified();
                                 unterAuftrag.TechnologieGeändertWarnung = false;
 
