@@ -181,11 +181,13 @@ namespace PPS.Fertigungsaufträge
                 }
 
                 // Linked documents load only if the movement list loaded without error; any
-                // exception aborts both silently and leaves the list partly filled.
+                // exception aborts both, empties the list and is shown to the user.
                 ucBelege.Init(this.auftrag.ID);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                lvObjekte.Items.Clear();
+                MessageBox.Show(ex.Message, laAuftrag.Text + " " + this.auftrag.VolleNummer, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
