@@ -538,10 +538,9 @@ namespace PPS.Fertigungsaufträge
 
             #region Lagerplatz hinzufügen
 
-            if (DCLagerplatz != null)
+            if (DCLagerplatz != null && FEAuftrag.HauptPosition != null && FEAuftrag.HauptPosition.Lagerplatz != null)
             {
-                // The main position and its storage location are accessed without a null check, so
-                // an order without a main position or storage location fails here.
+                // An order without a main position or storage location leaves this cell unset.
                 Row[DCLagerplatz] = FEAuftrag.HauptPosition.Lagerplatz.FullName.ToString();
             }
 
