@@ -516,9 +516,10 @@ namespace PPS.Fertigungsaufträge
 				{
 					if (AG == null)
 					{
-						// This assumes every work step without a live work step has saved
-						// deleted-position data; null data would throw here.
-						if (WindowsControlLibrary.Misc.Converter.ConvertToTextIfNot(FAP.GelöschteFAPDaten.KurzText) != string.Empty)
+						// A work step without a live work step takes its short text from the saved
+						// deleted-position data, if any.
+						if (FAP.GelöschteFAPDaten != null
+							&& WindowsControlLibrary.Misc.Converter.ConvertToTextIfNot(FAP.GelöschteFAPDaten.KurzText) != string.Empty)
 						{
 							Row[DCKurztext] = FAP.GelöschteFAPDaten.KurzText;
 						}
@@ -717,12 +718,13 @@ namespace PPS.Fertigungsaufträge
 			}
 			if (FAP.Ausschuss != null)
 			{
-				// This is the position's own quantity object, not a copy, so the conversion to the
-				// target unit also changes FAP.Ausschuss.
-				WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit Ausschuss = FAP.Ausschuss;
-				// Scrap is shown in the target unit, so a target quantity must be present whenever
-				// scrap is set.
-				Ausschuss.ConvertToNoException(FAP.SollMenge.AktEinheit);
+				// A copy, so the conversion below leaves the position's own quantity object alone.
+				WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit Ausschuss = new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(FAP.Ausschuss);
+				// Scrap is shown in the target unit when a target quantity is present.
+				if (FAP.SollMenge != null)
+				{
+					Ausschuss.ConvertToNoException(FAP.SollMenge.AktEinheit);
+				}
 				// Ausschuss
 				if (FAP.Typ == WindowsControlLibrary.Interfaces.FAPositionsTyp.Arbeitsgang
 					|| FAP.Typ == WindowsControlLibrary.Interfaces.FAPositionsTyp.Material
