@@ -276,12 +276,12 @@ namespace PPS.Fertigungsaufträge
 			}
 
 			// If any link from the position to the time object is missing, the method returns at
-			// once and the row keeps whatever values it already had. Even hidden positions, which
-			// never read that object, stop here.
-			if(FAP.TechPosition == null ||
+			// once and the row keeps whatever values it already had. Hidden positions, which
+			// never read that object, skip this check.
+			if(!FAP.IsHidden && (FAP.TechPosition == null ||
 				FAP.TechPosition.Arbeitsgang == null ||
 					FAP.TechPosition.Arbeitsgang.Eigenleistung == null ||
-						FAP.TechPosition.Arbeitsgang.Eigenleistung.Zeitobjekt == null)
+						FAP.TechPosition.Arbeitsgang.Eigenleistung.Zeitobjekt == null))
 			{
 				return;   // Datenzeile wird ungefüllt zurückgegeben
 			}
