@@ -71,9 +71,9 @@ namespace PPS.Fertigungsaufträge
                 // Branches: if the assigned quantity fits into a non-zero actual quantity, it
                 // counts as fully delivered and is taken from the local copy of the actual
                 // quantity; if the actual quantity is positive but smaller, the entry shows the
-                // assigned quantity minus the actual quantity; otherwise 0 in the actual unit.
+                // actual quantity; otherwise 0 in the actual unit.
                 // Example: assigned 30, actual 100 gives 30 with 70 left over; assigned 150,
-                // actual 100 gives 50.
+                // actual 100 gives 100.
                 if (BZuo.Menge <= FAIstMenge && FAIstMenge.Wert != 0)
                 {
                     DeltaMenge = BZuo.Menge;
@@ -83,8 +83,7 @@ namespace PPS.Fertigungsaufträge
                 }
                 else if (FAIstMenge.Wert > 0)
                 {
-                    DeltaMenge = BZuo.Menge;
-                    DeltaMenge = DeltaMenge - FAIstMenge;
+                    DeltaMenge = FAIstMenge;
                 }
                 else
                 {
@@ -97,8 +96,8 @@ namespace PPS.Fertigungsaufträge
                 if (DCDifferenz != null && BZuo.Menge != null && FAIstMenge != null)
                 {
                     // The difference is the shown delta minus the assigned quantity, so a fully
-                    // covered assignment gives 0. Example: assigned 150, actual 100, delta 50
-                    // gives −100.
+                    // covered assignment gives 0. Example: assigned 150, actual 100, delta 100
+                    // gives −50.
                     WertEinheit Differenz = DeltaMenge - BZuo.Menge;
 
                     Row[DCDifferenz] = Differenz.ToString(format);
@@ -185,7 +184,7 @@ namespace PPS.Fertigungsaufträge
             }
 
             // KundenBez.
-            if (DCKundenBez != null)
+            if (DCKundenBez != null && BZuo.KundenBez != null)
             {
                 Row[DCKundenBez] = BZuo.KundenBez.ToString();
             }
@@ -325,7 +324,9 @@ namespace PPS.Fertigungsaufträge
                 // operations are appended after the sort, so they always come last and are not
                 // ordered with the rest.
                 References.Sort(new FertigungsauftragHistoryComparerMitAG());
-
+            }
+            if (References != null)
+            {
                 References.AddRange(FEAuftrag.GetHistoryGelöschteAG());
             }
 
@@ -386,7 +387,7 @@ namespace PPS.Fertigungsaufträge
                 bool istarbeitskraftvorhanden = FilterArbeitskraftID == 0;
                 bool istmaschinenvorhanden = FilterMaschinenID == 0;
 
-                for (int i = 0; i < References.Count; i++)
+                for (int i = 0; References != null && i < References.Count; i++)
                 {
                     FertigungsauftragHistory Ref = References[i] as FertigungsauftragHistory;
 
@@ -447,23 +448,21 @@ namespace PPS.Fertigungsaufträge
                                 // so dropped groups do not break the silver/nocolor alternation of
                                 // the printed rows.
                                 IstSilber = !IstSilber;
-
-                                // LastfapID and LastArbeitskraftID advance only when the previous
-                                // group was written; after a dropped group they keep the older
-                                // values, which affects the next comparison.
-                                LastfapID = Ref.FapID;
-
-                                if (Ref.ArbeitskraftID != 0)
-                                {
-                                    LastArbeitskraftID = Ref.ArbeitskraftID;
-                                }
-
-                                // The filter flags are reset only here; after a dropped group they
-                                // stay as they were until the next written group.
-                                istfapvorhanden = FilterFapID == 0;
-                                istarbeitskraftvorhanden = FilterArbeitskraftID == 0;
-                                istmaschinenvorhanden = FilterMaschinenID == 0;
                             }
+
+                            // LastfapID and LastArbeitskraftID advance with every new group,
+                            // whether the previous group was written or dropped.
+                            LastfapID = Ref.FapID;
+
+                            if (Ref.ArbeitskraftID != 0)
+                            {
+                                LastArbeitskraftID = Ref.ArbeitskraftID;
+                            }
+
+                            // The filter flags are reset for every new group.
+                            istfapvorhanden = FilterFapID == 0;
+                            istarbeitskraftvorhanden = FilterArbeitskraftID == 0;
+                            istmaschinenvorhanden = FilterMaschinenID == 0;
 
                             // Buffer löschen
                             rowBuffer.Clear();
