@@ -161,7 +161,7 @@ namespace PPS.Fertigungsaufträge
 					NewRow[clmFaNr] = fawerkbereichzuordnung + NewRow[clmFaNr]?.ToString();
 
 					// A missing quantity is printed as "0" with an empty unit.
-					if (NewRow[clmMenge] == null)
+					if (NewRow[clmMenge] == null || NewRow[clmMenge] == DBNull.Value)
 					{
 						NewRow[clmMenge] = "0";
 						NewRow[clmMengeWE] = "";
@@ -619,7 +619,7 @@ namespace PPS.Fertigungsaufträge
 
 				// The helpers fill only the columns passed in; null arguments leave values unset.
 				GetFertigungsauftragpositionIDs(FEAuftrag, pos, materialRow, id, fapID, auftragsId, agId, werkbereichID);
-				GetFertigungsauftragspositionNummernUndBezeichnungen(pos, materialRow, nummer, posNr, matBezeichnung, bezeichnung2, zeichnr, matlieferant, lagerbereichnummer, lager, lagerbereichnummer, lagerbereich, null, null, agBezeichnung, loevorhanden);
+				GetFertigungsauftragspositionNummernUndBezeichnungen(pos, materialRow, nummer, posNr, matBezeichnung, bezeichnung2, zeichnr, matlieferant, lagernummer, lager, lagerbereichnummer, lagerbereich, null, null, agBezeichnung, loevorhanden);
 				GetFertigungsauftragspositionArtenUndBarcode(pos, materialRow, matbarcode, matartikel, eigenfremd, FLLieferant, FLLiefertermin, FLRueckgabe);
 				GetFertigungsauftragspositionMengenVarUndFixDaten(pos, materialRow, matmengevar, matmengevaros, matmengefix, matmengefixos, einheitkategorie);
 				GetFertigungsauftragspositionMengenDaten(pos, materialRow, matmenge, matmengeos, null, null, null, null, matmengeausschuss, matmengeausschussos, null, null);
