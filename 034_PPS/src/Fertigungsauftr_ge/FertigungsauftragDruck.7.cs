@@ -190,6 +190,7 @@ namespace PPS.Fertigungsaufträge {
                 // so the delivery date cell is written only when some order supplied a date.
                 FenvitoDate LiefTermin = DateTime.MaxValue.Date;
                 string ABC = "";
+                bool bestellnummerTrenner = false;
 
                 for (int zähler = 0; zähler < BelegZuoColl.Count; zähler++) {
                     PPS.Fertigungsaufträge.BelegZuordnung row = BelegZuoColl[zähler];
@@ -212,6 +213,7 @@ namespace PPS.Fertigungsaufträge {
                         bestellnummer2 = row.Beleg.BelegNummer2;
                         if (!string.IsNullOrEmpty(bestellnummer2)) {
                             Row[DCAuftragBestellnummer] = Row[DCAuftragBestellnummer]?.ToString() + row.Beleg.BelegNummer2;
+                            bestellnummerTrenner = false;
                         }
                     }
                     // Keeps the smallest ABC letter over all orders, so "A" beats "B"; the first
@@ -257,12 +259,17 @@ namespace PPS.Fertigungsaufträge {
                         // without a space, unlike the other lists.
                         if (DCAuftragBestellnummer != null && !string.IsNullOrEmpty(bestellnummer2)) {
                             Row[DCAuftragBestellnummer] = Row[DCAuftragBestellnummer]?.ToString() + ",";
+                            bestellnummerTrenner = true;
                         }
                     }
                     //Lieferfrist (nimmt den kleinsten Liefertermin)
                     if (row.AngebotLieferFrist != null && row.AngebotLieferFrist < LiefTermin) {
                         LiefTermin = row.AngebotLieferFrist.Date;
                     }
+                }
+                if (bestellnummerTrenner) {
+                    string bestellnummern = Row[DCAuftragBestellnummer].ToString();
+                    Row[DCAuftragBestellnummer] = bestellnummern.Substring(0, bestellnummern.Length - 1);
                 }
                 FenvitoDate temp = LiefTermin;
                 if (temp < DateTime.MaxValue.Date) {
