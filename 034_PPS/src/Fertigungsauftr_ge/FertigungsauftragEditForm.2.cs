@@ -100,9 +100,9 @@ namespace PPS.Fertigungsaufträge {
             else
                 ProgressDialogAsync.StartProgressbar(this, Sprachtools.Translate("Fertigungsauftrag wird geladen..."));
             // IsLoading stays true while the masks are filled and the dummy snapshot is taken, and
-            // is reset only at the end. An exception in between leaves it set and the progress bar
-            // open.
+            // is reset at the end, together with closing the progress bar, even on an exception.
             aktAuftrag.IsLoading = true;
+            try {
             MaskenLaden();
             UpdateUnteraufträgeListView();
             if (!neuLaden) {
@@ -110,11 +110,11 @@ namespace PPS.Fertigungsaufträge {
                 newMenuItem1.Click += new EventHandler(lvHistoryExpand_Click);
                 MenuItem newMenuItem0 = new MenuItem(Sprachtools.Translate("Alle zuklappen"));
                 newMenuItem0.Click += new EventHandler(lvHistoryCollapse_Click);
-                // Entries are inserted at fixed positions 0, 1 and 3, so the separator lands after
-                // whatever item ends up at index 2 of the existing context menu.
+                // Entries are inserted at fixed positions 0, 1 and 2, so the separator lies between
+                // the new entries and the existing context menu items.
                 lvHistory.ContextMenu.MenuItems.Add(0, newMenuItem1);
                 lvHistory.ContextMenu.MenuItems.Add(1, newMenuItem0);
-                lvHistory.ContextMenu.MenuItems.Add(3, new MenuItem("-"));
+                lvHistory.ContextMenu.MenuItems.Add(2, new MenuItem("-"));
 
                 // Transfer is offered only for variation simulations that are not sub-orders.
                 if (aktAuftrag.Fertigungsauftragtyp == FertigungsauftragTyp.Variantionssimulation && aktAuftrag.Art != FertigungsauftragArt.Unterauftrag)
@@ -128,9 +128,11 @@ namespace PPS.Fertigungsaufträge {
             miEinsteuern.Enabled = aktAuftrag.Fertigungsauftragtyp != FertigungsauftragTyp.Variantionssimulation && aktAuftrag.Status != FertigungsauftragStatus.Abgeschlossen && aktAuftrag.Status != FertigungsauftragStatus.Eingesteuert && (aktAuftrag.Status == FertigungsauftragStatus.Erstellt || aktAuftrag.Status == FertigungsauftragStatus.Disponiert || aktAuftrag.Status == FertigungsauftragStatus.Terminiert || aktAuftrag.Status == FertigungsauftragStatus.Ausgesteuert);
             FaHelpHis = new FADummyFürHistoryMeldung();
             AktuellenFASichernInDummy();
+            } finally {
             aktAuftrag.IsLoading = false;
 
             ProgressDialogAsync.DisposeProgressbar();
+            }
             // Sorting runs after the progress bar is closed and the lists are filled.
             lvZeitenKosten.SortBy();
             lvMengen.SortBy();
