@@ -146,7 +146,15 @@ namespace PPS.Fertigungsaufträge
                                 Sprachtools.Translate("Soll der Unterauftrag {0} wirklich unwiderruflich gelöscht werden?", ua.VolleNummer),
                                 Sprachtools.Translate("Auftrag löschen"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                             {
-                                ua.Delete();
+                                try
+                                {
+                                    ua.Delete();
+                                }
+                                catch
+                                {
+                                    ua.LeaveEditmode();
+                                    throw;
+                                }
                             }
                             else
                             {
@@ -208,7 +216,15 @@ namespace PPS.Fertigungsaufträge
                                 Sprachtools.Translate("Soll der Unterauftrag {0} wirklich unwiderruflich gelöscht werden?", ua.VolleNummer),
                                 Sprachtools.Translate("Auftrag löschen"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                             {
-                                ua.Delete();
+                                try
+                                {
+                                    ua.Delete();
+                                }
+                                catch
+                                {
+                                    ua.LeaveEditmode();
+                                    throw;
+                                }
                             }
                             else
                             {
@@ -490,7 +506,7 @@ namespace PPS.Fertigungsaufträge
                                     || aktAuftrag.Status == FertigungsauftragStatus.Terminiert 
                                     || aktAuftrag.Status == FertigungsauftragStatus.Disponiert;
 
-            if (lvBGLager.SelectedItems.Count != 0)
+            if (lvBGLager.SelectedItems.Count != 0 && !lvBGLager.Protected)
             {
                 FertigungsauftragPosition auftrPosBG = (FertigungsauftragPosition)lvBGLager.SelectedItems[0].Tag;
 
