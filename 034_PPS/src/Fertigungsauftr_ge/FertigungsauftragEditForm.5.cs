@@ -106,8 +106,8 @@ namespace PPS.Fertigungsaufträge
                         // below.
                         this.ucZeichnenPanel.InitStartUndEndZeit(dtFrüh, dtSpät.AddDays(1));
 
-                        // Loading errors are swallowed so the form stays usable. The chart is then
-                        // refreshed with whatever rows were built.
+                        // Loading errors are reported to the user, and the chart is then not
+                        // refreshed with partial rows.
                         try
                         {
                             ProgressDialogAsync.StartProgressbar(this.ParentForm, Sprachtools.Translate("Leitstand wird geladen..."));
@@ -123,7 +123,12 @@ namespace PPS.Fertigungsaufträge
                             this.ucZeichnenPanel.SetGezeigteZeit(dtFrüh, false);
                             this.ucZeichnenPanel.ZeitLeisteZeichnen(Anzeigemodus.Art.Stunde_klein);
                         }
-                        catch (Exception) { }
+                        catch (Exception ex)
+                        {
+                            ProgressDialogAsync.DisposeProgressbar();
+                            MessageBox.Show(this, ex.Message, Sprachtools.S_Warnung, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            return;
+                        }
                         finally { ProgressDialogAsync.DisposeProgressbar(); }
                         this.ucZeichnenPanel.Refresh();
                     }
@@ -335,10 +340,10 @@ namespace PPS.Fertigungsaufträge
                 // stored for the positions only.
                 aktAuftrag.MengenVerrechnen(aktAuftrag.HauptPosition, Fertigungsauftrag.NUR_POSITIONEN_SPEICHERN);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                // On an exception, collected problems are dropped and no log window is shown.
-                problemStr = null;
+                // On an exception, its message is added to the collected problems shown in the log window.
+                problemStr.AppendLine(ex.Message);
             }
             finally
             {
