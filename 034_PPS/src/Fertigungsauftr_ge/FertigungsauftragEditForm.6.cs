@@ -518,8 +518,11 @@ ORDER BY Lieferfrist Limit 1";
                 {
                     ProgressDialogAsync.SuspendProgressbar();
                     dlgTech.ShowMessages();
-                    if (dlgTech.MustShow)
-                        dlgTech.ShowDialog(this);
+                    if (dlgTech.MustShow && dlgTech.ShowDialog(this) == DialogResult.Cancel)
+                    {
+                        ProgressDialogAsync.DisposeProgressbar();
+                        return;
+                    }
                 }
                 else
                     dlgTech.CreateTechnologieForFertigungsauftragFromKalkulationTreeView();
