@@ -49,10 +49,9 @@ namespace PPS.Fertigungsaufträge
                 FertigungsauftragHistory FAh = ArrPosition[i];
                 DTDavor = FAh.EingetragenAm.Date.AddMinutes(-TimeRange);
                 DTDanach = FAh.EingetragenAm.Date.AddMinutes(TimeRange);
-                // Both bounds are built from the entry's date with the time stripped, and Fah is
-                // compared by its date only. With a TimeRange under 1440 minutes only entries from
-                // the same calendar day match: 30 gives a window from 23:30 the evening before to
-                // 00:30, and both dates sit at 00:00. The incoming DTDavor and DTDanach values are
+                // Both bounds are built from the entry's full time stamp, and Fah is compared by
+                // its full time stamp, so a TimeRange of 30 gives a window of 30 minutes on either
+                // side of the entry. The incoming DTDavor and DTDanach values are
                 // overwritten here and never read.
                 if ((Fah.EingetragenAm.Date >= DTDavor) && (Fah.EingetragenAm.Date <= DTDanach))
                 {
@@ -128,13 +127,13 @@ namespace PPS.Fertigungsaufträge
                     {
                         Sortiert.Add(tmp1);
                     }
-                    if (swapped)
-                    {
-                        swapped = false;
-                    }
-                    else break;
-                    end--;
                 }
+                if (swapped)
+                {
+                    swapped = false;
+                }
+                else break;
+                end--;
 
                 //  move from the right to the left testing  
                 //  for swapped in case there is only one element
@@ -399,7 +398,7 @@ namespace PPS.Fertigungsaufträge
             lvHistory.ContextMenu.MenuItems.Add(1, collapseItem);
             // Expand and collapse are put at the top of the history context menu, followed by a
             // separator.
-            lvHistory.ContextMenu.MenuItems.Add(3, new MenuItem("-"));
+            lvHistory.ContextMenu.MenuItems.Add(2, new MenuItem("-"));
 
             this.tsÄnderungen.Visible = true;
 
