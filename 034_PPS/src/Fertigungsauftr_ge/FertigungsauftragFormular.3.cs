@@ -23,6 +23,7 @@ namespace PPS.Fertigungsaufträge
 {
 	public partial class FertigungsauftragFormular : ZephirBaseForm3, IFertigungsauftragGetter
 	{
+		private ToolTip toolTipWunschFertig;
 		/// <summary>
 		/// Aktualisiert die Felder der Maske ohne Öffentlichkeit.
 		/// </summary>
@@ -40,8 +41,8 @@ namespace PPS.Fertigungsaufträge
 			if (aktAuftrag != null)
 			{
 				ucTechnologie.Technologie = aktAuftrag.Technologie;
-				if (aktAuftrag.ZeichnungsNummer != null) tbZeichnungsnummer.Text = aktAuftrag.ZeichnungsNummer;
-				if (aktAuftrag.Version != null) tbVersion.Text = aktAuftrag.Version;
+				tbZeichnungsnummer.Text = aktAuftrag.ZeichnungsNummer ?? "";
+				tbVersion.Text = aktAuftrag.Version ?? "";
 				// DateTime.MinValue marks an unset date, so the picker keeps its previous value
 				// instead of showing the minimum date.
 				if (aktAuftrag.VersionVon != DateTime.MinValue) zdtVersionVon.ZephirValue = aktAuftrag.VersionVon;
@@ -98,11 +99,15 @@ namespace PPS.Fertigungsaufträge
 				if (zdtLieferfrist.ZephirValue != DateTime.MinValue && dtWunschFertig.ZephirValue != DateTime.MinValue && DateTime.Compare(dtWunschFertig.ZephirValue.Date, zdtLieferfrist.ZephirValue.Date) > 0)
 				{
 					laWunschFertig.ForeColor = System.Drawing.Color.Red;
-					// A new ToolTip object is created every time this branch runs.
-					ToolTip ToolTip1 = new ToolTip();
-					ToolTip1.SetToolTip(laWunschFertig, Sprachtools.Translate("Die Lieferfrist wurde nicht gehalten!"));
+					// The ToolTip object is created once and reused.
+					if (toolTipWunschFertig == null) toolTipWunschFertig = new ToolTip(components);
+					toolTipWunschFertig.SetToolTip(laWunschFertig, Sprachtools.Translate("Die Lieferfrist wurde nicht gehalten!"));
 				}
-				else laWunschFertig.ForeColor = System.Drawing.Color.Black;
+				else
+				{
+					laWunschFertig.ForeColor = System.Drawing.Color.Black;
+					if (toolTipWunschFertig != null) toolTipWunschFertig.SetToolTip(laWunschFertig, "");
+				}
 
 				UpdatePositionen();
 
@@ -455,10 +460,9 @@ namespace PPS.Fertigungsaufträge
 						{
 							FertigungsauftragHistory Temp1 = (FertigungsauftragHistory) ArrayToSort[RetValue];
 							FertigungsauftragHistory Temp2 = (FertigungsauftragHistory) ArrayToSort[ZeiterfassungEnd+1];
-							for (int j = ZeiterfassungEnd; j < RetValue-1; j++)
+							for (int j = RetValue-1; j >= ZeiterfassungEnd; j--)
 							{
 								ArrayToSort[j+1] = ArrayToSort[j] ;
-								ArrayToSort[j+2] = Temp2 ;
 							}
 							ArrayToSort[ZeiterfassungEnd] = Temp1 ;
 							switcher = true;
