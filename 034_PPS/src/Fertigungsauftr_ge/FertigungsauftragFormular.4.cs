@@ -126,16 +126,14 @@ namespace PPS.Fertigungsaufträge
 
 						Item.Items.Add(TabelleneintragnachDatum(ListeFAH, Arbeitskraftname));
 
-						// LeseZeit is still the entry's own date here unless the scan above read a
-						// listed day; either way the same day is recorded as done.
-						ZeitListe.Add(LeseZeit.Date);
+						// The entry's own day is recorded as done.
+						ZeitListe.Add(fah.EingetragenAm.Date);
 
 						if (FAHListe != null && FAHListe.Count > 0)
 						{
 							// The list has shrunk, so the scan starts over. The loop's z++ makes
-							// it resume at index 1, so FAHListe[0] is only looked at again if it
-							// was removed before.
-							z = 0;
+							// it resume at index 0.
+							z = -1;
 							continue;
 						}
 						else
