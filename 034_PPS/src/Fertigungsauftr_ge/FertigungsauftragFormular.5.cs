@@ -716,7 +716,7 @@ namespace PPS.Fertigungsaufträge
             // completed.
             if (Einrichtung.PPSEinrichtung.GetEinrichtung().AutomatischEinlagern)
             {
-                if (AutoEinlagern.EinlagerungNotwendig(aktAuftrag))
+                if (AutoEinlagern.EinlagerungNotwendig(datensatz))
                 {
                     MessageBox.Show(
                         this,
@@ -777,7 +777,7 @@ namespace PPS.Fertigungsaufträge
             }
 
             // Wage slips that were already printed are only printed again after the user confirms.
-            if (aktAuftrag.DurchlaufGedruckt &&
+            if (aktAuftrag.LohnscheinGedruckt &&
                 MessageBox.Show(this,
                                 Lang("Die Lohnscheine wurden bereits gedruckt. Sollen sie erneut gedruckt werden?"),
                                 Sprachtools.S_Frage, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
