@@ -300,10 +300,11 @@ namespace PPS.Fertigungsaufträge {
                         }
 
                         datum = Dialog.Datum;
-                        // An empty date only raises a notification; the values are still read from
-                        // the dialog and scheduling goes ahead below.
+                        // An empty date raises a notification and ends the method without
+                        // scheduling.
                         if (datum == null) {
                             ZephirEvents.Notification(Sprachtools.Translate("Bitte geben Sie ein Datum für die Terminierung an."));
+                            return;
                         }
                         typ = Dialog.Typ;
                         matTyp = Dialog.MatTyp;
