@@ -235,13 +235,12 @@ namespace PPS.Fertigungsaufträge
             {
             if(tcMehrsprachentexte.SelectedTab == tabKurztext)
                 { //Kurztext
-                // The ?. covers only a missing order; a current order with no Technologie would
-                // throw here.
-                tabmsKurztext.MehrsprachenText = aktAuftrag?.Technologie.KurzBeschreibung;
+                // The ?. covers a missing order as well as a current order with no Technologie.
+                tabmsKurztext.MehrsprachenText = aktAuftrag?.Technologie?.KurzBeschreibung;
                 }
             if(tcMehrsprachentexte.SelectedTab == tabLangtext)
                 { //Langtext
-                tabmsLangtext.MehrsprachenText = aktAuftrag?.Technologie.LangBeschreibung;
+                tabmsLangtext.MehrsprachenText = aktAuftrag?.Technologie?.LangBeschreibung;
                 }
             if(tcMehrsprachentexte.SelectedTab == tabBemerkungen)
                 {//Bemerkungen
