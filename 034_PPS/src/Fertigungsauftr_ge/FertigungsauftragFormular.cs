@@ -840,7 +840,8 @@ namespace PPS.Fertigungsaufträge
                     // the language ID of the current client.
                     IList ZeileSprachtext = dbConn.getSingleRow("SELECT aText FROM sprachtext WHERE TexteID=" + Convert.ToInt32(ZeileFertigungsauftr[1])
                         + " AND SprachID=" + SprachID, new Parameter[] { });
-                    werte[1] = Converter.ConvertToTextIfNot(ZeileSprachtext[0].ToString());
+                    if (ZeileSprachtext != null && ZeileSprachtext[0] != null)
+                        werte[1] = Converter.ConvertToTextIfNot(ZeileSprachtext[0].ToString());
                 }
                 return werte;
             }
