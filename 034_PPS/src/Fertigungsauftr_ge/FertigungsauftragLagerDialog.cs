@@ -91,9 +91,9 @@ namespace PPS.Fertigungsaufträge
 			// 4 = 6 to produce.
 			decimal produzieren=fap.SollMenge.Wert*fap.SollMenge.AktEinheit.Faktor-verfuegbar*ziel.Faktor;
 			
-			// The difference is divided back by the order unit factor, yet it is shown below in
+			// The difference is divided back by the PPS unit factor, so it is shown below in
 			// the PPS unit ziel.
-			produzieren=(produzieren/fap.SollMenge.AktEinheit.Faktor);
+			produzieren=(produzieren/ziel.Faktor);
 
 			ucLagerbestand.WertEinheit=new WertEinheit(Menge,ziel);
 			ucVerfuegbar.WertEinheit=new WertEinheit(verfuegbar,ziel);
