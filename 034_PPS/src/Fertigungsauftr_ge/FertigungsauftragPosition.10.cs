@@ -371,6 +371,7 @@ namespace PPS.Fertigungsaufträge
                     // object.
                     if (einzulagernd <= 0)
                     {
+                        einzulagernd = 0;
                         einlagIDs.Remove(cur_einl_ID);
                         if (einlagIDs.Count > 0)
                         {
