@@ -169,11 +169,11 @@ namespace PPS.Fertigungsaufträge
 			}
 			set
 			{
-				// A hidden position ignores the assigned value and takes Bezeichnung1 of the
-				// deleted data, not Bezeichnung2.
+				// A hidden position ignores the assigned value and takes Bezeichnung2 of the
+				// deleted data.
 				if (this.IsHidden)
 				{
-					this.bezeichnung2 = this.gelöschteFAPDaten.Bezeichnung1;
+					this.bezeichnung2 = this.gelöschteFAPDaten.Bezeichnung2;
 				}
 				else
 				{
@@ -777,8 +777,7 @@ namespace PPS.Fertigungsaufträge
 		{
 			get
 			{
-				// With no article the stock stays 0, but the return statement still dereferences
-				// WaWiArtikel.
+				// With no article the stock is reported as 0 in the target quantity's unit.
 				decimal bestand = 0.0m;
 				if (WaWiArtikel != null)
 				{
@@ -803,6 +802,11 @@ namespace PPS.Fertigungsaufträge
 					{
 						bestand = WaWi.Artikel.Lagerverwaltung.Lagerverwaltung.Bestand(WaWiArtikel, null);
 					}
+				}
+
+				if (WaWiArtikel == null)
+				{
+					return new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(decimal.Zero, SollMenge.AktEinheit);
 				}
 
 				// Stock is converted from the article's sales unit into its PPS unit. For example,
