@@ -626,9 +626,9 @@ namespace PPS.Fertigungsaufträge
 				for (int num2 = 0; num2 < UnterPositionen.Count; num2++)
 				{
 					FertigungsauftragPosition fertigungsauftragPosition2 = (FertigungsauftragPosition)UnterPositionen[num2];
-					// A deleted child removes itself from UnterPositionen while saving, so the
-					// index steps back to avoid skipping the next child.
-					if (fertigungsauftragPosition2.isDeleted)
+					// A deleted child that is not hidden removes itself from UnterPositionen while
+					// saving, so the index steps back to avoid skipping the next child.
+					if (fertigungsauftragPosition2.isDeleted && !fertigungsauftragPosition2.IsHidden)
 					{
 						num2--;
 					}
@@ -690,9 +690,10 @@ namespace PPS.Fertigungsaufträge
 							stringBuilder4.Append(volleNummer).Append(": ").Append(Sprachtools.Translate("Lagerpflege Fehler bei Fertigungsauftrag"))
 								.Append(": ")
 								.Append(unterPosition.Bezeichnung);
-							// The error line is written without advancing num2, so the next
-							// message overwrites it.
+							// The error line takes its own entry, so a later message does not
+							// overwrite it.
 							strbldr[num2] = stringBuilder4;
+							num2++;
 						}
 					}
 				}
