@@ -450,9 +450,9 @@ namespace PPS.Fertigungsaufträge
                     {
                         FertigungsauftragPosition fap = (FertigungsauftragPosition)unterPositionen[i];
                         // Gelöschte Unterpositionen entfernen sich beim Speichern selbst aus der Liste
-                        if (fap.isDeleted)
+                        if (fap.isDeleted && !fap.IsHidden)
                         {
-                            // A deleted child removes itself from the list during its Save.
+                            // A deleted child that is not hidden removes itself from the list during its Save.
                             // Stepping back makes the next loop pass land on the element that slid
                             // into this index.
                             i--;
