@@ -518,6 +518,7 @@ namespace PPS.Fertigungsaufträge
 
 			Materialentnahmeschein mes = null;
 			DialogResult dr = DialogResult.OK;
+			bool cacheAktiv = false;
 			var eev = new List<EntnahmeEinlagerungZuo>();//generierte EnnahmeEinlagerungen, die ganz am Ende erst in die 
 															//Materialentnahme wandern sollen
 			try
@@ -539,6 +540,7 @@ namespace PPS.Fertigungsaufträge
 				}                
 
 				ZephirEvents.BeginCacheEvents();
+				cacheAktiv = true;
 				ZephirEvents.Notification(Sprachtools.Translate(@"Es wird versucht folgende Materialien bzw. Baugruppen automatisch aus dem Lager zu entnehmen: "));
 				ZephirEvents.Notification(@"");
 								//Disposition entfernen und neu durchführen
@@ -631,6 +633,7 @@ namespace PPS.Fertigungsaufträge
 					}
 				}
 
+				cacheAktiv = false;
 				if(checkIsBDESuccessfull && verbose)
 				{
 					
@@ -665,6 +668,8 @@ namespace PPS.Fertigungsaufträge
 			}
 			catch(Exception ex)
 			{
+				if(cacheAktiv)
+					ZephirEvents.EndCacheEvents(null, false);
 				//Rollback
 				dbConn.Rollback();
 				//Ursprungszustand der Mengen wiederherstellen
