@@ -338,8 +338,8 @@ namespace PPS.Fertigungsaufträge
 
 						// Materialmenge auf dieses LEO bezogen!
 						WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit fMenge = new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(basisartikel.VkEinheitZuPpsEinheit(leo.Menge), basisartikel.PPSEinheit); // Menge von LEO umrechnen
-						// Stock objects with no positive quantity are skipped and never booked.
-						if (fMenge.Wert <= 0)
+						// Stock objects with no positive quantity are skipped, except the last one.
+						if (fMenge.Wert <= 0 && i != leos.Count - 1)
 							continue;
 						WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit erMenge = null; // erMenge == erforderliche Menge
 						// When negative stock is allowed, the last stock object takes the whole
@@ -387,7 +387,7 @@ namespace PPS.Fertigungsaufträge
 					leo.Bezeichnung = matpos.Artikel.Bezeichnung;
 					leo.EKFaktorID = basisartikel.EKFaktorID;
 					leo.SetNullMengeSperrFlag(true);
-					leo.Menge = ev.ZuEntnehmendeMenge.Wert;
+					leo.Menge = basisartikel.PpsEinheitZuVkEinheit(ev.ZuEntnehmendeMenge.Wert);
 					leo.DB = this.dbConn;
 					leo.Save();
 					// LEO-Liste, der alle LEOs enthält, die für diese Position belastet werden.
