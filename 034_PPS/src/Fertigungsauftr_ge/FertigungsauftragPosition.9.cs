@@ -615,18 +615,17 @@ public partial class FertigungsauftragPosition : IFertigungsauftragPosition
 
                         if (te.Bearbeiter)
                         {
-                            // Unlike BDEIstSollAbgleich, pool and group times here are split
-                            // across the members. For example, 3 members with 6 hours each get 2
-                            // hours.
+                            // Only the chosen pool member is booked, so it gets the full time.
+                            // Group times below are split across the members.
                             ZeitErfassen(NullsafeWerteinheitZeit(ag.Eigenleistung.Zeitobjekt.TPLohn) *
                                          prozent *
-                                         MengeAGSoll / Members.Count, Ma, null, false, Members.Count, false);
+                                         MengeAGSoll, Ma, null, false, Members.Count, false);
                         }
 
                         if (te.Einrichter)
                         {
                             ZeitErfassen(
-                                NullsafeWerteinheitZeit(ag.Eigenleistung.Zeitobjekt.TS) / Members.Count, Ma,
+                                NullsafeWerteinheitZeit(ag.Eigenleistung.Zeitobjekt.TS), Ma,
                                 null, true, Members.Count, false);
                         }
                     }
