@@ -321,7 +321,7 @@ namespace PPS.Fertigungsaufträge
                 // main position.
                 if (typ == FAPositionsTyp.Material ||
                     typ == FAPositionsTyp.Technologie && !IstHauptPosition)
-                    return (fpSollMenge < fpIstMenge);
+                    return (fpSollMenge > fpIstMenge);
                 else
                     return false;
             }
