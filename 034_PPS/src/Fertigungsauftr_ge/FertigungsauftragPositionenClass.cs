@@ -273,8 +273,10 @@ namespace PPS.Fertigungsaufträge
 					{
 						// The target quantity is converted from the PPS unit into the sales unit,
 						// because the reservation is kept in the sales unit. The reservation is
-						// only touched while it is positive, but it may still drop below zero.
+						// only touched while it is positive and never drops below zero.
 						lagPlan.Menge -= (WaWiArtikel.BasisArtikel.PpsEinheitZuVkEinheit(sollMenge.Convert(WaWiArtikel.BasisArtikel.PPSEinheit).Wert));
+						if (lagPlan.Menge < 0m)
+							lagPlan.Menge = 0m;
 						lagPlan.Save();
 					} // if
 				} // if
