@@ -328,6 +328,8 @@ WHERE fa.root = {dataReader.GetInt32("AuftragID")}";
                     if (!rsUAufträgeAlt.IsDBNull("aArtikelNummer2"))
                         lviUAuftragAlt.SubItems[chUArtikelnummer2.Index].Text =
                             rsUAufträgeAlt.GetString("aArtikelNummer2");
+                    if (!rsUAufträgeAlt.IsDBNull("aBeschr"))
+                        lviUAuftragAlt.SubItems[chUBez2.Index].Text = rsUAufträgeAlt.GetString("aBeschr");
                     if (!rsUAufträgeAlt.IsDBNull("aBezeichnung"))
                         lviUAuftragAlt.SubItems[chUTechBezeichnung.Index].Text = rsUAufträgeAlt.GetString("aBezeichnung");
 
