@@ -250,11 +250,11 @@ namespace PPS.Fertigungsaufträge
                             row[datlvKundenNummer] = "";
                             using (IDataReaderEx kundenReader = User.Current.Datenbankverbindung.getResultReaderEx(kundenSql.ToString(), Array.Empty<Parameter>()))
                             {
-                                // The counter starts at the reader's Rows value and drops by one
-                                // for every read customer row, whether or not its name or number
-                                // is null. A line break is appended to a value only while the
-                                // counter is above zero.
-                                int verbleibend = kundenReader.Rows;
+                                // The counter starts at one less than the reader's Rows value and
+                                // drops by one for every read customer row, whether or not its name
+                                // or number is null. A line break is appended to a value only while
+                                // the counter is above zero.
+                                int verbleibend = kundenReader.Rows - 1;
                                 while (kundenReader.Read())
                                 {
                                     if (!kundenReader.IsDBNull("aFirm1"))
