@@ -83,17 +83,18 @@ namespace PPS.Fertigungsaufträge
                 // WHERE clause, together with OberpositionID IS NULL, which selects the main
                 // position.
                 query.AppendQueryLine("FROM (fertigungsauftrag f, fertigungsauftragsposition fapHauptpos)")
-            .AppendQueryLine("JOIN technologie t ON f.TechnologieID = t.TechnologieID")
-            .AppendQueryLine("LEFT JOIN werkbereich wb ON f.WerkbereichID = wb.WerkbereichID")
-            .AppendQueryLine("LEFT JOIN bereiche b ON b.WerkbereichID = wb.WERKBEREICHID");
+            .AppendQueryLine("JOIN technologie t ON f.TechnologieID = t.TechnologieID");
 
                 
                 if (!(cbArchiviert.Checked))
                 {
-                    // This sits right after the bereiche LEFT JOIN, so it becomes part of that
-                    // join's ON clause rather than a filter on t.
+                    // This sits right after the technologie JOIN, so it becomes part of that
+                    // join's ON clause and filters t.
                     query.AppendQueryLineMitTabs(2, "AND t.bArchiv = 0 ");
                 }
+
+                query.AppendQueryLine("LEFT JOIN werkbereich wb ON f.WerkbereichID = wb.WerkbereichID")
+            .AppendQueryLine("LEFT JOIN bereiche b ON b.WerkbereichID = wb.WERKBEREICHID");
 
                 query.AppendQueryLine("LEFT JOIN " + User.table + " uBea ON uBea.UserID=f.Bearbeiter")
                     .AppendQueryLine("LEFT JOIN " + User.table + " uErst ON uErst.UserID=f.ErstelltVon")
@@ -114,9 +115,9 @@ namespace PPS.Fertigungsaufträge
 
                 query.AppendQueryLine("LEFT JOIN bestellungartikelpositionen bap ON bap.BestellungArtikelPositionenID=fabz.BestellungArtikelPositionenID");
                 query.AppendQueryLine("LEFT JOIN fertigungsauftragsposition fap ON");
-                // When archive is checked, archived work-step positions are left out of the fap
+                // When archive is unchecked, archived work-step positions are left out of the fap
                 // join, so the counts and the current step use only non-archived positions.
-                if (cbArchiviert.Checked)
+                if (!(cbArchiviert.Checked))
                 {
                     query.AppendSpace_L("fap.barchiv=0")
                          .AppendQueryLineMitTabs(2, "AND");
