@@ -97,6 +97,8 @@ namespace PPS.Fertigungsaufträge
                 // database clock. The end date starts open (MinValue), which means no upper limit.
                 dtZeitVon = dtSystem.AddDays(1 - dtSystem.Day);
                 ucZeitVon.ZephirValue = new ZephirDate(dtZeitVon);
+                dtZeitBis = DateTime.MinValue;
+                ucZeitBis.ZephirValue = null;
 
                 ucZeitVon.Protected = false;
                 ucZeitBis.Protected = false;
