@@ -57,11 +57,12 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
         #region Hilfsroutinen
         public bool ExistiertInDatenbank()
         {
-            IDataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(
-                "SELECT flid FROM fremdleistung WHERE flid = " + ID.ToString());
-
-            // True as soon as one row exists; the reader is not closed here.
-            return rd.Read();
+            using (IDataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(
+                "SELECT flid FROM fremdleistung WHERE flid = " + ID.ToString()))
+            {
+                // True as soon as one row exists; the reader is closed on leaving this block.
+                return rd.Read();
+            }
         }
         /// <summary>
         /// Checks by order step ID instead of the record's own ID, so it works before an instance
@@ -69,10 +70,11 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
         /// </summary>
         public static bool ExistiertInDatenbank(int fapID)
         {
-            IDataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(
-            "SELECT flid FROM fremdleistung WHERE fapid = " + fapID.ToString());
-
-            return rd.Read();
+            using (IDataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(
+            "SELECT flid FROM fremdleistung WHERE fapid = " + fapID.ToString()))
+            {
+                return rd.Read();
+            }
         }
         public void ClearCache()
         {
