@@ -561,7 +561,7 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
                 // gives 200 × 0.95 = 190. AufrufAusPPS is false here, so no transaction is opened,
                 // no price scale is needed and the document itself is not saved. The step counts
                 // as complete once the ordered quantity reaches the required quantity.
-                PPS.Fertigungsaufträge.Fremdleistung.FremdleistungController.BestellungAuslösen(null, epk * (1m - ev.Rabatt * 1e-2m), ev.Lieferfrist, fap, artikel, ArtikelBemerkungRtf(fap), Converter.ConvertTextToRtf(ev.Bemerkungen), ev.Bez2, mengeEK, mengePPS, bestellung, 0, true, (fap.MengeFF <= fap.BestellteMenge), false, ev);
+                PPS.Fertigungsaufträge.Fremdleistung.FremdleistungController.BestellungAuslösen(null, epk * (1m - ev.Rabatt * 1e-2m), ev.Lieferfrist, fap, artikel, ArtikelBemerkungRtf(fap), Converter.ConvertTextToRtf(ev.Bemerkungen), ev.Bez2, mengeEK, mengePPS, bestellung, 0, true, (fap.MengeFF <= fap.BestellteMenge.Wert + mengePPS), false, ev);
 
                 return "";
             }
@@ -867,7 +867,7 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
                         bap.EinzelPreis = EKPProEKEinheitMW * bap.Artikel.BasisArtikel.EKMenge * bap.Beleg.Kurs;
                         bap.MengeProPreis = bap.Artikel.BasisArtikel.EKMenge;
                     }
-                    else
+                    else if (bap.Lieferantenartikel == null)
                     {
                         bap.EinzelPreis = EKPProEKEinheitMW * bap.Beleg.Kurs;
                         bap.MengeProPreis = 1;
@@ -877,9 +877,9 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
 
                 // The purchase quantity is set again just before stock planning, so the booking
                 // uses the purchase quantity.
+                bap.Menge = MengeEK;
                 if (!WaWiEinrichtung.GetEinrichtung().LagerplanungErstNachBelegabschluss || Beleg.Abgeschlossen)
                 {
-                    bap.Menge = MengeEK;
                     bap.Lagerplanung_buchen(true);
                 }
 
@@ -930,7 +930,7 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
                 if (AufrufAusPPS) User.Current.Datenbankverbindung.Commit();
                 return;
             }
-            catch (ApplicationException e)
+            catch (Exception e)
             {
                 if (AufrufAusPPS) User.Current.Datenbankverbindung.Rollback();
                 throw e;
@@ -956,7 +956,7 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
             bap.Artikel = (obj.Artikel == null || obj.Artikel.ID == 1) ? null : obj.Artikel;
             bap.ArtikelNummer2 = obj.Artikelnummer2;
             bap.Bezeichnung1 = obj.Bezeichnung;
-            bap.WaWiEinheit = obj.Artikel.BasisArtikel.VkEinheit;
+            bap.WaWiEinheit = obj.Artikel != null ? obj.Artikel.BasisArtikel.VkEinheit : WaWiEinheit.StückEinheit;
             bap.ZielLager = obj.Ziellagerplatz;
             // A fixed quantity is taken as is. Otherwise the quantity is per run. For example, 2
             // per run × 50 runs = 100.
@@ -1013,9 +1013,10 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
 
                 return true;
             }
-            catch (ApplicationException e)
+            catch (Exception e)
             {
                 User.Current.Datenbankverbindung.Rollback();
+                try { pos.Beleg.LeaveEditmode(); } catch { }
                 throw e;
             }
         }
