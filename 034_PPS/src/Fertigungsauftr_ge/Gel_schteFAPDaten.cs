@@ -190,7 +190,7 @@ public class GelöschteFAPDaten
 		Hashtable ht = new Hashtable();
 		// The query returns every archived position of the order. An order with no rows yields an
 		// empty table, not null.
-		IDataReaderEx resH = DK.Current.Datenbankverbindung.getResultReaderEx("SELECT * FROM fapgeloescht WHERE auftragID = " + fertigungsauftragsID.ToString());
+		using (IDataReaderEx resH = DK.Current.Datenbankverbindung.getResultReaderEx("SELECT * FROM fapgeloescht WHERE auftragID = " + fertigungsauftragsID.ToString())) {
 		WertEinheit temp;
 		while (resH.Read()) {
 			GelöschteFAPDaten gfap = new GelöschteFAPDaten();
@@ -221,15 +221,15 @@ public class GelöschteFAPDaten
 			gfap.res_IstEinrichter = resH.GetInt16("ReseIstEinrichter") == 1;
 			gfap.res_IstBearbeiter = resH.GetInt16("ReseIstBearbeiter") == 1;
 			gfap.attrib = resH.GetInt16("eAttrib");
-			gfap.mat_EKPproPPSEinheit = resH.GetInt32("MatEKPproPPSEinheit");
+			gfap.mat_EKPproPPSEinheit = resH.GetDecimal("MatEKPproPPSEinheit");
 			// MateIstBaugruppe: 0 = Artikel; 1 = Baugruppe; 2 = Artikel mit anzeigen;Baugruppenmaterial; 3 =  Baugruppe mit anzeigen
 			gfap.mat_IstBaugruppe = (resH.GetInt16("MateIstBaugruppe") == 1 || resH.GetInt16("MateIstBaugruppe") == 3);
 			gfap.mat_TrotzdemAnzeigen = (resH.GetInt16("MateIstBaugruppe") == 2 || resH.GetInt16("MateIstBaugruppe") == 3);
 			gfap.ag_IstEL = resH.GetInt16("ageIstEL") == 1;
-			gfap.kostenFix = resH.GetInt32("fpKostenFix");
-			gfap.kostenVarBearb = resH.GetInt32("fpKostenVarBearb");
-			gfap.kostenVarRüst = resH.GetInt32("fpKostenVarRuest");
-			gfap.ausschuss = resH.GetInt32("fpAusschuss");
+			gfap.kostenFix = resH.GetDecimal("fpKostenFix");
+			gfap.kostenVarBearb = resH.GetDecimal("fpKostenVarBearb");
+			gfap.kostenVarRüst = resH.GetDecimal("fpKostenVarRuest");
+			gfap.ausschuss = resH.GetDecimal("fpAusschuss");
 			gfap.kurzText = resH.GetNullsafeString("aKurzText");
 			gfap.lagerplatzid = resH.GetNullsafeInt("lagerplatzid");
 			gfap.materialFaktor = resH.GetDecimal("fpMaterialFaktor");
@@ -250,6 +250,7 @@ public class GelöschteFAPDaten
 			// The table is keyed by PositionID. Hashtable.Add throws on a duplicate key, but
 			// PositionID is the archive row's own key, so each row is added once.
 			ht.Add(gfap.id, gfap);
+		}
 		}
 		return ht;
 	}
@@ -583,14 +584,14 @@ public class GelöschteFAPDaten
 		// hashe mal, ob ich die RessID mit dem Typ noch finde:
 		string abfrage = "SELECT ressourcenid FROM ressourcenheader WHERE ressourcenheaderid = " + ressourcenHeaderID.ToString() +
 			" AND typid = " + ((int)FertigungsauftragPosition.PositionsTyp2RessourcenStrukturTyp(Fap.Typ)).ToString();
-		IDataReaderEx res = DK.Current.Datenbankverbindung.getResultReaderEx(abfrage);
+		PR.IRessourcenInterface ressource = null;
+		using (IDataReaderEx res = DK.Current.Datenbankverbindung.getResultReaderEx(abfrage)) {
 		// The resource header must still exist and still have the type expected for this position.
 		// If it is gone or has been retyped, the resource is not restored.
 		if (!res.Read()) { //nicht mehr vorhanden, nix machen
 			return false;
 		}
 		//hat geklappt, ressource anfügen
-		PR.IRessourcenInterface ressource = null;
 		if (Fap.Typ == FAPositionsTyp.Mitarbeiter) {
 			ressource = new Arbeitskraft(res.GetInt32("ressourcenid"));
 		} else if (Fap.Typ == FAPositionsTyp.Maschine) {
@@ -601,6 +602,7 @@ public class GelöschteFAPDaten
 			ressource = new Maschinenpool(res.GetInt32("ressourcenid"));
 		} else if (Fap.Typ == FAPositionsTyp.Arbeitskraftgruppe) {
 			ressource = new ArbeitskraftGruppe(res.GetInt32("ressourcenid"));
+		}
 		}
 		if (ressource == null)
 			return false;
