@@ -498,17 +498,13 @@ namespace PPS.Fertigungsaufträge.Kalkulation
 			if(this.auftrag.Vorkalkulation != null)
 			{
 				// Answering No keeps and displays the existing pre-calculation; Yes deletes it
-				// before a new one is made.
+				// once the technology chooser has been confirmed.
 				if(MessageBox.Show(this, Sprachtools.Translate("Es existiert bereits eine Vorkalkulation für diesen Fertigungsauftrag! Möchten Sie dass eine neue Vorkalkulation durchgeführt wird?"),
 					Sprachtools.Translate("Frage..."), MessageBoxButtons.YesNo,
 					MessageBoxIcon.Question) == DialogResult.No)
 				{
 					InitView();
 					return;
-				}
-				else
-				{
-					this.auftrag.Vorkalkulation.Delete();
 				}
 			}
 			// MakeVorkalkulation can throw if the technology chooser is cancelled, which aborts
@@ -533,12 +529,14 @@ namespace PPS.Fertigungsaufträge.Kalkulation
 			
 			using(TechnologieChoozerDialog dlg = new TechnologieChoozerDialog(k))
 			{
-				// Without an owning form yet, the main window is used as the dialog owner.
-				if(dlg.ShowDialog((this.FindForm() == null ? ZephirBaseForm4.MainWindow : this.FindForm())) != DialogResult.OK)
+				// This dialog is not shown yet, so the main window is used as the dialog owner.
+				if(dlg.ShowDialog(ZephirBaseForm4.MainWindow) != DialogResult.OK)
 				{
 					throw new ApplicationException(Sprachtools.Translate("Abbruch der Kalkulation!"));
 				}
 			}
+			if(auftrag.Vorkalkulation != null)
+				auftrag.Vorkalkulation.Delete();
 			// The quantity scale starts at the order's total quantity and is saved before the
 			// calculation runs against it.
 			KalkMengenStaffel kms = new KalkMengenStaffel(k.KalkulationCollection,k);
