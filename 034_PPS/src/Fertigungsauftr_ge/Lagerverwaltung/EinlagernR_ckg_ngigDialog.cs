@@ -231,7 +231,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 						// Empty fields, such as those produced by two tabs in a row, are skipped.
 						// Fields after the third are dropped, because a row carries at most three
 						// numbers.
-						if (string.IsNullOrEmpty(split)) continue;
+						if (string.IsNullOrEmpty(split.Trim())) continue;
 						if (data.Count >= 3) continue;
 						// Fields are trimmed and lower-cased, so matching ignores case and
 						// surrounding spaces.
@@ -281,12 +281,12 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 
 		#region Tastatur
 		/// <summary>
-		/// Routes Shift+Insert in the list and Ctrl+V to the paste handler, so the shortcut keys
+		/// Routes Shift+Insert and Ctrl+V in the list to the paste handler, so the shortcut keys
 		/// work without opening the context menu.
 		/// </summary>
 		protected override bool ProcessCmdKey (ref Message msg, Keys keyData)
 		{
-			if (this.lvAuflistung.Focused && keyData == (Keys.Shift | Keys.Insert) || keyData == (Keys.Control | Keys.V))
+			if (this.lvAuflistung.Focused && (keyData == (Keys.Shift | Keys.Insert) || keyData == (Keys.Control | Keys.V)))
 			{
 				miInsertFromClipboard_Click(null, null);
 				return true;
