@@ -121,6 +121,12 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 			//Mandatory-Felder überprüfen.
 			this.ValidateAllControls(this);
 
+			if (this.ucAuftrag.Fertigungsauftrag == null)
+			{
+				this.eingelagert = false;
+				return;
+			}
+
 			// Merken, ob der Auftrag bereits im Editiermodus ist
 			bool istEditiermoduskopie = this.ucAuftrag.Fertigungsauftrag.Editiermodus;
 
@@ -229,6 +235,8 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 								{
 									//EventQueue starten, bzw alle nachfolgenden Lagerbewegungen im Cache sammeln
 									WindowsControlLibrary.Misc.ZephirEvents.BeginCacheEvents();
+									try
+									{
 
 									//Jede ermittelte Nummer wird jetzt als seperate Einlagerung mit Seriennummer, Chargennummer und Zeichnungsnummer durchgeführt
 									foreach (NummernvergabeMenge nr in nvd.Nummernliste)
@@ -246,8 +254,12 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 										Einlagerungskostenuebernehmen = false;
 									}
 
-									//EventQueue wieder beenden damit alle Events abgesetzt werden
-									WindowsControlLibrary.Misc.ZephirEvents.EndCacheEvents(null, true);
+									}
+									finally
+									{
+										//EventQueue wieder beenden damit alle Events abgesetzt werden
+										WindowsControlLibrary.Misc.ZephirEvents.EndCacheEvents(null, true);
+									}
 								}
 							}
 						}
@@ -284,6 +296,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 			}
 			catch (System.Exception ex)
 			{
+				this.eingelagert = false;
 				MessageBox.Show(this, ex.Message, WindowsControlLibrary.Globalization.Sprachtools.S_Fehler, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 			finally
