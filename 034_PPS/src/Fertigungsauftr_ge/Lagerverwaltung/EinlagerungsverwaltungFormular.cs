@@ -259,7 +259,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 					throw new ApplicationException(Sprachtools.Translate("Die Einlagerungsmenge darf nicht den Wert 0 haben."));
 				}
 
-				if (maximaleEinlagerung.Wert == 0)
+				if (maximaleEinlagerung.Wert <= 0)
 				{
 					ucEinlagerungsmenge.Focus();
 					throw new ApplicationException(Sprachtools.Translate("Es gibt keine Einlagerungsmenge."));
@@ -367,7 +367,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 			{
 				MessageBox.Show(this, Sprachtools.Translate("Diese Operation ist nur bei Aufträgen möglich, die eingesteuert, ausgesteuert oder abgeschlossen sind."),
 				   Sprachtools.Translate("Einlagerung nicht möglich"), MessageBoxButtons.OK, MessageBoxIcon.Information);
-				auftrag = null;
+				ucAuftrag.Fertigungsauftrag = null;
 				return;
 			}
 
@@ -385,7 +385,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 			ucZurückgemeldet.WertEinheit = null;
 			// This proposal must use the same formula as maximaleEinlagerung in Einlagern.
 			// Otherwise the suggested quantity would be rejected on booking.
-			WertEinheit neueEinlagerungsmenge = ppseinrichtung.RestriktiveBDE ? auftrag.HauptPosition.IstMenge + ucMehrMenge.WertEinheit - auftrag.HauptPosition.Eingelagert
+			WertEinheit neueEinlagerungsmenge = ppseinrichtung.RestriktiveBDE ? auftrag.LetztePosition.IstMenge + ucMehrMenge.WertEinheit - auftrag.HauptPosition.Eingelagert
 				: ucGesamtMenge.WertEinheit - auftrag.HauptPosition.Eingelagert;
 			ucGutmenge.WertEinheit = auftrag.HauptPosition.IstMenge + auftrag.HauptPosition.Mehrarbeit;
             // If more is already stored than the limit allows, the proposal is shown as 0 instead
