@@ -343,8 +343,14 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 			get { return fap; }
 			set
 			{
-				// Only a change of the position ID counts as a modification. A null value throws
-				// here, because value.ID is read before anything is assigned.
+				// Only a change of the position ID counts as a modification. A null value only
+				// clears the cached position and keeps positionID.
+				if (value == null)
+				{
+					fap = null;
+					return;
+				}
+
 				if (positionID != value.ID)
 					isModified = true;
 
@@ -917,6 +923,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 		{
 			Artikel artikel = Artikel.Load((new WaWi.Artikel.Lagerverwaltung.LagerEinzelobjekt(leoID).VariantenID));
 			EntnahmeEinlagerungZuo newEeZu = new EntnahmeEinlagerungZuo(fap, auftragID, lagerPlatzID, new WertEinheit(artikel.BasisArtikel.VkEinheitZuPpsEinheit(menge), artikel.BasisArtikel.PPSEinheit));
+			newEeZu.positionID = positionID;
 			newEeZu.LagerEinzelobjektID = leoID;
 			newEeZu.Bearbeiter = this.Bearbeiter;
 			newEeZu.Bemerkungen = this.Bemerkungen;
