@@ -259,11 +259,11 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
                         }
 
                         WertEinheit sollMenge = fap.SollIstAbgleichMaterialMenge(mz, null, this.sollist, this.bde, this.entnommene);
-                        // Negative quantities are clamped to 0, which leaves the row unchecked.
-                        // Quantities of 0 or more store this child's quantity on the work step row
-                        // and check it, so the work step row ends up holding the last nonnegative
+                        // Quantities of 0 or less are clamped to 0, which leaves the row unchecked.
+                        // Quantities above 0 store this child's quantity on the work step row
+                        // and check it, so the work step row ends up holding the last positive
                         // child quantity.
-                        if (sollMenge.Wert < 0)
+                        if (sollMenge.Wert <= 0)
                         {
                             sollMenge.Wert = 0;
                         }
