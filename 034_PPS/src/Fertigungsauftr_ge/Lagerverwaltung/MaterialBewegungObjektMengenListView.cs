@@ -508,10 +508,10 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 
 		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
 		{
-			// Shift+Insert is taken only while the list has focus. Ctrl+V is taken whenever this
-			// control processes the key.
-			if ((Focused && keyData == (Keys.Shift | Keys.Insert)) ||
-				keyData == (Keys.Control | Keys.V))
+			// Shift+Insert and Ctrl+V are taken only while the list itself has focus and offers
+			// paste.
+			if (Focused && miInsertFromClipboard != null && (keyData == (Keys.Shift | Keys.Insert) ||
+				keyData == (Keys.Control | Keys.V)))
 			{
 				miInsertFromClipboard_Click(null, null);
 				return true;
@@ -1061,8 +1061,8 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 
 		private void miInsertFromClipboard_Click(object sender, EventArgs e)
 		{
-			// Ctrl+V reaches this handler even when the list is not serial-numbered. It only acts
-			// when the menu item exists and was enabled by the popup.
+			// Also reached through the keyboard. It only acts when the menu item exists and was
+			// enabled by the popup.
 			if (miInsertFromClipboard == null || !miInsertFromClipboard.Enabled || Protected)
 			{
 				return;
@@ -1086,7 +1086,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 						{
 							// Empty fields are dropped and at most 3 values per line are kept,
 							// lowercased, matching the three number columns.
-							if (!String.IsNullOrEmpty(s) && list.Count < 3)
+							if (!String.IsNullOrEmpty(s.Trim()) && list.Count < 3)
 							{
 								list.Add(s.Trim().ToLower());
 							}
