@@ -540,7 +540,9 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 				 && bBestandsführung )
 			{
 				LagerPlatz lpVorg = LagerManager.GetLagerPlatz(aktVorschlag.LagerPlatzID);
-				if ( lpVorg.LagerBereich.LagerTyp == LagerTyp.Kundenbeistelllager != aktFertigungsauftragPosition.IsKundenbeistellung )
+				if ( lpVorg != null
+					 && lpVorg.LagerBereich != null
+					 && lpVorg.LagerBereich.LagerTyp == LagerTyp.Kundenbeistelllager != aktFertigungsauftragPosition.IsKundenbeistellung )
 				{
 					lpVorg = LagerManager.GetLagerPlatz(FertigungsauftragUtils.GetMatZuordnungsBase(aktFertigungsauftragPosition).LagerplatzIDVerifizieren());
 				}
@@ -714,7 +716,8 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 			{
 				DialogResult = DialogResult.Cancel;
 			}
-			if ( Verwendung == MaterialEntnahmeObjektModus.Materialrückgabe )
+			if ( DialogResult == DialogResult.OK
+				 && Verwendung == MaterialEntnahmeObjektModus.Materialrückgabe )
 			{
 				// Both sides are compared in the unit of the entry field. For example, 5 kg
 				// withdrawn shown against 6000 g entered is refused.
