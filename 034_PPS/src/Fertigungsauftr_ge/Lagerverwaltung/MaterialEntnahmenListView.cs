@@ -89,12 +89,16 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 			lvi.SubItems[chDatum.Index].Text = (entnahmezuordnung.Eintrag != null)
 				? entnahmezuordnung.Eintrag.Date.ToShortDateString() + " " + entnahmezuordnung.Eintrag.Date.ToShortTimeString() : "";
 			lvi.Tag = entnahmezuordnung;
-			if(this.Items.Count < 2){
+			if(!entnahmezuordnung.WurdeDurchgeführt){
+				// Planned rows go in at index 0, before every completed row.
+				this.Items.Insert(0,lvi);
+            }
+			else if(this.Items.Count < 2){
 				this.Items.Add(lvi);
             }
 			else{
-				// Once two or more rows exist, new rows go in at index 1, directly after the first
-				// row, not at the end. With rows A, B, C, a new row D gives A, D, B, C.
+				// Once two or more rows exist, new completed rows go in at index 1, directly after the
+				// first row, not at the end. With rows A, B, C, a new row D gives A, D, B, C.
 				this.Items.Insert(1,lvi);
             }
 		}
