@@ -365,6 +365,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
             auslagerungsmenge.WertEinheit = new WertEinheit(gesamtMenge.WertEinheit.AktEinheit);
             var checkindexes = new List<int>();
             int cnt = 0;
+            var gesetzt = new List<int>();
             foreach (ListViewItem item in lvMengeRueckgaengig.Items)
             {
                 
@@ -392,10 +393,9 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
                                 // own quantity, so nothing is subtracted.
                                 if (cnt > 1)
                                 {
-                                    // Subtracts shares of every lower index still in the
-                                    // dictionary, including rows that are no longer checked,
-                                    // because entries are never removed here.
-                                    for (int i = item.Index - 1; i >= 0; i--)
+                                    // Subtracts only the shares stored in this pass for lower
+                                    // checked rows; entries of unchecked or old rows are skipped.
+                                    foreach (int i in gesetzt)
                                     {
                                         if (dicAuslagerungMenge.ContainsKey(i))
                                             wert -= dicAuslagerungMenge[i];
@@ -407,6 +407,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
                                 // stored for row 0, leaves 3.
                                 dicAuslagerungMenge[item.Index] = wert;
                             }
+                            gesetzt.Add(item.Index);
                                 
                         }
                     }
