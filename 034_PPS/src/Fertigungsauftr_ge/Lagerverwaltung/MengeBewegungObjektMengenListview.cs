@@ -524,7 +524,11 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
             for (int i = 0; i < numberOfItems; i++)
             {
                 if (i != currentIndex)
-                    summenMenge += GetEntnahmeEinlagerungZuoAusItem(Items[i]).Menge;
+                {
+                    EntnahmeEinlagerungZuo eez = GetEntnahmeEinlagerungZuoAusItem(Items[i]);
+                    if (eez != null)
+                        summenMenge += eez.Menge;
+                }
             }
 
             // Remaining quantity is the main position's stored quantity minus all other rows.
@@ -544,7 +548,9 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
             {
                 if (i == currentIndex)
                 {
-                    Aktmenge = GetEntnahmeEinlagerungZuoAusItem(Items[i]).Menge;
+                    EntnahmeEinlagerungZuo eez = GetEntnahmeEinlagerungZuoAusItem(Items[i]);
+                    if (eez != null)
+                        Aktmenge = eez.Menge;
                 }
             }
 
@@ -771,6 +777,9 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
                 return null;
 
             EntnahmeEinlagerungZuo EEZ = GetEntnahmeEinlagerungZuoAusItem(item);
+
+            if (EEZ == null)
+                return new WertEinheit();
 
             return EEZ.Menge;
         }
