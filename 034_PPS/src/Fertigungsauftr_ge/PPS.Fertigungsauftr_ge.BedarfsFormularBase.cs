@@ -122,6 +122,13 @@ namespace PPS.Fertigungsaufträge
 			toolBar.Buttons.Remove(buKopieren);
 			toolBar.Buttons.Remove(buVerwerfen);
 			toolBar.Buttons.Remove(buSpeichern);
+
+			buPreisanfrage.Text = Sprachtools.Translate("Preisanfrage");
+			buBestellen.Text = Sprachtools.Translate("Bestellen");
+			buPreisvergleich.Text = Sprachtools.Translate("Preisvergleich");
+			toolBar.Buttons.Add(buPreisanfrage);
+			toolBar.Buttons.Add(buBestellen);
+			toolBar.Buttons.Add(buPreisvergleich);
 		}
 
 		/// <summary>
