@@ -533,8 +533,8 @@ namespace PPS.Fertigungsaufträge.ProduktionbedarfListen
 				// 10-4 = 6, plus max(5,8)-3 = 5, gives 11. The result can be negative, and nothing
 				// here clamps it.
 				decimal menge=verfügt-bestellt;
-				// Only MinBestand and NormBestand are checked by name. NullBestand and
-				// NurNachAufträgen both fall to the last branch and subtract the whole stock.
+				// NullBestand and NurNachAufträgen both fall to the last branch and subtract the
+				// whole stock.
 				if (alg == PPSArtikelBedarfsAlgorithmus.MinBestand)
 					menge+= MinBestand-Bestand;
 				else if (alg == PPSArtikelBedarfsAlgorithmus.NormBestand)
@@ -581,11 +581,10 @@ namespace PPS.Fertigungsaufträge.ProduktionbedarfListen
 					// the new ID row.
 					User.Datenbankverbindung.BeginTransaction();
 			
-					// isnew is cleared right after Insert. After a rollback the object still
-					// carries the new ID, but isnew is already false.
+					// isnew is cleared only after the commit, so a retry after a rollback
+					// inserts the row again.
 					if (isnew)
 					{	Insert();
-						isnew = false;
 					}
 				
 					dbConn.UpdateValues("BedarfsListe", "BedarfsListeID=" + ID.ToString(),
@@ -597,12 +596,13 @@ namespace PPS.Fertigungsaufträge.ProduktionbedarfListen
 						new Parameter("fpRabatt", Rabatt),
 						new Parameter("LieferantID", Lieferant),
 						new Parameter("dateLieferfrist", Lieferfrist),
-						new Parameter("LagerbereichID", Lager),
+						new Parameter("LagerplatzID", Lager),
                         new Parameter("bPreisanfrageErstellt", PreisanfrageErstellt),
 						new Parameter("aBez1", Bez1),
 						new Parameter("aBez2", Bez2));
 
 					User.Datenbankverbindung.Commit();
+					isnew = false;
 					// Marks the row as stored, so a later Save with Permanent set to false, or
 					// Delete, removes it.
 					inDbAngelegt=true;
