@@ -33,6 +33,7 @@ namespace PPS.Fertigungsaufträge.ProduktionbedarfListen
 		private Technologie aktTech;
 		private decimal abzuziehendeMenge;
 		private Technologie techForCheck;
+		private ErrorProvider epMenge;
         public List<int> ErstellteFA = new List<int>();
         private WindowsControlLibrary.Benutzerverwaltung.User user = WindowsControlLibrary.Benutzerverwaltung.User.Current;
 
@@ -167,6 +168,8 @@ namespace PPS.Fertigungsaufträge.ProduktionbedarfListen
 			{
 				components.Dispose();
 			}
+			if(disposing && epMenge != null)
+				epMenge.Dispose();
 			base.Dispose(disposing);
 		}
 		#endregion
@@ -404,6 +407,8 @@ namespace PPS.Fertigungsaufträge.ProduktionbedarfListen
 								item.SubItems[chMengeZusatz.Index].Text = pv.ZusatzMenge.ToString("n" + this.waWiEinrichtung.MengenAngabenMaxNKS.ToString());
 							if (pv.BelegZuordnungCollection != null && pv.BelegZuordnungCollection.Count > 0)
 							{
+								item.SubItems[chProduktionsende.Index].Text = "";
+								item.SubItems[chAuftrag.Index].Text = "";
 								for (int i = 0; i < pv.BelegZuordnungCollection.Count; i++)
 								{
 									BelegZuordnung bz = pv.BelegZuordnungCollection[i];
@@ -589,12 +594,18 @@ namespace PPS.Fertigungsaufträge.ProduktionbedarfListen
 
 		private void buAbbrechen_Click(object sender, System.EventArgs e)
 		{
-			// Each pass removes the first row and hands its quantities back to the order list; if
-			// the removal of a row fails (UpdateListViewAufträgeAfterRemoveZuordnung returns
-			// false) the row stays and the loop does not end.
-			while(lvProduktion.Items.Count > 0)
+			// Each pass removes one row, from the end, and hands its quantities back to the order
+			// list; a row whose removal fails (UpdateListViewAufträgeAfterRemoveZuordnung returns
+			// false) stays.
+			if(pvColl != null && pvColl.Count > 0 && MessageBox.Show(this, Sprachtools.Translate("Das Abbrechen dieser Funktion verwirft alle getätigten Zuordnungen!\nMöchten sie dennoch abbrechen?"), Sprachtools.S_Achtung, MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.No)
 			{
-				lvProduktion.Items[0].Selected = true;
+				this.DialogResult = DialogResult.None;
+				return;
+			}
+			for(int i = lvProduktion.Items.Count - 1; i >= 0; i--)
+			{
+				lvProduktion.SelectedItems.Clear();
+				lvProduktion.Items[i].Selected = true;
 				AufträgeEntfernen();
 			}
 		}
@@ -670,13 +681,16 @@ namespace PPS.Fertigungsaufträge.ProduktionbedarfListen
 								// Selecting the row is how AufträgeEntfernen learns which proposal
 								// to drop; it acts on the first selected item, so any earlier
 								// selection left in the list would remove the wrong row.
+								int anzahlVorher = pvColl.Count;
+								lvProduktion.SelectedItems.Clear();
 								lvProduktion.Items[i].Selected = true;
 								AufträgeEntfernen();
-								// After removal every later row shifts up by one, so the index
+								// After a removal every later row shifts up by one, so the index
 								// steps back to revisit the position; lvProduktion rows and pvColl
 								// entries are assumed to stay in the same order, as both are only
 								// appended together and removed together.
-								i--; // da das Element entfernt wird eine Position zurücktreten
+								if (pvColl.Count < anzahlVorher)
+									i--; // da das Element entfernt wird eine Position zurücktreten
 							}
 							catch
 							{		
@@ -794,15 +808,16 @@ namespace PPS.Fertigungsaufträge.ProduktionbedarfListen
 		#region Prüfmethoden
 		private bool CheckKonsistent()
 		{
-			ErrorProvider ep = new ErrorProvider(ucMenge);
+			if(epMenge == null)
+				epMenge = new ErrorProvider(ucMenge);
 			if(ucMenge.WertEinheit == null)
 			{
-				ep.SetError(ucMenge, Sprachtools.Translate("Bitte geben Sie eine Menge ein!"));
+				epMenge.SetError(ucMenge, Sprachtools.Translate("Bitte geben Sie eine Menge ein!"));
 				return false;		
 			}
 			else
 			{
-				ep.SetError(ucMenge, "");
+				epMenge.SetError(ucMenge, "");
 				return true;
 			}
 		}
