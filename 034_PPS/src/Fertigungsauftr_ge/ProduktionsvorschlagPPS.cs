@@ -419,7 +419,6 @@ namespace PPS.Fertigungsaufträge
 				if (isnew)
 				{
 					Insert();
-					isnew = false;
 				}
 				dbConn.UpdateValues("BedarfsListe", "BedarfsListeID=" + ID,
 					new Parameter("VariantenID", Artikel),
@@ -430,11 +429,12 @@ namespace PPS.Fertigungsaufträge
 					new Parameter("fpRabatt", Rabatt),
 					new Parameter("LieferantID", Lieferant),
 					new Parameter("dateLieferfrist", Lieferfrist),
-					new Parameter("LagerbereichID", Lager),
+					new Parameter("LagerplatzID", Lager),
 					new Parameter("bPreisanfrageErstellt", PreisanfrageErstellt),
 					new Parameter("aBez1", Bez1),
 					new Parameter("aBez2", Bez2));
 				User.Datenbankverbindung.Commit();
+				isnew = false;
 				inDbAngelegt=true;
 
 			}
