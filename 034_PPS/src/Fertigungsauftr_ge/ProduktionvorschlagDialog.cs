@@ -38,6 +38,7 @@ namespace PPS.Fertigungsaufträge
         /// </summary>
         private decimal abzuziehendeMenge;
         private PPS.Planung.Technologien.Technologie techForCheck;
+        private ErrorProvider epMenge;
 
         Benutzerverwaltung.User user = Benutzerverwaltung.User.Current;
         /// <summary>
@@ -58,6 +59,10 @@ namespace PPS.Fertigungsaufträge
 				if (components != null) 
 				{
 					components.Dispose();
+				}
+				if (epMenge != null)
+				{
+					epMenge.Dispose();
 				}
 			}
 			base.Dispose( disposing );
@@ -569,6 +574,14 @@ namespace PPS.Fertigungsaufträge
 
                     if ( dr == DialogResult.Yes )
                     {
+                        // Removing every proposal hands all quantities back to their order rows.
+                        // Rows are removed from the end, so earlier indices stay valid.
+                        for ( int i = lvProduktion.Items.Count - 1; i >= 0; i-- )
+                        {
+                            lvProduktion.SelectedItems.Clear();
+                            lvProduktion.Items[ i ].Selected = true;
+                            AufträgeEntfernen();
+                        }
                         base.OnClosing( e );
                     }
                     else
@@ -632,13 +645,8 @@ namespace PPS.Fertigungsaufträge
         private void buAbbrechen_Click( object sender, System.EventArgs e )
         {
             // The button's DialogResult is Cancel, and WinForms sets it before this handler runs,
-            // so the form closes afterwards. Removing every proposal first hands all quantities
+            // so the form closes afterwards. OnClosing asks first and then hands all quantities
             // back to their order rows.
-            while(lvProduktion.Items.Count > 0)
-            {
-                lvProduktion.Items[0].Selected = true;
-                AufträgeEntfernen();
-            }
         }
         private void buProduzieren_Click( object sender, System.EventArgs e )
         {
@@ -703,12 +711,16 @@ namespace PPS.Fertigungsaufträge
                                     // row from the list, so the next proposal moves down to index
                                     // i. The i-- makes the loop look at that index again instead
                                     // of skipping it.
+                                    int anzahlVorher = this.pvColl.Count;
+                                    this.lvProduktion.SelectedItems.Clear();
                                     this.lvProduktion.Items[ i ].Selected = true;
                                     this.AufträgeEntfernen();
-                                    i--;
+                                    if ( this.pvColl.Count < anzahlVorher )
+                                        i--;
                                 }
-                                catch
+                                catch ( Exception ex )
                                 {
+                                    MessageBox.Show( ex.Message, Sprachtools.Translate( "Achtung" ), MessageBoxButtons.OK, MessageBoxIcon.Warning );
                                 }
                             }
                         }
@@ -853,7 +865,9 @@ namespace PPS.Fertigungsaufträge
         /// <returns></returns>
         private bool CheckKonsistent()
         {
-            ErrorProvider ep = new ErrorProvider( this.ucMenge );
+            if ( epMenge == null )
+                epMenge = new ErrorProvider( this.ucMenge );
+            ErrorProvider ep = epMenge;
             if ( this.ucMenge.WertEinheit == null )
             {
                 ep.SetError( this.ucMenge, Sprachtools.Translate( "Bitte geben Sie eine Menge ein!" ) );
@@ -1098,7 +1112,7 @@ namespace PPS.Fertigungsaufträge
         private void AufträgeEntfernen()
         {
             if (this.lvProduktion.SelectedItems.Count > 0) {
-                // Only the first selected proposal is removed per call; buAbbrechen_Click and
+                // Only the first selected proposal is removed per call; OnClosing and
                 // buProduzieren_Click rely on this by selecting one row at a time.
                 Produktionsvorschlag pv = (Produktionsvorschlag) this.lvProduktion.SelectedItems[0].Tag;
                 try {
