@@ -41,6 +41,7 @@ namespace PPS.Fertigungsauftrag.Druckoptionen
                 zcbAG_TA.Checked = false;
                 zcbAG_TS.Checked = false;
             }
+            if (!isLoading) { ChangedEventWrapper.Checked = true; }
         }
 
         #region Arbeitsgang
@@ -99,6 +100,7 @@ namespace PPS.Fertigungsauftrag.Druckoptionen
                 zcbBDEMehr.Checked = false;
                 zcbBDENach.Checked = false;
             }
+            if (!isLoading) { ChangedEventWrapper.Checked = true; }
         }
 
         private void zcbBDESoll_CheckedChanged(object sender, System.EventArgs e)
