@@ -182,7 +182,7 @@ namespace PPS.Fertigungsauftrag.Lagerverwaltung
                         // Empty fields are skipped and at most the first three non-empty fields
                         // are kept, matching the three identifier columns.
                         foreach(string s in zeile)
-                            if(!string.IsNullOrEmpty(s))
+                            if(!string.IsNullOrEmpty(s.Trim()))
                                 if(spalten.Count < 3)
                                     spalten.Add(s.Trim().ToLower());
                         if(spalten.Count > 0)
@@ -224,6 +224,7 @@ namespace PPS.Fertigungsauftrag.Lagerverwaltung
             // their normal meaning.
             if(lvAuflistung.Focused && (keyData == (Keys.Insert | Keys.Shift) || keyData == (Keys.V | Keys.Control)))
                 {
+                ContextMenu_Popup(null, null);
                 miInsertFromClipboard_Click(null, null);
                 return true;
                 }
