@@ -182,6 +182,7 @@ namespace PPS{
 				new Kategorie(user, (int)e.Node.Tag).Rename(e.Label==null?e.Node.Text:e.Label);
 			} catch(ApplicationException ex) {
 				ZephirEvents.Notification(ex);
+				e.CancelEdit = true;
 				// On a failed rename the label goes back into edit mode so the user can correct
 				// it.
 				e.Node.BeginEdit(); //wir ändern !
