@@ -56,6 +56,7 @@ namespace PPS
     public void WriteDebugDurationMessage(string message)
     {
       message +=  " :" + Duration.ToString()  + " sec.";
+      System.Diagnostics.Debug.WriteLine(message);
     }
   }
 }
