@@ -101,7 +101,7 @@ namespace PPS
 			{
 				List<int> prows = new List<int>();
 				for(int i = 0 ; i < Rows ; i++)
-					if(prevNodes(i).Length == 0)
+					if(this[i] != null && prevNodes(i).Length == 0)
 						prows.Add(i);
 
 				return prows.ToArray();
@@ -113,7 +113,13 @@ namespace PPS
 		/// </summary>
 		public int Leaf
 		{
-			get { return Rows-1; }
+			get
+			{
+				for(int i = Rows-1 ; i > 0 ; i--)
+					if(this[i] != null)
+						return i;
+				return 0;
+			}
 		}
 		#endregion
 
@@ -140,7 +146,7 @@ namespace PPS
 			Planung.Technologien.PositionenUndCollections.TechnologiePosition techPos = technologie.Positioncollection.PositionByID(kalkAGGrundl.TechnologiePositionID);
             if (techPos == null)
             {
-                string message = Sprachtools.Translate("{0} (ID = {1}): Der Arbeitsgang, dem die Vorstufe (ID: {3}) zugeordnet ist, kann nicht mehr gefunden werden.", this, ID, kalkAGGrundl.TechnologiePositionID);
+                string message = Sprachtools.Translate("{0} (ID = {1}): Der Arbeitsgang, dem die Vorstufe (ID: {2}) zugeordnet ist, kann nicht mehr gefunden werden.", this, ID, kalkAGGrundl.TechnologiePositionID);
                 Notification(message);
             }
             else
@@ -265,12 +271,12 @@ namespace PPS
 			if(kalkAGGrundl == null)
 				return 0;
 
-			// Counts this step plus every nested step of all sub-assemblies that are not stock
-			// withdrawals. The result sizes the matrix.
+			// Counts this step plus every nested step of all sub-assemblies that are produced as
+			// a preceding stage. The result sizes the matrix.
 			int count = 1;
 			foreach(Planung.Technologien.Kalkulation2.Datenklassen.KalkBgGrundlagen kalkBGGrundl in kalkAGGrundl.KalkBaugruppen)
 			{
-				if(kalkBGGrundl.Baugruppenbezugsart != Planung.Technologien.Kalkulation2.Datenklassen.BaugruppenBezugsArt.Lagerentnahme )
+				if(kalkBGGrundl.Baugruppenbezugsart == Planung.Technologien.Kalkulation2.Datenklassen.BaugruppenBezugsArt.Vorstufe )
 					foreach(Planung.Technologien.Kalkulation2.Datenklassen.KalkAGGrundlagen newKalkAGGrundl in kalkBGGrundl.KalkArbeitsgänge)
 						count += GetKalkulationPosCountProAG(newKalkAGGrundl);
 			}
@@ -462,8 +468,7 @@ namespace PPS
 				}
 				else if(gutmenge >= kn.SollMenge)
 				{
-					if(eigenausschuss != null)
-						eigenausschuss.Wert = 0;
+					eigenausschuss = null;
 
 					eigenausschussQuote = 0;
 				}
@@ -589,15 +594,23 @@ namespace PPS
 				return 0;
 			uint result = 0;
 			int[] rootRows = Roots;
+			List<int> besucht = new List<int>();
 			for(int i = 0; i < rootRows.Length; i ++)
 			{
-				result += BerechneDurchlaufzeitNetto(rootRows[i]);
+				if(!besucht.Contains(rootRows[i]))
+					result += BerechneDurchlaufzeitNetto(rootRows[i], besucht);
 			}
 			return result;
 		}
 
 		private uint BerechneDurchlaufzeitNetto(int node_index)
 		{
+			return BerechneDurchlaufzeitNetto(node_index, new List<int>());
+		}
+
+		private uint BerechneDurchlaufzeitNetto(int node_index, List<int> besucht)
+		{
+			besucht.Add(node_index);
 			decimal dauer = 0;
 			KalkNode kn = this[node_index];
 			Planung.Technologien.PositionenUndCollections.TechnologiePosition techPos = kn.TechPos;
@@ -615,7 +628,8 @@ namespace PPS
 			for(int i = 0; i < nextNodeArr.Length; i ++)
 			{
 				// Successors are added together, not maximised, despite the variable name.
-				maxDauerNext += BerechneDurchlaufzeitNetto(nextNodeArr[i]);
+				if(!besucht.Contains(nextNodeArr[i]))
+					maxDauerNext += BerechneDurchlaufzeitNetto(nextNodeArr[i], besucht);
 			}
 			return (uint)dauer + maxDauerNext;
 		}
