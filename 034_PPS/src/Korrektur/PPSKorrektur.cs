@@ -178,10 +178,11 @@ namespace PPS.Korrektur {
                         // throws here, which sends the whole batch to Rollback, so either all
                         // selected entries are cleared or none are.
                         foreach (Lagerplanung lp in GetLagerPlanung(lvid.FAAuftragID, lvid.VariantenID)) {
-                            // Deletes every Lagerplanung row of this order and variant, whatever
-                            // its type, while the list only summed rows of type Reserviert; each
-                            // row is removed with its own type.
-                            lp.Delete(lp.LagerplanungsTyp);
+                            // Deletes only the Lagerplanung rows of type Reserviert of this order
+                            // and variant, the rows the list summed; each row is removed with its
+                            // own type.
+                            if (lp.LagerplanungsTyp == LagerplanungsTyp.Reserviert)
+                                lp.Delete(lp.LagerplanungsTyp);
                         }
                     }
                 }
