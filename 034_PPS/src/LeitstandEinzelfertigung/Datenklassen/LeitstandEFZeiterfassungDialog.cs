@@ -411,12 +411,13 @@ namespace LeitstandEinzelfertigung.Datenklassen
 				lvi.SubItems[chArbeiter.Index].Text = ak == null ? "" : (ak.Nummer + " - " + ak.Bezeichnung);
 				lvi.SubItems[chArbeiter.Index].Tag = ak;
 
-				// For a running entry the Dauer text is not written. Only its Tag receives the
+				// For a running entry the Dauer text is cleared. Only its Tag receives the
 				// duration up to nowUTC, which is used for sorting.
 				if(ze.Läuft)
 				{
 					arbeiter.Wert = ze.SekundenVor(nowUTC, true);
 					lvi.SubItems[chEnde.Index].Text = Sprachtools.Translate("läuft");
+					lvi.SubItems[chDauer.Index].Text = "";
 				}
 				else
 				{
@@ -820,7 +821,7 @@ namespace LeitstandEinzelfertigung.Datenklassen
 			if(aktuell == null || !lv_SelectedIndexChanged_Enabled)
 				return;
 
-			if(dtEnde.ZephirValue == null || dtStart.Value <= LeitstandEF.MINDATE || dtEnde.Value > User.Current.Datenbankverbindung.GetDateTime())
+			if(dtEnde.ZephirValue == null || dtEnde.Value <= LeitstandEF.MINDATE || dtEnde.Value > User.Current.Datenbankverbindung.GetDateTime())
 				dtEnde.Value = User.Current.Datenbankverbindung.GetDateTime();
 
 			// Mirrors dtStart_Leave: a start after the end is moved to end minus 1 s.
