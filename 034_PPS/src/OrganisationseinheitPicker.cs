@@ -255,7 +255,7 @@ namespace PPS
 		/// </summary>
 		public void tbNummer_Validating(object sender, System.ComponentModel.CancelEventArgs e)
 		{
-            if (!this.tbNummer_ContentChanged_active || ((this.tbNummer.Text == "" && !this.AllowNullSelect) || this.aktStrukturTyp != StrukturTyp.Werkbereich))
+            if (!this.tbNummer_ContentChanged_active || this.aktStrukturTyp != StrukturTyp.Werkbereich)
                 return;
             // Taken before the lookup overwrites aktWerkbereich.
             PPS.Organisationseinheiten.Werkbereich tmpWerkbereich = this.AllowNullSelect ? null : this.aktWerkbereich;
