@@ -41,9 +41,9 @@ namespace PPS.Organisationseinheiten
       // Required for Windows Form Designer support
       //
       InitializeComponent();
-      cobTyp.Items.Add("Werkzeug");
-      cobTyp.Items.Add("Arbeitskraft");
-      cobTyp.Items.Add("Maschine");
+      cobTyp.Items.Add(StrukturTyp.Werkzeuge);
+      cobTyp.Items.Add(StrukturTyp.Arbeitskraft);
+      cobTyp.Items.Add(StrukturTyp.Maschine);
       cobTyp.Focus();
       cobTyp.SelectedIndexChanged += new EventHandler(cobTyp_SelectedIndexChanged);
       cobTyp.Validating += new CancelEventHandler(cobTyp_Validating);
