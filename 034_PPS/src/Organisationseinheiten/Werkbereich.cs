@@ -312,15 +312,26 @@ namespace PPS.Organisationseinheiten
                 dbConn.Rollback();
                 throw new ApplicationException(Sprachtools.Translate("Der Werkbereich ist bereits vergeben!\nBitte wählen Sie eine andere Nummer aus!"));
             }
+            catch (Exception)
+            {
+                dbConn.Rollback();
+                throw;
+            }
         }
 
         public void SaveInsert()
         {
+            // A new area already has its row from the constructor, so that row is updated.
+            if (isnew)
+            {
+                Save();
+                return;
+            }
             try
             {
                 dbConn.BeginTransaction();
                 // Inserts a second row and takes the ID the database generates. After this, the
-                // object points at the new row and no longer at the row made by the constructor.
+                // object points at the new row and no longer at the row it was loaded from.
                 werkbereichID = dbConn.InsertValues_ID("werkbereich",
                     new Parameter("aBeschreibung", beschreibungRTF),
                     new Parameter("aWerkBereichNummer", nummer),
