@@ -29,6 +29,7 @@ namespace PPS.Organisationseinheiten
             }
 
             treeView.GotFocus += new EventHandler(treeview_GotFocus);
+            lvRessourcen.GotFocus += new EventHandler(lvRessourcen_GotFocus);
 
             lvRessourcen.MultiSelect = true;
             lvRessourcen.Protected = true;
@@ -125,6 +126,8 @@ namespace PPS.Organisationseinheiten
 		public void Fill_lvRessourcen(int id)
 		{
 			lvRessourcen.BeginUpdate();
+			try
+			{
 			lvRessourcen.Items.Clear();
 
             // The id is an int, so the concatenation can only add digits. Only departments,
@@ -152,7 +155,11 @@ namespace PPS.Organisationseinheiten
                 }
             }
 
-			lvRessourcen.EndUpdate();
+			}
+			finally
+			{
+				lvRessourcen.EndUpdate();
+			}
 		}
 
         public override void SuchfeldFokussieren()
