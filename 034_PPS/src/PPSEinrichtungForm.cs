@@ -887,7 +887,10 @@ namespace PPS
         private void rbTerm_CheckedChanged(object sender, EventArgs e)
         {
             if (!isLoading)
+            {
                 aktEinrichtung.SetModified();
+                UpdateButtons();
+            }
         }
 
         /// <summary>
@@ -990,9 +993,11 @@ namespace PPS
         /// </summary>
         private void buLef_Click(object sender, EventArgs e)
         {
-            LeitstandEFOptionenDialog lfefdlg = new LeitstandEFOptionenDialog();
-            lfefdlg.MaschinenauswertungSichtbar = false;
-            lfefdlg.ShowDialog(this);
+            using (LeitstandEFOptionenDialog lfefdlg = new LeitstandEFOptionenDialog())
+            {
+                lfefdlg.MaschinenauswertungSichtbar = false;
+                lfefdlg.ShowDialog(this);
+            }
         }
 
         private void rbStandardEKPmanuell_CheckedChanged(object sender, EventArgs e)
@@ -2774,6 +2779,7 @@ namespace PPS
 			this.rbTermManual.TabIndex = 66;
 			this.rbTermManual.Text = "immer manuell";
 			this.rbTermManual.UseVisualStyleBackColor = true;
+			this.rbTermManual.CheckedChanged += new System.EventHandler(this.rbTerm_CheckedChanged);
 			// 
 			// rbTermAuto
 			// 
@@ -2784,6 +2790,7 @@ namespace PPS
 			this.rbTermAuto.TabIndex = 65;
 			this.rbTermAuto.Text = "immer automatisch";
 			this.rbTermAuto.UseVisualStyleBackColor = true;
+			this.rbTermAuto.CheckedChanged += new System.EventHandler(this.rbTerm_CheckedChanged);
 			// 
 			// rbTermQuery
 			// 
@@ -2796,6 +2803,7 @@ namespace PPS
 			this.rbTermQuery.TabStop = true;
 			this.rbTermQuery.Text = "immer fragen";
 			this.rbTermQuery.UseVisualStyleBackColor = true;
+			this.rbTermQuery.CheckedChanged += new System.EventHandler(this.rbTerm_CheckedChanged);
 			// 
 			// groupBox6
 			// 
