@@ -624,9 +624,10 @@ namespace PPS
 
             try
             {
-                // Matches every Lagerplanung row of this order and variant. The planning type is
-                // not part of this filter, so the caller deletes every row that matches.
-                var strSql = "SELECT LagerplanungID FROM Lagerplanung WHERE FertigungsAuftragID=" + auftragID + " AND VariantenID=" + variantenID;
+                // Matches the reserved Lagerplanung rows of this order and variant, so the caller
+                // deletes only reservations.
+                var strSql = "SELECT LagerplanungID FROM Lagerplanung WHERE FertigungsAuftragID=" + auftragID + " AND VariantenID=" + variantenID +
+                             " AND ePlanungstyp=" + (int) LagerModul.LagerplanungsTyp.Reserviert;
                 using (var dr = User.Current.Datenbankverbindung.getResultReaderEx(strSql))
                 {
 
