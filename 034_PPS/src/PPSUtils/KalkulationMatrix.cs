@@ -375,7 +375,8 @@ namespace PPS.PPSUtils
             //Ansonsten bleiben die Knoten im Wert 'kalkuliert'.
             if (kalkulation.ID == bereitsBerechnetKalkID
                 && sollmenge == bereitsBerechnetSollmenge
-                && bAusschussNachProduktionsmenge == bereitsBerechnetAusschuss)
+                && bAusschussNachProduktionsmenge == bereitsBerechnetAusschuss
+                && bereitsBerechnetMengen2)
             {
                 return true;
             }
@@ -428,6 +429,7 @@ namespace PPS.PPSUtils
             bereitsBerechnetAusschuss = bAusschussNachProduktionsmenge;
             bereitsBerechnetKalkID = kalkulation.ID;
             bereitsBerechnetSollmenge = sollmenge;
+            bereitsBerechnetMengen2 = true;
 
             return true;
         }//BerechneMengen2
@@ -438,7 +440,8 @@ namespace PPS.PPSUtils
         {
             if (kalkulation.ID == bereitsBerechnetKalkID
                 && Sollmenge == bereitsBerechnetSollmenge
-                && bAusschussNachProduktionsmenge == bereitsBerechnetAusschuss)
+                && bAusschussNachProduktionsmenge == bereitsBerechnetAusschuss
+                && !bereitsBerechnetMengen2)
             {
                 return true;
             }
@@ -511,6 +514,7 @@ namespace PPS.PPSUtils
             bereitsBerechnetAusschuss = bAusschussNachProduktionsmenge;
             bereitsBerechnetKalkID = kalkulation.ID;
             bereitsBerechnetSollmenge = Sollmenge;
+            bereitsBerechnetMengen2 = false;
 
             return true;
         }//BerechneMengen
@@ -690,7 +694,7 @@ namespace PPS.PPSUtils
 					if (ausschussMenge >= node.SollMenge)
 					{
 						if (Ausschuss != null)
-							Ausschuss.Wert = 0.0m;
+							Ausschuss = null;
 						ausschussQuote = 0.0m;
 					}
 				}
@@ -796,6 +800,8 @@ namespace PPS.PPSUtils
         private WertEinheit bereitsBerechnetSollmenge = null;
         private bool bereitsBerechnetAusschuss = false;
         private int bereitsBerechnetKalkID = 0;
+        private bool bereitsBerechnetMengen2 = false;
+        private HashSet<int> nettoBesucht = null;
 		public static int GetPPSEinheitID(int VariantenID)
 		{
 			int maxEinheitID = -1;
@@ -824,6 +830,8 @@ namespace PPS.PPSUtils
 			
 			UInt32 durchlaufzeit = 0;
 			int[] roots = this.Roots;
+			for (int i = 0; i < this.Nodes; i++)
+				if (this[i] != null) { this[i].StartZeit = 0; this[i].EndeZeit = 0; }
 			foreach (int index in this.Roots)
 			{
 				UInt32 temp = BerechneDurchlaufzeit(index, (uint)0, (uint)0, nurFL);
@@ -842,6 +850,7 @@ namespace PPS.PPSUtils
 			
 			UInt32 durchlaufzeit = 0;
 			int[] roots = this.Roots;
+			nettoBesucht = new HashSet<int>();
 			foreach(int index in this.Roots)
 			{
 				durchlaufzeit += BerechneDurchlaufzeitNetto(index);
@@ -852,6 +861,7 @@ namespace PPS.PPSUtils
 
 		private UInt32 BerechneDurchlaufzeitNetto(int node_index)
 		{
+			if (nettoBesucht != null && !nettoBesucht.Add(node_index)) return 0;
 			decimal zeit = 0;
 			
 			KalkNode node = this[node_index];
@@ -875,8 +885,7 @@ namespace PPS.PPSUtils
 			int[] nextnodes = this.nextNodes(node_index);
 			uint zeit_temp_next = 0;
 			
-			// Net times of all successors are summed, so shared successors are counted once per
-			// path.
+			// Net times of all successors are summed; each node is counted only once.
 			for(int i = 0; i < nextnodes.Length; i++)
 			{
 				zeit_temp_next += this.BerechneDurchlaufzeitNetto(nextnodes[i]);
@@ -939,8 +948,11 @@ namespace PPS.PPSUtils
 			// the step feeding it.
 			if (zeit <= (decimal)prev_durchlaufzeit) zeit = prev_durchlaufzeit + TP;
 		
-			node.StartZeit = start;
-			node.EndeZeit = start + (UInt32)zeit;
+			if (start >= node.StartZeit)
+			{
+				node.StartZeit = start;
+				node.EndeZeit = start + (UInt32)zeit;
+			}
 
             // Steps locked for costing contribute no time of their own, but their successors are
             // still walked.
