@@ -404,6 +404,12 @@ namespace PPS.Planung.Arbeitsgänge
 
                     WertEinheit mengeV = ucMengeV.WertEinheit;
                     WertEinheit mengeF = ucMengeF.WertEinheit;
+                    if (mengeV == null || mengeF == null)
+                    {
+                        ZephirEvents.Notification(Sprachtools.Translate("Die ausgewählte Technologie besitzt keine bzw. keine gültige Losgröße!"));
+                        e.Cancel = true;
+                        return;
+                    }
                     // Both quantities must end up in one unit. If the variable quantity is zero,
                     // it takes the unit of the fixed quantity, and the reverse. Otherwise both are
                     // converted to the unit of their sum. For example, a variable 0 with a fixed 5
@@ -514,7 +520,7 @@ namespace PPS.Planung.Arbeitsgänge
         }
 
         /// <summary>
-        /// A missing lot size passes here. Only a lot size whose unit has no category is rejected.
+        /// A missing lot size passes here. Only a lot size without a unit, or whose unit has no category, is rejected.
         /// </summary>
         bool Eingabefehler()
         {
@@ -527,7 +533,7 @@ namespace PPS.Planung.Arbeitsgänge
 
             if (ucTechnologie.Technologie.Losgröße != null)
             {
-                if (ucTechnologie.Technologie.Losgröße.AktEinheit.Kategorie == null )
+                if (ucTechnologie.Technologie.Losgröße.AktEinheit == null || ucTechnologie.Technologie.Losgröße.AktEinheit.Kategorie == null )
                 {
                     ZephirEvents.Notification(Sprachtools.Translate("Die Losgröße der Technologie ist nicht konsistent! (Einheit, Wert...)"));
                     return true;
