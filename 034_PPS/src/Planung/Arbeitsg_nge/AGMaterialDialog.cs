@@ -1466,7 +1466,7 @@ namespace PPS.Planung.Arbeitsgänge
                         ucMengeV.WertEinheit.AktEinheit = art.BasisArtikel.PPSEinheit;
                         // Example: 0.5 kg per output unit with a Bearbeitungsmenge of 200 shows
                         // 100 kg for the whole work step.
-                        ucMengeVproAG.WertEinheit = ucMengeV.WertEinheit * ausbringmengeAG.Wert;
+                        ucMengeVproAG.WertEinheit = ausbringmengeAG == null ? ucMengeV.WertEinheit : ucMengeV.WertEinheit * ausbringmengeAG.Wert;
                     }
                 }
                 else
