@@ -436,9 +436,9 @@ namespace PPS.Fertigungsaufträge
                         for (int i = 0; i < UnterPositionen.Count; i++)
                         {
                             FertigungsauftragPosition p = (FertigungsauftragPosition)UnterPositionen[i];
-                            // A deleted child removes itself from this list while saving, so the
-                            // index steps back to avoid skipping the next child.
-                            if (p.isDeleted) i--;
+                            // A deleted child that is not hidden removes itself from this list
+                            // while saving, so the index steps back to avoid skipping the next child.
+                            if (p.isDeleted && !p.IsHidden) i--;
                             p.Save(FEAID, true, false, this.ID);
                         }
                     }
