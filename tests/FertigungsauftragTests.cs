@@ -474,5 +474,36 @@ namespace Tests
 				Assert.True(offen);
 			}
 		}
+
+		// Rule: two bookings of one work step merge into one slot from the earlier start to the later end
+		// (a second booking that started earlier shrank the slot to 10:00-11:00).
+		[Fact]
+		public void BookingsOfOneStepMergeFromEarliestStartToLatestEnd()
+		{
+			string nummer = "RB-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			int id = AuftragAnlegen(TechnologieAnlegen(nummer), nummer, 5m);
+			DateTime tag = DateTime.Today;
+			mandant.Db.InsertValues("ressourcenbelegung", new Parameter("FEAUID", id), new Parameter("POSID", 7), new Parameter("DATEVON", tag.AddHours(10)), new Parameter("DATEBIS", tag.AddHours(12)));
+			mandant.Db.InsertValues("ressourcenbelegung", new Parameter("FEAUID", id), new Parameter("POSID", 7), new Parameter("DATEVON", tag.AddHours(8)), new Parameter("DATEBIS", tag.AddHours(11)));
+			var slot = new Fertigungsauftrag(id).RessourcenbelegungenLaden().Single();
+			Assert.Equal(tag.AddHours(8), slot.DateVon);
+			Assert.Equal(tag.AddHours(12), slot.DateBis);
+		}
+
+		// Rule: an archived subcontract price kept for no particular supplier (supplier -1) is restored with the work step
+		// (it was dropped, and its archive row deleted).
+		[Fact]
+		public void ArchivedSupplierIndependentPriceIsRestored()
+		{
+			string nummer = "FL-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			Technologie tech = new Technologie(TechnologieAnlegen(nummer));
+			int fapID = new Random().Next(1000000, 9999999);
+			mandant.Db.InsertValues("fremdleistungrabattearchiv", new Parameter("FAPID", fapID), new Parameter("LieferantID", -1), new Parameter("fpPreis", 12.5m),
+				new Parameter("aBezeichnung", "Lackieren " + nummer));
+			// the class is internal: called as the order's restore of a deleted subcontract step calls it
+			MethodInfo wiederherstellen = typeof(Fertigungsauftrag).Assembly.GetType("PPS.Fertigungsaufträge.FLRabattCache").GetMethod("FremdleistungTechPosWiederherstellen");
+			System.Collections.IList preise = (System.Collections.IList)wiederherstellen.Invoke(null, new object[] { fapID, tech.Positioncollection[0] });
+			Assert.Equal(1, preise.Count);
+		}
 	}
 }
