@@ -61,7 +61,8 @@ namespace PPS.Fertigungsaufträge
                     // the language ID of the current client.
                     IList ZeileSprachtext = dbConn.getSingleRow("SELECT aText FROM sprachtext WHERE TexteID=" + Convert.ToInt32(ZeileFertigungsauftr[1])
                         + " AND SprachID=" + SprachID, new Parameter[] { });
-                    werte[1] = Converter.ConvertToTextIfNot(ZeileSprachtext[0].ToString());
+                    if (ZeileSprachtext != null && ZeileSprachtext[0] != null)
+                        werte[1] = Converter.ConvertToTextIfNot(ZeileSprachtext[0].ToString());
                 }
                 return werte;
             }
@@ -260,10 +261,9 @@ namespace PPS.Fertigungsaufträge
 						{
 							FertigungsauftragHistory Temp1 = (FertigungsauftragHistory) ArrayToSort[RetValue];
 							FertigungsauftragHistory Temp2 = (FertigungsauftragHistory) ArrayToSort[ZeiterfassungEnd+1];
-							for (int j = ZeiterfassungEnd; j < RetValue-1; j++)
+							for (int j = RetValue-1; j >= ZeiterfassungEnd; j--)
 							{
 								ArrayToSort[j+1] = ArrayToSort[j] ;
-								ArrayToSort[j+2] = Temp2 ;
 							}
 							ArrayToSort[ZeiterfassungEnd] = Temp1 ;
 							switcher = true;
@@ -480,16 +480,14 @@ namespace PPS.Fertigungsaufträge
 
 						Item.Items.Add(TabelleneintragnachDatum(ListeFAH, Arbeitskraftname));
 
-						// LeseZeit is still the entry's own date here unless the scan above read a
-						// listed day; either way the same day is recorded as done.
-						ZeitListe.Add(LeseZeit.Date);
+						// The entry's own day is recorded as done.
+						ZeitListe.Add(fah.EingetragenAm.Date);
 
 						if (FAHListe != null && FAHListe.Count > 0)
 						{
 							// The list has shrunk, so the scan starts over. The loop's z++ makes
-							// it resume at index 1, so FAHListe[0] is only looked at again if it
-							// was removed before.
-							z = 0;
+							// it resume at index 0.
+							z = -1;
 							continue;
 						}
 						else
