@@ -505,5 +505,50 @@ namespace Tests
 			System.Collections.IList preise = (System.Collections.IList)wiederherstellen.Invoke(null, new object[] { fapID, tech.Positioncollection[0] });
 			Assert.Equal(1, preise.Count);
 		}
+
+		/// <summary>The order list and the order mask of a new order, each handed to the check.</summary>
+		private void MitBeidenMasken(Action<object> prüfen)
+		{
+			string nummer = "FH-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			Fertigungsauftrag auftrag = new Fertigungsauftrag(AuftragAnlegen(TechnologieAnlegen(nummer), nummer, 5m));
+			using (FertigungsauftragFormular liste = new FertigungsauftragFormular())
+				prüfen(liste);
+			using (FertigungsauftragEditForm maske = new FertigungsauftragEditForm(auftrag))
+				prüfen(maske);
+			auftrag.LeaveEditmode();
+		}
+
+		// Produktion > Fertigung > Fertigungsaufträge, tab Historie (list and order mask): a run of four time entries
+		// before a scrap report is put in order with each entry once (none lost, none doubled).
+		[Fact]
+		public void HistoryTimeEntriesAreSortedWithEachEntryOnce()
+		{
+			MitBeidenMasken(form =>
+			{
+				var einträge = new System.Collections.Generic.List<FertigungsauftragHistory>();
+				var Zeit = PPS.Fertigungsaufträge.Enum.ArbeitsgangStatus.Zeiterfassung;
+				foreach (var status in new[] { Zeit, Zeit, Zeit, Zeit, PPS.Fertigungsaufträge.Enum.ArbeitsgangStatus.Ausschuss })
+					einträge.Add(new FertigungsauftragHistory(1, 0, 0, status, new WertEinheit(1m, EinheitenTabelle.GetEinheitByID(1)), 0, false));
+				var sortiert = (System.Collections.Generic.List<FertigungsauftragHistory>)form.GetType().GetMethod("repairSortOfZeitErfassung")
+					.Invoke(form, new object[] { einträge.ToList() });
+				Assert.Equal(einträge.Count, sortiert.Count);
+				Assert.All(einträge, e => Assert.Contains(e, sortiert));
+			});
+		}
+
+		// Produktion > Fertigung > Fertigungsaufträge, tab Historie (list and order mask): a scrap reason with no text in
+		// the client's language shows its code and the placeholder text.
+		[Fact]
+		public void ScrapReasonWithoutTextShowsItsCode()
+		{
+			string code = "AG-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			int grund = mandant.Db.InsertValues_ID("ausschussgrund", new Parameter("aCode", code), new Parameter("TexteID", -1));
+			MitBeidenMasken(form =>
+			{
+				string[] werte = (string[])form.GetType().GetMethod("AuschussgrundDatenLaden", BindingFlags.NonPublic | BindingFlags.Instance)
+					.Invoke(form, new object[] { grund });
+				Assert.Equal(new[] { code, "AGSprachVarBez" }, werte);
+			});
+		}
 	}
 }
