@@ -49,7 +49,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
             {
                 tbMenge.Value = einlagerVorschlag;
             }
-            lbEinheit.Text = fap.EinlagerVorschlag.AktEinheit.Einheitenzeichen;
+            lbEinheit.Text = fap.WaWiArtikel.BasisArtikel.PPSEinheit.Einheitenzeichen;
 
             // Vorgaben für die Serialnummernvergabe eintragen.
             // Wird auch von der Chargennummer genutzt.
@@ -308,7 +308,17 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
                     // quantity included.
                     MaxMenge = einlagerVorschlag - Gesamtmenge + MengeAkt;
                 }
-                ShowNummernEingabe(SerialAkt, ChargeAkt, ZeichnungsAkt, VersionAkt, MengeAkt, MaxMenge, Lvi, true);
+                NummernvergabeMenge Obj = ShowNummernEingabe(SerialAkt, ChargeAkt, ZeichnungsAkt, VersionAkt, MengeAkt, MaxMenge, Lvi, true);
+                if (Obj != null)
+                {
+                    Lvi.SubItems[chSeriennummer.Index].Text = Obj.Serial;
+                    Lvi.SubItems[chChargennummer.Index].Text = Obj.Charge;
+                    Lvi.SubItems[chZeichnungsnummer.Index].Text = Obj.Zeichnungsnummer;
+                    Lvi.SubItems[chVersion.Index].Text = Obj.Version;
+                    Lvi.SubItems[chMenge.Index].Text = Obj.Menge.ToString("N" + ZephirEinrichtung.GetEinrichtung().MengenAnzeigenMinNKS_PPS);
+                    Lvi.Tag = Obj.Menge;
+                    UpdateButtons();
+                }
             }
         }
 
@@ -391,6 +401,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
                         Lvi.SubItems[chVersion.Index].Text = Obj.Version;
                         Lvi.Tag = Obj.Menge;
                         lvAuflistung.Items.Add(Lvi);
+                        UpdateButtons();
 
                         if (laufendeNummernSpeichern)
                         {
@@ -440,20 +451,20 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
                     lvAuflistung.Items.Add(Lvi);
                     decimal MengeAkt = Math.Min(tbMenge.Value, einlagerVorschlag - Gesamtmenge);
                     string SnAkt = LastSN;
-                    Lvi.SubItems[chMenge.Index].Text = tbMenge.Value.ToString("N" + ZephirEinrichtung.GetEinrichtung().MengenAnzeigenMinNKS_PPS);
-                    // The row always stores tbMenge, while the running total adds MengeAkt, which
-                    // may be smaller on the last pass.
-                    Lvi.Tag = tbMenge.Value;
+                    Lvi.SubItems[chMenge.Index].Text = MengeAkt.ToString("N" + ZephirEinrichtung.GetEinrichtung().MengenAnzeigenMinNKS_PPS);
+                    // The row stores MengeAkt, which may be smaller than tbMenge on the last pass.
+                    Lvi.Tag = MengeAkt;
                     Lvi.SubItems[chChargennummer.Index].Text = Obj.Charge;
                     Lvi.SubItems[chZeichnungsnummer.Index].Text = Obj.Zeichnungsnummer;
                     Lvi.SubItems[chVersion.Index].Text = Obj.Version;
-                    // The increment is tried at most 10000 times; after that the last candidate is
-                    // used even if it is a duplicate.
-                    do
+                    // The entered number is used first; a number already in the list is increased,
+                    // at most 10000 times, after that the last candidate is used even if it is a
+                    // duplicate.
+                    while ((zaehlerSN++ < i) && !SNistEindeutig(SnAkt, SerialList, false))
                     {
                         // Laufendenummer erhöhen
                         SnAkt = (cobSerialVorgabe.SelectedItem as SerialVorgabe) == SerialVorgabe.Addon ? Addon(SnAkt, Convert.ToInt32(tbSerialAddonStellen.Value)) : Seriennummern.Increment(SnAkt);
-                    } while ((zaehlerSN++ < i) && !SNistEindeutig(SnAkt, SerialList, false));
+                    }
                     Lvi.SubItems[chSeriennummer.Index].Text = SnAkt;
                     LastSN = SnAkt;
                     SerialList.Add(LastSN);
@@ -488,9 +499,9 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
                         {
                             ListViewItem Lvi1 = new ListViewItem(new string[lvAuflistung.Columns.Count]);
                             Lvi1.SubItems[chMenge.Index].Text = Nvm.Menge.ToString("N" + NKS);
-                            Lvi1.SubItems[chZeichnungsnummer.Index].Text = Nvm.Zeichnungsnummer;
+                            Lvi1.SubItems[chZeichnungsnummer.Index].Text = Obj.Zeichnungsnummer;
                             Lvi1.SubItems[chChargennummer.Index].Text = Nvm.Charge;
-                            Lvi1.SubItems[chVersion.Index].Text = Nvm.Version;
+                            Lvi1.SubItems[chVersion.Index].Text = Obj.Version;
                             Lvi1.Tag = Nvm.Menge;
                             lvAuflistung.Items.Add(Lvi1);
                         }
@@ -709,12 +720,14 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
                 // whether Menge is positive or negative.
                 decimal Spielraum = -MengeAkt;
 
+                // Chargennummer erhöhen: the highest number of the date is read once, as the
+                // batches of this list are not stored yet; each pass then counts on from it.
+                Nr = Convert.ToInt32(dbVerbindung.getScalar("SELECT DISTINCT Nummer FROM (SELECT SUBSTRING(aChargenNummer,9,10) AS Nummer FROM lagereinzelobjekte WHERE aChargenNummer LIKE " + DbTools.ValueToDBValue(DatePart + "%") + " UNION" +
+                        " SELECT SUBSTRING(aCharge, 9, 10) AS Nummer FROM bestellungartikelobjekt WHERE aCharge LIKE " + DbTools.ValueToDBValue(DatePart + "%") + ") X ORDER BY 1 DESC LIMIT 1"));
+                Nr++;
+
                 do
                 {
-                    // Chargennummer erhöhen
-                    Nr = Convert.ToInt32(dbVerbindung.getScalar("SELECT DISTINCT Nummer FROM (SELECT SUBSTRING(aChargenNummer,9,10) AS Nummer FROM lagereinzelobjekte WHERE aChargenNummer LIKE " + DbTools.ValueToDBValue(DatePart + "%") + " UNION" +
-                            " SELECT SUBSTRING(aCharge, 9, 10) AS Nummer FROM bestellungartikelobjekt WHERE aCharge LIKE " + DbTools.ValueToDBValue(DatePart + "%") + ") X ORDER BY 1 DESC LIMIT 1"));
-                    Nr++;
                     Chargennummer = DatePart + Nr.ToString("D4");
 
                     // In this mode only the first number is wanted; the method returns null
