@@ -469,5 +469,20 @@ namespace Tests
 			Assert.Equal(1, Anzahl("SELECT COUNT(*) FROM fahrtenbuch WHERE FahrzeugID=? AND FahrzeugRouteID=? AND ReiseID=? AND aNachOrt='München' AND fpKmStandEnde=fpKmStandAnfang+150",
 				new Parameter("f", fz.ID), new Parameter("r", route.ID), new Parameter("e", reise.ID)));
 		}
-	}
+
+		// Materialentnahme-Korrektur (DispoLöschen): undoing one order's allocation books a counter-entry for that
+		// order's withdrawal only; the withdrawal of another order gets none.
+		[Fact]
+		public void UndoingAnAllocationCountersThatOrdersWithdrawalsOnly()
+		{
+			int[] positionen = new[] { "47160", "47161" }.Select(EingesteuerterAuftrag).ToArray();
+			int[] auftraege = positionen.Select(p => Convert.ToInt32(mandant.Db.getScalar("SELECT AuftragID FROM fertigungsauftragsposition WHERE PositionID=?", new Parameter("p", p)))).ToArray();
+			mandant.Db.nonquery("UPDATE fertigungsauftrag SET eStatus=? WHERE AuftragID=?", new Parameter("s", WindowsControlLibrary.Interfaces.FertigungsauftragStatus.Erstellt.ID), new Parameter("a", auftraege[0]));
+			for (int i = 0; i < 2; i++)
+				mandant.Db.InsertValues("entnahmeeinlagerungzuo", new Parameter("PositionID", positionen[i]), new Parameter("AuftragID", auftraege[i]), new Parameter("LagerplatzID", 1),
+					new Parameter("bEntnahme", true), new Parameter("bDurchgefuehrt", 1), new Parameter("fpMenge", 2m), new Parameter("fpMengeWE", 1), new Parameter("dateEintrag", DateTime.Now));
+			PPS.Fertigungsaufträge.Disposition.Programmgesteuert.DispoLöschen.Löschen(new PPS.Fertigungsaufträge.Fertigungsauftrag(auftraege[0]), false, true);
+			Assert.Equal(2, Anzahl("SELECT COUNT(*) FROM entnahmeeinlagerungzuo WHERE AuftragID=?", new Parameter("a", auftraege[0])));
+			Assert.Equal(1, Anzahl("SELECT COUNT(*) FROM entnahmeeinlagerungzuo WHERE AuftragID=?", new Parameter("a", auftraege[1])));
+		}	}
 }
