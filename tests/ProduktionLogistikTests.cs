@@ -484,5 +484,17 @@ namespace Tests
 			PPS.Fertigungsaufträge.Disposition.Programmgesteuert.DispoLöschen.Löschen(new PPS.Fertigungsaufträge.Fertigungsauftrag(auftraege[0]), false, true);
 			Assert.Equal(2, Anzahl("SELECT COUNT(*) FROM entnahmeeinlagerungzuo WHERE AuftragID=?", new Parameter("a", auftraege[0])));
 			Assert.Equal(1, Anzahl("SELECT COUNT(*) FROM entnahmeeinlagerungzuo WHERE AuftragID=?", new Parameter("a", auftraege[1])));
+		}
+
+		// Einlagerungsverwaltung, batch numbers counted by the generator: 25 pieces in steps of 10 get batches of 10, 10
+		// and 5, each with a number of its own.
+		[Fact]
+		public void GeneratedBatchesGetNumbersOfTheirOwn()
+		{
+			if (Anzahl("SELECT COUNT(*) FROM laufendenummern WHERE aBez='aChargenNr'") == 0)
+				mandant.Db.InsertValues("laufendenummern", new Parameter("aBez", "aChargenNr"), new Parameter("aWert", ""));
+			var chargen = PPS.Fertigungsaufträge.Lagerverwaltung.NummernvergabeDialog.Chargennummer_Generator("", 25m, 10, false, out _);
+			Assert.Equal(new[] { 10m, 10m, 5m }, chargen.Select(c => c.Menge));
+			Assert.Equal(3, chargen.Select(c => c.Charge).Distinct().Count());
 		}	}
 }
