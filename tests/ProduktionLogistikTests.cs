@@ -496,5 +496,25 @@ namespace Tests
 			var chargen = PPS.Fertigungsaufträge.Lagerverwaltung.NummernvergabeDialog.Chargennummer_Generator("", 25m, 10, false, out _);
 			Assert.Equal(new[] { 10m, 10m, 5m }, chargen.Select(c => c.Menge));
 			Assert.Equal(3, chargen.Select(c => c.Charge).Distinct().Count());
-		}	}
+		}
+
+		// A finished position's withdrawals archived (Entnahmevorschlag.InArchiviertenEintragUmwandeln): only what was copied
+		// into the archive leaves the live tables; a suggestion without its material line and a planned withdrawal stay.
+		[Fact]
+		public void ArchivingRemovesOnlyWhatWasArchived()
+		{
+			int fap = new Random().Next(1000000, 2000000);
+			int material = mandant.Db.InsertValues_ID("techposmatzuordnung", new Parameter("aArtikelbezeichnung", "Blech"));
+			foreach (int matPos in new[] { material, 0 })
+				mandant.Db.InsertValues("entnahmevorschlag", new Parameter("FapID", fap), new Parameter("MatPosID", matPos), new Parameter("fpMenge", 2m),
+					new Parameter("fpMengeWE", 1), new Parameter("LagerplatzID", 1));
+			foreach (int status in new[] { 1, 3 })
+				mandant.Db.InsertValues("entnahmeeinlagerungzuo", new Parameter("PositionID", fap), new Parameter("bEntnahme", true), new Parameter("bDurchgefuehrt", status),
+					new Parameter("fpMenge", 2m), new Parameter("fpMengeWE", 1), new Parameter("entnahmeVorschlagID", DBNull.Value), new Parameter("LagerplatzID", 1), new Parameter("dateEintrag", DateTime.Now));
+			Assert.True(PPS.Fertigungsaufträge.Disposition.Programmgesteuert.Entnahmevorschlag.InArchiviertenEintragUmwandeln(fap));
+			Assert.Equal(0, Anzahl("SELECT COUNT(*) FROM entnahmevorschlag WHERE FapID=? AND MatPosID=?", new Parameter("f", fap), new Parameter("m", material)));
+			Assert.Equal(1, Anzahl("SELECT COUNT(*) FROM entnahmevorschlag WHERE FapID=? AND MatPosID=0", new Parameter("f", fap)));
+			Assert.Equal(1, Anzahl("SELECT COUNT(*) FROM entnahmeeinlagerungzuo WHERE PositionID=? AND bDurchgefuehrt=3", new Parameter("f", fap)));
+		}
+	}
 }
