@@ -127,7 +127,7 @@ namespace Tests
 				}
 		}
 
-		// BO3 Produktion > Einlagerungsverwaltung, an order chosen: Einlagern (F12) is grey and neither locks the order nor
+		// BO3 Produktion > Einlagerungsverwaltung, a released order chosen: Einlagern (F12) is grey and neither locks the order nor
 		// books; with the right given by hand it is lit.
 		[Fact]
 		public void StockingInIsLitOnlyWithTheRight()
@@ -136,8 +136,15 @@ namespace Tests
 				new Parameter("KopieNummer", 1), new Parameter("fpLosgroesse", 1), new Parameter("fpLosgroesseWE", 1));
 			int auftrag = Db.InsertValues_ID("fertigungsauftrag", new Parameter("TechnologieID", technologie), new Parameter("aAuftragnummer", 9134),
 				new Parameter("fpSollmenge", 2m), new Parameter("fpSollmengeWE", 1), new Parameter("fpZusatzmengeWE", 1), new Parameter("fpMinSollmengeWE", 1), new Parameter("fpAusschussWE", 1),
-				new Parameter("eStatus", WindowsControlLibrary.Interfaces.FertigungsauftragStatus.Erstellt.ID), new Parameter("eArt", WindowsControlLibrary.Interfaces.FertigungsauftragArt.Lagerauftrag.ID),
+				new Parameter("eStatus", WindowsControlLibrary.Interfaces.FertigungsauftragStatus.Eingesteuert.ID), new Parameter("eArt", WindowsControlLibrary.Interfaces.FertigungsauftragArt.Lagerauftrag.ID),
 				new Parameter("Bearbeiter", mandant.User.ID), new Parameter("ErstelltVon", mandant.User.ID), new Parameter("dateAngelegt", DateTime.Now));
+			// stock is booked only for a released order (eingesteuert), which has its main position
+			Db.InsertValues("fertigungsauftragsposition", new Parameter("AuftragID", auftrag), new Parameter("OberPositionID", DBNull.Value), new Parameter("KomponentenID", technologie),
+				new Parameter("eTyp", WindowsControlLibrary.Interfaces.FAPositionsTyp.Technologie.ID), new Parameter("aPositionsNummer", "1"), new Parameter("fpSollmenge", 2m),
+				new Parameter("fpSollmengeWE", 1), new Parameter("fpIstmengeWE", 1), new Parameter("fpMehrarbeitWE", 1), new Parameter("fpNacharbeitWE", 1), new Parameter("fpAusschussWE", 1),
+				new Parameter("fpEingelagertWE", 1), new Parameter("fpEntnahmeWE", 1), new Parameter("fpMengeEFWE", 1), new Parameter("fpMengeFFWE", 1), new Parameter("fpMengeLagerWE", 1),
+				new Parameter("fpSeriennrMengeWE", 1), new Parameter("fpSollmengeOhneAusschussWE", 1), new Parameter("fpRuestzeitIstWE", 11), new Parameter("fpRuestzeitSollWE", 11),
+				new Parameter("fpSollzeitWE", 11), new Parameter("fpIstzeitWE", 11), new Parameter("fpSollzeitMaschineWE", 11), new Parameter("fpIstzeitMaschineWE", 11));
 			string vorher = Db.gettext("SELECT CONCAT(VersionHash, ' ', eStatus) FROM fertigungsauftrag WHERE AuftragID=" + auftrag);
 			using (PPS.Fertigungsaufträge.Lagerverwaltung.EinlagerungsverwaltungFormular form = new PPS.Fertigungsaufträge.Lagerverwaltung.EinlagerungsverwaltungFormular())
 			{
