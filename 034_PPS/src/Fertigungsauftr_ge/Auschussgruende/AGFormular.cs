@@ -529,7 +529,6 @@ namespace PPS.Fertigungsaufträge.Auschussgruende
                 // least one language to show.
                 aktAG.SprachenAG = new MehrsprachenText(0);
                 aktAG.SprachenAG.Texte[0].Rtf = Converter.ConvertToRtfIfNot(Sprachtools.Translate(""));
-                aktAG.SprachenAG.Save();
             }
 
 　
@@ -548,7 +547,6 @@ namespace PPS.Fertigungsaufträge.Auschussgruende
             {
                 aktAG.SprachenAGText = new MehrsprachenText(0);
                 aktAG.SprachenAGText.Texte[0].Rtf = Converter.ConvertToRtfIfNot(Sprachtools.Translate(""));
-                aktAG.SprachenAGText.Save();
             }
             tabSprachenAGText.MehrsprachenText = aktAG.SprachenAGText;
 　
