@@ -450,7 +450,8 @@ namespace PPS.Fertigungsaufträge
 					row = this.dbConn.getSingleRow("SELECT aText FROM sprachtext WHERE TexteID=" +
 						Convert.ToInt32(row[1]).ToString() + " AND SprachID=" + sprachId.ToString());
 
-					dataout[1] = row[0].ToString().ConvertToTextIfNot();
+					if (row != null && row[0] != null)
+						dataout[1] = row[0].ToString().ConvertToTextIfNot();
 				}
 
 				return dataout;
