@@ -86,13 +86,26 @@ namespace PersonalModul.PersonalEinrichtung.Urlaubsart
 					{
 						throw new ApplicationException(Sprachtools.Translate("Dieser Name ist bereits vergeben.\nBitte wählen Sie einen anderen."));
 					}
+					string altUArt=urlaubsart.uArt, altBeschreibung=urlaubsart.uArtBeschreibung;
+					bool altAbgezogen=urlaubsart.abgezogen, altBezahlt=urlaubsart.bezahlt;
 					urlaubsart.uArt=tbUArtName.Text;
 					urlaubsart.abgezogen=cbAbgezogen.Checked;
 					urlaubsart.bezahlt=cbBezahlt.Checked;
 					urlaubsart.uArtBeschreibung=tbUArtBeschreibung.Text;
-					// Save swallows its own errors, so the dialog closes even if the update
-					// failed.
-					urlaubsart.Save();
+					// Save passes its errors on, so a failed update keeps the dialog open and the
+					// record gets its previous values back.
+					try
+					{
+						urlaubsart.Save();
+					}
+					catch
+					{
+						urlaubsart.uArt=altUArt;
+						urlaubsart.abgezogen=altAbgezogen;
+						urlaubsart.bezahlt=altBezahlt;
+						urlaubsart.uArtBeschreibung=altBeschreibung;
+						throw;
+					}
 
 				}
 				catch(Exception ex)
