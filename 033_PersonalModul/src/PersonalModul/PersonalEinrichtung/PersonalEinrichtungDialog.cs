@@ -741,15 +741,14 @@ namespace PersonalModul.PersonalEinrichtung
 					}
 
 
-					// A past expiry date is not rejected. It is replaced by today's date after a
-					// notice, and saving continues.
+					// A past expiry date stops saving so the user can correct it.
 					if (ucdateVerfallen.ZephirValue != null && ucdateVerfallen.ZephirValue < dbConn.GetDate())
 					{
 						MessageBox.Show(this, Sprachtools.Translate(
 							"Das Datum wann die Restansprüche verfallen muss nach dem aktuellen Datum liegen.\n" +
 							"Bitte korrigieren Sie ihre Eingabe."),
 							Sprachtools.S_Information, MessageBoxButtons.OK, MessageBoxIcon.Information);
-						ucdateVerfallen.ZephirValue = new ZephirDate(dbConn.GetDate());
+						return false;
 					}
 
                     personaleinrichtung.RestansprücheVerfallen = raVerfall.Checked;
@@ -1062,6 +1061,7 @@ namespace PersonalModul.PersonalEinrichtung
 			personaleinrichtung.Reject();
 			BearbeitenVerlassen(true);
 			bearbeiten = false;
+			geladen = false;
 			Editiermodus(false);
 			MaskenLaden();
 			UpdateButtons();
@@ -1075,9 +1075,7 @@ namespace PersonalModul.PersonalEinrichtung
 
 		private void buBereinigen_Click(object sender, EventArgs e)
         {
-			// The age shown in the warning is the current combo-box text, which may differ from
-			// the saved setting.
-			if (MessageBox.Show(this, Sprachtools.Translate("Daten, die älter sind als {0} Jahr werden gelöscht!\nSind Sie sich sicher?", cobAlter.Text), Sprachtools.S_Frage, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
+			if (MessageBox.Show(this, Sprachtools.Translate("Daten, die älter sind als {0} Jahr werden gelöscht!\nSind Sie sich sicher?", personaleinrichtung.alter.ToString()), Sprachtools.S_Frage, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
                 PersonalEinrichtung.Datenbanklöschen(User.Current.Datenbankverbindung.GetDateTime(), user);
         }
 
