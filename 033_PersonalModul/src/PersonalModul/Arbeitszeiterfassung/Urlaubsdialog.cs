@@ -73,12 +73,12 @@ namespace PersonalModul.Arbeitszeiterfassung
             this.ucAnschrift.User = this.urlaub.user;
             this.ucVertretung.User = this.urlaub.user;
             this.tbUrlaubsjahr.Protected = true;
-            // Unbooked entries are edited normally. Admins on new entries, and anyone on entries
-            // from the current closing year, get correction mode with the warning label. All other
-            // booked entries are shown without editing.
+            // Unbooked entries are edited normally. Admins on new entries and on entries from the
+            // current closing year get correction mode with the warning label. All other booked
+            // entries are shown without editing.
             if (!this.urlaub.gebucht)
                 this.ucdateVon.Focus();
-            else if (isAdmin && urlaub.IsNew || this.urlaub.Urlaubsjahr == this.personal.AktAbschlussJahr)
+            else if (isAdmin && (urlaub.IsNew || this.urlaub.Urlaubsjahr == this.personal.AktAbschlussJahr))
             {
                 this.SwitchModus(true);
                 this.ucdateVon.Focus();
@@ -254,13 +254,13 @@ namespace PersonalModul.Arbeitszeiterfassung
                 // last wins.
                 if ((ZephirDate)this.ucdateVon.ZephirValue == (ZephirDate)this.ucdateBis.ZephirValue && this.cbHalbVon.Checked && this.cbHalbBis.Checked)
                     this.cbHalbVon.Checked = false;
-                this.urlaub.DateBis = this.ucdateBis.ZephirValue;
-                this.urlaub.DateVon = this.ucdateVon.ZephirValue;
-                if (this.cobUrlaubsart.Text != "")
-                    this.urlaub.uArt = new Urlaubsart(this.dbConn, this.cobUrlaubsart.Text);
-                this.CheckaufSchicht();
                 if (!this.isLoading)
                 {
+                    this.urlaub.DateBis = this.ucdateBis.ZephirValue;
+                    this.urlaub.DateVon = this.ucdateVon.ZephirValue;
+                    if (this.cobUrlaubsart.Text != "")
+                        this.urlaub.uArt = new Urlaubsart(this.dbConn, this.cobUrlaubsart.Text);
+                    this.CheckaufSchicht();
                     this.cbHalbBis.Protected = (ZephirDate)null == (ZephirDate)this.ucdateBis.ZephirValue;
                     this.tbBeantragt.Text = this.urlaub.Beantragt;
                 }
@@ -406,9 +406,10 @@ namespace PersonalModul.Arbeitszeiterfassung
                         // January of the following year to the original end date and is saved
                         // first, then this entry is cut back to 31 December. For example, 28.12.
                         // to 03.01. becomes 28.12.–31.12. here and 01.01.–03.01. in the new entry.
+                        Urlaub folge = null;
                         if (this.urlaub.DateVon.Date.Year < this.urlaub.DateBis.Date.Year)
                         {
-                            Urlaub urlaub = new Urlaub(this.personal);
+                            Urlaub urlaub = folge = new Urlaub(this.personal);
                             urlaub.DateVon = new ZephirDate(new DateTime(this.urlaub.Urlaubsjahr + 1, 1, 1));
                             urlaub.DateBis = this.urlaub.DateBis;
                             urlaub.uArt = new Urlaubsart(this.dbConn, this.urlaub.urlaubsart);
@@ -500,11 +501,21 @@ namespace PersonalModul.Arbeitszeiterfassung
                         if (urlaub.gebucht)
                             personal.RestVJ -= urlaub.Urlaubslänge;
                         personal.RestVJ += alteGebuchteUrlaubslänge;
-                        // The employee's leave totals are saved before the entry itself. The time
-                        // accounts are only recalculated when booked days were involved before or
-                        // after the edit.
+                        // The entry is saved before the employee's leave totals; if it fails, a
+                        // follow-up entry saved by the split is removed again. The time accounts
+                        // are only recalculated when booked days were involved before or after
+                        // the edit.
+                        try
+                        {
+                            this.urlaub.Save();
+                        }
+                        catch
+                        {
+                            if (folge != null)
+                                folge.Delete();
+                            throw;
+                        }
                         this.personal.SaveUrlaub();
-                        this.urlaub.Save();
                         if (urlaub.gebucht || alteGebuchteUrlaubslänge != 0)
                             Zeitkonto.AktualisiereAbschlüsse(this.ucdateVon.ZephirValue.Date, this.ucdateBis.ZephirValue.Date, this.personal);
                     }
