@@ -175,6 +175,7 @@ namespace PersonalModul.Arbeitsplatz
 			try
 			{
 				this.PickerValidating();
+				this.error.SetError(this,"");
 			}	
 			catch(ApplicationException)
 			{
