@@ -116,9 +116,7 @@ namespace PersonalModul.Unternehmensstruktur
 					Bereich = new Bereich(value);
 				else
 					Bereich = null;
-				// The Bereich setter has already raised OnAuswahlGeändert, so setting BereichsID
-				// raises it twice.
-				OnAuswahlGeändert();
+				// The Bereich setter raises OnAuswahlGeändert.
 			}
 		}
 
