@@ -113,5 +113,18 @@ namespace Tests
 			Assert.Equal("Berger", gelesen.Nachname);
 			Assert.Equal(1m, gelesen.Restmenge);
 		}
+
+		// Job Management > Unternehmensstruktur: a unit without an address of its own is saved with its new name
+		// (issue 180: Save called the address's Save on null and rolled the whole save back).
+		[Fact]
+		public void UnitWithoutAddressIsSavedWithItsNewName()
+		{
+			DB_Connection c = mandant.Db.Conn;
+			int id = c.InsertValues_ID("bereiche", new Parameter("aBez", "Lager"), new Parameter("lft", 100), new Parameter("rgt", 101));
+			Bereich bereich = new Bereich(id);
+			bereich.Bezeichnung = "Versand";
+			bereich.Save();
+			Assert.Equal("Versand", new Bereich(id).Bezeichnung);
+		}
 	}
 }
