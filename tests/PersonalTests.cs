@@ -338,5 +338,16 @@ namespace Tests
 
 			Assert.Equal(0, Convert.ToInt32(mandant.Db.Conn.getScalar("SELECT COUNT(*) FROM arbeitshistorie WHERE HistorieID=?", new Parameter("id", alt))));
 		}
+
+		// Job Personal > Mitarbeiter, tab Qualifikationen: a qualification from 10 January to 15 February lasts 1 month
+		// and 5 days (issue 180: the same year's days ran past the month, 36 days).
+		[Fact]
+		public void QualificationWithinAYearCountsAWholeMonth()
+		{
+			PersonalModul.Qualifikation qualifikation = new PersonalModul.Qualifikation(new PersonalModul.Personal(MitarbeiterMitJahresabschluss("Kurs")));
+			qualifikation.DateVon = new ZephirDate(new DateTime(2025, 1, 10));
+			qualifikation.DateBis = new ZephirDate(new DateTime(2025, 2, 15));
+			Assert.Equal("1 Monat(e) 5 Tag(e)", qualifikation.Dauer);
+		}
 	}
 }
