@@ -115,8 +115,8 @@ namespace PPS.Ressourcen.Maschinen
         /// </summary>
         private void cobSchichtArtAusfuellung(int schichtModellID, DateTime datum)
         {
-            // The combo box is filled once per dialog. Later changes of the model do not reload
-            // the shift list while schichteGeladen is true.
+            // The combo box is filled once per selected model. Later changes of the start date do
+            // not reload the shift list while schichteGeladen is true.
             if (schichteGeladen)
                 return;
             
@@ -235,10 +235,9 @@ namespace PPS.Ressourcen.Maschinen
                     {
                         if (s1.Austrittsdatum != null)
                         {
-                            // Only the ends of the new period are tested against the closed entry.
-                            // For example, a new period from the 1st to the 31st around an entry
-                            // from the 10th to the 20th is not caught by this test.
-                            if ((von >= s1.Eintrittsdatum && von <= s1.Austrittsdatum) || (bis >= s1.Eintrittsdatum && bis <= s1.Austrittsdatum))
+                            // The new period collides when it shares at least one day with the closed
+                            // entry, also when it encloses it.
+                            if (bis >= s1.Eintrittsdatum && von <= s1.Austrittsdatum)
                             {
                                 // Model ID 1 is handled as the standard model. Only such a hit
                                 // records an entry that may be deleted.
@@ -285,7 +284,7 @@ namespace PPS.Ressourcen.Maschinen
                     {
                         if (s1.Austrittsdatum != null)
                         {
-                            if (von >= s1.Eintrittsdatum && von <= s1.Austrittsdatum)
+                            if (von <= s1.Austrittsdatum)
                             {
                                 if (s1.AktSchichtModell.ID == 1)
                                 {
@@ -425,6 +424,7 @@ namespace PPS.Ressourcen.Maschinen
             // The hint is hidden first, so it only reappears if the newly chosen model has no
             // shifts.
             laKeinAufbau.Visible = false;
+            schichteGeladen = false;
             if (ucSM.SchichtModell != null)
                     if (dataStartdatum.ZephirValue != null)
                         cobSchichtArtAusfuellung(ucSM.SchichtModell.ID, dataStartdatum.ZephirValue.Date);
