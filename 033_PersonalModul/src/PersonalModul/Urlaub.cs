@@ -68,8 +68,8 @@ namespace PersonalModul
 			        uArtID = rdr.GetNullsafeInt("UArtID");
 			        this.vertretungID = DB_Connection.DBToInt(rdr["VertretungID"]);
 			        this.anschriftID = DB_Connection.DBToInt(rdr["AnschriftID"]);
-			        this.Telefon = (string)rdr["aTelefon"];
-			        this.Bemerkungen = (string)rdr["aBemerkungen"];
+			        this.Telefon = rdr["aTelefon"] as string;
+			        this.Bemerkungen = rdr["aBemerkungen"] as string;
 			        this.uArt = new Urlaubsart(user, uArtID, rdr);
 				}
 		        this.urlaubsart = uArt.uArt;
