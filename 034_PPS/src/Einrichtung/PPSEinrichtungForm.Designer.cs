@@ -1799,6 +1799,7 @@ namespace PPS.Einrichtung
             this.rbTermQuery.TabStop = true;
             this.rbTermQuery.Text = "immer fragen";
             this.rbTermQuery.UseVisualStyleBackColor = true;
+            this.rbTermQuery.CheckedChanged += new System.EventHandler(this.DatensatzGeändertLoading);
             // 
             // rbTermAuto
             // 
@@ -1808,6 +1809,7 @@ namespace PPS.Einrichtung
             this.rbTermAuto.TabIndex = 65;
             this.rbTermAuto.Text = "immer automatisch";
             this.rbTermAuto.UseVisualStyleBackColor = true;
+            this.rbTermAuto.CheckedChanged += new System.EventHandler(this.DatensatzGeändertLoading);
             // 
             // cbUAmitHA
             // 
@@ -1827,6 +1829,7 @@ namespace PPS.Einrichtung
             this.rbTermManual.TabIndex = 66;
             this.rbTermManual.Text = "immer manuell";
             this.rbTermManual.UseVisualStyleBackColor = true;
+            this.rbTermManual.CheckedChanged += new System.EventHandler(this.DatensatzGeändertLoading);
             // 
             // groupBox6
             // 
