@@ -380,5 +380,31 @@ namespace Tests
 		{
 			Öffnen(() => new PPS.Einrichtung.PPSEinrichtungForm());
 		}
+
+		// Datei > Dienste > PPS-Korrektur: Reparieren deletes the reservations of a finished order that the list sums, and
+		// keeps the order's other planning rows of that article.
+		[Fact]
+		public void CorrectionRepairKeepsPlanningRowsThatAreNoReservation()
+		{
+			int variante = mandant.Db.InsertValues_ID("varianten", new Parameter("aBez", "Korrekturteil"), new Parameter("aArtikelNummer", "K-1"));
+			int auftrag = mandant.Db.InsertValues_ID("fertigungsauftrag", new Parameter("aAuftragNummer", "K-1"), new Parameter("fpSollmenge", 5m),
+				new Parameter("eStatus", WindowsControlLibrary.Interfaces.FertigungsauftragStatus.Abgeschlossen.ID));
+			foreach (var typ in new[] { WaWi.Artikel.Lagerverwaltung.Lagerplanung.LagerplanungsTyp.Reserviert, WaWi.Artikel.Lagerverwaltung.Lagerplanung.LagerplanungsTyp.Verfügt })
+				mandant.Db.InsertValues("lagerplanung", new Parameter("VariantenID", variante), new Parameter("FertigungsAuftragID", auftrag),
+					new Parameter("ePlanungstyp", typ.ID), new Parameter("fpMenge", 2m));
+			using (Form form = new PPS.Korrektur.PPSKorrektur())
+			{
+				form.Show();
+				Application.DoEvents();
+				BindingFlags privat = BindingFlags.NonPublic | BindingFlags.Instance;
+				form.GetType().GetMethod("FillMaterialReservierungenListView", privat).Invoke(form, new object[] { null, null, null });
+				ListView liste = (ListView)form.GetType().GetField("lvMaterialReservierungen", privat).GetValue(form);
+				Assert.Single(liste.Items);
+				liste.Items[0].Selected = true;
+				form.GetType().GetMethod("RepairSelectedMaterialReservierungen", privat).Invoke(form, null);
+			}
+			Assert.Equal(WaWi.Artikel.Lagerverwaltung.Lagerplanung.LagerplanungsTyp.Verfügt.ID,
+				Convert.ToInt32(mandant.Db.getScalar("SELECT GROUP_CONCAT(ePlanungstyp) FROM lagerplanung WHERE FertigungsAuftragID=" + auftrag)));
+		}
 	}
 }
