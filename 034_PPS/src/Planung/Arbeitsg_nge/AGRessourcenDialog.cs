@@ -116,9 +116,9 @@ namespace PPS.Planung.Arbeitsgänge
 			{
 				cobTyp.SelectedItem = StrukturTyp.Arbeitskraft;
 			}
-			// Overrides the lock state set by MaskenLaden and the type change: a tool with usage
+			// Adds to the lock state set by MaskenLaden and the type change: a tool with usage
 			// type Ohne always has a fixed count.
-			tbAnzahlMember.Protected = (elr != null && elr.Ressource is Werkzeug && elr.Verwendungsart == Verwendungsart.Ohne);
+			tbAnzahlMember.Protected = tbAnzahlMember.Protected || (elr != null && elr.Ressource is Werkzeug && elr.Verwendungsart == Verwendungsart.Ohne);
 
 			if (isnew)
 			{
@@ -495,7 +495,7 @@ namespace PPS.Planung.Arbeitsgänge
 								}
 							}
 						}
-						else
+						if (!(elr.Ressource is Werkzeug))
 						{
 							// Single machines and single workers always count as exactly one.
 							tbAnzahlMember.Value = 1;
