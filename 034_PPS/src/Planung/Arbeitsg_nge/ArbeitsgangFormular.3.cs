@@ -279,7 +279,8 @@ namespace PPS.Planung.Arbeitsgänge
                 {
                     try
                     {
-                        Speichern();
+                        if (!Speichern() && (arbeitsgang.Modified || arbeitsgang.IsNew))
+                            return;
                         // Leaving edit mode here is what the finally block checks through
                         // Editiermodus to decide whether to reload and resume editing.
                         arbeitsgang.LeaveEditmode();
