@@ -49,7 +49,7 @@ namespace PPS.Planung.Arbeitsgänge
 
 		private void cbBerücksichtigen_Validating(object sender, CancelEventArgs e)
 		{
-			if (checkFremd.Protected)
+			if (cbBerücksichtigen.Protected)
 				return;
 			try
 			{
@@ -57,7 +57,7 @@ namespace PPS.Planung.Arbeitsgänge
 				{
 					arbeitsgang.LBSBerechnen = cbBerücksichtigen.Checked;
 					Technologien.Logging.History.SaveLogInfo(
-						arbeitsgang.CanFremd ? Sprachtools.Translate("Die Berechnung für Beistellungen wurde aktiviert.") : Sprachtools.Translate("Die Berechnung für Beistellungen wurde deaktiviert."),
+						arbeitsgang.LBSBerechnen ? Sprachtools.Translate("Die Berechnung für Beistellungen wurde aktiviert.") : Sprachtools.Translate("Die Berechnung für Beistellungen wurde deaktiviert."),
 						arbeitsgang,
 						HistoryTables.Arbeitsgang);
 					this.MakeChanged();
