@@ -656,7 +656,8 @@ namespace PPS.Planung.Arbeitsgänge
 			if (lvBeistellungen.Beistellungen != null) lvBeistellungen.Beistellungen.Clear();
 			if (lvHalbzeug.Beistellungen != null) lvHalbzeug.Beistellungen.Clear();
 			// Supplied parts load only for outsourced steps with a value above -1; a value of
-			// exactly 0 leaves the total label unchanged.
+			// exactly 0 leaves the total label empty.
+			laWert.Text = "";
 			if (arbeitsgang.CanFremd && arbeitsgang.Beistellwert > -1)
 			{
 				// The total is rounded to two decimals and shown in the client's currency code.
