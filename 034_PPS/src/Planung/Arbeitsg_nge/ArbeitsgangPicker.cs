@@ -42,9 +42,9 @@ namespace PPS.Planung.Arbeitsgänge
             }
             set
             {
-                // Change is true unless both are null or both have the same ID, so reassigning an
-                // equal operation does not refresh the display.
-                bool change = !(this.arbeitsgang == null && value == null) && (this.arbeitsgang == null || (value == null || this.arbeitsgang.ID != value.ID));
+                // Change is true when several operations were selected, or unless both are null or
+                // both have the same ID, so reassigning an equal single operation does not refresh the display.
+                bool change = arbeitsgänge.Count > 1 || (!(this.arbeitsgang == null && value == null) && (this.arbeitsgang == null || (value == null || this.arbeitsgang.ID != value.ID)));
                 this.arbeitsgang = value;
                 // Setting a single operation always replaces any multi-selection with at most that
                 // one entry.
@@ -131,9 +131,12 @@ namespace PPS.Planung.Arbeitsgänge
                         {
                             this.arbeitsgang = bu;
                             this.arbeitsgänge.Clear();
-                            // The previous operation is put back as the only entry, which may be
-                            // null when nothing was selected before.
-                            this.arbeitsgänge.Add(bu);
+                            // The previous operation is put back as the only entry, unless
+                            // nothing was selected before.
+                            if (bu != null)
+                            {
+                                this.arbeitsgänge.Add(bu);
+                            }
                             Changed();
                             throw new DatabaseLibrary.Base.ZephirConstraintException(Sprachtools.Translate("Die übergebene Arbeitsgangnummer ist ungültig."), e);
                         }
@@ -211,8 +214,11 @@ namespace PPS.Planung.Arbeitsgänge
                     {
                         // The property assignment collapses the list first; the dialog's full
                         // selection is applied right after it.
+                        noChange = true;
                         this.Arbeitsgang = bf.GewaehlterArbeitsgang();
+                        noChange = false;
                         this.arbeitsgänge = bf.GewaehlteArbeitsgänge;
+                        Changed();
                         if (this.arbeitsgänge.Count > 1)
                         {
                             // noChange suppresses Changed during the text updates so clearing the
