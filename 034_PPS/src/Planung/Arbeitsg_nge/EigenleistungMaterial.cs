@@ -632,11 +632,10 @@ namespace PPS.Planung.Arbeitsgänge
                     if (f.GültigkeitsBereich == FiBuModul.Base.WaWiBereich.Verkauf ||
                         f.GültigkeitsBereich == FiBuModul.Base.WaWiBereich.EinkaufUndVerkauf)
                     {
-                        // A threshold of 0 on either side disables the whole range check, so the
-                        // article is listed for any quantity. Example: lower 10, upper 0 lists it
-                        // even for quantity 2.
-                        if (f.UnterSchwellenwert == 0 || f.OberSchwellenwert == 0 ||
-                            (menge >= f.UnterSchwellenwert && menge <= f.OberSchwellenwert))
+                        // A threshold of 0 disables only the check on its own side. Example:
+                        // lower 10, upper 0 lists it for quantity 10 or more.
+                        if ((f.UnterSchwellenwert == 0 || menge >= f.UnterSchwellenwert) &&
+                            (f.OberSchwellenwert == 0 || menge <= f.OberSchwellenwert))
                         {
                             fa.Add(f);
                         }
