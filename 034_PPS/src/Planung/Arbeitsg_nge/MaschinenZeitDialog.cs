@@ -258,9 +258,9 @@ namespace PPS.Planung.Arbeitsgänge
             if (ucTSMasch.WertEinheit == null)
                 ucTSMasch.WertEinheit = new WertEinheit(0, EinheitenTabelle.GetEinheitByID(13));
 
-            // A value without a unit takes the workday value in the current shared unit.
+            // A value without a unit keeps its value and takes the current shared unit.
             if (ucTSMasch.WertEinheit.AktEinheit == null)
-                ucTSMasch.WertEinheit = new WertEinheit(ucWerktag.WertEinheit.Wert, einheit);
+                ucTSMasch.WertEinheit = new WertEinheit(ucTSMasch.WertEinheit.Wert, einheit);
 
             if (cbTSMaschBruttoNetto.Checked)
             {
