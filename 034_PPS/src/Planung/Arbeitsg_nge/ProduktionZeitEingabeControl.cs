@@ -306,6 +306,9 @@ namespace PPS.Planung.Arbeitsgänge
 			if (this.loading == true || this.zeitObjekt == null || !this.editMode) return;					
 			if (this.ucTSMasch.WertEinheit == null) return;
 
+			// Set when the labour time was derived from the share or the machine time; the share
+			// is then kept and only the times are written back.
+			bool faktorVorgegeben = this.textChanged;
 			// Raised while the share box is set below so that tbFaktorLohn_TextChanged does not
 			// recompute the labour time from the share it was just derived from.
 			this.textChanged = true;
@@ -321,7 +324,7 @@ namespace PPS.Planung.Arbeitsgänge
 				// 100 instead of being clamped.
 				if (faktor > 999) faktor = 100;
 				
-				if (this.tbFaktorLohn.Value != (int)faktor)
+				if (!faktorVorgegeben && this.tbFaktorLohn.Value != (int)faktor)
 				{
 					this.zeitObjekt.FaktorLohnTS = (int)faktor;
 					this.tbFaktorLohn.Value = (int)faktor;
@@ -336,7 +339,7 @@ namespace PPS.Planung.Arbeitsgänge
 			catch{}
 			finally
 			{
-				this.textChanged = false;
+				this.textChanged = faktorVorgegeben;
 			}
 		}
 
