@@ -91,8 +91,10 @@ namespace PPS.Planung.Arbeitsgänge
 
             // FireDirtyOn is turned off before the selection is set so that showing the stored
             // value does not count as an edit.
+            bool fireDirtyOn = this.cobKostenHerkunft.FireDirtyOn;
             this.cobKostenHerkunft.FireDirtyOn = false;
             cobKostenHerkunft.SelectedItem = this.arbeitsgang.WerteAusStamm ? AgWerteAus.AusStamm : AgWerteAus.Fix;
+            this.cobKostenHerkunft.FireDirtyOn = fireDirtyOn;
             FillRessourcenView();
             // The short text always stays read-only, including in edit mode; it shows the selected
             // entry's text only.
@@ -366,6 +368,7 @@ namespace PPS.Planung.Arbeitsgänge
                         if (elr != null)
                             arbeitsgang.Eigenleistung.RemoveEigenleistungRessource(elr);
                     }
+                    isModified = true;
 
                     FillRessourcenView();
                 }
