@@ -143,18 +143,21 @@ namespace PPS.Planung.Kapazitätsplanung
 		}
 
 		/// <summary>
-		/// Requires CreatePfeil to have run first; otherwise the segments are null. A new 2 px
-		/// green pen is created for each segment.
+		/// Requires CreatePfeil to have run first; otherwise the segments are null. One 2 px
+		/// green pen is created per call and shared by all segments.
 		/// </summary>
 		public void Draw(Graphics g)
 		{
-			g.DrawLine(new Pen(Color.Green, 2), pfeilSource.Punkt1, pfeilSource.Punkt2);
-			g.DrawLine(new Pen(Color.Green, 2), pfeilDown1.Punkt1, pfeilDown1.Punkt2);
-			g.DrawLine(new Pen(Color.Green, 2), pfeilHorizontal.Punkt1, pfeilHorizontal.Punkt2);
-			g.DrawLine(new Pen(Color.Green, 2), pfeilDown2.Punkt1, pfeilDown2.Punkt2);
-			g.DrawLine(new Pen(Color.Green, 2), pfeilDestination.Punkt1, pfeilDestination.Punkt2);
-			g.DrawLine(new Pen(Color.Green, 2), pfeilKopfOben.Punkt1, pfeilKopfOben.Punkt2);
-			g.DrawLine(new Pen(Color.Green, 2), pfeilKopfUnten.Punkt1, pfeilKopfUnten.Punkt2);
+			using (Pen pen = new Pen(Color.Green, 2))
+			{
+				g.DrawLine(pen, pfeilSource.Punkt1, pfeilSource.Punkt2);
+				g.DrawLine(pen, pfeilDown1.Punkt1, pfeilDown1.Punkt2);
+				g.DrawLine(pen, pfeilHorizontal.Punkt1, pfeilHorizontal.Punkt2);
+				g.DrawLine(pen, pfeilDown2.Punkt1, pfeilDown2.Punkt2);
+				g.DrawLine(pen, pfeilDestination.Punkt1, pfeilDestination.Punkt2);
+				g.DrawLine(pen, pfeilKopfOben.Punkt1, pfeilKopfOben.Punkt2);
+				g.DrawLine(pen, pfeilKopfUnten.Punkt1, pfeilKopfUnten.Punkt2);
+			}
 			
 		}
 
