@@ -123,9 +123,9 @@ namespace PPS.Planung.Kapazitätsplanung
 		/// </summary>
 		public void Draw(Graphics g, int x, int y)
 		{
-			g.FillRectangle(new SolidBrush(Color.Red), rzrect);
-			g.FillRectangle(new SolidBrush(Color.Blue), dzrect);
-			g.DrawRectangle(new Pen(SystemColors.Highlight), boundingrect);
+			g.FillRectangle(Brushes.Red, rzrect);
+			g.FillRectangle(Brushes.Blue, dzrect);
+			g.DrawRectangle(SystemPens.Highlight, boundingrect);
 		}
 
 		/// <summary>
