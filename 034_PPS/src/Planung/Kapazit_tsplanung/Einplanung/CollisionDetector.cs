@@ -177,7 +177,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 
             // A second status check here, because nested detectors reach this point through
             // CheckForCollision without going through StartCollisionDetection.
-            if (feauT.Status == FertigungsauftragStatus.Eingesteuert || feauT.Status == FertigungsauftragStatus.Ausgesteuert || feauT.Status == FertigungsauftragStatus.Abgeschlossen)
+            if (feauT.Status == FertigungsauftragStatus.Eingesteuert || feauT.Status == FertigungsauftragStatus.Abgeschlossen)
                 throw new ApplicationException(Sprachtools.Translate("Der Fertigungsauftrag ist bereits eingesteuert und kann somit nicht mehr verschoben werden!"));
 
             int dauer = 0;
@@ -304,7 +304,8 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
                     }
                 }
             }
-            dauer = (int)tp.Arbeitsgang.Eigenleistung.Zeitobjekt.TS.Convert(EinheitenTabelle.GetEinheitByID(12)).Wert;
+            if (tp.Arbeitsgang.Eigenleistung.Zeitobjekt.TS != null)
+                dauer = (int)tp.Arbeitsgang.Eigenleistung.Zeitobjekt.TS.Convert(EinheitenTabelle.GetEinheitByID(12)).Wert;
             return ende;
         }
         #endregion
