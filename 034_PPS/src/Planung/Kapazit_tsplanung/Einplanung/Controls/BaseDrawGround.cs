@@ -140,6 +140,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
             }
             // Images are recreated at the current panel sizes, so a resize makes new, blank
             // drawing surfaces that the caller must fill again.
+            ReleaseGraphics();
             imageRessourcen = new Bitmap(panelRessourcen.Width, panelRessourcen.Height);
             imageZeiten = new System.Drawing.Bitmap(panelZeit.Width, panelZeit.Height);
             imageBalken = new System.Drawing.Bitmap(panelDraw.Width, panelDraw.Height);
@@ -147,6 +148,22 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
             graphicsRessourcen = Graphics.FromImage(imageRessourcen);
             graphicsZeiten = Graphics.FromImage(imageZeiten);
             graphicsBalken = Graphics.FromImage(imageBalken);
+        }
+
+        private void ReleaseGraphics()
+        {
+            if (graphicsRessourcen != null) graphicsRessourcen.Dispose();
+            if (graphicsZeiten != null) graphicsZeiten.Dispose();
+            if (graphicsBalken != null) graphicsBalken.Dispose();
+            if (imageRessourcen != null) imageRessourcen.Dispose();
+            if (imageZeiten != null) imageZeiten.Dispose();
+            if (imageBalken != null) imageBalken.Dispose();
+            graphicsRessourcen = null;
+            graphicsZeiten = null;
+            graphicsBalken = null;
+            imageRessourcen = null;
+            imageZeiten = null;
+            imageBalken = null;
         }
 
         protected void SizeScrollBars()
@@ -181,7 +198,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
             // drawing instead of an empty header.
             if (parentWindowFocused && graphicsZeiten != null)
             {
-                graphicsZeiten.FillRectangle(new SolidBrush(Color.White), 0, 0, imageZeiten.Width, imageZeiten.Height);
+                graphicsZeiten.FillRectangle(Brushes.White, 0, 0, imageZeiten.Width, imageZeiten.Height);
             }
         }
 
@@ -196,7 +213,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
             // window is focused.
             if (parentWindowFocused && graphicsBalken != null)
             {
-                graphicsBalken.FillRectangle(new SolidBrush(Color.White), 0, 0, imageBalken.Width, imageBalken.Height);
+                graphicsBalken.FillRectangle(Brushes.White, 0, 0, imageBalken.Width, imageBalken.Height);
             }
         }
 
@@ -210,7 +227,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
             // Same clearing rule for the resource column image.
             if (parentWindowFocused && graphicsRessourcen != null)
             {
-                graphicsRessourcen.FillRectangle(new SolidBrush(Color.White), 0, 0, imageRessourcen.Width, imageRessourcen.Height);
+                graphicsRessourcen.FillRectangle(Brushes.White, 0, 0, imageRessourcen.Width, imageRessourcen.Height);
             }
         }
 
@@ -261,6 +278,15 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                ReleaseGraphics();
+                if (grayPen != null)
+                {
+                    grayPen.Dispose();
+                    grayPen = null;
+                }
             }
             base.Dispose(disposing);
         }
