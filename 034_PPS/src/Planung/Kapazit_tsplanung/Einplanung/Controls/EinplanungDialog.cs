@@ -97,7 +97,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
 			// The stored planning settings override the designer defaults for the sub-order option
 			// and the material consideration.
 			PPS.Einrichtung.PPSEinrichtung einrichtung = PPS.Einrichtung.PPSEinrichtung.GetEinrichtung();
-			cbUA.Checked = einrichtung.UnteraufträgeTerminieren;
+			cbUA.Checked = enableUAterm && einrichtung.UnteraufträgeTerminieren;
 			rbMatTermAus.Checked = einrichtung.Materialplanungstyp == Materialplanungstyp.aus;
 			rbMatTermVLZ.Checked = einrichtung.Materialplanungstyp == Materialplanungstyp.vorlauf;
 			rbMatTermBestellungen.Checked = einrichtung.Materialplanungstyp == Materialplanungstyp.bestellungen;
@@ -222,7 +222,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
 
 			// A date before the next full hour is shown in red. This only marks it and does not
 			// prevent it.
-			if (DateTime.Compare(zdtVorwärts.ZephirValue.Date, now) < 0)
+			if ((zdtVorwärts.ZephirValue != null) && (DateTime.Compare(zdtVorwärts.ZephirValue.Date, now) < 0))
 				(zdtVorwärts as Control).ForeColor = Color.Red;
 			else
 				(zdtVorwärts as Control).ForeColor = Color.Black;
@@ -233,7 +233,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
 			DateTime now = DateTime.Now.AddHours(1);
 			now = now.Date.AddHours(now.Hour);
 
-			if (DateTime.Compare(zdtRückwärts.ZephirValue.Date, now) < 0)
+			if ((zdtRückwärts.ZephirValue != null) && (DateTime.Compare(zdtRückwärts.ZephirValue.Date, now) < 0))
 				(zdtRückwärts as Control).ForeColor = Color.Red;
 			else
 				(zdtRückwärts as Control).ForeColor = Color.Black;
