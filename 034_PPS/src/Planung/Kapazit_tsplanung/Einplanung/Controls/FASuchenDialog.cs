@@ -96,8 +96,8 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
                 return;
             }
 
-            // The array is sized from lvPlanung but indexed by the lvProduktion headers. Both
-            // lists get the same column type array.
+            // The array is indexed by the lvProduktion headers. lvPlanung orders its columns
+            // differently and gets its own column type array.
             WindowsControlLibrary.ZephirColumnTypes[] list = new ZephirColumnTypes[this.lvPlanung.Columns.Count];
             list[this.chNummer.Index] = ZephirColumnTypes.Text;
             list[this.chTyp.Index] = ZephirColumnTypes.Text;
@@ -109,7 +109,18 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
             list[this.chEingesteuert.Index] = ZephirColumnTypes.DateTime;
             list[this.chAngelegt.Index] = ZephirColumnTypes.DateTime;
 
-            this.lvPlanung.SetColumnTypes(list);
+            ZephirColumnTypes[] listPlanung = new ZephirColumnTypes[this.lvPlanung.Columns.Count];
+            listPlanung[this.columnHeader1.Index] = ZephirColumnTypes.Text;
+            listPlanung[this.columnHeader2.Index] = ZephirColumnTypes.Text;
+            listPlanung[this.columnHeader3.Index] = ZephirColumnTypes.Text;
+            listPlanung[this.columnHeader4.Index] = ZephirColumnTypes.Numeric;
+            listPlanung[this.columnHeader5.Index] = ZephirColumnTypes.DateTime;
+            listPlanung[this.columnHeader6.Index] = ZephirColumnTypes.DateTime;
+            listPlanung[this.columnHeader7.Index] = ZephirColumnTypes.DateTime;
+            listPlanung[this.columnHeader8.Index] = ZephirColumnTypes.DateTime;
+            listPlanung[this.columnHeader9.Index] = ZephirColumnTypes.Text;
+
+            this.lvPlanung.SetColumnTypes(listPlanung);
             this.lvProduktion.SetColumnTypes(list);
 
             this.UpdateButtons();
@@ -215,6 +226,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
             // refilled.
             ZephirListView lv = (fatyp == FertigungsauftragTyp.Angebot ? this.lvPlanung : this.lvProduktion);
             lv.Items.Clear();
+            bool angebot = (lv == this.lvPlanung);
 
             int zaehl = 0;
             // Reads at most limit rows. If dt is not at EOF afterwards, the extra row exists and
@@ -226,7 +238,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
                 lvi.SubItems[this.chTyp.Index].Text = FertigungsauftragArt.GetAuftragArtKürzel(dt.GetInt16("eArt"));
                 lvi.SubItems[this.chTech.Index].Text = dt.GetString("atechnologienummer") + " - " + dt.GetString("abezeichnung");
                 // aFirm1 is null when the LEFT joins find no customer.
-                lvi.SubItems[this.chKunden.Index].Text = dt.GetNullsafeString("aFirm1");
+                lvi.SubItems[angebot ? this.columnHeader9.Index : this.chKunden.Index].Text = dt.GetNullsafeString("aFirm1");
 
                 WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit menge = WindowsControlLibrary.Misc.WE.GetWertEinheit(dt, "fpSollmenge");
                 WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit zusatzmenge = WindowsControlLibrary.Misc.WE.GetWertEinheit(dt, "fpZusatzmenge");
@@ -235,12 +247,12 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
                 if (menge != null && zusatzmenge != null)
                     menge += zusatzmenge;
                 if (menge != null)
-                    lvi.SubItems[this.chMenge.Index].Text = menge.ToString("n" + WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung.GetEinrichtung().MengenangabenNKS.ToString());
+                    lvi.SubItems[angebot ? this.columnHeader4.Index : this.chMenge.Index].Text = menge.ToString("n" + WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung.GetEinrichtung().MengenangabenNKS.ToString());
 
-                if (false == dt.IsDBNull("dateStart")) lvi.SubItems[this.chBeginn.Index].Text = dt.GetDateTime("dateStart").ToString();
-                if (false == dt.IsDBNull("dateEnde")) lvi.SubItems[this.chEnde.Index].Text = dt.GetDateTime("dateEnde").ToString();
-                if (false == dt.IsDBNull("dateEingesteuert")) lvi.SubItems[this.chEingesteuert.Index].Text = dt.GetDateTime("dateEingesteuert").ToShortDateString();
-                if (false == dt.IsDBNull("dateAngelegt")) lvi.SubItems[this.chAngelegt.Index].Text = dt.GetDateTime("dateAngelegt").ToShortDateString();
+                if (false == dt.IsDBNull("dateStart")) lvi.SubItems[angebot ? this.columnHeader5.Index : this.chBeginn.Index].Text = dt.GetDateTime("dateStart").ToString();
+                if (false == dt.IsDBNull("dateEnde")) lvi.SubItems[angebot ? this.columnHeader6.Index : this.chEnde.Index].Text = dt.GetDateTime("dateEnde").ToString();
+                if (false == dt.IsDBNull("dateEingesteuert")) lvi.SubItems[angebot ? this.columnHeader8.Index : this.chEingesteuert.Index].Text = dt.GetDateTime("dateEingesteuert").ToShortDateString();
+                if (false == dt.IsDBNull("dateAngelegt")) lvi.SubItems[angebot ? this.columnHeader7.Index : this.chAngelegt.Index].Text = dt.GetDateTime("dateAngelegt").ToShortDateString();
                 // The Tag holds the order ID. The selection handlers and the initFA lookup cast it
                 // back to int.
                 lvi.Tag = dt.GetInt32("auftragID");
