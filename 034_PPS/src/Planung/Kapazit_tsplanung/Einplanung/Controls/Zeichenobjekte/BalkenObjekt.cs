@@ -95,12 +95,12 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls.Zeichenobjekte
 			// state, so a black built from ARGB values does not count.
 			if (rahmen == Color.Black)
 			{
-				this.blackPen = new Pen(new SolidBrush(Color.Black), 1);
+				this.blackPen = new Pen(Color.Black, 1);
 				draggable = true;
 			}
 			else
 			{
-				this.blackPen = new Pen(new SolidBrush(rahmen), 1);
+				this.blackPen = new Pen(rahmen, 1);
 				draggable = false;
 			}
 			this.color = color;
@@ -140,7 +140,10 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls.Zeichenobjekte
             // the on-screen position.
             Rectangle newRect = new Rectangle(rect.X - offsetX, rect.Y - offsetY, rect.Width, rect.Height);
 
-            g.FillRectangle(new SolidBrush(color), newRect);
+            using (SolidBrush fill = new SolidBrush(color))
+            {
+                g.FillRectangle(fill, newRect);
+            }
             g.DrawString(bezeichnung, font, sb, newRect, sf);
 
             // Binding orders get a red frame plus 2-px bands at top and bottom. At Y 42 with
@@ -149,8 +152,11 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls.Zeichenobjekte
             {
                 // => roter Pen
                 g.DrawRectangle(redPen, newRect);
-                g.FillRectangle(new SolidBrush(redPen.Color), new Rectangle(newRect.Location, new Size(newRect.Width, 2)));
-                g.FillRectangle(new SolidBrush(redPen.Color), new Rectangle(newRect.Location.X, newRect.Bottom - 1, newRect.Width, 2));
+                using (SolidBrush redBrush = new SolidBrush(redPen.Color))
+                {
+                    g.FillRectangle(redBrush, new Rectangle(newRect.Location, new Size(newRect.Width, 2)));
+                    g.FillRectangle(redBrush, new Rectangle(newRect.Location.X, newRect.Bottom - 1, newRect.Width, 2));
+                }
             }
             else
                 g.DrawRectangle(blackPen, newRect);
