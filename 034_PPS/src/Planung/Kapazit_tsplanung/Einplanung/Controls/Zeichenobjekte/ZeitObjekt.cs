@@ -60,9 +60,13 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls.Zeichenobjekte
             // Only an exactly empty detail string gives the single-line, size 10 layout; any other
             // value, including whitespace, adds a second line at size 9.
             if (toolTip == "")
-                g.DrawString(bezeichnung, new Font("Arial", 10), new SolidBrush(color), rectoffsetBezeichnung, sf);
+                using (Font font = new Font("Arial", 10))
+                using (SolidBrush brush = new SolidBrush(color))
+                    g.DrawString(bezeichnung, font, brush, rectoffsetBezeichnung, sf);
             else 
-                g.DrawString(bezeichnung + "\n" + toolTip, new Font("Arial", 9), new SolidBrush(color), rectoffsetBezeichnung, sf);
+                using (Font font = new Font("Arial", 9))
+                using (SolidBrush brush = new SolidBrush(color))
+                    g.DrawString(bezeichnung + "\n" + toolTip, font, brush, rectoffsetBezeichnung, sf);
                 
         }
     }
