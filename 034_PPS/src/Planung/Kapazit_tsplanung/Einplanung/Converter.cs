@@ -152,6 +152,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
       {
          this.anzeigeModus = anzeigeModus;
          balkenObjekte.Clear();
+         this.ressourcenBelegungen.Clear();
          this.ressourcenBelegungen.AddRange(ressourcenBelegungen);
 
          // Start is midnight of the earliest booking. With setStart it is first raised to the
@@ -532,7 +533,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
          {
             if (t_jahre > 0)
             {
-               t_tage += (t_jahre * 365);
+               t_tage = t.Days;
             }
          }
          else if (EinheitenTabelle.GetEinheitByID(PPSEinrichtung.GetEinrichtung().MaxZeitEinheit).ID == 13) // Stunde
@@ -779,10 +780,9 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
                }
             }
 
-            // A model that does not apply to time ends the search with false. Later models are
-            // reached only after a current model had no shift covering time.
+            // A model that does not apply to time is skipped, so the next model is checked.
             if (anfeiertagen == false)
-               return false;
+               continue;
          }
 
          if (rekursiverAufruf)
