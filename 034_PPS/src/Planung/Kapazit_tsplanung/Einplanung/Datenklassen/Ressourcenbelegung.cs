@@ -102,6 +102,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen
 			fertigungsauftragtyp = Fat;
 			bearbeitungstyp = Bearbeitungstyp;
 			faStatus = FaStatus;
+			nettoDauer = NettoZeit;
 			// Inserts a row holding only the keys. Times, colour and labels are written later by
 			// Save.
 			ressourcenbelegungID = dbConn.InsertValues_ID("ressourcenbelegung", new Parameter("FeAuID", auftragID), new Parameter("PosID", posID), new Parameter("eBearbeitungstyp", bearbeitungstyp), new Parameter("efertigungsauftragtyp", fertigungsauftragtyp));
@@ -306,10 +307,10 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen
 			}
 			// Finds other bookings on the same resources whose time range crosses this one. The
 			// cases are: the other booking covers this one completely, its end falls inside this
-			// range, or its start falls inside this range. Bounds are compared with strict
-			// less-than and greater-than, so touching ends do not count as a clash. An exact copy
-			// of this range is only found through the first case if it is strictly wider.
-			whereclause += ") AND ((rb.dateBis > " + DbTools.DateTimeToDBValueApostr(DateBis) + " AND rb.dateVon < " + DbTools.DateTimeToDBValueApostr(DateVon) + ") OR (rb.dateBis < " + DbTools.DateTimeToDBValueApostr(DateBis) + " AND rb.dateBis > " + DbTools.DateTimeToDBValueApostr(DateVon) + ") OR (rb.dateVon < " + DbTools.DateTimeToDBValueApostr(DateBis) + " AND rb.dateVon > " + DbTools.DateTimeToDBValueApostr(DateVon) + "))";
+			// range, or its start falls inside this range. The first case also accepts equal
+			// bounds, so an exact copy or a shared start or end counts as a clash, while touching
+			// ends do not count as a clash.
+			whereclause += ") AND ((rb.dateBis >= " + DbTools.DateTimeToDBValueApostr(DateBis) + " AND rb.dateVon <= " + DbTools.DateTimeToDBValueApostr(DateVon) + ") OR (rb.dateBis < " + DbTools.DateTimeToDBValueApostr(DateBis) + " AND rb.dateBis > " + DbTools.DateTimeToDBValueApostr(DateVon) + ") OR (rb.dateVon < " + DbTools.DateTimeToDBValueApostr(DateBis) + " AND rb.dateVon > " + DbTools.DateTimeToDBValueApostr(DateVon) + "))";
 
 			ArrayList al = LoadRessourcenbelegung(whereclause, "");
 			return (al.Count != 0);
@@ -495,8 +496,8 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen
 						dbConn.nonquery("DELETE FROM ressourcenzuordnung WHERE ressourcenbelegungsID = " + ID.ToString());
 						dbConn.nonquery("DELETE FROM flsressourcenbelegung WHERE RessourcenbelegungID=" + ID.ToString());
 					}
-					// The fine-scheduling row takes its net minutes from nettoDauer. The shown
-					// constructors never set that field, so it stays 0.
+					// The fine-scheduling row takes its net minutes from nettoDauer. Only the
+					// constructor with a net time sets that field; otherwise it stays 0.
 					int FlsID = dbConn.InsertValues_ID("flsressourcenbelegung", new Parameter("FaID", auftragID), new Parameter("TechPosID", posID), new Parameter("NettoMinuten", nettoDauer), new Parameter("aKommentar", ""), new Parameter("RessourcenbelegungID", ID), new Parameter("eBearbeitungstyp", bearbeitungstyp), new Parameter("aBezeichnung", balkenbezeichnung), new Parameter("eZuordnungtyp", ZuordnungStatus.FEINTERMINIERT));
 					// INSERT IGNORE keeps the first colour stored for an order; later colours for
 					// the same order are dropped.
@@ -628,7 +629,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen
 			{
 				whereclause += "," + ((int)InvolvedRessourcen[i]).ToString();
 			}
-			whereclause += ") AND ((rb.dateBis > " + DbTools.DateTimeToDBValueApostr(DateBis) + " AND rb.dateVon < " + DbTools.DateTimeToDBValueApostr(DateVon) + ") OR (rb.dateBis < " + DbTools.DateTimeToDBValueApostr(DateBis) + " AND rb.dateBis > " + DbTools.DateTimeToDBValueApostr(DateVon) + ") OR (rb.dateVon < " + DbTools.DateTimeToDBValueApostr(DateBis) + " AND rb.dateVon > " + DbTools.DateTimeToDBValueApostr(DateVon) + "))";
+			whereclause += ") AND ((rb.dateBis >= " + DbTools.DateTimeToDBValueApostr(DateBis) + " AND rb.dateVon <= " + DbTools.DateTimeToDBValueApostr(DateVon) + ") OR (rb.dateBis < " + DbTools.DateTimeToDBValueApostr(DateBis) + " AND rb.dateBis > " + DbTools.DateTimeToDBValueApostr(DateVon) + ") OR (rb.dateVon < " + DbTools.DateTimeToDBValueApostr(DateBis) + " AND rb.dateVon > " + DbTools.DateTimeToDBValueApostr(DateVon) + "))";
 
 			ArrayList al = LoadRessourcenbelegung(whereclause, "");
 			return (al.Count != 0);
@@ -847,6 +848,8 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen
 			}
 
 			User.Current.Datenbankverbindung.BeginTransaction();
+			try
+			{
 			// The resource filter is put into the ON clause of the LEFT JOIN to rz. The outer
 			// WHERE then requires rb and rz to match, so only bookings on the given resources
 			// remain. Each booking then carries only the resources from that list, not all of its
@@ -883,6 +886,12 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen
 			}
 			User.Current.Datenbankverbindung.Commit();
 			return al;
+			}
+			catch
+			{
+				User.Current.Datenbankverbindung.Rollback();
+				throw;
+			}
 		}
 
 		public static ArrayList LoadRessourcenBelegungFürZeitraumVWT(ArrayList InvolvedRessourcen, DateTime Von)
@@ -899,6 +908,8 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen
 			}
 
 			User.Current.Datenbankverbindung.BeginTransaction();
+			try
+			{
 			ArrayList fuellbareSet = LoadRessourcenbelegung("WHERE rb.dateBis >=" + DbTools.DateTimeToDBValueApostr(Von) + " "
 				+ "AND rb.ressourcenbelegungsid = rz.ressourcenbelegungsid ", "AND rz.RessourcenHeaderID IN (" + loadRessBelString + ")");
 
@@ -929,6 +940,12 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen
 			}
 			User.Current.Datenbankverbindung.Commit();
 			return al;
+			}
+			catch
+			{
+				User.Current.Datenbankverbindung.Rollback();
+				throw;
+			}
 		}
 
 		public static void RessourcenzuordnungLöschen(int HeaderID, int BelegungsID)
