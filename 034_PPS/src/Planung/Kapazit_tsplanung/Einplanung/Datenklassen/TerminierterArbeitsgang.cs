@@ -395,7 +395,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen
             // A default start means no row existed when the snapshot was taken, so the current row
             // is deleted instead of saved.
             if (start == default(DateTime))
-                Delete();
+                DeleteTerminierteAGbyFAP(fapID);
             else
                 Save();
             // copy data
