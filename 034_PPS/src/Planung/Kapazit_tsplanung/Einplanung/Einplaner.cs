@@ -439,8 +439,8 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
                 auftrag.Status != FertigungsauftragStatus.Terminiert)
             {
                 messages += Sprachtools.Translate("{0} konnte nicht terminiert werden (falscher Status).\r\n", auftrag.VolleNummer);
-                // A sub-order in the wrong status, or one that cannot be edited, is only reported
-                // in the messages. The parent then uses startOrEnd as that sub-order's result.
+                // A sub-order in the wrong status is only reported in the messages. The parent
+                // then uses startOrEnd as that sub-order's result.
                 return this.startOrEnd;
             }
 
@@ -451,7 +451,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
             catch (System.ApplicationException ex)
             {
                 messages += ex.Message;
-                return this.startOrEnd;
+                throw;
             }
 
             try
@@ -1247,9 +1247,10 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
                                 if (tpnbelegung_alt != null)
                                 {
                                     // The new booking was never saved, so Reject discards it. A
-                                    // copy of the old booking takes its place.
+                                    // copy of the old booking takes its place and keeps its start.
                                     rbelegung_Durchlauf.Reject();
                                     rbelegung_Durchlauf = new Ressourcenbelegung(tpnbelegung_alt);
+                                    dtLaufend = rbelegung_Durchlauf.DateVon;
                                     this.bRBalt = true;
                                 }
                                 else
@@ -1578,7 +1579,8 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
                     if (reader.Read())
                     {
                         found = true;
-                        fldauerInMin = (int)WE.GetWertEinheit(reader, "lieferzeit").Convert(EinheitenTabelle.GetEinheitByID(_mineinheit)).Wert;
+                        WertEinheit flLieferzeit = WE.GetWertEinheit(reader, "lieferzeit");
+                        fldauerInMin = flLieferzeit != null ? (int)flLieferzeit.Convert(EinheitenTabelle.GetEinheitByID(_mineinheit)).Wert : 0;
 
                         preis = reader.GetNullsafeDecimal("fpek");
                         lieferantName = reader.GetNullsafeString("alieferant");
@@ -1822,9 +1824,10 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
                 nochBenötigtVKE -= menge;
                 // The start is only moved when the cumulative call-offs cover the need and the
                 // delivery date is later than the current start.
-                if (nochBenötigtVKE <= 0 && möglicherStart < dataTable.GetDateTime("datelieferfrist"))
+                if (nochBenötigtVKE <= 0)
                 {
-                    möglicherStart = dataTable.GetDateTime("datelieferfrist");
+                    if (möglicherStart < dataTable.GetDateTime("datelieferfrist"))
+                        möglicherStart = dataTable.GetDateTime("datelieferfrist");
                     nochBenötigtVKE = 0;
                     return;
                 }
@@ -2068,8 +2071,8 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
                     möglStartOrEnd = bi.DateLieferOderBestätigt;
             }
             // Removes orders that are used up from the shared list, so later positions do not
-            // count them again. This stops once the need is covered.
-            for (int i = liste.Count - 1; i >= 0 && nochBenötigtVKE > 0; i--)
+            // count them again.
+            for (int i = liste.Count - 1; i >= 0; i--)
             {
                 if (((WaWi.Artikel.Lagerverwaltung.BestellungenInfo)liste[i]).WarenrestVKE <= 0)
                     liste.RemoveAt(i);
@@ -2516,6 +2519,16 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
             return dict;
         }
 
+        private static ArrayList copyBedingungen(ArrayList source)
+        {
+            if (source == null)
+                return null;
+            ArrayList copy = new ArrayList();
+            foreach (Bedingungszuordnung bz in source)
+                copy.Add(new Bedingungszuordnung(bz.bp, bz.techPosID, bz.dauer_minuten));
+            return copy;
+        }
+
 		private static DateTime EndeBestimmen(Fertigungsauftrag auftrag, int dauer_in_minuten, ref DateTime start, SchichtKapazitätBuilder skb, TechnologiePosition techPos, PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen.Bearbeitungstyp bearbeitungstyp, ArrayList involvedRessourcen, ArrayList techPosStartzeiten, bool nurTest)
 		{
 			/*
@@ -2532,7 +2545,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
                 // Works on a copy, because AddTechPosStartzeit reduces dauer_minuten and removes
                 // entries that are done. The original list is needed to start over after a
                 // collision.
-                zugehörigeBedingungenCopy = copyArrayList(zugehörigeBedingungen);
+                zugehörigeBedingungenCopy = copyBedingungen(zugehörigeBedingungen);
             }
 
             DateTime dt = start;
@@ -2569,10 +2582,9 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
                     // the new booking.
                     start = colliedEnde;
                     // After a collision the countdown of the conditions starts again from the
-                    // original values. Note that copyArrayList copies only the list, not the
-                    // Bedingungszuordnung objects, so reductions already made to dauer_minuten
-                    // stay.
-                    zugehörigeBedingungenCopy = copyArrayList(zugehörigeBedingungen);
+                    // original values. The Bedingungszuordnung objects are copied as well, so
+                    // reductions made to dauer_minuten in the discarded attempt do not carry over.
+                    zugehörigeBedingungenCopy = copyBedingungen(zugehörigeBedingungen);
                     if (!nurTest && techPosStartzeiten != null)
                     {
                         // Start times that this position had already reported to later positions
@@ -2817,6 +2829,8 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
                 {
                     if (bp.PositionID == x.PosID)
                     {
+                        if (!x.CanEigenleistung || x.Arbeitsgang.Eigenleistung.Zeitobjekt.TPMax == null)
+                            break;
                         decimal menge = Einplaner.MengeBestimmen(x.PosID, auftrag);
                         int laufzeit = (int)(x.Arbeitsgang.Eigenleistung.Zeitobjekt.TPMax.Convert(EinheitenTabelle.GetEinheitByID(_mineinheit)).Wert * menge);
 
