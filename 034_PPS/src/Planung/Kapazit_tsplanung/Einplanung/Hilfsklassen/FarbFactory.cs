@@ -10,6 +10,8 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Hilfsklassen
 	/// </summary>
 	public class FarbFactory
 	{
+        private static readonly Random zufall = new System.Random();
+
         /// <summary>
         /// Erstellt eine zufällige Farbe
         /// </summary>
@@ -18,7 +20,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Hilfsklassen
         {
             // Random.Next's upper bound is exclusive, so each channel ranges 0..254 and pure 255
             // never occurs. Alpha is 255 because the three-argument overload is used.
-            Random random = new System.Random();
+            Random random = zufall;
             return Color.FromArgb(random.Next(0, 255), random.Next(0, 255), random.Next(0, 255));
         }
         /// <summary>
@@ -27,7 +29,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Hilfsklassen
         /// <returns></returns>
         public static Color CreateHelleFarbe()
         {
-            Random random = new System.Random();
+            Random random = zufall;
             // With every channel at least 96, even the darkest result, (96,96,96), stays readable
             // under dark bar text. The upper bound 255 is again exclusive.
             return Color.FromArgb(random.Next(96, 255), random.Next(96, 255), random.Next(96, 255));
