@@ -885,6 +885,8 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung {
             anzeigeModus = (PlanGroundAnzeigemodus)cobAnzeigeModus.SelectedItem;
             planGround.LoadPlanGround(planGround.ZeitAchsenModus, ressourcenFilter, false, ZeitstrahlAb(), WERK_ID, anzeigeModus);
             User.Current.Datenbankverbindung.Commit();
+          } else {
+            User.Current.Datenbankverbindung.Rollback();
           }
         } catch (FileNotFoundException fnfe) {
           MessageBox.Show(this, Sprachtools.Translate("Zur Einrichtung des Planungspfades kontaktieren sie bitte ihren Systemadministrator! {0}", fnfe.Message));
@@ -1424,15 +1426,18 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung {
           aktAuftrag = null;
         } else {
           ProgressDialogAsync.StartProgressbar(this, Sprachtools.Translate("Lade Materialübersicht..."));
-          // The order being scheduled is reused instead of being reloaded, so its unsaved planning
-          // state and edit mode are shared with the planning board.
-          if (einplanAuftrag != null && aktAuftragID == einplanAuftrag.ID) {
-            aktAuftrag = einplanAuftrag;
-          } else {
-            aktAuftrag = new Fertigungsauftrag(aktAuftragID);
+          try {
+            // The order being scheduled is reused instead of being reloaded, so its unsaved planning
+            // state and edit mode are shared with the planning board.
+            if (einplanAuftrag != null && aktAuftragID == einplanAuftrag.ID) {
+              aktAuftrag = einplanAuftrag;
+            } else {
+              aktAuftrag = new Fertigungsauftrag(aktAuftragID);
+            }
+            MengenÜbersichtAnzeigen(false);
+          } finally {
+            ProgressDialogAsync.DisposeProgressbar();
           }
-          MengenÜbersichtAnzeigen(false);
-          ProgressDialogAsync.DisposeProgressbar();
         }
       }
       buGroßansicht.Enabled = !ucMengen.IsCleared;
