@@ -66,10 +66,12 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 				else if (res is Maschine)
 				{
 					cobTyp.SelectedIndex = 1;
+					ucRessource.Typ = StrukturTyp.Maschine;
 				}
 				else if (res is Werkzeug)
 				{
 					cobTyp.SelectedIndex = 2;
+					ucRessource.Typ = StrukturTyp.Werkzeuge;
 				}
 				else
 				{
@@ -368,7 +370,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 			}
 			//Wenn die Maschine nicht im Arbeitsgang schon vorkommt, so diese als die beste verwenden
 			returner = ((PoolBase) elr.Ressource).GetBestFitMember(verfügbarkeitsdatum, minuten, vorwärts);
-			if (elr.Ressource.StrukturTyp == StrukturTyp.Maschinenpool)
+			if (elr.Ressource.StrukturTyp == StrukturTyp.Maschinenpool && returner != null)
 			{
 				// Only machine picks are remembered; worker pools pick anew each time.
 				maschinen_aus_pools.Add(returner);
@@ -636,7 +638,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 			else
 			{
 				//Heute + X minuten
-				if (aktuellerStart.Ticks - User.Current.Datenbankverbindung.GetDateTime().Ticks > ts.Ticks)
+				if (letzterStart.Ticks - User.Current.Datenbankverbindung.GetDateTime().Ticks > ts.Ticks)
 				{
 					return User.Current.Datenbankverbindung.GetDateTime();
 				}
