@@ -23,6 +23,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 		private DateTime maxDate;
 		
 		private DateTime nowDate;
+		private DateTime startDate;
 		public static ArrayList maschinen_aus_pools = new ArrayList();
 		public System.Collections.ArrayList RessourcenIDs
 		{
@@ -41,8 +42,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 		
 		/// <summary>
 		/// Returns the later of ab and the latest earliest-start found over all resources. Every
-		/// checker is built from nowDate, not from ab, so ab only acts as a lower bound on the
-		/// result.
+		/// checker is built from the later of ab and nowDate.
 		/// </summary>
 		public System.DateTime VerfügbarkeitBerechnen(DateTime ab, int minuten) 
 		{
@@ -50,13 +50,14 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 			// entry compares the previous single resource's date against maxDate again, which is
 			// harmless because maxDate already holds it.
 			DateTime d = new DateTime(0);
+			startDate = ab > nowDate ? ab : nowDate;
 			foreach(PPS.Planung.Arbeitsgänge.EigenleistungRessourcen ressourceneinsatz in alleRessourcen)
 			{
 				if (   ressourceneinsatz.Ressource.StrukturTyp == WindowsControlLibrary.Strukturen.StrukturTyp.Arbeitskraft
 					|| ressourceneinsatz.Ressource.StrukturTyp == WindowsControlLibrary.Strukturen.StrukturTyp.Maschine
 					|| ressourceneinsatz.Ressource.StrukturTyp == WindowsControlLibrary.Strukturen.StrukturTyp.Werkzeuge)
 				{
-					RessourcenChecker rc = new RessourcenChecker(nowDate, ressourceneinsatz.Ressource);
+					RessourcenChecker rc = new RessourcenChecker(startDate, ressourceneinsatz.Ressource);
 					d = rc.StartBestimmen(minuten);
 					// Ids are appended without a duplicate check, so a resource used twice appears
 					// twice in RessourcenIDs.
@@ -67,7 +68,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 					DateTime latestDate = new DateTime(0);
 					foreach (Arbeitskraft ma in ((ArbeitskraftGruppe)ressourceneinsatz.Ressource).ArbeitskraftListe)
 					{
-						RessourcenChecker rc = new RessourcenChecker(nowDate, ma);
+						RessourcenChecker rc = new RessourcenChecker(startDate, ma);
 						latestDate = rc.StartBestimmen(minuten);
 						// For a group every member must be free, so the latest member start
 						// counts, not the earliest.
@@ -128,9 +129,9 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 				if (!found)
 				{
 					Ressource = ((PoolBase)ressourceneinsatz.Ressource).GetBestFitMember(maxDate, minuten, vorwärts);
-					// Added even when null. A null entry would fail on RessourcenHeaderID in a
-					// later comparison loop.
-					maschinen_aus_pools.Add(Ressource);
+					// Only added when a member was found.
+					if (Ressource != null)
+						maschinen_aus_pools.Add(Ressource);
 				}
 				// An empty or fully booked pool aborts the whole calculation with an exception
 				// instead of being skipped.
@@ -145,7 +146,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 						throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Maschinenpool '{0}' enthält keine verfügbaren Maschinen", ressourceneinsatz.Ressource.Nummer + " - " + ressourceneinsatz.Ressource.Bezeichnung));
 					}
 				}
-				RessourcenChecker rc = new RessourcenChecker(nowDate, Ressource);
+				RessourcenChecker rc = new RessourcenChecker(startDate, Ressource);
 				d = rc.StartBestimmen(minuten);
 				ressourcenIDs.Add(Ressource.RessourcenHeaderID);
 				if (d > maxDate)
