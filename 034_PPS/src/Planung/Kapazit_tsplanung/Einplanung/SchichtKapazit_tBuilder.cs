@@ -418,12 +418,12 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 				{
 					foreach (Meldung meldung in ((Maschine)zuo.iri).AlleMeldungen)
 					{
-						if (meldung.DatetimeVon < tagNachLetztemTag && meldung.DatetimeBis > ersterTag)
+						if (meldung.DatetimeVon < tagNachLetztemTag && meldung.DatetimeBis >= ersterTag)
 						{
 							Unterbrechung unter = new Unterbrechung();
-							// Machine reports are widened to whole days: a report from 10:00 to
-							// 14:00 on the 3rd becomes midnight of the 3rd to midnight of the 3rd,
-							// which is zero length unless it spans days.
+							// ZephirDates compare as dates, so >= keeps a report that ends on the first
+							// day. Their Date keeps the time of day: a report from 10:00 to 14:00 becomes
+							// a break from 10:00 to 14:00.
 							unter.von = meldung.DatetimeVon.Date;
 							unter.bis = meldung.DatetimeBis.Date;
 							AddUnterbrechungChronologisch(unter, verfügbarkeit.unterbrechungen);
