@@ -96,7 +96,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.XML_Klassen
       try
       {
         //Dataset zurückgeben
-        umplanungstemp.ReadXml(xmlTR);
+        umplanungstemp.ReadXml(xmlVR);
         return umplanungstemp;
       }
       catch (XmlException xe)
@@ -172,8 +172,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.XML_Klassen
       int undoID = (int)r["undoID"];
       int redoID = (int)r["redoID"];
 
-      // Redo needs a stored redoID. Its file must exist when it is loaded after the registry has
-      // been written.
+      // Redo needs a stored redoID. Its file is loaded before the registry is written.
       if (redoID == -1)
         throw new ApplicationException(Sprachtools.Translate( "Wiederholen (Redo) nicht möglich!"));
 
@@ -193,13 +192,13 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.XML_Klassen
         newRedoID = -1;
       
 
+      UmplanungDataSet umplanung = LoadPlanung(redoID);
+
       //Schreibe die registry wieder zurück. Setze undoID=undoID+1,redoID=redoID+1 außer redoID = -1, dann schreibe -1.
       r["undoID"] = pivotID;
       r["redoID"] = newRedoID;
 
       registry.WriteXml(RegistryDataFilePath());
-
-      UmplanungDataSet umplanung = LoadPlanung(redoID);
 
       //Dataset zurückgeben
       return umplanung;
@@ -257,9 +256,14 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.XML_Klassen
       // flushed before the stream is closed.
       FileStream pStream = new FileStream(PlanungDataFilePath(newUndoID), FileMode.Create);
 
-      dsPlanung.WriteXml(new XmlTextWriter(pStream, System.Text.UnicodeEncoding.UTF8));
-
-      pStream.Close();
+      try
+      {
+        dsPlanung.WriteXml(new XmlTextWriter(pStream, System.Text.UnicodeEncoding.UTF8));
+      }
+      finally
+      {
+        pStream.Close();
+      }
 
       r["undoID"] = newUndoID;
       r["redoID"] = newRedoID;
