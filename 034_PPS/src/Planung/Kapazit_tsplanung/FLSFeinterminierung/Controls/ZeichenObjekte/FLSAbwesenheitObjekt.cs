@@ -106,6 +106,9 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Controls.ZeichenObj
             drawFormat.FormatFlags = StringFormatFlags.NoWrap;
             drawFormat.Alignment = StringAlignment.Center;
             drawFormat.LineAlignment = StringAlignment.Center;
+            drawFont.Dispose();
+            drawBrush.Dispose();
+            drawFormat.Dispose();
 
             // Chart coordinates become control coordinates by subtracting the scroll offsets, e.g.
             // left 300 with offsetX 120 is drawn at x 180.
@@ -132,7 +135,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Controls.ZeichenObj
             {
                 // Filled first and then outlined with the same pen, so the border sits on top of
                 // the fill.
-                gDraw.FillRectangle(drawPen.Brush, dw, dh, w, h);
+                using (Brush fillBrush = drawPen.Brush) gDraw.FillRectangle(fillBrush, dw, dh, w, h);
                 gDraw.DrawRectangle(drawPen, dw, dh, w, h);
             }
         }
