@@ -241,8 +241,11 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Controls.ZeichenObj
                     {
                         // Tooltip text is built lazily on hover with the current database time,
                         // since layout evaluation runs without tooltips.
-                        boc.WerteAus(User.Current.Datenbankverbindung.GetDateTime(), true);
-                        return boc.ToolTip;
+                        DateTime jetzt = User.Current.Datenbankverbindung.GetDateTime();
+                        boc.WerteAus(jetzt, true);
+                        string toolTip = boc.ToolTip;
+                        boc.WerteAus(jetzt, false);
+                        return toolTip;
                     }
             return "";
         }
@@ -425,15 +428,17 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Controls.ZeichenObj
                 // Anything other than bookings or breaks falls through to absences, whichever mode
                 // is passed in.
                 if (anzeigen == FLSAnzeigeObjekte.ZEITERFASSUNGEN)
+                {
                     foreach (FLSZeitErfassung zeiterf in boc.zeiterfassungen)
                         if ((zeiterf.DrawCoordRight >= offsetX) && (zeiterf.DrawCoordLeft <= (offsetX + widthDrawPane)))
                             zeiterf.Draw(gDraw, offsetX, offsetY, boc.zuordnungen.Count > 0 ? boc.zuordnungen[0].Ressourcenbelegung.FertigungsauftragVolleNummer : "", boc.zuordnungen.Count > 0 ? boc.zuordnungen[0].Ressourcenbelegung.PositionAGinFA : "", panel.BreiteBalken);
-
+                }
                 else if (anzeigen == FLSAnzeigeObjekte.SCHICHTMODELLE)
+                {
                     foreach (FLSUnterbrechungObjekt unterbrechung in boc.unterbrechungen)
                         if ((unterbrechung.DrawCoordRight >= offsetX) && (unterbrechung.DrawCoordLeft <= (offsetX + widthDrawPane)))
                             unterbrechung.Draw(gDraw, offsetX, offsetY, boc.zuordnungen.Count > 0 ? boc.zuordnungen[0].Ressourcenbelegung.FertigungsauftragVolleNummer : "", boc.zuordnungen.Count > 0 ? boc.zuordnungen[0].Ressourcenbelegung.PositionAGinFA : "", panel.BreiteBalken);
-
+                }
                 else
                     foreach (FLSAbwesenheitObjekt abw in boc.abwesenheiten)
                         if ((abw.DrawCoordRight >= offsetX) && (abw.DrawCoordLeft <= (offsetX + widthDrawPane)))
@@ -782,7 +787,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Controls.ZeichenObj
 
                         if (fzz.Ressourcenbelegung.BearbTyp == Bearbeitungstyp.Durchlauf)
                             if (durchlaufZeitErste > fzz.StartZeit)
-                                durchlaufZeitErste = fzz.EndeZeit;
+                                durchlaufZeitErste = fzz.StartZeit;
                     }
 
                     // durchlaufZeitLetzte only moves off MinValue for Bearbeitung-type
@@ -1108,7 +1113,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Controls.ZeichenObj
                         {
                             if (datumSortierteListe[insindex].startZeit > datumSortierteListe[j].startZeit)
                             {
-                                index = j;
+                                index = j + 1;
                                 break;
                             }
                         }
