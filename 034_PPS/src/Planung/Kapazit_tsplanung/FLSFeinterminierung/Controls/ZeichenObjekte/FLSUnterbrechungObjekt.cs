@@ -132,8 +132,8 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Controls.ZeichenObj
 						 string fanr,
 						 string posnr,
 						 bool breitebalken) {
-			// A new Font, brush and StringFormat are created on every call and never disposed
-			// here, so each repaint allocates GDI objects.
+			// A new Font, brush and StringFormat are created on every call and disposed again
+			// before the method returns.
 			Font font;
 			if (breitebalken) {
 				font = new Font("Arial", 8.0F);
@@ -167,11 +167,14 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Controls.ZeichenObj
 							   topMove,
 							   rightMove,
 							   bottomMove - 1);
+				font.Dispose();
+				brushFG.Dispose();
+				stringformat.Dispose();
 				return;
 			}
 
 			// Rahmen zeichnen-> Der Hintergrund ist schon gezeichnet
-			gDraw.FillRectangle(drawPen.Brush,
+			using (Brush fillBrush = drawPen.Brush) gDraw.FillRectangle(fillBrush,
 									  leftMove,
 									  topMove,
 									  breite,
@@ -188,6 +191,9 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Controls.ZeichenObj
 				gDraw.DrawString(bezeichnung, font, brushFG, new System.Drawing.Rectangle(leftMove, topMove, breite, hoehe), stringformat);
 				
 			}
+			font.Dispose();
+			brushFG.Dispose();
+			stringformat.Dispose();
 		}
 		#endregion
 		
@@ -602,10 +608,10 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Controls.ZeichenObj
 
 					}
 				}
-				// A time model that is not current ends the whole check with false, even if a
-				// later model would apply.
+				// A time model that is not current is skipped, so a later model can still
+				// apply.
 				if (!hatSchicht) {
-					return false;
+					continue;
 				}
 			}
 
@@ -621,7 +627,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Controls.ZeichenObj
 			// 23:59 of the previous day; a shift that is running then and ends after time means
 			// time is still inside that shift.
 			DateTime gestern = time.Date.AddMinutes(-1);
-			return InSchicht(skb, gestern, ref dt) && dt > time;
+			return InSchicht(skb, gestern, ref dt, true) && dt > time;
 		}
 		#endregion
 		
