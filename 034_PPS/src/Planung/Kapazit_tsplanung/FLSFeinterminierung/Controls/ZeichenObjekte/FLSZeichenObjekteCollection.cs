@@ -346,7 +346,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Controls.ZeichenObj
                 Tausche(r1, r2);
                 return true;
             }
-            return true;
+            return false;
         }
 
         /// <summary>
@@ -359,11 +359,14 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Controls.ZeichenObj
             {
                 if (this[a] == r1)
                     a1 = a;
-                if (this[a] == r1)
+                if (this[a] == r2)
                     a2 = a;
             }
-            if (a1 != a2 && a1 > -1)
+            if (a1 != a2 && a1 > -1 && a2 > -1)
             {
+                this[a1] = r2;
+                this[a2] = r1;
+                BerechneHöhe(istBreit);
             }
         }
         /// <summary>
