@@ -24,7 +24,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Controls.ZeichenObj
 		int fontSize;
 		SolidBrush textBrush;
         /// <summary>
-        /// Grey brush for the 06:00, 12:00 and 18:00 labels in Tag_groß mode; Dispose never
+        /// Grey brush for the 06:00, 12:00 and 18:00 labels in Tag_groß mode; Dispose
         /// releases it.
         /// </summary>
         SolidBrush textBrush2  = new SolidBrush(Color.DarkGray);	
@@ -124,12 +124,12 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Controls.ZeichenObj
                             108,
                             rectangle.Height - 16);
 
-                    g.DrawString("18:00", new Font("Arial", fontSize), textBrush2, r, stringFormat);
+                    g.DrawString("18:00", fontArial, textBrush2, r, stringFormat);
 
                     r.X -= 108;
-                    g.DrawString("12:00", new Font("Arial", fontSize), textBrush2, r, stringFormat);
+                    g.DrawString("12:00", fontArial, textBrush2, r, stringFormat);
                     r.X -= 108;
-                    g.DrawString("06:00", new Font("Arial", fontSize), textBrush2, r, stringFormat);
+                    g.DrawString("06:00", fontArial, textBrush2, r, stringFormat);
                 }
             }
 		}
@@ -142,6 +142,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Controls.ZeichenObj
 			if(disposed == false)
 			{
                 textBrush.Dispose();
+                textBrush2.Dispose();
 			}
 
 			disposed = true;
