@@ -31,7 +31,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Controls.ZeichenObj
 			// a 20-pixel stroke downward.
 			g.DrawLine(shadowPen, sh, new Point(sh.X - 25, sh.Y + 25));
 			g.DrawLine(shadowPen, sh, new Point(sh.X - 20, sh.Y));
-			g.DrawLine(shadowPen, new Point(sh.X - 25, sh.Y - 1), new Point(sh.X, sh.Y + 20));
+			g.DrawLine(shadowPen, new Point(sh.X, sh.Y - 1), new Point(sh.X, sh.Y + 20));
 
 			g.DrawLine(redPen, p, new Point(p.X - 25, p.Y + 25));
 			g.DrawLine(redPen, p, new Point(p.X - 20, p.Y));
