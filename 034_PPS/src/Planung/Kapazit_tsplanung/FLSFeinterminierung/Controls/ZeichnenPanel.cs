@@ -956,9 +956,10 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Controls
         {
           pd.Print();
         }
-        catch
+        catch (Exception ex)
         {
           Trace.WriteLine("Exception");
+          ZephirEvents.Notification(ex);
         }
       }
     }
@@ -1445,10 +1446,9 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Controls
           }
 
         }
-        // This model does not apply at Time, so the answer is false without looking at later
-        // models.
+        // This model does not apply at Time, so the next model is checked.
         if (!ResSchichModell)
-          return false;
+          continue;
       }
       // The recursive call only checks the previous day. Returning here stops it from going back
       // further.
@@ -1551,8 +1551,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Controls
     {
       try
       {
-        // The transaction is opened before the dialog, so a cancelled dialog leaves it open with
-        // no Commit or Rollback.
+        // The transaction is opened before the dialog, so a cancelled dialog rolls it back.
         User.Current.Datenbankverbindung.BeginTransaction();
         using (ColorDialog dialog = new ColorDialog())
         {
@@ -1567,6 +1566,8 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Controls
             User.Current.Datenbankverbindung.Commit();
             AllesNeuLadenUndZeichnen(false);
           }
+          else
+            User.Current.Datenbankverbindung.Rollback();
         }
       }
       catch (Exception ex)
@@ -1784,9 +1785,10 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Controls
           ZeitLeisteZeichnen(AnzeigeModus);
           this.Refresh();
         }
-        catch
+        catch (Exception ex)
         {
           User.Current.Datenbankverbindung.Rollback();
+          ZephirEvents.Notification(ex);
         }
       }
       ClearPfeile();
@@ -1890,7 +1892,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Controls
       if (!(this.ParentForm is FLSFein)) return;
       if (parentForm.DragDropMode)
       {
-        Point p = panelTafel.PointToClient(this.PointToScreen(e.Location));
+        Point p = panelTafel.PointToClient(panelRessource.PointToScreen(e.Location));
         panelTafel_MouseMove(null, new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
       }
       else
@@ -2001,11 +2003,11 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Controls
             FLSZeichenObjekte drsrc = listeZeichenObjekte.GetZeichenObjekt(this.dragStartPoint.Y + OffsetY);
             if (drsrc == null) return;
             // Work steps that are in progress or closed cannot be moved. The message reads the
-            // status from the first assignment of the source row.
+            // status from the dragged assignment.
             if (this.dragDropZuordnung.Status == ZuordnungStatus.INBEARBEITUNG ||
               this.dragDropZuordnung.Status == ZuordnungStatus.ABGESCHLOßEN)
             {
-              ZephirEvents.Notification(Sprachtools.Translate("Der Arbeitsgang ist {0}. Damit kann er nicht verschoben werden.", drsrc.Zuordnungen[0].Status));
+              ZephirEvents.Notification(Sprachtools.Translate("Der Arbeitsgang ist {0}. Damit kann er nicht verschoben werden.", this.dragDropZuordnung.Status));
               return;
             }
             else
@@ -2240,7 +2242,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Controls
 
                 this.ZeilenHöheBerechnen();
               }
-              catch { scroll = true; }
+              catch (Exception ex) { scroll = true; ZephirEvents.Notification(ex); }
             }
           }
           // Without a new plan, EndDrag(true) puts the assignment back where it was.
@@ -2547,7 +2549,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Controls
     {
       if (parentForm != null && parentForm.DragDropMode)
       {
-        Point p = panelTafel.PointToClient(this.panelZeit.PointToScreen(e.Location));
+        Point p = panelTafel.PointToClient(this.PointToScreen(e.Location));
         panelTafel_MouseMove(null, new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
       }
     }
