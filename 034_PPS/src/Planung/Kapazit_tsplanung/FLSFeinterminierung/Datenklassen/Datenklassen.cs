@@ -349,9 +349,8 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Datenklassen
 				this.belegungen = new TechPosBelegungZuordnung(this.fz);
 			}
 
-			// Resources are always requested with Planungstyp.vorwärts, whatever the planning
-			// direction is; only the final call below depends on the direction.
-			ressourcen = Feineinplaner.GetRessourcen(this.belegungen, pos, baseTime, zeit, Planungstyp.vorwärts, this.fz.Ressourcenbelegung.BearbTyp);
+			// Resources are requested in the planning direction, starting from baseTime.
+			ressourcen = Feineinplaner.GetRessourcen(this.belegungen, pos, baseTime, zeit, this.richtung, this.fz.Ressourcenbelegung.BearbTyp);
 
 			// With no resources there is no shift capacity, so the operation gets zero length and
 			// start and end are the same.
@@ -535,7 +534,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Datenklassen
 			{
 				dbConn.BeginTransaction();
 				Parameter[] parameter = { new Parameter("UserID", user.ID) };
-				// isNeu is never reset, so after the first insert every later Save inserts again.
+				// isNeu is reset and the ID read once the first insert is committed.
 				if(IsNew)
 				{
 					dbConn.InsertValues("flsplantafel", parameter);
@@ -550,6 +549,11 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Datenklassen
 				rowVersionInfo.Modify();
 
 				dbConn.Commit();
+				if(IsNew)
+				{
+					Load();
+					isNeu = false;
+				}
 				modified = false;
 			}
 			catch(Exception exn)
