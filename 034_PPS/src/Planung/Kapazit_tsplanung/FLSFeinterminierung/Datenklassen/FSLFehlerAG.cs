@@ -137,7 +137,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Datenklassen
             }
             if (agFapID != 0)
             {
-                User.Current.Datenbankverbindung.nonquery(agFapID.ToString());
+                User.Current.Datenbankverbindung.nonquery("DELETE FROM FLSfehler WHERE FAPagID=@id", new DatabaseLibrary.Parameter("id", agFapID));
             }
             try
             {
