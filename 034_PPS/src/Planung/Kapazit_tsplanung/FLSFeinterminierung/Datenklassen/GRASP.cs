@@ -229,6 +229,10 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Datenklassen
                     job.start = job.rüsten.start;
                     start = job.rüsten.ende;
                 }
+                else
+                {
+                    job.start = start;
+                }
             }
             else
             {
@@ -236,9 +240,9 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Datenklassen
             }
             if (techPos.CanEigenleistung && techPos.Arbeitsgang.Eigenleistung.Zeitobjekt.TPMax != null && techPos.Arbeitsgang.Eigenleistung.Zeitobjekt.TPMax.Wert != decimal.Zero)
             {
-                // Production time is the per-unit time times the quantity, both truncated to int
-                // first, e.g. 3 min × 40 units = 120 minutes.
-                int durchlaufzeit = (int)techPos.Arbeitsgang.Eigenleistung.Zeitobjekt.TPMax.Convert(EinheitenTabelle.GetEinheitByID(12)).Wert * (int)Feineinplaner.MengeBestimmen(techPos.PosID, job.auftrag);
+                // Production time is the per-unit time times the quantity truncated to int, the
+                // product then truncated to whole minutes, e.g. 3 min × 40 units = 120 minutes.
+                int durchlaufzeit = (int)(techPos.Arbeitsgang.Eigenleistung.Zeitobjekt.TPMax.Convert(EinheitenTabelle.GetEinheitByID(12)).Wert * (int)Feineinplaner.MengeBestimmen(techPos.PosID, job.auftrag));
                 ArrayList ressourcen = Feineinplaner.GetRessourcen((TechPosBelegungZuordnung)null, techPos, start, durchlaufzeit, Planungstyp.vorwärts, Bearbeitungstyp.Durchlauf);
                 if (ressourcen.Count > 0)
                 {
@@ -367,7 +371,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Datenklassen
                         freiminuten = 0;
                         return true;
                     }
-                    long minutenBisStart = (eintrag.start.Ticks - datum.Ticks) / TimeSpan.TicksPerMinute;
+                    long minutenBisStart = (eintrag.start.Ticks - datum.Ticks + TimeSpan.TicksPerMinute - 1) / TimeSpan.TicksPerMinute;
                     if (minutenBisStart < freiminuten)
                     {
                         freiminuten = (int)minutenBisStart;
