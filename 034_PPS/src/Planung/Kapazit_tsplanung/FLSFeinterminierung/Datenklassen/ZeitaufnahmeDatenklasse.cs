@@ -281,11 +281,14 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Datenklassen
             string inq = "";
             foreach (var faid in faids)
                 inq += "," + faid.ToString();
-            // An empty faids leaves inq empty, and Substring(1) then throws.
+            // An empty faids leaves inq empty and gives an empty list.
+            if (inq.Length == 0)
+                return new List<FLSZeitErfassung>();
             inq = inq.Substring(1);
             var inputList = Load(
-                "SELECT * FROM flsmaschzeiterfassung e " +
+                "SELECT e.*, e.dateStart AS StartDate, rh.RessourcenheaderID FROM flsmaschzeiterfassung e " +
                 "JOIN fertigungsauftragsposition fap ON fap.PositionID=e.FAPosID AND e.bBearbeiTyp<2 " +
+                "JOIN ressourcenheader rh ON rh.ressourcenid=e.maschineid AND rh.typid=" + ((int)StrukturTyp.Maschine).ToString() + " " +
                 "WHERE fap.AuftragID IN(" + inq + ") ORDER BY e.DateStart");
             return inputList;
         }
@@ -479,9 +482,10 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Datenklassen
             }
             else
             {
-                gDraw.FillRectangle(drawPen.Brush, left, top, w, h);
+                using (Brush fillBrush = drawPen.Brush) gDraw.FillRectangle(fillBrush, left, top, w, h);
                 gDraw.DrawRectangle(drawPen, left, top, w, h);
             }
+            f.Dispose(); drawBrush.Dispose(); formt.Dispose();
         }
         #endregion
 
@@ -568,7 +572,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Datenklassen
             if (kundeID != 0)
                 q += "JOIN feauftragbelegzuordnung fz ON fz.feauftragid=fa.auftragid JOIN bestellungartikelpositionen p ON fz.bestellungartikelpositionenid=p.bestellungartikelpositionenid AND p.artikelid=v.variantenid JOIN einkaufbeleg b ON p.bestellungid=b.belegid AND b.geschaeftspartnerid=" + kundeID.ToString() + " ";
             if (ressourcenid != 0)
-                q += " JOIN Maschine m ON m.maschineID=z.MaschineID AND m.maschineID=" + ressourcenid.ToString();
+                q += " JOIN Maschine m ON m.maschinenid=z.MaschineID AND m.maschinenid=" + ressourcenid.ToString();
 
             // Selects entries that start inside the window, and open entries as long as the window
             // start is not later than now.
