@@ -407,7 +407,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Datenklassen
                         "FROM flsressourcenbelegung flsressbel  " +
                         "JOIN Fertigungsauftrag fa ON fa.Auftragid=flsressbel.faid " +
                         "JOIN Technologie tech ON tech.Technologieid=fa.technologieid " +
-                        "JOIN varianten v on v.technologieid=v.technologieid " +
+                        "JOIN varianten v on v.variantenid=flsressbel.variantenid " +
                         "JOIN basisartikel ba on v.basisartikelid=ba.basisartikelid " +
                         "JOIN techposition techpos on techpos.positionid=flsressbel.techposid " +
                         "JOIN arbeitsgang ag on ag.arbeitsgangid=techpos.komponentid " +
@@ -439,6 +439,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Datenklassen
                 BezeichnungArbeitsgang = dr.GetString("abezeichnung");
                 fertigungsauftragVolleNummer = FertigungsauftragArt.GetByID(dr.GetInt16("eart")).Kürzel + " " + dr.GetInt32("aauftragnummer").ToString();
                 agID = dr.GetInt32("arbeitsgangid");
+                variantenid = dr.GetInt32("varianteid");
                 fapAgID = dr.GetInt32("fapAgID");
                 // A null wish-finish date falls back to the database's current date and time.
                 faEnde = dr.GetNullsafeDateTime("dateWunschFertig", User.Current.Datenbankverbindung.GetDateTime());
@@ -582,6 +583,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Datenklassen
                     // the object counts as saved and later calls update instead.
                     id = dbConn.InsertValues_ID("flsressourcenbelegung", para);
                     isnew = false;
+                    ismodified = false;
                 }
                 else
                 {
@@ -947,9 +949,9 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Datenklassen
                              "LEFT JOIN bestellungartikelpositionen p ON fz.bestellungartikelpositionenid=p.bestellungartikelpositionenid AND p.artikelid=v.variantenid " +
                              "LEFT JOIN steuerschluessel s ON s.steuerschluesselid=p.steuerschluesselid " +
                                  "LEFT JOIN einkaufbeleg b ON p.bestellungid=b.belegid " +
-                    "WHERE eZuordnungtyp=1";
+                    "WHERE eZuordnungtyp=@eZuordnungtyp";
 
-                using (IDataReaderEx dr = User.Current.Datenbankverbindung.getResultReaderEx(strSQL))
+                using (IDataReaderEx dr = User.Current.Datenbankverbindung.getResultReaderEx(strSQL, new Parameter("eZuordnungtyp", (int)zuordnungStatus)))
                 {
                     while (dr.Read())
                     {
@@ -966,6 +968,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Datenklassen
                         feinItem.fertigungsauftragVolleNummer = FertigungsauftragArt.GetByID(dr.GetInt16("eart")).Kürzel + " " + dr.GetInt32("aauftragnummer").ToString();
                         feinItem.agID = dr.GetInt32("arbeitsgangid");
                         feinItem.fapAgID = dr.GetInt32("fapAgID");
+                        feinItem.variantenid = dr.GetInt32("varid");
                         // This reads dateWunschFertig directly, with no null fallback.
                         feinItem.faEnde = dr.GetDateTime("dateWunschFertig");
                         feinItem.status = (ZuordnungStatus)dr.GetInt16("eZuordnungtyp");
@@ -1141,6 +1144,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Datenklassen
                     feinItem.fertigungsauftragVolleNummer = FertigungsauftragArt.GetByID(dr.GetInt16("eart")).Kürzel + " " + dr.GetInt32("aauftragnummer").ToString();
                     feinItem.agID = dr.GetInt32("arbeitsgangid");
                     feinItem.fapAgID = dr.GetInt32("fapAgID");
+                    feinItem.variantenid = dr.GetNullsafeInt("varianteid");
                     // GetDateTime is called with no null fallback, unlike Load, so a null
                     // wish-finish date will not read the way it does there.
                     feinItem.faEnde = dr.GetDateTime("dateWunschFertig");
@@ -1152,10 +1156,8 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Datenklassen
 
 
 
-                    // The price, quantity and date are computed for each row here, but no
-                    // flsBelegZuordnungen is ever added. Objects from this loader therefore always
-                    // have empty document assignments, so BelegString, KundenString and
-                    // FALieferterminKunde return empty.
+                    // For each row with a linked document, the price, quantity and date are
+                    // computed and a flsBelegZuordnungen is added.
                     if (!dr.IsDBNull("belegtyp"))
                     {
                         decimal priceWERaw = dr.GetDecimal("fpGesamtpreis");
@@ -1201,6 +1203,19 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Datenklassen
                                 lieferfrist = dr.GetDateTime("dateFaellig2");
                             }
                         }
+
+                        feinItem.belegzuordnungen.Add(new flsBelegZuordnungen(
+                                   0,
+                                   dr.GetInt32("bestellungartikelpositionenid"),
+                                   dr.GetString("abelegpositionsnummer"),
+                                   BelegeToolkit.BelegTypKurzzeichen((BelegTyp)dr.GetInt32("belegtyp")) + dr.GetInt64("belegnummer").ToString(),
+                                   dr.GetString("kundennummer"),
+                                   dr.GetString("alieferantenbez"),
+                                   priceWERaw,
+                                   prodmenge,
+                                   dr.GetInt32("varianteid"),
+                                   lieferfrist
+                                   ));
                     }
 
                     feinItem.feinplanungen = GetFeinplanungen(dr.GetInt32("FlsRessbelegungID"));
