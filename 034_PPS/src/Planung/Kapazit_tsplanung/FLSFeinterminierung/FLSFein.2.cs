@@ -193,13 +193,13 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung
             sorting[chBetroffen.Index] = ZephirColumnTypes.InitString;
             lvMeldungen.SetColumnTypes(sorting);
 
-            // This array and the next are filled but never passed to SetColumnTypes, so only
-            // lvMeldungen gets sorting types here.
+            // This array and the next are passed to SetColumnTypes of their list views as well.
             sorting = new ZephirColumnTypes[lvArbeitsgänge.Columns.Count];
             sorting[chPosition.Index] = ZephirColumnTypes.InitDate;
             sorting[chNummer.Index] = ZephirColumnTypes.InitString;
             sorting[chAG.Index] = ZephirColumnTypes.InitString;
             sorting[chSollMenge.Index] = ZephirColumnTypes.InitString;
+            lvArbeitsgänge.SetColumnTypes(sorting);
 
             sorting = new ZephirColumnTypes[lvZuordungen.Columns.Count];
             sorting[chZRAuftrag.Index] = ZephirColumnTypes.InitString;
@@ -211,6 +211,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung
             sorting[chKunde.Index ] = ZephirColumnTypes.InitNumberClear;
             sorting[chBelegNr.Index ] = ZephirColumnTypes.InitNumberClear;
             sorting[chSoll.Index ] = ZephirColumnTypes.InitString;
+            lvZuordungen.SetColumnTypes(sorting);
         }
 
         protected override void BenutzereinstellungenLaden()
