@@ -135,7 +135,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung
             {
                 // Below this height the split would give negative sizes. Example: client height
                 // 410 gives neuhoehe 50, machines 100, orders 152 placed at y 254.
-                if (gbStatus.ClientSize.Height > 103)
+                if (gbStatus.ClientSize.Height > 159)
                 {
                     int neuhoehe = (gbStatus.ClientSize.Height - 160) / 5;
                     gbMaschinen.Height = neuhoehe * 2;
@@ -512,7 +512,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung
                 keyData == Keys.Up ||
                 keyData == Keys.Down ||
                 keyData == Keys.PageDown ||
-                keyData == Keys.Next ||
+                keyData == Keys.PageUp ||
                 keyData == Keys.End ||
                 keyData == Keys.Home ||
                 (keyData == Keys.F11 && !lesemodus)))
@@ -762,12 +762,11 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung
 
                 // ID 0 means "no order": the header is filled (from whatever the lookup returns
                 // for 0) and the operation list stays empty.
-                if (auftragid == 0)
+                IList<Datenklassen.flsRessourcenbelegung> belegungen = new List<Datenklassen.flsRessourcenbelegung>();
+                if (auftragid != 0)
                 {
-                    return;
+                    belegungen = Datenklassen.flsRessourcenbelegung.LadeEinträgeAnhandFaID(auftragid);
                 }
-
-                IList<Datenklassen.flsRessourcenbelegung> belegungen = Datenklassen.flsRessourcenbelegung.LadeEinträgeAnhandFaID(auftragid);
                 foreach (Datenklassen.flsRessourcenbelegung belegung in belegungen)
                 {
                     ListViewItem newLvi = new ListViewItem(new string[lvArbeitsgänge.Columns.Count]);
