@@ -21,6 +21,8 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung
             if (tabControlTop.SelectedTab == tabMengenübersicht && ucMengen.IsCleared && aktAuftrag != null)
             {
                 if (progressbar) ProgressDialogAsync.StartProgressbar(this, Sprachtools.Translate("Lade Materialübersicht..."));
+                try
+                {
                 if (rbStueckliste.Checked)
                 {
                     ucMengen.FertigungsauftragAnzeigen(aktAuftrag, Enumerations.MengenAuswertArt.StrukturStückliste);
@@ -37,7 +39,11 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung
                 {
                     ucMengen.FertigungsauftragAnzeigen(aktAuftrag, Enumerations.MengenAuswertArt.LagerStrukturÜbersicht);
                 }
-                if (progressbar) ProgressDialogAsync.DisposeProgressbar();
+                }
+                finally
+                {
+                    if (progressbar) ProgressDialogAsync.DisposeProgressbar();
+                }
             }
         }
 
@@ -223,7 +229,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung
                 userSettings.MeldungTerminDeadline = cbLieferdate.Checked;
                 userSettings.Save();
             }
-            if (!cbLieferdate1_CheckedChanged_Enable) return;
+            if (!cbLieferdate_CheckedChanged_Enable) return;
 
             // Same pairing as for the late-date filter: turning off cbLieferdate also turns off
             // cbLieferdate1.
