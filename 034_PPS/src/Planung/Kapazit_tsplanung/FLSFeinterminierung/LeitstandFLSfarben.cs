@@ -12,6 +12,8 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung
 
         private Color color;
 
+        private static readonly Random zufall = new Random();
+
         private LeitstandFLSfarben(Color color)
         {
             this.color = color;
@@ -71,7 +73,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung
         {
             get
             {
-                Random random = new Random();
+                Random random = zufall;
                 int num = random.Next(6);
                 // Each channel's upper half (128–255) is chosen by num, so one or two of R, G and
                 // B are always high and the others low. All three are never high or all three low
