@@ -198,6 +198,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung
             if (e.Cancel == false && this.DialogResult == DialogResult.OK)
             {
                 this.dbconn.BeginTransaction();
+                string alterKommentar = this.belegung.Kommentar;
 
                 try
                 {
@@ -210,10 +211,12 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung
                 }
                 catch (Exception ex)
                 {
-                    // On failure the transaction is rolled back and the error is reported, but the
-                    // close is not cancelled, so the dialog still closes and the edited comment is
-                    // not written. belegung.Kommentar keeps the new text in memory.
+                    // On failure the transaction is rolled back, the error is reported, the previous
+                    // comment is restored in memory and the close is cancelled, so the edited text
+                    // stays in the dialog.
                     this.dbconn.Rollback();
+                    this.belegung.Kommentar = alterKommentar;
+                    e.Cancel = true;
                     ZephirEvents.Notification(ex);
                 }
             }
