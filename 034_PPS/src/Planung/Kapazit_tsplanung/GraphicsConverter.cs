@@ -178,10 +178,10 @@ namespace PPS.Planung.Kapazitätsplanung
 			
 					if (x + spaltenbreite >= imageDrawSize.Width)
 					{
-						// Adds the date band for the hourly view. The date shown is one day before
-						// the running time after 24 hourly steps, which is the displayed day.
+						// Adds the date band for the hourly view. The date shown is the display
+						// start, which is the displayed day.
 						this.zeitobjekte.Add(new Zeitobjekt(new Rectangle(new Point(0,0), new Size(imageDrawSize.Width,15)), 
-							time.AddDays(-1).ToShortDateString()));
+							anzeigestart.ToShortDateString()));
 					}
 					time = time.AddHours(1);
 				}
@@ -213,7 +213,7 @@ namespace PPS.Planung.Kapazitätsplanung
 						// current x. The first pass adds a band of zero size with an empty week
 						// number.
 						if (weekNo != "") r.Size=new Size((x - r.X), 15);
-						to = new Zeitobjekt(r, "KW " + weekNo, WochenEckdaten(time));
+						to = new Zeitobjekt(r, "KW " + weekNo, WochenEckdaten(time.AddDays(-1)));
 						this.zeitobjekte.Add(to);
 						weekNo = myCal.GetWeekOfYear(time, CalendarWeekRule.FirstFourDayWeek, DayOfWeek.Monday).ToString();
 						r.Location = new Point(x, 0);
