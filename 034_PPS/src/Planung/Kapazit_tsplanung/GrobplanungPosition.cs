@@ -425,6 +425,8 @@ namespace PPS.Planung.Kapazitätsplanung
 					new Parameter("techPosKomponentenID", this.techPosKomponentenID),
 					new Parameter("dateDZStart", this.dateDZStart));
 
+				this.dbConn.nonquery("DELETE FROM GrobplanungAbhaengigePositionen WHERE PosID = ?", new Parameter("posID", posID));
+
 				//insert new relations
 				foreach(int tpid in this.bedingungspositionen)
 				{
