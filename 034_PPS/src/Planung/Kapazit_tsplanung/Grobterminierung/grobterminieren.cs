@@ -151,7 +151,7 @@ namespace PPS.Planung.Kapazitätsplanung.Grobterminierung
                     // Running out of time is only checked at the first step (index 0), the last
                     // one planned in this backwards loop; earlier overruns carry into it through
                     // lastDate.
-                    if (pos.DateStart < dbConn.GetDate() && fap == Arbeitsgänge[0])
+                    if (pos.DateStart < dbConn.GetDateTime() && fap == Arbeitsgänge[0])
                     {
                         ZuWenig = true;
                         break;
@@ -162,9 +162,9 @@ namespace PPS.Planung.Kapazitätsplanung.Grobterminierung
                         // less than an hour ahead, so its stored or average duration is replaced
                         // by what fits.
                         pos.DateStart = (dbConn.GetDateTime().AddHours(1.0) > pos.DateEnde) ? dbConn.GetDateTime() : dbConn.GetDateTime().AddHours(1.0);
-                        // Dauer is stored as TotalDays, not in its unit, which assumes the unit of
-                        // Dauer counts days.
-                        pos.Dauer.Wert = (decimal)(pos.DateEnde - pos.DateStart).TotalDays;
+                        // Dauer is stored in its own unit, converted from the minutes between
+                        // start and end.
+                        pos.Dauer.Wert = new WertEinheit((decimal)(pos.DateEnde - pos.DateStart).TotalMinutes, EinheitenTabelle.GetEinheitByID(12)).Convert(pos.Dauer.AktEinheit).Wert;
                     }
                     lastDate = pos.DateStart;
                     terminiertePositionen.Add(pos);
@@ -201,7 +201,7 @@ namespace PPS.Planung.Kapazitätsplanung.Grobterminierung
                         // (end date already past) steps move forward in time.
                         pos.DateStart = pos.DateEnde.AddMinutes(-min / count);
                         lastDate = pos.DateStart;
-                        pos.Dauer.Wert = (decimal)(pos.DateEnde - pos.DateStart).TotalDays;
+                        pos.Dauer.Wert = new WertEinheit((decimal)(pos.DateEnde - pos.DateStart).TotalMinutes, EinheitenTabelle.GetEinheitByID(12)).Convert(pos.Dauer.AktEinheit).Wert;
                         this.terminiertePositionen.Add(pos);
                     }
                 }
