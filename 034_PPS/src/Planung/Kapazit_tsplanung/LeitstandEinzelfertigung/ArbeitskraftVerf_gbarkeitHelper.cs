@@ -375,7 +375,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                     this[indexEnde].von = bis.ToLocalTime();
                     this[indexEnde].dauerInMin = (int)(this[indexEnde].bis.ToUniversalTime() - bis).TotalMinutes;
                 }
-                int elemtRemove = indexEnde - (indexStart + 1);
+                int elemtRemove = indexEnde;
                 for (int i = 0; i < elemtRemove; i++)
                 {
                     RemoveAt(0);
