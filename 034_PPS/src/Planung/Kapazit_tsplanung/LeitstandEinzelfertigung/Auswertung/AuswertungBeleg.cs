@@ -107,6 +107,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Auswertung
             AuswertungBeleg bl;
             decimal zuomenge = 0;
             decimal belegmengeGefunden = 0;
+            if (lwa.FaktorVKzuPPS == 0) return sl;
             decimal sollmenge = lwfa.SollmengePlusMehrarbeit.Wert / lwa.FaktorVKzuPPS;
             // Reads the order assignments straight from the purchase documents for this article
             // variant and production order.
