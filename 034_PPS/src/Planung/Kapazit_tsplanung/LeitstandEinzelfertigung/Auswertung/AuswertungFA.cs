@@ -201,6 +201,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Auswertung
                     }
                     else
                     {
+                        lm = null;
                         if (!aCol.TryGetValue(lefz.LefAblageID, out la))
                             continue;
                         _ag = la.Bezeichnung;
