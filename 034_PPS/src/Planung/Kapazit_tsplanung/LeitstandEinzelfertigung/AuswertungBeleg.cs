@@ -122,6 +122,11 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
             decimal mengeBelege = 0;
             decimal faMengeVKE = 0;
 
+            if (lwa.FaktorLagerZuPPS == 0)
+            {
+                return sl;
+            }
+
             faMengeVKE = (lwfa.SollmengePlusMehrarbeit.Wert / lwa.FaktorLagerZuPPS);
 
             string strSql = "SELECT b.alieferantenbez,b.kundennummer,b.belegnummer,b.belegtyp,p.fpGesamtpreis,p.fpmenge,b.ebruttonetto," +
