@@ -232,6 +232,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                     else
                     {
                         LEFablage lefa;
+                        lefm = null;
                         // The storage list holds only external processors, because Init loads it
                         // with LadeFremdleister. Assignments to any other storage are skipped.
                         if (aCol.TryGetValue(lefz.LefAblageID, out lefa) == false)  //z.B. Schicht wurde gelöscht
