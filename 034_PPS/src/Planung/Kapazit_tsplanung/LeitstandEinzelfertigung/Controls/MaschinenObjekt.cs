@@ -161,7 +161,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Controls
                         {
                             maxAgEndeZeitUTC = lefz.EndeZeitUTC;
                         }
-                        if (lefz.BearbTyp == Einplanung.Datenklassen.Bearbeitungstyp.Bearbeitung && maxAgBearbeitungEndeZeitUTC < lefz.EndeZeitUTC)
+                        if (lefz.BearbTyp == Einplanung.Datenklassen.Bearbeitungstyp.Rüst && maxAgBearbeitungEndeZeitUTC < lefz.EndeZeitUTC)
                         {
                             maxAgBearbeitungEndeZeitUTC = lefz.EndeZeitUTC;
                         }
@@ -171,7 +171,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Controls
                         }
                         if (lefz.BearbTyp == Einplanung.Datenklassen.Bearbeitungstyp.Durchlauf && minAgBearbeitungsBeginnZeitUTC > lefz.StartZeitUTC)
                         {
-                            minAgBearbeitungsBeginnZeitUTC = lefz.EndeZeitUTC;
+                            minAgBearbeitungsBeginnZeitUTC = lefz.StartZeitUTC;
                         }
                     }
                     if (maxAgBearbeitungEndeZeitUTC != System.DateTime.MinValue)
@@ -653,7 +653,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Controls
                         {
                             if (datumSortierteListe[bis].startZeitUTC > datumSortierteListe[j].startZeitUTC)
                             {
-                                von = j;
+                                von = j + 1;
                                 break;
                             }
                         }
