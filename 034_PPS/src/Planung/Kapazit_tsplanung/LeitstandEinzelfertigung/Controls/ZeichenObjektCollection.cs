@@ -356,7 +356,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Controls
 
         /// <summary>
         /// Swaps the Position values and saves both machines in one transaction. On any exception
-        /// the transaction is rolled back, but the in-memory positions stay swapped and the
+        /// the transaction is rolled back, the in-memory positions are swapped back and the
         /// exception is not passed on.
         /// </summary>
         private void TauscheMaschinen(MaschinenObjekt m1, MaschinenObjekt m2)
@@ -387,6 +387,8 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Controls
                 catch
                 {
                     User.Current.Datenbankverbindung.Rollback();
+                    m2.LEFMaschine.Position = m1.LEFMaschine.Position;
+                    m1.LEFMaschine.Position = pos;
                 }
             }
         }
@@ -422,6 +424,8 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Controls
                 catch
                 {
                     User.Current.Datenbankverbindung.Rollback();
+                    a2.LEFablage.Position = a1.LEFablage.Position;
+                    a1.LEFablage.Position = pos;
                 }
             }
         }
@@ -1003,7 +1007,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Controls
                             agl.RefBez + ", " + agl.MinLieferTerminKunde));
                     // Shipping after the delivery date is reported only when the local days
                     // differ. Shipping later on the same day is accepted.
-                    if (fspl != null && fspl.StartZeitUTC != DateTime.MinValue && fspl.MinLieferTerminAuftrag.ToUniversalTime() < fspl.StartZeitUTC)
+                    if (fspl != null && fspl.MinLieferTerminAuftrag != DateTime.MinValue && fspl.MinLieferTerminAuftrag.ToUniversalTime() < fspl.StartZeitUTC)
                         if (fspl.MinLieferTerminAuftrag.Date != fspl.StartZeitUTC.ToLocalTime().Date)
                             fehlermeldungen.Add(new LEFagMeldung(LEFagMeldungTyp.SPEDITION_VOR_FERTIGUNGSENDE,
                                 LEFfehlermeldungenTyp.PLANUNG_TERMIN, fspl.FertigungsauftragTyp == FertigungsauftragTyp.EIGENFERTIGUNG ? LEFfehlermeldungenPriorität.KRITISCH : LEFfehlermeldungenPriorität.INFO,
@@ -1094,8 +1098,8 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Controls
                             priorität = LEFfehlermeldungenPriorität.INFO;
                             meldung = Sprachtools.Translate("Plankosten ({0} {2}) unterschreiten Auftragswert ({1} {3}) um über 25%.");
                         }
-                        fehlermeldungen.Add(new LEFagMeldung(priorität == LEFfehlermeldungenPriorität.KRITISCH ? LEFagMeldungTyp.PLANKOSTEN_UEBERST : LEFagMeldungTyp.PLANKOSTEN_UNTERB,
-                            priorität == LEFfehlermeldungenPriorität.KRITISCH ? LEFfehlermeldungenTyp.PLANUNG_KOSTEN : LEFfehlermeldungenTyp.FAKTURIERUNG_PLANKOSTENUNTERB,
+                        fehlermeldungen.Add(new LEFagMeldung(priorität != LEFfehlermeldungenPriorität.INFO ? LEFagMeldungTyp.PLANKOSTEN_UEBERST : LEFagMeldungTyp.PLANKOSTEN_UNTERB,
+                            priorität != LEFfehlermeldungenPriorität.INFO ? LEFfehlermeldungenTyp.PLANUNG_KOSTEN : LEFfehlermeldungenTyp.FAKTURIERUNG_PLANKOSTENUNTERB,
                             priorität,
                             lefzFertigungsaufträge[kvp.Key][0], string.Format(meldung, kvp.Value.PreisPlan.ToString("n2"), kvp.Value.PreisAuftrag.ToString("n2"), wk, wk),
                             lefzFertigungsaufträge[kvp.Key][0].FertigungsauftragVolleNummer));
