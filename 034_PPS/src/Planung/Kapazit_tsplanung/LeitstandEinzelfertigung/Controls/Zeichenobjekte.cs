@@ -320,9 +320,9 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Controls
         internal void SetInitialDrawLevel(LEFzuordnung lefz)
         {
             lefz.DrawCoordLeft = panel.UTC2Offset(lefz.StartZeitUTC);
-            // Level 0 begins 7 pixels below the area top. The height is 16 pixels narrow or 32
+            // Level 0 begins 9 pixels below the area top. The height is 16 pixels narrow or 32
             // pixels wide.
-            lefz.DrawCoordTop = 8 + locationY - 1;
+            lefz.DrawCoordTop = 8 + locationY + 1;
             lefz.DrawCoordRight = panel.UTC2Offset(lefz.EndeZeitUTC);
             lefz.DrawCoordBottom = ((16 << (istBreit ? 1 : 0)) + lefz.DrawCoordTop);
             lefz.LefMaschineID = 0;
