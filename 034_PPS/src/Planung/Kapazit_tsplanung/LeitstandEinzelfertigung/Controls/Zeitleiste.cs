@@ -113,11 +113,11 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Controls
                     // Each hour label is 108 pixels wide. The first sits 54 pixels in from the
                     // right edge, and each further one moves 108 pixels left.
                     textRect = new Rectangle(rect.X - offsetX + rect.Width - 108 - 54, rect.Y + 16, 108, rect.Height - 16);
-                    g.DrawString("18:00", new Font("Arial", fontSize), textBrush2, textRect, stringFormat);
+                    g.DrawString("18:00", font, textBrush2, textRect, stringFormat);
                     textRect.X -= 108;
-                    g.DrawString("12:00", new Font("Arial", fontSize), textBrush2, textRect, stringFormat);
+                    g.DrawString("12:00", font, textBrush2, textRect, stringFormat);
                     textRect.X -= 108;
-                    g.DrawString("06:00", new Font("Arial", fontSize), textBrush2, textRect, stringFormat);
+                    g.DrawString("06:00", font, textBrush2, textRect, stringFormat);
                 }
             }
         }
@@ -128,11 +128,12 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Controls
 
         public void Dispose()
         {
-            // Only textBrush is per instance. The static pen, brush and format are shared and stay
+            // Only textBrush and textBrush2 are per instance. The static pen, brush and format are shared and stay
             // alive.
             if (!disposed)
             {
                 textBrush.Dispose();
+                textBrush2.Dispose();
             }
             disposed = true;
         }
