@@ -364,7 +364,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
                             kosten = new LEFobjektKosten();
 
                             // Machine cost is the net minutes that fall inside this local month,
-                            // and it is recorded when the entry is created.
+                            // and it is added for every assignment on that machine.
                             if (key > 0)
                             {
                                 kosten.DauerInMin += zu.NettoMinutenVonBis(monatsersterUTC, monatserster2UTC);
@@ -383,6 +383,10 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
 
                             }
                             kostenDatum.Add(key, kosten);
+                        }
+                        else if (key > 0)
+                        {
+                            kosten.DauerInMin += zu.NettoMinutenVonBis(monatsersterUTC, monatserster2UTC);
                         }
                     }
                 }
