@@ -76,6 +76,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
                 {
                     // The columns are read as Int16 and cast, so every enum value has to fit in a
                     // short.
+                    this.id = id;
                     typ = (LEFablageTyp)reader.GetInt16("eTyp");
                     this.bezeichnung = reader.GetString("aBezeichnung");
                     this.kommentar = reader.GetString("aKommentar");
