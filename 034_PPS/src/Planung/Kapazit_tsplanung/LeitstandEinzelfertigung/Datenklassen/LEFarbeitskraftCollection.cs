@@ -28,7 +28,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
                         // e.g. 42 gives "P42".
                         new LEFarbeitskraft(reader.GetInt32("arbeitskraftid"), reader.GetString("aName") + ", " + reader.GetString("aVName"), "P" + reader.GetInt32("nummer").ToString(), reader.GetInt16("bmitarbeiternochaktiv") == 0);
                     }
-                    catch { }
+                    catch (Exception ex) { WindowsControlLibrary.Misc.ZephirEvents.Notification(ex); }
                 }
         }
 
