@@ -196,6 +196,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
             if (Ausgeblendet(bit) == ausblenden)
                 return;
 
+            int alt = optionen;
             if (ausblenden)
             {
                 optionen |= bit;
@@ -204,8 +205,15 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
             {
                 optionen &= ~bit;
             }
-            // Each change writes at once.
-            Save();
+            // Each change writes at once; on failure the old state stays.
+            try
+            {
+                Save();
+            }
+            catch
+            {
+                optionen = alt;
+            }
         }
 
         public void AddMeldungTyp(LEFagMeldungTyp typ, bool anzeigen)
@@ -320,29 +328,33 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
 			{
 				return;
 			}
-			else if (agFapID != 0)
-			{
-				// Old rows of the operation and the order position are removed before the one
-				// current row is inserted.
-				User.Current.Datenbankverbindung.nonquery("DELETE FROM LEFfehler WHERE FAPagID=" + agFapID.ToString());
-			}
-			if (belegPosID != 0)
-			{
-				User.Current.Datenbankverbindung.nonquery("DELETE FROM LEFfehler WHERE BestellungArtikelPositionID=" + belegPosID.ToString());
-			}
-
+			User.Current.Datenbankverbindung.BeginTransaction();
 			try
 			{
+				if (agFapID != 0)
+				{
+					// Old rows of the operation and the order position are removed before the one
+					// current row is inserted.
+					User.Current.Datenbankverbindung.nonquery("DELETE FROM LEFfehler WHERE FAPagID=@id", new Parameter("id", agFapID));
+				}
+				if (belegPosID != 0)
+				{
+					User.Current.Datenbankverbindung.nonquery("DELETE FROM LEFfehler WHERE BestellungArtikelPositionID=@id", new Parameter("id", belegPosID));
+				}
 				// When everything is shown the row is only deleted; no all-zero row is written.
 				if (optionen != 0)
 				{
-				    // A key of 0 is written as NULL; failures of the insert are swallowed, so
-				    // after the delete the row may be missing.
+				    // A key of 0 is written as NULL; deletes and insert run in one transaction.
 				    User.Current.Datenbankverbindung.nonquery("INSERT INTO LEFfehler (FAPagID,BestellungArtikelPositionID,optionen) VALUES (" + (agFapID == 0 ? "NULL" : agFapID.ToString())
 									 + "," + (belegPosID == 0 ? "NULL" : belegPosID.ToString()) + "," + optionen.ToString() + ")");
 				}
-				}
-			catch { }
+				User.Current.Datenbankverbindung.Commit();
+			}
+			catch
+			{
+				User.Current.Datenbankverbindung.Rollback();
+				throw;
+			}
         }
 
         /// <summary>
