@@ -396,9 +396,13 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
 			if (rightadjust == leftadjust)
 			{
                 gDraw.DrawLine(drawPen, leftadjust, topadjust, rightadjust, botadjust-1);
+				fnt.Dispose();
+				brushBlack.Dispose();
+				textfmt.Dispose();
 				return;
 			}
-			gDraw.FillRectangle(drawPen.Brush, leftadjust, topadjust, wws, hws);
+			using (Brush fillBrush = drawPen.Brush)
+				gDraw.FillRectangle(fillBrush, leftadjust, topadjust, wws, hws);
             gDraw.DrawRectangle(Pens.Black, leftadjust, topadjust, wws, hws);
 			// Text is only drawn on bars wider than 20 pixels, and only when an order number is
 			// given.
@@ -410,6 +414,9 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
 					gDraw.DrawString(FaPosText, fnt, brushBlack, new Rectangle(leftadjust, topadjust, wws, hws), textfmt);
 				}
 			}
+			fnt.Dispose();
+			brushBlack.Dispose();
+			textfmt.Dispose();
 		}
 
 		public static void LadeFAbezeichnung(int agfapid, out string faVolleNummer, out string fapPosNum, out string artNum, out string artBez)
