@@ -284,7 +284,6 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
             if (summierterEintrag)
                 return;
 
-            this.isNew = false;
             monat = new DateTime(monat.Year, monat.Month, 1);
             User.Current.Datenbankverbindung.BeginTransaction();
             try
@@ -296,10 +295,12 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
                 // decimal separator.
                 User.Current.Datenbankverbindung.nonquery("INSERT INTO lefmaschinenmonat (lefmaschineid,dateMonat,fpSollkosten,fpSollzeit,fpSollzeitWE) VALUES (" + lefMaschineID.ToString() + "," + DbTools.DateToDBValue(monat) + ",'" + SollKostenGesamt.ToString(System.Globalization.CultureInfo.InvariantCulture) + "','" + SollZeit.Wert.ToString(System.Globalization.CultureInfo.InvariantCulture) + "'," + SollZeit.AktEinheit.ID.ToString() + ")");
                 User.Current.Datenbankverbindung.Commit();
+                this.isNew = false;
             }
             catch
             {
                 User.Current.Datenbankverbindung.Rollback();
+                throw;
             }
         }
 
