@@ -130,9 +130,9 @@ public class LEFnettoIstZeit : IDatabaseRow
 				{
 					User.Current.Datenbankverbindung.UpdateValues("lefistnettozeiten", "lefistnettozeitenID=" + id, prams);
 				}
-				// After writing, every other row with the same type, operation and machine is
-				// removed, so only this row is kept for that combination, whatever its month.
-				User.Current.Datenbankverbindung.nonquery("DELETE FROM lefistnettozeiten WHERE bbearbtyp=" + bearbTypWert + " AND fapAgID=" + fapAgID + " AND maschineid=" + maschID + " AND NOT lefistnettozeitenID=" + id);
+				// After writing, every other row with the same type, operation, machine and month is
+				// removed, so only this row is kept for that combination.
+				User.Current.Datenbankverbindung.nonquery("DELETE FROM lefistnettozeiten WHERE bbearbtyp=" + bearbTypWert + " AND fapAgID=" + fapAgID + " AND maschineid=" + maschID + " AND dateMonat=@monat AND NOT lefistnettozeitenID=" + id, new Parameter("monat", monat));
 				modified = false;
 			}
 			catch
@@ -149,6 +149,7 @@ public class LEFnettoIstZeit : IDatabaseRow
 		// Resetting the id makes a later Save insert the row again instead of updating a missing
 		// one.
 		id = 0;
+		modified = true;
 	}
 
 	public static void Delete(int agFapID, int maschineID)
