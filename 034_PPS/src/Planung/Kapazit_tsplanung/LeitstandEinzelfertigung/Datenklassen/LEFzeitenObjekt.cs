@@ -92,12 +92,20 @@ public class LEFzeitenObjektSortedList : SortedList<DateTime, LEFzeitenObjekt>
 			}
 			// First and last month are the local months that hold start and end; for example start
 			// 2024-03-15 and end 2024-05-02 give March, April and May.
-			ersterMonat = zuordnung.StartZeitUTC.ToLocalTime().Date;
-			ersterMonat = ersterMonat.AddDays(1 - ersterMonat.Day);
-			letzterMonat = zuordnung.EndeZeitUTC.ToLocalTime().Date;
-			letzterMonat = letzterMonat.AddDays(1 - letzterMonat.Day);
+			DateTime vonMonat = zuordnung.StartZeitUTC.ToLocalTime().Date;
+			vonMonat = vonMonat.AddDays(1 - vonMonat.Day);
+			DateTime bisMonat = zuordnung.EndeZeitUTC.ToLocalTime().Date;
+			bisMonat = bisMonat.AddDays(1 - bisMonat.Day);
+			if (ersterMonat > vonMonat)
+			{
+				ersterMonat = vonMonat;
+			}
+			if (letzterMonat < bisMonat)
+			{
+				letzterMonat = bisMonat;
+			}
 			DateTime naechsterMonat = DateTime.MinValue;
-			for (DateTime monat = ersterMonat; monat <= letzterMonat; monat = naechsterMonat)
+			for (DateTime monat = vonMonat; monat <= bisMonat; monat = naechsterMonat)
 			{
 				DateTime monatStartUTC = monat.ToUniversalTime();
 				naechsterMonat = monat.AddMonths(1);
@@ -166,11 +174,19 @@ public class LEFzeitenObjektSortedList : SortedList<DateTime, LEFzeitenObjekt>
 			{
 				erfassungVonUTC = maschZeiterfassung.StartZeitUTC;
 			}
-			ersterMonat = maschZeiterfassung.StartZeitUTC.ToLocalTime().Date;
-			ersterMonat = ersterMonat.AddDays(1 - ersterMonat.Day);
-			letzterMonat = maschZeiterfassung.EndeZeitUTC.ToLocalTime().Date;
-			letzterMonat = letzterMonat.AddDays(1 - letzterMonat.Day);
-			for (DateTime monat = ersterMonat; monat <= letzterMonat; monat = monat.AddMonths(1))
+			DateTime vonMonat = maschZeiterfassung.StartZeitUTC.ToLocalTime().Date;
+			vonMonat = vonMonat.AddDays(1 - vonMonat.Day);
+			DateTime bisMonat = maschZeiterfassung.EndeZeitUTC.ToLocalTime().Date;
+			bisMonat = bisMonat.AddDays(1 - bisMonat.Day);
+			if (ersterMonat > vonMonat)
+			{
+				ersterMonat = vonMonat;
+			}
+			if (letzterMonat < bisMonat)
+			{
+				letzterMonat = bisMonat;
+			}
+			for (DateTime monat = vonMonat; monat <= bisMonat; monat = monat.AddMonths(1))
 			{
 				DateTime monatStartUTC = monat.ToUniversalTime();
 				DateTime naechsterMonat = monat.AddMonths(1);
