@@ -159,6 +159,12 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
             // These statements run in order so the new range replaces everything it covers.
             // Periods lying fully inside von..bis are deleted.
             User.Current.Datenbankverbindung.nonquery("DELETE FROM LEFzeitmodellGueltigkeit WHERE dateVon>= " +  DatabaseLibrary.DbTools.DateToDBValue(von) + " AND dateBis<= " + DatabaseLibrary.DbTools.DateToDBValue(bis));
+            // A period enclosing the whole range is split: its tail after bis becomes a new row and
+            // the original is cut to end the day before von.
+            User.Current.Datenbankverbindung.nonquery("INSERT INTO LEFzeitmodellGueltigkeit (aLEFzeitmodellBezeichnung, dateVon, dateBis) SELECT aLEFzeitmodellBezeichnung, @danach, dateBis FROM LEFzeitmodellGueltigkeit WHERE dateVon< @von AND dateBis> @bis",
+                new DatabaseLibrary.Parameter("danach", bis.Date.AddDays(1)), new DatabaseLibrary.Parameter("von", von.Date), new DatabaseLibrary.Parameter("bis", bis.Date));
+            User.Current.Datenbankverbindung.nonquery("UPDATE LEFzeitmodellGueltigkeit SET dateBis = @davor WHERE dateVon< @von AND dateBis> @bis",
+                new DatabaseLibrary.Parameter("davor", von.Date.AddDays(-1)), new DatabaseLibrary.Parameter("von", von.Date), new DatabaseLibrary.Parameter("bis", bis.Date));
             // Periods that start inside the range are pushed to begin the day after bis. Example:
             // saving 1.–10. moves a period starting on the 5th to start on the 11th.
             User.Current.Datenbankverbindung.nonquery("UPDATE LEFzeitmodellGueltigkeit SET dateVon = " + DatabaseLibrary.DbTools.DateToDBValue(bis.AddDays(1))
