@@ -29,13 +29,13 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
             using (DataReaderEx reader = User.Current.Datenbankverbindung.getResultReaderEx(sql))
             {
                 this.LEFZeitmodellID = id;
-                Add(ArbeitskraftVerfügbarkeit.Create(Datum, Datum.AddDays(1), 0, Typ));
                 Typ = LEFzeitmodellTyp.EINZELTAG;
                 bool found = false;
                 while (reader.Read())
                 {
                     found = true;
                     Datum = reader.GetDateTime("dateTag");
+                    if (Count == 0) Add(ArbeitskraftVerfügbarkeit.Create(Datum, Datum.AddDays(1), 0, Typ));
                     Add(reader.GetInt32("anfangMinute"), reader.GetInt32("endeMinute"), reader.GetInt32("anzahl"));
                 }
                 // Loading an id that is not an EINZELTAG model raises an error instead of
@@ -176,7 +176,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
                     }
                     else if (vor == null || nach == null || nach.Anzahl != vor.Anzahl)
                     {
-                        vor.bis = akv.bis;
+                        vor.bis = this[i].bis;
                         RemoveAt(i);
                         return true;
                     }
@@ -232,8 +232,8 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
                     }
                     catch (Exception)
                     {
-                        // A failed update also falls back to inserting a new row.
-                        LEFZeitmodellID = 0;
+                        // A failed update aborts the save, and the transaction is rolled back.
+                        throw;
                     }
                 }
                 if (LEFZeitmodellID == 0)
