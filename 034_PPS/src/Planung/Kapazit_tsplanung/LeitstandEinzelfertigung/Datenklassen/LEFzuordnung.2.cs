@@ -260,8 +260,9 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
 			if (!schonSortiert)
 			{
 				// Sorting happens after the duplicate removal. Duplicates that were not adjacent
-				// before sorting end up side by side after it.
+				// before sorting end up side by side after it, so a second pass removes them.
 				einzeltage = QuickSortEinzeltage(einzeltage);
+				SortiereEinzeltageFallsNötig();
 			}
 		}
 
