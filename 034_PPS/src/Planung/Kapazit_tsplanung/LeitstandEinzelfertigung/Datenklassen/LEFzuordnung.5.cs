@@ -441,7 +441,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
                     if (this.startZeitUTC < LeitstandEF.MINDATE)
                         this.startZeitUTC = LeitstandEF.MINDATE;
 
-                    endeZeitUTC = startZeitUTC.AddMinutes(nettoMinuten);
+                    endeZeitUTC = this.startZeitUTC.AddMinutes(nettoMinuten);
                 }
                 else
                 {
@@ -467,7 +467,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
                     Start = Anfang.ToLocalTime().Date;
                     // Stops after two years. Past that limit, the end is set to start plus two
                     // years, and the net time becomes what was collected.
-                    while (this.startZeitUTC.AddYears(-2) < Start)
+                    while (Anfang < this.startZeitUTC.AddYears(2))
                     {
                         Nachanfang = Start.AddDays(1);
                         Nachende = Nachanfang.ToUniversalTime();                        //konvertiert die gefundene Tag-Endzeit in UTC
@@ -592,7 +592,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
                     if (this.endeZeitUTC < LeitstandEF.MINDATE.AddMinutes(nettoMinuten))
                         this.endeZeitUTC = LeitstandEF.MINDATE.AddMinutes(nettoMinuten);
 
-                    startZeitUTC = endeZeitUTC.AddMinutes(-nettoMinuten);
+                    startZeitUTC = this.endeZeitUTC.AddMinutes(-nettoMinuten);
                 }
                 else
                 {
