@@ -959,7 +959,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
         {
             if (!IstMaschinenZuordnung)
             {
-                if (endeZeitUTC < LeitstandEF.MINDATE.AddMinutes(-1))
+                if (endeZeitUTC < LeitstandEF.MINDATE.AddMinutes(1))
                     return LeitstandEF.MINDATE;
                 else
                     return endeZeitUTC.AddMinutes(-1);
