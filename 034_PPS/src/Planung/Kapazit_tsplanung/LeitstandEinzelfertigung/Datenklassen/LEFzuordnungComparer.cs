@@ -33,8 +33,8 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
 				{
 					if (lef1.BearbTyp != lef2.BearbTyp)
 					{
-						if (lef1.BearbTyp != Bearbeitungstyp.Prüfung) return +1;
-						else return -1;
+						if (lef1.BearbTyp == Bearbeitungstyp.Prüfung) return -1;
+						if (lef2.BearbTyp == Bearbeitungstyp.Prüfung) return +1;
 					}
 					if (lef1.ID<lef2.ID) return -1;
 					if (lef1.ID>lef2.ID) return +1;
