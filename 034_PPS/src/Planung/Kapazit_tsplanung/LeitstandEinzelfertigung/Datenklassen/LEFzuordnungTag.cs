@@ -84,6 +84,8 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
             if (vonTag < vonUTC)
                 vonTag = vonUTC;
             DateTime bisTag = DatumLokal.AddDays(1).ToUniversalTime();
+            if (bisTag > LefZuordnung.EndeZeitUTC)
+                bisTag = LefZuordnung.EndeZeitUTC;
             if (bisTag > bisUTC)
                 bisTag = bisUTC;
             var diff = bisTag - vonTag; 
