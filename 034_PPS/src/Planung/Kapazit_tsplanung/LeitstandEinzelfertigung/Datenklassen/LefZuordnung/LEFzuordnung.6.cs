@@ -288,11 +288,11 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
 
         public PPS.Fertigungsaufträge.Fertigungsauftrag GetFertigungsauftrag(int faid)
         {
-            if ((this.fertigungsauftrag != null) && (this.fertigungsauftrag.ID == this.faID))
+            if ((this.fertigungsauftrag != null) && (this.fertigungsauftrag.ID == faid))
             {
                 return this.fertigungsauftrag;
             }
-            return this.faGetter.GetFertigungsauftrag(this.faID);
+            return this.faGetter.GetFertigungsauftrag(faid);
         }
 
         public void Drag(int x, int y)
