@@ -42,14 +42,17 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
             if (num == 0)
             {
                 // At the same position Aufspannung comes first. If both differ and neither is
-                // Aufspannung, the result is 1 both ways and the order is undefined.
+                // Aufspannung, the ID decides.
                 if (lef1.BearbTyp != lef2.BearbTyp)
                 {
-                    if (lef1.BearbTyp != Einplanung.Datenklassen.Bearbeitungstyp.Aufspannung)
+                    if (lef1.BearbTyp == Einplanung.Datenklassen.Bearbeitungstyp.Aufspannung)
+                    {
+                        return -1;
+                    }
+                    if (lef2.BearbTyp == Einplanung.Datenklassen.Bearbeitungstyp.Aufspannung)
                     {
                         return 1;
                     }
-                    return -1;
                 }
                 // The ID breaks any remaining tie, so two distinct saved entries never compare
                 // equal.
