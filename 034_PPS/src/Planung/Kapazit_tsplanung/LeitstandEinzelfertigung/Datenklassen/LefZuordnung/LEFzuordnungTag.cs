@@ -53,7 +53,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
                 return 0.0;
             }
             // The overlap is clipped to the bar start and the requested window on the left. On the
-            // right it is clipped only to the day end and bisUTC.
+            // right it is clipped to the day end, the bar end and bisUTC.
             DateTime time = this.DatumLokal.ToUniversalTime();
             if (time < this.LefZuordnung.StartZeitUTC)
             {
@@ -64,6 +64,10 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
                 time = vonUTC;
             }
             DateTime time2 = this.DatumLokal.AddDays(1.0).ToUniversalTime();
+            if (time2 > this.LefZuordnung.EndeZeitUTC)
+            {
+                time2 = this.LefZuordnung.EndeZeitUTC;
+            }
             if (time2 > bisUTC)
             {
                 time2 = bisUTC;
