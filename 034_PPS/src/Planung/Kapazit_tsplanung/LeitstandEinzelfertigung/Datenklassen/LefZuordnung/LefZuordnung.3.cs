@@ -396,7 +396,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
                             // Error options are keyed by work step id, or by the negated document
                             // position id when there is no work step. This keeps the two kinds of
                             // key apart in one list.
-                            if (meldungsListe != null && cloneZuordnung.fapAgID != 0 && !rReaderZ.IsDBNull("optionen"))
+                            if (meldungsListe != null && !rReaderZ.IsDBNull("optionen"))
                             {
                                 if (cloneZuordnung.fapAgID > 0)
                                 {
@@ -619,7 +619,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
             }
             if (first)
             {
-                using (IDataReaderEx rReaderT = User.Current.Datenbankverbindung.getResultReaderEx(mquery + ")", new Parameter[0]))
+                using (IDataReaderEx rReaderT = User.Current.Datenbankverbindung.getResultReaderEx(mquery + ") ORDER BY dateDatum", new Parameter[0]))
                 {
                     while (rReaderT.Read())
                     {
