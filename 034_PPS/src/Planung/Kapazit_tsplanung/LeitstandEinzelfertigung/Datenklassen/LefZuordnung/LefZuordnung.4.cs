@@ -69,9 +69,9 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
                     var techPos = posTech.TechPosition;
                     var ag = techPos.Arbeitsgang;
                     var barColor = nutzerEinstellungen.FarbeNachFA ? LeitstandEFfarben.GetFarbeFertigungsauftrag(fa.ID) : LeitstandEFfarben.GetFarbeArbeitsgang(Arbeitsgang.GetStammArbeitsgangID(ag.ID));
-                    // Stays true when the target-minus-good subtraction throws, so a position
-                    // whose quantities cannot be compared counts as finished for time recording.
-                    bool fertigungsauftragAbgeschlossen = true;
+                    // Stays false when the target-minus-good subtraction throws, so a position
+                    // whose quantities cannot be compared stays open for time recording.
+                    bool fertigungsauftragAbgeschlossen = false;
                     try
                     {
                         var rest = posTech.SollMenge - posTech.Gutmenge;
