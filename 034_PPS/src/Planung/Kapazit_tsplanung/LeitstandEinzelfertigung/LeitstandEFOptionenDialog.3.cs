@@ -208,6 +208,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                 readonlySettings.MeldungKritisch = cbMKritisch.Checked;
                 readonlySettings.Save();
             }
+            base.OnClosing(e);
         }
 
         private void lvZeitmodelle_ItemHinzufügen(object sender, ListViewEditEventArgs e)
