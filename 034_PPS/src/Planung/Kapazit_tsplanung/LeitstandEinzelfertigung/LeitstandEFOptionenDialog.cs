@@ -389,9 +389,8 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 
         private void LadelvZeitmodelle()
         {
-            // The validity range of the open schema must be filled. The list itself is loaded for
-            // the range of dtZeitmodellVon/Bis, though.
-            if (dtZeitschemaVon.ZephirValue == null || dtZeitschemaBis.ZephirValue == null)
+            // The list is loaded for the range of dtZeitmodellVon/Bis, so both must be filled.
+            if (dtZeitmodellVon.ZephirValue == null || dtZeitmodellBis.ZephirValue == null)
                 return;
 
             // The selection is dropped before reloading, because the objects it referred to are
@@ -541,11 +540,12 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
             lefaC.LadeEinträge();
 
             lvAblagen.Items.Clear();
+            lvFl.Items.Clear();
+            lvSped.Items.Clear();
             foreach (LEFablage lefa in lefaC)
             {
                 // One collection feeds three lists, split by type. Entries of any other type are
-                // not shown. Only lvAblagen is cleared here, while lvFl and lvSped are only
-                // appended to.
+                // not shown. All three lists are cleared before they are filled.
                 if (lefa.LEFablageTyp == LEFablageTyp.LAGER)
                 {
                     ListViewItem lvi = new ListViewItem(new string[lvAblagen.Columns.Count]);
