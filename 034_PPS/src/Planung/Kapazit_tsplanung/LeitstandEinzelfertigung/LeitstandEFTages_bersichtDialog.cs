@@ -185,11 +185,13 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                     return true;
                 for (int i = 0; i < tagEdit.Count; i++)
                 {
-                    // Only hour, minute and count of von are compared, so a change to bis, a
+                    // Only hour and minute of von and bis and the count are compared, so a
                     // change in seconds or a different date alone does not count as a
                     // modification.
                     if ((tagEdit[i].von.Hour != tagCancel[i].von.Hour)
                         || (tagEdit[i].von.Minute != tagCancel[i].von.Minute)
+                        || (tagEdit[i].bis.Hour != tagCancel[i].bis.Hour)
+                        || (tagEdit[i].bis.Minute != tagCancel[i].bis.Minute)
                         || (tagEdit[i].Anzahl != tagCancel[i].Anzahl))
                         return true;
                 }
@@ -438,12 +440,12 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
             // 
             // chZRvon
             // 
-            this.chZRvon.Text = "Arbeitsgang-Nr.";
+            this.chZRvon.Text = "von";
             this.chZRvon.Width = 113;
             // 
             // chZRbis
             // 
-            this.chZRbis.Text = "Hinweis";
+            this.chZRbis.Text = "bis";
             this.chZRbis.Width = 200;
             // 
             // chZRDauerBrutto
