@@ -242,6 +242,8 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
         tbBearbeitenSummeNetto.Text = "";
         tbRüstSumme.Text = "";
         tbRüstSummeNetto.Text = "";
+        UpdateNettoZeitListView();
+        UpdateNettoZeitTextBox();
       }
       else
       {
@@ -256,8 +258,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
         tbBearbeitenSumme.Text = WertEinheit.Time2String(wertBearbeitung, false, 14);
         tbRüstSumme.Text = WertEinheit.Time2String(wertRüstung, false, 14);
 
-        // The net list is rebuilt only when there are entries, so with an empty list the previous
-        // monthly rows remain visible.
+        // The net list is rebuilt from the current entries.
         UpdateNettoZeitListView();
         UpdateNettoZeitTextBox();
       }
@@ -429,13 +430,12 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
         PPS.Ressourcen.Mitarbeiter.Arbeitskraft ak = GetArbeitskraft(ze.ArbeitskraftID);
         lvi.SubItems[chArbeiter.Index].Text = ak == null ? "" : ak.Nummer + " - " + ak.Bezeichnung;
         lvi.SubItems[chArbeiter.Index].Tag = ak;
-        // For a running entry the duration is measured up to the given current time and the
-        // duration text is left unchanged, so only finished entries show a duration text in the
-        // list.
+        // For a running entry the duration is measured up to the given current time.
         if (ze.Läuft)
         {
           intervall.Wert = (decimal)ze.SekundenVor(nowUTC, true);
           lvi.SubItems[chEnde.Index].Text = Sprachtools.Translate("läuft");
+          lvi.SubItems[chDauer.Index].Text = WertEinheit.Time2String(intervall, false, 14);
         }
         else
         {
@@ -683,8 +683,8 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
             if (aktuell != lvi.Tag)
             {
               // An entry conflicts with the selection when both are running, when one is running
-              // and the other ends after it starts, or when a start lies strictly inside the other
-              // interval. Equal start times of two finished entries are not counted as overlap.
+              // and the other ends after it starts, or when a start lies inside the other
+              // interval.
               if (// 2 × Läuft => konflikt
                 ze.Läuft && aktuell.Läuft
                 // aktuell hängt in ze mittendrin.
@@ -692,7 +692,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                 // ze hängt in aktuell mittendrin
                 || (aktuell.Läuft && ze.EndeZeitUTC > aktuell.StartZeitUTC)
                 // Die Zeiten überschneiden sich ohne Läuft-Flag
-                || (ze.StartZeitUTC > aktuell.StartZeitUTC && ze.StartZeitUTC < aktuell.EndeZeitUTC)
+                || (ze.StartZeitUTC >= aktuell.StartZeitUTC && ze.StartZeitUTC < aktuell.EndeZeitUTC)
                 || (aktuell.StartZeitUTC > ze.StartZeitUTC && aktuell.StartZeitUTC < ze.EndeZeitUTC)
                 )
               {
@@ -836,7 +836,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 
       // The same rules for the end: a missing or future end becomes the current time, and a start
       // after the end is moved to one second before it.
-      if (dtEnde.ZephirValue == null || dtStart.ZephirValue.Date <= LeitstandEF.MINDATE || dtEnde.ZephirValue.Date > User.Current.Datenbankverbindung.GetDateTime())
+      if (dtEnde.ZephirValue == null || dtEnde.ZephirValue.Date <= LeitstandEF.MINDATE || dtEnde.ZephirValue.Date > User.Current.Datenbankverbindung.GetDateTime())
         dtEnde.ZephirValue = User.Current.Datenbankverbindung.GetDateTime();
       if (dtEnde.ZephirValue < dtStart.ZephirValue)
         dtStart.ZephirValue = dtEnde.ZephirValue.Date.AddSeconds(-1);
