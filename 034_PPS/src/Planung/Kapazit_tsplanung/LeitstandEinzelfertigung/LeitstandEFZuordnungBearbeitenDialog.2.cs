@@ -126,6 +126,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 		private LEFzuordnungBackup backup;
 		private decimal bearbStundenLautAG;
 		private decimal rüstStundenLautAG;
+		private string basisTitel;
 
 		/// <summary>
 		/// Dialog zur Bearbeitung oder Neuzuordnung eines Arbeitsgangs.
@@ -326,6 +327,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 			}
 
 			// Belegzuordnungen
+			lvBelege.Items.Clear();
 			foreach (LEFbelegZuordnung bez in lefz.BelegZuordnungen)
 			{
 				ListViewItem item = new ListViewItem(new string[lvBelege.Columns.Count]);
@@ -380,6 +382,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 				// from this list passes false, so the nesting stays one level deep.
 				IList<LEFzuordnung> verwandte = LEFzuordnung.LadeEinträgeVerwandt(lefz.ID, lefz, LeitstandEFNutzereinstellungen.GetNutzereinstellungen(Benutzerverwaltung.User.Current.ID));
 
+				lvWeitere.Items.Clear();
 				foreach (LEFzuordnung verwandteLefz in verwandte)
 				{
 					ListViewItem item = new ListViewItem(new string[lvWeitere.Columns.Count]);
@@ -434,6 +437,10 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 		/// </summary>
 		private void UpdateStatistik()
 		{
+			if (basisTitel == null)
+				basisTitel = this.Text;
+			this.Text = basisTitel;
+
 			string ausgabe = this.lefz.RefBez + " (";
 
 			try
