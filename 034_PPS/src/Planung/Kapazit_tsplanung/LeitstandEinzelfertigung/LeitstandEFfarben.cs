@@ -102,6 +102,8 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
         public static SortedList<int, Color> fertigungsaufträge = new SortedList<int, Color>();
         public static SortedList<int, Color> arbeitsgänge = new SortedList<int, Color>();
 
+        private static readonly Random zufall = new Random();
+
         /// <summary>
         /// Each call picks one of six patterns that lift one or two channels into 128..255, with
         /// the others in 0..127. For example, pattern 3 gives red and blue high and green low.
@@ -110,7 +112,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
         {
             get
             {
-                Random r = new Random();
+                Random r = zufall;
 
                 int zahl = r.Next(6);
 
