@@ -260,7 +260,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 				// user's shift, and every other step keeps its distance to the start of the step
 				// that follows it.
 				diffMinuten = (int)this.dtEnde.Value.ToUniversalTime().Subtract(this.listeVorwärtsNachEnde[listencount-1].EndeZeitUTC).TotalMinutes;
-				if (diffMinuten == 0) return;
+				if (diffMinuten == 0 && !erzwingen) return;
 				x = listencount-1;
 				y = listencount-1;
 				while (y >= 0)
