@@ -160,10 +160,10 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 					}
 
 					// An unset time would be DateTime.MinValue. Its cell is then left as it was.
-					if (zuord.StartZeitUTC.ToLocalTime() > DateTime.MinValue)
+					if (zuord.StartZeitUTC > DateTime.MinValue)
 						lvi.SubItems[chLEFstart.Index].Text = zuord.StartZeitUTC.ToLocalTime().ToString();
 
-					if (zuord.EndeZeitUTC.ToLocalTime() > DateTime.MinValue)
+					if (zuord.EndeZeitUTC > DateTime.MinValue)
 						lvi.SubItems[chLEFende.Index].Text = zuord.EndeZeitUTC.ToLocalTime().ToString();
 
 					if (zuord.BruttoMinutenBestimmbar && zuord.BruttoMinuten >= 0)
@@ -335,6 +335,14 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 									// saved and shown in the list.
 									zuord.SetZeichenObjekt(null);
 									zuord.Save();
+								}
+								catch (Exception ex)
+								{
+									MessageBox.Show(this, ex.Message, Globalization.Sprachtools.Translate("Angebot einplanen"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+									continue;
+								}
+								try
+								{
 									AddLEFzuordnung2lvi(zuord, lvi);
 									lviNeu.Add(lvi);
 									// Bold marks new rows only when older rows exist to set them
@@ -543,6 +551,14 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 							{
 								zuord.SetZeichenObjekt(null);
 								zuord.Save();
+							}
+							catch (Exception ex)
+							{
+								MessageBox.Show(this, ex.Message, Globalization.Sprachtools.Translate("{0} einplanen", auftragsauswahl.GewählterAuftrag.VolleNummer), MessageBoxButtons.OK, MessageBoxIcon.Error);
+								continue;
+							}
+							try
+							{
 								AddLEFzuordnung2lvi(zuord, lvi);
 
 								// Redundant assignments are listed greyed out and not hidden.
