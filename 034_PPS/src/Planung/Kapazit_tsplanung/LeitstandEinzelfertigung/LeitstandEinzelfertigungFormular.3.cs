@@ -62,7 +62,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 
       types = new LVCT[ lvLefZuordnungen.Columns.Count ];
       types[ chLEFpos.Index ] = LVCT.INT;
-      types[ chLEFarbeitsgang.Index ] = LVCT.DATE;
+      types[ chLEFarbeitsgang.Index ] = LVCT.STRING;
       types[ chLEFzuordnung.Index ] = LVCT.INTERVAL;
       types[ chLEFstart.Index ] = LVCT.DATE;
       types[ chLEFende.Index ] = LVCT.DATE;
