@@ -494,7 +494,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 				return;
 			if (dbSollkosten.Tag == null || (decimal)dbSollkosten.Tag != dbSollkosten.Value && dbSollkosten.Value >= 0.0m)
 			{
-				decimal plan = (decimal)dbSollkosten.Tag, ausw = dbSollkosten.Value;
+				decimal plan = dbSollkosten.Tag == null ? 0.0m : (decimal)dbSollkosten.Tag, ausw = dbSollkosten.Value;
 
 				// With an existing total above zero, each machine's target cost is scaled by the
 				// same factor. Example: a total of 1,000 changed to 1,200 multiplies every machine
