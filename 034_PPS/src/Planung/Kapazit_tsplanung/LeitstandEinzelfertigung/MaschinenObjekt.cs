@@ -882,7 +882,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                         {
                             if (datumSortierteListe[tauschK].startZeitUTC > datumSortierteListe[k].startZeitUTC)
                             {
-                                tauschI = k;
+                                tauschI = k + 1;
                                 break;
                             }
                         }
@@ -1018,23 +1018,23 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                     {
                         if (agEndeZeitUTC < lefzite.EndeZeitUTC)
                             agEndeZeitUTC = lefzite.EndeZeitUTC;
-                        // bearbStartZeitUTC ends up as the latest end of the processing bars, and
+                        // bearbStartZeitUTC ends up as the latest end of the setup bars, and
                         // it stays MinValue when there are none.
-                        if (lefzite.BearbTyp == Bearbeitungstyp.Bearbeitung && bearbStartZeitUTC < lefzite.EndeZeitUTC)
+                        if (lefzite.BearbTyp == Bearbeitungstyp.Rüst && bearbStartZeitUTC < lefzite.EndeZeitUTC)
                             bearbStartZeitUTC = lefzite.EndeZeitUTC;
                         if (agStartZeitUTC > lefzite.StartZeitUTC)
                             agStartZeitUTC = lefzite.StartZeitUTC;
                         if (lefzite.BearbTyp == Bearbeitungstyp.Durchlauf && rüstStartZeitUTC > lefzite.StartZeitUTC)
-                            rüstStartZeitUTC = lefzite.EndeZeitUTC;
+                            rüstStartZeitUTC = lefzite.StartZeitUTC;
                     }
 
-                    // The setup/processing order is checked only when processing is planned.
+                    // The setup/processing order is checked only when setup is planned.
                     if (bearbStartZeitUTC != DateTime.MinValue)
                     {
-                        // Es ist eine Bearbeitung geplant
+                        // Es ist eine Rüstzeit geplant
                         if (rüstStartZeitUTC == DateTime.MaxValue)
                         {
-                            // und es ist keine Rüstzeit geplant
+                            // und es ist keine Bearbeitung geplant
                             meldungen.Add(new LEFagMeldung(LEFagMeldungTyp.RÜSTZEIT, LEFfehlermeldungenTyp.PLANUNG_REIHENFOLGE, LEFfehlermeldungenPriorität.WARNUNG,
                                 zuordnungen[0], Sprachtools.Translate("Rüstzeit ohne Bearbeitungszeit."), zuordnungen[0].RefBez + " - " + zuordnungen[0].BezeichnungArbeitsgang));
                         }
