@@ -46,8 +46,8 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung {
 		private Anzeigemodus.Art anzeigeModus;
 		private ArbeitskraftVerfügbarkeitHelper akvh = null;
 
-		private Pen redPen = new Pen(new SolidBrush(Color.Red));
-		private Pen greenPen = new Pen(new SolidBrush(Color.DarkGreen));
+		private Pen redPen = new Pen(Color.Red);
+		private Pen greenPen = new Pen(Color.DarkGreen);
 
 		private bool pfeilAnzeigen;
 		private Point dragStartPoint = new Point(0, 0);
@@ -1232,7 +1232,11 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung {
 					this.AllesNeuLadenUndZeichnen(true);
 					this.Refresh();
 				}
-			} catch {
+			} catch (Exception exc) {
+				using (ErrorDialog ed = new ErrorDialog(exc, WindowsControlLibrary.Globalization.Sprachtools.S_Fehler, Globalization.Sprachtools.Translate("Beim Andocken der Zuordnung ist ein Fehler aufgetreten."))) {
+					ed.ExitOnButtonClick = false;
+					ed.ShowDialog(this.FindForm() ?? WindowsControlLibrary.Base.FenvitoBaseForm4.MainWindow);
+				}
 			}
 		}
 
@@ -1249,7 +1253,11 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung {
 					this.AllesNeuLadenUndZeichnen(true);
 					this.Refresh();
 				}
-			} catch {
+			} catch (Exception exc) {
+				using (ErrorDialog ed = new ErrorDialog(exc, WindowsControlLibrary.Globalization.Sprachtools.S_Fehler, Globalization.Sprachtools.Translate("Beim Andocken der Zuordnung ist ein Fehler aufgetreten."))) {
+					ed.ExitOnButtonClick = false;
+					ed.ShowDialog(this.FindForm() ?? WindowsControlLibrary.Base.FenvitoBaseForm4.MainWindow);
+				}
 			}
 		}
 
@@ -1601,7 +1609,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung {
 
 		private void panelRessourcen_MouseMove(object sender, MouseEventArgs e) {
 			if (ParentForm.DragDropMode) {
-				Point n2 = this.panelDraw.PointToClient(this.PointToScreen(e.Location));
+				Point n2 = this.panelDraw.PointToClient(this.panelRessourcen.PointToScreen(e.Location));
 				this.panelDraw_MouseMove(null, new MouseEventArgs(MouseButtons.Left, 1, n2.X, n2.Y, 0));
 				return;
 			}
@@ -1779,7 +1787,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung {
 			if (zuordnung_neu == null || lefz.EndeZeitUTC < this.AnzeigeVonUTC || lefz.StartZeitUTC > this.AnzeigeBisUTC) {
 				return false;
 			}
-			DateTime änderdatum_an = AnzeigeVonUTC.ToLocalTime();
+			DateTime änderdatum_an = lefz.StartZeitUTC.ToLocalTime();
 			if (änderdatum_an < anzeigeVonLokal) {
 				änderdatum_an = anzeigeVonLokal;
 			}
@@ -2340,6 +2348,10 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung {
 			}
 			if (disposing && (components != null)) {
 				components.Dispose();
+			}
+			if (disposing) {
+				redPen.Dispose();
+				greenPen.Dispose();
 			}
 			base.Dispose(disposing);
 		}
