@@ -8,7 +8,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
     {
         /// <summary>
         /// The static pen, brush and StringFormat are shared by all instances. Dispose releases
-        /// only textBrush.
+        /// only textBrush and textBrush2.
         /// </summary>
         private static Pen penBlack = new Pen(new SolidBrush(Color.Black), 1.0f);
         private static SolidBrush brushWhite = new SolidBrush(Color.White);
@@ -145,6 +145,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
             if (!this.disposed)
             {
                 this.textBrush.Dispose();
+                this.textBrush2.Dispose();
             }
             this.disposed = true;
         }
