@@ -270,7 +270,7 @@ namespace PPS.Planung.Kapazitätsplanung
                                                                                                             Einplanung.Datenklassen.Bearbeitungstyp.Durchlauf)),
                                                                                                             abhaengigePosition.Start,
                                                                                                             minDzBer,
-                                                                                                            Planungstyp.rückwärts,
+                                                                                                            Planungstyp.vorwärts,
                                                                                                             false);
 
                         if (ressDurchlauf_Berechnung.Count == 0)
