@@ -109,7 +109,7 @@ namespace PPS.Planung.Kapazitätsplanung
             
             // The row bitmap is wiped right after it is copied to the screen, so
             // ScrollablePictureBox_Paint must redraw it before the next panel paint.
-            graphicSpalte.FillRectangle(new SolidBrush(Color.White), 0, 0, ImageRessourcen.Width,
+            graphicSpalte.FillRectangle(Brushes.White, 0, 0, ImageRessourcen.Width,
               ImageRessourcen.Height);
            
          }
@@ -127,7 +127,7 @@ namespace PPS.Planung.Kapazitätsplanung
 
             // Same as the row panel: the time-axis bitmap is cleared after copying and redrawn by
             // the control's Paint handler.
-            graphicZeit.FillRectangle(new SolidBrush(Color.White), 0, 0, ImageZeit.Width,
+            graphicZeit.FillRectangle(Brushes.White, 0, 0, ImageZeit.Width,
               ImageZeit.Height);
          }
       }
@@ -168,13 +168,13 @@ namespace PPS.Planung.Kapazitätsplanung
             zo.Draw(graphicZeit, 0, 0);
             // Vertical grid lines run down to the last row's bottom, so this needs at least one
             // row whenever there are time objects.
-            graphicDraw.DrawLine(new Pen(new SolidBrush(Color.LightGray)), new Point(zo.Rect.X, 0), new Point(zo.Rect.X, ((Spaltenobjekt)spaltenobjekte[spaltenobjekte.Count - 1]).Rect.Bottom));
+            graphicDraw.DrawLine(Pens.LightGray, new Point(zo.Rect.X, 0), new Point(zo.Rect.X, ((Spaltenobjekt)spaltenobjekte[spaltenobjekte.Count - 1]).Rect.Bottom));
          }
          
          foreach(Spaltenobjekt s in spaltenobjekte)
          { 
             s.Draw(graphicSpalte, 0, 0);
-            graphicDraw.DrawLine(new Pen(new SolidBrush(Color.LightGray)), new Point(0, s.Rect.Bottom), new Point(ImageDraw.Width, s.Rect.Bottom));
+            graphicDraw.DrawLine(Pens.LightGray, new Point(0, s.Rect.Bottom), new Point(ImageDraw.Width, s.Rect.Bottom));
          }
          
          foreach(GrobplanungPosition dso in zeichenobjekte)
@@ -218,6 +218,12 @@ namespace PPS.Planung.Kapazitätsplanung
       
       private void LoadGraphics()
       {
+         if (graphicSpalte != null) graphicSpalte.Dispose();
+         if (graphicDraw != null) graphicDraw.Dispose();
+         if (graphicZeit != null) graphicZeit.Dispose();
+         if (ImageRessourcen != null) ImageRessourcen.Dispose();
+         if (ImageDraw != null) ImageDraw.Dispose();
+         if (ImageZeit != null) ImageZeit.Dispose();
          if(spaltenobjekte.Count > 0)
          {
             // The bitmap height is the bottom of the last row plus 100 spare pixels; the width is
@@ -739,15 +745,16 @@ namespace PPS.Planung.Kapazitätsplanung
 
       public void Draw(Graphics g, int x1, int y1)
       {
-         Pen blackPen = new Pen(new SolidBrush(Color.Black), 1);
+         Pen blackPen = Pens.Black;
          g.DrawRectangle(blackPen, rect);
          g.DrawRectangle(blackPen, kreuz);
          int arbeitsgangX = kreuz.X + 15;
          
          Font font = new Font("Arial", 10, FontStyle.Bold);
 
-         g.DrawString(arbeitsgangbezeichnung, font, new SolidBrush(Color.Black),
+         g.DrawString(arbeitsgangbezeichnung, font, Brushes.Black,
             arbeitsgangX, kreuz.Location.Y - 3);
+         font.Dispose();
 
          // The horizontal stroke is always drawn; the vertical stroke is added only when
          // collapsed, making a plus, otherwise a minus.
@@ -768,9 +775,10 @@ namespace PPS.Planung.Kapazitätsplanung
             for(int i = 0; i < ressourcen.Count; i++)
             {
                g.DrawLine(blackPen, new Point(kreuz.Left + 5, y), new Point(kreuz.Left + 15, y));
-               g.DrawString((string)ressourcen[i], ressourcenFont, new SolidBrush(Color.Black), new Point(kreuz.Left + 18, y - 6));
+               g.DrawString((string)ressourcen[i], ressourcenFont, Brushes.Black, new Point(kreuz.Left + 18, y - 6));
                y = y + 25;
             }
+            ressourcenFont.Dispose();
          }
       }
 
