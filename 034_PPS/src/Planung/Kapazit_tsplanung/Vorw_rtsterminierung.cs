@@ -304,10 +304,17 @@ namespace PPS.Planung.Kapazitätsplanung
 								break;
 							}
 
-							// Any other type than percent-complete uses nothing from the matched
-							// position and adds no time.
+							// Any other type than percent-complete follows the end of the matched
+							// position.
 							if (bp.BedTyp != BedingungsTyp.ProzentFertig)
 							{
+								zeiten.Add(gpp.Ende);
+								break;
+							}
+
+							if (gpp.TechPos.Arbeitsgang.Eigenleistung.Zeitobjekt.TPMasch == null)
+							{
+								zeiten.Add(gpp.DZStart);
 								break;
 							}
 
