@@ -28,7 +28,27 @@ namespace PPS.Planung.Kapazitätsplanung
 		/// <summary>
 		/// Ein Brush.
 		/// </summary>
-		private SolidBrush sb = new SolidBrush(Color.Black);
+		private static readonly SolidBrush SharedBrush = new SolidBrush(Color.Black);
+
+		/// <summary>
+		/// Der gemeinsame Stift.
+		/// </summary>
+		private static readonly Pen SharedPen = new Pen(SharedBrush, 1.0f);
+
+		/// <summary>
+		/// Die gemeinsame Schriftart.
+		/// </summary>
+		private static readonly Font SharedFont = new Font("Arial", 7f);
+
+		/// <summary>
+		/// Das gemeinsame StringFormat.
+		/// </summary>
+		private static readonly StringFormat SharedFormat = new StringFormat();
+
+		/// <summary>
+		/// Ein Brush.
+		/// </summary>
+		private SolidBrush sb = SharedBrush;
 
 		/// <summary>
 		/// Der Stift.
@@ -38,12 +58,12 @@ namespace PPS.Planung.Kapazitätsplanung
 		/// <summary>
 		/// Die Schriftart.
 		/// </summary>
-		private Font font = new Font("Arial", 7f);
+		private Font font = SharedFont;
 
 		/// <summary>
 		/// Das StringFormat.
 		/// </summary>
-		private StringFormat sf = new StringFormat();
+		private StringFormat sf = SharedFormat;
 
 		/// <summary>
 		/// Initializes a new instance of the Zeitobjekt class.
@@ -54,7 +74,7 @@ namespace PPS.Planung.Kapazitätsplanung
 		{
 			// The pen and the label share one black brush, so frame and text always have the same
 			// colour.
-			this.blackPen = new Pen(this.sb, 1.0f);
+			this.blackPen = SharedPen;
 			this.rect = rect;
 			this.beschriftung = beschriftung;
 			this.sf.Alignment = StringAlignment.Center;
@@ -71,7 +91,7 @@ namespace PPS.Planung.Kapazitätsplanung
 		/// <param name="toolTip">Der ToolTip.</param>
 		public Zeitobjekt(Rectangle rect, string beschriftung, string toolTip)
 		{
-			this.blackPen = new Pen(this.sb, 1.0f);
+			this.blackPen = SharedPen;
 			this.rect = rect;
 			this.beschriftung = beschriftung;
 			this.sf.Alignment = StringAlignment.Center;
