@@ -157,8 +157,13 @@ namespace PPS.Produktionsartikel
 		{
 			Fertigungskosten result = null;
 			Technologie tech = new Technologie(artikel.DefaultVariante.TechnologieID);
-			// Requires the technology to have a lot size; a null Losgröße throws here before any
-			// check runs.
+			// Requires the technology to have a lot size; without one the user is told and null
+			// is returned.
+			if (tech.Losgröße == null)
+			{
+				ZephirEvents.Notification(Sprachtools.Translate("Technologie hat keine Losgröße."), Sprachtools.Translate("Fehler beim Kalkulieren aufgetreten!"));
+				return result;
+			}
 			WertEinheit wertEinheit = new WertEinheit(menge, tech.Losgröße.AktEinheit);
 			
 			Kalkulation kalk = null;
