@@ -240,6 +240,9 @@ namespace PPS.Planung
 		{
 			Kostenobjekt k = new Kostenobjekt();
 
+			if (k1 == null) k1 = new Kostenobjekt();
+			if (k2 == null) k2 = new Kostenobjekt();
+
 			if ((k1 != null) && (k2 != null))
 			{
 				k.KostenFix = k1.KostenFix + k2.KostenFix;
@@ -433,8 +436,7 @@ namespace PPS.Planung
         }
 
         /// <summary>
-        /// A deep copy of all six times and the enabled flag. The four ratios and FaktorLohnTS keep
-        /// their defaults.
+        /// A deep copy of all six times, the enabled flag, the four ratios and FaktorLohnTS.
         /// </summary>
         public Zeitobjekt(Zeitobjekt zo)
         {
@@ -457,6 +459,11 @@ namespace PPS.Planung
                 this.transportzeit = new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(zo.transportzeit);
 
             this.tsMaschNettoEnabled = zo.tsMaschNettoEnabled;
+            this.tsMaschNettoRatioWerktag = zo.tsMaschNettoRatioWerktag;
+            this.tsMaschNettoRatioSamstag = zo.tsMaschNettoRatioSamstag;
+            this.tsMaschNettoRatioSonntag = zo.tsMaschNettoRatioSonntag;
+            this.tsMaschNettoRatioFeiertag = zo.tsMaschNettoRatioFeiertag;
+            this.faktorLohnTS = zo.faktorLohnTS;
         }
 
         public WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit TS
@@ -486,8 +493,8 @@ namespace PPS.Planung
                         if (value.Wert < 0)
                             throw new ApplicationException(Globalization.Sprachtools.Translate("Es sind keine negativen Zeiten erlaubt."));
 
-                        // The first assignment stores a copy. Later assignments store the passed
-                        // instance itself, so the caller's object and this field are then shared.
+                        // Every assignment stores a copy, so the caller's object and this field
+                        // are never shared.
                         this.rüstzeit = new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(value.Wert, value.AktEinheit);
                     }
                     else
@@ -495,7 +502,7 @@ namespace PPS.Planung
                         if (value.Wert < 0)
                             throw new ApplicationException(Globalization.Sprachtools.Translate("Es sind keine negativen Zeiten erlaubt."));
 
-                        rüstzeit = value;
+                        rüstzeit = new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(value.Wert, value.AktEinheit);
                     }
                 }
 			}
@@ -537,7 +544,7 @@ namespace PPS.Planung
                         if (value.Wert < 0)
                             throw new ApplicationException(Globalization.Sprachtools.Translate("Es sind keine negativen Zeiten erlaubt."));
 
-                        tpLohn = value;
+                        tpLohn = new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(value.Wert, value.AktEinheit);
                     }
                 }
 			}
@@ -603,7 +610,7 @@ namespace PPS.Planung
                         if (value.Wert < 0)
                             throw new ApplicationException(Globalization.Sprachtools.Translate("Es sind keine negativen Zeiten erlaubt."));
 
-                        tpMasch = value;
+                        tpMasch = new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(value.Wert, value.AktEinheit);
                     }
 
                     // Wenn die Zeit für alle aktiven Maschinen größer als die Zeit für eine einzelne ist -> Maschinenzeit runtersetzen
@@ -675,7 +682,7 @@ namespace PPS.Planung
 					return new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(this.wartezeit.Wert, this.wartezeit.AktEinheit);
 			}
 			// Same rules as TS: no check for null or a missing unit, a time unit required, no
-			// negative values, and a copy stored only on the first assignment.
+			// negative values, and a copy stored on every assignment.
 			set
 			{ 
 				if (value == null 	||
@@ -698,7 +705,7 @@ namespace PPS.Planung
 						if (value.Wert < 0)
 							throw new ApplicationException(Globalization.Sprachtools.Translate("Es sind keine negativen Zeiten erlaubt."));
 
-						wartezeit = value;
+						wartezeit = new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(value.Wert, value.AktEinheit);
 					}
 				}
 			}
@@ -720,7 +727,7 @@ namespace PPS.Planung
 					return new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(this.transportzeit.Wert, this.transportzeit.AktEinheit);
 			}
 			// Same rules as TS: no check for null or a missing unit, a time unit required, no
-			// negative values, and a copy stored only on the first assignment.
+			// negative values, and a copy stored on every assignment.
 			set
 			{ 
 				if (value == null 	||
@@ -743,7 +750,7 @@ namespace PPS.Planung
 						if (value.Wert < 0)
 							throw new ApplicationException(Globalization.Sprachtools.Translate("Es sind keine negativen Zeiten erlaubt."));
 
-						transportzeit = value;
+						transportzeit = new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(value.Wert, value.AktEinheit);
 					}
 				}
 			}
