@@ -189,9 +189,9 @@ namespace PPS.Planung.Technologien
                     {
                         zuLöschendeTechnologien = new System.Collections.Hashtable();
                     }
-                    // When value is null the old ID is added without a ContainsKey check, so
-                    // Hashtable.Add throws if that ID is already pending.
-                    if (value == null || (value.ID != this.aktTechnologie.ID && !zuLöschendeTechnologien.ContainsKey(this.aktTechnologie.ID)))
+                    // The old ID is added only when it is not already pending, also when value is
+                    // null.
+                    if ((value == null || value.ID != this.aktTechnologie.ID) && !zuLöschendeTechnologien.ContainsKey(this.aktTechnologie.ID))
                     {
                         zuLöschendeTechnologien.Add(this.aktTechnologie.ID, this.aktTechnologie.ID);
                     }
