@@ -83,6 +83,7 @@ namespace PPS.Planung.Technologien
 			Table.Hilfsfelder.Add("PosNummer");
 			Table.Hilfsfelder.Add("Bezeichnung");
 			Table.SetHilfsfelder(Table.Hilfsfelder);
+			table.AutoInc = true;
 		}
 		
 		public void Copy(BedingungCollection aktbc)
