@@ -248,7 +248,7 @@ namespace PPS.Planung.Technologien.Controls
         {
             // The shortcut behaves like the menu item, and returning true stops the base list view
             // from handling the key as well.
-            if (keyData == ZephirTastenBelegung.GetKey(ZephirKeyActions.NeuStückliste))
+            if (keyData == ZephirTastenBelegung.GetKey(ZephirKeyActions.NeuStückliste) && this.Enabled && !this.Protected && this.AllowNew)
             {
                 //Neu: Stückliste
                 miStückliste_Click(null, null);
@@ -367,11 +367,6 @@ namespace PPS.Planung.Technologien.Controls
                                     // an Eigenleistung ID.
                                     if (m.AddiereArtikelMenge(a, d.Bezug, d.AusbringmengeAG, d.IstOptional, out meldung))
                                     {
-                                        if (arbeitsgang.Eigenleistung.EigenleistungID > 0)
-                                        {
-                                            m.Save();
-                                        }
-
                                         // Remarks are merged: an empty existing remark is
                                         // replaced, a non-empty one gets the new remark appended
                                         // on its own line, and an empty incoming remark leaves it
@@ -383,6 +378,10 @@ namespace PPS.Planung.Technologien.Controls
                                         else if (a.Bemerkung != "")
                                         {
                                             m.Bemerkung = m.Bemerkung + "\r\n" + a.Bemerkung;
+                                        }
+                                        if (arbeitsgang.Eigenleistung.EigenleistungID > 0)
+                                        {
+                                            m.Save();
                                         }
                                         anzVeraendert++;
                                         if (a.MengeVarVKE > 0)
@@ -428,7 +427,7 @@ namespace PPS.Planung.Technologien.Controls
         private void ContextMenu_Popup(object sender, EventArgs e)
         {
             // The entry is visible only when the list is enabled, not protected, and allows new
-            // entries; the shortcut path does not check these conditions.
+            // entries; the shortcut path checks the same conditions.
             miStückliste.Visible = this.Enabled && !this.Protected && this.AllowNew;
         }
         
