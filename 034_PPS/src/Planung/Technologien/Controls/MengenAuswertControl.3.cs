@@ -329,14 +329,16 @@ namespace PPS.Planung.Technologien.Controls
 			WertEinheit entnommeneMenge = EntnahmeEinlagerungZuo.GetEntnommeneMenge(this.aktFertigungsauftrag, MatPos);
 			if (ValidWertEinheiten(entnommeneMenge, MatPos.MengeKummuliert))
 				MatPos.MengeKummuliert -= entnommeneMenge;
-			// Unlike the description above, the base article here is read without a null check, so
-			// a material without article throws at this point.
-			Einheit BasisEinheit = MatPos.Artikel.BasisArtikel.PPSEinheit;
-			decimal BasisFaktor = MatPos.Artikel.BasisArtikel.FaktorLagerZuPPS;
+			// Without an article or base article the quantities stay in their own unit and are
+			// not converted.
+			bool hatBasisArtikel = null != MatPos.Artikel && null != MatPos.Artikel.BasisArtikel;
+			Einheit BasisEinheit = hatBasisArtikel ? MatPos.Artikel.BasisArtikel.PPSEinheit : MatPos.MengeKummuliert.AktEinheit;
+			decimal BasisFaktor = hatBasisArtikel ? MatPos.Artikel.BasisArtikel.FaktorLagerZuPPS : 0.0M;
 
 			if (entnommeneMenge != null)
 			{
-				entnommeneMenge = WertEinheitinStandardPPSEinheit(BasisEinheit, BasisFaktor, entnommeneMenge);
+				if (hatBasisArtikel)
+					entnommeneMenge = WertEinheitinStandardPPSEinheit(BasisEinheit, BasisFaktor, entnommeneMenge);
 				TLvi.SubItems[chLagerEntnommen.Index].Text = Format.NKSMinAnzeigeWE(entnommeneMenge);
 			}
 			else
@@ -347,7 +349,8 @@ namespace PPS.Planung.Technologien.Controls
 				MatPos.MengeKummuliert.Wert = 0.0M;
 
 			WertEinheit kum = MatPos.MengeKummuliert;
-			kum = WertEinheitinStandardPPSEinheit(BasisEinheit, BasisFaktor, kum);
+			if (hatBasisArtikel)
+				kum = WertEinheitinStandardPPSEinheit(BasisEinheit, BasisFaktor, kum);
 			TLvi.SubItems[chLagerBenötigt.Index].Text = Format.NKSMinAnzeigeWE(kum);
 
 			List<Planung> lagerpl = new List<Planung>();
@@ -355,7 +358,7 @@ namespace PPS.Planung.Technologien.Controls
 			LagerInfoMAC LI = null;
 			LagerInfoMAC LIKum = null;
 			// Direct articles and articles without stock keeping get no stock figures.
-			if (!MatPos.IsDirektArtikel && MatPos.Artikel.BasisArtikel.Bestandführung)
+			if (!MatPos.IsDirektArtikel && hatBasisArtikel && MatPos.Artikel.BasisArtikel.Bestandführung)
 			{
 				LagerB = MatPos.GetLagerBereich();
 				// Customer-supplied material is looked up with the order's ID, and 0 when no order
