@@ -188,8 +188,8 @@ namespace PPS.Planung.Technologien.Controls
 					string artB2 = "";
 					string artB2NrrForEins = "";
           
-          // Everything in this block is best effort. If any step fails (for example a missing base
-          // article in the fallback branch), the assignments that follow it are skipped and
+          // Everything in this block is best effort. If any step fails (for example a missing
+          // article or technology), the assignments that follow it are skipped and
           // artB2/artB2NrrForEins stay empty.
           try
 					{
@@ -200,7 +200,7 @@ namespace PPS.Planung.Technologien.Controls
 							TLvi.SubItems[chVersion.Index].Text = auf.Version;
 							TLvi.SubItems[chZeichnNr.Index].Text = auf.ZeichnungsNummer;
 						}
-						else
+						else if (FAP.WaWiArtikel?.BasisArtikel != null)
 						{
 							TLvi.SubItems[chVersion.Index].Text = FAP.WaWiArtikel.BasisArtikel.Version;
 							TLvi.SubItems[chZeichnNr.Index].Text = FAP.WaWiArtikel.BasisArtikel.Zeichnungsnummer;
@@ -450,11 +450,11 @@ namespace PPS.Planung.Technologien.Controls
 				{
 				}
 
-				tlvTech.SubItems[chBezeichnung.Index].Text = aktTechnologie.Bezeichnung;
-				tlvTech.SubItems[chBezeichnung2.Index].Text = art2;
-				tlvTech.SubItems[chNummer.Index].Text = aktTechnologie.Nummer;
-				tlvTech.SubItems[chNummer2.Index].Text = aktTechnologie.Variante.Artikelnummer2;
-				tlvTech.SubItems[chTyp.Index].Text = FAPositionsTyp.Technologie.Bezeichnung;
+				tlvTech.SubItems[chLagerBez.Index].Text = aktTechnologie.Bezeichnung;
+				tlvTech.SubItems[chLagerBez2.Index].Text = art2;
+				tlvTech.SubItems[chLagerNummer.Index].Text = aktTechnologie.Nummer;
+				tlvTech.SubItems[chLagerNummer2.Index].Text = aktTechnologie.Variante.Artikelnummer2;
+				tlvTech.SubItems[chLagerTyp.Index].Text = FAPositionsTyp.Technologie.Bezeichnung;
 				tlvTech.ImageIndex = 0;
 
 				tlvTech.Tag = aktTechnologie;
