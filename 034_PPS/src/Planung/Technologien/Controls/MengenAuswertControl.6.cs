@@ -114,10 +114,10 @@ namespace PPS.Planung.Technologien.Controls
 				var artNumber = string.Empty;
 				try
 				{
-					// A missing technology, base article or default variant aborts the remaining
-					// assignments, so later fields keep their empty default.
-					TLvi.SubItems[chZeichnNr.Index].Text = BgruppenPos.Technologie.BasisArtikel.Zeichnungsnummer;
-					artBezeichnung = BgruppenPos.Technologie.BasisArtikel.DefaultVariante.Beschreibung;
+					// A missing base article or default variant leaves the related texts empty
+					// without skipping the article number.
+					TLvi.SubItems[chZeichnNr.Index].Text = BgruppenPos.Technologie.BasisArtikel?.Zeichnungsnummer ?? string.Empty;
+					artBezeichnung = BgruppenPos.Technologie.BasisArtikel?.DefaultVariante?.Beschreibung ?? string.Empty;
 					artNumber = BgruppenPos.Artikel.Artikelnummer;
 				}
 				catch { }
