@@ -44,6 +44,7 @@ namespace PPS.Planung.Technologien.Controls
         private PPSEinrichtung aktPPSEintrichtung;
 
 		private System.Windows.Forms.MenuItem miSparator = new System.Windows.Forms.MenuItem("-");
+		private System.Windows.Forms.MenuItem miSparatorMengen = new System.Windows.Forms.MenuItem("-");
         private System.Windows.Forms.Timer toolTipTimer;
         private System.Windows.Forms.ToolTip toolTip;
         
@@ -115,13 +116,13 @@ namespace PPS.Planung.Technologien.Controls
 			this.miArtikelLager = new System.Windows.Forms.MenuItem(Sprachtools.Translate("Artikel öffnen"),new EventHandler(this.miArtikel_Click));
 			this.miArtikelMengen = new System.Windows.Forms.MenuItem(Sprachtools.Translate("Artikel öffnen"),new EventHandler(this.miArtikel_Click));
 			
-			// Both context menus share one separator item.
+			// Each context menu gets its own separator item.
 			this.tlvLager.ContextMenu.MenuItems.Add(0,this.miArtikelLager);
 			this.tlvLager.ContextMenu.MenuItems.Add(1,this.miSparator);
 			this.tlvLager.ContextMenu.Popup += new EventHandler(this.ContextMenu_Popup);
 			
 			this.tlvAnsicht.ContextMenu.MenuItems.Add(0,this.miArtikelMengen);
-			this.tlvAnsicht.ContextMenu.MenuItems.Add(1,this.miSparator);
+			this.tlvAnsicht.ContextMenu.MenuItems.Add(1,this.miSparatorMengen);
 			this.tlvAnsicht.ContextMenu.Popup += new EventHandler(this.ContextMenu_Popup);
 		}
 		#endregion
