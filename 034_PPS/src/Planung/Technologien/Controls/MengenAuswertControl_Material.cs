@@ -410,9 +410,9 @@ namespace PPS.Planung.Technologien.Controls
                         else if (founditem <= mattlvtmp.Count)
                         {
                             var item = mattlvtmp[founditem] as MaterialClassforTreeListView;
-                            if (item.isDirektArtikel && item.TechPosID == mattlv.TechPosID)
+                            if (item.isDirektArtikel && item.TechPosID == mattvli.TechPosID)
                             {
-                                mattlvtmp.Add(item);
+                                mattlvtmp.Add(mattvli);
                             }
                             else
                             {
