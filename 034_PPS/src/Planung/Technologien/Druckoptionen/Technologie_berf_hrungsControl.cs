@@ -412,7 +412,7 @@ namespace PPS.Planung.Technologien.Druckoptionen
                 rtfTemp.Rtf = Converter.ConcatRtf(rtfTemp.Rtf, Converter.ConvertTextToRtf(strP + ":\n"));
                 foreach(TechnologiePosition pos in this.AktTechnologie.Positioncollection)
                 {
-                    if((pos.Überführungsflag & (int)TechPosÜberführungsOptionen.TechPosBez) != 0)
+                    if((pos.Überführungsflag & (int)TechPosÜberführungsOptionen.TechPosBez) != 0 && pos.Arbeitsgang != null)
                     {
                         rtfTemp.Rtf = Converter.ConcatRtf(rtfTemp.Rtf, Converter.ConvertTextToRtf(pos.Arbeitsgang.Bezeichnung));
                         rtfTemp.Rtf = Converter.ConcatRtf(rtfTemp.Rtf, Converter.ConvertTextToRtf("\n"));
@@ -462,17 +462,23 @@ namespace PPS.Planung.Technologien.Druckoptionen
                 // between names.
                 foreach(TechnologiePosition pos in this.AktTechnologie.Positioncollection)
                 {
-                    rtfTemp.Rtf = Converter.ConcatRtf(rtfTemp.Rtf, Converter.ConvertTextToRtf(pos.Arbeitsgang.Bezeichnung));
+                    if(pos.Arbeitsgang != null)
+                        rtfTemp.Rtf = Converter.ConcatRtf(rtfTemp.Rtf, Converter.ConvertTextToRtf(pos.Arbeitsgang.Bezeichnung));
                 }
             }
 
             #endregion
             // Only this closing line break is added to the assembled text.
             rtfTemp.Rtf = Converter.ConcatRtf(rtfTemp.Rtf, Converter.ConvertTextToRtf("\n"));
-            // The article's long description is set to the assembled text in the current client
-            // language and then saved.
+            if((this.aktTechnologie.ÜberführungsFlag & (int)TechÜberführungsOptionen.Append) != 0)
+            {
+                rtfTemp.Rtf = Converter.ConcatRtf(this.aktTechnologie.BasisArtikel.LangBeschreibung[User.Current.Mandant.SprachID], rtfTemp.Rtf);
+            }
+            // The article's long description is set to the assembled text (appended to the
+            // existing text when the append flag is set) in the current client language and then saved.
             this.aktTechnologie.BasisArtikel.LangBeschreibung[User.Current.Mandant.SprachID] = rtfTemp.Rtf;
             this.aktTechnologie.BasisArtikel.LangBeschreibung.Save();
+            rtfTemp.Dispose();
         }
 
 		/// <summary> 
