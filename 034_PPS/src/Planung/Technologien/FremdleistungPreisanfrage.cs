@@ -187,14 +187,8 @@ namespace PPS.Planung.Technologien
 			ArrayList liste = FremdleistungPreisanfrage.Load("WHERE f.techposid = " + techPosID + " AND f.bapid = "+belegPositionID);
 			if(liste.Count > 0)
 				return;
-			try
-			{
-				// Any database error during the insert is swallowed, so the caller gets no
-				// feedback that nothing was saved.
-				Benutzerverwaltung.User.Current.Datenbankverbindung.nonquery("INSERT INTO fremdleistungpreisanfrage (bapid, techposid) VALUES ("+belegPositionID+","+techPosID+")");
-			}
-			catch
-			{}
+			// Any database error during the insert is passed on to the caller.
+			Benutzerverwaltung.User.Current.Datenbankverbindung.nonquery("INSERT INTO fremdleistungpreisanfrage (bapid, techposid) VALUES ("+belegPositionID+","+techPosID+")");
 		}
 		public static void Delete(int id)
 		{
