@@ -283,9 +283,9 @@ namespace PPS.Planung.Technologien
 		{
 			if (this.variantenID == -1)
 			{
-				// The query groups by VariantenID, so MIN covers a single ID per row; only the
-				// first row returned is used.
-				using (IDataReaderEx rd = Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx("SELECT MIN(VariantenID) AS VarID, fpOffsetBestell, fpOffsetBestellWE FROM varianten WHERE aArtikelNummer = '" + DbTools.Escape(artikelNummer) + "' GROUP BY VariantenID"))
+				// The rows are ordered by VariantenID, so the first row read is the smallest
+				// variant ID with its order offset.
+				using (IDataReaderEx rd = Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx("SELECT MIN(VariantenID) AS VarID, fpOffsetBestell, fpOffsetBestellWE FROM varianten WHERE aArtikelNummer = '" + DbTools.Escape(artikelNummer) + "' GROUP BY VariantenID ORDER BY VariantenID"))
 				{
 					if(!rd.Read())
 					{
