@@ -134,6 +134,9 @@ namespace PPS.Planung.Technologien
         {
             // This runs on every close, whatever the DialogResult. A position whose rows are all
             // unticked gets no wrapper, because tp stays null.
+            if (this.lviWrappers == null)
+                return;
+
             foreach (List<ListViewItem> lvis in this.lviWrappers)
             {
                 List<EigenleistungRessourcen> eilrs = new List<EigenleistungRessourcen>();
