@@ -386,7 +386,8 @@ namespace PPS.Planung.Technologien.Kalkulation.Controls
                     // row is marked.
                     foreach (ListViewItem item in this.rlvLieferanten.Items)
                         item.ImageIndex = 0;
-                    this.rlvLieferanten.SelectedItems[0].ImageIndex = 1;
+                    if (this.rlvLieferanten.SelectedItems.Count > 0)
+                        this.rlvLieferanten.SelectedItems[0].ImageIndex = 1;
                     return true;
                 }
             }
@@ -397,7 +398,8 @@ namespace PPS.Planung.Technologien.Kalkulation.Controls
                     this.rlvLieferanten.SelectPrevItem();
                     foreach (ListViewItem item in this.rlvLieferanten.Items)
                         item.ImageIndex = 0;
-                    this.rlvLieferanten.SelectedItems[0].ImageIndex = 1;
+                    if (this.rlvLieferanten.SelectedItems.Count > 0)
+                        this.rlvLieferanten.SelectedItems[0].ImageIndex = 1;
                     return true;
                 }
             }
