@@ -78,11 +78,9 @@ namespace PPS.Planung.Technologien.Kalkulation.Controls
 					else 
 						font = fontRegular;
 					
-					// Only top-level rows are restyled here. Work steps nested under assemblies
-					// keep the font they got when they were appended.
-					foreach (TreeListViewItem tlviAG in tlvErgebnis.Items)
-						foreach ( ListViewItem.ListViewSubItem lvsi in tlviAG.SubItems)
-							lvsi.Font = font;
+					// Work steps are restyled at every level, including those nested under
+					// assemblies.
+					SetzeAGFont(tlvErgebnis.Items, font);
 					
 					if (value)
 						miAgFett.Text = Globalization.Sprachtools.Translate("Arbeitsgänge nicht hervorheben");
@@ -133,6 +131,17 @@ namespace PPS.Planung.Technologien.Kalkulation.Controls
 		#region Methoden
 		
 		private void miAgFett_Click(object sender, System.EventArgs e) { ArbeitsgängeInFettdruck = !arbeitsgängeInFettdruck; }
+
+		private void SetzeAGFont(TreeListViewItemCollection items, Font font)
+		{
+			foreach (TreeListViewItem tlvi in items)
+			{
+				if (tlvi.SubItems[chTyp.Index].Text == Globalization.Sprachtools.Translate("Arbeitsgang"))
+					foreach (ListViewItem.ListViewSubItem lvsi in tlvi.SubItems)
+						lvsi.Font = font;
+				SetzeAGFont(tlvi.Items, font);
+			}
+		}
 		
 		private void miZuklappen_Click(object sender, System.EventArgs e)
 		{
@@ -365,7 +374,7 @@ namespace PPS.Planung.Technologien.Kalkulation.Controls
 				+ " " + Globalization.Sprachtools.Translate("Durchläufe") + " * " +
 				kalkAGGrundl.FixeKosten.ToString("n" + FenvitoEinrichtung.FenvitoEinrichtung.GetEinrichtung().EinzelpreiseNKS_PPS) 
 				+ " " + WKZ + " / " + Globalization.Sprachtools.Translate("Durchlauf");		
-			tlviRes.SubItems[chKostenGesamt.Index].Text = (kalkAGGrundl.FixeKosten * kalkAGGrundl.MengeAGSoll).ToString("n" + FenvitoEinrichtung.FenvitoEinrichtung.GetEinrichtung().MengenAngabenNKS_PPS) + " " + WKZ;
+			tlviRes.SubItems[chKostenGesamt.Index].Text = (kalkAGGrundl.FixeKosten * kalkAGGrundl.MengeAGSoll).ToString("n" + FenvitoEinrichtung.FenvitoEinrichtung.GetEinrichtung().EinzelpreiseNKS_PPS) + " " + WKZ;
 
 			tlviParent.Items.Add(tlviRes);
 		}
