@@ -46,12 +46,12 @@ namespace PPS.Planung.Technologien.Kalkulation.Controls
 		/// </summary>
 		public void Init(Kalkulation Kalkulation)
 		{
-			ucGrafik.EinheitXAxis = Kalkulation.Losgröße.AktEinheit.Einheitenzeichen;
-			ucGrafik.EinheitYAxis = user.Mandant.Währung.WKZ != "" ? user.Mandant.Währung.WKZ : user.Mandant.Währung.Kurzbez;
 			// Clearing first drops the grid, legend and curves of an earlier call, so repeated
 			// Init calls do not stack plots.
 			ucGrafik.Clear();
 			if (Kalkulation == null) return;
+			ucGrafik.EinheitXAxis = Kalkulation.Losgröße.AktEinheit.Einheitenzeichen;
+			ucGrafik.EinheitYAxis = user.Mandant.Währung.WKZ != "" ? user.Mandant.Währung.WKZ : user.Mandant.Währung.Kurzbez;
 
 			// Create a new grid
 			NPlot.Grid myGrid = new NPlot.Grid();
@@ -79,8 +79,8 @@ namespace PPS.Planung.Technologien.Kalkulation.Controls
 			NPlot.LinePlot linePlot5 = new NPlot.LinePlot();
 			NPlot.LinePlot linePlot6 = new NPlot.LinePlot();
 			
-			// One pair of arrays per curve, each sized to the tier count. Index i in every array
-			// belongs to tier i of KalkulationCollection.
+			// One pair of arrays per curve, each sized to the tier count and later trimmed to the
+			// tiers with a non-zero starting quantity, kept in collection order.
 			Decimal[] mengeStck = new Decimal[Kalkulation.KalkulationCollection.Count];
 			Decimal[] kostenStck = new Decimal[Kalkulation.KalkulationCollection.Count];
 
@@ -101,29 +101,44 @@ namespace PPS.Planung.Technologien.Kalkulation.Controls
 
 			// Points keep the collection order. The x-values are used as given, so the line runs
 			// through the tiers in that order.
+			int n = 0;
 			for (int i=0;i< Kalkulation.KalkulationCollection.Count;i++)
 			{
-				mengeStck[i] = Kalkulation.KalkulationCollection[i].MengeAb.Wert;
+				if (Kalkulation.KalkulationCollection[i].MengeAb.Wert == 0) continue;
+				mengeStck[n] = Kalkulation.KalkulationCollection[i].MengeAb.Wert;
 				// Per-unit cost is the tier's total divided by its starting quantity. For example,
-				// a tier starting at 100 with Selbstkosten 250 gives 2.50. A tier whose
-				// MengeAb.Wert is zero makes this decimal division throw.
-				kostenStck[i] = Kalkulation.KalkulationCollection[i].Selbstkosten / Kalkulation.KalkulationCollection[i].MengeAb.Wert;
+				// a tier starting at 100 with Selbstkosten 250 gives 2.50. Tiers whose
+				// MengeAb.Wert is zero are skipped, since this decimal division would throw.
+				kostenStck[n] = Kalkulation.KalkulationCollection[i].Selbstkosten / Kalkulation.KalkulationCollection[i].MengeAb.Wert;
 				
-				mengeStck1[i] = Kalkulation.KalkulationCollection[i].MengeAb.Wert;
-				kostenStck1[i] = Kalkulation.KalkulationCollection[i].SelbstkostenMitZuschlag / Kalkulation.KalkulationCollection[i].MengeAb.Wert;
+				mengeStck1[n] = Kalkulation.KalkulationCollection[i].MengeAb.Wert;
+				kostenStck1[n] = Kalkulation.KalkulationCollection[i].SelbstkostenMitZuschlag / Kalkulation.KalkulationCollection[i].MengeAb.Wert;
 				
-				mengeStck2[i] = Kalkulation.KalkulationCollection[i].MengeAb.Wert;
-				kostenStck2[i] = Kalkulation.KalkulationCollection[i].GesamtKostenMaterial / Kalkulation.KalkulationCollection[i].MengeAb.Wert; // Material
+				mengeStck2[n] = Kalkulation.KalkulationCollection[i].MengeAb.Wert;
+				kostenStck2[n] = Kalkulation.KalkulationCollection[i].GesamtKostenMaterial / Kalkulation.KalkulationCollection[i].MengeAb.Wert; // Material
 
-				mengeStck3[i] = Kalkulation.KalkulationCollection[i].MengeAb.Wert;
-				kostenStck3[i] = Kalkulation.KalkulationCollection[i].GesamtKostenLohn / Kalkulation.KalkulationCollection[i].MengeAb.Wert; // Lohn
+				mengeStck3[n] = Kalkulation.KalkulationCollection[i].MengeAb.Wert;
+				kostenStck3[n] = Kalkulation.KalkulationCollection[i].GesamtKostenLohn / Kalkulation.KalkulationCollection[i].MengeAb.Wert; // Lohn
 
-				mengeStck4[i] = Kalkulation.KalkulationCollection[i].MengeAb.Wert;
-				kostenStck4[i] = Kalkulation.KalkulationCollection[i].GesamtKostenMaschine / Kalkulation.KalkulationCollection[i].MengeAb.Wert; // Maschine
+				mengeStck4[n] = Kalkulation.KalkulationCollection[i].MengeAb.Wert;
+				kostenStck4[n] = Kalkulation.KalkulationCollection[i].GesamtKostenMaschine / Kalkulation.KalkulationCollection[i].MengeAb.Wert; // Maschine
 
-				mengeStck5[i] = Kalkulation.KalkulationCollection[i].MengeAb.Wert;
-				kostenStck5[i] = Kalkulation.KalkulationCollection[i].GesamtKostenFremdleistung / Kalkulation.KalkulationCollection[i].MengeAb.Wert; // Fremdleistung
+				mengeStck5[n] = Kalkulation.KalkulationCollection[i].MengeAb.Wert;
+				kostenStck5[n] = Kalkulation.KalkulationCollection[i].GesamtKostenFremdleistung / Kalkulation.KalkulationCollection[i].MengeAb.Wert; // Fremdleistung
+				n++;
 			}
+			Array.Resize(ref mengeStck, n);
+			Array.Resize(ref kostenStck, n);
+			Array.Resize(ref mengeStck1, n);
+			Array.Resize(ref kostenStck1, n);
+			Array.Resize(ref mengeStck2, n);
+			Array.Resize(ref kostenStck2, n);
+			Array.Resize(ref mengeStck3, n);
+			Array.Resize(ref kostenStck3, n);
+			Array.Resize(ref mengeStck4, n);
+			Array.Resize(ref kostenStck4, n);
+			Array.Resize(ref mengeStck5, n);
+			Array.Resize(ref kostenStck5, n);
 
 			// Series order, colours and labels must match the six array pairs: total without and
 			// with surcharges, material, labour, machine, subcontracting.
