@@ -480,7 +480,7 @@ namespace PPS.Planung.Technologien.Kalkulation.Controls
 		private void KalkulationStaffelDialog_Closing(object sender, CancelEventArgs e)
 		{
 			// Closing with OK is blocked while the calculation has no staffeln. Cancel is not
-			// blocked, but the values below are still written and saved in that case too.
+			// blocked, and the values below are written and saved only on OK.
 			if (DialogResult == DialogResult.OK && kalkulation.KalkulationCollection.Count == 0)
 			{
 				MessageBox.Show(this, Sprachtools.Translate("Es wird mindestens eine Staffel benötigt!"), Sprachtools.S_Hinweis,
@@ -488,6 +488,8 @@ namespace PPS.Planung.Technologien.Kalkulation.Controls
 				e.Cancel = true;
 				return;
 			}
+			if (DialogResult != DialogResult.OK)
+				return;
 			kalkulation.FaktorRessourcen = tbZuschlagMaschine.Value;
 			kalkulation.FaktorMaterial = tbZuschlagMaterial.Value;
 			kalkulation.FaktorPersonal = tbZuschlagLohn.Value;
