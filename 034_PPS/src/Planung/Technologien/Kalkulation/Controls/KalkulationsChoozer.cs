@@ -688,10 +688,13 @@ namespace PPS.Planung.Technologien.Kalkulation.Controls
 			}
 
 			//Korrespondierend zum Kalkulationsbaum scrollen
-			this.tlvMaske.Scroll(0, iScrollOffsetY * this.tlvKalkulation.Items[0].Bounds.Height);
-			// Forces tlvKalkulation to follow the restored mask position, so both lists show the
-			// same rows again.
-			tlvMaske_IsScrolled(null,null);
+			if(this.tlvKalkulation.Items.Count > 0)
+			{
+				this.tlvMaske.Scroll(0, iScrollOffsetY * this.tlvKalkulation.Items[0].Bounds.Height);
+				// Forces tlvKalkulation to follow the restored mask position, so both lists show the
+				// same rows again.
+				tlvMaske_IsScrolled(null,null);
+			}
 		}
 
 		/// <summary>
