@@ -601,8 +601,9 @@ namespace PPS.Planung.Technologien.Kalkulation.Controls
 					}
 					foreach (ListViewItem item in rlvLieferanten.Items)
 						item.ImageIndex = 0;
-					// This assumes there is a selected row and throws on an empty list.
-					rlvLieferanten.SelectedItems[0].ImageIndex = 1;
+					// The mark is set only when a row is selected.
+					if (rlvLieferanten.SelectedItems.Count > 0)
+						rlvLieferanten.SelectedItems[0].ImageIndex = 1;
 					return true;
 				}
 			}
@@ -613,7 +614,8 @@ namespace PPS.Planung.Technologien.Kalkulation.Controls
 					rlvLieferanten.SelectPrevItem();
 					foreach (ListViewItem item in rlvLieferanten.Items)
 						item.ImageIndex = 0;
-					rlvLieferanten.SelectedItems[0].ImageIndex = 1;
+					if (rlvLieferanten.SelectedItems.Count > 0)
+						rlvLieferanten.SelectedItems[0].ImageIndex = 1;
 					return true;
 				}
 			}
