@@ -17,15 +17,19 @@ namespace PPS.Planung.Technologien.Kalkulation.Controls
     private delegate DialogResult RunDialogCallback(Lieferantenkatalog[] lieferantenKatalog, Artikel artikel, string text, int defaultLieferantID, bool istBaugruppe, WertEinheit ppsMenge, decimal ekp);
 
     private static LieferantenAuswahlDialogThreadsafe instance = null;
+    private static readonly object instanceLock = new object();
 
     private bool mFixerLieferant;
     private LieferantenZuordnung mLieferantenZuordnung;
 
     public static LieferantenAuswahlDialogThreadsafe Instance()
     {
-      if (instance == null)
-        instance = new LieferantenAuswahlDialogThreadsafe();
-      return instance;
+      lock (instanceLock)
+      {
+        if (instance == null)
+          instance = new LieferantenAuswahlDialogThreadsafe();
+        return instance;
+      }
     }
 
     private LieferantenAuswahlDialogThreadsafe()
