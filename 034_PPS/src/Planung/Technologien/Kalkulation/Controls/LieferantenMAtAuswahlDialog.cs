@@ -113,7 +113,7 @@ namespace PPS.Planung.Technologien.Kalkulation.Controls
 			this.cbPreiseEinzeln.Checked = PreiseEinzelnChecked;
 			if (this.cbPreiseEinzeln.Checked) rlvLieferanten.Visible = false;
 			else rlvRabatte.Visible = false;
-			this.cbFesterLieferant.Checked = User.Current.GetBoolValue(this.GetType(), Sprachtools.Translate("FesterLieferant"), true);
+			this.cbFesterLieferant.Checked = User.Current.GetBoolValue(this.GetType(), "FesterLieferant", true);
 			// Handlers are attached after the initial Checked assignments so that restoring the
 			// saved values does not write them back.
 			this.cbPreiseEinzeln.CheckedChanged += new EventHandler(cbPreiseEinzeln_CheckedChanged);
@@ -565,7 +565,7 @@ namespace PPS.Planung.Technologien.Kalkulation.Controls
 				Sprachtools.Translate("Diesen Preis für dasselbe Material in allen Staffeln verwenden") :
 				Sprachtools.Translate("Diesen Lieferanten für dasselbe Material in allen Staffeln verwenden");
 			// Toggling the view saves the choice immediately and swaps which list is visible.
-			User.Current.SetBoolValue(this.GetType(), "PreiseEinzeln", cbPreiseEinzeln.Checked);
+			PreiseEinzelnChecked = cbPreiseEinzeln.Checked;
 			rlvLieferanten.Visible = !cbPreiseEinzeln.Checked;
 			rlvRabatte.Visible = cbPreiseEinzeln.Checked;
 			UpdateButtons();
