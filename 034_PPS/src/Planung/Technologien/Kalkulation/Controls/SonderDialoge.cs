@@ -213,10 +213,10 @@ namespace PPS.Planung.Technologien.Kalkulation.Controls {
 		}
 		private void ProgressStaffelGenerator(ProgressDialog3 pd){
 			try{
-				// Convert.ToInt32 rounds to the nearest even integer, so the maximum can be off
-				// from the real tier count. With von 1, bis 10 and step 2, 9/2 = 4.5 becomes 4,
-				// but tiers 1, 3, 5, 7 and 9 make five increments.
-				pd.SetMaximum(Convert.ToInt32((dtbBis.Value-dtbVon.Value)/dtbSW.Value));
+				// The maximum is the real tier count: the whole steps that fit into the range, plus
+				// the start tier unless it is zero. With von 1, bis 10 and step 2, tiers 1, 3, 5,
+				// 7 and 9 make five increments.
+				pd.SetMaximum(Convert.ToInt32(Math.Floor((dtbBis.Value-dtbVon.Value)/dtbSW.Value))+(dtbVon.Value>0?1:0));
 				decimal mengeVon=this.dtbVon.Value;
 				// The bound is inclusive, so bis gets a tier only when it is reached exactly by
 				// adding the step.
