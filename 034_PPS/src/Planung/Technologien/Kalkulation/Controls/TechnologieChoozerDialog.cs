@@ -376,6 +376,7 @@ namespace PPS.Planung.Technologien.Kalkulation.Controls
                         // The routing was passed in to be edited in place, so closing without OK
                         // is refused.
                         e.Cancel = true;
+                        if (tech != null) { tech.RowLocker.LeaveEditmode(); }
                     }
                     else
                     {
@@ -389,6 +390,7 @@ namespace PPS.Planung.Technologien.Kalkulation.Controls
                 if (!this.ucKalkulationsChoozer.Validate())
                 {
                     e.Cancel = true;
+                    if (tech != null) { tech.RowLocker.LeaveEditmode(); }
                     return;
                 }
 
@@ -837,7 +839,6 @@ namespace PPS.Planung.Technologien.Kalkulation.Controls
         {
             using (TechnologieChoozerDialog tcd = new TechnologieChoozerDialog())
             {
-                tcd.InitializeComponent();
                 tcd.Text = Sprachtools.Translate("Auswahl der Fertigungsoptionen für Technologie {0}", Tech.Nummer);
                 tcd.tech = Tech;
                 tcd.mustShow = tcd.ucKalkulationsChoozer.Initialize(tcd.tech);
