@@ -491,9 +491,10 @@ namespace PPS.Planung.Technologien.Kalkulation.Datenklassen
                 }
                 catch (ApplicationException)
                 {
-                    // On an ApplicationException edit mode is left even if it was opened by the
-                    // caller, and the exception is not passed on.
-                    kalkulation.LeaveEditmode();
+                    // On an ApplicationException edit mode is left only if it was opened here,
+                    // and the exception is not passed on.
+                    if (blnOwnEdit)
+                        kalkulation.LeaveEditmode();
                 }
             }
         }
