@@ -130,11 +130,11 @@ namespace PPS.Planung.Technologien.Kalkulation.Datenklassen
             get
             {
                 // A supplied-parts value of -1 marks that no supplied parts apply; otherwise the
-                // list is fetched from the database on every access, not from the assigned field.
+                // assigned list is returned, or fetched once from the database when none is set.
                 if (wertBeistellungen == -1)
                     return null;
                 else
-                    return BeistellungenLaden();
+                    return beistellungen ?? (beistellungen = BeistellungenLaden());
             }
             set
             {
@@ -211,9 +211,9 @@ namespace PPS.Planung.Technologien.Kalkulation.Datenklassen
             this.LieferantenID = rd.GetNullsafeInt("lieferantenID");
             this.rabattID = rd.GetInt32("RabattID");
             this.wertBeistellungen = rd.GetDecimal("beistellwert");
-            // The factor is read as an integer, so any fractional part stored in this column is
-            // not kept in the loaded value.
-            this.faktorZuPPSeinheit = (decimal)rd.GetNullsafeInt("fpFaktorZuPPSeinheit");
+            // The factor is read as a decimal, so any fractional part stored in this column is
+            // kept in the loaded value.
+            this.faktorZuPPSeinheit = rd.GetDecimal("fpFaktorZuPPSeinheit");
 		}
 
 		protected override void ValidateBeforeSave()
