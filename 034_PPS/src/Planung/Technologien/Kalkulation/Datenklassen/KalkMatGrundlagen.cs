@@ -501,7 +501,7 @@ namespace PPS.Planung.Technologien.Kalkulation.Datenklassen
                         kalkulation.LeaveEditmode();
                     }
                 }
-                catch (ApplicationException) { kalkulation.LeaveEditmode(); }
+                catch (ApplicationException) { if (editmodeActivated) kalkulation.LeaveEditmode(); }
             }
         }
 
