@@ -424,7 +424,7 @@ namespace PPS.Planung.Technologien.Kalkulation
         protected override void Verwerfen()
         {
             #region Neues Objekt
-            if (editiermodus && tsVerwerfen.Enabled && aktKalkulation.Modified)
+            if (editiermodus && tsVerwerfen.Enabled && (aktKalkulation.Modified || aktKalkulation.IsNew))
             {
                 aktKalkulation.Reject();
 
