@@ -265,6 +265,9 @@ namespace PPS.Planung.Technologien.Kalkulation
 				if (!dr.IsDBNull("BearbeiterID"))
 					bearbeiter=new User(User.Current,dr.GetInt32("BearbeiterID"));
 				kalkID=dr.GetInt32("kalkulationsID");
+				int techID=dr.GetNullsafeInt("TechnologieID");
+				if (DatensatzToolkit.IsValidID(techID))
+					aktTech=new Technologie(techID);
 				bezeichnung=dr.GetString("aBezeichnung");
 				this.nummer=dr.GetInt32("Nummer");
 				faktorFremd=dr.GetDecimal("fpFremdFaktor");
@@ -916,6 +919,7 @@ namespace PPS.Planung.Technologien.Kalkulation
 		/// <returns></returns>
 		public bool QueryEditmode()
 		{
+			if (rowLocker==null) rowLocker=CreateDataRowLocker();
 			try
 			{
 				// Returns false when the lock cannot be taken. It throws only when another user
@@ -1185,12 +1189,11 @@ namespace PPS.Planung.Technologien.Kalkulation
 						techID);
 					dbconnect.nonquery("UPDATE kalkulation SET bAktuell=1 WHERE KalkulationsID="+
 						kalkID);
-					dbconnect.Commit();
-					// The reload and the log entry happen after Commit. If they fail, Rollback is
-					// called on a transaction that is already committed, and the method returns
-					// false even though the switch has taken effect.
+					// The reload and the log entry happen before Commit. If they fail, the switch
+					// is rolled back and the method returns false.
 					Kalkulation k=new Kalkulation(kalkID);
 					History.SaveLogInfo(Sprachtools.Translate("Kalkulation: '{0}' auf aktuell gesetzt.",k.nummer),new Technologie(techID),HistoryTables.Technologie);
+					dbconnect.Commit();
 					return true;
 				}
 				catch 
@@ -1476,6 +1479,7 @@ namespace PPS.Planung.Technologien.Kalkulation
 			neueKalk.kostenoptionen = aktKalkulation.kostenoptionen;
 			neueKalk.Staffelnummer = aktKalkulation.Staffelnummer;
 			neueKalk.MitTechnologiePreisenKalkuliert = aktKalkulation.MitTechnologiePreisenKalkuliert;
+			neueKalk.losgröße = aktKalkulation.losgröße;
 
 			if (aktKalkulation.LangText!=null)
 			{
@@ -1488,7 +1492,7 @@ namespace PPS.Planung.Technologien.Kalkulation
 			// The technology must be set before the tiers are copied and before Save, because Save
 			// throws without it.
 			neueKalk.aktTech = tech;
-			neueKalk.KalkCollectionCopy(aktKalkulation);
+			aktKalkulation.KalkCollectionCopy(neueKalk);
 
 			neueKalk.Save();
 			neueKalk.SetModified();
@@ -1547,16 +1551,20 @@ namespace PPS.Planung.Technologien.Kalkulation
 			{
 				// The copy runs on a pool thread while ShowProgressDialog blocks this thread. The
 				// worker closes the dialog in its finally block, which ends the wait.
+				copyFehler = null;
 				System.Threading.ThreadPool.QueueUserWorkItem(new System.Threading.WaitCallback(this.CopyKalkCollection),tp);
 				tp.ShowProgressDialog();
 				// Reloaded after the dialog has closed, so the target lists the tiers the worker
 				// saved.
 				toKalkulation.KalkulationCollection = new KalkulationCollection(toKalkulation);
+				if (copyFehler != null)
+					throw new ApplicationException(copyFehler.Message);
 			}
 
 		}
 
 		Kalkulation toKalkulationTemp;
+		Exception copyFehler;
 		private void CopyKalkCollection(object obj)
 		{
 			TimeProgressDialog tp = obj as TimeProgressDialog;
@@ -1599,9 +1607,8 @@ namespace PPS.Planung.Technologien.Kalkulation
 			}
 			catch (Exception ex)
 			{
-				// The rethrow happens on a pool thread, so no caller can catch it. An unhandled
-				// exception there ends the process.
-				throw ex;
+				// The error is kept and rethrown on the calling thread after the dialog closes.
+				copyFehler = ex;
 			}
 			finally
 			{
