@@ -141,11 +141,18 @@ namespace PPS.Planung.Technologien.Kalkulation
 		{
 			ColumnDescriptor object_column = new ColumnDescriptor("object");
 
-			string strSQL = "SELECT ks.* FROM kalkulation k JOIN kalkmengenstaffel ks " +
+			string strSQL;
+			if (this.aktCalc != null)
+				strSQL = "SELECT ks.* FROM kalkulation k JOIN kalkmengenstaffel ks " +
 							"ON k.kalkulationsID = ks.kalkulationsID " +
 							"WHERE k.technologieID = " + tech.ID.ToString() +
 							" AND k.KalkulationsID =" + aktCalc.ID.ToString() + " " +
 			                "ORDER BY ks.MengeAb ASC";
+			else
+				strSQL = "SELECT ks.* FROM TechnologieKalkEinstellung tke JOIN kalkmengenstaffel ks " +
+							"on tke.TechnologieKalkEinstellungID = ks.TechnologieKalkEinstellungID " +
+							"WHERE tke.TechnologieID = " + tech.ID.ToString() +
+							" " + "ORDER BY ks.MengeAb ASC";
 
 			// Assigning a new table replaces the previous one, so any enumerator or Table
 			// reference taken earlier still points at the old rows.
