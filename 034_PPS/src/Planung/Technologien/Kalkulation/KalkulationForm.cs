@@ -322,9 +322,10 @@ namespace PPS.Planung.Technologien.Kalkulation {
 
                 // The copy for the article documents is attempted only if archiving to the
                 // technology documents succeeded, and only when the setting asks for it.
-                if (InsertToDocumentControl(Kernel, FormularDoc,
+                bool archiviert = InsertToDocumentControl(Kernel, FormularDoc,
                         aktTechTemp.Bezeichnung, aktTechTemp.Nummer, aktKalkulation.Nummer, aktTechTemp.ID,
-                        "technologiedokumente")) {
+                        "technologiedokumente");
+                if (archiviert) {
                     if (aktPPSEinrichtung.ArchivToArtikelstamm) {
                         InsertToDocumentControl(Kernel, FormularDoc,
                             aktTechTemp.Bezeichnung, aktTechTemp.Nummer, aktKalkulation.Nummer,
@@ -337,10 +338,12 @@ namespace PPS.Planung.Technologien.Kalkulation {
                 // The finally block closes it again, which covers exceptions too.
                 ProgressDialogAsync.DisposeProgressbar();
 
-                MessageBox.Show(this,
-                    Translate("Die Kalkulation wurde den Dokumenten der Technologie hinzugefügt."),
-                    Translate("Archivieren"), MessageBoxButtons.OK,
-                    MessageBoxIcon.Information);
+                if (archiviert) {
+                    MessageBox.Show(this,
+                        Translate("Die Kalkulation wurde den Dokumenten der Technologie hinzugefügt."),
+                        Translate("Archivieren"), MessageBoxButtons.OK,
+                        MessageBoxIcon.Information);
+                }
             }
             finally {
                 ProgressDialogAsync.DisposeProgressbar();
@@ -1183,8 +1186,8 @@ Wollen Sie die Kalkulation ohne die Baugruppe durchführen?",
                         DTquery,
                         columns,
                         new string[] { "ID" });
-                    // A database error rolls back the row, and the method then returns false. Both
-                    // callers ignore that result and still report success.
+                    // A database error rolls back the row and is passed on to the caller, which
+                    // reports it.
                     objDataTable.AddDataRow();
                     objDataTable["dokumentenid"] = TechID;
                     objDataTable["aPfad"] = PathName;
@@ -1218,6 +1221,7 @@ Wollen Sie die Kalkulation ohne die Baugruppe durchführen?",
                 }
                 catch {
                     User.Current.Datenbankverbindung.Rollback();
+                    throw;
                 }
             }
 
@@ -1379,10 +1383,9 @@ Wollen Sie die Kalkulation ohne die Baugruppe durchführen?",
                     foreach (KalkMengenStaffel staffel in Kalkulation.KalkulationCollection) {
                         Hashtable FLRabattsatzTemp = new Hashtable();
 
-                        // When a tier is selected in the result list, that selected tier (kms) is
-                        // passed in place of the loop's current tier on every pass. The loop
-                        // variable is still used for Kalkulator.
-                        ErmittleMaterialLieferant(kms ?? staffel, Kalkulation, KM,
+                        // The supplier lookup uses the loop's current tier, the same one that is
+                        // passed to Kalkulator.
+                        ErmittleMaterialLieferant(staffel, Kalkulation, KM,
                             LieferantenListe, FLAnbieterListe,
                             FLRabattsatzTemp, FLRabatte);
 
@@ -1411,7 +1414,7 @@ Wollen Sie die Kalkulation ohne die Baugruppe durchführen?",
                 dbConn.Rollback();
                 // When the user cancels a supplier or subcontractor selection dialog, an
                 // ApplicationException is thrown that carries exactly this text. In that case the
-                // message box is skipped and only the rollback happens. Any other error message is
+                // message box is skipped. Any other error message is
                 // shown.
                 if (ex.Message != abbruchDerKalkulation) {
                     MessageBox.Show(this, ex.Message, WindowsControlLibrary.Globalization.Sprachtools.S_Fehler,
@@ -1422,6 +1425,7 @@ Wollen Sie die Kalkulation ohne die Baugruppe durchführen?",
                 // This flag tells the callers, DefaultKalkulation and SchnellKalkulation, that the
                 // error has already been reported, so they do not show a second notification.
                 Kalkulationsfehler = true;
+                throw;
             }
             finally {
                 Artikel.CacheDataFromDBmitPreisen = false;
@@ -1573,6 +1577,7 @@ Wollen Sie die Kalkulation ohne die Baugruppe durchführen?",
             }
 
             Kalkulation NewKalk = null;
+            Kalkulationsfehler = false;
             ZephirEvents.BeginCacheEvents();
             using (var trans = Wrap(User.Current.Datenbankverbindung)) {
                 try {
@@ -1710,7 +1715,9 @@ Wollen Sie die Kalkulation ohne die Baugruppe durchführen?",
                     }
 
                     ZephirEvents.ClearCache();
-                    ZephirEvents.Notification(ex);
+                    if (!Kalkulationsfehler) {
+                        ZephirEvents.Notification(ex);
+                    }
                 }
                 finally {
                     if (ZephirEvents.IsCacheEventsActive) {
@@ -1729,11 +1736,12 @@ Wollen Sie die Kalkulation ohne die Baugruppe durchführen?",
 
         protected void SchnellKalkulation() {
             if (aktKalkulation == null) {
-                // When no calculation is selected, a new one is created for the technology and the
-                // quick calculation continues. The else branch runs only when a calculation exists
-                // that has no number or no tiers.
+                // When no calculation is selected, the technology's current one is loaded. A
+                // calculation without a number or without tiers goes to the normal
+                // new-calculation flow instead.
                 aktKalkulation = new Kalkulation(aktTechTemp);
-            } else if (aktKalkulation == null || aktKalkulation.Nummer == 0 ||
+            }
+            if (aktKalkulation == null || aktKalkulation.Nummer == 0 ||
                        aktKalkulation.KalkulationCollection.Count == 0) {
                 Neu();
                 return;
@@ -1957,12 +1965,12 @@ Möchten Sie die Kalkulation ohne die Baugruppe durchführen?",
         }
 
         private void TechStatusSpeichern() {
-            // The status is saved only if it differs from the stored one. Any error while saving
-            // or logging it is ignored.
+            // The status is saved only if it differs from the stored one. An error while saving
+            // or logging it restores the previous status in memory and is reported.
             if (optionen == KalkFormModus.KalkulierenUndStatusänderungErlauben && aktTechTemp != null &&
                 aktTechTemp.Status != (TechnologieStatus)cobTechStatus.SelectedItem) {
+                TechnologieStatus altStatus = aktTechTemp.Status;
                 try {
-                    TechnologieStatus altStatus = aktTechTemp.Status;
                     aktTechTemp.Status = (TechnologieStatus)cobTechStatus.SelectedItem;
                     aktTechTemp.Save();
                     History.SaveLogInfo(
@@ -1970,7 +1978,9 @@ Möchten Sie die Kalkulation ohne die Baugruppe durchführen?",
                         cobTechStatus.SelectedItem.ToString() + "\" geändert",
                         aktTechTemp, HistoryTables.Technologie);
                 }
-                catch {
+                catch (Exception ex) {
+                    aktTechTemp.Status = altStatus;
+                    ZephirEvents.Notification(ex);
                 }
             }
         }
