@@ -71,9 +71,8 @@ namespace PPS.Planung.Technologien.Kalkulation
 			}
 			foreach(Lieferantenkatalog[] katalogArray in innerCache.LieferantenkatalogArray)
 			{
-				// The array is matched by the ID of its first element, and this is compared with
-				// the supplier ID.
-				if(katalogArray[0].ID == lieferantID)
+				// The array is matched by the supplier of its first element.
+				if(katalogArray[0].LieferantenID == lieferantID)
 					return katalogArray;
 			}
 			Lieferantenkatalog[] result = Lieferantenkatalog.KatalogartikelFürArtikelLaden(artikelID, lieferantID);
