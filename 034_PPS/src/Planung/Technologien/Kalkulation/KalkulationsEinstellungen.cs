@@ -444,6 +444,7 @@ namespace PPS.Planung.Technologien.Kalkulation
         /// </summary>
         public void Speichern()
         {
+            int vorherigeID = mID;
             try
             {
                 User.Current.Datenbankverbindung.BeginTransaction();
@@ -492,6 +493,7 @@ namespace PPS.Planung.Technologien.Kalkulation
                 // by an ApplicationException that carries only its message, so the stack trace is
                 // lost.
                 User.Current.Datenbankverbindung.Rollback();
+                mID = vorherigeID;
                 throw new ApplicationException(e.Message);
             }
         }
