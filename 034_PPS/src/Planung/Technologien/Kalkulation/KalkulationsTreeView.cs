@@ -666,7 +666,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//
 			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem verwaltungGemeinKostenNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 			verwaltungGemeinKostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Verwaltungsgemeinkosten");
-			verwaltungGemeinKostenNode.SubItems[chBetrag.Index].Text = kalkulationK.Verwaltungskosten.ToString(anzahlNachkommaGeld);
+			verwaltungGemeinKostenNode.SubItems[chBetrag.Index].Text = kalkulationK.Verwaltungsgemeinkosten.ToString(anzahlNachkommaGeld);
 			verwaltungGemeinKostenNode.SubItems[chZuschlagssatz.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0}%",kalkulationK.Verwaltungsgemeinkostenzuschlagssatz.ToString(anzahlNachkomma));
 			verwaltungNode.Items.Add(verwaltungGemeinKostenNode);//einhängen
 			Items.Add(verwaltungNode);//einhängen
