@@ -118,11 +118,11 @@ namespace PPS.Planung.Technologien.Kalkulation
 		}
 
 		/// <summary>
-		/// Returns false without checking when no specific tier was passed in, even for a new one.
+		/// Returns false without checking when there are no settings or no settings collection.
 		/// </summary>
 		private bool SpezifischeStaffelmengeSchonVorhanden()
 		{
-			if(kalkeinstellungen == null || spezifischeStaffel == null)
+			if(kalkeinstellungen == null || kalkeinstellungen.KalkulationCollection == null)
 				return false;
 			foreach(KalkMengenStaffel kalkStaffel in kalkeinstellungen.KalkulationCollection as KalkulationCollection)
 			{
