@@ -144,7 +144,7 @@ namespace PPS.Planung.Technologien.Kalkulation
 			if(duration <= prev_duration_in_seconds)
 			{
 				Zeitobjekt zo = node.techPos.Arbeitsgang.Eigenleistung.Zeitobjekt;
-				duration = prev_duration_in_seconds + CalcDuration(1, null, zo.TPMasch, zo.TPLohn, zo.Wartezeit, zo.Transportzeit);
+				duration = prev_duration_in_seconds + (zo == null ? 0 : CalcDuration(1, null, zo.TPMasch, zo.TPLohn, zo.Wartezeit, zo.Transportzeit));
 			}
 			node.Start = start_in_seconds;
 			node.Ende = start_in_seconds + duration;
@@ -171,6 +171,8 @@ namespace PPS.Planung.Technologien.Kalkulation
 						NextDurationWithoutPreDuration = duration;
 					}
 				}
+				if(NextDurationWithoutPreDuration > duration)
+					NextDurationWithoutPreDuration = duration;
 				uint nextStart = start_in_seconds + NextDurationWithoutPreDuration;
 				
 				// The predecessor time still left after the successor has started is passed on, so
