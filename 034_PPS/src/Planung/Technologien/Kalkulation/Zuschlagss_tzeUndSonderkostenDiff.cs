@@ -109,6 +109,7 @@ namespace PPS.Planung.Technologien.Kalkulation
 				EingabemaskeZuschlagssätzeDiffKalk eingabemaske = new EingabemaskeZuschlagssätzeDiffKalk(selItem);
 
 				DialogResult dR = eingabemaske.ShowDialog();
+				eingabemaske.Dispose();
 
 				// The row text is refreshed only when the editor closes with OK.
 				if(dR == DialogResult.OK)
