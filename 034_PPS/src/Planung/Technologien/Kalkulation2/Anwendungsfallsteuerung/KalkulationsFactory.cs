@@ -63,7 +63,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Anwendungsfallsteuerung
 			else if(auswahldaten.Kalkulationsbasis == KalkBasis.Vollkosten
 				&& auswahldaten.Kalkulationsverfahren == Kalkulationsverfahren.Maschine)
 			{
-				kalk = new MehrstufigeZuschlagskalkulationTK();
+				kalk = new MehrstufigeZuschlagskalkulationVK();
 			}
 			else if(auswahldaten.Kalkulationsbasis == KalkBasis.Teilkosten
 				&& auswahldaten.Kalkulationsverfahren == Kalkulationsverfahren.Maschine)
