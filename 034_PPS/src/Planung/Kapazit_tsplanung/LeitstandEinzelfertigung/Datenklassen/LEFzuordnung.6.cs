@@ -661,12 +661,12 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
         /// <returns></returns>
         public Fertigungsauftrag GetFertigungsauftrag(int faid)
         {
-            // Returns the cached order when its ID matches this entry's faID, otherwise loads it
-            // through faGetter.
+            // Returns the cached order when its ID matches faid, otherwise loads it through
+            // faGetter.
             if (this.fertigungsauftrag != null
-                && this.fertigungsauftrag.ID == faID)
+                && this.fertigungsauftrag.ID == faid)
                 return fertigungsauftrag;
-            return faGetter.GetFertigungsauftrag(faID);
+            return faGetter.GetFertigungsauftrag(faid);
         }
         #endregion
 	}
