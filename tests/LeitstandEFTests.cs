@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using DatabaseLibrary;
+using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
 using WindowsControlLibrary.Benutzerverwaltung;
@@ -113,6 +115,23 @@ namespace Tests
 			finally
 			{
 				mandant.Db.nonquery("UPDATE lefzuordnung SET dateStartUTC=@s, dateEndeUTC=@e", new Parameter("s", LeitstandEFFixture.StartUTC), new Parameter("e", LeitstandEFFixture.EndeUTC));
+			}
+		}
+
+		// The machine's time recording keeps one net actual time per month: saving April's beside March's keeps both.
+		[Fact]
+		public void NetActualTimesOfTwoMonthsAreBothKept()
+		{
+			MethodInfo speichern = typeof(LEFnettoIstZeit).GetMethod("Save", BindingFlags.NonPublic | BindingFlags.Instance);
+			try
+			{
+				foreach (int monat in new[] { 3, 4 })
+					Assert.True((bool)speichern.Invoke(new LEFnettoIstZeit(new DateTime(2030, monat, 1), 3600, 1, 1, 1, Bearbeitungstyp.Durchlauf), null));
+				Assert.Equal(2L, Convert.ToInt64(mandant.Db.getScalar("SELECT COUNT(*) FROM lefistnettozeiten WHERE FAPagID=1 AND MaschineID=1")));
+			}
+			finally
+			{
+				mandant.Db.nonquery("DELETE FROM lefistnettozeiten");
 			}
 		}
 	}

@@ -110,6 +110,38 @@ namespace Tests
 			}
 		}
 
+		// A validity period saved inside another model's period splits that one: it keeps the days before and after.
+		[Fact]
+		public void ValidityInsideAnotherPeriodSplitsIt()
+		{
+			foreach (string name in new[] { "GueltigA", "GueltigB" })
+				mandant.Db.nonquery("INSERT INTO lefzeitmodell (aBezeichnung, eTyp) VALUES (?, ?)", new Parameter("n", name), new Parameter("t", (int)LEFzeitmodellTyp.WOCHENTAG));
+			try
+			{
+				Gültigkeit("GueltigA", new DateTime(2091, 1, 1), new DateTime(2091, 12, 31));
+				Gültigkeit("GueltigB", new DateTime(2091, 6, 1), new DateTime(2091, 6, 30));
+				Assert.Equal("GueltigA 2091-01-01 2091-05-31;GueltigB 2091-06-01 2091-06-30;GueltigA 2091-07-01 2091-12-31", Convert.ToString(mandant.Db.getScalar(
+					"SELECT GROUP_CONCAT(CONCAT_WS(' ', aLEFzeitmodellBezeichnung, DATE(dateVon), DATE(dateBis)) ORDER BY dateVon SEPARATOR ';') FROM lefzeitmodellgueltigkeit WHERE aLEFzeitmodellBezeichnung LIKE 'Gueltig_'")));
+			}
+			finally
+			{
+				mandant.Db.nonquery("DELETE FROM lefzeitmodellgueltigkeit WHERE aLEFzeitmodellBezeichnung LIKE 'Gueltig_'");
+				mandant.Db.nonquery("DELETE FROM lefzeitmodell WHERE aBezeichnung LIKE 'Gueltig_'");
+			}
+		}
+
+		private static void Gültigkeit(string name, DateTime von, DateTime bis)
+		{
+			Type typ = typeof(LEFzeitmodell).Assembly.GetType(typeof(LEFzeitmodell).Namespace + ".LEFzeitmodellGueltigkeit");
+			object gültigkeit = Activator.CreateInstance(typ);
+			LEFzeitmodell modell;
+			LEFzeitmodell.GetLEFzeitmodell(name, out modell);
+			typ.GetProperty("Bis").SetValue(gültigkeit, bis);
+			typ.GetProperty("Von").SetValue(gültigkeit, von);
+			typ.GetProperty("LEFzeitmodell").SetValue(gültigkeit, modell);
+			Assert.True((bool)typ.GetMethod("Save").Invoke(gültigkeit, null));
+		}
+
 		private static string[] Intervalle(LEFzeitmodellTag tag)
 		{
 			return tag.Select(a => a.von.Hour + "-" + (a.bis.Date > a.von.Date ? 24 : a.bis.Hour) + ":" + a.Anzahl).ToArray();
