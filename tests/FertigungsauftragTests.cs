@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using PPS.Fertigungsaufträge;
+using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
 using PPS.Planung.Technologien;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.SpecialControls.Einheiten;
@@ -488,6 +489,35 @@ namespace Tests
 			var slot = new Fertigungsauftrag(id).RessourcenbelegungenLaden().Single();
 			Assert.Equal(tag.AddHours(8), slot.DateVon);
 			Assert.Equal(tag.AddHours(12), slot.DateBis);
+		}
+
+		// Produktion > Fertigungsleitstand: a booking with the very times of a stored one on the same resource clashes with it,
+		// one that only touches it does not (the exact copy was missed, so the resource was booked twice).
+		[Fact]
+		public void BookingWithTheSameTimesOnTheSameResourceClashes()
+		{
+			string nummer = "KO-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			int id = AuftragAnlegen(TechnologieAnlegen(nummer), nummer, 5m);
+			int ressource = new Random().Next(1000000, 9999999);
+			DateTime tag = DateTime.Today.AddDays(1);
+			int rb = mandant.Db.InsertValues_ID("ressourcenbelegung", new Parameter("FEAUID", id), new Parameter("POSID", 7), new Parameter("DATEVON", tag.AddHours(8)), new Parameter("DATEBIS", tag.AddHours(10)));
+			mandant.Db.InsertValues("ressourcenzuordnung", new Parameter("ressourcenbelegungsID", rb), new Parameter("ressourcenheaderID", ressource));
+			Assert.True(Ressourcenbelegung.Kollidiert(tag.AddHours(8), tag.AddHours(10), ressource));
+			Assert.False(Ressourcenbelegung.Kollidiert(tag.AddHours(10), tag.AddHours(12), ressource));
+		}
+
+		// Produktion > Fertigungsleitstand: a new booking of 90 net minutes hands them to its fine-scheduling row (0 was stored).
+		[Fact]
+		public void NewBookingStoresItsNetMinutesForFineScheduling()
+		{
+			string nummer = "NZ-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			int id = AuftragAnlegen(TechnologieAnlegen(nummer), nummer, 5m);
+			Ressourcenbelegung rb = new Ressourcenbelegung(id, 7, System.Drawing.Color.Red, Bearbeitungstyp.Durchlauf, FertigungsauftragTyp.Auftrag, FertigungsauftragStatus.Erstellt, 90);
+			rb.InvolvedRessourcen = new System.Collections.ArrayList();
+			rb.DateVon = DateTime.Today.AddDays(1).AddHours(8);
+			rb.DateBis = rb.DateVon.AddMinutes(90);
+			rb.Save();
+			Assert.Equal(90, Convert.ToInt32(mandant.Db.getScalar("SELECT NettoMinuten FROM flsressourcenbelegung WHERE RessourcenbelegungID = " + rb.ID)));
 		}
 
 		// Rule: an archived subcontract price kept for no particular supplier (supplier -1) is restored with the work step
