@@ -374,6 +374,32 @@ namespace Tests
 			Öffnen(() => new PPS.Planung.Kapazitätsplanung.Grobplanung());
 		}
 
+		// Grobplanung: a position read back with its predecessor is saved again with that one predecessor (the save
+		// inserted the stored dependency a second time, which the table's key refused).
+		[Fact]
+		public void RoughPlanPositionIsSavedAgainWithItsPredecessor()
+		{
+			DateTime tag = new DateTime(2026, 3, 2);
+			int pos = mandant.Db.InsertValues_ID("GrobplanungPositionen", new Parameter("PosNr", 1), new Parameter("dateStart", tag), new Parameter("dateEnde", tag), new Parameter("dateRZEnde", tag), new Parameter("dateDZStart", tag));
+			mandant.Db.InsertValues("GrobplanungAbhaengigePositionen", new Parameter("techPosID", 7), new Parameter("posID", pos));
+			new PPS.Planung.Kapazitätsplanung.GrobplanungPosition(pos, true).Save();
+			Assert.Equal("7", Convert.ToString(mandant.Db.getScalar("SELECT GROUP_CONCAT(TechPosID) FROM GrobplanungAbhaengigePositionen WHERE PosID=?", new Parameter("p", pos))));
+		}
+
+		// Arbeitsgänge: a step's time object copied for editing keeps its net ratios and labour share, so the
+		// unchanged copy counts as identical.
+		[Fact]
+		public void CopiedTimeObjectKeepsRatiosAndLabourShare()
+		{
+			PPS.Planung.Zeitobjekt zeit = new PPS.Planung.Zeitobjekt();
+			zeit.TSMaschNettoEnabled = true;
+			zeit.TPmaschNettoRatioWerktag = 0.5m;
+			zeit.FaktorLohnTS = 50;
+			PPS.Planung.Zeitobjekt kopie = new PPS.Planung.Zeitobjekt(zeit);
+			Assert.True(kopie.IsIdentical(zeit));
+			Assert.Equal(50, kopie.FaktorLohnTS);
+		}
+
 		// Produktion > Einrichtung: the production set-up mask (the PPS.Einrichtung copy) opens.
 		[Fact]
 		public void ProductionSetupOpens()
