@@ -1,13 +1,16 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using PPS.Fertigungsaufträge.Auschussgruende;
 using PPS.Planung.Kapazitätsplanung.FLSFeinterminierung;
+using PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Datenklassen;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.SpecialControls;
+using WindowsControlLibrary.Strukturen;
 using Xunit;
 
 namespace Tests
@@ -92,6 +95,41 @@ namespace Tests
 				form.Close();
 			}
 			Assert.Equal(new DateTime(2030, 4, 1), Convert.ToDateTime(mandant.Db.getScalar("SELECT dateVon FROM flsnutzereinstellungen WHERE UserID=@u", new Parameter("u", userID))));
+		}
+
+		// The board's time records of chosen orders (FA laden): none chosen gives an empty list, and a machine's record of
+		// the order's operation is read with its start and its machine's resource header.
+		[Fact]
+		public void FertigungsleitstandLoadsTimeRecordsOfOrders()
+		{
+			Assert.Empty(FLSZeitErfassung.LadeEinträgeFA(new List<int>()));
+			int maschine = mandant.Db.InsertValues_ID("maschine", new Parameter("bLeitstand", 1));
+			int header = mandant.Db.InsertValues_ID("ressourcenheader", new Parameter("RessourcenID", maschine), new Parameter("TypID", (int)StrukturTyp.Maschine), new Parameter("aNummer", "fls-M1"));
+			int fa = mandant.Db.InsertValues_ID("fertigungsauftrag", new Parameter("aAuftragNummer", "93101"), new Parameter("eArt", 1));
+			int fap = mandant.Db.InsertValues_ID("fertigungsauftragsposition", new Parameter("AuftragID", fa), new Parameter("eTyp", 1));
+			mandant.Db.InsertValues_ID("flsmaschzeiterfassung", new Parameter("FAPosID", fap), new Parameter("MaschineID", maschine), new Parameter("MitarbeiterID", 1),
+				new Parameter("bBearbeiTyp", 0), new Parameter("DateStart", new DateTime(2030, 3, 4, 8, 0, 0)), new Parameter("DateEnde", new DateTime(2030, 3, 4, 9, 0, 0)));
+
+			List<FLSZeitErfassung> erfasst = FLSZeitErfassung.LadeEinträgeFA(new List<int> { fa });
+			Assert.Equal(new DateTime(2030, 3, 4, 8, 0, 0), Assert.Single(erfasst).StartZeit);
+			Assert.Equal(new[] { header }, FLSZeitErfassung.AufMaschinenObjekteAufteilen(erfasst).Keys);
+		}
+
+		// A board entry read back by its ID and saved again keeps the article variant it was made for.
+		[Fact]
+		public void FertigungsleitstandEntryKeepsItsVariantWhenSaved()
+		{
+			int tech = mandant.Db.InsertValues_ID("technologie", new Parameter("aTechnologieNummer", "fls-T1"));
+			int ag = mandant.Db.InsertValues_ID("arbeitsgang", new Parameter("aArbeitsgangNummer", "fls-AG1"));
+			int tpos = mandant.Db.InsertValues_ID("techposition", new Parameter("TECHNOLOGIEID", tech), new Parameter("KomponentID", ag));
+			int ba = mandant.Db.InsertValues_ID("basisartikel", new Parameter("dateAngelegt", DateTime.Now));
+			int variante = mandant.Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", ba), new Parameter("TechnologieID", tech));
+			int fa = mandant.Db.InsertValues_ID("fertigungsauftrag", new Parameter("aAuftragNummer", "93102"), new Parameter("eArt", 1), new Parameter("TechnologieID", tech));
+			mandant.Db.InsertValues_ID("fertigungsauftragsposition", new Parameter("AuftragID", fa), new Parameter("TechPosID", tpos), new Parameter("eTyp", 1), new Parameter("aPositionsnummer", "10"));
+			int id = mandant.Db.InsertValues_ID("flsressourcenbelegung", new Parameter("FaID", fa), new Parameter("TechPosID", tpos), new Parameter("eZuordnungtyp", 1), new Parameter("VariantenID", variante));
+
+			new flsRessourcenbelegung(id).Save();
+			Assert.Equal(variante, Convert.ToInt32(mandant.Db.getScalar("SELECT VariantenID FROM flsressourcenbelegung WHERE FlsRessbelegungID=@id", new Parameter("id", id))));
 		}
 
 		private static object Aufrufen(Form form, string name)
