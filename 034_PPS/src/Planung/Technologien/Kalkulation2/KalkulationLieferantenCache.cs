@@ -59,9 +59,9 @@ namespace PPS.Planung.Technologien.Kalkulation2 {
 				if (lieferid == lieferantID) return new Lieferantenkatalog[]{};
 			}
 			foreach (Lieferantenkatalog[] li in likc.LieferantenkatalogArray) {
-				// Matches the supplier against the ID of the first entry in each cached array;
-				// arrays are cached only when non-empty, so index 0 exists.
-				if (li[0].ID == lieferantID) return li;
+				// Matches the supplier against the supplier of the first entry in each cached
+				// array; arrays are cached only when non-empty, so index 0 exists.
+				if (li[0].LieferantenID == lieferantID) return li;
 			}
 			// Katalog nur vom ausgewählten Lieferanten laden
 			Lieferantenkatalog[] neuli=Lieferantenkatalog.KatalogartikelFürArtikelLaden(artikelID, lieferantID);
