@@ -539,7 +539,8 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 					{
 						li.ImageIndex = 0;
 					}
-					this.rlvLieferanten.SelectedItems[0].ImageIndex = 1;
+					if (this.rlvLieferanten.SelectedItems.Count > 0)
+						this.rlvLieferanten.SelectedItems[0].ImageIndex = 1;
 					return true;
 				}
 			}
@@ -552,7 +553,8 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 					{
 						li.ImageIndex = 0;
 					}
-					this.rlvLieferanten.SelectedItems[0].ImageIndex = 1;
+					if (this.rlvLieferanten.SelectedItems.Count > 0)
+						this.rlvLieferanten.SelectedItems[0].ImageIndex = 1;
 					return true;
 				}
 			}
