@@ -90,6 +90,18 @@ namespace Tests
 			Assert.Equal(20m, staffel.GesamtKostenLohn);
 		}
 
+		// Kalkulation > Neu on a routing without work steps yet: the chooser of its options builds an empty tree and needs no
+		// choice (it read the empty tree's first row and threw, so no calculation could be started).
+		[Fact]
+		public void ChooserOfARoutingWithoutWorkStepsNeedsNoChoice()
+		{
+			ersterMandant.Anmelden();
+			int tech = ersterMandant.User.Datenbankverbindung.InsertValues_ID("technologie", new Parameter("aTechnologienummer", "KA-200"),
+				new Parameter("aBezeichnung", "Deckel"), new Parameter("fpLosgroesse", 1), new Parameter("fpLosgroesseWE", 32), new Parameter("Bearbeiter", 1));
+			using (PPS.Planung.Technologien.Kalkulation.Controls.KalkulationsChoozer choozer = new PPS.Planung.Technologien.Kalkulation.Controls.KalkulationsChoozer())
+				Assert.False(choozer.Initialize(new PPS.Planung.Technologien.Technologie(tech)));
+		}
+
 		// Einkauf > Disposition: the wizard opens as the menu handler creates it and its second page lists the
 		// stock withdrawals of the article per month, with their sum and monthly mean.
 		[Fact]
