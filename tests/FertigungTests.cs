@@ -102,6 +102,22 @@ namespace Tests
 				Assert.False(choozer.Initialize(new PPS.Planung.Technologien.Technologie(tech)));
 		}
 
+		// The calculation's supplier cache gives a supplier's catalogue entries of an article, once loaded, again on the next
+		// ask (it matched them by the first entry's own ID instead of its supplier, so it loaded and stored them anew).
+		[Fact]
+		public void SupplierCacheGivesTheLoadedCatalogueEntriesAgain()
+		{
+			ersterMandant.Anmelden();
+			DB_Connection db = ersterMandant.User.Datenbankverbindung;
+			int variante = db.InsertValues_ID("varianten", new Parameter("aArtikelNummer", "KA-300"), new Parameter("aBez", "Mutter"));
+			db.InsertValues("lieferantenartikelstamm", new Parameter("VariantenID", variante), new Parameter("LieferantID", 2), new Parameter("WaehrungID", 1), new Parameter("EKFaktorID", 1),
+				new Parameter("aBestellnummer", "B-300"));
+			PPS.Planung.Technologien.Kalkulation.KalkulationLieferantenCache.ClearCache();
+			WaWi.Artikel.Lieferantenkatalog.Lieferantenkatalog[] geladen = PPS.Planung.Technologien.Kalkulation.KalkulationLieferantenCache.GetLieferantenkatalog(variante, 2);
+			Assert.Single(geladen);
+			Assert.Same(geladen, PPS.Planung.Technologien.Kalkulation.KalkulationLieferantenCache.GetLieferantenkatalog(variante, 2));
+		}
+
 		// Einkauf > Disposition: the wizard opens as the menu handler creates it and its second page lists the
 		// stock withdrawals of the article per month, with their sum and monthly mean.
 		[Fact]
