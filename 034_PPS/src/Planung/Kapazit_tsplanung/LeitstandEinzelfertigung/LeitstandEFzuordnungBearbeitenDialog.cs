@@ -36,6 +36,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 		private bool verwandteLefzLaden;
 		private decimal bearbStundenLautAG;
 		private decimal rüstStundenLautAG;
+		private string basisTitel;
 
 		private User user = null;
 		private System.ComponentModel.IContainer components;
@@ -294,6 +295,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 			catch
 			{}
 
+			lvBelege.Items.Clear();
 			foreach (LEFbelegZuordnung belegZ in lefz.BelegZuordnungen)
 			{
 				ListViewItem lvi = new ListViewItem(new string[this.lvBelege.Columns.Count]);
@@ -338,6 +340,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 			if (verwandteLefzLaden)
 			{
 				IList<LEFzuordnung> verwandte = LEFzuordnung.LadeEinträgeVerwandt(lefz.ID, lefz, LeitstandEFNutzereinstellungen.GetNutzereinstellungen(User.Current.ID));
+				lvWeitere.Items.Clear();
 				foreach (LEFzuordnung l in verwandte)
 				{
 					ListViewItem lvi = new ListViewItem(new string[this.lvWeitere.Columns.Count]);
@@ -377,6 +380,10 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 
 		private void UpdateStatistik()
 		{
+			if (basisTitel == null)
+				basisTitel = this.Text;
+			this.Text = basisTitel;
+
 			string s = lefz.RefBez + " (";
 			try
 			{
