@@ -380,9 +380,9 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
         internal void SetInitialDrawLevel(LEFzuordnung lefz)
         {
             lefz.DrawCoordLeft = panel.UTC2Offset(lefz.StartZeitUTC);         // x-Koordinate f. Linken Rand
-            // Every step starts at the top row, 7 pixels below the band top; ZeilenzahlFestlegen
+            // Every step starts at the top row, 9 pixels below the band top; ZeilenzahlFestlegen
             // then shifts it to its row.
-            lefz.DrawCoordTop = 8 + locationY - 1;                            // y-Koordinate von oben
+            lefz.DrawCoordTop = 8 + locationY + 1;                            // y-Koordinate von oben
             lefz.DrawCoordRight = panel.UTC2Offset(lefz.EndeZeitUTC);         // x-Koordinate f. Rechten Rand
             // The bar is 16 pixels high, or 32 in wide mode.
             lefz.DrawCoordBottom = (16 << (istBreit ? 1 : 0)) + lefz.DrawCoordTop;
