@@ -349,8 +349,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                 m1.LEFMaschine.Position = m2.LEFMaschine.Position;
                 m2.LEFMaschine.Position = pos;
                 // Both saves share one transaction. If either fails, it is rolled back and the
-                // exception is swallowed, but the Position values already swapped in memory are
-                // not reset.
+                // exception is swallowed, and the Position values swapped in memory are set back.
                 try
                 {
                     Benutzerverwaltung.User.Current.Datenbankverbindung.BeginTransaction();
@@ -361,6 +360,8 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                 catch
                 {
                     Benutzerverwaltung.User.Current.Datenbankverbindung.Rollback();
+                    m2.LEFMaschine.Position = m1.LEFMaschine.Position;
+                    m1.LEFMaschine.Position = pos;
                 }
             }
         }
@@ -394,6 +395,8 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                 catch
                 {
                     Benutzerverwaltung.User.Current.Datenbankverbindung.Rollback();
+                    a2.LEFablage.Position = a1.LEFablage.Position;
+                    a1.LEFablage.Position = pos;
                 }
             }
         }
@@ -986,7 +989,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                             konflikte.Add(new PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFagMeldung(LEFagMeldungTyp.SPED_FAENDE, LEFfehlermeldungenTyp.PLANUNG_ELFL, LEFfehlermeldungenPriorität.KRITISCH, faende, WindowsControlLibrary.Globalization.Sprachtools.Translate("Arbeitsgangende {0} nach Auftragsende {1}", faende.EndeZeitUTC.ToLocalTime().ToString(), faende.FaWunschEnde.ToString()), faende.RefBez + ", " + faende.MinLieferTerminKunde));
                         }
                     }
-                    if(versand != null && versand.StartZeitUTC != DateTime.MinValue)
+                    if(versand != null && versand.StartZeitUTC != DateTime.MinValue && versand.MinLieferTerminAuftrag != DateTime.MinValue)
                     {
                         // A shipping start later on the same local day as the delivery date is
                         // tolerated. Only a later calendar day is reported.
