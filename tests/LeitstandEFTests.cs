@@ -5,6 +5,7 @@ using System.Reflection;
 using DatabaseLibrary;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung;
+using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Auswertung;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
 using WindowsControlLibrary.Benutzerverwaltung;
 using Xunit;
@@ -92,6 +93,42 @@ namespace Tests
 			Assert.EndsWith("FA-LEF-1", z.FertigungsauftragVolleNummer);
 			Assert.Equal(LeitstandEFFixture.StartUTC, z.StartZeitUTC);
 			Assert.Equal(LeitstandEFFixture.EndeUTC, z.EndeZeitUTC);
+		}
+
+		[Fact]
+		public void MachineFilterLeavesOutTheSubcontractorStepOfTheOrder()
+		{
+			// The machine as a resource (the evaluation reads machines through it), and a second step of FA-LEF-1 at a
+			// subcontractor after the machine step.
+			mandant.Db.nonquery("INSERT INTO ressourcenheader (RessourcenHeaderID, aBezeichnung, aNummer) VALUES (1, 'Säge', 'M-1')");
+			mandant.Db.nonquery("INSERT INTO maschine (MASCHINENID, RessourcenHeaderID) VALUES (1, 1)");
+			mandant.Db.nonquery("UPDATE lefmaschine SET MaschineID = 1");
+			mandant.Db.nonquery("INSERT INTO fertigungsauftragsposition (PositionID, AuftragID, aPositionsNummer, fpSollmenge) VALUES (2, 1, '20', 10)");
+			mandant.Db.nonquery("INSERT INTO lefablage (LEFablageID, aBezeichnung, eTyp) VALUES (1, 'Härterei', @t)", new Parameter("t", (int)LEFablageTyp.FREMDLEISTER));
+			mandant.Db.nonquery("INSERT INTO lefzuordnung (VariantenID, FAID, FAPagID, ArbeitsgangID, LEFablageID, abezeichnung, aPositionAGinFA, dateStartUTC, dateEndeUTC, tsMaschNettoRatioWerktag) " +
+				"VALUES (1, 1, 2, 1, 1, 'Härten', '20', @s, @e, 1)", new Parameter("s", LeitstandEFFixture.EndeUTC), new Parameter("e", LeitstandEFFixture.EndeUTC.AddDays(1)));
+			try
+			{
+				DateTime von = new DateTime(2030, 3, 1), bis = new DateTime(2030, 3, 31);
+				var einstellungen = LeitstandEFNutzereinstellungen.GetNutzereinstellungen(User.Current.ID);
+				var fas = new SortedList<int, LEFlightWeightFertigungsauftrag> { { 1, new LEFlightWeightFertigungsauftrag { ID = 1, SollmengePlusMehrarbeit = new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit() } } };
+				AuswertungFA fa = AuswertungFA.Init(fas, LEFzuordnung.AufFertigungsaufträgeAufteilen(LEFzuordnung.ZurAuswertungLaden(fas.Keys, null, einstellungen, true, true)),
+					LEFmaschZeiterfassung.NachFertigungsaaufträgenSortiertLaden(fas.Keys), von, bis, 0, 1, null)[1];
+
+				AuswertungAG härten = fa.Values.Single(ag => ag.FapAGid == 2);
+				// The machine filter's totals hold the machine step only.
+				Assert.True(härten.PlanNettoSekunden > 0);
+				Assert.Equal(fa.PlanNettoSekunden - härten.PlanNettoSekunden, fa.PlanNettoSekunden_Filter);
+			}
+			finally
+			{
+				mandant.Db.nonquery("DELETE FROM lefzuordnung WHERE LEFablageID = 1");
+				mandant.Db.nonquery("DELETE FROM lefablage");
+				mandant.Db.nonquery("DELETE FROM fertigungsauftragsposition WHERE PositionID = 2");
+				mandant.Db.nonquery("UPDATE lefmaschine SET MaschineID = 0");
+				mandant.Db.nonquery("DELETE FROM maschine");
+				mandant.Db.nonquery("DELETE FROM ressourcenheader");
+			}
 		}
 
 		[Fact]
