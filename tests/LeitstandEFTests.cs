@@ -13,7 +13,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// A client of its own for the single-part planning board: one machine of the board (lefmaschine 1) holding the
+	/// A client of its own for the single-part planning board: one machine of the board (lefmaschine 1, machine M-1) holding the
 	/// first work step (Sägen) of production order FA-LEF-1 for two days from 2030-03-04 08:00 UTC.
 	/// </summary>
 	public sealed class LeitstandEFFixture : IDisposable
@@ -34,7 +34,9 @@ namespace Tests
 			db.nonquery("INSERT INTO fertigungsauftrag (AuftragID, aAuftragNummer, bFertigungsauftragTyp, fpSollmenge) VALUES (1, 'FA-LEF-1', 1, 10)");
 			db.nonquery("INSERT INTO fertigungsauftragsposition (PositionID, AuftragID, aPositionsNummer, fpSollmenge) VALUES (1, 1, '10', 10)");
 			db.nonquery("INSERT INTO arbeitsgang (ARBEITSGANGID, AARBEITSGANGNUMMER, KopieNummer, ABEZEICHNUNG) VALUES (1, 'AG-10', 0, 'Sägen')");
-			db.nonquery("INSERT INTO lefmaschine (LEFmaschineID, Position) VALUES (1, 1)");
+			db.nonquery("INSERT INTO ressourcenheader (RessourcenHeaderID, aBezeichnung, aNummer) VALUES (1, 'Säge', 'M-1')");
+			db.nonquery("INSERT INTO maschine (MASCHINENID, RessourcenHeaderID) VALUES (1, 1)");
+			db.nonquery("INSERT INTO lefmaschine (LEFmaschineID, MaschineID, Position) VALUES (1, 1, 1)");
 			db.nonquery("INSERT INTO lefzuordnung (VariantenID, FAID, FAPagID, ArbeitsgangID, LEFmaschineID, abezeichnung, bEigenleistung, aPositionAGinFA, dateStartUTC, dateEndeUTC, tsMaschNettoRatioWerktag) " +
 				"VALUES (1, 1, 1, 1, 1, 'Sägen', 1, '10', @s, @e, 1)", new Parameter("s", StartUTC), new Parameter("e", EndeUTC));
 			Anmelden();
@@ -98,11 +100,7 @@ namespace Tests
 		[Fact]
 		public void MachineFilterLeavesOutTheSubcontractorStepOfTheOrder()
 		{
-			// The machine as a resource (the evaluation reads machines through it), and a second step of FA-LEF-1 at a
-			// subcontractor after the machine step.
-			mandant.Db.nonquery("INSERT INTO ressourcenheader (RessourcenHeaderID, aBezeichnung, aNummer) VALUES (1, 'Säge', 'M-1')");
-			mandant.Db.nonquery("INSERT INTO maschine (MASCHINENID, RessourcenHeaderID) VALUES (1, 1)");
-			mandant.Db.nonquery("UPDATE lefmaschine SET MaschineID = 1");
+			// A second step of FA-LEF-1 at a subcontractor, after the machine step.
 			mandant.Db.nonquery("INSERT INTO fertigungsauftragsposition (PositionID, AuftragID, aPositionsNummer, fpSollmenge) VALUES (2, 1, '20', 10)");
 			mandant.Db.nonquery("INSERT INTO lefablage (LEFablageID, aBezeichnung, eTyp) VALUES (1, 'Härterei', @t)", new Parameter("t", (int)LEFablageTyp.FREMDLEISTER));
 			mandant.Db.nonquery("INSERT INTO lefzuordnung (VariantenID, FAID, FAPagID, ArbeitsgangID, LEFablageID, abezeichnung, aPositionAGinFA, dateStartUTC, dateEndeUTC, tsMaschNettoRatioWerktag) " +
@@ -125,10 +123,34 @@ namespace Tests
 				mandant.Db.nonquery("DELETE FROM lefzuordnung WHERE LEFablageID = 1");
 				mandant.Db.nonquery("DELETE FROM lefablage");
 				mandant.Db.nonquery("DELETE FROM fertigungsauftragsposition WHERE PositionID = 2");
-				mandant.Db.nonquery("UPDATE lefmaschine SET MaschineID = 0");
-				mandant.Db.nonquery("DELETE FROM maschine");
-				mandant.Db.nonquery("DELETE FROM ressourcenheader");
 			}
+		}
+
+		[Fact]
+		public void ProcessingBeforeItsSetupIsWarnedAndSetupThenProcessingIsNot()
+		{
+			// The fixture's step is a setup bar (bBearbTyp 0); its processing bar follows it.
+			mandant.Db.nonquery("INSERT INTO lefzuordnung (VariantenID, FAID, FAPagID, ArbeitsgangID, LEFmaschineID, abezeichnung, bBearbTyp, bEigenleistung, aPositionAGinFA, dateStartUTC, dateEndeUTC, tsMaschNettoRatioWerktag) " +
+				"VALUES (1, 1, 1, 1, 1, 'Sägen', 1, 1, '10', @s, @e, 1)", new Parameter("s", LeitstandEFFixture.EndeUTC), new Parameter("e", LeitstandEFFixture.EndeUTC.AddDays(1)));
+			try
+			{
+				Assert.DoesNotContain(Maschinenmeldungen(), m => m.Typ == LEFagMeldungTyp.RÜSTZEIT);
+				mandant.Db.nonquery("UPDATE lefzuordnung SET dateStartUTC = @s, dateEndeUTC = @e WHERE bBearbTyp = 1",
+					new Parameter("s", LeitstandEFFixture.StartUTC.AddDays(-1)), new Parameter("e", LeitstandEFFixture.StartUTC));
+				Assert.Contains(Maschinenmeldungen(), m => m.Typ == LEFagMeldungTyp.RÜSTZEIT);
+			}
+			finally
+			{
+				mandant.Db.nonquery("DELETE FROM lefzuordnung WHERE bBearbTyp = 1");
+			}
+		}
+
+		private static List<LEFagMeldung> Maschinenmeldungen()
+		{
+			// The board's machine row (an internal class) as the board builds it.
+			using (ZeichenPanel panel = new ZeichenPanel())
+				return ((ZeichenObjekt)Activator.CreateInstance(typeof(ZeichenPanel).Assembly.GetType("PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.MaschinenObjekt"),
+					new LEFmaschine(1), MaschineLaden().OrderBy(z => z.StartZeitUTC).ToList(), new List<LEFmaschZeiterfassung>(), System.Drawing.Color.White, panel, false)).Meldungen;
 		}
 
 		[Fact]
