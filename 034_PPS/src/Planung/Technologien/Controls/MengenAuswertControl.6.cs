@@ -553,12 +553,12 @@ namespace PPS.Planung.Technologien.Controls
 				if (TLvi.Tag is MengenAuswertControl.MengenStruct || TLvi.Tag is Planung.Technologien.PositionenUndCollections.MaterialZuordnung.MatZuordnungBase)
 				{
 					miArtikelMengen.Visible = true;
-					miSparator.Visible = true;
+					miSparatorMengen.Visible = true;
 				}
 				else
 				{
 					miArtikelMengen.Visible = false;
-					miSparator.Visible = false;
+					miSparatorMengen.Visible = false;
 				}
 			}
 		}
