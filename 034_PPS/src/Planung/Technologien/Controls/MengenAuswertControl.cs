@@ -194,10 +194,11 @@ namespace PPS.Planung.Technologien.Controls
                 var matAusschussFixPlanung = eigen.AusschussObjekt.AusschussFix;
                 decimal matAusschussProzentPlanung = eigen.AusschussObjekt.AusschussQuote;
 
-                // Direct articles keep the unit of their variable quantity with factor 1. Stock
-                // articles are converted into the base article's PPS unit.
-                WindowsControlLibrary.SpecialControls.Einheiten.Einheit artikelVk = MatP.IsDirektArtikel ? MatP.GetMengeVar().AktEinheit : MatP.Artikel.BasisArtikel.PPSEinheit;
-                decimal artikelFaktor = MatP.IsDirektArtikel ? 1 : MatP.Artikel.BasisArtikel.FaktorLagerZuPPS;
+                // Direct articles and articles without base article keep the unit of their variable
+                // quantity with factor 1. Stock articles are converted into the base article's PPS unit.
+                bool ohneBasisArtikel = MatP.IsDirektArtikel || MatP.Artikel.BasisArtikel is null;
+                WindowsControlLibrary.SpecialControls.Einheiten.Einheit artikelVk = ohneBasisArtikel ? MatP.GetMengeVar().AktEinheit : MatP.Artikel.BasisArtikel.PPSEinheit;
+                decimal artikelFaktor = ohneBasisArtikel ? 1 : MatP.Artikel.BasisArtikel.FaktorLagerZuPPS;
 
                 WEFapSollMenge = new WertEinheit(FAP.SollMenge); ;
 
@@ -317,8 +318,8 @@ namespace PPS.Planung.Technologien.Controls
 			TLvi.Tag = Matzuo;
 			
 			// Stock figures are shown only for stock-managed articles that are not direct
-			// articles. All others show "-" and count as available.
-			if (!Matzuo.IsDirektArtikel && Matzuo.Artikel.BasisArtikel.Bestandführung)
+			// articles. All others, and articles without base article, show "-" and count as available.
+			if (!Matzuo.IsDirektArtikel && !(Matzuo.Artikel.BasisArtikel is null) && Matzuo.Artikel.BasisArtikel.Bestandführung)
 			{                
 				decimal bestandStandart = Matzuo.Artikel.BasisArtikel.VkEinheitZuPpsEinheit(InfoEntnmlgr.Bestand);
 				decimal bestelltStandart = Matzuo.Artikel.BasisArtikel.VkEinheitZuPpsEinheit(InfoEntnmlgr.Bestellt);
