@@ -506,9 +506,10 @@ namespace PPS.Planung.Technologien.PositionenUndCollections
 			// query from being repeated.
 			if (this.variantenID == -1)
 			{
-				// Only the first returned row is read. Its VariantenID and order offset are used.
+				// Only the first returned row, the smallest VariantenID, is read. Its VariantenID and
+				// order offset are used.
 				using (IDataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx("SELECT MIN(VariantenID) AS VarID, fpOffsetBestell, fpOffsetBestellWE" +
-					" FROM varianten WHERE aArtikelNummer = '" + DbTools.Escape(this.artikelNummer) + "' GROUP BY VariantenID"))
+					" FROM varianten WHERE aArtikelNummer = '" + DbTools.Escape(this.artikelNummer) + "' GROUP BY VariantenID ORDER BY VariantenID"))
 				{
 					if (!rd.Read())
 					{
