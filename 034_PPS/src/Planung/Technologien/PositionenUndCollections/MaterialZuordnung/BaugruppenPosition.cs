@@ -188,10 +188,9 @@ namespace PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung
 					{
 						zuLöschendeTechnologien = new Hashtable();
 					}
-					// A different routing, or null, queues the previous one; passing null adds
-					// without a ContainsKey check, so nulling twice for the same ID would throw on
-					// the duplicate key.
-					if (value == null || (value.ID != aktTechnologie.ID && !zuLöschendeTechnologien.ContainsKey(aktTechnologie.ID))) 
+					// A different routing, or null, queues the previous one unless it is already
+					// queued.
+					if ((value == null || value.ID != aktTechnologie.ID) && !zuLöschendeTechnologien.ContainsKey(aktTechnologie.ID)) 
 					{
 						zuLöschendeTechnologien.Add(aktTechnologie.ID, aktTechnologie.ID);	
 					}
