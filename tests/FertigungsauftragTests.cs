@@ -476,6 +476,38 @@ namespace Tests
 			}
 		}
 
+		// Produktion > Technologien, tab Druckoptionen, "Text anhängen sonst überschreiben" ticked, Überführen answered Yes:
+		// the work step's name is appended to the article's long text, which keeps its own text (it was overwritten).
+		[Fact]
+		public void TransferWithAppendKeepsTheArticlesLongText()
+		{
+			string nummer = "TU-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			int techID = TechnologieAnlegen(nummer);
+			int sprache = WindowsControlLibrary.Benutzerverwaltung.User.Current.Mandant.SprachID;
+			WindowsControlLibrary.SpecialControls.MehrsprachenText alt = new WindowsControlLibrary.SpecialControls.MehrsprachenText(0);
+			alt[sprache] = "Alter Text";
+			alt.Save();
+			mandant.Db.nonquery("UPDATE basisartikel SET LangBeschrID=@t WHERE BasisArtikelID=(SELECT BasisArtikelID FROM varianten WHERE aArtikelNummer=@nr)",
+				new Parameter("t", alt.ID), new Parameter("nr", nummer));
+			mandant.Db.nonquery("UPDATE technologie SET xUeberfuehrungsFlag=@f WHERE TechnologieID=@id",
+				new Parameter("f", (int)PPS.Planung.Technologien.Druckoptionen.TechÜberführungsOptionen.Append), new Parameter("id", techID));
+			using (PPS.Planung.Technologien.Druckoptionen.TechnologieÜberführungsControl control = new PPS.Planung.Technologien.Druckoptionen.TechnologieÜberführungsControl())
+			using (Timer antwort = new Timer { Interval = 100 })
+			{
+				control.AktTechnologie = new Technologie(techID);
+				antwort.Tick += delegate
+				{
+					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+						box.DialogResult = DialogResult.Yes;
+				};
+				antwort.Start();
+				control.GetType().GetMethod("buÜberführen_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { null, EventArgs.Empty });
+			}
+			string text = new WindowsControlLibrary.SpecialControls.MehrsprachenText(alt.ID)[sprache];
+			Assert.StartsWith("Alter Text", text);
+			Assert.Contains("Biegen", text);
+		}
+
 		// Rule: two bookings of one work step merge into one slot from the earlier start to the later end
 		// (a second booking that started earlier shrank the slot to 10:00-11:00).
 		[Fact]
