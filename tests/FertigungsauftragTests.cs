@@ -508,6 +508,39 @@ namespace Tests
 			Assert.Contains("Biegen", text);
 		}
 
+		// Produktion > Fertigung > Fertigungsaufträge, Lagerstrukturübersicht: an order whose material's article has no
+		// base article lists that material without stock figures (a null reference aborted the whole list).
+		[Fact]
+		public void StockStructureListsMaterialWithoutBaseArticle()
+		{
+			string nummer = "LS-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			int material;
+			int techID = TechnologieAnlegen(nummer, out material);
+			Fertigungsauftrag auftrag = new Fertigungsauftrag();
+			auftrag.Bearbeiter = mandant.User;
+			auftrag.Sollmenge = new WertEinheit(5m, EinheitenTabelle.GetEinheitByID(1));
+			auftrag.Zusatzmenge = new WertEinheit(0m, EinheitenTabelle.GetEinheitByID(1));
+			auftrag.CreateFertigungsauftrag(new Technologie(techID), false, false, false);
+			auftrag.Save();
+			mandant.Db.nonquery("UPDATE varianten SET BasisArtikelID=0 WHERE VariantenID=@v", new Parameter("v", material));
+			using (PPS.Planung.Technologien.Controls.MengenAuswertControl control = new PPS.Planung.Technologien.Controls.MengenAuswertControl())
+			{
+				control.FertigungsauftragAnzeigen(new Fertigungsauftrag(auftrag.ID), PPS.Enumerations.MengenAuswertArt.LagerStrukturÜbersicht);
+				var zeilen = new System.Collections.Generic.List<string>();
+				Action<System.Collections.IEnumerable> sammeln = null;
+				sammeln = items =>
+				{
+					foreach (WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem item in items)
+					{
+						zeilen.Add(string.Join("|", item.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(u => u.Text)));
+						sammeln(item.Items);
+					}
+				};
+				sammeln(Feld<ListView>(control, "tlvLager").Items);
+				Assert.Contains(zeilen, z => z.Contains("M-" + nummer));
+			}
+		}
+
 		// Rule: two bookings of one work step merge into one slot from the earlier start to the later end
 		// (a second booking that started earlier shrank the slot to 10:00-11:00).
 		[Fact]
