@@ -508,10 +508,10 @@ namespace Tests
 			Assert.Contains("Biegen", text);
 		}
 
-		// Produktion > Fertigung > Fertigungsaufträge, Lagerstrukturübersicht: an order whose material's article has no
-		// base article lists that material without stock figures (a null reference aborted the whole list).
+		// Produktion > Fertigung > Fertigungsaufträge, Lagerstrukturübersicht and Mengenstückliste: an order whose material's
+		// article has no base article lists that material, without stock figures (a null reference aborted the whole list).
 		[Fact]
-		public void StockStructureListsMaterialWithoutBaseArticle()
+		public void StockAndQuantityListsShowMaterialWithoutBaseArticle()
 		{
 			string nummer = "LS-" + Guid.NewGuid().ToString("N").Substring(0, 8);
 			int material;
@@ -523,9 +523,10 @@ namespace Tests
 			auftrag.CreateFertigungsauftrag(new Technologie(techID), false, false, false);
 			auftrag.Save();
 			mandant.Db.nonquery("UPDATE varianten SET BasisArtikelID=0 WHERE VariantenID=@v", new Parameter("v", material));
+			foreach (var ansicht in new[] { (PPS.Enumerations.MengenAuswertArt.LagerStrukturÜbersicht, "tlvLager"), (PPS.Enumerations.MengenAuswertArt.MengenStückliste, "tlvAnsicht") })
 			using (PPS.Planung.Technologien.Controls.MengenAuswertControl control = new PPS.Planung.Technologien.Controls.MengenAuswertControl())
 			{
-				control.FertigungsauftragAnzeigen(new Fertigungsauftrag(auftrag.ID), PPS.Enumerations.MengenAuswertArt.LagerStrukturÜbersicht);
+				control.FertigungsauftragAnzeigen(new Fertigungsauftrag(auftrag.ID), ansicht.Item1);
 				var zeilen = new System.Collections.Generic.List<string>();
 				Action<System.Collections.IEnumerable> sammeln = null;
 				sammeln = items =>
@@ -536,7 +537,7 @@ namespace Tests
 						sammeln(item.Items);
 					}
 				};
-				sammeln(Feld<ListView>(control, "tlvLager").Items);
+				sammeln(Feld<ListView>(control, ansicht.Item2).Items);
 				Assert.Contains(zeilen, z => z.Contains("M-" + nummer));
 			}
 		}
