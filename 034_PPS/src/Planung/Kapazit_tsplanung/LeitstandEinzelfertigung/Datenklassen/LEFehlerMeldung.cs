@@ -335,11 +335,11 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
 				{
 					// Old rows of the operation and the order position are removed before the one
 					// current row is inserted.
-					User.Current.Datenbankverbindung.nonquery("DELETE FROM LEFfehler WHERE FAPagID=@id", new Parameter("id", agFapID));
+					User.Current.Datenbankverbindung.nonquery("DELETE FROM LEFfehler WHERE FAPagID=" + agFapID.ToString());
 				}
 				if (belegPosID != 0)
 				{
-					User.Current.Datenbankverbindung.nonquery("DELETE FROM LEFfehler WHERE BestellungArtikelPositionID=@id", new Parameter("id", belegPosID));
+					User.Current.Datenbankverbindung.nonquery("DELETE FROM LEFfehler WHERE BestellungArtikelPositionID=" + belegPosID.ToString());
 				}
 				// When everything is shown the row is only deleted; no all-zero row is written.
 				if (optionen != 0)
