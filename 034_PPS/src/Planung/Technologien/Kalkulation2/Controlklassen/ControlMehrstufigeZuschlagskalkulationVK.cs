@@ -34,8 +34,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controlklassen
 		{
 			//ANH-1813 Liste für die Technologiegrößen
 			Technologiegrößen technologiegrößen = new Technologiegrößen();
-			// These are declared outside the loop, so a position that is not in-house keeps the
-			// values of the last in-house position.
+			// These are declared outside the loop and reset for each position.
 			decimal MengeAuftragDurchLosgröße=0;
 			decimal mengeVarBenötigt=0;
 			decimal mengeFixBenötigt=0;
@@ -46,6 +45,9 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controlklassen
                 {
 					//neues Objekt, dass nur die für die Kalkulation wichtigen Dinge aus der AGDatensicht enthält.
 					AG_mit_Technologiedaten ag_mit_technologiedaten = new AG_mit_Technologiedaten();
+					MengeAuftragDurchLosgröße=0;
+					mengeVarBenötigt=0;
+					mengeFixBenötigt=0;
 					//Materialdaten des aktuellen AG
 					Arbeitsgang ag = position.Arbeitsgang;                            
 					//Collection für Materialien pro AG
@@ -178,9 +180,8 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controlklassen
 						decimal ArbeitsgängeFert = 0;
 						WertEinheit Bearbeitungszeit = null;
 						WertEinheit Rüstzeit = null;
-						// Bearbeitungszeit and Rüstzeit are declared outside the resource loop. A
-						// worker who is only set-up or only processing keeps the other value from
-						// the previous resource.
+						// Bearbeitungszeit and Rüstzeit are declared outside the resource loop and
+						// reset for each resource.
 						decimal Lohnminutensatz=0;
 						decimal AnzahlArbeitsgangeLP=0;
 						decimal dummyLohnminutensatz=0;
@@ -188,6 +189,8 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controlklassen
                                 
 						foreach(EigenleistungRessourcen eigenres in ag.Eigenleistung.Ressourcen)
 						{
+							Bearbeitungszeit = null;
+							Rüstzeit = null;
 							// A single worker counts as one person. No AnzahlRessourcen factor is
 							// applied here.
 							if(eigenres.Ressource.StrukturTyp==WindowsControlLibrary.Strukturen.StrukturTyp.Arbeitskraft)
