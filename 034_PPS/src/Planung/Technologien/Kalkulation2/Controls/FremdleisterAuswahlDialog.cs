@@ -321,6 +321,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
             this.rlvRabatte.SetColumnTypes(types);
 
             this.cbPreiseEinzeln.Checked = PreiseEinzelnChecked;
+            this.cbFesterLieferant.Text = this.cbPreiseEinzeln.Checked ? Sprachtools.Translate("Diesen Preis für den selben FL-Artikel in allen Staffeln verwenden") : Sprachtools.Translate("Diesen Lieferanten für den selben FL-Artikel in allen Staffeln verwenden");
             if (this.cbPreiseEinzeln.Checked)
                 this.rlvLieferanten.Visible = false;
             else
