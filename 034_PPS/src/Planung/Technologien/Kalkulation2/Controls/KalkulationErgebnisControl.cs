@@ -234,12 +234,10 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 				if (value != arbeitsgängeInFettdruck)
 				{
 					arbeitsgängeInFettdruck = value;
-					// Only the top-level items are restyled; operation rows nested under
-					// subassemblies keep the font they were created with.
+					// All operation rows are restyled, including those nested under subassemblies.
 					foreach (TreeListViewItem tlviKontakt in tlvErgebnis.Items)
 					{
-						foreach (ListViewItem.ListViewSubItem lsvi in tlviKontakt.SubItems)
-							lsvi.Font = arbeitsgängeInFettdruck ? fontBold : fontRegular;
+						SetzeAgSchrift(tlviKontakt);
 					}
 					if (arbeitsgängeInFettdruck)
 						this.miAgFett.Text = Sprachtools.Translate("Arbeitsgänge nicht hervorheben");
@@ -530,9 +528,9 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 			tlvItemAG.SubItems[chBeschreibung.Index].Text =
 				Sprachtools.Translate("Kosten") + ": " + kalkAGGrundl.MengeAGSoll.ToString("n" + ZephirEinrichtung.GetEinrichtung().MengenAngabenNKS_PPS) + " " +
 				Sprachtools.Translate("Durchläufe") + " * " + kalkAGGrundl.FixeKosten.ToString("n" + ZephirEinrichtung.GetEinrichtung().EinzelpreiseNKS_PPS) + " " + WKZ + " / " + Sprachtools.Translate("Durchlauf");
-			// The total here uses the decimal places set for quantities, whereas the fixed-cost
-			// column of the operation row uses the places set for prices.
-			tlvItemAG.SubItems[chKostenGesamt.Index].Text = (kalkAGGrundl.FixeKosten * kalkAGGrundl.MengeAGSoll).ToString("n" + ZephirEinrichtung.GetEinrichtung().MengenAngabenNKS_PPS) + " " + WKZ;
+			// The total here uses the decimal places set for prices, like the fixed-cost
+			// column of the operation row.
+			tlvItemAG.SubItems[chKostenGesamt.Index].Text = (kalkAGGrundl.FixeKosten * kalkAGGrundl.MengeAGSoll).ToString("n" + ZephirEinrichtung.GetEinrichtung().EinzelpreiseNKS_PPS) + " " + WKZ;
 			tlviParent.Items.Add(tlvItemAG);
 		}
 
@@ -882,6 +880,21 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 		#endregion
 
 		#region Helfer
+		/// <summary>
+		/// setzt die Schrift von Arbeitsgangzeilen im Teilbaum gemäß arbeitsgängeInFettdruck
+		/// </summary>
+		/// <param name="tlvi">Wurzel des Teilbaums</param>
+		private void SetzeAgSchrift(TreeListViewItem tlvi)
+		{
+			if (!tlvi.UseItemStyleForSubItems)
+			{
+				foreach (ListViewItem.ListViewSubItem lsvi in tlvi.SubItems)
+					lsvi.Font = arbeitsgängeInFettdruck ? fontBold : fontRegular;
+			}
+			foreach (TreeListViewItem tlviKind in tlvi.Items)
+				SetzeAgSchrift(tlviKind);
+		}
+
 		/// <summary>
 		/// formatiert einen Geldbetrag mit mindestens vier Nachkommastellen, bei sehr kleinen Beträgen mit entsprechend mehr
 		/// </summary>
