@@ -974,12 +974,12 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
         }
 
         /// <summary>
-        /// Delete is handled for the whole dialog and is not passed on to the focused control. It
-        /// always goes to deleting the selected tier.
+        /// Delete is handled for the whole dialog and goes to deleting the selected tier, except
+        /// while a surcharge factor text box has the focus.
         /// </summary>
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
-            if (keyData == Keys.Delete)
+            if (keyData == Keys.Delete && !groupBox1.ContainsFocus)
             {
                 // The handler ignores sender and e, so null is passed.
                 lvStaffelung_ItemLöschen(null, null);
