@@ -130,6 +130,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
             this.InsertTechnologie(this.technologie, null);
 
             OrganizeMask();
+            UpdateStatusText();
 
             // Returns true when some row in the mask still leaves the user a choice. The caller
             // can then skip the dialog when everything is already fixed.
