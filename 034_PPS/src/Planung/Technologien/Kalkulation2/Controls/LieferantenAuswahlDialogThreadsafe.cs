@@ -84,6 +84,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
                 // result before reading it.
                 mLieferantenZuordnung = dialog.LieferantenZuordnung;
                 mFixerLieferant = dialog.FixerLieferant;
+                dialog.Dispose();
                 return result;
             }
         }
