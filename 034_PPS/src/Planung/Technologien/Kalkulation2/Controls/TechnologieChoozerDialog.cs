@@ -307,6 +307,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
             // Both tables stay null when the user cancelled, because they are only created on OK.
             techPositionen = d.ht_techPositionen;
             materialZuordnung = d.ht_materialZuordnungen;
+            d.Dispose();
 
             return lbOk;
         }
@@ -346,8 +347,10 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
                             message = PPS.Planung.Technologien.Technologie.MessagesFürAuftragKopieren;
                         }
                     }
-                    EventLogWindow log = new EventLogWindow(message);
-                    log.ShowDialog(WindowsControlLibrary.ZephirBaseForm.MainWindow);
+                    using (EventLogWindow log = new EventLogWindow(message))
+                    {
+                        log.ShowDialog(WindowsControlLibrary.ZephirBaseForm.MainWindow);
+                    }
                 }
             }
             // Cleared in every case, so the next dialog starts without old messages.
