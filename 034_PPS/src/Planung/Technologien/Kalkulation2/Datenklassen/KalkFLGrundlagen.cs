@@ -127,7 +127,9 @@ namespace PPS.Planung.Technologien.Kalkulation2.Datenklassen
         		if(this.wertBeistellungen == -1)
         			return null;
         		
-        		return this.BeistellungenLaden();
+        		if(this.beistellungen == null)
+        			this.beistellungen = this.BeistellungenLaden();
+        		return this.beistellungen;
         	}
         	set
         	{
@@ -190,7 +192,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Datenklassen
 			LieferantenID = rd.GetNullsafeInt("lieferantenID");
 			rabattID = rd.GetInt32("RabattID");
 			this.wertBeistellungen = rd.GetDecimal("beistellwert");
-			this.faktorZuPPSeinheit = rd.GetNullsafeInt("fpFaktorZuPPSeinheit");
+			this.faktorZuPPSeinheit = rd.IsDBNull(rd.GetOrdinal("fpFaktorZuPPSeinheit")) ? 0 : rd.GetDecimal("fpFaktorZuPPSeinheit");
 		}
 		
 		protected override void ValidateBeforeSave()
