@@ -155,9 +155,9 @@ namespace PPS.Planung.Technologien.Kalkulation2.Datenklassen
                     // mengeAGSoll.
                     decimal faktor = MaterialFaktor / mengeVar.Wert;
                     int faktorint = (int)faktor;
-                    // A factor below 1 gives faktorint 0 here and throws DivideByZeroException,
-                    // because this branch has no 0.1 fallback.
-                    we.Wert = mengeAGSoll / faktorint;
+                    // A factor below 1 gives faktorint 0 here, and then 0.1 is used as for runs.
+                    // Rounding up turns that into 1.
+                    we.Wert = faktorint != 0 ? mengeAGSoll / faktorint : 0.1m;
                     decimal merkwert = we.Wert;
                     we.Wert = Convert.ToDecimal(System.Math.Floor(Convert.ToDouble(we.Wert)));
                     if (merkwert - (int)merkwert > 0.000001m)
