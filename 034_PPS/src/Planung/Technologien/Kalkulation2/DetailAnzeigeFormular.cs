@@ -161,7 +161,7 @@ namespace PPS.Planung.Technologien.Kalkulation2
                 laVar.Text = Sprachtools.Translate("Ausbringmenge pro Arbeitsgangdurchlauf");
                 laAnzahlDurchläufe.Text = Sprachtools.Translate("Anzahl der Arbeitsgangurchläufe");
                 laVarGesamt.Text = Sprachtools.Translate("Gesamt");
-                tb2.Text = ((FachlicheKomponente.AG_mit_Technologiedaten)lvi.Tag).PreisFremdleistung.ToString(this.anzahlNachkomma);
+                tb2.Text = ((FachlicheKomponente.AG_mit_Technologiedaten)lvi.Tag).PreisFremdleistung.ToString(this.anzahlNachkommaGeld);
                 // The unit control is given the quantity decimal places before the value, so the
                 // value is shown with that precision.
                 ecVar.MaxNachkommaStellen = (int)this.aktEinrichtung.MengenAngabenNKS_PPS;
