@@ -106,6 +106,10 @@ namespace PPS.Planung.Technologien.Kalkulation2.Dialogsteuerung
 					else
 					{ // variante 1
 						minMenge += schrittweite * variante;
+						if (minMenge > maxMenge)
+						{
+							break;
+						}
 					}
 					variante = 1;
 
