@@ -890,6 +890,7 @@ namespace PPS.Planung.Technologien.Kalkulation2
 						continue;
 					}
 					lieferzeit = kandidat.Lieferzeit;
+					kalkEKP.Lieferzeit = kandidat.Lieferzeit;
 					kalkEKP.EK = preis;
 					kalkEKP.EKinFremdwährung = kandidat.EKPliefWährung;
 					kalkEKP.FremdwährungID = (kandidat.LiefWährung == null ? 0 : kandidat.LiefWährung.ID);
@@ -1126,7 +1127,7 @@ namespace PPS.Planung.Technologien.Kalkulation2
 					for (int j = 4; j < staffelKandidaten.Count; j += 4)
 					{
 						decimal kandidatPreis = (decimal)staffelKandidaten[j + 1];
-						if (kandidatPreis >= kalkEKP.EK)
+						if (kandidatPreis / ((Währung)staffelKandidaten[j + 3]).Kurs >= kalkEKP.EK)
 						{
 							continue;
 						}
@@ -1152,7 +1153,7 @@ namespace PPS.Planung.Technologien.Kalkulation2
 					for (int k = 4; k < katalogKandidaten.Count; k += 4)
 					{
 						decimal kandidatPreis = (decimal)katalogKandidaten[k + 1];
-						if (kandidatPreis >= kalkEKP.EK)
+						if (kandidatPreis / ((Währung)katalogKandidaten[k + 3]).Kurs >= kalkEKP.EK)
 						{
 							continue;
 						}
@@ -1404,6 +1405,7 @@ namespace PPS.Planung.Technologien.Kalkulation2
 			}
 			foreach (KalkBgGrundlagen kalkBaugruppen in kalkAGGrundl.KalkBaugruppen)
 			{
+				kalkBaugruppen.Kosten = 0;
 				if (materialKosten)
 				{
 					kalkBaugruppen.Kosten = Kalkulator.KostenBaugruppe(kalkBaugruppen, kalkAGGrundl.MengeAGSoll, kms, losgroesse, oberMenge, kalkulation, km);
