@@ -104,7 +104,7 @@ namespace PPS.Planung.Technologien.Kalkulation2 {
 			if(dur_in_seconds<=prev_duration_in_seconds) {
 				// Wenn die vorherige Operation länger dauert, endet diese AG erst nach der vorherigen plus der Dauer für eine Einheit
 				Zeitobjekt t=node.techPos.Arbeitsgang.Eigenleistung.Zeitobjekt;
-				dur_in_seconds=prev_duration_in_seconds+CalcDuration(1, null, t.TSMasch, t.TSLohn, t.Wartezeit, t.Transportzeit);
+				dur_in_seconds=prev_duration_in_seconds+(t!=null ? CalcDuration(1, null, t.TSMasch, t.TSLohn, t.Wartezeit, t.Transportzeit) : 0);
 			}
 			node.Start=start_in_seconds;
 			node.Ende=start_in_seconds+dur_in_seconds;
@@ -121,7 +121,7 @@ namespace PPS.Planung.Technologien.Kalkulation2 {
 				uint new_start_in_seconds_from_begin=start_in_seconds+new_start_in_seconds;
 				// A node reached by several paths is recomputed per path, and Start/Ende keep the
 				// values of the last visit.
-				uint next_node=CalcDurationInSeconds((Node)AdjazenzArray[next.index], new_start_in_seconds_from_begin, next.bedwert!=0 ? dur_in_seconds-new_start_in_seconds : 0);
+				uint next_node=CalcDurationInSeconds((Node)AdjazenzArray[next.index], new_start_in_seconds_from_begin, next.bedwert!=0 && dur_in_seconds>new_start_in_seconds ? dur_in_seconds-new_start_in_seconds : 0);
 				// Keeps the latest end relative to this node's start, so the result is the
 				// critical path length.
 				if(next_node+new_start_in_seconds>rest) rest=next_node+new_start_in_seconds;
