@@ -276,6 +276,19 @@ namespace PPS.Planung.Technologien.Logging
             // anfang + 1 in the message is the next one-based start.
             query += " LIMIT " + anfang.ToString() + "," + (limit + 1).ToString();
 
+            // Ein ungültiger regulärer Ausdruck wird als normaler Text gesucht
+            if (!String.IsNullOrEmpty(Änderung))
+            {
+                try
+                {
+                    new Regex(Änderung);
+                }
+                catch (ArgumentException)
+                {
+                    Änderung = Regex.Escape(Änderung);
+                }
+            }
+
             using (IDataReaderEx reader = User.Current.Datenbankverbindung.getResultReaderEx(query, parameter.ToArray()))
             {
                 while (reader.Read() && zaehler < limit)
