@@ -39,13 +39,16 @@ public class HistoryCheckEntry
     {
         str1 = Format.NKSMinAnzeige(d1);
         str2 = Format.NKSMinAnzeige(d2);
-        // The shorter text is padded with trailing zeros to equal length, e.g. "1,5" and "1,25"
+        // The shorter text, if its value has decimal places, is padded with trailing zeros to equal length, e.g. "1,5" and "1,25"
         // become "1,50" and "1,25".
         if (str1.Length < str2.Length)
         {
-            str1 = machLaengeGleich(str1, str2);
+            if (decimal.Truncate(d1) != d1)
+            {
+                str1 = machLaengeGleich(str1, str2);
+            }
         }
-        else
+        else if (decimal.Truncate(d2) != d2)
         {
             str2 = machLaengeGleich(str2, str1);
         }
