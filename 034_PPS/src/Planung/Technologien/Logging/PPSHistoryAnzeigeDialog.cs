@@ -81,9 +81,8 @@ namespace PPS.Planung.Technologien.Logging
 			//Die Bedienelemente initialisieren
 			Init();
 
-			// Loads the full history. For production orders the handler already loaded it once,
-			// when Init() selected "Alle". For routings the handler does not react to "Alle", so
-			// this call is the only load.
+			// Loads the full history. For production orders and routings the handler already
+			// loaded it once, when Init() selected "Alle".
 			logControl1.Init(dsID, histable, null);
 		}
 		
@@ -423,9 +422,12 @@ namespace PPS.Planung.Technologien.Logging
 			}
 			else if(this.HistoryEnumTable.Bezeichnung == HistoryTables.Technologie.Bezeichnung)
 			{
-				// This branch has no case for "Alle", so choosing it again after filtering leaves
-				// the last filtered list in place.
-				if(this.cobAnzeigeFilter.SelectedItem.ToString() == TechnologieKonstanten.PROPERTYNAME_NUMMER)
+				// "Alle" reloads the full list. Every other entry filters by its property.
+				if(this.cobAnzeigeFilter.SelectedItem.ToString() == Sprachtools.Translate("Alle"))
+				{
+					logControl1.Init(DatensatzID, this.HistoryEnumTable,"");
+				}
+				else if(this.cobAnzeigeFilter.SelectedItem.ToString() == TechnologieKonstanten.PROPERTYNAME_NUMMER)
 				{
 					// Routings pass an empty string instead of an order number.
 					logControl1.Filtern(DatensatzID, this.HistoryEnumTable, TechnologieKonstanten.PROPERTYNAME_NUMMER,"");
