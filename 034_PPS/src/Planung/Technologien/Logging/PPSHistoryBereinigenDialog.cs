@@ -27,10 +27,16 @@ namespace PPS.Planung.Technologien.Logging
 		{
 			InitializeComponent();
 
-            // Without a current user the dialog keeps its designer texts and the default date
-            // limits.
+            table = Table;
+
+            // Without a current user the dialog keeps its designer texts and caps the date by the
+            // local clock.
             if (User.Current == null)
+            {
+                dateDatum.MaxDate = DateTime.Today.AddMonths(-1);
+                dateDatum.ZephirValue = dateDatum.MaxDate.AddMonths(-11);
                 return;
+            }
 
             User.Current.RolePermissionEx("40", RoleAccess.All);
 
