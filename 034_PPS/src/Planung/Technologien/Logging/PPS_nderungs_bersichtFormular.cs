@@ -295,6 +295,9 @@ namespace PPS.Planung.Technologien.Logging
         #region Programmbeenden
 		private void PPSÄnderungsübersichtFormular_FormClosing(object sender, FormClosingEventArgs e)
 		{
+			if (User.Current == null)
+				return;
+
 			long dateVonTicks = -1;
 
 			// The values written here must match the encoding read in Init: 0 for empty, otherwise
