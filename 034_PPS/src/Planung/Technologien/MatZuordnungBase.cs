@@ -178,14 +178,14 @@ namespace PPS.Planung.Technologien
 
 		public LagerBereich GetLagerBereich()
 		{
-			// Location 0 means none, so the lookup is skipped. Unlike LagerplatzIDVerifizieren,
-			// thisArtikel is not checked for null here.
+			// Location 0 means none, so the lookup is skipped. As in LagerplatzIDVerifizieren,
+			// thisArtikel is checked for null here.
 			LagerBereich lb = LagerplatzID == 0 ? null : LagerManager.GetLagerBereichByLagerplatzID(LagerplatzID);
 			if(lb != null)
 				return lb;
 			else if (IsKundenbeistellung)
 				return LagerModul.Lager.GetKundenbeistellLager();
-			else if(thisArtikel.DefaultLager != null)
+			else if(thisArtikel != null && thisArtikel.DefaultLager != null)
 				return thisArtikel.DefaultLager.LagerBereich;
 			else
 				return LagerEinrichtung.GetEinrichtung().Standardlager.LagerBereich;
