@@ -672,11 +672,14 @@ namespace PPS.Planung.Technologien
             Lieferant = a.BasisArtikel.Lieferant;
             EKP = a.EKP;
             MaterialFaktor = 0;
-            // Only the optional case is set here. Otherwise OptionalSelected keeps its previous
-            // value.
+            // The optional case is set as selected, otherwise the line becomes non-optional.
             if (optional)
             {
                 OptionalSelected = OptionalSelected.OptionalAndSelected;
+            }
+            else
+            {
+                OptionalSelected = OptionalSelected.NonOptional;
             }
             MaterialBaugruppenBezug = bezug;
             MengeVar = new WertEinheit(0, am.EinheitPPS);
