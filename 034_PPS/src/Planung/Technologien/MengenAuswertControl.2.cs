@@ -136,7 +136,7 @@ namespace PPS.Planung.Technologien
 						li.SubItems[chLagerZeichnNr.Index].Text = mp.Artikel.BasisArtikel.Zeichnungsnummer;
 					}
 
-					if (mp.Artikel.BasisArtikel.Bestandführung && !mp.IsDirektArtikel)
+					if (mp.Artikel.BasisArtikel != null && mp.Artikel.BasisArtikel.Bestandführung && !mp.IsDirektArtikel)
 					{
 						LagerBereich lgrB = mp.GetLagerBereich();
 						// The order ID is passed as 0 when no production order is set.
