@@ -180,9 +180,9 @@ namespace PPS.Planung.Technologien
 			{
 				foreach (BaugruppenPosition baugruppeTemp in posTemp.BaugruppenCollection)
 				{
-					// Unlike the material branch, this uses the + operator directly and skips
-					// AddMengen. A null operand is not treated as "use the other one" there.
-					baugruppeTemp.MengeKummuliert = baugruppeTemp.GetMengeVar(posTemp, mengeParent.Wert) + baugruppeTemp.MengeFix;
+					// Like the material branch, this uses AddMengen, so a missing operand means
+					// the other one is used.
+					baugruppeTemp.MengeKummuliert = AddMengen(baugruppeTemp.GetMengeVar(posTemp, mengeParent.Wert), baugruppeTemp.MengeFix, baugruppeTemp.Bezeichnung);
 					baugruppen.Add(baugruppeTemp);
 
 					// Recursion goes one level down per assembly, scaled by the assembly's
