@@ -412,8 +412,8 @@ namespace PPS.Planung.Technologien
 			{
 				matPos.MengeKummuliert -= entnommen;
 			}
-			Einheit ppsEinheit = matPos.Artikel.BasisArtikel.PPSEinheit;
-			decimal vkEppsE = matPos.Artikel.BasisArtikel.FaktorVkZuPPS;
+			Einheit ppsEinheit = matPos.IsDirektArtikel ? matPos.GetMengeVar().AktEinheit : matPos.Artikel.BasisArtikel.PPSEinheit;
+			decimal vkEppsE = matPos.IsDirektArtikel ? 1 : matPos.Artikel.BasisArtikel.FaktorVkZuPPS;
 			if (entnommen != null)
 			{
 				entnommen = WertEinheitinStandardPPSEinheit(ppsEinheit, vkEppsE, entnommen);
