@@ -53,6 +53,8 @@ namespace PPS.Planung.Technologien
 
             tlvi.ImageIndex = 5;
 
+            if (bgPos.Technologie != null && bgPos.Technologie.BasisArtikel != null)
+            {
             //Vorschaltzeit
             var wbzVorlauf = bgPos.Technologie.BasisArtikel.DefaultVariante.VorlaufBestellung;
             if (wbzVorlauf != null)
@@ -65,6 +67,7 @@ namespace PPS.Planung.Technologien
             if (lieferterminMin != new DateTime())
             {
                 tlvi.SubItems[chLagerLieferdatum.Index].Text = lieferterminMin.ToShortDateString();
+            }
             }
 
             // Required quantity starts from the order's target quantity and is overwritten on the
@@ -208,9 +211,8 @@ namespace PPS.Planung.Technologien
 
                 if (bgPos.MengeKummuliert.Wert > 0)
                 {
-                    // A percentage of exactly 100 gets image 3, not 2. Only values strictly above
-                    // 100 get image 2.
-                    tlvi.ImageIndex = (pProzent > 100) ? 2 : 3;
+                    // A percentage of 100 or more gets image 2, anything below gets image 3.
+                    tlvi.ImageIndex = (pProzent >= 100) ? 2 : 3;
 
                     if (pProzent <= 100 && pProzent >= 0)
                     {
@@ -552,7 +554,7 @@ namespace PPS.Planung.Technologien
 								MaterialClassforTreeListView matun = mat[vorhanden] as MaterialClassforTreeListView;
 								if (matun.isDirektArtikel == true && matun.TechPosID == mattlv.TechPosID)
 								{
-									mat.Add(matun);
+									mat.Add(matorig);
 								}
 								else
 								{
