@@ -88,8 +88,8 @@ namespace PPS.Planung.Technologien
 				}
 				else
 				{
-					faktor = AGBenötigteMenge / TechLosgröße;
-					sollmenge = MengeTechnologie * faktor.Wert;
+					faktor = MengeTechnologie / TechLosgröße;
+					sollmenge = AGBenötigteMenge * faktor.Wert;
 					WertEinheit ausschussMenge = Ausschuss.Convert(sollmenge.AktEinheit);
 					sollmenge.Wert = CalcSollMenge(fap, sollmenge.Wert, ausschussMenge.Wert, ausschussQuote, ausschussBerechnet);
 				}
