@@ -78,6 +78,8 @@ public class BedingungCollection
 
         //Spalten für Bezeichnung und PosNummer als Hilfsfelder anlegen
         Table.SetHilfsfelder(new[] { "PosNummer", "Bezeichnung" });
+
+        table.AutoInc = true;
     }
 
     public void Copy(BedingungCollection aktbc)
