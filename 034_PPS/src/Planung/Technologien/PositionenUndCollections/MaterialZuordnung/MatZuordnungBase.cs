@@ -401,11 +401,13 @@ namespace PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung
   public int LagerplatzID;
 
   /// <summary>
-  /// Returns null when no record has the ID; the reader is not closed here.
+  /// Returns null when no record has the ID; the reader is closed before returning.
   /// </summary>
   public static MatZuordnungBaseDaten Load(int id)
   {
    IDataReaderEx reader = WindowsControlLibrary.Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx( "SELECT * FROM techposmatzuordnung WHERE techposmatzuordnungid = " + id.ToString() );
+   try
+   {
    if( !reader.Read() )
     return null;
    MatZuordnungBaseDaten daten = new MatZuordnungBaseDaten();
@@ -427,6 +429,11 @@ namespace PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung
    daten.IsKundenbeistellung = reader.GetInt16( "bKundenbeistellung" ) == 1;
    daten.LagerplatzID = reader.GetNullsafeInt( "LagerPlatzID" );
    return daten;
+   }
+   finally
+   {
+    reader.Close();
+   }
   }
  }
 }
