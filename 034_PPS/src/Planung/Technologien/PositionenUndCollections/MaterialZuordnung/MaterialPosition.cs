@@ -635,9 +635,11 @@ namespace PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung
 				}
 
 				// Adding quantities in incompatible units throws; the catch reports a wrong unit.
-				// If MengeFix throws, MengeVar has already been increased.
-				MengeVar += am.MengeVarPPS * faktor;
-				MengeFix += am.MengeFixPPS * faktor;
+				// Both sums are computed before either quantity is assigned.
+				var neueMengeVar = MengeVar + am.MengeVarPPS * faktor;
+				var neueMengeFix = MengeFix + am.MengeFixPPS * faktor;
+				MengeVar = neueMengeVar;
+				MengeFix = neueMengeFix;
 			}
 			catch
 			{
