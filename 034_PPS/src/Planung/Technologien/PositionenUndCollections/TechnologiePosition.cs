@@ -525,7 +525,7 @@ namespace PPS.Planung.Technologien.PositionenUndCollections
 						// The copy table maps each old PosID to its new PosID, so parameter
 						// mapping can be handled specially during copying. An existing entry is
 						// dropped only when its target position is not found in newTech's
-						// positions; after that the new pair is added.
+						// positions, and only then is the new pair added.
 						if (newCollection.TechPosIDCopyTable.ContainsKey (oldTechPos.PosID))
 						{
 							int checkID = newCollection.TechPosIDCopyTable[oldTechPos.PosID];
@@ -536,8 +536,11 @@ namespace PPS.Planung.Technologien.PositionenUndCollections
 									break;
 								}
 						}
-						if (!check) newCollection.TechPosIDCopyTable.Remove (oldTechPos.PosID);
-						newCollection.TechPosIDCopyTable.Add (oldTechPos.PosID, newPos.PosID);	
+						if (!check)
+						{
+							newCollection.TechPosIDCopyTable.Remove (oldTechPos.PosID);
+							newCollection.TechPosIDCopyTable.Add (oldTechPos.PosID, newPos.PosID);	
+						}
 					}
 					//Baugruppen und Materialpositionen neu zuordnen
 					foreach (MaterialZuordnung.BaugruppenPosition bgp in oldTechPos.BaugruppenCollection)
@@ -655,8 +658,8 @@ namespace PPS.Planung.Technologien.PositionenUndCollections
 			if (IsOptional) strRet += Sprachtools.Translate ("OPTIONAL") + ", ";
 			strRet +=  Sprachtools.Translate ("variable Menge: " ) + MengeVar.ToString ("n" + ZephirEinrichtung.GetEinrichtung().MengenAngabenNKS_PPS) 
 						+ "; " + Sprachtools.Translate ("fixe Menge") + ": " + MengeFix.ToString ("n" + ZephirEinrichtung.GetEinrichtung().MengenAngabenNKS_PPS)
-						+ "; " + Sprachtools.Translate ("ben. Menge: ") + this.BenötigteMenge.ToString ("n" + ZephirEinrichtung.GetEinrichtung().MengenAngabenNKS_PPS)
-                        + "; " + Sprachtools.Translate("Ausbr.Menge: ") + Arbeitsgang.Bearbeitungsmenge.ToString("n" + ZephirEinrichtung.GetEinrichtung().MengenAngabenNKS_PPS);
+						+ "; " + Sprachtools.Translate ("ben. Menge: ") + (this.BenötigteMenge != null ? this.BenötigteMenge.ToString ("n" + ZephirEinrichtung.GetEinrichtung().MengenAngabenNKS_PPS) : string.Empty)
+                        + "; " + Sprachtools.Translate("Ausbr.Menge: ") + (this.BearbeitungsMenge != null ? this.BearbeitungsMenge.ToString("n" + ZephirEinrichtung.GetEinrichtung().MengenAngabenNKS_PPS) : string.Empty);
 			if (this.CanEigenleistung)
 			{
 				strRet += "\n" + Sprachtools.Translate ("EIGENLEISTUNG") + ":\n";
