@@ -103,14 +103,14 @@ namespace PPS.Planung.Technologien.PositionenUndCollections
         {
             try
             {
-                // The transaction is opened before the null-row check, so that early return leaves
-                // it open with neither commit nor rollback.
-                User.Current.Datenbankverbindung.BeginTransaction();
-
+                // The null-row check comes before the transaction is opened, so that early return
+                // leaves no transaction open.
                 if (techPos.Row == null)
                 {
                     return;
                 }
+
+                User.Current.Datenbankverbindung.BeginTransaction();
 
                 // i++ and i-- cancel out, so index 0 is read on every pass; this relies on Remove
                 // shrinking the collection, otherwise the loop never ends.
