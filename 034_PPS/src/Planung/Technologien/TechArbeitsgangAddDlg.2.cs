@@ -175,7 +175,7 @@ public partial class TechArbeitsgangAddDlg : ZephirBaseDialog
 			if(tp.Eigenleistung.Zeitobjekt == null)
 			{
 				tp.Eigenleistung.Zeitobjekt = ucDurchlaufZyklus.ZeitObjekt;
-				techPos.IsModZeitobjekt = ucDurchlaufZyklus.ZeitObjekt == null;
+				techPos.IsModZeitobjekt = ucDurchlaufZyklus.ZeitObjekt != null;
 			}
 			else if(!tp.Eigenleistung.Zeitobjekt.IsIdentical(zeitObjektKopie))
 			{
@@ -185,7 +185,7 @@ public partial class TechArbeitsgangAddDlg : ZephirBaseDialog
 			if(tp.Eigenleistung.AusschussObjekt == null)
 			{
 				tp.Eigenleistung.AusschussObjekt = ucAusschuss.AusschussObjekt;
-				techPos.IsModAusschuss = ucAusschuss.AusschussObjekt == null;
+				techPos.IsModAusschuss = ucAusschuss.AusschussObjekt != null;
 			}
 			else if(!tp.Eigenleistung.AusschussObjekt.IsIdentical(ausschussObjektKopie))
 			{
@@ -214,12 +214,11 @@ public partial class TechArbeitsgangAddDlg : ZephirBaseDialog
 		{
 			// Any failure while updating or saving is rethrown as an ApplicationException that
 			// carries the original message. Edit mode is left in every case through finally.
-			tp.LeaveEditmode();
 			throw new ApplicationException(Sprachtools.Translate("Fehler beim Updaten der zugehörigen Arbeitsgangkopie! {0}", ex.Message));
 		}
 		finally
 		{
-			tp.LeaveEditmode();
+			tp?.LeaveEditmode();
 		}
 	}
 
