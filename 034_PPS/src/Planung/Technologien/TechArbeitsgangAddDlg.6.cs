@@ -242,18 +242,15 @@ public partial class TechArbeitsgangAddDlg : WindowsControlLibrary.Base.ZephirBa
                 return;
             }
 
-            // Both quantity fields are forced to 1 before the record is saved.
-            tbMengeFixValue = 1;
-            tbMengeVarValue = 1;
-
-            if (!base.InitializeSynapse("Speichern") || !base.Customizing.SaveRecord())
+            // The general input check runs before SaveRecord, so a failure cancels the close
+            // without saving.
+            if (!this.EingabeFehlerAbfangen(PPS.Planung.Technologien.TechArbeitsgangAddDlg.Aktion.None))
             {
                 e.Cancel = true;
                 return;
             }
-            // The general input check runs after SaveRecord, so a failure here still cancels the
-            // close.
-            if (!this.EingabeFehlerAbfangen(PPS.Planung.Technologien.TechArbeitsgangAddDlg.Aktion.None))
+
+            if (!base.InitializeSynapse("Speichern") || !base.Customizing.SaveRecord())
             {
                 e.Cancel = true;
                 return;
@@ -515,8 +512,8 @@ public partial class TechArbeitsgangAddDlg : WindowsControlLibrary.Base.ZephirBa
                             break;
                         }
                     }
-                    // iPos > 0 also excludes the first row, so it cannot be moved down by key.
-                    if (iPos > 0)
+                    // iPos stays -1 when no selected row can move down.
+                    if (iPos >= 0)
                     {
                         lvMaterialZuordnung_Verschieben(iPos, iPos + 1, iPos + 1);
                     }
