@@ -417,6 +417,7 @@ namespace PPS.Planung.Technologien
                                     {
                                         MessageBox.Show(Sprachtools.Translate("Diese Baugruppe enthält die Technologie '{0}'! Zuordnung nicht möglich!",
                                             techPos.Technologie.Bezeichnung));
+                                        this.ignorierteKollision = null;
                                         return;
                                     }
                                     if (this.ignorierteKollision == null)
