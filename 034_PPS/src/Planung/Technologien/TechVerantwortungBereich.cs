@@ -208,6 +208,7 @@ namespace PPS.Planung.Technologien
                 this.InsertListViewItem(vb);
             }
 
+            dlg.Dispose();
         }
 
         private void lvBereichszuweisung_ItemBearbeiten(object sender, ListViewEditEventArgs e)
@@ -235,6 +236,8 @@ namespace PPS.Planung.Technologien
                         this.UpdateListViewItem(lvi);
                     }
                 }
+
+                dlg.Dispose();
             }
         }
 
@@ -342,6 +345,10 @@ namespace PPS.Planung.Technologien
             else if (vb.UnternehmensBereich != null)
             {
                 lvi.SubItems[this.chBearbeiter.Index].Text = vb.UnternehmensBereich.bezeichnung;
+            }
+            else
+            {
+                lvi.SubItems[this.chBearbeiter.Index].Text = string.Empty;
             }
 
             this.lvBereichszuweisung.EndUpdate();
