@@ -149,7 +149,7 @@ namespace PPS.Planung.Technologien
                     return werkbereich;
                 }
             }
-            set { werkbereich = value; }
+            set { werkbereich = value; werkbereichID = value == null ? 0 : value.ID; }
         }
 
         private bool restriktiveBDE;
@@ -244,7 +244,7 @@ namespace PPS.Planung.Technologien
             {
                 BedingungPosition bp = Positioncollection.BedingungIDsTable[item];
                 int positionsID = item.PositionID;
-                object posid = Positioncollection.PositionByID(positionsID) != null ? positionsID : Positioncollection.TechPosIDCopyTable[item.PositionID];
+                object posid = Positioncollection.PositionByID(positionsID) != null ? (object)positionsID : (Positioncollection.TechPosIDCopyTable.ContainsKey(item.PositionID) ? (object)Positioncollection.TechPosIDCopyTable[item.PositionID] : null);
                 if (posid == null)
                     falseKeys.Add(bp);
                 else
@@ -375,11 +375,14 @@ namespace PPS.Planung.Technologien
                     {
                         if (!ausgeschlossen.Contains(dr.GetInt32("techposmatzuordnungid")))
                             ausgeschlossen.Add(dr.GetInt32("techposmatzuordnungid"));
-                        abzuarbeitende.Add(new BaugruppenTechnologieEntry(dr.GetInt32("technologieid"), dr.GetDateTime("dateVeraendertAm")));
+                        if (dr.GetInt32("kopienummer") == 0)
+                            hinzuzufuegende.Add(new BaugruppenTechnologieEntry(dr.GetInt32("technologieid"), dr.GetDateTime("dateVeraendertAm")));
+                        else
+                            abzuarbeitende.Add(new BaugruppenTechnologieEntry(dr.GetInt32("technologieid"), dr.GetDateTime("dateVeraendertAm")));
                     }
                 }
             }
-            if (abzuarbeitende.Count == 0)
+            if (abzuarbeitende.Count == 0 && hinzuzufuegende.Count == 0)
                 return new int[0];
 
             //Hierarchisch nach oben Fortsetzen mit den Baugruppen
@@ -1278,7 +1281,7 @@ namespace PPS.Planung.Technologien
             if (fürAuftrag)
             {
                 int[] ausgeschiedeneMitarbeiterIDsSortiert = Arbeitskraft.GetAusgeschiedeneArbeitskräfteIDsSortiert();
-                if (ausgeschiedeneMitarbeiterIDsSortiert.Length != 0)
+                if (ausgeschiedeneMitarbeiterIDsSortiert != null)
                 {
                     foreach (TechnologiePosition tp in technologieKopie.Positioncollection)
                     {
@@ -1428,6 +1431,7 @@ namespace PPS.Planung.Technologien
                 // only if the variant has no routing yet.
                 Technologie neue = new Technologie(false);
                 neue.QueryEditmode();
+                neue.Losgröße = new WertEinheit(1, variante.BasisArtikel.PPSEinheit);
                 neue.Save();
                 if (variante.TechnologieID == 0)
                 {
@@ -1497,11 +1501,12 @@ namespace PPS.Planung.Technologien
         /// </summary>
         public static void UpdateTechnologieFromBasisArtikel(int technologieID, BasisArtikel ba)
         {
+            Technologie t = null;
             try
             {
                 if (technologieID == 0)
                     return;
-                Technologie t = new Technologie(technologieID);
+                t = new Technologie(technologieID);
                 t.RowLocker.QueryEditmode();
                 string oldNummer = t.technologienummer;
                 if (ba.DefaultVariante.Artikelnummer != oldNummer)
@@ -1530,6 +1535,8 @@ namespace PPS.Planung.Technologien
             }
             catch (Exception ex)
             {
+                if (t != null)
+                    t.RowLocker.LeaveEditmode();
                 MessageBox.Show(ZephirBaseForm4.MainWindow, Sprachtools.Translate("Fehler beim Aktualisieren der zum Basisartikel gehörigen Technologie! {0}", ex.Message));
                 throw ex;
             }
@@ -1545,7 +1552,7 @@ namespace PPS.Planung.Technologien
         private void Load(int id)
         {
             using (IDataReaderEx dr = User.Current.Datenbankverbindung.getResultReaderEx(
-                "SELECT  t.ATECHNOLOGIENUMMER, t.ASUCHBEGRIFF, t.FPLOSGROESSE, t.FPLOSGROESSEWE, t.ABESCHREIBUNG, t.ABEZEICHNUNG, t.eSTATUS, t.LangtextID, t.xDruckOption, t.xUeberfuehrungsFlag, t.Version, t.kurztextID, t.Bearbeiter, t.WerkbereichID, t.dateGueltigAb,t.dateGueltigBis,t.dateAngelegtAm,t.KopieNummer, t.bMengeTeilbar,t.eAusschussStrategie, t.dateVeraendertAm, t.bRestriktiveBDE, t.aAddon " +
+                "SELECT  t.ATECHNOLOGIENUMMER, t.ASUCHBEGRIFF, t.FPLOSGROESSE, t.FPLOSGROESSEWE, t.ABESCHREIBUNG, t.ABEZEICHNUNG, t.eSTATUS, t.LangtextID, t.xDruckOption, t.xUeberfuehrungsFlag, t.Version, t.kurztextID, t.Bearbeiter, t.WerkbereichID, t.dateGueltigAb,t.dateGueltigBis,t.dateAngelegtAm,t.KopieNummer, t.bMengeTeilbar,t.eAusschussStrategie, t.dateVeraendertAm, t.bRestriktiveBDE, t.aAddon, t.bArchiv, t.bGehoertZuFA " +
                 "FROM technologie AS t WHERE t.TECHNOLOGIEID=" + id.ToString()))
             {
                 if (dr.Read())
@@ -1578,7 +1585,7 @@ namespace PPS.Planung.Technologien
                                 }
                                 else
                                 {
-                                    Converter.ConvertTextToRtf(beschreibungRTF);
+                                    beschreibungRTF = Converter.ConvertTextToRtf(beschreibungRTF);
                                 }
                             }
                         }
@@ -1598,6 +1605,9 @@ namespace PPS.Planung.Technologien
                     überführungsFlag = dr.GetInt32("xUeberfuehrungsFlag");
                     ausschuss_strategie = Planung.AusschussStrategie.GetByID(dr.GetInt32("eAusschussStrategie"));
                     addon = dr.GetString("aAddon");
+                    bArchiv = dr.GetInt16("bArchiv") == 1;
+                    bArchivVorSpeichern = bArchiv;
+                    bGehörtZuFa = dr.GetInt16("bGehoertZuFA") == 1;
                 }
                 else
                     throw new ApplicationException(Sprachtools.Translate("Die angegebene Technologie konnte nicht gefunden werden."));
@@ -1616,7 +1626,7 @@ namespace PPS.Planung.Technologien
         private void Load(string nummer, int kopienummer)
         {
             using (IDataReaderEx dr = User.Current.Datenbankverbindung.getResultReaderEx(
-                "SELECT  t.TECHNOLOGIEID, t.ASUCHBEGRIFF, t.FPLOSGROESSE, t.FPLOSGROESSEWE, t.ABESCHREIBUNG, t.ABEZEICHNUNG, t.eSTATUS, t.xDruckOption, t.xUeberfuehrungsFlag, t.Version, t.WerkbereichID, t.bRestriktiveBDE, t.bArchiv, t.LangtextID, t.Bearbeiter, t.kurztextID, t.dateGueltigAb,t.dateGueltigBis,t.dateAngelegtAm,t.KopieNummer, t.bMengeTeilbar,t.eAusschussStrategie, t.dateVeraendertAm, t.aAddon " +
+                "SELECT  t.TECHNOLOGIEID, t.ASUCHBEGRIFF, t.FPLOSGROESSE, t.FPLOSGROESSEWE, t.ABESCHREIBUNG, t.ABEZEICHNUNG, t.eSTATUS, t.xDruckOption, t.xUeberfuehrungsFlag, t.Version, t.WerkbereichID, t.bRestriktiveBDE, t.bArchiv, t.LangtextID, t.Bearbeiter, t.kurztextID, t.dateGueltigAb,t.dateGueltigBis,t.dateAngelegtAm,t.KopieNummer, t.bMengeTeilbar,t.eAusschussStrategie, t.dateVeraendertAm, t.aAddon, t.bGehoertZuFA " +
                 "FROM technologie AS t WHERE t.ATECHNOLOGIENUMMER='" + DbTools.Escape(nummer) + "' AND t.KopieNummer=" + kopienummer.ToString()))
             {
                 if (dr.Read())
@@ -1643,6 +1653,8 @@ namespace PPS.Planung.Technologien
                     überführungsFlag = dr.GetInt32("xUeberfuehrungsFlag");
                     ausschuss_strategie = Planung.AusschussStrategie.GetByID(dr.GetInt32("eAusschussStrategie"));
                     bArchiv = dr.GetInt16("bArchiv") == 1;
+                    bArchivVorSpeichern = bArchiv;
+                    bGehörtZuFa = dr.GetInt16("bGehoertZuFA") == 1;
                     restriktiveBDE = dr.GetBoolean("bRestriktiveBDE");
                     addon = dr.GetString("aAddon");
                 }
@@ -1678,7 +1690,7 @@ namespace PPS.Planung.Technologien
         private void Load(string nummer, string addon)
         {
             using (IDataReaderEx dr = User.Current.Datenbankverbindung.getResultReaderEx(
-                "SELECT  t.TECHNOLOGIEID, t.ASUCHBEGRIFF, t.FPLOSGROESSE, t.FPLOSGROESSEWE, t.ABESCHREIBUNG, t.ABEZEICHNUNG, t.eSTATUS, t.xDruckOption, t.xUeberfuehrungsFlag, t.Version, t.WerkbereichID, t.bRestriktiveBDE, t.bArchiv, t.LangtextID, t.Bearbeiter, t.kurztextID, t.dateGueltigAb,t.dateGueltigBis,t.dateAngelegtAm,t.KopieNummer, t.bMengeTeilbar,t.eAusschussStrategie, t.dateVeraendertAm, t.aAddon " +
+                "SELECT  t.TECHNOLOGIEID, t.ASUCHBEGRIFF, t.FPLOSGROESSE, t.FPLOSGROESSEWE, t.ABESCHREIBUNG, t.ABEZEICHNUNG, t.eSTATUS, t.xDruckOption, t.xUeberfuehrungsFlag, t.Version, t.WerkbereichID, t.bRestriktiveBDE, t.bArchiv, t.LangtextID, t.Bearbeiter, t.kurztextID, t.dateGueltigAb,t.dateGueltigBis,t.dateAngelegtAm,t.KopieNummer, t.bMengeTeilbar,t.eAusschussStrategie, t.dateVeraendertAm, t.aAddon, t.bGehoertZuFA " +
                 "FROM technologie AS t WHERE t.ATECHNOLOGIENUMMER='" + DbTools.Escape(nummer) + "' AND t.aaddon='" + DbTools.Escape(addon) + "'"))
             {
                 if (dr.Read())
@@ -1705,6 +1717,8 @@ namespace PPS.Planung.Technologien
                     überführungsFlag = dr.GetInt32("xUeberfuehrungsFlag");
                     ausschuss_strategie = Planung.AusschussStrategie.GetByID(dr.GetInt32("eAusschussStrategie"));
                     bArchiv = dr.GetInt16("bArchiv") == 1;
+                    bArchivVorSpeichern = bArchiv;
+                    bGehörtZuFa = dr.GetInt16("bGehoertZuFA") == 1;
                     restriktiveBDE = dr.GetBoolean("bRestriktiveBDE");
                     this.addon = dr.GetString("aAddon");
                 }
@@ -2550,6 +2564,9 @@ namespace PPS.Planung.Technologien
                 {
                     bool cache_Res = RessourcenFactory.CacheDataFromDB;
                     bool cache_LIEF = Lieferant.CacheDataFromDB_Lieferanten;
+                    bool cache_AK = Arbeitskraft.CacheDataFromDB;
+                    bool cache_MA = Maschine.CacheDataFromDB;
+                    bool cache_WB = Werkbereich.CacheDataFromDB;
                     RessourcenFactory.CacheDataFromDB = true;
                     Arbeitskraft.CacheDataFromDB = true;
                     Maschine.CacheDataFromDB = true;
@@ -2567,9 +2584,9 @@ namespace PPS.Planung.Technologien
                     finally
                     {
                         RessourcenFactory.CacheDataFromDB = cache_Res;
-                        Arbeitskraft.CacheDataFromDB = false;
-                        Maschine.CacheDataFromDB = false;
-                        Werkbereich.CacheDataFromDB = false;
+                        Arbeitskraft.CacheDataFromDB = cache_AK;
+                        Maschine.CacheDataFromDB = cache_MA;
+                        Werkbereich.CacheDataFromDB = cache_WB;
                         Lieferant.CacheDataFromDB_Lieferanten = cache_LIEF;
                     }
 
@@ -2748,6 +2765,13 @@ namespace PPS.Planung.Technologien
                     // Reload is true only for the last listed position, so the collection is
                     // refreshed once at the end rather than after every position.
                     reload = (++tick == techPosIDs.Length);
+                    Arbeitsgang ag = tp.Arbeitsgang;
+                    string strCheck = "SELECT agHash FROM arbeitsgang WHERE KopieNummer=0 AND aArbeitsgangnummer='" + DbTools.Escape(ag.Nummer) + "'";
+                    if (User.Current.Datenbankverbindung.gettext(strCheck) == null)
+                    {
+                        MessageBox.Show(ZephirBaseForm4.MainWindow, Sprachtools.Translate("Zur Technologieposition {0} konnte der zugehörige Stammarbeitsgang nicht gefunden werden. Somit besteht keine Möglichkeit eine Synchronisation durchzuführen.", tp.PositionsNummer), Sprachtools.Translate("Synchronisieren"), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        continue;
+                    }
                     #region Löschen
                     for (int i = tp.MaterialCollection.Count - 1; i >= 0; i--)
                     {
@@ -2772,8 +2796,6 @@ namespace PPS.Planung.Technologien
                     #endregion
 
                     #region Synchronisieren
-                    Arbeitsgang ag = tp.Arbeitsgang;
-                    string strCheck = "SELECT agHash FROM arbeitsgang WHERE KopieNummer=0 AND aArbeitsgangnummer='" + DbTools.Escape(ag.Nummer) + "'";
                     {
                         if (User.Current.Datenbankverbindung.gettext(strCheck) == null)
                         {
