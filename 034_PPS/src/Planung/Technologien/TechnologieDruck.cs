@@ -51,7 +51,8 @@ namespace PPS.Planung.Technologien
 
 			nr.Nummer = tech.Nummer;
 			nr.Bezeichnung = tech.Bezeichnung;
-			nr.ZeichNummer = tech.BasisArtikel.Zeichnungsnummer;
+			if (tech.BasisArtikel != null)
+				nr.ZeichNummer = tech.BasisArtikel.Zeichnungsnummer;
 			if (tech.GültigAb != null)
 				nr.GültigVon = tech.GültigAb.Date;
 
@@ -400,6 +401,7 @@ namespace PPS.Planung.Technologien
 			{
 				if (k.Kalkulationssperre)
 					continue;
+				iLfdNrUnterPos = 0;
 
 				// Only operations without an external service get their main row here. Operations
 				// with one get their row further down, and only when sub-positions are printed.
@@ -447,12 +449,10 @@ namespace PPS.Planung.Technologien
 					}
 				}
 
-				// Resets the sub-position counter for every operation. Fixed-cost rows written
-				// above take their numbers before this reset, so the first sub-row below can
-				// repeat the "-10" of a fixed-cost row.
+				// The sub-position counter is reset at the start of every operation, so the
+				// sub-rows below continue after any fixed-cost row written above.
 				if ((kalk.DruckFlags & (int)KalkPrintOptions.UnterPositionen) != 0)
 				{
-					iLfdNrUnterPos = 0;
 					if (blnFL && k.KalkFremdleistung != null)
 					{
 						kpr = kalkDS.KalkPositionen.NewKalkPositionenRow();
