@@ -495,7 +495,7 @@ namespace PPS.Planung.Technologien
 
                 // Refreshes the owning position from the data store so the sub-assembly edits
                 // appear before the tree is rebuilt.
-                technologie.Positioncollection.UpdateSinglePosition(tp, true);
+                tp.Technologie.Positioncollection.UpdateSinglePosition(tp, true);
                 TreeViewLoad(true);
                 // Bounded by both lengths, because the rebuilt tree may have fewer items than
                 // before.
@@ -554,8 +554,11 @@ namespace PPS.Planung.Technologien
             Technologie technologieStamm = technologie.GetStammtechnologie();
             bool synch = false;
 
-            // With NurSynchronisieren the master is not opened for editing and the null and
-            // edit-mode checks are skipped; a null master then throws when the question is shown.
+            if (technologieStamm == null)
+                return;
+
+            // With NurSynchronisieren the master is not opened for editing and the edit-mode
+            // check is skipped.
             if (!NurSynchronisieren)
             {
                 if (technologieStamm == null || technologieStamm.Editiermodus)
@@ -582,9 +585,9 @@ namespace PPS.Planung.Technologien
                     tlviAufgeklappt[count] = null;
             }
 
-            // The position is refreshed through the master's collection, so it reflects the sync
+            // The position is refreshed through its own routing's collection, so it reflects the sync
             // before the tree is rebuilt.
-            technologieStamm.Positioncollection.UpdateSinglePosition(tp, true);
+            tp.Technologie.Positioncollection.UpdateSinglePosition(tp, true);
             
 
             if(synch)
