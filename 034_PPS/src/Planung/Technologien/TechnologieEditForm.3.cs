@@ -33,14 +33,14 @@ namespace PPS.Planung.Technologien
             if (Änderungssperre) return;
 
             // Only top-level positions can be copied. A null item is let through to the else
-            // branch, which then reads its Tag.
+            // branch, where no position is copied.
             if (Tlvi != null && Tlvi.Level > 0)
             {
                 ZephirEvents.Notification(Sprachtools.Translate("Unterpositionen können nicht kopiert werden."));
             }
             else
             {
-                if (Tlvi.Tag is TechnologiePosition)
+                if (Tlvi != null && Tlvi.Tag is TechnologiePosition)
                 {
                     NeuePositionAnfügen((TechnologiePosition)Tlvi.Tag, null);
                 }
@@ -322,7 +322,10 @@ namespace PPS.Planung.Technologien
 					{
 						tbZeichnungsNummer.Text = aktTechnologie.BasisArtikel.Zeichnungsnummer;
 						tbZeichnNrVersion.Text = aktTechnologie.BasisArtikel.Version;
-						tbBezeichnung2.Text = aktTechnologie.BasisArtikel.DefaultVariante.Beschreibung;
+						if (aktTechnologie.BasisArtikel.DefaultVariante != null)
+						{
+							tbBezeichnung2.Text = aktTechnologie.BasisArtikel.DefaultVariante.Beschreibung;
+						}
 					}
                     this.ucWerkbereiche.Organisationseinheit = aktTechnologie.Werkbereich;
 				}
