@@ -429,9 +429,9 @@ namespace PPS.Planung.Technologien
 		{
 			try
 			{
-				Tech.QueryEditmode();
 				if (Tech != null)
 				{
+					Tech.QueryEditmode();
 					using (TechnologieEditForm teef = new TechnologieEditForm(Tech))
 					{
 						teef.ShowDialog(this);
@@ -440,12 +440,14 @@ namespace PPS.Planung.Technologien
 			}
 			catch (Exception ex)
 			{
-				Tech.LeaveEditmode();
 				FenvitoEvents.Notification(ex.Message);
 			}
 			finally
 			{
-				Tech.LeaveEditmode();
+				if (Tech != null)
+				{
+					Tech.LeaveEditmode();
+				}
 			}
 		}
 		private void TechnologiePositionEdit(string KompBez, string KompNr, FAPositionsTyp PosTyp)
@@ -663,9 +665,13 @@ namespace PPS.Planung.Technologien
 				dbConn.Commit();
 				TreeViewLoad(false);
 			}
-			catch
+			catch (Exception ex)
 			{
 				dbConn.Rollback();
+				FenvitoEvents.Notification(ex);
+				// The positions removed in memory are loaded again from the rolled-back data.
+				aktTechnologie.Positioncollection = null;
+				TreeViewLoad(false);
 			}
 
 			stammloaded = false;
