@@ -143,10 +143,11 @@ namespace PPS.Planung.Technologien
         // Synchronisationsservices
         private void miFullSynch_Click(object sender, EventArgs e)
         {
-            if (aktTechnologie != null && aktTechnologie.Positioncollection.Count == 0)
+            if (aktTechnologie == null || aktTechnologie.Positioncollection.Count == 0)
             {
                 MessageBox.Show(this, Sprachtools.Translate("Die aktuelle Technologie enthält keine Positionen, die mit Stammarbeitsgängen abgeglichen werden können."),
                     Sprachtools.Translate("Synchronisation der Arbeitsgänge"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
             }
 
             using (KomplettSynchronisationDialog synchroDialog = new KomplettSynchronisationDialog(aktTechnologie))
@@ -218,9 +219,9 @@ namespace PPS.Planung.Technologien
                     // The finally block restores the cache switches even when a cost update
                     // throws, so later lookups elsewhere are not left in caching mode.
                     RessourcenFactory.CacheDataFromDB = oldCache;
-                    Arbeitskraft.CacheDataFromDB = false;
-                    Maschine.CacheDataFromDB = false;
-                    Werkbereich.CacheDataFromDB = false;
+                    Arbeitskraft.CacheDataFromDB = oldCacheMi;
+                    Maschine.CacheDataFromDB = oldCacheMa;
+                    Werkbereich.CacheDataFromDB = oldCacheOE;
                     Lieferant.CacheDataFromDB_Lieferanten = oldCacheLP;
                 }
 
@@ -319,6 +320,7 @@ namespace PPS.Planung.Technologien
             }
             catch (Exception exc)
             {
+                isClosing = false;
                 MessageBox.Show(this, exc.Message, "Hinweis", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 // Any exception during saving keeps the window open, so unsaved changes are not
                 // lost without notice.
@@ -403,7 +405,12 @@ namespace PPS.Planung.Technologien
                 return true;
             }
             else if (keyData == ZephirTastenBelegung.GetKey(ZephirKeyActions.UtilityCmdTechnologieForm))
+            {
+                Speicherabfrage();
                 Kalkulieren(true);
+
+                return true;
+            }
 
             if (keyData == ZephirTastenBelegung.GetKey(ZephirKeyActions.TechnologieCmdSynchroRessourcen))
             {
