@@ -478,18 +478,35 @@ namespace PPS.Planung.Technologien {
                 return Tech;
             }
 
-            // Only the first sub-assembly of the first position that has one is searched, because
-            // the loop returns on its first element. The search never gets past that branch.
+            // Every sub-assembly of every position is searched, at any depth, until the parent
+            // routing is found.
             foreach (object obj in Tech.Positioncollection) {
                 foreach (BaugruppenPosition ubgPos in ((TechnologiePosition)obj).BaugruppenCollection) {
-                    return FindTechnologieForTechPos(TechPos, ubgPos.Technologie);
+                    Technologie found = SucheTechnologieForTechPos(TechPos, ubgPos.Technologie);
+                    if (found != null) {
+                        return found;
+                    }
                 }
             }
 
-            // Reached only when no position in this routing has any sub-assembly and the position
+            // Reached only when no sub-assembly at any depth holds the position and the position
             // does not belong to this routing itself.
             throw new ApplicationException(Sprachtools.Translate("Es ist ein schwerer Fehler aufgetreten! Die Obertechnologie konnte nicht gefunden werden!"));
 
+        }
+        private Technologie SucheTechnologieForTechPos(TechnologiePosition TechPos, Technologie Tech) {
+            if (TechPos.ParentTechnologieID == Tech.ID) {
+                return Tech;
+            }
+            foreach (object obj in Tech.Positioncollection) {
+                foreach (BaugruppenPosition ubgPos in ((TechnologiePosition)obj).BaugruppenCollection) {
+                    Technologie found = SucheTechnologieForTechPos(TechPos, ubgPos.Technologie);
+                    if (found != null) {
+                        return found;
+                    }
+                }
+            }
+            return null;
         }
         public void FokussiereEditForm() {
             if (aktTechnologie == null || aktTechnologie.IsNew) {
@@ -517,9 +534,9 @@ namespace PPS.Planung.Technologien {
         private TreeListViewItem getItemFromTechPos(TechnologiePosition TechPos) {
             foreach (TreeListViewItem item in tlvArbeitsgänge.Items) {
                 TechnologiePosition actPos = item.Tag as TechnologiePosition;
-                // Every item's Tag is cast with as and then dereferenced. An item whose Tag is a
-                // Technologie (a sub-assembly row) gives null here.
-                if (TechPos.ID == actPos.ID) {
+                // Every item's Tag is cast with as. An item whose Tag is a
+                // Technologie (a sub-assembly row) gives null here and is skipped.
+                if (actPos != null && TechPos.ID == actPos.ID) {
                     return item;
                 }
             }
