@@ -622,18 +622,23 @@ public partial class TechnologieFormular : ZephirBaseForm3
 			try
 			{
 				tabSprachenLangText.MehrsprachenText = technologie.LangBeschreibung;
+				// The article is read first, because deleting the record can delete it too.
+				BasisArtikel basisArtikel = technologie.BasisArtikel;
+				Artikel artikel = basisArtikel?.DefaultVariante;
+				// Edit mode is taken before deleting; the document columns and the long text are
+				// removed after the record, then the list row is removed.
+				technologie.QueryEditmode();
+				technologie.Delete();
 				if (technologie != null)
 				{
 					DocPfad docPfad = new DocPfad(user);
 					docControl1.TreeViewVisible = true;
 					docControl1.Empty();
-					BasisArtikel basisArtikel = technologie.BasisArtikel;
-					Artikel artikel = basisArtikel?.DefaultVariante;
 					string artikelZusatz = " (" + Sprachtools.Translate("Artikel") + ")";
 					string technologieZusatz = " (" + Sprachtools.Translate("Technologie") + ")";
 					docControl1.Initialize("TechnologieDokumente");
 					docControl1.Activate(technologie.ID, technologie.Nummer.ToString() + " " + technologieZusatz, docPfad.Artikel, 1, Vollansicht: false);
-					// The document columns of the record and of its article are removed before the
+					// The document columns of the record and of its article are removed after the
 					// record itself is deleted.
 					docControl1.KillColumn(technologie.ID);
 					if (basisArtikel != null && artikel != null)
@@ -643,10 +648,6 @@ public partial class TechnologieFormular : ZephirBaseForm3
 						docControl1.KillColumn(basisArtikel.ArtikelID);
 					}
 				}
-				// Edit mode is taken before deleting; the long text is deleted after the record,
-				// then the list row is removed.
-				technologie.QueryEditmode();
-				technologie.Delete();
 				tabSprachenLangText.MehrsprachenText.Delete();
 				technologieSuchPanel.LvTechnologie.DeleteItem(technologieSuchPanel.LvTechnologie.SelectedItems[0].Tag);
 			}
@@ -986,9 +987,10 @@ public partial class TechnologieFormular : ZephirBaseForm3
 	{
 		TechnologieEditForm technologieEditForm = (TechnologieEditForm)sender;
 		technologieEditForm.Closed -= EditForm_Closed;
-		if (technologie != null)
+		Technologie geschlossen = technologieEditForm.AktuelleTechnologie;
+		if (geschlossen != null)
 		{
-			technologie.LeaveEditmode();
+			geschlossen.LeaveEditmode();
 		}
 		// Once edit mode is released nothing more is done while the form is hidden; the list and
 		// the fields are refreshed only while it is shown.
@@ -997,15 +999,19 @@ public partial class TechnologieFormular : ZephirBaseForm3
 			return;
 		}
 		_ = ActiveListView;
-		// The record from the edit window is taken over unless the current one was deleted there;
-		// in that case the fields are cleared.
-		if (technologie == null || !technologie.IsDeleted)
+		// The record from the edit window is taken over when it is the current one or none is
+		// selected; if it was deleted there, the fields are cleared.
+		if (geschlossen != null && geschlossen.IsDeleted)
 		{
-			technologie = technologieEditForm.AktuelleTechnologie;
+			if (technologie == null || technologie.ID == geschlossen.ID)
+			{
+				technologie = null;
+				LeereMaskeLaden();
+			}
 		}
-		else
+		else if (technologie == null || (geschlossen != null && technologie.ID == geschlossen.ID))
 		{
-			LeereMaskeLaden();
+			technologie = geschlossen;
 		}
 		try
 		{
@@ -1018,7 +1024,7 @@ public partial class TechnologieFormular : ZephirBaseForm3
 			throw new Exception(Sprachtools.Translate("Fehler bei der Speicherbereinigung: {0}", inner.Message));
 		}
 		MaskenLaden();
-		if (technologieSuchPanel.ActiveListView.SelectedItems.Count != 0)
+		if (technologie != null && technologieSuchPanel.ActiveListView.SelectedItems.Count != 0)
 		{
 			technologieSuchPanel.UpdateSuchPanel(technologieSuchPanel.ActiveListView.SelectedItems[0], technologie);
 		}
