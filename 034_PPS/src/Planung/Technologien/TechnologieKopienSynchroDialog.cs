@@ -107,8 +107,7 @@ namespace PPS.Planung.Technologien {
                         tech = new Technologie(KopienID);
                         foreach (BaugruppenTechnologieEntry EntryItem in Baugruppenliste) {
                             if (EntryItem.TechnologieID == tech.ID) {
-                                // Stays null if the copy is not in the assembly list, and the
-                                // catch block uses that null to choose its message.
+                                // Stays null if the copy is not in the assembly list.
                                 NameDerTechKopie = Sprachtools.Translate("{0} - {1} als Baugruppe in {2}", new object[] { tech.Nummer, tech.Bezeichnung, EntryItem.Pfad });
                                 break;
                             }
@@ -123,9 +122,10 @@ namespace PPS.Planung.Technologien {
                                 if (Bearbeiternamen[i] != null && Bearbeiternamen[i] != "")
                                     strProtokoll += Bearbeiternamen[i] + "\r\n";
                             }
-                            // This skips both Commit and Rollback while the transaction begun
-                            // above is still open, and LeaveEditmode is not called for tech
-                            // either.
+                            // Nothing was changed, so edit mode is left and the transaction begun
+                            // above is closed before moving on to the next copy.
+                            tech.LeaveEditmode();
+                            this.dbConn.Commit();
                             continue;
                         }
 
@@ -152,9 +152,9 @@ namespace PPS.Planung.Technologien {
 
                     }
                     catch (Exception ex) {
-                        // A null name means the failure happened before or during loading, so an
+                        // A null tech means the failure happened during loading, so an
                         // ID-based message is shown in place of the exception text.
-                        strProtokoll += Sprachtools.Translate("Fehler beim Synchronisieren der Technologiekopie {0}.\r\nUrsache: {1}\r\nSynchronisation nicht vorgenommen.\r\n\r\n", new object[] { NameDerTechKopie, NameDerTechKopie != null ? ex.Message : Sprachtools.Translate("Technologie konnte nicht geladen werden. ID: {0}", new object[] { KopienID }) });
+                        strProtokoll += Sprachtools.Translate("Fehler beim Synchronisieren der Technologiekopie {0}.\r\nUrsache: {1}\r\nSynchronisation nicht vorgenommen.\r\n\r\n", new object[] { NameDerTechKopie, tech != null ? ex.Message : Sprachtools.Translate("Technologie konnte nicht geladen werden. ID: {0}", new object[] { KopienID }) });
                         this.dbConn.Rollback();
                     }
                 }
