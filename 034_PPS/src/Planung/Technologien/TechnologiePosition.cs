@@ -642,6 +642,7 @@ namespace PPS.Planung.Technologien
 		/// <param name="copyPos">die zu kopierende Technologieposition</param>
 		/// <param name="tech">die Technologie zu der die Technologieposition hinzugefügt werden soll</param>
 		public TechnologiePosition(TechnologiePosition copyPos, Technologie tech)
+			: this(tech.Positioncollection, tech)
 		{
 			this.tech = tech;
 			this.MengeFix = copyPos.MengeFix;
@@ -769,9 +770,10 @@ namespace PPS.Planung.Technologien
 
 			// Text is stored in a separate table and is only inserted when the old step has a long
 			// text.
-			if (oldTechPos.Langtext != String.Empty)
+			if (oldTechPos.Langtext != String.Empty || oldTechPos.Kurztext != String.Empty)
 			{
 				newTechPos.Langtext = oldTechPos.Langtext;
+				newTechPos.Kurztext = oldTechPos.Kurztext;
 				newTechPos.SaveText(true);
 			}
 
@@ -793,9 +795,9 @@ namespace PPS.Planung.Technologien
 			if (!isTrueUeberfuehrung)
 				newCollection.TechPOsIDCopyTable.Remove(oldTechPos.PosID);
 			
-			// Add throws if the old id is still mapped, which happens when the existing mapping
-			// points to a step of the new technology.
-			newCollection.TechPOsIDCopyTable.Add(oldTechPos.PosID, newTechPos.PosID);
+			// Add runs only when no existing mapping points to a step of the new technology.
+			if (!isTrueUeberfuehrung)
+				newCollection.TechPOsIDCopyTable.Add(oldTechPos.PosID, newTechPos.PosID);
 
 			foreach (BaugruppenPosition bgpos in oldTechPos.BaugruppenCollection)
 			{
