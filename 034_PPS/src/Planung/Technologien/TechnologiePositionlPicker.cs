@@ -100,11 +100,16 @@ namespace PPS.Planung.Technologien
 							// kept, with no position.
 							if (this.PositionsTyp == FAPositionsTyp.Arbeitsgang) {
 								TechnologiePosition = new Arbeitsgang(this.technologiepositionnummer);
+								techPosNichtGefunden = false;
 							}
 							else
 							{
 								techPosNichtGefunden = false;
 							}
+						}
+						else
+						{
+							TechnologiePosition = null;
 						}
 						OnAuswahlGeändert();
 					}
