@@ -63,6 +63,7 @@ namespace PPS.Planung.Technologien
         private System.Windows.Forms.MenuItem menuAufklappen3;
         private System.Windows.Forms.ContextMenu contextMenuWork;
         private ArrayList notEditableNodes;
+        private readonly Font optionalFont = new Font( "Arial", 8, FontStyle.Bold | FontStyle.Italic );
         private bool neuItemActivated;
 
         /// <summary>
@@ -1332,7 +1333,7 @@ namespace PPS.Planung.Technologien
             tlvi.SubItems[chEmpty.Index].Text = Sprachtools.Translate( "optional" );
 			tlvi.SubItems[chEmpty.Index].ForeColor = Color.Red;
 
-			tlvi.SubItems[chEmpty.Index].Font = new Font( "Arial", 8, FontStyle.Bold | FontStyle.Italic );
+			tlvi.SubItems[chEmpty.Index].Font = optionalFont;
 		}
 
 		/// <summary>
@@ -1574,7 +1575,10 @@ namespace PPS.Planung.Technologien
                 {
                     tlvi.SubItems[chBezeichnung2.Index].Text = bgPos.Technologie.BasisArtikel.DefaultVariante.Beschreibung;
                 }
-				tlvi.SubItems[chZeichNr.Index].Text = Tech.BasisArtikel.Zeichnungsnummer;
+				if (Tech.BasisArtikel != null)
+				{
+					tlvi.SubItems[chZeichNr.Index].Text = Tech.BasisArtikel.Zeichnungsnummer;
+				}
 				tlvi.Items.Add("");
 
 				if (bgPos.MengeFix != null)
@@ -1688,8 +1692,8 @@ namespace PPS.Planung.Technologien
                     }
                     else if (tlvi.Tag is Technologie)
                     {
-                        // Walks Positioncollection from the last index down to 0.
-                        for (i = ((Technologie)tlvi.Tag).Positioncollection.Count - 1; i >= 0; i--)
+                        // Walks Positioncollection from index 0 up to the last.
+                        for (i = 0; i < ((Technologie)tlvi.Tag).Positioncollection.Count; i++)
                         {
                             this.AddArbeitsgang(tlvi, ((Technologie)tlvi.Tag).Positioncollection[i]);
                         }
@@ -1867,7 +1871,10 @@ namespace PPS.Planung.Technologien
 				{
 					tlvi.SubItems[chTyp.Index].Text = PositionsTyp.Material.Bezeichnung;
 				}
-				tlvi.SubItems[chBauform.Index].Text = (bgPos as MaterialPosition).Artikel.BasisArtikel.Bauform;
+				if(!mp.IsDirektArtikel && mp.Artikel.BasisArtikel != null)
+				{
+					tlvi.SubItems[chBauform.Index].Text = (bgPos as MaterialPosition).Artikel.BasisArtikel.Bauform;
+				}
                 tlvi.ImageIndex = IconZuornung(PositionsTyp.Material, bgPos.MaterialBaugruppenBezug, null);
 
                 SetColor(tlvi, PPSItemKennzeichen.MaterialItem);
@@ -2058,8 +2065,8 @@ namespace PPS.Planung.Technologien
         {
 			TechnologieTreeListViewItem tlvi = new TechnologieTreeListViewItem( new string[this.Columns.Count] );
 			tlvi.AktuelleTechPosition = techPos;
-			tlvi.SubItems[chTyp.Index].Text = PositionsTyp.Fremdleistung.ToString() + (techPos.Arbeitsgang.IsLohnbearbeitung ? Sprachtools.Translate(" mit Beistellungen") : "");
 			tlvi.SubItems[chTyp.Index].Text = PositionsTyp.Fremdleistung.ToString();
+			tlvi.SubItems[chTyp.Index].Text = PositionsTyp.Fremdleistung.ToString() + (techPos.Arbeitsgang.IsLohnbearbeitung ? Sprachtools.Translate(" mit Beistellungen") : "");
             tlvi.SubItems[chNummer.Index].Text = techPos.FLTechPos.ArtikelNummer;//Nummer
             tlvi.SubItems[chBezeichnung.Index].Text = techPos.FLTechPos.ArtikelBezeichnung;//Bezeichnung
             tlvi.SubItems[chBezeichnung2.Index].Text = techPos.FLTechPos.ArtikelBezeichnung2;//Bezeichnung
@@ -2082,7 +2089,7 @@ namespace PPS.Planung.Technologien
 		public void NewPosNumber()
 		{
             int posCounter = 10;
-            foreach (TechnologieTreeListViewItem item in this.Items)
+            foreach (WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem item in this.Items)
             {
                 if (item.Tag != this.NeuItemTag)
                 {
@@ -2649,6 +2656,10 @@ namespace PPS.Planung.Technologien
             if (disposing && components != null)
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                optionalFont.Dispose();
             }
             base.Dispose(disposing);
         }
