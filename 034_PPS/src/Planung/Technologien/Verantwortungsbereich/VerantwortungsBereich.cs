@@ -327,7 +327,6 @@ namespace PPS.Planung.Technologien.Verantwortungsbereich
             new Parameter("eArt", (int)this.art),
             new Parameter("aTaetigkeit", this.tätigkeit),
             new Parameter("eStatus", this.status.ID));        	
-          this.isNew = false;
         }
         else
         {
@@ -340,10 +339,11 @@ namespace PPS.Planung.Technologien.Verantwortungsbereich
             new Parameter("aTaetigkeit", this.tätigkeit),
             new Parameter("eStatus", this.status.ID));      	
         }
-        // modified is cleared before Commit. If Commit throws, the flag is already false while the
-        // transaction is rolled back.
-        this.modified = false;
+        // modified and isNew are cleared only after Commit succeeds, so a rolled-back save keeps
+        // them as they were.
         this.dbConn.Commit();
+        this.modified = false;
+        this.isNew = false;
       }
       catch(Exception exc)
       {
@@ -371,15 +371,19 @@ namespace PPS.Planung.Technologien.Verantwortungsbereich
       {
         this.dbConn.BeginTransaction();
         this.dbConn.nonquery("delete from " +  this.dbtable + " where verantwortBereichId =" + this.id);
-        // Only ApplicationException leads to a rollback here. Any other exception type leaves the
-        // transaction open.
-        this.isDeleted = true;
+        // Every exception type leads to a rollback here.
         this.dbConn.Commit();
+        this.isDeleted = true;
       }
       catch(ApplicationException exc)
       {
         this.dbConn.Rollback();
         throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Zuordnung konnte nicht gelöscht werden!{0}",exc.Message));
+      }
+      catch(Exception)
+      {
+        this.dbConn.Rollback();
+        throw;
       }
     }
   }
