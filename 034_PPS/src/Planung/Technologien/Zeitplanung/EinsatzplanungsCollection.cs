@@ -103,12 +103,12 @@ namespace PPS.Planung.Technologien.Zeitplanung
 
         public int WoNr
         {
-            get { return this.zdr.GetInt32("Wochennummer"); }
+            get { return this.zdr.IsDBNull("Wochennummer") ? 0 : this.zdr.GetInt32("Wochennummer"); }
         }
 
         public int WoTag
         {
-            get { return this.zdr.GetInt32("WochenTag"); }
+            get { return this.zdr.IsDBNull("WochenTag") ? 0 : this.zdr.GetInt32("WochenTag"); }
         }
 
         public int SchichtID
@@ -146,7 +146,7 @@ namespace PPS.Planung.Technologien.Zeitplanung
 
         public bool ArbeitAnFeiertage
         {
-            get { return zdr.GetBoolean("ArbeitFeiertag"); }
+            get { return zdr.IsDBNull("ArbeitFeiertag") ? false : zdr.GetBoolean("ArbeitFeiertag"); }
         }
 
 		public EinsatzplanungObjekt(ZephirDataRow zdr)
