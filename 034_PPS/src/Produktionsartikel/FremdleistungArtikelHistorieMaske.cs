@@ -357,7 +357,8 @@ namespace PPS.Produktionsartikel
         {
             // Settings are saved when the handle goes away. This runs before the base class tears
             // down the controls, while their Checked values are still readable.
-            BenutzerEinstellungenSpeichern();
+            if (User.Current != null)
+                BenutzerEinstellungenSpeichern();
 
             base.OnHandleDestroyed(e);
         }
@@ -414,10 +415,10 @@ namespace PPS.Produktionsartikel
             }
             catch (Exception ex)
             {
-                // Errors are only traced, so a failed refresh leaves the list as it was without
-                // telling the user.
+                // Errors are traced and reported to the user through ZephirEvents.
                 System.Diagnostics.Trace.WriteLine(ex.Message);
                 System.Diagnostics.Trace.WriteLine(ex.StackTrace);
+                ZephirEvents.Notification(ex);
             }
             finally
             {
