@@ -409,12 +409,11 @@ namespace PPS.Ressourcen
 
 		public static bool ArbeitskraftAusgeschieden(int akID)
 		{
-			// Without the cache only the Personal table is checked, so temporary staff are never
-			// reported as having left here. The cached list and the date-based overload also
-			// include Leiharbeiter.
+			// Without the cache the database is queried directly, checking Personal and
+			// Leiharbeiter like the cached list and the date-based overload.
 			if (!CacheDataFromDB_Ausgeschieden)
 			{
-                using (IDataReaderEx reader = User.Current.Datenbankverbindung.getResultReaderEx("SELECT a.arbeitskraftid FROM arbeitskraft a JOIN personal p ON p.persid = a.persid AND (p.dateaustritt < NOW() OR p.dateeintritt > NOW()) AND a.arbeitskraftid = " + akID))
+                using (IDataReaderEx reader = User.Current.Datenbankverbindung.getResultReaderEx("SELECT a.arbeitskraftid FROM arbeitskraft a JOIN personal p ON p.persid = a.persid AND (p.dateaustritt < NOW() OR p.dateeintritt > NOW()) AND a.arbeitskraftid = " + akID + " UNION SELECT a.arbeitskraftid FROM arbeitskraft a JOIN leiharbeiter l ON a.LeiharbeiterID = l.LeiharbID AND (l.dateaustritt < NOW() OR l.dateeintritt > NOW()) AND a.arbeitskraftid = ?", new Parameter("akID", akID)))
                 {
                     return reader.Read();
                 }
@@ -701,8 +700,8 @@ namespace PPS.Ressourcen
 
 		/// <summary>
 		/// Builds a new record, then fills it from the row linked to the staff ID. The constructor
-		/// already opened and committed its own transaction and set isnew, so the result still
-		/// counts as new and is not locked.
+		/// already opened and committed its own transaction; the filled result is then marked as
+		/// loaded and gets a row locker.
 		/// </summary>
 		public static Arbeitskraft GetArbeitskraftNachPersonal(int personalID)
 		{
@@ -711,13 +710,13 @@ namespace PPS.Ressourcen
 
 			string query = "SELECT Distinct a.*, d.*," +
 				"d.fpStueckkosten as Kosten," +
-				"p.*,h.*,h.RessourcenHeaderID as HeaderID,h.estatus as resstatus, h.werkbereichID as werkbereichID" +
+				"p.*,h.*,h.RessourcenHeaderID as HeaderID,h.VersionHash as vh,h.estatus as resstatus, h.werkbereichID as werkbereichID" +
 				" FROM arbeitskraft a left join StrukturTyp ts on a.UnterTypID = ts.StrukturTypID" +
 				" left join Personal p on a.PersID = p.PersID" +
 				" left join Kunden k on a.LieferantID = k.KundenID" +
 				" left join Leiharbeiter l on a.LeiharbeiterID = l.LeiharbID" +
 				" LEFT JOIN RessourcenHeader h ON h.RessourcenHeaderID = a.RessourcenHeaderID," +
-				"RessourcenDetailDatensatz d Where a.PersID = " + personalID +
+				"RessourcenDetailDatensatz d Where a.DetailID = d.RessourcenDetailID and a.PersID = " + personalID +
 				" and h.ressourcenHeaderID = a.RessourcenHeaderID and h.TypID = " + (int)StrukturTyp.Mitarbeiter;
 
             using (IDataReaderEx reader = dbConn.getResultReaderEx(query))
@@ -749,6 +748,10 @@ namespace PPS.Ressourcen
                 eigenak.teamID = reader.GetNullsafeInt("TeamID");
                 eigenak.ressourcenStatus = RessourcenStatus.GetByID(reader.GetInt32("resstatus"));
                 eigenak.werkbereich = Werkbereich.GetWerkbereich(reader.GetInt32("werkbereichID"));
+
+                eigenak.isnew = false;
+                eigenak.modified = false;
+                eigenak.rowLocker = eigenak.CreateRowVersionInfo((ulong)reader.GetInt64("vh"));
 
                 return eigenak;
             }
@@ -899,7 +902,7 @@ namespace PPS.Ressourcen
 
 					rowLocker = CreateDataRowLocker();
 
-					QueryEditmode();
+					rowLocker.QueryEditmode();
 					WasNew = true;
 				} // neu
 
@@ -1117,7 +1120,9 @@ namespace PPS.Ressourcen
 			{
 				// The prefix shows the kind of worker: P for staff, L for temporary staff, E for
 				// external. ArbeitskraftArt only returns staff or temporary staff, so an external
-				// worker has no kind to switch on.
+				// worker is handled before the switch.
+				if (ArbeitskraftArt == null && ExternerMA != null)
+					return this.hilfsnummer = "E" + ExternerMA.Nummer;
 				switch ((int)ArbeitskraftArt)
 				{
 					case 0: // Arbeitskraft
@@ -1146,6 +1151,7 @@ namespace PPS.Ressourcen
 			set
 			{
 				aktPersonal = value;
+				persID = value != null ? value.ID : 0;
 			}
 		}
 
@@ -1298,9 +1304,9 @@ namespace PPS.Ressourcen
 				// The list is built once from the staff record; temporary staff and suppliers get
 				// null.
 				if (qualifikationen != null) return qualifikationsListe;
-				if (aktPersonal != null)
+				if (Personal != null)
 				{
-					qualifikationen = new Quali(aktPersonal);
+					qualifikationen = new Quali(Personal);
 					return qualifikationsListe = qualifikationen.QualiListe;
 				}
 				return null;
