@@ -367,9 +367,10 @@ using WindowsControlLibrary.BaseControls;
                         buDrucken.Enabled = false;
                     }
                 }
-                editiermodus = retm;
             } catch (Exception exc) {
                 ZephirEvents.Notification(exc);
+            } finally {
+                editiermodus = retm;
             }
         }
 
@@ -822,9 +823,9 @@ using WindowsControlLibrary.BaseControls;
                 return;
             }
             int histID = 0;
-            // Deleting needs edit mode, an enabled delete button and focus in the list. Otherwise
+            // Deleting needs edit mode and focus in the list. Otherwise
             // nothing happens and no message is shown.
-            if (editiermodus && buLöschen.Enabled && lvSchichtModell.Focused) {
+            if (editiermodus && lvSchichtModell.Focused) {
                 DialogResult result = MessageBox.Show(this, "Dieses Schichtmodell wirklich löschen?".Translate(), "Achtung".Translate(), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
                 if (result == DialogResult.Yes) {
                     histID = ((Betriebskalender.SchichtModell.SchichtModellHistorySet)lvSchichtModell.SelectedItems[0].Tag).SchichtModellHistorySetID;
@@ -903,6 +904,7 @@ using WindowsControlLibrary.BaseControls;
                 frmAlternativeLohnsätze.DatenZuweisen();
                 frmAlternativeLohnsätze.Close();
             }
+            frmAlternativeLohnsätze.Dispose();
             MaskeLadenAlternativeLohnsätze();
         }
 
@@ -1046,6 +1048,7 @@ using WindowsControlLibrary.BaseControls;
         private void miVerwendung_Click(object sender, EventArgs e) {
             RessourcenVerwendungsDlg dlg = new RessourcenVerwendungsDlg(this.aktArbeitskraft.RessourcenHeaderID);
             dlg.ShowDialog();
+            dlg.Dispose();
         }
 
 
