@@ -353,6 +353,7 @@ namespace PPS.Ressourcen
 			}
 			catch(DatabaseLibrary.Base.ZephirIllegalOperationException e)
 			{
+				dbConn.Rollback();
 				throw new ApplicationException(e.Message);
 			}
         }
@@ -633,6 +634,10 @@ namespace PPS.Ressourcen
 			int [] result;
 
 			einsatz = this.SucheAktModell(ak);
+			if (einsatz == null)
+			{
+				throw new ApplicationException(Sprachtools.Translate("Für die Arbeitskraft ist zum aktuellen Datum kein Schichtmodell hinterlegt!"));
+			}
 			aktWoNr = this.WocheNummerByAnfangsschicht(einsatz);
 			aktWoNr = this.AktuellewocheByDatum(einsatz, this.dbConn.GetDate(), aktWoNr);
 			aktSchichtID = this.SchichtByArbeitskraft(einsatz, this.dbConn.GetDate(), aktWoNr);
