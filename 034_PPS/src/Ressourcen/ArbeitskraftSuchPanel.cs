@@ -597,14 +597,13 @@ namespace PPS.Ressourcen
 					
 				if(tbNummerVon.Text != "")
 				{
-					// Both bounds compare a.PersID. Once a bound is set, rows with a null PersID
-					// drop out, because comparisons with NULL are never true.
-					query += ( " and a.PersID >= '" + SqlText(tbNummerVon.Text) + "'");
+					// Both bounds compare h.aNummer, the number shown in the list.
+					query += ( " and h.aNummer >= '" + SqlText(tbNummerVon.Text) + "'");
 				}
 					
 				if(tbNummerBis.Text != "")
 				{
-					query += ( " and a.PersID <= '" + SqlText(tbNummerBis.Text) + "'");
+					query += ( " and h.aNummer <= '" + SqlText(tbNummerBis.Text) + "'");
 				}
 			}
 		}
