@@ -33,9 +33,9 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
             this.rect = rechteck;
             this.color = farbe;
             this.fabezeichung = bezeichnung;
-            // A new pen is made per block and never disposed. Draw also creates brushes and a font
-            // on every call.
-            blackPen = new Pen(Color.Black, 1);
+            // The border uses the shared stock pen. Draw releases the brush, font and format it
+            // creates on every call.
+            blackPen = Pens.Black;
             this.teilKapa = tKapa;
             this.abezeichnung = abezeich;
             this.aktdate = tmpaktDate;
@@ -43,7 +43,10 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 
         public void Draw(Graphics graphics)
         {
-            graphics.FillRectangle(new SolidBrush(color), rect);
+            using (SolidBrush fillBrush = new SolidBrush(color))
+            {
+                graphics.FillRectangle(fillBrush, rect);
+            }
 
             // Free blocks are compared with the translated text, so they get the red border in any
             // UI language.
@@ -53,12 +56,15 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
             }
             else
             {
-                graphics.DrawRectangle(new Pen(Color.Red), rect);
+                graphics.DrawRectangle(Pens.Red, rect);
             }
-            StringFormat sf = new StringFormat();
-            sf.Alignment = StringAlignment.Center;
-            sf.LineAlignment = StringAlignment.Center;
-            graphics.DrawString(fabezeichung, new Font("arial", 8), new SolidBrush(Color.Black), rect, sf);
+            using (StringFormat sf = new StringFormat())
+            using (Font font = new Font("arial", 8))
+            {
+                sf.Alignment = StringAlignment.Center;
+                sf.LineAlignment = StringAlignment.Center;
+                graphics.DrawString(fabezeichung, font, Brushes.Black, rect, sf);
+            }
         }
 
         /// <summary>
