@@ -432,11 +432,12 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 		{
 			System.Drawing.StringFormat s = new System.Drawing.StringFormat();
 			s.Alignment = System.Drawing.StringAlignment.Center;
+			System.Drawing.Font diagrammFont = new System.Drawing.Font("Arial", 8);
 			// Fixed pixel layout: the axis is 20 px above the bottom edge and the plot is 300 px
 			// high, so the control needs to be at least about 340 px tall.
-			e.Graphics.DrawLine(new System.Drawing.Pen(System.Drawing.Color.Black), 15, this.Height - 20, 15, this.Height - 300 - 21);
-			e.Graphics.DrawLine(new System.Drawing.Pen(System.Drawing.Color.Black), 15, this.Height - 20, 470, this.Height - 20);
-			e.Graphics.DrawString("min", new System.Drawing.Font("Arial", 8), new System.Drawing.SolidBrush(System.Drawing.Color.Black), new System.Drawing.PointF(15, this.Height - 300 - 35), s);
+			e.Graphics.DrawLine(System.Drawing.Pens.Black, 15, this.Height - 20, 15, this.Height - 300 - 21);
+			e.Graphics.DrawLine(System.Drawing.Pens.Black, 15, this.Height - 20, 470, this.Height - 20);
+			e.Graphics.DrawString("min", diagrammFont, System.Drawing.Brushes.Black, new System.Drawing.PointF(15, this.Height - 300 - 35), s);
 			int TagCounter = 0, j = 6;
 			string[] days = new string[7];
 			// DayNames starts with Sunday. Writing Sunday into slot 6 and wrapping to 0 turns the
@@ -450,7 +451,7 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 			int draw_kapacity_x = 25;
 			for (int TCounter = 0; TCounter <= 6; TCounter++)
 			{
-				e.Graphics.DrawString(days[TCounter], new System.Drawing.Font("Arial", 8), new System.Drawing.SolidBrush(System.Drawing.Color.Black), new System.Drawing.PointF(draw_kapacity_x + 30, this.Height - 15), s);
+				e.Graphics.DrawString(days[TCounter], diagrammFont, System.Drawing.Brushes.Black, new System.Drawing.PointF(draw_kapacity_x + 30, this.Height - 15), s);
 				draw_kapacity_x += 60;
 			}
 			GetColor();
@@ -463,15 +464,15 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 				// Grundgitter zeichnen
 				if (höchsteWochenkapa != 0)
 				{
-					e.Graphics.DrawLine(new System.Drawing.Pen(System.Drawing.Color.LightSlateGray), 15, (this.Height - 20) - 300, 470, (this.Height - 20) - 300);
-					e.Graphics.DrawString(höchsteWochenkapa.ToString(), new System.Drawing.Font("Arial", 8), new System.Drawing.SolidBrush(System.Drawing.Color.Black), new System.Drawing.PointF(460, this.Height - 32 - 300), s);
+					e.Graphics.DrawLine(System.Drawing.Pens.LightSlateGray, 15, (this.Height - 20) - 300, 470, (this.Height - 20) - 300);
+					e.Graphics.DrawString(höchsteWochenkapa.ToString(), diagrammFont, System.Drawing.Brushes.Black, new System.Drawing.PointF(460, this.Height - 32 - 300), s);
 					// Gridlines every 100 minutes below the top line. The top line itself is drawn
 					// at exactly 300 px.
 					for (int i = 100; i < höchsteWochenkapa; i = i + 100)
 					{
 						int aktualHeight = (this.Height - 20) - Balkenhöhe(höchsteWochenkapa, i);
-						e.Graphics.DrawLine(new System.Drawing.Pen(System.Drawing.Color.LightSlateGray), 15, aktualHeight, 470, aktualHeight);
-						e.Graphics.DrawString(i.ToString(), new System.Drawing.Font("Arial", 8), new System.Drawing.SolidBrush(System.Drawing.Color.Black), new System.Drawing.PointF(460, aktualHeight), s);
+						e.Graphics.DrawLine(System.Drawing.Pens.LightSlateGray, 15, aktualHeight, 470, aktualHeight);
+						e.Graphics.DrawString(i.ToString(), diagrammFont, System.Drawing.Brushes.Black, new System.Drawing.PointF(460, aktualHeight), s);
 					}
 				}
 
@@ -481,6 +482,8 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 					komp.Draw(e.Graphics);
 				}
 			}
+			diagrammFont.Dispose();
+			s.Dispose();
 		}
 
 		private System.Drawing.Color GetColor()
@@ -503,6 +506,7 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 			for (int TCounter = 0; TCounter <= 6; TCounter++)
 			{
 				int draw_kapacity_y = -20;
+				FreieTageskapa = 0;
 				for (int TCounter1 = 0; TCounter1 < tmparraylist.Count; TCounter1++)
 				{
 					if (tmparraylist[TCounter1].dateReferenz == tmpDate)
@@ -534,9 +538,8 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 
 							int tmpBalkenHöhe = Balkenhöhe(höchsteKapa, tmpKapa.TeilTagesAuslastungsMinuten);
 							// Caps the stack so it does not rise more than about 308 px above the
-							// bottom edge. The overflowing part is folded into the bar height
-							// instead of being cut off.
-							if (draw_kapacity_y - tmpBalkenHöhe < -308){ tmpBalkenHöhe += (draw_kapacity_y + 20); }
+							// bottom edge. The overflowing part is cut off.
+							if (draw_kapacity_y - tmpBalkenHöhe < -308){ tmpBalkenHöhe = draw_kapacity_y + 308; }
 							draw_kapacity_y -= tmpBalkenHöhe;
 							int aktualHeight = this.Height + draw_kapacity_y;
 
