@@ -189,11 +189,10 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
                     }
 
                     // With no shift on this weekday, a single value with zero usage is added and
-                    // the method returns. The index uses weekday slots (Monday 0 .. Sunday 6),
-                    // while the arrays were filled at slot count.
+                    // the method returns. The index is slot count, where the arrays were filled.
                     if (tagesschicht == null)
                     {
-                        int shchicht = tmpdate.DayOfWeek == System.DayOfWeek.Sunday ? 6 : ((int)tmpdate.DayOfWeek - 1);
+                        int shchicht = count;
                         Kapazitätswerte Wert = new Kapazitätswerte();
                         Wert.Schichtbeginn = tmpdate;
                         Wert.Schichtende = tmpdate;
@@ -580,18 +579,17 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
                 
 
                     System.DateTime TempDate = neuerWert2.Schichtbeginn;
-                    // Slot mapping is Sunday 6, Monday 1, otherwise DayOfWeek-1, and the index
-                    // then subtracts 1 again. Tuesday gives slot 0, while Monday and Sunday give
-                    // Monday 0 and Sunday 5.
-                    int shchicht = TempDate.DayOfWeek == System.DayOfWeek.Sunday ? 6 : TempDate.DayOfWeek==System.DayOfWeek.Monday ?1 : (int)TempDate.DayOfWeek - 1;
+                    // The slot is taken relative to count, the slot of tmpdate, and the index then
+                    // subtracts 1, so the first read is the slot of the day before TempDate.
+                    int shchicht = count + (TempDate - tmpdate.Date).Days;
                     int TegesKapa = tmpGesamtKap[shchicht - 1];
                    
                     TempDate= TempDate.AddDays(1);
 
-                    shchicht = TempDate.DayOfWeek == System.DayOfWeek.Sunday ? 6 : TempDate.DayOfWeek == System.DayOfWeek.Monday ? 1 : (int)TempDate.DayOfWeek - 1;
+                    shchicht = count + (TempDate - tmpdate.Date).Days;
                     // If the following day has no capacity, the second half takes the capacity of
                     // its own day. Otherwise it keeps the original day's capacity.
-                    if (tmpGesamtKap[shchicht - 1] == 0)
+                    if (shchicht - 1 >= tmpGesamtKap.Length || tmpGesamtKap[shchicht - 1] == 0)
                     {
                         neuerWert2.GesamtKapa = TegesKapa;
                         neuerWert2.TagesKapa = TegesKapa;
@@ -603,13 +601,13 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
                     }
 
                     // The first half runs from the clipped start to midnight. For example, 22:00
-                    // to 24:00 is 120 minutes plus whatever PauseBerechnen returns.
+                    // to 24:00 is 120 minutes minus whatever PauseBerechnen returns.
                     System.DateTime A = beg;
                     System.DateTime B = beg.Date.AddDays(1);
                     System.TimeSpan ts = B - A;
 
                     neuerWert.TeilTagesAuslastungsMinuten = System.Convert.ToInt32(ts.TotalMinutes
-                        + PauseBerechnen(RessourcenFactory.CreateRessource(ressourcenHeaderID), A.TimeOfDay.ToString(), B.TimeOfDay.ToString()));
+                        - PauseBerechnen(RessourcenFactory.CreateRessource(ressourcenHeaderID), A.TimeOfDay.ToString(), B.TimeOfDay.ToString()));
                     kapazität -= neuerWert.TeilTagesAuslastungsMinuten;
 
                     // The second half runs from midnight to the clipped end. For example, 00:00 to
@@ -619,7 +617,7 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
                     ts = B - A;
 
                     neuerWert2.TeilTagesAuslastungsMinuten = System.Convert.ToInt32(ts.TotalMinutes
-                        + PauseBerechnen(RessourcenFactory.CreateRessource(ressourcenHeaderID), A.TimeOfDay.ToString(), B.TimeOfDay.ToString()));
+                        - PauseBerechnen(RessourcenFactory.CreateRessource(ressourcenHeaderID), A.TimeOfDay.ToString(), B.TimeOfDay.ToString()));
                     kapazität -= neuerWert2.TeilTagesAuslastungsMinuten;
 
 
