@@ -81,7 +81,8 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
             {
                 System.Globalization.Calendar tmpcalendar = System.Globalization.CultureInfo.CurrentCulture.Calendar;
 
-                for (int i = 0; i < tmpcalendar.GetDaysInMonth(tmpDatetag.Year, tmpDatetag.Month); tmpDatetag = tmpDatetag.AddDays(1), i++)
+                int tageImMonat = tmpcalendar.GetDaysInMonth(tmpDatetag.Year, tmpDatetag.Month);
+                for (int i = 0; i < tageImMonat; tmpDatetag = tmpDatetag.AddDays(1), i++)
                 {
                     for (int k = 0; k < tmpWochenWerte.Count; k++)
                     {
