@@ -138,12 +138,12 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 			CultureInfo ci = CultureInfo.CurrentCulture;
 			Calendar cal = ci.Calendar;
 
-			DateTime tmpdate = datumtmpvon.Date;
+			DateTime tmpdate = datumtmpvon.Date.AddDays(3);
 
 			cal.GetWeekOfYear(tmpdate, CalendarWeekRule.FirstFourDayWeek, DayOfWeek.Monday);
 
 
-			// The week number is taken from the Monday. Weeks start on Monday, and week 1 is the
+			// The week number is taken from the Thursday. Weeks start on Monday, and week 1 is the
 			// first week with at least four days in the new year.
 			lbKw.Text =Sprachtools.Translate( "Kalenderwoche: {0}", cal.GetWeekOfYear(tmpdate, CalendarWeekRule.FirstFourDayWeek, DayOfWeek.Monday));
 		
