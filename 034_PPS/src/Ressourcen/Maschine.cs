@@ -288,7 +288,7 @@ namespace PPS.Ressourcen {
 			}
 			set
 			{
-				History.AddEntry(new HistoryCheckEntry(werkbereich.Bezeichnung, value.Bezeichnung, "Werkbereich"));
+				History.AddEntry(new HistoryCheckEntry(Werkbereich == null ? "" : Werkbereich.Bezeichnung, value == null ? "" : value.Bezeichnung, "Werkbereich"));
 				this.werkbereich = value;
 				this.werkbereichID = DatensatzToolkit.GetNullSafeID(value);
 			}
@@ -943,8 +943,8 @@ namespace PPS.Ressourcen {
 			zielMaschine.beschreibungRTF=beschreibungRTF;
 			zielMaschine.FlächenBedarfQm=new WertEinheit(flächenBedarfQm);
 			// ImageData is read through the getter, so the source picture is loaded before it is
-			// cloned. The target's bildGeladen flag is not set by this.
-			zielMaschine.imageData=ImageData==null ? null : (Byte[])imageData.Clone();
+			// cloned. The target's setter marks its picture as loaded.
+			zielMaschine.ImageData=ImageData==null ? null : (Byte[])imageData.Clone();
 			zielMaschine.instandhaltungKostenJahr=instandhaltungKostenJahr;
 			zielMaschine.kostenBeschaffung=kostenBeschaffung;
 			zielMaschine.kostenFix=kostenFix;
@@ -955,6 +955,7 @@ namespace PPS.Ressourcen {
 			zielMaschine.letzteÄnderung=new ZephirDate(dbConn.GetDate());
 			zielMaschine.matchCode=matchCode;
 			zielMaschine.nutzungsdauerKalkulatorisch=nutzungsdauerKalkulatorisch;
+			zielMaschine.nutzungsdauerBilanziell=nutzungsdauerBilanziell;
 			zielMaschine.rüstenStundenProTag=new WertEinheit(rüstenStundenProTag);
 			zielMaschine.schrottwert=schrottwert;
 			zielMaschine.sonstigeKostenJahr=sonstigeKostenJahr;
@@ -1165,7 +1166,9 @@ namespace PPS.Ressourcen {
 		/// </summary>
 		public void MaschineStillegen()
 		{
+			ZephirDate datum = datumStilllegung;
 			QueryEditmode();
+			datumStilllegung = datum;
 			try
 			{
 				dbConn.BeginTransaction();
@@ -1209,7 +1212,7 @@ namespace PPS.Ressourcen {
 			{
 				dbConn.DeleteRow("SchichtModellHistorySet", "SchichtModellHistorySetID = " + schichtModellHistorySetID);
 				isnew=false;
-				deleted=true;
+				deleted=false;
 				modified=false;
 			}
 			catch(Exception)
