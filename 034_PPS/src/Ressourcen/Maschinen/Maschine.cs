@@ -780,9 +780,9 @@ namespace PPS.Ressourcen.Maschinen
 
 			this.user	= User.Current;
 			this.dbConn	= this.user.Datenbankverbindung;
-			// Single quotes are doubled so the number can be embedded as a literal. A null number
-			// is searched as an empty string.
-			using(IDataReaderEx rd = dbConn.getResultReaderEx("SELECT MaschinenID from Maschine a left join Ressourcenheader h on h.RessourcenHeaderID = a.ressourcenheaderId where aNummer='" + (maschinenNummer ?? "").Replace("'", "''") + "'"))
+			// Backslashes and single quotes are doubled so the number can be embedded as a literal.
+			// A null number is searched as an empty string.
+			using(IDataReaderEx rd = dbConn.getResultReaderEx("SELECT MaschinenID from Maschine a left join Ressourcenheader h on h.RessourcenHeaderID = a.ressourcenheaderId where aNummer='" + (maschinenNummer ?? "").Replace("\\", "\\\\").Replace("'", "''") + "'"))
 			{
 				if(! rd.Read())
 				{
@@ -1001,8 +1001,8 @@ namespace PPS.Ressourcen.Maschinen
 			zielMaschine.beschreibungRTF	= this.beschreibungRTF;
 			zielMaschine.FlächenBedarfQm	= new WertEinheit(this.flächenBedarfQm);
 			// Going through ImageData forces the source photo to load before the array is cloned.
-			// The target's photo is not marked as loaded, so the target's Save does not write it.
-			zielMaschine.imageData			= this.ImageData != null ? (byte[])this.imageData.Clone() : null;
+			// The target's photo is marked as loaded, so the target's Save writes it.
+			zielMaschine.ImageData			= this.ImageData != null ? (byte[])this.imageData.Clone() : null;
 			zielMaschine.instandhaltungKostenJahr = this.instandhaltungKostenJahr;
 			zielMaschine.kostenBeschaffung	= this.kostenBeschaffung;
 			zielMaschine.kostenFix			= this.kostenFix;
@@ -1013,6 +1013,7 @@ namespace PPS.Ressourcen.Maschinen
 			zielMaschine.letzteÄnderung		= new ZephirDate(this.dbConn.GetDate());
 			zielMaschine.matchCode			= this.matchCode;
 			zielMaschine.nutzungsdauerKalkulatorisch = this.nutzungsdauerKalkulatorisch;
+			zielMaschine.nutzungsdauerBilanziell = this.nutzungsdauerBilanziell;
 			zielMaschine.rüstenStundenProTag	= new WertEinheit(this.rüstenStundenProTag);
 			zielMaschine.schrottwert		= this.schrottwert;
 			zielMaschine.sonstigeKostenJahr	= this.sonstigeKostenJahr;
@@ -1191,7 +1192,7 @@ namespace PPS.Ressourcen.Maschinen
 					new Parameter("aNummer", this.Nummer),
 					new Parameter("eStatus", this.ressourcenStatus),
 					new Parameter("TypID", this.Typ.StrukturID),
-					new Parameter("WerkbereichID", this.werkbereich != null ? (object)this.werkbereich.ID : (object)DbTools.NullSafeID(0))
+					new Parameter("WerkbereichID", this.Werkbereich != null ? (object)this.Werkbereich.ID : (object)DbTools.NullSafeID(0))
 					);
 
 				if(this.wartung != null)
@@ -1347,7 +1348,7 @@ namespace PPS.Ressourcen.Maschinen
 				dbConn.DeleteRow("SchichtModellHistorySet", "SchichtModellHistorySetID = " + schichtModellHistorySetID.ToString());
 
 				this.isnew		= false;
-				this.deleted	= true;
+				this.deleted	= false;
 				this.modified	= false;
 			}
 			catch
@@ -1559,7 +1560,7 @@ namespace PPS.Ressourcen.Maschinen
 		{
 			get
 			{
-				return wartung;
+				return this.Wartungsdaten;
 			}
 			set
 			{
