@@ -320,7 +320,8 @@ namespace PPS.Ressourcen
         public static DialogResult MeldungDialog(IRessourcenInterface ressource)
         {
             MeldeDialog d = new MeldeDialog();
-            d.ucPersonal.PersID = Benutzerverwaltung.User.Current.PersID;
+            if (Benutzerverwaltung.User.Current != null)
+                d.ucPersonal.PersID = Benutzerverwaltung.User.Current.PersID;
 
             DialogResult result = d.ShowDialog();
 
@@ -355,6 +356,7 @@ namespace PPS.Ressourcen
                     ZephirEvents.Notification(ex);
                 }
             }
+            d.Dispose();
             return result;
         }
 
@@ -408,6 +410,7 @@ namespace PPS.Ressourcen
                     ZephirEvents.Notification(ex);
                 }
             }
+            d.Dispose();
             return result;
         }
         #endregion
