@@ -198,9 +198,9 @@ namespace PPS.Ressourcen
             }
             catch (Exception e)
             {
-                // Unlike Save and Delete, no Rollback is issued here, so a failure after
-                // BeginTransaction leaves the transaction open on the shared connection; only the
+                // As in Save and Delete, the transaction is rolled back on failure; only the
                 // message survives in the rethrown ApplicationException.
+                dbConn.Rollback();
                 throw new ApplicationException(e.Message);
             }
         }
@@ -493,7 +493,10 @@ namespace PPS.Ressourcen
                     //nur bei aktuellen meldung(die Meldung die Datum gleich oder kleiner dem aktellen Datum entspricht)
                     else if (temp == null)
                     {
-                        temp = meld;
+                        if (meld.DatetimeBis.Date <= Benutzerverwaltung.User.Current.Datenbankverbindung.GetDate())
+                        {
+                            temp = meld;
+                        }
                     }
                     else if (meld.DatetimeBis > temp.DatetimeBis)
                     {
