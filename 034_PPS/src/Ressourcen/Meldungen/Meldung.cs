@@ -43,7 +43,7 @@ namespace PPS.Ressourcen.Meldungen
         public int BearbeiterID
         {
             get { return bearbeiterID; }
-            set { bearbeiterID = value; }
+            set { bearbeiterID = value; bearbeiter = null; }
         }
         public int RessourcenHeaderID
         {
@@ -140,8 +140,8 @@ namespace PPS.Ressourcen.Meldungen
         }
 
         /// <summary>
-        /// Overwrites all columns of the row with meldungID. No rollback happens here if the update
-        /// fails.
+        /// Overwrites all columns of the row with meldungID. A failed update is rolled back and
+        /// rethrown as ApplicationException with the message only.
         /// </summary>
         void Update()
         {
@@ -153,7 +153,7 @@ namespace PPS.Ressourcen.Meldungen
             }
             catch (Exception e)
             {
-
+                dbConn.Rollback();
                 throw new ApplicationException(e.Message);
                 
             }
