@@ -191,13 +191,19 @@ namespace PPS.Ressourcen.Meldungen
         this.tbPrüfNachWochen.Value = this.datensatz.Wartungsdaten.PrüflaufNachWochen;
         this.dateWartung.ZephirValue = this.datensatz.Wartungsdaten.LetzteWartung;
         this.dateWartBis.ZephirValue = this.datensatz.Wartungsdaten.LetzteWartungBis;
+        this.dateNächsteWartung.ContentChanged -= new EventHandler(this.dateNächsteWartung_ContentChanged);
         this.dateNächsteWartung.ZephirValue = this.datensatz.Wartungsdaten.NächsteWartung;
+        this.dateNächsteWartung.ContentChanged += new EventHandler(this.dateNächsteWartung_ContentChanged);
         this.datePrüflauf.ZephirValue = this.datensatz.Wartungsdaten.LetzterPrüflauf;
         this.datePrüflaufBis.ZephirValue = this.datensatz.Wartungsdaten.LetzterPrüflaufBis;
+        this.dateNächsterPrüf.ContentChanged -= new EventHandler(this.dateNächsterPrüf_ContentChanged);
         this.dateNächsterPrüf.ZephirValue = this.datensatz.Wartungsdaten.NächsterPrüflauf;
+        this.dateNächsterPrüf.ContentChanged += new EventHandler(this.dateNächsterPrüf_ContentChanged);
         this.dateInspektion.ZephirValue = this.datensatz.Wartungsdaten.LetzteInspektion;
         this.dateinspektBis.ZephirValue = this.datensatz.Wartungsdaten.LetzteInspektionBis;
+        this.dateNächsteInspekt.ContentChanged -= new EventHandler(this.dateNächsteInspekt_ContentChanged);
         this.dateNächsteInspekt.ZephirValue = this.datensatz.Wartungsdaten.NächsteInspektion;
+        this.dateNächsteInspekt.ContentChanged += new EventHandler(this.dateNächsteInspekt_ContentChanged);
       }
       this.LadeMeldungen(this.RessourcenHeaderID);
       this.LadeInfos(this.RessourcenHeaderID);
