@@ -765,11 +765,10 @@ namespace PPS.Ressourcen.Mitarbeiter
                 // The unit picker is locked for own staff; for other kinds it stays open.
                 ucfaktorlohn.Protected = ((AKArt)cobAKArt.SelectedItem == AKArt.Personal);
                 UpdateButtons();
-            }
 
-            // The labour cost field is unlocked even when the new record was not created because
-            // the save prompt or button state stopped it.
-            tbLohnkosten.Protected = false;
+                // The labour cost field is unlocked for the newly created record.
+                tbLohnkosten.Protected = false;
+            }
         }
 
         protected override void Bearbeiten()
