@@ -206,7 +206,10 @@ namespace PPS.Ressourcen.Mitarbeiter
                 History.Enabled = true;
             }
             // The lock is bound to the header row of this group.
-            rowLocker = CreateRowVersionInfo();
+            if (rowLocker == null)
+            {
+                rowLocker = CreateRowVersionInfo();
+            }
         }
         private void ArbeitskraftListeLoad()
         {
@@ -281,7 +284,7 @@ namespace PPS.Ressourcen.Mitarbeiter
                         new Parameter("aBezeichnung", Bezeichnung),
                         new Parameter("amatchCode", this.MatchCode),
                         new Parameter("aNummer", Nummer),
-                        new Parameter("eStatus", SpStatus.ID));
+                        new Parameter("eStatus", ressourcenStatus.ID));
 
                 // The row version is updated inside the same transaction as the data.
                 this.rowLocker.Modify();
@@ -299,7 +302,13 @@ namespace PPS.Ressourcen.Mitarbeiter
             }
             catch (ZephirIllegalOperationException illegalEx)
             {
+                dbConn.Rollback();
                 throw new ApplicationException(illegalEx.Message);
+            }
+            catch (Exception)
+            {
+                dbConn.Rollback();
+                throw;
             }
         }
         public void SaveArbeitskraftZuordnung(Arbeitskraft ak)
@@ -533,6 +542,10 @@ namespace PPS.Ressourcen.Mitarbeiter
         private int[] SchichtWerte(Arbeitskraft ak)
         {
             EinsatzplanungObj akObj  = this.SucheAktModell(ak);
+            if (akObj == null)
+            {
+                throw new ApplicationException(Sprachtools.Translate("Für die Arbeitskraft ist zum aktuellen Datum kein Schichtmodell hinterlegt!"));
+            }
             int woNrAnfangsschicht = this.WocheNummerByAnfangsschicht(akObj);
             int aktWo = this.AktuellewocheByDatum(akObj, this.dbConn.GetDate(), woNrAnfangsschicht);
             int akSchicht = this.SchichtByArbeitskraft(akObj, this.dbConn.GetDate(), aktWo);
