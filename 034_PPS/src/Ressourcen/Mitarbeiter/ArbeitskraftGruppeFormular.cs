@@ -1008,15 +1008,16 @@ namespace PPS.Ressourcen.Mitarbeiter
             {
                 ZephirEvents.Notification(Sprachtools.Translate("Zu dieser Arbeitsgruppe ist mehr als 1 Arbeitskraft zugeordnet!\nSie können nicht die Spezifikation ändern."));
 
-                // Setting the flag before re-checking makes the UpdateButtons call that the reset
-                // triggers clear the modified state instead of enabling save. The flag is set
-                // again afterwards so the next UpdateButtons call consumes it.
-                bSpezifikationGeändert = true;
+                // When no other edits are pending, setting the flag before re-checking makes the
+                // UpdateButtons call that the reset triggers clear the modified state instead of
+                // enabling save. The flag is set again afterwards so the next UpdateButtons call
+                // consumes it.
+                bSpezifikationGeändert = !aktTeam.Modified;
                 ra.Checked = true;
                 ra.Focus();
             }
 
-            bSpezifikationGeändert = true;
+            bSpezifikationGeändert = !aktTeam.Modified;
         }
 
         private void tabControl1_SelectedIndexChanged(object sender, EventArgs e)
