@@ -196,7 +196,7 @@ namespace PPS.Ressourcen.Mitarbeiter
             {
                 this.query += SucheToolkit.GetSuchString(new string[]
                 {
-                    "aArbeitskraftNummer"
+                    "aGruppenNummer"
                 }, search);
             }
             else
