@@ -74,11 +74,16 @@ namespace PPS.Ressourcen.Pool
 					if (value != null && value != "")
 					{
 						aktPool = PoolManager.CreatePool(poolnummer);
-						// When no pool matches, the previous pool and description stay in place.
+						// When no pool matches, the description is cleared and an ApplicationException is thrown.
 						if (aktPool != null)
 						{
 							// Bezeichnung anzeigen
 							tbBezeichnung.Text = aktPool.Bezeichnung;
+						}
+						else
+						{
+							tbBezeichnung.Text = "";
+							throw new ApplicationException();
 						}
 					}
 					else
@@ -154,9 +159,8 @@ namespace PPS.Ressourcen.Pool
 			{
 				if (r.ShowDialog(this.FindForm() ?? ZephirBaseForm4.MainWindow) == DialogResult.OK)
 				{
-					// Only the pool is taken from the search; the number and description boxes are
-					// not updated here.
-					aktPool = r.GewaehlterPool;
+					// The pool from the search also updates the number and description boxes.
+					Pool = r.GewaehlterPool;
 					return true;
 				}
 				return false;
