@@ -842,8 +842,9 @@ namespace PPS.Ressourcen.Pool
             // scrolling gives (55 - 21) / 17 = 2, the third visible row. Integer division
             // truncates toward zero, so points inside the header still map to row 0.
             int index = this.lvResPoolMember.ScrollBarOffsetY() + (e.Y - HEADERHEIGHT) / ITEMHEIGHT;
-            // Indices past the last item are ignored, so hovering below the rows does nothing.
-            if (index == 0 && this.baseDatensatz != null && this.baseDatensatz.Editiermodus || index >= this.lvResPoolMember.Items.Count)
+            // Indices before the first or past the last item are ignored, so hovering above or
+            // below the rows does nothing.
+            if (index == 0 && this.baseDatensatz != null && this.baseDatensatz.Editiermodus || index < 0 || index >= this.lvResPoolMember.Items.Count)
                 return;
             ListViewItem listViewItem = this.lvResPoolMember.Items[index];
             if (listViewItem.Tag == null || !(listViewItem.Tag is Maschine) || !((Maschine)listViewItem.Tag).MaschineStillgelegt)
