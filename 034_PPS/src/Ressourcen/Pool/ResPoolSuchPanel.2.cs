@@ -108,9 +108,9 @@ namespace PPS.Ressourcen.Pool
             this.lvPoolstamm.SetColumnTypes
                 (
                     ZephirColumnTypes.NUMBER,   //Nr.
-                    ZephirColumnTypes.NUMBER,  //MatchCode
-                    ZephirColumnTypes.NUMBER,   //Bezeichnung
-                    ZephirColumnTypes.NUMBER,   //Status
+                    ZephirColumnTypes.STRING,  //MatchCode
+                    ZephirColumnTypes.STRING,   //Bezeichnung
+                    ZephirColumnTypes.STRING,   //Status
                     ZephirColumnTypes.NUMBER
                 );
 
