@@ -691,8 +691,8 @@ using WindowsControlLibrary;
 
             ListViewItem lvi;
 
-            // Only the upper bound is checked here; rows past the end of the list are skipped.
-            if (rowIndex < lvDetails.Items.Count)
+            // Both bounds are checked here; rows outside the list are skipped.
+            if (rowIndex >= 0 && rowIndex < lvDetails.Items.Count)
             {
                 lvi = lvDetails.Items[rowIndex];
 
