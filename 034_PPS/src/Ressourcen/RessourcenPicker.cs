@@ -70,6 +70,7 @@ namespace PPS.Ressourcen
                     // whatever the picker type.
                     if (value != null && value != "")
                     {
+                        AndereCachesLeeren();
                         if (this.typ == StrukturTyp.Arbeitskraft)
                         {
                             try
@@ -108,7 +109,7 @@ namespace PPS.Ressourcen
                                     catch (Exception)
                                     {
                                         // All three lookups failed, so the text box is not
-                                        // rewritten and the previous worker, if any, stays cached.
+                                        // rewritten, the cached worker is dropped and the error is passed on.
                                         zusatzgeprueft = false;
 
                                         // Notification is suppressed while the control validates
@@ -117,6 +118,7 @@ namespace PPS.Ressourcen
                                         {
                                             FenvitoEvents.Notification(Sprachtools.Translate("Bitte geben Sie eine gültige Nummer ein."));
                                         }
+                                        throw;
                                     }
                                 }
                             }
@@ -168,9 +170,9 @@ namespace PPS.Ressourcen
                         }
                         else if (this.typ == StrukturTyp.Arbeitskraftpool)
                         {
-                            // Labour and machine pools share one cached field, so switching the
-                            // type between them reuses the cache only while the numbers match.
-                            if (this.aktPool == null || aktPool.Nummer != value)
+                            // Labour and machine pools share one cached field, so the cache is
+                            // reused only while both the pool type and the number match.
+                            if (this.aktPool == null || !(aktPool is PPS.Ressourcen.Pool.Lohnpool) || aktPool.Nummer != value)
                             {
                                 this.aktPool = new PPS.Ressourcen.Pool.Lohnpool(ressourcennummer);
                             }
@@ -181,7 +183,7 @@ namespace PPS.Ressourcen
                         }
                         else if (this.typ == StrukturTyp.Maschinenpool)
                         {
-                            if (this.aktPool == null || aktPool.Nummer != value)
+                            if (this.aktPool == null || !(aktPool is PPS.Ressourcen.Pool.Maschinenpool) || aktPool.Nummer != value)
                             {
                                 this.aktPool = new PPS.Ressourcen.Pool.Maschinenpool(ressourcennummer);
                             }
@@ -210,6 +212,8 @@ namespace PPS.Ressourcen
                 }
                 catch (Exception)
                 {
+                    CachesLeeren();
+                    tbBezeichnung.Text = "";
                     tbNummer.Text = value;
                     this.OnAuswahlGeändert();
                     throw;
@@ -224,8 +228,8 @@ namespace PPS.Ressourcen
         {
             get
             {
-                // The first non-null cache wins, in this fixed order; setting one resource does
-                // not clear the others, so an older worker can hide a newly set tool.
+                // The first non-null cache wins, in this fixed order; setting a resource clears
+                // the caches of the other types.
                 if (this.aktArbeitskraft != null)
                 {
                     return this.aktArbeitskraft;
@@ -261,26 +265,32 @@ namespace PPS.Ressourcen
                         // none of these types changes no cache but still fills the text boxes.
                         if (value is PPS.Ressourcen.Werkzeug.Werkzeug)
                         {
+                            CachesLeeren();
                             this.aktWerkzeug = (PPS.Ressourcen.Werkzeug.Werkzeug)value;
                         }
                         else if (value is PPS.Ressourcen.Mitarbeiter.Arbeitskraft)
                         {
+                            CachesLeeren();
                             this.aktArbeitskraft = (PPS.Ressourcen.Mitarbeiter.Arbeitskraft)value;
                         }
                         else if (value is PPS.Ressourcen.Maschinen.Maschine)
                         {
+                            CachesLeeren();
                             this.aktMaschine = (PPS.Ressourcen.Maschinen.Maschine)value;
                         }
                         else if (value is PPS.Ressourcen.Pool.Maschinenpool)
                         {
+                            CachesLeeren();
                             this.aktPool = (PPS.Ressourcen.Pool.Maschinenpool)value;
                         }
                         else if (value is PPS.Ressourcen.Pool.Lohnpool)
                         {
+                            CachesLeeren();
                             this.aktPool = (PPS.Ressourcen.Pool.Lohnpool)value;
                         }
                         else if (value is PPS.Ressourcen.Mitarbeiter.ArbeitskraftGruppe)
                         {
+                            CachesLeeren();
                             this.aktArbeitskraftgruppe = (PPS.Ressourcen.Mitarbeiter.ArbeitskraftGruppe)value;
                         }
                         // Every resource type passed here must derive from
@@ -473,6 +483,28 @@ namespace PPS.Ressourcen
                 this.error.SetError(this, Sprachtools.Translate("Geben Sie eine gültige Nummer ein."));
                 e.Cancel = true;
             }
+            finally
+            {
+                RessourcenNumme_EnableNotification = true;
+            }
+        }
+
+        private void CachesLeeren()
+        {
+            this.aktArbeitskraft = null;
+            this.aktArbeitskraftgruppe = null;
+            this.aktWerkzeug = null;
+            this.aktMaschine = null;
+            this.aktPool = null;
+        }
+
+        private void AndereCachesLeeren()
+        {
+            if (this.typ != StrukturTyp.Arbeitskraft) this.aktArbeitskraft = null;
+            if (this.typ != StrukturTyp.Arbeitskraftgruppe) this.aktArbeitskraftgruppe = null;
+            if (this.typ != StrukturTyp.Werkzeuge) this.aktWerkzeug = null;
+            if (this.typ != StrukturTyp.Maschine) this.aktMaschine = null;
+            if (this.typ != StrukturTyp.Arbeitskraftpool && this.typ != StrukturTyp.Maschinenpool) this.aktPool = null;
         }
 
         protected override void Dispose(bool disposing)
