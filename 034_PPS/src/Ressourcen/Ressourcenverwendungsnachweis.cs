@@ -98,9 +98,13 @@ namespace PPS.Ressourcen
 
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
                     //Ergebnis konnte nicht geholt werden
+                    this.lbAktRessBezeichung.Text = String.Empty;
+                    this.lbAktRessID.Text = String.Empty;
+                    this.lbAktResstyp.Text = String.Empty;
+                    MessageBox.Show(Sprachtools.Translate("Ressourcenheader konnte nicht gelesen werden") + ": " + ex.Message, this.gbRessource.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
 
@@ -114,7 +118,7 @@ namespace PPS.Ressourcen
 			using(IDataReaderEx ergebnisreader4 = dbconn.getResultReaderEx(sqlstatement4))
             {
 
-                // Any read error ends the loop silently and keeps the rows added so far.
+                // Any read error ends the loop, is reported to the user and keeps the rows added so far.
                 try
                 {
                     // Rows are appended without clearing the list first, so calling Init twice
@@ -136,9 +140,10 @@ namespace PPS.Ressourcen
 
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
                     // Ergebnis konnte nicht gelesen werden
+                    MessageBox.Show(Sprachtools.Translate("Ressourcenverwendung konnte nicht vollständig gelesen werden") + ": " + ex.Message, this.gbRessourcenverwendung.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
         }
