@@ -131,12 +131,14 @@ namespace PPS.Ressourcen
                                                                 new Parameter("ABEANSTANDUNGPRUEFLAUF", PrüflaufBeanstandung)
                                                             };
 
-            // Commit runs only if the update succeeds; on failure the transaction is left open
+            // Commit runs only if the update succeeds; on failure the transaction is rolled back
             // here and the original exception type and stack trace are replaced by
             // ApplicationException with just the message.
+            bool transactionStarted = false;
             try
             {
                 dbConn.BeginTransaction();
+                transactionStarted = true;
 
                 dbConn.UpdateValues(table, filter, p);
 
@@ -144,6 +146,10 @@ namespace PPS.Ressourcen
             }
             catch (Exception e)
             {
+                if (transactionStarted)
+                {
+                    dbConn.Rollback();
+                }
                 throw new ApplicationException(e.Message);
             }
         }
