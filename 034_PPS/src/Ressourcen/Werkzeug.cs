@@ -255,6 +255,10 @@ namespace PPS.Ressourcen
         /// </summary>
         public DateTime GetStillgelegtDB()
         {
+            if (!HatDateStillgelegt)
+            {
+                return DateTime.MinValue;
+            }
             using (IDataReaderEx reader = this.dbConn.getResultReaderEx("SELECT datestillgelegt FROM werkzeug WHERE werkzeugid=" + this.ID))
             {
                 if (reader.Read() && !reader.IsDBNull("datestillgelegt"))
@@ -556,9 +560,10 @@ namespace PPS.Ressourcen
 			try
 			{
 				dbConn.BeginTransaction();
-				// The Werkzeug row is deleted before the maintenance and header rows it
+				// The Werkzeug row is deleted before the detail, maintenance and header rows it
 				// references.
 				dbConn.DeleteRow("Werkzeug", "WerkzeugID=" + this.ID);
+				dbConn.nonquery("DELETE FROM RessourcenDetailDatensatz WHERE RessourcenDetailID=@id", new Parameter("id", this.detailDatensatzID));
 				dbConn.DeleteRow("Wartungsdaten", "WartungID=" + this.wartungID);
 				dbConn.DeleteRow("RessourcenHeader", "RessourcenHeaderID=" + this.headerID);
 				dbConn.Commit();
