@@ -664,7 +664,9 @@ namespace PPS.Ressourcen.Werkzeug
         public void WerkzeugStillegen()
         {
             // Requires the edit lock. QueryEditmode reloads from the database first.
+            FenvitoDate datum = this.stillgelegtDate;
             this.QueryEditmode();
+            this.stillgelegtDate = datum;
 
             try
             {
@@ -882,6 +884,7 @@ namespace PPS.Ressourcen.Werkzeug
 
                 // The tool row goes first because it refers to the maintenance and header rows.
                 dbConn.DeleteRow("Werkzeug", "WerkzeugID=" + this.ID.ToString());
+                dbConn.nonquery("DELETE FROM RessourcenDetailDatensatz WHERE RessourcenDetailID=@id", new Parameter("id", detailDatensatzID));
                 dbConn.DeleteRow("Wartungsdaten", "WartungID=" + this.wartungID.ToString());
                 dbConn.DeleteRow("RessourcenHeader", "RessourcenHeaderID=" + headerID.ToString());
                 dbConn.Commit();
@@ -1049,6 +1052,7 @@ namespace PPS.Ressourcen.Werkzeug
         /// </summary>
         public static void UpdateWerkzeugFromBasisArtikel(int werkzeugID, BasisArtikel ba)
         {
+            Werkzeug werkzeug = null;
             try
             {
                 // ID 0 means no tool is linked, so nothing is done.
@@ -1057,7 +1061,7 @@ namespace PPS.Ressourcen.Werkzeug
                     return;
                 }
 
-                Werkzeug werkzeug = new Werkzeug(werkzeugID);
+                werkzeug = new Werkzeug(werkzeugID);
                 werkzeug.QueryEditmode();
                 // The properties are set so the in-memory object matches, but the header is
                 // written by a direct UPDATE instead of Save. Only name, number and matchcode
@@ -1081,6 +1085,11 @@ namespace PPS.Ressourcen.Werkzeug
             }
             catch (Exception e)
             {
+                if (werkzeug != null && werkzeug.Editiermodus)
+                {
+                    werkzeug.LeaveEditmode();
+                }
+
                 throw new ApplicationException(Sprachtools.Translate("Fehler beim Aktualisieren des zum Basisartikel gehörigen Werkzeugs! {0}", e.Message));
 
             }
