@@ -464,7 +464,7 @@ public partial class WerkzeugeFormular : ZephirBaseForm3
     /// </summary>
     private void KeinWerkzeugAusgewählt()
     {
-        artikelControl!.MaskeLeeren();
+        artikelControl?.MaskeLeeren();
 
         BearbeitenVerlassen(true);
 
@@ -477,7 +477,7 @@ public partial class WerkzeugeFormular : ZephirBaseForm3
 
         aktWerkzeug = null;
         ucAuftragsverfolgung!.Ressource = null;
-        artikelControl.FocusForm();
+        artikelControl?.FocusForm();
         UpdateButtons();
     }
 
@@ -1063,7 +1063,7 @@ public partial class WerkzeugeFormular : ZephirBaseForm3
     /// </summary>
     protected override void Verwerfen()
     {
-        if (editiermodus && tsVerwerfen!.Enabled && aktWerkzeug!.Modified)
+        if (editiermodus && tsVerwerfen!.Enabled && (aktWerkzeug!.Modified || aktWerkzeug.IsNew))
         {
             aktWerkzeug.Reject();
             if (aktWerkzeug.Deleted)
@@ -1124,11 +1124,11 @@ public partial class WerkzeugeFormular : ZephirBaseForm3
             // without a change do not save.
             if (stilllegen && !werkzeug.Stillgelegt)
             {
+                // Remembers whether the record was already in edit mode, so an edit started by
+                // the user is not ended here.
+                bool flag = werkzeug.Editiermodus;
                 try
                 {
-                    // Remembers whether the record was already in edit mode, so an edit started by
-                    // the user is not ended here.
-                    bool flag = werkzeug.Editiermodus;
                     if (!flag)
                     {
                         _ = werkzeug.QueryEditmode();
@@ -1143,10 +1143,15 @@ public partial class WerkzeugeFormular : ZephirBaseForm3
                         werkzeug.LeaveEditmode();
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
                     // Irgendeine Exception, um in jedem Fall
                     // zurückspringen zu können.
+                    ZephirEvents.Notification(ex);
+                    if (!flag && werkzeug.Editiermodus)
+                    {
+                        werkzeug.LeaveEditmode();
+                    }
                 }
             }
             else if (!stilllegen && werkzeug.Stillgelegt)
@@ -1319,7 +1324,7 @@ public partial class WerkzeugeFormular : ZephirBaseForm3
         // the key to the base class.
         if (keyData == ZephirTastenBelegung.GetKey(ZephirKeyActions.Technologie))
         {
-            if (artikelControl != null && aktWerkzeug!.BasisArtikel != null && aktWerkzeug.BasisArtikel.ArtikelTyp == ArtikelTyp.Werkzeugartikel)
+            if (artikelControl != null && aktWerkzeug?.BasisArtikel != null && aktWerkzeug.BasisArtikel.ArtikelTyp == ArtikelTyp.Werkzeugartikel)
             {
                 artikelControl.LadenMitTaste(aktWerkzeug);
                 artikelControl.FocusForm();
