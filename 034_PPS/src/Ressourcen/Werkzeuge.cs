@@ -180,8 +180,8 @@ namespace PPS.Ressourcen
 
 				History.Enabled =true ;
 			}
-			// Load replaces the locker with a new one each time it runs.
-			rowLocker = CreateRowVersionInfo();
+			// Load creates the locker only once, so a lock already held is kept.
+			if (rowLocker == null) rowLocker = CreateRowVersionInfo();
 
 		}
 
@@ -472,9 +472,11 @@ namespace PPS.Ressourcen
 			{
 				dbConn.BeginTransaction();
 				// Rows are deleted child first, then the header; the detail row and image row are
-				// not removed here.
+				// removed as well.
+				dbConn.nonquery("DELETE FROM Werkzeug_Bild WHERE WerkzeugID=@id", new Parameter("id", ID));
 				dbConn.DeleteRow("Werkzeug","WerkzeugID=" + ID);
 				dbConn.DeleteRow("Wartungsdaten","WartungID="+wartungID);
+				dbConn.nonquery("DELETE FROM RessourcenDetailDatensatz WHERE RessourcenDetailID=@id", new Parameter("id", detailDatensatzID));
 				dbConn.DeleteRow("RessourcenHeader","RessourcenHeaderID="+headerID);
 				dbConn.Commit();
 				deleted=true;
