@@ -506,7 +506,7 @@ namespace PPS.Ressourcen
 
 				if(this.tabControl2.SelectedTab == this.tabPageInfo || bearbeiten == true)
 				{
-					this.ucMeldung.SetEditable(this.editiermodus);
+					this.ucMeldung.SetEditable(egal);
 					this.ucMeldung.Init(aktWerkzeug);
 				}
 				if(this.tabControl2.SelectedTab == this.tabDokumente || bearbeiten == true)
@@ -538,7 +538,7 @@ namespace PPS.Ressourcen
 				li.SubItems[1].Text = this.aktWerkzeug.Bezeichnung.ToString();
 				li.SubItems[2].Text = this.aktWerkzeug.MatchCode.ToString();
 				li.SubItems[3].Text = this.aktWerkzeug.StatusRessource.Bezeichnung.ToString();
-				li.SubItems[4].Text = this.aktWerkzeug.UnterTyp.Bezeichnung.ToString();
+				li.SubItems[4].Text = (this.aktWerkzeug.UnterTyp != null) ? this.aktWerkzeug.UnterTyp.Bezeichnung.ToString() : "";
 
 				this.werkzeugeSuchPanel1.ActiveListView.SortBy(0,true);
 			}
