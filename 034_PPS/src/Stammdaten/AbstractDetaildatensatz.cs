@@ -162,20 +162,20 @@ namespace PPS.Betriebsmittel
                     // when one is set; otherwise the stock properties keep their earlier values.
                     if (wawiArtikel.BasisArtikel.PPSEinheit != null)
                     {
-                        // Uses the EinheitPPS getter, which falls back to the article's production
-                        // unit while the field is still null.
+                        // Tagged with the article's production unit, the unit the values were
+                        // converted into.
                         AktuellerBestand = new WertEinheit(wawiArtikel.BasisArtikel.VkEinheitZuPpsEinheit(bestand),
-                                                           this.EinheitPPS);
+                                                           wawiArtikel.BasisArtikel.PPSEinheit);
                         MeldeBestand = new WertEinheit(wawiArtikel.BasisArtikel.VkEinheitZuPpsEinheit(meldeBestand),
-                                                       this.EinheitPPS);
+                                                       wawiArtikel.BasisArtikel.PPSEinheit);
                         MindestBestand = new WertEinheit(wawiArtikel.BasisArtikel.VkEinheitZuPpsEinheit(minBestand),
-                                                         this.EinheitPPS);
+                                                         wawiArtikel.BasisArtikel.PPSEinheit);
                         MaximalBestand = new WertEinheit(wawiArtikel.BasisArtikel.VkEinheitZuPpsEinheit(maxBestand),
-                                                         this.EinheitPPS);
+                                                         wawiArtikel.BasisArtikel.PPSEinheit);
                         BestellBestand = new WertEinheit(wawiArtikel.BasisArtikel.VkEinheitZuPpsEinheit(bestellt),
-                                                         this.EinheitPPS);
+                                                         wawiArtikel.BasisArtikel.PPSEinheit);
                         VerfügtBestand = new WertEinheit(wawiArtikel.BasisArtikel.VkEinheitZuPpsEinheit(verfügt),
-                                                         this.EinheitPPS);
+                                                         wawiArtikel.BasisArtikel.PPSEinheit);
                     }
                     KST = WaWiArtikel.BasisArtikel.Kostenstelle;
                     KTR = WaWiArtikel.BasisArtikel.Kostenträger;
@@ -183,8 +183,8 @@ namespace PPS.Betriebsmittel
                     if (kostenobjekt != null)
                         kostenobjekt.EKP = WaWiArtikel.EKP;
 
-                    // Set after the conversions, so any unit already stored on this record is used
-                    // for them and only then replaced.
+                    // Any unit already stored on this record is replaced by the article's
+                    // production unit.
                     EinheitPPS = WaWiArtikel.BasisArtikel.PPSEinheit;
                 }
             }
@@ -341,7 +341,7 @@ namespace PPS.Betriebsmittel
             get
             {
                 if (variantenID == 0)
-                    if (WaWiArtikel != null) return variantenID = WaWiArtikel.ID;
+                    if (wawiArtikel != null) return variantenID = wawiArtikel.ID;
                     else return 0;
                 return variantenID;
             }
