@@ -230,6 +230,9 @@ namespace PPS.Stammdaten
 				dbConn.Rollback();
 				throw new ApplicationException(Sprachtools.Translate("Der Werkbereich ist bereits vergeben!\n" +
 					"Bitte wählen Sie eine andere Nummer aus!"));
+			} catch (Exception) {
+				dbConn.Rollback();
+				throw;
 			}
 		}
 
