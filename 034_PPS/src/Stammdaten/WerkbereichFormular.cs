@@ -576,8 +576,8 @@ namespace PPS.Stammdaten
 					RessourcenIds.Add((int)li.Tag);
 				}
 
-				PPS.Organisationseinheiten.Werkbereichsverschiebung wv = new PPS.Organisationseinheiten.Werkbereichsverschiebung(RessourcenIds, listItems, aktWerkbereich.ID);
-				wv.ShowDialog();
+				using (PPS.Organisationseinheiten.Werkbereichsverschiebung wv = new PPS.Organisationseinheiten.Werkbereichsverschiebung(RessourcenIds, listItems, aktWerkbereich.ID))
+					wv.ShowDialog();
 			}
 			catch (System.ApplicationException ex)
 			{
@@ -793,6 +793,7 @@ namespace PPS.Stammdaten
 					// assignments show at once.
 					ucSuchPanel.Fill_lvRessourcen(aktWerkbereich.ID);
 				}
+				rzd.Dispose();
 			}
 			else
 			{
