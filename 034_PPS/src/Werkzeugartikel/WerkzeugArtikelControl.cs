@@ -149,6 +149,7 @@ namespace PPS.Werkzeugartikel
             // Cleared first so that an article without a tool does not keep showing the previously
             // loaded tool.
             ucWerkzeug.Werkzeug = null;
+            aktWerkzeug = null;
 
             // Data is only loaded for tool articles that are set; for other types only the open
             // button is updated.
@@ -211,7 +212,7 @@ namespace PPS.Werkzeugartikel
         private void GesperrtDatumAktualiesieren(Werkzeug werkzeug)
         {
             // Starts as an empty Meldung: if no message covers the current moment, its DatetimeVon
-            // stays unset and the date fields keep their previous values.
+            // stays unset and the date fields are cleared.
             PPS.Ressourcen.Meldungen.Meldung meldung = new PPS.Ressourcen.Meldungen.Meldung();
             // Lower bound for the search; any active message's end date is at or after this, so
             // the first active message always replaces the empty one.
@@ -239,12 +240,17 @@ namespace PPS.Werkzeugartikel
                 }
             }
 
-            // Fields are only written when an active message was found; otherwise dateGültigVon
-            // and dateGültigBis are not cleared here.
+            // Fields are only filled when an active message was found; otherwise dateGültigVon
+            // and dateGültigBis are cleared here.
             if (meldung.DatetimeVon != null)
             {
                 dateGültigVon.ZephirValue = meldung.DatetimeVon;
                 dateGültigBis.ZephirValue = meldung.DatetimeBis;
+            }
+            else
+            {
+                dateGültigVon.ZephirValue = null;
+                dateGültigBis.ZephirValue = null;
             }
         }
 
@@ -593,7 +599,14 @@ namespace PPS.Werkzeugartikel
 
             // DatensatzAnlegen asks its own questions and may create nothing; LadenDaten then
             // shows whatever assignment resulted.
-            DatensatzAnlegen(BasisArtikel);
+            try
+            {
+                DatensatzAnlegen(BasisArtikel);
+            }
+            catch (ApplicationException ex)
+            {
+                ZephirEvents.Notification(ex);
+            }
             LadenDaten(BasisArtikel);
         }
 
