@@ -561,7 +561,14 @@ namespace PPS.Werkzeugartikel
 				}
 			}
 
-			DatensatzAnlegen(aktWerkzeug);
+			try
+			{
+				DatensatzAnlegen(aktWerkzeug);
+			}
+			catch (ApplicationException exc)
+			{
+				ZephirEvents.Notification(exc);
+			}
 			LadenDaten(aktWerkzeug);
 		}
 
