@@ -168,6 +168,19 @@ namespace WindowsControlLibrary.Logging
 				return hisObjekte;
 			}
 			
+			if(Änderung!=null && Änderung!="")
+			{
+				try
+				{
+					new System.Text.RegularExpressions.Regex(Änderung, System.Text.RegularExpressions.RegexOptions.None);
+				}
+				catch(ArgumentException)
+				{
+					MessageBox.Show(Sprachtools.Translate("Bitte geben Sie einen gültigen regulären Ausdruck als Änderung ein!"), Sprachtools.Translate("Falsche Eingabe"), MessageBoxButtons.OK, MessageBoxIcon.Information);
+					return hisObjekte;
+				}
+			}
+			
 			sql = sql + " LIMIT "+startPos+","+(anzahl+1).ToString();
 			using (IDataReaderEx rr = User.Current.Datenbankverbindung.getResultReaderEx(sql, parameter))
 			{
