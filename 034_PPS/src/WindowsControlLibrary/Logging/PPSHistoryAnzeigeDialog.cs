@@ -248,7 +248,9 @@ namespace WindowsControlLibrary.Logging
 			{
 				// The record's own number is not passed on for this table. Only the work-order
 				// branch forwards volleFAnr, and every other branch passes an empty string.
-				if (this.cobAnzeigeFilter.SelectedItem.ToString() == "Technologienummer")
+				if (this.cobAnzeigeFilter.SelectedItem.ToString() == "Alle")
+					this.logControl1.Init(DatensatzID, HistoryEnumTable, "");
+				else if (this.cobAnzeigeFilter.SelectedItem.ToString() == "Technologienummer")
 					this.logControl1.Filtern(DatensatzID, HistoryEnumTable, "Technologienummer", "");
 				else if (this.cobAnzeigeFilter.SelectedItem.ToString() == "Bezeichnung")
 					this.logControl1.Filtern(DatensatzID, HistoryEnumTable, "Bezeichnung", "");
