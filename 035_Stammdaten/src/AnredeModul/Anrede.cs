@@ -89,7 +89,7 @@ namespace AnredeModul
 			Bezeichnung = row[0].ToString();
 			// The enum order must match the stored integers: 0 Männlich, 1 Weiblich, 2 Unbekannt,
 			// 3 Mehrzahl.
-			Geschlecht = (Geschlechter)int.Parse(row[1].ToString());
+			if(row[1].ToString().Length > 0) Geschlecht = (Geschlechter)int.Parse(row[1].ToString());
 			Briefanrede = row[2].ToString();
 			Textanrede = row[3].ToString();
 			// A fresh locker is created on every load, so the lock state restarts from what was
