@@ -25,6 +25,7 @@ namespace Stammdaten.Rohstoffpreise
         private Stammdaten.Rohstoffpreise.Rohstoffpreis rohstoffpreis;
 
         private User user;
+        private bool basisgewichtVerwendet = false;
         private System.ComponentModel.IContainer components = null;
         private ZephirLabel label1;
         private ZephirTextBox tbBezeichnung;
@@ -81,6 +82,7 @@ namespace Stammdaten.Rohstoffpreise
                     "SELECT COUNT(*) FROM rohstoffaufpreis WHERE RohstoffpreisID=" + rohstoffpreis.ID.ToString());
                 if (Resultat != null && Convert.ToInt32(Resultat) != 0)
                 {
+                    basisgewichtVerwendet = true;
                     dtbProKilogramm.Protected = true;
                 }
             }
@@ -128,7 +130,7 @@ namespace Stammdaten.Rohstoffpreise
             {
                 dtbAufschlag.Protected = value;
                 tbBezeichnung.Protected = value;
-                dtbProKilogramm.Protected = value;
+                dtbProKilogramm.Protected = value || basisgewichtVerwendet;
             }
             get
             {
