@@ -184,6 +184,7 @@ namespace WährungsModul
             this.tbKurs.Value = währung.Kurs;
             this.tbNK.Value = währung.Nachkommastellen;
             this.tbWKZ.Text = währung.WKZ;
+            this.tbZwRnd.Text = währung.ZwischenRunden;
             this.dateKurs.Value = währung.Stand;
 
             this.editiermodus = ed;
@@ -204,7 +205,7 @@ namespace WährungsModul
             // The index is taken before the selection may change. A second click on the already
             // selected row can clear the selection inside the following steps, and the catch then
             // falls back to this remembered index.
-            int currentIndex = this.ucSuchPanel.WährungsListView.SelectedIndices[0];
+            int currentIndex = this.ucSuchPanel.WährungsListView.SelectedIndices.Count != 0 ? this.ucSuchPanel.WährungsListView.SelectedIndices[0] : -1;
             //ermöglicht das 2. Anklicken des bereits ausgewählten Items
             //Auswahl aufheben erzeugt eine Ausnahme im Programmablauf, daher stehen die folgenden Befehle weiter unten im Code - also nach dem Merken des derzeitigen Index
             if (this.ucSuchPanel.WährungsListView.SelectedItems.Count != 0)
@@ -373,7 +374,7 @@ namespace WährungsModul
 
         protected override void Löschen()
         {
-            if (!this.buLöschen.Enabled)
+            if (!this.buLöschen.Enabled || this.currency == null)
                 return;
 
             try
@@ -415,6 +416,8 @@ namespace WährungsModul
                                                 Sprachtools.Translate("Sind Sie sicher dass Sie diesen Eintrag verwerfen wollen?"),
                                                 Sprachtools.Translate("Verwerfen"), MessageBoxButtons.YesNo))
                 {
+                    if (this.currency == null)
+                        return;
                     this.currency.Reject();
                     Editiermodus(false);
                     
@@ -1144,8 +1147,10 @@ namespace WährungsModul
         {
             if (this.Datensatz != null)
             {
-                HistoryAnzeigeDialog history = new HistoryAnzeigeDialog(this.currency.History);
-                history.ShowDialog(this);
+                using (HistoryAnzeigeDialog history = new HistoryAnzeigeDialog(this.currency.History))
+                {
+                    history.ShowDialog(this);
+                }
             }
         }
 
