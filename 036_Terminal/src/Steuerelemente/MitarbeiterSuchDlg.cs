@@ -64,11 +64,11 @@ namespace Terminal.Steuerelemente
             string Query = "Select h.anummer, h.aMatchCode, IFNULL(CONCAT(p.aName, ', ',p.aVname), IFNULL(CONCAT(l.aname, ', ',l.aVname),aFirm1)) AS Arbeitskraftname, ts.aBezeichnung as UnterTypBezeichnung,  l.Nummer as LNummer,p.bMitarbeiternochaktiv, k.aFirm1,k.Nummer as KundenNummer, a.TeamID,p.PersID,a.leiharbeiterID,a.LieferantID,a.ArbeitskraftID,a.PersID,a.UnterTypID, ts.lft,ts.rgt,ts.root,ts.StrukturTypID " +
                                     "from Arbeitskraft a " +
                                     " left join StrukturTyp ts on a.UnterTypID = ts.StrukturTypID " +
-                                    "left join Personal p on a.PersID = p.PersID AND p.bMitarbeiternochaktiv = 1 " +
+                                    "left join Personal p on a.PersID = p.PersID " +
                                     "left join Kunden k on a.LieferantID = k.KundenID " +
                                     "left join Leiharbeiter l on a.LeiharbeiterID = l.LeiharbID " +
                                     "LEFT JOIN RessourcenHeader h ON h.RessourcenHeaderID = a.RessourcenHeaderID " +
-                                    " where 1=1 and h.TypID = " + ((int)StrukturTyp.Arbeitskraft).ToString() + " AND ";
+                                    " where 1=1 and (p.PersID IS NULL OR p.bMitarbeiternochaktiv = 1) and h.TypID = " + ((int)StrukturTyp.Arbeitskraft).ToString() + " AND ";
 
             // An empty search term is passed on as "*" instead of an empty string.
             if(suchbegriff=="") suchbegriff = "*";
