@@ -94,8 +94,8 @@ namespace Terminal.Steuerelemente
 			get { return auftrag; }
 			set
 			{
-                // Setting the text raises the selection event before the field holds the new
-                // order.
+                // The field holds the new order before the text raises the selection event.
+                this.auftrag = value;
                 if (value != null)
                 {
                     tbNummer.Text = value.VolleNummer;
@@ -106,7 +106,6 @@ namespace Terminal.Steuerelemente
                     tbNummer.Text = ZephirGlobalization.Sprachtools.Translate("");
                     this.auftragsnummer = 0;
                 }
-				this.auftrag = value;
 			}
 		}
         /// <summary>
@@ -130,9 +129,10 @@ namespace Terminal.Steuerelemente
         /// </summary>
         private void tbNummer_TextChanged(object sender, EventArgs e)
         {
-            // Invoked without a null check, so a host must subscribe before the text can change,
-            // including changes made by the property setter.
-            this.Eh_AuswahlGeändert(this, e);
+            // Raised only when a host has subscribed, including for changes made by the property
+            // setter.
+            if (this.Eh_AuswahlGeändert != null)
+                this.Eh_AuswahlGeändert(this, e);
         }
 
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
@@ -158,10 +158,6 @@ namespace Terminal.Steuerelemente
             {
                 return;
             }
-            // Loaded with true here, unlike validation which uses false; no status check is made
-            // on this path.
-            this.Fertigungsauftrag = new PPS.Fertigungsaufträge.Fertigungsauftrag(FASuche.FAID, true);
-
             if (FASuche.UseZeiterfassungAuswahl == true)
             {
                 this.FAPnummer = FASuche.FAPnummer;
@@ -174,6 +170,10 @@ namespace Terminal.Steuerelemente
                 this.MaschineID = 0;
                 this.ArbeitskraftID = 0;
             }
+            // Loaded with true here, unlike validation which uses false; no status check is made
+            // on this path. Set after the position, machine and worker, which the selection event
+            // of the text change applies.
+            this.Fertigungsauftrag = new PPS.Fertigungsaufträge.Fertigungsauftrag(FASuche.FAID, true);
         }
 
         /// <summary>
@@ -199,28 +199,30 @@ namespace Terminal.Steuerelemente
             {
                 // A failed parse yields 0, which is still passed to the constructor; any exception
                 // from loading or the status check lands in the catch below.
-                Fertigungsauftrag = new PPS.Fertigungsaufträge.Fertigungsauftrag(Parse(sTemp), false);
+                PPS.Fertigungsaufträge.Fertigungsauftrag neu = new PPS.Fertigungsaufträge.Fertigungsauftrag(Parse(sTemp), false);
 
-                if (Fertigungsauftrag.Status != WindowsControlLibrary.Interfaces.FertigungsauftragStatus.Eingesteuert)
+                if (neu.Status != WindowsControlLibrary.Interfaces.FertigungsauftragStatus.Eingesteuert)
                 {
                     string message = "Der Fertigungsauftrag hat den Status {0}. Er muss aber Eingesteuert sein.";
                     throw new ArgumentException(
-                        ZephirGlobalization.Sprachtools.Translate(message, Fertigungsauftrag.Status.Bezeichnung)
+                        ZephirGlobalization.Sprachtools.Translate(message, neu.Status.Bezeichnung)
                             );
                 }
+                Fertigungsauftrag = neu;
 
                 // Raised only after the status check passes, with null event arguments; the text
                 // change above has already raised it once.
-                this.Eh_AuswahlGeändert(this, null);
+                if (this.Eh_AuswahlGeändert != null)
+                    this.Eh_AuswahlGeändert(this, null);
             }
             catch (Exception ex)
             {
                 // Resetting through the property also clears the text box and sets the number to
                 // 0.
                 this.Fertigungsauftrag = null;
-                // Invoked without a null check, so a host must subscribe before validation can
-                // fail.
-                this.Eh_FAFehler(ex.Message);
+                // Reported only when a host has subscribed.
+                if (this.Eh_FAFehler != null)
+                    this.Eh_FAFehler(ex.Message);
             }
         }
 
