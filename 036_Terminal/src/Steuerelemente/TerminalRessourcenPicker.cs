@@ -19,7 +19,7 @@ namespace Terminal.Steuerelemente
 	{
 		/// <summary>
 		/// Raised only when the worker constructor throws in RessourcenNummer. With no subscriber
-		/// the raise itself throws a NullReferenceException, which the outer catch rethrows.
+		/// nothing is raised.
 		/// </summary>
 		public event TRPFehlerEH TRPFehler;
 		public delegate void TRPFehlerEH(string text);
@@ -100,9 +100,14 @@ namespace Terminal.Steuerelemente
 							}
 							catch (Exception)
 							{
-								// The earlier aktArbeitskraft is kept after a failed lookup, so
-								// the description below still shows the previous worker.
-								TRPFehler("Die Mitarbeiternummer wurde nicht gefunden.");
+								// The earlier aktArbeitskraft is dropped after a failed lookup, so
+								// no previous worker stays selected or described.
+								aktArbeitskraft = null;
+								tbBezeichnung.Text = "";
+								if (TRPFehler != null)
+								{
+									TRPFehler("Die Mitarbeiternummer wurde nicht gefunden.");
+								}
 							}
 							if (aktArbeitskraft != null)
 							{
@@ -206,10 +211,10 @@ namespace Terminal.Steuerelemente
 						}
 						else if (typ == StrukturTyp.Arbeitskraftpool)
 						{
-							if ((aktPool == null) || (aktPool.Nummer != value))
+							if ((aktPool == null) || (aktPool.Nummer != value) || !(aktPool is PPS.Ressourcen.Pool.Lohnpool))
 							{
-								// Pool.Nummer is compared regardless of pool kind, so a machine
-								// pool with the same number as a labour pool is not reloaded as a
+								// Pool.Nummer is compared together with the pool kind, so a machine
+								// pool with the same number as a labour pool is reloaded as a
 								// Lohnpool.
 								aktPool = new PPS.Ressourcen.Pool.Lohnpool(ressourcennummer);
 							}
@@ -220,7 +225,7 @@ namespace Terminal.Steuerelemente
 						}
 						else if (typ == StrukturTyp.Maschinenpool)
 						{
-							if ((aktPool == null) || (aktPool.Nummer != value))
+							if ((aktPool == null) || (aktPool.Nummer != value) || !(aktPool is PPS.Ressourcen.Pool.Maschinenpool))
 							{
 								aktPool = new PPS.Ressourcen.Pool.Maschinenpool(ressourcennummer);
 							}
@@ -229,6 +234,7 @@ namespace Terminal.Steuerelemente
 								tbBezeichnung.Text = aktPool.Bezeichnung;
 							}
 						}
+						tbNummer.Text = value;
 					}
 					else
 					{
@@ -269,9 +275,8 @@ namespace Terminal.Steuerelemente
 		{
 			get
 			{
-				// The order matters if more than one field is set. For example, a leftover worker
-				// hides a machine that was assigned later, because the setter below does not clear
-				// the other fields.
+				// The order matters if more than one field is set. The setter below clears the
+				// other fields first, so a leftover worker cannot hide a machine assigned later.
 				if (aktArbeitskraft != null)
 					return aktArbeitskraft;
 				if (aktWerkzeug != null)
@@ -290,8 +295,14 @@ namespace Terminal.Steuerelemente
 				{
                     try
                     {
+                        aktArbeitskraft = null;
+                        aktMaschine = null;
+                        aktWerkzeug = null;
+                        aktPool = null;
+                        aktArbeitskraftgruppe = null;
                         // The pool kinds are checked against the concrete types Maschinenpool and
-                        // Lohnpool. A resource of any other type only updates the two text boxes.
+                        // Lohnpool. A resource of any other type clears the held fields and only
+                        // updates the two text boxes.
                         if (value is PPS.Ressourcen.Werkzeug.Werkzeug)
                         {
                             aktWerkzeug = (PPS.Ressourcen.Werkzeug.Werkzeug)value;
@@ -550,9 +561,9 @@ namespace Terminal.Steuerelemente
 						{
 							ArbeitskraftID = 0;
 						}
-						// This branch never returns true, so a successful machine search ends in
-						// the final return false.
+						// A chosen machine is assigned and the search reports success.
 						Ressource = frm.Maschine;
+						return true;
 					}
 				}
 			}
