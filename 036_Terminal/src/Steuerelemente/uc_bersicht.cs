@@ -79,7 +79,11 @@ namespace Terminal.Steuerelemente
 				if(components != null) 
 				{
 					components.Dispose();
+				}
+				if(timer != null)
+				{
 					timer.Stop();
+					timer.Dispose();
 				}
 			}
 			base.Dispose (disposing);
@@ -1394,8 +1398,8 @@ namespace Terminal.Steuerelemente
 				try
 				{
 					// The scanned code is matched against TechPosID, the technology position, not
-					// against the order position ID. A code that cannot be parsed is silently
-					// ignored by the empty catch.
+					// against the order position ID. A code that cannot be parsed is reported
+					// in the status field by the catch.
 					int agid = Convert.ToInt32(s);
 					ucArbeitsgang.Focus();
 					ArrayList types =  new System.Collections.ArrayList();
@@ -1422,6 +1426,7 @@ namespace Terminal.Steuerelemente
 				}
 				catch 
 				{
+					Notification = "Die Position konnte nicht gefunden werden!";
 				}
 			}else 
 				if(ucAuftrag.Fertigungsauftrag == null) 
@@ -1493,7 +1498,7 @@ namespace Terminal.Steuerelemente
 			else if(ucArbeitsgang.getFocus)
 			{
 				if(ucArbeitsgang.Nummer == "") return;
-				else ucArbeitsgang.FertAuftr = null;
+				else ucArbeitsgang.Nummer = "";
 			}
 
 		}
@@ -1765,7 +1770,6 @@ namespace Terminal.Steuerelemente
 				ucMitarbeiter.Nummer = "";
 				return;
 			}
-			else ucMitarbeiter.Ressource = ak;
 
 			Arbeitskraft orig = (Arbeitskraft)ucMitarbeiter.Ressource;
 			if(orig != null && orig.ID == ak.ID) return;
