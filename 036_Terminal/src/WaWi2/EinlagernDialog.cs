@@ -65,7 +65,6 @@ namespace Terminal.WaWi2
             if (User.Current != null)
             {
                 this.screenWidth = ScreenWidth;
-                this.screenWidth = 480;
                 // On screens 460 to 500 pixels wide, fonts double to 24 px and a few controls
                 // shift by 2 to 4 pixels to fit.
                 if (this.screenWidth <= 500 && this.screenWidth >= 460)
@@ -261,7 +260,7 @@ namespace Terminal.WaWi2
                                     ? scanText.Substring(1)
                                     : scanText;
                                 foreach (WaWi.Belege.Serials.FolgePositionsObjekt fpo in ap.EinzelObjekte)
-                                    if (fpo.Charge == this.chargennummer && fpo.RestMenge >= 0.0m)
+                                    if (fpo.Charge == this.chargennummer && fpo.RestMenge > 0.0m)
                                     {
                                         // Each matching batch object takes as much of the
                                         // remaining quantity as it still holds. With rest 10 and
@@ -315,6 +314,7 @@ namespace Terminal.WaWi2
                                 zielbeleg.QueryEditmode(true, this.token);
                                 break;
                             }
+                            zielbeleg = null;
                         }
                         catch { zielbeleg = null; }
                     }
@@ -325,6 +325,7 @@ namespace Terminal.WaWi2
                         dreBelegZiele.Dispose();
                 }
                 // When no reusable document was found, a new one is created under the same token.
+                bool zielbelegNeu = zielbeleg == null;
                 if (zielbeleg == null)
                     zielbeleg = this.bc.Erzeuge_Beleg(BelegTyp.zEinBelegneu, this.token);
                 bool blgÜberführungOk = new WaWi.Belege.Base.Belegüberführung().ÜberführungStarten(null, quellbeleg, WaWi.Belege.Base.ÜberführungsTyp.Standardüberführung_ArtikelItemeinlegern__Artikelplatzeinlegern, zielbeleg, false, false, this.bc, this.token);
@@ -342,13 +343,13 @@ namespace Terminal.WaWi2
                     this.dtbMenge.Value = rest;
                 }
                 warteWin.Hide();
-                // A target document that ends up empty, either because the transfer failed or
-                // nothing was moved, is deleted. Errors from the delete are swallowed so the
-                // finally block still runs.
+                // A newly created target document is deleted when the transfer failed or nothing
+                // was moved; a reused one only when it ends up empty. Errors from the delete are
+                // swallowed so the finally block still runs.
                 if ((!blgÜberführungOk) || (zielbeleg.ArtikelPositionen.Count == 0) || überführungsMenge == decimal.Zero)
                 {
                     //leere Belege müssen weg 
-                    try { zielbeleg.Delete(); ZephirEvents.Notification(Sprachtools.Translate("Es wurden KEINE Artikel eingelagert.")); }
+                    try { if (zielbelegNeu || zielbeleg.ArtikelPositionen.Count == 0) zielbeleg.Delete(); ZephirEvents.Notification(Sprachtools.Translate("Es wurden KEINE Artikel eingelagert.")); }
                     catch { }
                 }
                 else
