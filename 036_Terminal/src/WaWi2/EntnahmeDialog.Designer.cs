@@ -207,6 +207,7 @@ namespace Terminal.WaWi2 {
 				}
 			}catch(System.Exception e){
 				string s = e.Message;
+				ZephirEvents.Notification(s);
 			}
 		}
 
@@ -344,6 +345,7 @@ namespace Terminal.WaWi2 {
 				}
 
 			}catch(Exception e2){
+				this.fa.LeaveEditmode();
 				ww.Hide();
 				throw e2;
 			}finally{
@@ -461,8 +463,9 @@ namespace Terminal.WaWi2 {
 		#region AG
 		private void scannertbAG_ScanComplete(object sender, System.EventArgs e) {
 			string text = scannertbAG.Scantext;
-			if(text.StartsWith("02:")){
-				this.arbeitsgangID = Convert.ToInt32(text.Substring(3));
+			int agID;
+			if(text.StartsWith("02:") && int.TryParse(text.Substring(3), out agID)){
+				this.arbeitsgangID = agID;
 				if(FindeAG()){
 					Set_SelectFocus(this.listView1);
 				}else{
