@@ -290,8 +290,8 @@ namespace Terminal.WaWi2
                             {
                                 leo = kv.Value;
                             }
-                            // Once an object can take the rest, done stops both loops, so summary
-                            // rows after this one are not processed in this click.
+                            // Once an object can take the rest, done stops the loop over objects,
+                            // and the following summary rows are processed as well.
                             if (leo.Menge - leo.ÜberführungsMenge >= ubf)
                             {
                                 leo.ÜberführungsMenge = ubf;
@@ -307,7 +307,7 @@ namespace Terminal.WaWi2
                         while (zdtLEO2.LocateNext("LagerplatzID", zdtLEOSum.GetString("LagerplatzID")));
                         if (done)
                         {
-                            break;
+                            done = false;
                         }
                     }
                     zdtLEOSum.Next();
