@@ -379,6 +379,8 @@ namespace Terminal
                 throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Objekt wurde gelöscht."));
             }
             dbConn.BeginTransaction();
+            try
+            {
             // Insert-only check. It enforces the one-row-per-line-and-employee rule before a new
             // row is created.
             if (isnew)
@@ -408,7 +410,11 @@ namespace Terminal
                  tsmsec));
                 
             }
-            dbConn.Commit();
+            }
+            finally
+            {
+                dbConn.Commit();
+            }
         }
         #endregion
 
