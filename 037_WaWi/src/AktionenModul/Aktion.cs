@@ -428,9 +428,8 @@ namespace AktionenModul
 				felder.Add(daten);
                 felder.Add(datenKunde);
 
-                // This sets the flag on the stored report, not on the bericht argument; the two
-                // are only the same object when the caller passes Bericht.
-                this.Bericht.EindeutigeDatensätze = true;
+                // This sets the flag on the bericht argument that the query is built from.
+                bericht.EindeutigeDatensätze = true;
                 
 				Querygenerator query = new Querygenerator(bericht, felder, new List<string>(), 0, System.Windows.Forms.SortOrder.None);
                 string abfrage = query.QueryString;
