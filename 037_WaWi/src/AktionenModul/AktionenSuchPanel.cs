@@ -332,8 +332,8 @@ namespace AktionenModul
 		private void DisplayResultStatus(int count)
 		{
 			if (count > displayMax)
-				laText.Text = Sprachtools.Translate("Zu viele Datensätze gefunden(" + count + "). Es werden nur die ersten {0} angezeigt.",
-													displayMax);
+				laText.Text = Sprachtools.Translate("Zu viele Datensätze gefunden({0}). Es werden nur die ersten {1} angezeigt.",
+													count, displayMax);
 			else
 				DisplayResultStatus(laText, count);
 		}
