@@ -165,7 +165,7 @@ namespace AktionenModul
 			if( this.Modul == null )
 				return false;
 
-			Fenvito.Berichtsgenerator.BerichtsgeneratorForm f = new Fenvito.Berichtsgenerator.BerichtsgeneratorForm(this.Modul, true, LizenzTyp.Full, "1E");
+			using( Fenvito.Berichtsgenerator.BerichtsgeneratorForm f = new Fenvito.Berichtsgenerator.BerichtsgeneratorForm(this.Modul, true, LizenzTyp.Full, "1E") )
 			if( f.ShowDialog() == DialogResult.OK )
 			{
 				this.Bericht = f.BenutzerReport;
