@@ -311,6 +311,8 @@ namespace AktionenModul
 					if (!string.IsNullOrEmpty(k.Ansprechpartner[i].EMail))
 					{
 						this.vollName = k.Ansprechpartner[i].VollName;
+						this.ansprechpartnerID = k.Ansprechpartner[i].ID;
+						this.ansprechpartnerVollName = k.Ansprechpartner[i].VollName;
 						return k.Ansprechpartner[i].EMail;
 					}
 				}
@@ -324,6 +326,8 @@ namespace AktionenModul
 					if (!string.IsNullOrEmpty(l.Ansprechpartner[i].EMail))
 					{
 						this.VollName = l.Ansprechpartner[i].VollName;
+						this.ansprechpartnerID = l.Ansprechpartner[i].ID;
+						this.ansprechpartnerVollName = l.Ansprechpartner[i].VollName;
 						return l.Ansprechpartner[i].EMail;
 					}
 				}
