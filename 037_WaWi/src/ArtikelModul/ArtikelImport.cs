@@ -1074,18 +1074,20 @@ namespace ArtikelModul
             }
             else if ((optionen & ((Int32)BasisartikelImportFelderLaden.Verkaufeinheit + (Int32)BasisartikelImportFelderLaden.Einkaufseinheit + (Int32)BasisartikelImportFelderLaden.Faktoren + (Int32)BasisartikelImportFelderLaden.FaktorVkZuPPS + (Int32)BasisartikelImportFelderLaden.PPSEinheit)) > 0)
             {
-                // Row type 1 exists only if a stock row with non-zero quantities exists; row type
-                // 2 always comes back, since an aggregate without GROUP BY returns one row even
-                // with no matches.
+                // Both row types always come back, since an aggregate without GROUP BY returns
+                // one row even with no matches; "wert" is NULL then.
                 using (DataReaderEx r = User.Current.Datenbankverbindung.getResultReaderEx("SELECT MAX(fpBestellt) AS wert, 1 AS typ FROM lagervariante WHERE " +
                     "variantenid=" + artikel.ID + " AND (fpbestand!=0 OR fpbestellt!=0 OR fpVerfuegt!=0 OR fpReserviert!=0)" +
                     " UNION SELECT MIN(fpMengeVar), 2 FROM techposmatzuordnung WHERE variantenid=" + artikel.ID))
                 {
                     while (r.Read())
                     {
-                        // Any row clears lagerok, so a row of type 2 alone already blocks the
+                        // A type 1 row with a value means stock rows exist, which blocks the
                         // sales unit change.
-                        lagerok = false;
+                        if (r.GetInt32("typ") == 1 && !r.IsDBNull("wert"))
+                        {
+                            lagerok = false;
+                        }
                         if (r.GetInt32("typ") == 1
                             && r.GetNullsafeDecimal("wert") > 0)
                         {
@@ -1093,10 +1095,9 @@ namespace ArtikelModul
                             // unit.
                             bestellok = false;
                         }
-                        if (r.GetInt32("typ") == 2)
+                        if (r.GetInt32("typ") == 2 && !r.IsDBNull("wert"))
                         {
-                            // Set for every returned type 2 row, whether or not a technology
-                            // position matches.
+                            // Set only if a technology position references the variant.
                             techok = false;
                         }
                     }
@@ -1169,10 +1170,10 @@ namespace ArtikelModul
                     {
                         if (b.PPSEinheitID > 0)
                         {
-                            // The indexer throws if the PPS unit ID is missing from the map; this
-                            // comparison sits outside the try below, so that exception aborts the
-                            // whole article.
+                            // A PPS unit ID missing from the map enters the branch, where the try
+                            // below turns the failed lookup into a note.
                             if (basisartikel.PPSEinheit == null
+                                || !listEinheitenNachImportIDs.ContainsKey(b.PPSEinheitID)
                                 || listEinheitenNachImportIDs[b.PPSEinheitID].MatchCode != basisartikel.PPSEinheit.MatchCode)
                             {
                                 if (bestellok)
