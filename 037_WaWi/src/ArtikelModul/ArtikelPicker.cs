@@ -208,7 +208,10 @@ namespace ArtikelModul
 											}
 										}
 										else
+										{
 											tbNummer.Text = artikelnummer; // alte Eingabe wiederherstellen
+											return;
+										}
 									}
 								}
 								else if (basisArtikel == null && kundenkatalogArtikel.Count == 0)
@@ -270,6 +273,7 @@ namespace ArtikelModul
 					// The field is set directly so the typed text stays visible while no article
 					// is selected. The error is rethrown only when validating.
 					this.artikel = null;
+					this.kundenkatalog = null;
 					this.tbNummer.Text = value;
 
 					OnAuswahlGeändert();
