@@ -50,7 +50,8 @@ namespace ArtikelModul.Auswertung
 					" JOIN BestellungArtikelPositionen bap ON bap.BestellungArtikelPositionenID=eap.BestellungArtikelPositionenID" +
 					" JOIN Varianten v on bap.ArtikelID = v.VariantenID "+
                    " Left JOIN Stuecklisten s on bap.StuecklisteID = s.StuecklistenID " +
-                   " left JOIN stklst_positionen spos on s.StuecklistenID = spos.StuecklistenID ";
+                   " left JOIN stklst_positionen spos on s.StuecklistenID = spos.StuecklistenID " +
+                   " and spos.Position = (SELECT MIN(sp2.Position) FROM stklst_positionen sp2 WHERE sp2.StuecklistenID = s.StuecklistenID) ";
 
 				
 				if(einkauf)
