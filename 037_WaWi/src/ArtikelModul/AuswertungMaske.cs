@@ -634,8 +634,11 @@ namespace ArtikelModul
                         this.lvBelege.SetSortingColumn( chBeleg.Index, false );
                         this.lvBelege.Init(dbConn, bpg.Query, "BelegID", 500);
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        this.Cursor = Cursors.Default;
+                        MessageBox.Show(ex.Message, Sprachtools.Translate("Fehler"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        return;
                     }
                     finally
                     {
