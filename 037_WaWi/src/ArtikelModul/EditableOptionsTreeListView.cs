@@ -314,14 +314,21 @@ namespace ArtikelModul
 							// Deletes the whole option when the value itself cannot go. Reached
 							// only after the user confirms the message carried by the
 							// InvalidOperationException.
-							aow.Option.Delete();
+							try
+							{
+								aow.Option.Delete();
 
-							// The value's tree item is not removed on its own; the parent option
-							// item is cleared and removed together with all its children.
-							TreeListViewItem tlvi = ( ( TreeListViewItem )e.Item ).Parent;
+								// The value's tree item is not removed on its own; the parent option
+								// item is cleared and removed together with all its children.
+								TreeListViewItem tlvi = ( ( TreeListViewItem )e.Item ).Parent;
 
-							tlvi.Items.Clear();
-							tlvi.Remove();
+								tlvi.Items.Clear();
+								tlvi.Remove();
+							}
+							catch( ZephirConstraintException )
+							{
+								MessageBox.Show( "Die Artikeloption oder eine ihrer Werte kann nicht gelöscht werden da sie noch verwendet wird.".Translate(),"Fehler".Translate(),MessageBoxButtons.OK,MessageBoxIcon.Error );
+							}
 						}
 					}
 					catch( ZephirConstraintException )
