@@ -17,6 +17,7 @@ namespace ArtikelModul
 	public class EinheitenUmrechnungDlg : FenvitoDialog
 	{
 		private Einheitenumrechnung umrechnung;
+		private bool bFaktorVkZuEkAlt;
 		private System.ComponentModel.IContainer components;
 		private FenvitoLabel label1;
 		private FenvitoLabel label2;
@@ -48,6 +49,7 @@ namespace ArtikelModul
 			// Assigned before the unit texts are set, so the ContentChanged handler can already
 			// build the equation from it.
 			this.umrechnung = umrechnung;
+			bFaktorVkZuEkAlt = umrechnung.bFaktorVkZuEk;
 			tbBezeichnung.Text = umrechnung.Bez;
 			// Shows FaktorEkZuVKZurAnzeige but OnClosed writes the box back to FaktorEkZuVK, so
 			// the two must stay consistent for the current direction.
@@ -86,8 +88,8 @@ namespace ArtikelModul
 		protected override void OnClosed(EventArgs e)
 		{
 			base.OnClosed (e);
-			// Cancel leaves the object untouched, but a direction swap made with the button has
-			// already changed bFaktorVkZuEk on it.
+			// Cancel leaves the object untouched; a direction swap made with the button is
+			// reverted then.
 			if(System.Windows.Forms.DialogResult.OK == DialogResult) { 
 				umrechnung.Bez = tbBezeichnung.Text;
 				umrechnung.FaktorEkZuVK = tbUmrechnungsFaktor.Value;
@@ -95,6 +97,9 @@ namespace ArtikelModul
 				umrechnung.MengeVK = tbVKPreisPro.Value;
 				umrechnung.EinheitEK = cobEinheitEK.Text;
 				umrechnung.EinheitVK = cobEinheitVK.Text;
+			}
+			else if(null != umrechnung) {
+				umrechnung.bFaktorVkZuEk = bFaktorVkZuEkAlt;
 			}
 		}
 
