@@ -40,6 +40,7 @@ namespace ArtikelModul
             KostenLohnStück = rd.GetDecimal("fpKostenLohnSt");
             KostenMaschineStück = rd.GetDecimal("fpKostenMaschineSt");
             KostenFremdLeistungStück = rd.GetDecimal("fpKostenFLSt");
+            variantenID = rd.GetInt32("VariantenID");
             if (!rd.IsDBNull("dateUeberfuehrt"))
             {
                 überführt = rd.GetDateTime("dateUeberfuehrt");
