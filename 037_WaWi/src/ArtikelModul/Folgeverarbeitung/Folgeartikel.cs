@@ -160,7 +160,7 @@ namespace ArtikelModul.Folgeverarbeitung
             }
             kbs = ((ewa & 4) == 4);
             lbs = ((ewa & 8) == 8);
-            schwellenwert = rd.GetInt32("fpschwelle");
+            schwellenwert = rd.GetDecimal("fpschwelle");
 
             // The sign of fpschwelle stores the direction: negative means greater-than, zero or
             // positive means less-than. The stored value is made positive again, so Schwellenwert
