@@ -175,6 +175,11 @@ namespace ArtikelModul.Folgeverarbeitung
 		private void cobTyp_SelectionChangeCommitted(object sender, System.EventArgs e)
 		{
 			paEingabefelder.Controls.Clear();
+			if(folgeverarbeitungsControl != null)
+			{
+				folgeverarbeitungsControl.Dispose();
+				folgeverarbeitungsControl = null;
+			}
 			if(cobTyp.SelectedItem == FolgeverarbeitungsTyp.Rohstoffaufpreis)
 			{
 				folgeverarbeitungsControl = new RohstoffAufpreisControl();
@@ -230,6 +235,11 @@ namespace ArtikelModul.Folgeverarbeitung
 				return;
 			}
 			paEingabefelder.Controls.Clear();
+			if(folgeverarbeitungsControl != null)
+			{
+				folgeverarbeitungsControl.Dispose();
+				folgeverarbeitungsControl = null;
+			}
 			if(cobTyp.SelectedItem == FolgeverarbeitungsTyp.Rohstoffaufpreis)
 			{
 				folgeverarbeitungsControl = new RohstoffAufpreisControl();
