@@ -72,7 +72,8 @@ namespace ArtikelModul.Folgeverarbeitung {
 				ppz.Menge = tbMenge.Value;
 				try {
 					ppz.Save();
-				} catch {
+				} catch(Exception ex) {
+					throw new ApplicationException(ex.Message, ex);
 				}
 			}
 		}
@@ -103,7 +104,7 @@ namespace ArtikelModul.Folgeverarbeitung {
 				lvPositionen.Items.ShowAddedListViewItems();
 				// The unit label names the article number of the last position, since the quantity
 				// refers to the last package.
-				if(oldPos != null) {
+				if(oldPos != null && oldPos.Artikel != null) {
 					labelMenge.Text += " pro " + oldPos.Artikel.Artikelnummer;
 				}
 			}
