@@ -120,7 +120,7 @@ namespace ArtikelModul.Folgeverarbeitung
 				//Aktuellen Preis anzeigen
 				laAktuellerPreis.Text =
 					Sprachtools.Translate("{0}€/{1}kg",
-												rohstoff.Wert.ToString("n" + einrichtung.MengenangabenNKS),
+												rohstoff.Wert.ToString("n" + einrichtung.EinzelpreiseNKS),
 												rohstoff.ProKilogramm.ToString("n" + einrichtung.MengenangabenNKS));
 				//Umrechnung kg/<einheit>
 				laKgJeEinheit.Text = Sprachtools.Translate("kg/{0}{1}", tbGewichtsmerker.Text, this.rohstoff.ParentArtikel.BasisArtikel.VKEinheit);
