@@ -16,7 +16,7 @@ namespace ArtikelModul
 		public Infofeld(string inhalt, bool Bearbeitungsmodus)
 		{
 			InitializeComponent();
-			if (Bearbeitungsmodus)
+			if (!Bearbeitungsmodus)
 			{
 				this.zephirRichTextBox1.Protected = true;
 			}
