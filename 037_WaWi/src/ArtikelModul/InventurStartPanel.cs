@@ -82,7 +82,7 @@ namespace ArtikelModul
 			tbInfo.Text = inventur.Info;
 
 			// A start on this date is displayed as an empty field instead of a time.
-			if(inventur.start.ToShortDateString() == "01.01.2001")
+			if(inventur.start.Date == new DateTime(2001, 1, 1))
 			{
 				tbStart.Text = Sprachtools.Translate("");
 			}
@@ -92,7 +92,7 @@ namespace ArtikelModul
 			}
 
 			// An end on this date is displayed as an empty field, as with the start.
-			if(inventur.abschluss.ToShortDateString() == "01.01.2001")
+			if(inventur.abschluss.Date == new DateTime(2001, 1, 1))
 			{
 				tbAbschluss.Text = Sprachtools.Translate("");
 			}
