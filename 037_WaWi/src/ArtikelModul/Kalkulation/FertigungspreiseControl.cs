@@ -72,6 +72,7 @@ namespace ArtikelModul.Kalkulation
 			// columns even if they are reordered in InitializeComponent.
 			ZephirColumnTypes[] columnTypes = new ZephirColumnTypes[ lvFertigungspreise.Columns.Count ];
 			columnTypes[ chAbMenge.Index ] = ZephirColumnTypes.Accounting;
+			columnTypes[ chSelbstkostenpreis.Index ] = ZephirColumnTypes.Accounting;
 			columnTypes[ chHerstellungskosten.Index ] = ZephirColumnTypes.Accounting;
 			columnTypes[ chHerstellungskostenMaterialSt.Index ] = ZephirColumnTypes.Accounting;
 			columnTypes[ chHerstellungskostenLohnSt.Index ] = ZephirColumnTypes.Accounting;
