@@ -87,11 +87,12 @@ namespace ArtikelModul.Kalkulation {
         private void lvKalkulationsschemen_ItemBearbeiten(object sender, ListViewEditEventArgs e) {
             if(lvKalkulationsschemen.SelectedItems.Count != 0) {
                 Kalkulationsschema schema = (Kalkulationsschema)lvKalkulationsschemen.SelectedItems[0].Tag;
-                KalkulationsschemaDlg dlg = new KalkulationsschemaDlg(schema);
-                if(dlg.ShowDialog() == DialogResult.OK) {
-                    UpdateListViewItem(lvKalkulationsschemen.SelectedItems[0]);
-                    this.schemen.Save();
-                    lvKalkulationsschemen_SelectedIndexChanged(this, EventArgs.Empty);
+                using(KalkulationsschemaDlg dlg = new KalkulationsschemaDlg(schema)) {
+                    if(dlg.ShowDialog() == DialogResult.OK) {
+                        UpdateListViewItem(lvKalkulationsschemen.SelectedItems[0]);
+                        this.schemen.Save();
+                        lvKalkulationsschemen_SelectedIndexChanged(this, EventArgs.Empty);
+                    }
                 }
             }
         }
@@ -129,13 +130,14 @@ namespace ArtikelModul.Kalkulation {
         /// </summary>
         private void lvKalkulationsschemen_ItemHinzufügen(object sender, ListViewEditEventArgs e) {
             Kalkulationsschema schema = new Kalkulationsschema(this.schemen);
-            KalkulationsschemaDlg dlg = new KalkulationsschemaDlg(schema);
-            if(dlg.ShowDialog() == DialogResult.OK) {
-                InsertListViewItem(schema);
-                this.schemen.Save();
+            using(KalkulationsschemaDlg dlg = new KalkulationsschemaDlg(schema)) {
+                if(dlg.ShowDialog() == DialogResult.OK) {
+                    InsertListViewItem(schema);
+                    this.schemen.Save();
+                }
+                else
+                    schema.Delete();
             }
-            else
-                schema.Delete();
         }
 
         /// <summary>
