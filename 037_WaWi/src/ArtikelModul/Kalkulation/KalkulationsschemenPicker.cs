@@ -98,11 +98,13 @@ namespace ArtikelModul.Kalkulation
     ///<summary>Öffnet die Auswahl der Kalkulationsschemen.</summary>
     protected override bool Suchen()
     {
-      KalkulationsSchemenForm f = new KalkulationsSchemenForm(null);
-      if (f.ShowDialog() == DialogResult.OK)
+      using (KalkulationsSchemenForm f = new KalkulationsSchemenForm(null))
       {
-        Kalkulationsschema = f.Kalkulationsschema;
-        AktualisiereCombobox();
+        if (f.ShowDialog() == DialogResult.OK)
+        {
+          Kalkulationsschema = f.Kalkulationsschema;
+          AktualisiereCombobox();
+        }
       }
       return true;
     }
@@ -171,9 +173,9 @@ namespace ArtikelModul.Kalkulation
         if ((Kalkulationsschema != null) && (ks.ID == Kalkulationsschema.ID)) selIdx = idx;
         idx++;
       }
-      combo.SelectedIndexChanged -= AktualisiereSchema;
+      combo.SelectedValueChanged -= AktualisiereSchema;
       combo.SelectedIndex = selIdx;
-      combo.SelectedIndexChanged += AktualisiereSchema;
+      combo.SelectedValueChanged += AktualisiereSchema;
       AktualisiereCombobox_Active = true;
     }
     protected override void PickerValidating()
