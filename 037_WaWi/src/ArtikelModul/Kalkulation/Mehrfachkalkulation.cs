@@ -383,6 +383,11 @@ namespace ArtikelModul.Kalkulation
 					foreach (var item in liste)
 					{
 						var art = Artikel.Load(item.ArtikelID);
+						if ((art.BasisArtikel.EkpSchema == EkpSchema.ImmerDurchschnitt) ||
+						    (art.BasisArtikel.EkpSchema == EkpSchema.ImmerDurchschnittAllerEKP))
+						{
+							continue;
+						}
 						art.BasisArtikel.QueryEditmode();
 						// Switches the item to a manual purchase price so the recalculated value
 						// is the one in effect, whatever scheme it had before.
