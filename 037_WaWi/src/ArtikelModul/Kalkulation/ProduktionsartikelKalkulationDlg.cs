@@ -365,9 +365,9 @@ namespace ArtikelModul.Kalkulation
         ergebnis.CopyTo(rabatt.Preisliste, 0);
         rabatt.KalkulationsschemaID = rabattSchema.ID;
         rabatt.Save();
-        // Only even indexes (0, 2, 4, …) are checked. Index i is also used to look up the price
+        // Every index is checked. Index i is also used to look up the price
         // list name.
-        for (int i = 0; i < rabatt.Preisliste.Length; i += 2)
+        for (int i = 0; i < rabatt.Preisliste.Length; i++)
         {
           // The minimum sales price is the manufacturing cost raised by GewinnUndRisikoZuschlag.
           // It does not depend on i.
