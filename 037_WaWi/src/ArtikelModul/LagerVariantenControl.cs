@@ -260,7 +260,7 @@ namespace ArtikelModul
 		private void lvLagerverwaltung_ItemHinzufügen(object sender, WindowsControlLibrary.SpecialControls.ListViewEditEventArgs e)
 		{
 			// Lagerauswahl öffnen.
-			LagerFormular lf = new LagerFormular(true);
+			using (LagerFormular lf = new LagerFormular(true))
 			
 			// If the dialog is cancelled or no area is chosen, nothing is created and
 			// ContentChanged is not raised.
@@ -288,7 +288,7 @@ namespace ArtikelModul
 					return;
 				}
 				// dann erst kommt der Dialog
-				LagerVariantenDlg d = new LagerVariantenDlg(lvarie);
+				using (LagerVariantenDlg d = new LagerVariantenDlg(lvarie))
 
 				if (d.ShowDialog() == DialogResult.OK)
 				{
