@@ -58,7 +58,7 @@ namespace ArtikelModul
     private void Maskenladen()
     {
       // A customer-supplied stock area can never be the default, so the box is locked and cleared
-      // before the stored flag is loaded below.
+      // and the stored flag is not applied to it below.
       if( lagerVariante.LagerBereich.LagerTyp == LagerTyp.Kundenbeistelllager ) {
         cbStandardlager.Protected = true;
         cbStandardlager.Checked = false;
@@ -81,7 +81,7 @@ namespace ArtikelModul
 			tbReserviert.Format = "n" + waWiEinrichtung.MengenangabenNKS;
 			tbBezeichnung.Text = lagerVariante.Bemerkung;
       cbGesperrt.Checked = lagerVariante.Gesperrt;
-      cbStandardlager.Checked = lagerVariante.IsDefault;
+      cbStandardlager.Checked = lagerVariante.IsDefault && lagerVariante.LagerBereich.LagerTyp != LagerTyp.Kundenbeistelllager;
       cobLagerplatz.Items.Clear();
       foreach( LagerPlatz l in lagerVariante.LagerBereich.Lagerplätze) {
         // Only bins without an item, or bound to this same item, are offered, so a bin held by
