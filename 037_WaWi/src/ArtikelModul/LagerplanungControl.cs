@@ -206,6 +206,8 @@ namespace ArtikelModul
 
 			DatabaseLibrary.DB_Connection verbindung = Benutzerverwaltung.User.Current.Datenbankverbindung;
 
+			lvLagerplanung.Items.Clear();
+
 			// Rows are summed per storage place, kind, partner, document, production order,
 			// needed-by and created date, so several planning lines with equal keys show as one
 			// row. The left join keeps rows without a purchase position, and their dateFaellig2 is
