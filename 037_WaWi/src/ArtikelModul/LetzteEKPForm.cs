@@ -105,6 +105,7 @@ public class LetzteEKPForm : WindowsControlLibrary.Base.ZephirDialog
 
 			//Startwerte setzen
 			Laden();
+			this.tbTendenz.TextChanged += new System.EventHandler(this.tbTendenz_TextChanged);
 			// Must run after Laden so the boxes show the values of the tab that is open first.
 			Updaten();
 		}
@@ -262,7 +263,10 @@ public class LetzteEKPForm : WindowsControlLibrary.Base.ZephirDialog
 			}
 
 			//Durchschnitt berechnen
-			this.tbDurchschnitt.Value = ekp/menge;
+			if(menge != 0)
+				this.tbDurchschnitt.Value = ekp/menge;
+			else
+				this.tbDurchschnitt.Value = ekp;
 
 			this.tbMin.Value = min;
 			this.tbMax.Value = max;
