@@ -156,7 +156,7 @@ namespace ArtikelModul
 			epProVkmenge = GetEkpProVkMenge();
 			ekmenge = this.artikelFormular.Ekmenge;
 			vkmenge = this.artikelFormular.Vkmenge;
-			decimal marge = row["Marge"] != null ? decimal.Parse(row["Marge"].ToString()) : 0;
+			decimal marge = !row.IsNull("Marge") ? decimal.Parse(row["Marge"].ToString()) : 0;
 
 			if (marge >= 100)
 			{
@@ -181,7 +181,7 @@ namespace ArtikelModul
 			epProVkmenge = GetEkpProVkMenge();
 			ekmenge = this.artikelFormular.Ekmenge;
 			vkmenge = this.artikelFormular.Vkmenge;
-			decimal rohertrag = row["Rohertrag"] != null ? decimal.Parse(row["Rohertrag"].ToString()) : 0;
+			decimal rohertrag = !row.IsNull("Rohertrag") ? decimal.Parse(row["Rohertrag"].ToString()) : 0;
 			Ertragswerte val = Ertragswerte.VonRohertrag(epProVkmenge, rohertrag, ekmenge, vkmenge);
 			decimal brutto = GetBruttoVK(val.VK);
 			row["Preis"] = brutto;
@@ -197,7 +197,7 @@ namespace ArtikelModul
 			epProVkmenge = GetEkpProVkMenge();
 			ekmenge = this.artikelFormular.Ekmenge;
 			vkmenge = this.artikelFormular.Vkmenge;
-			decimal usd = row["USD"] != null ? decimal.Parse(row["USD"].ToString()) : 0;
+			decimal usd = !row.IsNull("USD") ? decimal.Parse(row["USD"].ToString()) : 0;
 			Ertragswerte val = Ertragswerte.VonUSD(epProVkmenge, usd, ekmenge, vkmenge);
 			decimal brutto = GetBruttoVK(val.VK);
 			row["Preis"] = brutto;
@@ -213,7 +213,7 @@ namespace ArtikelModul
 			epProVkmenge = GetEkpProVkMenge();
 			ekmenge = this.artikelFormular.Ekmenge;
 			vkmenge = this.artikelFormular.Vkmenge;
-			decimal aufschlag = row["Aufschlag"] != null ? decimal.Parse(row["Aufschlag"].ToString()) : 0;
+			decimal aufschlag = !row.IsNull("Aufschlag") ? decimal.Parse(row["Aufschlag"].ToString()) : 0;
 			Ertragswerte val = Ertragswerte.VonAufschlag(epProVkmenge, aufschlag, ekmenge, vkmenge);
 			decimal brutto = GetBruttoVK(val.VK);
 			row["Preis"] = brutto;
@@ -371,6 +371,10 @@ namespace ArtikelModul
 			this.vkmenge = artikelFormular.Vkmenge;
 
 			//Wenn Änderung im Mengenfeld, mit Einkaufspreisgeändert-Methode CDgrVerkaufspreise mitnehmen
+			artikelFormular.tbEK.Validated -= Einkaufspreisgeändert;
+			artikelFormular.tbEK.Validated -= Einkaufspreisgeändert;
+			artikelFormular.tbZuschlag.Validated -= Einkaufspreisgeändert;
+			artikelFormular.tbFaktor.Validated -= Einkaufspreisgeändert;
 			artikelFormular.tbEK.Validated += Einkaufspreisgeändert;
 			artikelFormular.tbEK.Validated += Einkaufspreisgeändert;
 			artikelFormular.tbZuschlag.Validated += Einkaufspreisgeändert;
