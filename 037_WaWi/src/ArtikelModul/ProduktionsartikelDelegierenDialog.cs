@@ -164,8 +164,8 @@ namespace ArtikelModul
             System.Windows.Forms.ListViewItem lvi;
             decimal zahl;
             string str, str2;
-            // Each history entry uses the same factor as the stock fields, so switching the unit
-            // rescales old entries too. A negative demand value is shown as "--" rather than a
+            // Each history entry in the PPS unit uses the factor stored with it, matching its stored
+            // unit name. A negative demand value is shown as "--" rather than a
             // number, so "-5 / 3 / 8" never appears; a row reads e.g. "-- / 12,00 / 40,00".
             foreach (ProduktionsartikelLagerInfo curInfo in historie)
             {
@@ -174,6 +174,7 @@ namespace ArtikelModul
                 if (cobEinheit.SelectedIndex == 0)
                 {
                     lvi.SubItems[chEinheit.Index].Text = curInfo.PPSEinheitString;
+                    mult = curInfo.FaktorLagerZuPPS;
                 }
                 else
                 {
