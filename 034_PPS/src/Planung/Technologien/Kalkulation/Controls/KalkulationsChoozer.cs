@@ -118,6 +118,7 @@ namespace PPS.Planung.Technologien.Kalkulation.Controls
 			InsertTechnologie(this.technologie, null);
 			// The mask is built from the finished tree, so it has to follow InsertTechnologie.
 			OrganizeMask(); 
+			UpdateStatusText();
 
 			//Anzeige des Kalkulationsdialogs?
 			return MustShowDialog(this.tlvMaske.Items);
