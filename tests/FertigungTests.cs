@@ -118,6 +118,33 @@ namespace Tests
 			Assert.Same(geladen, PPS.Planung.Technologien.Kalkulation.KalkulationLieferantenCache.GetLieferantenkatalog(variante, 2));
 		}
 
+		// Kalkulation > Mengenstaffeln from 1 to 8 in steps of 3: the tiers are 1, 4 and 7 (the last was 10, above the
+		// maximum).
+		[Fact]
+		public void QuantityTiersStayWithinTheMaximum()
+		{
+			PPS.Planung.Technologien.Kalkulation2.Dialogsteuerung.Schrittweitencollection staffeln = new PPS.Planung.Technologien.Kalkulation2.Dialogsteuerung.Schrittweitencollection();
+			staffeln.CollectionFüllen(1m, 3m, 8m);
+			Assert.Equal(new[] { 1m, 4m, 7m }, Enumerable.Range(0, staffeln.Count).Select(i => staffeln[i].Menge).ToArray());
+		}
+
+		// Produktion > Ressourcen > Werkbereiche: the area costs changed from 1 to 10 are logged (both texts were padded to
+		// "10" and the change was dropped as none).
+		[Fact]
+		public void AreaCostsFromOneToTenAreLogged()
+		{
+			ersterMandant.Anmelden();
+			int wb = PPS.Organisationseinheiten.Werkbereich.GetStandardwerkbereichID();
+			PPS.Organisationseinheiten.Werkbereich bereich = new PPS.Organisationseinheiten.Werkbereich(wb);
+			bereich.History.Enabled = false;
+			bereich.FlächenKostenProQm = 1m;
+			bereich.History.Enabled = true;
+			bereich.FlächenKostenProQm = 10m;
+			bereich.History.Save();
+			Assert.Equal(1, Convert.ToInt32(ersterMandant.User.Datenbankverbindung.getScalar("SELECT COUNT(*) FROM LoggingTabelle WHERE DatensatzID=" + wb
+				+ " AND TabellenID=" + PPS.Planung.Technologien.Logging.HistoryTables.Werkbereich.ID + " AND aBemerkung LIKE '%wurde geändert: 10'")));
+		}
+
 		// Einkauf > Disposition: the wizard opens as the menu handler creates it and its second page lists the
 		// stock withdrawals of the article per month, with their sum and monthly mean.
 		[Fact]
