@@ -102,6 +102,38 @@ namespace Tests
 				Assert.False(choozer.Initialize(new PPS.Planung.Technologien.Technologie(tech)));
 		}
 
+		// Kalkulation > Neu on a routing whose work step has two optional materials, both chosen: the chooser warns of it as
+		// it opens (the warning was computed before the mask was built and stayed blank until a click).
+		[Fact]
+		public void ChooserWarnsOfTwoChosenOptionalMaterialsAsItOpens()
+		{
+			ersterMandant.Anmelden();
+			DB_Connection db = ersterMandant.User.Datenbankverbindung;
+			int tech = db.InsertValues_ID("technologie", new Parameter("aTechnologienummer", "KA-400"), new Parameter("aBezeichnung", "Platte"),
+				new Parameter("fpLosgroesse", 1), new Parameter("fpLosgroesseWE", 32), new Parameter("Bearbeiter", 1));
+			int ag = db.InsertValues_ID("arbeitsgang", new Parameter("aArbeitsgangnummer", "AG-40"), new Parameter("aBezeichnung", "Sägen"), new Parameter("bEigenleistbar", 1),
+				new Parameter("fpBearbeitungMenge", 1), new Parameter("fpBearbeitungMengeWE", 32), new Parameter("fpDurchschnittDauerWE", 12));
+			db.InsertValues("eigenleistung", new Parameter("ArbeitsgangID", ag), new Parameter("fpRuestzeitWE", 12), new Parameter("fpDurchlaufzeitWE", 12),
+				new Parameter("fpDurchlaufzeitMaschWE", 12), new Parameter("fpTransportzeitWE", 12), new Parameter("fpLiegezeitWE", 12));
+			int pos = db.InsertValues_ID("techposition", new Parameter("TechnologieID", tech), new Parameter("KomponentID", ag), new Parameter("PosNummer", 10), new Parameter("bCanEigen", 1),
+				new Parameter("fpMengeVar", 1), new Parameter("fpBenoetigteMenge", 1));
+			foreach (string nummer in new[] { "KA-401", "KA-402" })
+			{
+				int basis = db.InsertValues_ID("basisartikel", new Parameter("EKFaktorID", 1), new Parameter("PPSEinheitID", 32), new Parameter("VkEinheitID", 32), new Parameter("fpVKMenge", 1));
+				int variante = db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", nummer), new Parameter("aBez", "Blech " + nummer));
+				db.InsertValues("techposmatzuordnung", new Parameter("OberTechnologieID", tech), new Parameter("TechnologieID", DBNull.Value), new Parameter("TechPosID", pos), new Parameter("VariantenID", variante),
+					new Parameter("fpMengeVar", 1), new Parameter("fpMengeVarWE", 32), new Parameter("fpMengeFixWE", 32), new Parameter("fpLieferzeitWE", 12), new Parameter("fpEntnommenWE", 32),
+					new Parameter("eOptionalSelected", 2));
+			}
+			using (Label status = new Label())
+			using (PPS.Planung.Technologien.Kalkulation.Controls.KalkulationsChoozer choozer = new PPS.Planung.Technologien.Kalkulation.Controls.KalkulationsChoozer())
+			{
+				choozer.LaStatusText = status;
+				choozer.Initialize(new PPS.Planung.Technologien.Technologie(tech));
+				Assert.Equal("Mindestens einem Arbeitsgang sind mehrere optionale Materialen zugeordnet.", status.Text);
+			}
+		}
+
 		// The calculation's supplier cache gives a supplier's catalogue entries of an article, once loaded, again on the next
 		// ask (it matched them by the first entry's own ID instead of its supplier, so it loaded and stored them anew).
 		[Fact]
