@@ -369,6 +369,9 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 			rlvRabatte.SetColumnTypes(spaltenTypen);
 
 			cbPreiseEinzeln.Checked = PreiseEinzelnChecked;
+			cbFesterLieferant.Text = cbPreiseEinzeln.Checked ?
+				WindowsControlLibrary.Globalization.Sprachtools.Translate("Diesen Preis für das selbe Material in allen Staffeln verwenden") :
+				WindowsControlLibrary.Globalization.Sprachtools.Translate("Diesen Lieferanten für das selbe Material in allen Staffeln verwenden");
 			if (cbPreiseEinzeln.Checked)
 				rlvLieferanten.Visible = false;
 			else
