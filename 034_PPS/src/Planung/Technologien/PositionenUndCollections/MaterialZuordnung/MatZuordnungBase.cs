@@ -171,8 +171,8 @@ namespace PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung
   }
 
   /// <summary>
-  /// A location ID of zero skips the lookup and goes straight to the fallbacks; Artikel must not be
-  /// null here unlike in LagerplatzIDVerifizieren.
+  /// A location ID of zero skips the lookup and goes straight to the fallbacks; as in
+  /// LagerplatzIDVerifizieren, Artikel may be null here.
   /// </summary>
   public LagerBereich GetLagerBereich()
   {
@@ -181,7 +181,7 @@ namespace PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung
     return lp;
    if( IsKundenbeistellung == true )
     return Lager.GetKundenbeistellLager();
-   if( Artikel.DefaultLager != null )
+   if( Artikel != null && Artikel.DefaultLager != null )
     return Artikel.DefaultLager.LagerBereich;
    return LagerEinrichtung.GetEinrichtung().Standardlager.LagerBereich;
   }
