@@ -676,9 +676,11 @@ namespace PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung
 			this.EKP = artikel.EKP;
 			// Resets the factor to 0, which means no material factor.
 			this.MaterialFaktor = 0.0m;
-			// A non-optional call leaves the current optional state as it is.
+			// A non-optional call makes the position non-optional.
 			if (optional)
 			{ this.OptionalSelected = OptionalSelected.OptionalAndSelected; }
+			else
+			{ this.OptionalSelected = OptionalSelected.NonOptional; }
 			this.MaterialBaugruppenBezug = bezug;
 			// Both quantities start at zero in the PPS unit of the source, so AddiereArtikelMenge
 			// can add to them in that unit.
