@@ -619,11 +619,12 @@ namespace PPS.Planung.Technologien
                     }
                 }
 
-                // If the unit cannot be converted, the += throws and the catch reports a wrong
-                // unit. If the first addition succeeds and the second one throws, MengeVar has
-                // already changed.
-                MengeVar += am.MengeVarPPS * faktor;
-                MengeFix += am.MengeFixPPS * faktor;
+                // If the unit cannot be converted, the + throws and the catch reports a wrong
+                // unit. Both sums are computed before either quantity is assigned.
+                var neueMengeVar = MengeVar + am.MengeVarPPS * faktor;
+                var neueMengeFix = MengeFix + am.MengeFixPPS * faktor;
+                MengeVar = neueMengeVar;
+                MengeFix = neueMengeFix;
             }
             catch
             {
