@@ -520,9 +520,9 @@ namespace PPS.Planung.Technologien.Controls
           LagerBereich lb = null;
           LagerInfoMAC lim = null;
           LagerInfoMAC lim2 = null;
-          // Stock info is fetched only for stock-kept, non-direct items. Otherwise lim, lim2 and
-          // lb stay null for CreateAnzeige.
-          if (matpos.Artikel.BasisArtikel.Bestandführung && !matpos.IsDirektArtikel)
+          // Stock info is fetched only for stock-kept, non-direct items with a base article.
+          // Otherwise lim, lim2 and lb stay null for CreateAnzeige.
+          if (matpos.Artikel.BasisArtikel != null && matpos.Artikel.BasisArtikel.Bestandführung && !matpos.IsDirektArtikel)
           {
             lb = matpos.GetLagerBereich();
             lim = GetLagerInfo(matpos.Artikel.ID, lb.Lager, materialcache, matpos.IsKundenbeistellung, (aktFertigungsauftrag == null ? 0 : aktFertigungsauftrag.ID));
