@@ -75,9 +75,9 @@ public partial class MengenAuswertControl : ZephirUserControl, IProtectableContr
 				LagerInfoMAC lagerInfoLager = null;
 				LagerInfoMAC lagerInfoGesamt = null;
 				// Stock data is looked up only for stock-managed articles that are not direct
-				// articles; for all others the lookup values stay null when they reach
-				// CreateAnzeige.
-				if (!material.IsDirektArtikel && material.Artikel.BasisArtikel.Bestandführung)
+				// articles and have a base article; for all others the lookup values stay null
+				// when they reach CreateAnzeige.
+				if (!material.IsDirektArtikel && material.Artikel.BasisArtikel != null && material.Artikel.BasisArtikel.Bestandführung)
 				{
 					lagerBereich = material.GetLagerBereich();
 					lagerInfoLager = GetLagerInfo(material.Artikel.ID, lagerBereich.Lager, LGInfoList, material.IsKundenbeistellung, (aktFertigungsauftrag == null) ? 0 : aktFertigungsauftrag.ID);
