@@ -48,6 +48,7 @@ namespace PPS.Planung.Technologien.PositionenUndCollections
 
 			ID = row.GetInt32("TPBedienungID");
 			PositionID = row.GetInt32("PositionID");
+			AktPositionID = row.GetNullsafeInt("AktPositionID");
 			BedTyp = BedingungsTyp.GetByID(row.GetInt32("eBedienungsTyp"));
 			PosNummer = row.GetInt32("PosNummer");
 			Bezeichnung = row.GetString("Bezeichnung");
