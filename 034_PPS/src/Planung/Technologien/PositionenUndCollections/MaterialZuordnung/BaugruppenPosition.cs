@@ -688,7 +688,7 @@ namespace PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung
 						CanEigen			= CanEigenleistung,
 						CanLager			= CanEinkauf,
 						MaterialFaktor		= zdr.IsDBNull("fpMaterialFaktor") ? 0.0m : (decimal)zdr["fpMaterialFaktor"],
-						IsOptional			= OptionalSelected == OptionalSelected.OptionalAndNonSelected,
+						IsOptional			= OptionalSelected == OptionalSelected.OptionalAndNonSelected || OptionalSelected == OptionalSelected.OptionalAndSelected,
 						MaterialBaugruppenBezug = MaterialBaugruppenBezug,
 						Bemerkung			= Bemerkung
 					};
