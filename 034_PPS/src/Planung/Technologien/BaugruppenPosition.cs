@@ -642,9 +642,8 @@ namespace PPS.Planung.Technologien
                 elb.CanLager = this.CanEinkauf;
                 // A DBNull factor is returned as 0 here.
                 elb.MaterialFaktor = this.zdr.IsDBNull("fpMaterialFaktor") ? 0 : (decimal)this.zdr["fpMaterialFaktor"];
-                // Only the unselected optional state maps to IsOptional; an optional line already
-                // selected is reported as not optional.
-                elb.IsOptional = this.OptionalSelected == OptionalSelected.OptionalAndNonSelected;
+                // Both optional states, unselected and selected, map to IsOptional.
+                elb.IsOptional = this.OptionalSelected == OptionalSelected.OptionalAndNonSelected || this.OptionalSelected == OptionalSelected.OptionalAndSelected;
                 elb.MaterialBaugruppenBezug = MaterialBaugruppenBezug;
                 elb.Bemerkung = this.Bemerkung;
                 return elb;
