@@ -38,6 +38,7 @@ namespace PPS.Planung.Technologien
             zdr[zdr.ObjektIndex] = this;
             ID = row.GetInt32("TPBedienungID");
             PositionID = row.GetInt32("PositionID");
+            AktPositionID = row.GetNullsafeInt("AktPositionID");
 
 
             // GetByID maps the stored type number to one of the static instances, so comparisons
