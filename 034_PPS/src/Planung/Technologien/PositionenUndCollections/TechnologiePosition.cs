@@ -370,6 +370,7 @@ namespace PPS.Planung.Technologien.PositionenUndCollections
 		/// <param name="copyPos"></param>
 		/// <param name="tech"></param>
 		public TechnologiePosition(TechnologiePosition copyPos, Technologie tech)
+			: this(tech.Positioncollection, tech)
 		{
 			this.tech = tech;
 			this.MengeFix = copyPos.MengeFix;
