@@ -511,12 +511,13 @@ namespace PPS.Planung.Technologien.PositionenUndCollections
 							//auch die Artikelrabatte kopieren --> RabattSysteme!
 							WaWi.Artikel.Rabatte.RabattCollection.TechnologiePositionsRabatteKopieren (oldTechPos.PosID, newPos.PosID); 
 						}
-					// A separate TechPosText row is written only when the source has a long text.
-					// SaveText(true) forces an insert even though newPos is no longer new at this
-					// point.
-					if (oldTechPos.Langtext != string.Empty)
+					// A separate TechPosText row is written only when the source has a long or short
+					// text. SaveText(true) forces an insert even though newPos is no longer new at
+					// this point.
+					if (oldTechPos.Langtext != string.Empty || oldTechPos.Kurztext != string.Empty)
 					{
 						newPos.Langtext = oldTechPos.Langtext;
+						newPos.Kurztext = oldTechPos.Kurztext;
 						newPos.SaveText (true);
 					}
 
