@@ -542,6 +542,77 @@ namespace Tests
 			}
 		}
 
+		// Produktion > Technologien, tabs Lagerübersicht and Lagerstrukturübersicht of a routing: a material whose article
+		// has no base article is listed without stock figures (a null reference aborted the whole list).
+		[Fact]
+		public void RoutingStockListsShowMaterialWithoutBaseArticle()
+		{
+			string nummer = "LT-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			int material;
+			int techID = TechnologieAnlegen(nummer, out material);
+			mandant.Db.nonquery("UPDATE varianten SET BasisArtikelID=0 WHERE VariantenID=@v", new Parameter("v", material));
+			foreach (var ansicht in new[] { PPS.Enumerations.MengenAuswertArt.LagerÜbersicht, PPS.Enumerations.MengenAuswertArt.LagerStrukturÜbersicht })
+			using (PPS.Planung.Technologien.Controls.MengenAuswertControl control = new PPS.Planung.Technologien.Controls.MengenAuswertControl())
+			{
+				Technologie tech = new Technologie(techID);
+				control.InitAuswahl(tech, tech.Losgröße, null, ansicht);
+				var zeilen = new System.Collections.Generic.List<string>();
+				Action<System.Collections.IEnumerable> sammeln = null;
+				sammeln = items =>
+				{
+					foreach (WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem item in items)
+					{
+						zeilen.Add(string.Join("|", item.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(u => u.Text)));
+						sammeln(item.Items);
+					}
+				};
+				sammeln(Feld<ListView>(control, "tlvLager").Items);
+				Assert.Contains(zeilen, z => z.Contains("M-" + nummer));
+			}
+		}
+
+		// Produktion > Technologien, conditions of a work step: saving a stored condition keeps the step it belongs to
+		// (the step's ID was not read from the row, so saving wrote 0 and the condition fell off its step).
+		[Fact]
+		public void SavingAStoredConditionKeepsItsStep()
+		{
+			int techID = TechnologieAnlegen("BD-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+			int posID = Convert.ToInt32(mandant.Db.getScalar("SELECT PositionID FROM techposition WHERE TechnologieID=@t", new Parameter("t", techID)));
+			int bedID = mandant.Db.InsertValues_ID("techpositionbedienung", new Parameter("AktPositionID", posID), new Parameter("PositionID", posID),
+				new Parameter("eBedienungsTyp", PPS.Planung.Technologien.PositionenUndCollections.BedingungsTyp.Gleichzeitig.ID));
+			new Technologie(techID).Positioncollection[0].BedingungCollection.Update();
+			Assert.Equal(posID, Convert.ToInt32(mandant.Db.getScalar("SELECT AktPositionID FROM techpositionbedienung WHERE TPBedienungID=@id", new Parameter("id", bedID))));
+		}
+
+		// Rule: the target quantity of a flexible work step is its needed quantity times order quantity / lot size, in the
+		// step's unit: 2 kg per piece for 5 pieces are 10 kg (it carried the product's unit, pieces).
+		[Fact]
+		public void TargetQuantityOfAFlexibleStepKeepsTheStepsUnit()
+		{
+			string nummer = "SM-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			int techID = TechnologieAnlegen(nummer);
+			mandant.Db.nonquery("UPDATE arbeitsgang SET eFertigungskonzept=@k WHERE aArbeitsgangnummer=@nr",
+				new Parameter("k", PPS.Enumerations.Fertigungskonzept.Flexibel.ID), new Parameter("nr", "AG-" + nummer));
+			if (Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM ppseinheit WHERE EinheitID=21")) == 0)
+				mandant.Db.InsertValues("ppseinheit", new Parameter("EinheitID", 21), new Parameter("KategorieID", 3), new Parameter("fpFaktor", 1m),
+					new Parameter("bDefault", true), new Parameter("aBez", "Kilogramm"), new Parameter("aEinheitenzeichen", "kg"));
+			EinheitenTabelle.Neuladen();
+			Einheit stück = EinheitenTabelle.GetEinheitByID(1), kg = EinheitenTabelle.GetEinheitByID(21);
+			Fertigungsauftrag auftrag = new Fertigungsauftrag();
+			auftrag.Bearbeiter = mandant.User;
+			auftrag.Sollmenge = new WertEinheit(5m, stück);
+			auftrag.Zusatzmenge = new WertEinheit(0m, stück);
+			auftrag.CreateFertigungsauftrag(new Technologie(techID), false, false, false);
+			auftrag.Save();
+			FertigungsauftragPosition schritt = new Fertigungsauftrag(auftrag.ID).GetAllePositionen().Cast<FertigungsauftragPosition>()
+				.First(p => p.Typ == FAPositionsTyp.Arbeitsgang);
+
+			WertEinheit soll = MengenVerrechner.SollMengeBerechnen(schritt, new WertEinheit(1m, stück), new WertEinheit(5m, stück), new WertEinheit(2m, kg),
+				0m, new WertEinheit(0m, kg), 0m, 0m);
+			Assert.Equal(kg.ID, soll.AktEinheit.ID);
+			Assert.Equal(10m, soll.Wert);
+		}
+
 		// Rule: two bookings of one work step merge into one slot from the earlier start to the later end
 		// (a second booking that started earlier shrank the slot to 10:00-11:00).
 		[Fact]
