@@ -584,6 +584,19 @@ namespace Tests
 			Assert.Equal(posID, Convert.ToInt32(mandant.Db.getScalar("SELECT AktPositionID FROM techpositionbedienung WHERE TPBedienungID=@id", new Parameter("id", bedID))));
 		}
 
+		// Produktion > Technologien, pasting one work step twice into its routing: both copies are stored (the second copy
+		// added the step's mapping once more and aborted on the duplicate key).
+		[Fact]
+		public void WorkStepCopiedTwiceIntoItsRoutingGivesTwoCopies()
+		{
+			int techID = TechnologieAnlegen("KP-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+			Technologie tech = new Technologie(techID);
+			PPS.Planung.Technologien.PositionenUndCollections.TechnologiePosition schritt = tech.Positioncollection[0];
+			schritt.Copy(schritt, tech.Positioncollection, tech, false, tech.Variante);
+			schritt.Copy(schritt, tech.Positioncollection, tech, false, tech.Variante);
+			Assert.Equal(3, Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM techposition WHERE TechnologieID=@t", new Parameter("t", techID))));
+		}
+
 		// Rule: the target quantity of a flexible work step is its needed quantity times order quantity / lot size, in the
 		// step's unit: 2 kg per piece for 5 pieces are 10 kg (it carried the product's unit, pieces).
 		[Fact]
