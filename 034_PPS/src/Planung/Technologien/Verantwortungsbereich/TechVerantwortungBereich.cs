@@ -212,6 +212,10 @@ public class TechVerantwortungBereich : ZephirUserControl, IProtectableControl
 		{
 			lvi.SubItems[chBearbeiter.Index].Text = vb.UnternehmensBereich.Bezeichnung;
 		}
+		else
+		{
+			lvi.SubItems[chBearbeiter.Index].Text = string.Empty;
+		}
 
 		lvBereichszuweisung.EndUpdate();
 	}
