@@ -72,8 +72,8 @@ namespace PPS
 					{
 						technologiepositionnummer = value;
 
-						// An empty value loads nothing here; the field is cleared further down,
-						// after the try block.
+						// An empty value clears the position before the change event; the text
+						// boxes are cleared further down, after the try block.
 						if (!string.IsNullOrEmpty(value))
 						{
 							if (PositionsTyp == Planung.Technologien.PositionsTyp.Arbeitsgang)
@@ -81,6 +81,7 @@ namespace PPS
 								// The lookup may throw; the catch block below then shows the
 								// entered number with an empty description.
 								TechnologiePosition = new Arbeitsgang(technologiepositionnummer);
+								techPosNichtGefunden = false;
 							}
 
 							else
@@ -89,6 +90,10 @@ namespace PPS
 								// number is accepted and the not-found flag is reset.
 								techPosNichtGefunden = false;
 							}
+						}
+						else
+						{
+							TechnologiePosition = null;
 						}
 						OnAuswahlGeändert();	// Sonst wird Ereignis nicht ausgelöst, da ein eigener Setter vorhanden ist
 
