@@ -70,6 +70,7 @@ namespace PPS.Planung.Technologien.Controls
 		private ColumnHeader chBezeichnung2;
 		private ColumnHeader chVersion;
 		private ColumnHeader chWerkbereich;
+		private readonly System.Drawing.Font optionalFont = new System.Drawing.Font("Arial", (float)8, System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Italic);
 
         #region Events
 
@@ -1234,7 +1235,7 @@ namespace PPS.Planung.Technologien.Controls
 		{
 			tlvi.SubItems[this.chEmpty.Index].Text = Sprachtools.Translate("optional");
 			tlvi.SubItems[this.chEmpty.Index].ForeColor = Color.Red;
-			tlvi.SubItems[this.chEmpty.Index].Font = new System.Drawing.Font("Arial", (float)8, System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Italic);
+			tlvi.SubItems[this.chEmpty.Index].Font = optionalFont;
 		}
 
 		/// <summary>
@@ -1454,8 +1455,11 @@ namespace PPS.Planung.Technologien.Controls
 					tlvi.SubItems[this.chBezeichnung2.Index].Text = bgPos.Technologie.BasisArtikel.DefaultVariante.Beschreibung;
 				}
 
-				tlvi.SubItems[this.chZeichNr.Index].Text = tech.BasisArtikel.Zeichnungsnummer;
-				tlvi.SubItems[this.chVersion.Index].Text = tech.BasisArtikel.Version;
+				if (tech.BasisArtikel != null)
+				{
+					tlvi.SubItems[this.chZeichNr.Index].Text = tech.BasisArtikel.Zeichnungsnummer;
+					tlvi.SubItems[this.chVersion.Index].Text = tech.BasisArtikel.Version;
+				}
 				tlvi.Items.Add("");
 				if (bgPos.MengeFix != null)
 					tlvi.SubItems[this.chMengeFix.Index].Text = Format.NKSMinAnzeige(bgPos.MengeFix.Wert);
@@ -1549,8 +1553,8 @@ namespace PPS.Planung.Technologien.Controls
 
 					else if (tlvi.Tag is Technologie) //Technologie/Bg
 					{
-						// Operations of a technology are added in reverse collection order.
-						for (int i = ((Technologie)tlvi.Tag).Positioncollection.Count - 1; i >= 0; i--)
+						// Operations of a technology are added in collection order.
+						for (int i = 0; i < ((Technologie)tlvi.Tag).Positioncollection.Count; i++)
 							AddArbeitsgang(tlvi, ((Technologie)tlvi.Tag).Positioncollection[i]);
 					}
 
@@ -1687,7 +1691,8 @@ namespace PPS.Planung.Technologien.Controls
 				if (bgPos.IsKundenbeistellung)
 					tlvi.SubItems[this.chTyp.Index].Text += " (" + Sprachtools.Translate("KB") + ")";
 				
-				tlvi.SubItems[this.chBauform.Index].Text	= (bgPos as MaterialPosition).Artikel.BasisArtikel.Bauform;
+				if (!ma.IsDirektArtikel && ma.Artikel.BasisArtikel != null)
+					tlvi.SubItems[this.chBauform.Index].Text	= (bgPos as MaterialPosition).Artikel.BasisArtikel.Bauform;
 				tlvi.ImageIndex = IconZuornung(FAPositionsTyp.Material, bgPos.MaterialBaugruppenBezug, null, false);
 				SetColor(tlvi, PPSItemKennzeichen.MaterialItem);
 			}
@@ -1865,10 +1870,7 @@ namespace PPS.Planung.Technologien.Controls
 		{
 			TechnologieTreeListViewItem tlvi = new TechnologieTreeListViewItem(new String[this.Columns.Count]);
 			tlvi.AktuelleTechPosition = techPos;
-			// This text is overwritten on the next line, so the type column always shows only the
-			// outsourced-work label.
 			tlvi.SubItems[this.chTyp.Index].Text = ((object)FAPositionsTyp.Fremdleistung).ToString() + (techPos.Arbeitsgang.IsLohnbearbeitung ? Sprachtools.Translate(" mit Beistellungen") : "");
-            tlvi.SubItems[this.chTyp.Index].Text = FAPositionsTyp.Fremdleistung.ToString();
             tlvi.SubItems[this.chNummer.Index].Text = techPos.FLTechPos.ArtikelNummer;
             tlvi.SubItems[this.chBezeichnung.Index].Text = techPos.FLTechPos.ArtikelBezeichnung;
 			tlvi.SubItems[this.chBezeichnung2.Index].Text = techPos.FLTechPos.ArtikelBezeichnung2;
@@ -2448,6 +2450,7 @@ namespace PPS.Planung.Technologien.Controls
 				{
 					components.Dispose();
 				}
+				optionalFont.Dispose();
 			}
 			base.Dispose( disposing );
 		}
