@@ -1,6 +1,9 @@
 using System;
+using System.Linq;
 using DatabaseLibrary;
 using PPS.Planung.Technologien;
+using PPS.Planung.Technologien.Controls;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 using Xunit;
 
 namespace Tests
@@ -24,6 +27,17 @@ namespace Tests
 				mandant.Db.InsertValues("waehrung", new Parameter("WaehrungID", 1), new Parameter("aWaehrung", "Euro"), new Parameter("aKuerzel", "EUR"));
 				mandant.Db.InsertValues("mandant", new Parameter("MandID", 1), new Parameter("aFirm1", "Produktion-Test"), new Parameter("SprachID", 1), new Parameter("WaehrungID", 1));
 			}
+			// the units of quantities and times the routings keep (as in FertigungsauftragTests)
+			if (Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM ppseinheit")) == 0)
+			{
+				mandant.Db.InsertValues("ppseinheit", new Parameter("EinheitID", 1), new Parameter("KategorieID", 1), new Parameter("fpFaktor", 1m),
+					new Parameter("bDefault", true), new Parameter("aBez", "Stück"), new Parameter("aEinheitenzeichen", "Stk"));
+				mandant.Db.InsertValues("ppseinheit", new Parameter("EinheitID", 11), new Parameter("KategorieID", 2), new Parameter("fpFaktor", 1m),
+					new Parameter("bDefault", true), new Parameter("aBez", "Minute"), new Parameter("aEinheitenzeichen", "min"));
+				mandant.Db.InsertValues("ppseinheit", new Parameter("EinheitID", 12), new Parameter("KategorieID", 2), new Parameter("fpFaktor", 60m),
+					new Parameter("aBez", "Stunde"), new Parameter("aEinheitenzeichen", "h"));
+			}
+			EinheitenTabelle.Neuladen();
 		}
 
 		// An order taken out of the archive takes its routing, loaded by its ID, out with it (Fertigungsauftrag.Save:
@@ -37,6 +51,29 @@ namespace Tests
 			tech.IstArchiviert = false;
 			tech.SaveArchiviertFlag();
 			Assert.Equal(0, Convert.ToInt32(mandant.Db.getScalar("SELECT bArchiv FROM technologie WHERE TechnologieID=" + id)));
+		}
+
+		// The Details tree, a sub-assembly row expanded: its routing's operations are listed in their order 10, 20
+		// (they came in reverse, and the renumbering then wrote the reversed numbers back).
+		[Fact]
+		public void SubAssemblyRowListsItsOperationsInOrder()
+		{
+			string nummer = "TF-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			int id = mandant.Db.InsertValues_ID("technologie", new Parameter("aTechnologienummer", nummer), new Parameter("aBezeichnung", "Baugruppe"),
+				new Parameter("fpLosgroesse", 1), new Parameter("fpLosgroesseWE", 1));
+			foreach (int pos in new[] { 10, 20 })
+			{
+				int ag = mandant.Db.InsertValues_ID("arbeitsgang", new Parameter("aArbeitsgangnummer", nummer + "-" + pos), new Parameter("aBezeichnung", "Biegen"),
+					new Parameter("bEigenleistbar", 1), new Parameter("fpBearbeitungMenge", 1), new Parameter("fpBearbeitungMengeWE", 1), new Parameter("fpDurchschnittDauerWE", 11));
+				mandant.Db.InsertValues("techposition", new Parameter("TechnologieID", id), new Parameter("KomponentID", ag), new Parameter("PosNummer", pos), new Parameter("bCanEigen", 1));
+			}
+			using (TechnologieTreeView baum = new TechnologieTreeView())
+			{
+				TechnologieTreeListViewItem zeile = new TechnologieTreeListViewItem(new string[baum.Columns.Count]) { Tag = new Technologie(id) };
+				baum.Items.Add(zeile);
+				baum.UnterpositionAnfügen(zeile, zeile.Tag);
+				Assert.Equal(new[] { nummer + "-10", nummer + "-20" }, zeile.Items.Cast<System.Windows.Forms.ListViewItem>().Select(z => z.SubItems[baum.chNummer.Index].Text).ToArray());
+			}
 		}
 	}
 }
