@@ -253,9 +253,9 @@ namespace PPS.Planung.Technologien
             item.Tag = 0;
             item.SubItems[chHierTechnr.Index].Text = aktTechnologie.TechnologieNummer;
             item.SubItems[chHierBez1.Index].Text = aktTechnologie.Bezeichnung;
-            // Assumes the base article and its default variant exist; either being null throws
-            // here.
-            item.SubItems[chHierBez2.Index].Text = aktTechnologie.BasisArtikel.DefaultVariante.Beschreibung;
+            // Without a base article or default variant the second description stays empty.
+            if(aktTechnologie.BasisArtikel != null && aktTechnologie.BasisArtikel.DefaultVariante != null)
+                item.SubItems[chHierBez2.Index].Text = aktTechnologie.BasisArtikel.DefaultVariante.Beschreibung;
             item.ForeColor = Color.Blue;
             foreach(ListViewItem.ListViewSubItem subItem in item.SubItems)
                 subItem.ForeColor = Color.Blue;
