@@ -369,10 +369,10 @@ namespace PPS.Ressourcen.Maschinen
                         // throws and the catch below keeps the dialog open.
                         aktSchichtModellHistorySet.AnfangsschichtID = ((Betriebskalendar)cobSchichtArt.SelectedItem).BetriebskalenderID;
 
-                        // When the check fails and nothing is deleted, the dialog still closes
-                        // with OK, because only an exception cancels the close.
+                        // When the check fails and nothing is deleted, the close is cancelled.
                         if (!SchichtModellPruefung(maschineID, schichtModellHistorySetID, dataStartdatum.ZephirValue, dateEnddatum.ZephirValue, ref bStandardModellAngelegt, ref neuesModellFrueherStandardModell, ref historySetIDDel))
                         {
+                            e.Cancel = true;
                             // Wenn sowohl bStandardModellAngelegt als auch neuesModellFrueherStandardModell false sind, dann gibt es ein anderes Problem
                             // bei der Überprüfung der Zeiträume
                             if (!bStandardModellAngelegt && !neuesModellFrueherStandardModell)
@@ -390,6 +390,7 @@ namespace PPS.Ressourcen.Maschinen
                                 // GewaehlteSchichtModellHistorySet.
                                 StandardSchichtModellLoeschen(historySetIDDel);
 
+                                e.Cancel = false;
                                 DialogResult = DialogResult.OK;
                             }
                             // Fällt wenn man versucht einen Zeitraum für ein benutzerdefiniertes Schichtmodell anzulegen was im Zeitraum
