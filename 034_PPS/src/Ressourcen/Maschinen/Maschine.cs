@@ -1301,7 +1301,9 @@ namespace PPS.Ressourcen.Maschinen
 		public void MaschineStillegen()
 		{
 			// Zum Stilllegen muss der Satz zum Editieren gesperrt sein.
+			ZephirDate datum = this.datumStilllegung;
 			QueryEditmode();
+			this.datumStilllegung = datum;
 			
 			try
 			{
