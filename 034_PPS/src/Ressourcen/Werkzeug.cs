@@ -113,9 +113,9 @@ namespace PPS.Ressourcen
             bildGeladen = false;
 			user = Benutzerverwaltung.User.Current;
 			dbConn = user.Datenbankverbindung;
-			// Single quotes are doubled because the number is placed inside a quoted SQL literal;
+			// Backslashes and single quotes are doubled because the number is placed inside a quoted SQL literal;
 			// null stays null and matches no tool.
-			string nummerSql = werkzeugNummer == null ? null : werkzeugNummer.Replace("'", "''");
+			string nummerSql = werkzeugNummer == null ? null : werkzeugNummer.Replace("\\", "\\\\").Replace("'", "''");
 			using (IDataReaderEx reader = dbConn.getResultReaderEx("SELECT WerkzeugID from Werkzeug a left join Ressourcenheader h on h.RessourcenHeaderID = a.ressourcenheaderId where aNummer = '" + nummerSql + "' and h.TypID =2"))
 			{
 				// An unknown number throws, so a constructed instance always refers to an existing
