@@ -115,9 +115,9 @@ namespace PPS.Ressourcen
 		{
 			user=User.Current ;
 			dbConn = user.Datenbankverbindung;
-			// Single quotes are doubled because the number is placed directly into the SQL text; a
+			// Backslashes and single quotes are doubled because the number is placed directly into the SQL text; a
 			// null number is searched as an empty string.
-			using (IDataReaderEx rd = dbConn.getResultReaderEx("SELECT WerkzeugID from Werkzeug a left join Ressourcenheader h on h.RessourcenHeaderID = a.ressourcenheaderId where aNummer = '" + (werkzeugNummer ?? "").Replace("'", "''") + "' and h.TypID =" +  (int)StrukturTyp.Werkzeug  ))
+			using (IDataReaderEx rd = dbConn.getResultReaderEx("SELECT WerkzeugID from Werkzeug a left join Ressourcenheader h on h.RessourcenHeaderID = a.ressourcenheaderId where aNummer = '" + (werkzeugNummer ?? "").Replace("\\", "\\\\").Replace("'", "''") + "' and h.TypID =" +  (int)StrukturTyp.Werkzeug  ))
 			{
 				if (!rd.Read()) throw new ZephirRecordNotFoundException(Sprachtools.Translate("Das Werkzeug wurde nicht gefunden!"));
 				werkzeugID=rd.GetInt32("WerkzeugID");
@@ -180,8 +180,8 @@ namespace PPS.Ressourcen
 
 				History.Enabled =true ;
 			}
-			// Load creates the locker only once, so a lock already held is kept.
-			if (rowLocker == null) rowLocker = CreateRowVersionInfo();
+			// Load replaces the locker with a new one each time it runs.
+			rowLocker = CreateRowVersionInfo();
 
 		}
 
