@@ -454,7 +454,10 @@ namespace PPS.Ressourcen.Meldungen
                     }
                     if (ret == null)
                     {
-                        ret = item;
+                        if (item.DatetimeBis.Date <= User.Current.Datenbankverbindung.GetDate())
+                        {
+                            ret = item;
+                        }
                     }else
                     if (item.DatetimeBis > ret.DatetimeBis)
                     {
