@@ -885,6 +885,7 @@ namespace PPS.Ressourcen.Werkzeug
                 // The tool row goes first because it refers to the maintenance and header rows.
                 dbConn.DeleteRow("Werkzeug", "WerkzeugID=" + this.ID.ToString());
                 dbConn.nonquery("DELETE FROM RessourcenDetailDatensatz WHERE RessourcenDetailID=@id", new Parameter("id", detailDatensatzID));
+                dbConn.nonquery("DELETE FROM Werkzeug_Bild WHERE WerkzeugID=@id", new Parameter("id", this.ID));
                 dbConn.DeleteRow("Wartungsdaten", "WartungID=" + this.wartungID.ToString());
                 dbConn.DeleteRow("RessourcenHeader", "RessourcenHeaderID=" + headerID.ToString());
                 dbConn.Commit();
