@@ -564,6 +564,7 @@ namespace PPS.Ressourcen
 				// references.
 				dbConn.DeleteRow("Werkzeug", "WerkzeugID=" + this.ID);
 				dbConn.nonquery("DELETE FROM RessourcenDetailDatensatz WHERE RessourcenDetailID=@id", new Parameter("id", this.detailDatensatzID));
+				dbConn.nonquery("DELETE FROM Werkzeug_Bild WHERE WerkzeugID=@id", new Parameter("id", this.ID));
 				dbConn.DeleteRow("Wartungsdaten", "WartungID=" + this.wartungID);
 				dbConn.DeleteRow("RessourcenHeader", "RessourcenHeaderID=" + this.headerID);
 				dbConn.Commit();
