@@ -1076,7 +1076,7 @@ namespace PPS.Ressourcen {
 				dbConn.UpdateValues("RessourcenHeader", "RessourcenHeaderID = " + headerID,
 					new Parameter("RessourcenID", ID), new Parameter("aBezeichnung", bezeichnung), 
 					new Parameter("amatchCode", matchCode), new Parameter("aNummer", Nummer),	new Parameter("eStatus", ressourcenStatus), 
-					new Parameter("TypID", Typ.StrukturID), new Parameter("werkbereichID", werkbereich));
+					new Parameter("TypID", Typ.StrukturID), new Parameter("werkbereichID", Werkbereich));
 
 				if(wartung != null)
 					wartung.Save();
