@@ -172,5 +172,25 @@ namespace Tests
 			int[] ids = Bereich("WB-MIT", 20, false);
 			Assert.Equal("WB-MIT", new Werkbereich(ids[0]).Nummer);
 		}
+
+		// Produktion > Ressourcen > Maschinen: a machine loaded and saved without its area being read keeps its area
+		// (Save wrote the unloaded field, NULL).
+		[Fact]
+		public void MachineSavedKeepsItsArea()
+		{
+			int[] ids = Bereich("WB-M", 40, false);
+			// the root of the machines' type tree, as every client has it
+			mandant.Db.InsertValues("strukturtyp", new Parameter("StrukturTypID", 3), new Parameter("aBezeichnung", "Maschine"), new Parameter("lft", 1), new Parameter("rgt", 2), new Parameter("root", 3));
+			int kopf = mandant.Db.InsertValues_ID("ressourcenheader", new Parameter("TypID", 3), new Parameter("aNummer", "M-WB"), new Parameter("aBezeichnung", "Drehbank"),
+				new Parameter("dateAngelegtAm", DateTime.Today), new Parameter("WerkbereichID", ids[0]));
+			int detail = mandant.Db.InsertValues_ID("ressourcendetaildatensatz", new Parameter("fpStueckkosten", 0m));
+			int maschine = mandant.Db.InsertValues_ID("maschine", new Parameter("RessourcenHeaderID", kopf), new Parameter("DETAILID", detail), new Parameter("bArchiv", 0));
+			mandant.Db.nonquery("UPDATE ressourcenheader SET RessourcenID=@m WHERE RessourcenHeaderID=@k", new Parameter("m", maschine), new Parameter("k", kopf));
+			PPS.Ressourcen.Maschinen.Maschine m = new PPS.Ressourcen.Maschinen.Maschine(maschine);
+			m.QueryEditmode();
+			m.Save();
+			m.LeaveEditmode();
+			Assert.Equal(ids[0], Convert.ToInt32(mandant.Db.getScalar("SELECT WerkbereichID FROM ressourcenheader WHERE RessourcenHeaderID=@k", new Parameter("k", kopf))));
+		}
 	}
 }
