@@ -54,6 +54,8 @@ namespace Tests
 			int maschine = mandant.Db.InsertValues_ID("maschine", new Parameter("RessourcenHeaderID", kopf), new Parameter("DETAILID", detail), new Parameter("bArchiv", 0));
 			mandant.Db.nonquery("UPDATE ressourcenheader SET RessourcenID=@m WHERE RessourcenHeaderID=@k", new Parameter("m", maschine), new Parameter("k", kopf));
 			PPS.Ressourcen.Maschinen.Maschine m = new PPS.Ressourcen.Maschinen.Maschine(maschine);
+			// another user saves the machine meanwhile, so taking the lock reloads it
+			mandant.Db.nonquery("UPDATE ressourcenheader SET VersionHash=VersionHash+1 WHERE RessourcenHeaderID=@k", new Parameter("k", kopf));
 			m.DatumStillegung = new ZephirDate(new DateTime(2026, 3, 2));
 			m.MaschineStillegen();
 			m.LeaveEditmode();
