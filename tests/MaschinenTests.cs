@@ -61,5 +61,23 @@ namespace Tests
 			m.LeaveEditmode();
 			Assert.Equal(new DateTime(2026, 3, 2), Convert.ToDateTime(mandant.Db.getScalar("SELECT dateStillgelegt FROM maschine WHERE MaschinenID=@m", new Parameter("m", maschine))));
 		}
+
+		// A resource picker for machines: after an unknown number it holds no machine (it kept returning the machine
+		// chosen before, which a mask then saved).
+		[Fact]
+		public void PickerHoldsNoMachineAfterAnUnknownNumber()
+		{
+			int kopf = mandant.Db.InsertValues_ID("ressourcenheader", new Parameter("TypID", 3), new Parameter("aNummer", "M-PK"), new Parameter("aBezeichnung", "Stanze"), new Parameter("dateAngelegtAm", DateTime.Today));
+			int detail = mandant.Db.InsertValues_ID("ressourcendetaildatensatz", new Parameter("fpStueckkosten", 0m));
+			int maschine = mandant.Db.InsertValues_ID("maschine", new Parameter("RessourcenHeaderID", kopf), new Parameter("DETAILID", detail), new Parameter("bArchiv", 0));
+			mandant.Db.nonquery("UPDATE ressourcenheader SET RessourcenID=@m WHERE RessourcenHeaderID=@k", new Parameter("m", maschine), new Parameter("k", kopf));
+			using (PPS.Ressourcen.RessourcenPicker picker = new PPS.Ressourcen.RessourcenPicker { Typ = WindowsControlLibrary.Strukturen.StrukturTyp.Maschine })
+			{
+				picker.RessourcenNummer = "M-PK";
+				Assert.NotNull(picker.Ressource);
+				Assert.ThrowsAny<Exception>(() => picker.RessourcenNummer = "M-UNBEKANNT");
+				Assert.Null(picker.Ressource);
+			}
+		}
 	}
 }
