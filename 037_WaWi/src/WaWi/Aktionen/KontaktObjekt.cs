@@ -224,8 +224,8 @@ namespace WaWi.Aktionen
                 }
 
                 // Without a direct e-mail, the first contact person that has one is used, and
-                // VollName is switched to that person's name. If none has one, the e-mail is
-                // empty.
+                // VollName and the Ansprechpartner are switched to that person. If none has one,
+                // the e-mail is empty.
                 email = String.IsNullOrEmpty(k.Email) ? GetAnsprechpartnerEmail(k, typEmpfänger) : k.Email;
             }
             else if (empfänger.GetType() == typeof(Lieferant))
@@ -389,6 +389,8 @@ namespace WaWi.Aktionen
                     if (!String.IsNullOrEmpty(k.Ansprechpartner[i].EMail))
                     {
                         vollName = k.Ansprechpartner[i].VollName;
+                        ansprechpartnerID = k.Ansprechpartner[i].ID;
+                        ansprechpartnerVollName = k.Ansprechpartner[i].VollName;
                         return k.Ansprechpartner[i].EMail;
                     }
             }
@@ -400,6 +402,8 @@ namespace WaWi.Aktionen
                     if (!String.IsNullOrEmpty(l.Ansprechpartner[i].EMail))
                     {
                         VollName = l.Ansprechpartner[i].VollName;
+                        ansprechpartnerID = l.Ansprechpartner[i].ID;
+                        ansprechpartnerVollName = l.Ansprechpartner[i].VollName;
                         return l.Ansprechpartner[i].EMail;
                     }
             }
