@@ -286,6 +286,27 @@ namespace Tests
 				Assert.Equal(2, alle.Liste.Items.Count);
 		}
 
+		// Datei > Stammdaten > Währungen: a currency changed on the mask and saved keeps its stored intermediate rounding.
+		[Fact]
+		public void CurrencySavedOnTheMaskKeepsItsIntermediateRounding()
+		{
+			db.Conn.InsertValues("waehrung", new Parameter("WaehrungID", 1), new Parameter("aWaehrung", "Euro"), new Parameter("aKuerzel", "EUR"),
+				new Parameter("fpKurs", 1m), new Parameter("NachkommaStellen", 2), new Parameter("ZwischenRunden", "4"), new Parameter("dateAktDatum", new DateTime(2026, 12, 1)));
+			WährungsModul.Währung.CacheDataFromDB_Währung = false;
+			using (WährungsModul.WährungsFormular form = new WährungsModul.WährungsFormular(user))
+			{
+				form.Show();
+				Application.DoEvents();
+				Feld<WindowsControlLibrary.WährungsSuchPanel>(form, "ucSuchPanel").WährungsListView.Items[0].Selected = true;
+				typeof(ZephirBaseForm).GetMethod("BearbeitenAusführen", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+				Feld<WindowsControlLibrary.BaseControls.ZephirTextBox>(form, "tbBezeichnung").Text = "Euro (EWU)";
+				Assert.True((bool)typeof(ZephirBaseForm).GetMethod("SpeichernAusführen", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null));
+				form.Close();
+			}
+
+			Assert.Equal("4", db.Conn.gettext("SELECT ZwischenRunden FROM waehrung WHERE aWaehrung='Euro (EWU)'"));
+		}
+
 		[Fact]
 		public void RawMaterialPriceSavedIsReadBackWithDateOfChange()
 		{
