@@ -142,6 +142,23 @@ namespace Tests
 			Assert.Contains("nicht alle Angaben", fehler.Message);
 		}
 
+		// Marketing > Aktionen: a customer without an e-mail address of his own is written to the first contact person
+		// who has one, and that one is the recipient's contact person, not the customer's first contact.
+		[Fact]
+		public void CustomerWithoutMailIsWrittenToTheContactWithMail()
+		{
+			var (kunde, _) = KundeMitAnsprechpartner("");
+			int mitMail = mandant.Db.InsertValues_ID("ansprechpartner", new Parameter("KundenID", kunde),
+				new Parameter("AnschriftID", mandant.Db.InsertValues_ID("anschrift", new Parameter("aOrt", "Ulm"))), new Parameter("AnredeID", 1),
+				new Parameter("TitelID", 1), new Parameter("aVName", "Jan"), new Parameter("aName", "Kern"), new Parameter("Nummer", 2),
+				new Parameter("aEMail", "jan@aktion.example"), new Parameter("bPost", 1));
+
+			WaWi.Aktionen.KontaktObjekt empfänger = new WaWi.Aktionen.KontaktObjekt(WaWi.Geschäftspartner.Geschäftspartner.GetGeschäftspartner(kunde),
+				WindowsControlLibrary.dokumentTyp.Email);
+			Assert.Equal("jan@aktion.example", empfänger.EMail);
+			Assert.Equal(mitMail, empfänger.AnsprechpartnerID);
+		}
+
 		private int Variante(string nummer) =>
 			mandant.Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", mandant.Db.InsertValues_ID("basisartikel", new Parameter("aZeichnungsnummer", ""))),
 				new Parameter("aArtikelNummer", nummer), new Parameter("aBez", "Pumpe " + nummer));
