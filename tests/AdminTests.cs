@@ -259,6 +259,16 @@ namespace Tests
 			Assert.Equal("Sehr geehrte Frau", a.Briefanrede);
 		}
 
+		// A new salutation taken into edit mode and then discarded leaves no row behind.
+		[Fact]
+		public void NewSalutationDiscardedInEditModeLeavesNoRow()
+		{
+			AnredeModul.Anrede anrede = new AnredeModul.Anrede(user);
+			anrede.QueryEditmode();
+			anrede.Reject();
+			Assert.Equal("0", db.Conn.gettext("SELECT COUNT(*) FROM anrede WHERE AnredeID=" + anrede.ID));
+		}
+
 		[Fact]
 		public void PlaceSavedIsFoundByTheSelectionOfItsCountry()
 		{
