@@ -709,20 +709,19 @@ namespace WaWi.Artikel.Artikelstamm.ImportExportXML
             {
                 // Two result kinds share one reader: typ 1 means stock rows exist (and "wert" is
                 // the largest ordered quantity), typ 2 means the variant is used in a technology
-                // position. Any row at all clears keineBestellterEK, so stock alone already blocks
-                // the sales unit change.
+                // position. The aggregates always return both rows; "wert" is NULL when nothing
+                // matches, and only a typ 1 row with a value blocks the sales unit change.
                 using (DataReaderEx dr = User.Current.Datenbankverbindung.getResultReaderEx("SELECT MAX(fpBestellt) AS wert, 1 AS typ FROM lagervariante WHERE variantenid=" + artikel.ID.ToString() + " AND (fpbestand!=0 OR fpbestellt!=0 OR fpVerfuegt!=0 OR fpReserviert!=0) UNION SELECT MIN(fpMengeVar), 2 FROM techposmatzuordnung WHERE variantenid=" + artikel.ID.ToString()))
                 {
                     while (dr.Read())
                     {
-                        // Set for every row, including typ 2, so a variant used only in
-                        // technologies also keeps its sales unit and quantity.
-                        keineBestellterEK = false;
+                        if (dr.GetInt32("typ") == 1 && !dr.IsDBNull("wert"))
+                            keineBestellterEK = false;
                         // Only a positive ordered quantity blocks the purchase unit and the
                         // purchase-to-stock factor; stock without open orders does not.
                         if (dr.GetInt32("typ") == 1 && dr.GetNullsafeDecimal("wert") > 0)
                             keineBestellterVK = false;
-                        if (dr.GetInt32("typ") == 2)
+                        if (dr.GetInt32("typ") == 2 && !dr.IsDBNull("wert"))
                             keineTechpos = false;
                     }
 
@@ -772,10 +771,9 @@ namespace WaWi.Artikel.Artikelstamm.ImportExportXML
                     }
                     if ((optionen & 32) != 0 && b.PPSEinheitID > 0)
                     {
-                        // If the exported PPS unit ID was not resolved, the indexer throws here,
-                        // outside the try below. The exception then reaches the transaction in
-                        // Importieren and rolls back this article.
-                        if (basisartikel.PPSEinheit == null || listEinheitenNachImportIDs[b.PPSEinheitID].Einheitenzeichen != basisartikel.PPSEinheit.Einheitenzeichen)
+                        // An unresolved exported PPS unit ID enters the branch, where the try
+                        // below turns the failed lookup into a note.
+                        if (basisartikel.PPSEinheit == null || !listEinheitenNachImportIDs.ContainsKey(b.PPSEinheitID) || listEinheitenNachImportIDs[b.PPSEinheitID].Einheitenzeichen != basisartikel.PPSEinheit.Einheitenzeichen)
                             if (keineTechpos)
                                 try
                                 {
