@@ -321,6 +321,7 @@ namespace WaWi.Artikel.Artikelstamm
                 }
                 catch (Exception ex)
                 {
+                    kundenkatalog = null;
                     this.Artikel = null;
                     tbNummer.Text = value;
                     OnAuswahlGeändert();
