@@ -19,6 +19,7 @@ namespace WaWi.Artikel.Artikelstamm
 	public class EinheitenUmrechnungDlg : ZephirDialog
 	{
 		private Einheitenumrechnung umrechnung;
+		private bool bFaktorLagerZuEkAlt;
 		private System.ComponentModel.IContainer components;
 		private ZephirLabel label1;
 		private ZephirLabel label2;
@@ -49,6 +50,7 @@ namespace WaWi.Artikel.Artikelstamm
             TextBoxenFormatieren();
 
 			umrechnung = Umrechnung;
+			bFaktorLagerZuEkAlt = umrechnung.bFaktorLagerZuEk;
             tbBezeichnung.Text = umrechnung.Bez;
 			tbEKPreisPro.Value = umrechnung.MengeEK;
 			tbVKPreisPro.Value = umrechnung.MengeVK;
@@ -104,7 +106,7 @@ namespace WaWi.Artikel.Artikelstamm
 
 		/// <summary>
 		/// Writes back after the base close, and only on OK; cancelling leaves the object untouched
-		/// except for a direction flag already toggled by the button.
+		/// and resets a direction flag already toggled by the button.
 		/// </summary>
 		protected override void OnClosed(EventArgs e)
 		{
@@ -118,6 +120,8 @@ namespace WaWi.Artikel.Artikelstamm
 				umrechnung.EinheitVK = ucEinheitVK.WaWiEinheit;
 				umrechnung.FaktorEkZuLager = tbUmrechnungsFaktor.Value;
 			}
+			else if (umrechnung != null)
+				umrechnung.bFaktorLagerZuEk = bFaktorLagerZuEkAlt;
 		}
 
 
