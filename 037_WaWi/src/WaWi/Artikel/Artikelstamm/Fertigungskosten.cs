@@ -43,6 +43,7 @@ namespace WaWi.Artikel.Artikelstamm
             KostenMaschineStück = RD.GetDecimal("fpKostenMaschineSt");
             KostenMaterialStück = RD.GetDecimal("fpKostenMaterialSt");
             KostenLohnStück = RD.GetDecimal("fpKostenLohnSt");
+            variantenID = RD.GetInt32("VariantenID");
 
             faktor = RD.GetNullsafeDecimal("fpFaktor");
 
