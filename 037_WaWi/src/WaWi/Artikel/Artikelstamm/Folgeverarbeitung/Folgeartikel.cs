@@ -60,8 +60,8 @@ namespace WaWi.Artikel.Artikelstamm.Folgeverarbeitung
             this.kbs = ((num & 4) == 4);
             this.lbs = ((num & 8) == 8);
             // Thresholds are kept as absolute values. The setters and Save apply Math.Abs as well.
-            this.oberSchwellenwert = Math.Abs(RD.GetInt32("fpSchwelleBis"));
-            this.unterschwellenwert = Math.Abs(RD.GetInt32("fpSchwelle"));
+            this.oberSchwellenwert = Math.Abs(RD.GetDecimal("fpSchwelleBis"));
+            this.unterschwellenwert = Math.Abs(RD.GetDecimal("fpSchwelle"));
             this.menge = RD.GetDecimal("fpMenge");
             this.einzelpreis = RD.GetDecimal("fpEinzelpreis");
 
