@@ -99,8 +99,8 @@ namespace WaWi.Artikel.Artikelstamm.Folgeverarbeitung
 
         /// <summary>
         /// Rebuilds the price and unit labels from the selected raw material, the weight factor
-        /// text and the parent item's sales unit. Amounts use MengenangabenNKS decimals, and the
-        /// per-kg price in laEuroJeKg uses EinzelpreiseNKS.
+        /// text and the parent item's sales unit. The current price uses EinzelpreiseNKS decimals,
+        /// the per-kg quantity MengenangabenNKS, and laEuroJeKg uses EinzelpreiseNKS.
         /// </summary>
         private void UpdateUI()
         {
@@ -112,7 +112,7 @@ namespace WaWi.Artikel.Artikelstamm.Folgeverarbeitung
                 // with separators from the current culture.
                 string str = "{0} {2}/{1}kg";
                 decimal num = selectedItem.Wert;
-                string wert = num.ToString("n" + this.einrichtung.MengenangabenNKS.ToString());
+                string wert = num.ToString("n" + this.einrichtung.EinzelpreiseNKS.ToString());
                 num = selectedItem.ProKilogramm;
                 string proKilogramm = num.ToString("n" + this.einrichtung.MengenangabenNKS.ToString());
                 string waehrung = this.user.Mandant.Währung.WKZ != "" ? this.user.Mandant.Währung.WKZ : this.user.Mandant.Währung.Kurzbez;
