@@ -30,9 +30,8 @@ namespace WaWi.Artikel.Artikelstamm
 			// Controls nicht mehr mit Binding auf Datenbankwerte starten.
 			if(User.Current==null) return;
 
-			// In edit mode the text box is set to Protected, even though the designer default is
-			// false.
-			if (Bearbeitungsmodus)
+			// Outside edit mode the text box is set to Protected; the designer default is false.
+			if (!Bearbeitungsmodus)
 				zephirRichTextBox1.Protected = true;
 
 			this.zephirRichTextBox1.Text = Inhalt;
