@@ -52,7 +52,8 @@ namespace WaWi.Artikel.Auswertung.Umsatzanalyse
                     + " JOIN BestellungArtikelPositionen bap ON bap.BestellungArtikelPositionenID=eap.BestellungArtikelPositionenID"
                     + " JOIN Varianten v ON bap.ArtikelID = v.VariantenID "
                     + " LEFT JOIN Stuecklisten s ON bap.StuecklisteID = s.StuecklistenID"
-                    + " LEFT JOIN stklst_positionen spos ON s.StuecklistenID = spos.StuecklistenID ";
+                    + " LEFT JOIN stklst_positionen spos ON s.StuecklistenID = spos.StuecklistenID "
+                    + " AND spos.Position = (SELECT MIN(sp2.Position) FROM stklst_positionen sp2 WHERE sp2.StuecklistenID = s.StuecklistenID) ";
 
                 if (Einkauf)
                 {
