@@ -76,6 +76,11 @@ public class FolgeverarbeitungsDialog : ZephirDialog
     private void cobTyp_SelectionChangeCommitted(object sender, EventArgs e)
     {
         paEingabefelder.Controls.Clear();
+        if (folgeverarbeitungsControl != null)
+        {
+            folgeverarbeitungsControl.Dispose();
+            folgeverarbeitungsControl = null;
+        }
 
         if ((cobTyp.SelectedItem as FolgeverarbeitungsTyp) == FolgeverarbeitungsTyp.Rohstoffaufpreis)
         {
@@ -118,7 +123,7 @@ public class FolgeverarbeitungsDialog : ZephirDialog
         else
         {
             // The panel was already cleared, so an unsupported type leaves no input panel and the
-            // previous control and object in place.
+            // previous object in place.
             ZephirEvents.Notification(Sprachtools.Translate("nicht unterstützt"));
             return;
         }
@@ -142,6 +147,11 @@ public class FolgeverarbeitungsDialog : ZephirDialog
         }
 
         paEingabefelder.Controls.Clear();
+        if (folgeverarbeitungsControl != null)
+        {
+            folgeverarbeitungsControl.Dispose();
+            folgeverarbeitungsControl = null;
+        }
 
         if ((cobTyp.SelectedItem as FolgeverarbeitungsTyp) == FolgeverarbeitungsTyp.Rohstoffaufpreis)
         {
