@@ -91,7 +91,10 @@ namespace WaWi.Artikel.Artikelstamm.Folgeverarbeitung
                 {
                     ppz.Save();
                 }
-                catch {}
+                catch (Exception ex)
+                {
+                    throw new ApplicationException(ex.Message, ex);
+                }
             }
         }
 
@@ -123,7 +126,7 @@ namespace WaWi.Artikel.Artikelstamm.Folgeverarbeitung
                 }
                 lvPositionen.Items.ShowAddedListViewItems();
 
-                if (verpackungsArtikel != null)
+                if (verpackungsArtikel != null && verpackungsArtikel.Artikel != null)
                     labelMenge.Text    += " pro " + verpackungsArtikel.Artikel.Artikelnummer;
             }
         }
