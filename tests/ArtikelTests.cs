@@ -87,6 +87,44 @@ namespace Tests
 			Assert.Single(PackplanZuordnung.Load(gelesen.Packplan));
 		}
 
+		// Artikel > Folgeverarbeitung > Folgeartikel: thresholds with decimals are read back as saved.
+		[Fact]
+		public void FollowUpArticleKeepsItsDecimalThresholds()
+		{
+			DB_Connection db = mandant.Db;
+			Artikel artikel = Artikel.Load(db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", db.InsertValues_ID("basisartikel", new Parameter("aZeichnungsnummer", ""))),
+				new Parameter("aArtikelNummer", "FA-1"), new Parameter("aBez", "Tisch")));
+			Artikel folge = Artikel.Load(db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", db.InsertValues_ID("basisartikel", new Parameter("aZeichnungsnummer", ""))),
+				new Parameter("aArtikelNummer", "FA-2"), new Parameter("aBez", "Tischbein")));
+			Folgeartikel fa = new Folgeartikel(artikel);
+			fa.FolgeArtikel = folge;
+			fa.Listenpreis = false;
+			fa.UnterSchwellenwert = 2.5m;
+			fa.OberSchwellenwert = 7.25m;
+			fa.Save();
+
+			Folgeartikel gelesen = Assert.IsType<Folgeartikel>(Assert.Single(FolgeverarbeitungsObjekt.GetFolgeverarbeitungsObjekte(artikel)));
+			Assert.Equal(2.5m, gelesen.UnterSchwellenwert);
+			Assert.Equal(7.25m, gelesen.OberSchwellenwert);
+		}
+
+		// Produktion > Kalkulation > Herstellkosten in den Artikel: the cost tiers of a variant, read and saved
+		// back, stay with that variant.
+		[Fact]
+		public void ManufacturingCostTiersSavedBackStayWithTheirVariant()
+		{
+			DB_Connection db = mandant.Db;
+			int varianteID = db.InsertValues_ID("varianten", new Parameter("aArtikelNummer", "FK-1"), new Parameter("aBez", "Regal"));
+			db.InsertValues("fertigungskosten", new Parameter("VariantenID", varianteID), new Parameter("fpMengeAb", 1m), new Parameter("fpKostenHerstellungSt", 12m));
+			db.InsertValues("fertigungskosten", new Parameter("VariantenID", varianteID), new Parameter("fpMengeAb", 100m), new Parameter("fpKostenHerstellungSt", 9m));
+
+			Fertigungskosten.Save(new System.Collections.Generic.List<Fertigungskosten>(Fertigungskosten.Load(varianteID)), varianteID, EnumSpeichertyp.AlteLöschen);
+
+			Fertigungskosten[] gelesen = Fertigungskosten.Load(varianteID);
+			Assert.Equal(2, gelesen.Length);
+			Assert.Equal(9m, gelesen[1].KostenHerstellungStück);
+		}
+
 		// Lager > Mehrfachkalkulation / Kalkulationsschemen: a calculation scheme (its kind and the values of the six
 		// price lists) is saved with its collection and found again by name in a freshly read one.
 		[Fact]
