@@ -206,5 +206,27 @@ namespace Tests
 			Assert.Equal(währung + "|0", db.gettext("SELECT CONCAT(r.WaehrungID, '|', r.BelegTyp) FROM rabatte r JOIN lieferantenartikelstamm l ON l.LieferantenArtikelstammID = r.LieferantenartikelID "
 				+ "WHERE l.aBestellnummer = @B", new Parameter("B", "LP-19")));
 		}
+
+		// Artikel > Import (XML) with "Verkaufseinheit": an existing article without stock takes the imported sales quantity.
+		[Fact]
+		public void XmlImportChangesTheSalesQuantityOfAnArticleWithoutStock()
+		{
+			DB_Connection db = mandant.User.Datenbankverbindung;
+			int basis = db.InsertValues_ID("basisartikel", new Parameter("aZeichnungsnummer", ""), new Parameter("fpVKMenge", 1m),
+				new Parameter("EKFaktorID", db.InsertValues_ID("einkauffaktor", new Parameter("fpEKMenge", 1m), new Parameter("fpFaktorEkZuVk", 1m))));
+			WaWi.Artikel.Artikelstamm.BasisArtikel basisartikel = WaWi.Artikel.Artikelstamm.Artikel.Load(db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", basis),
+				new Parameter("aArtikelNummer", "IM-1"))).BasisArtikel;
+			WaWi.Artikel.Artikelstamm.ImportExportXML.BasisArtikelXML b = (WaWi.Artikel.Artikelstamm.ImportExportXML.BasisArtikelXML)
+				System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(WaWi.Artikel.Artikelstamm.ImportExportXML.BasisArtikelXML));
+			b.aVKEinheit = basisartikel.VKEinheit;
+			b.fpVKMenge = 5m;
+			FieldInfo artikelXML = b.GetType().GetField("ArtikelXML");
+			artikelXML.SetValue(b, System.Runtime.Serialization.FormatterServices.GetUninitializedObject(artikelXML.FieldType));
+
+			object hinweise = typeof(WaWi.Artikel.Artikelstamm.ImportExportXML.ArtikelImport).GetMethod("EinheitenZuweisen", Flags)
+				.Invoke(new WaWi.Artikel.Artikelstamm.ImportExportXML.ArtikelImport(new System.Data.DataSet()), new object[] { basisartikel, b, 64, false });
+			Assert.Equal("", hinweise);
+			Assert.Equal(5m, basisartikel.VKMenge);
+		}
 	}
 }
