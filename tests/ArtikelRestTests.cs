@@ -144,5 +144,21 @@ namespace Tests
 			Assert.True(gelesen.AutomatischerAbgleich);
 			Assert.Equal(new TimeSpan(14, 30, 0), gelesen.AbgleichZeit);
 		}
+
+		// Artikel > Umrechnung (Einheitenumrechnung): the direction swapped with the button is dropped again when the dialog is
+		// cancelled.
+		[Fact]
+		public void UnitConversionCancelledKeepsItsDirection()
+		{
+			WaWi.Artikel.Artikelstamm.Einheitenumrechnung umrechnung = new WaWi.Artikel.Artikelstamm.Einheitenumrechnung(mandant.User);
+			using (WaWi.Artikel.Artikelstamm.EinheitenUmrechnungDlg dlg = new WaWi.Artikel.Artikelstamm.EinheitenUmrechnungDlg(umrechnung))
+			{
+				dlg.Show();
+				dlg.GetType().GetMethod("buFaktorEkVkBezugÄndern_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dlg, new object[] { null, EventArgs.Empty });
+				dlg.DialogResult = DialogResult.Cancel;
+				dlg.Close();
+			}
+			Assert.False(umrechnung.bFaktorLagerZuEk);
+		}
 	}
 }
