@@ -76,8 +76,6 @@ public class KalkulationsschemenPicker : BasePicker
             combo = value;
             if (combo != null)
             {
-                // This subscribes to SelectedValueChanged, while AktualisiereCombobox only removes
-                // and re-adds a SelectedIndexChanged handler.
                 combo.SelectedValueChanged += AktualisiereSchema;
             }
             AktualisiereCombobox();
@@ -143,9 +141,9 @@ public class KalkulationsschemenPicker : BasePicker
             }
             // The handler is taken off while setting the index, so the programmatic change does
             // not count as a user choice.
-            combo.SelectedIndexChanged -= new EventHandler(AktualisiereSchema);
+            combo.SelectedValueChanged -= new EventHandler(AktualisiereSchema);
             combo.SelectedIndex = num;
-            combo.SelectedIndexChanged += new EventHandler(AktualisiereSchema);
+            combo.SelectedValueChanged += new EventHandler(AktualisiereSchema);
             AktualisiereCombobox_Active = true;
         }
     }
