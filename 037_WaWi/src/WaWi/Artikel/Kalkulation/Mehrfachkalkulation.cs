@@ -400,10 +400,16 @@ namespace WaWi.Artikel.Kalkulation
 					{
 
 						Artikelstamm.Artikel artikel = Artikelstamm.Artikel.Load(erg.ArtikelID);
+						if ((artikel.BasisArtikel.EkpSchema == EkpSchema.ImmerDurchschnitt) ||
+						    (artikel.BasisArtikel.EkpSchema == EkpSchema.ImmerDurchschnittAllerEKP) ||
+						    (artikel.BasisArtikel.EkpSchema == EkpSchema.ImmerHerstellungskosten))
+						{
+							continue;
+						}
 						artikel.BasisArtikel.QueryEditmode();
 						// The new price is written as the manual purchase price. Switching the
-						// item to EkpManuell makes that value the one in effect, whichever EKP
-						// type it had before.
+						// item to EkpManuell makes that value the one in effect, whichever
+						// supported EKP type it had before.
 						artikel.BasisArtikel.EkpSchema=EkpSchema.EkpManuell;
 
 						// Negative prices are clamped to 0 here as well, so a preview value of
