@@ -160,7 +160,6 @@ public class ProduktionsartikelKalkulationDlg : FenvitoDialog
 							laGewinnUndRisikoUnterschritten.Text = Sprachtools.Translate("! Mindestgewinn unterschritten. Minimum VK-Preis für Preisliste '{0}' = {1}", LagerEinrichtung.GetEinrichtung().Preislisten[num3], d.ToString("n2"));
 						}
 						num3++;
-						num3++;
 					}
 				}
 			}
