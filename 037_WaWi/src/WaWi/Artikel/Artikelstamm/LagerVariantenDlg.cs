@@ -148,9 +148,8 @@ namespace WaWi.Artikel.Artikelstamm
       tbReserviert.Format = "n" + waWiEinrichtung.MengenangabenNKS;
 			tbBezeichnung.Text = lagerVariante.Bemerkung;
       cbGesperrt.Checked = lagerVariante.Gesperrt;
-			// IsDefault is assigned after the customer-supplied store check above and can tick the
-			// box again, but the box stays protected.
-			cbStandardlager.Checked = lagerVariante.IsDefault;
+			// A customer-supplied store stays cleared by the check above.
+			cbStandardlager.Checked = lagerVariante.IsDefault && lagerVariante.LagerBereich.LagerTyp != WaWi.Artikel.Lagerverwaltung.LagerTyp.Kundenbeistelllager;
 
 			cobLagerplatz.Items.Clear();
 			foreach(WaWi.Artikel.Lagerverwaltung.LagerPlatz tLagerPlatz in lagerVariante.LagerBereich.Lagerplätze)
