@@ -107,6 +107,7 @@ namespace WaWi.Artikel.Artikelstamm
 			ctl[chLagerGesamtpreis.Index] = ZephirColumnTypes.Zahl;
 			lvLagerPreise.SetColumnTypes(ctl);
 			this.Laden();
+			this.tbTendenz.TextChanged += new System.EventHandler(this.tbTendenz_TextChanged);
 			this.Updaten();
 		}
 
