@@ -203,6 +203,10 @@ namespace WaWi.Artikel.Artikelstamm
 
 			// Changes to the purchase price, surcharge or factor recalculate every row from its
 			// current price.
+			artikelFormular.tbEK.Validated       -= new EventHandler( Einkaufspreisgeändert );
+			artikelFormular.tbEK.Validated       -= new EventHandler( Einkaufspreisgeändert );
+			artikelFormular.tbZuschlag.Validated -= new EventHandler( Einkaufspreisgeändert );
+			artikelFormular.tbFaktor.Validated   -= new EventHandler( Einkaufspreisgeändert );
 			artikelFormular.tbEK.Validated       += new EventHandler( Einkaufspreisgeändert );
 			artikelFormular.tbEK.Validated       += new EventHandler( Einkaufspreisgeändert );
 			artikelFormular.tbZuschlag.Validated += new EventHandler( Einkaufspreisgeändert );
@@ -258,7 +262,7 @@ namespace WaWi.Artikel.Artikelstamm
             ekmenge = artikelFormular.Ekmenge;
             vkmenge = artikelFormular.Vkmenge;
 
-            var aufschlag = Row["Aufschlag"] != null ? decimal.Parse(Row["Aufschlag"].ToString()) : 0;
+            var aufschlag = !Row.IsNull("Aufschlag") ? decimal.Parse(Row["Aufschlag"].ToString()) : 0;
             var e = Ertragswerte.VonAufschlag(epProVkmenge, aufschlag, ekmenge, vkmenge);
 
             //Geändert um mit dem Preis der Anfrage vergleichen zu können
@@ -279,7 +283,7 @@ namespace WaWi.Artikel.Artikelstamm
             ekmenge = artikelFormular.Ekmenge;
             vkmenge = artikelFormular.Vkmenge;
 
-            var marge = Row["Marge"] != null ? decimal.Parse(Row["Marge"].ToString()) : 0;
+            var marge = !Row.IsNull("Marge") ? decimal.Parse(Row["Marge"].ToString()) : 0;
             // A margin of 100 or more is rejected with a message. It is clamped to 99.99 and
             // written back to the row, so VonMarge always receives a value below 100.
             if (marge >= 100)
@@ -330,7 +334,7 @@ namespace WaWi.Artikel.Artikelstamm
             ekmenge = artikelFormular.Ekmenge;
             vkmenge = artikelFormular.Vkmenge;
 
-            var rohertrag = Row["Rohertrag"] != null ? decimal.Parse(Row["Rohertrag"].ToString()) : 0;
+            var rohertrag = !Row.IsNull("Rohertrag") ? decimal.Parse(Row["Rohertrag"].ToString()) : 0;
             var e = Ertragswerte.VonRohertrag(epProVkmenge, rohertrag, ekmenge, vkmenge);
 
             //Geändert um mit dem Preis der Anfrage vergleichen zu können
@@ -351,7 +355,7 @@ namespace WaWi.Artikel.Artikelstamm
             ekmenge = artikelFormular.Ekmenge;
             vkmenge = artikelFormular.Vkmenge;
 
-            var usd = Row["USD"] != null ? decimal.Parse(Row["USD"].ToString()) : 0;
+            var usd = !Row.IsNull("USD") ? decimal.Parse(Row["USD"].ToString()) : 0;
             var e = Ertragswerte.VonUSD(epProVkmenge, usd, ekmenge, vkmenge);
 
             //Geändert um mit dem Preis der Anfrage vergleichen zu können
