@@ -244,6 +244,28 @@ namespace Tests
 			Assert.Equal(12.5m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpEKPManuell FROM varianten WHERE VariantenID=@id", new Parameter("id", v))));
 		}
 
+		// Lager > Mehrfachkalkulation: the average EKP is not supported, so taking over leaves such an article's EKP type
+		// and manual purchase price as they were.
+		[Fact]
+		public void ArticleMultiCostingLeavesAverageEkpArticle()
+		{
+			int v = mandant.Artikel("MK-4", "Bolzen 10 mm", 7m);
+			mandant.Db.nonquery("UPDATE basisartikel ba JOIN varianten v ON v.BasisArtikelID=ba.BasisArtikelID SET ba.eEKPSchema=@s WHERE v.VariantenID=@id",
+				new Parameter("s", WaWi.Artikel.Artikelstamm.EkpSchema.ImmerDurchschnitt.ID), new Parameter("id", v));
+			ArtikelBericht("Alle Artikel Durchschnitt");
+			using (ArtikelModul.Kalkulation.MehrfachKalkulationsForm form = new ArtikelModul.Kalkulation.MehrfachKalkulationsForm())
+			{
+				form.Show();
+				new DatensatzPermSet("", CallaTia.LizenzTyp.Init, false, form);
+				KalkulationEinstellen(form, "Alle Artikel Durchschnitt", ArtikelModul.Kalkulation.EkpKalkulationsArt.EuroAufschlagen, 2.5m);
+				Feld<ComboBox>(form, "cobAnwendung").SelectedItem = ArtikelModul.Kalkulation.KalkulationsSchemaAnwendung.ImmerEigenes;
+				Assert.True((bool)Aufrufen(form, "Übernehmen"));
+			}
+			Assert.Equal(7m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpEKPManuell FROM varianten WHERE VariantenID=@id", new Parameter("id", v))));
+			Assert.Equal(WaWi.Artikel.Artikelstamm.EkpSchema.ImmerDurchschnitt.ID, Convert.ToInt32(mandant.Db.getScalar(
+				"SELECT ba.eEKPSchema FROM basisartikel ba JOIN varianten v ON v.BasisArtikelID=ba.BasisArtikelID WHERE v.VariantenID=@id", new Parameter("id", v))));
+		}
+
 		// Datei > Dienste > Kalkulationsumstellung: an article with manual EKP whose default supplier lists it in his
 		// catalogue is switched to the main supplier's EKP; its manual EKP becomes the catalogue list price.
 		[Fact]
