@@ -266,6 +266,20 @@ namespace Tests
 				"SELECT ba.eEKPSchema FROM basisartikel ba JOIN varianten v ON v.BasisArtikelID=ba.BasisArtikelID WHERE v.VariantenID=@id", new Parameter("id", v))));
 		}
 
+		// Artikel > Letzte EKP: typing a new tendency stamps its date with today, replacing the stored one.
+		[Fact]
+		public void LastPurchasePricesStampTendencyDate()
+		{
+			int v = mandant.Artikel("TE-1", "Nagel 3 mm", 2m);
+			mandant.Db.nonquery("UPDATE varianten SET dateTendenz='2020-01-15' WHERE VariantenID=@id", new Parameter("id", v));
+			using (WaWi.Artikel.Artikelstamm.LetzteEKPForm form = new WaWi.Artikel.Artikelstamm.LetzteEKPForm(WaWi.Artikel.Artikelstamm.Artikel.Load(v)))
+			{
+				form.Show();
+				Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(form, "tbTendenz").Value = 4m;
+				Assert.Equal(mandant.Db.GetDateTime().Date, Feld<WindowsControlLibrary.BaseControls.ZephirDatePicker>(form, "dateTendenz").ZephirValue.Date);
+			}
+		}
+
 		// Datei > Dienste > Kalkulationsumstellung: an article with manual EKP whose default supplier lists it in his
 		// catalogue is switched to the main supplier's EKP; its manual EKP becomes the catalogue list price.
 		[Fact]
