@@ -140,5 +140,27 @@ namespace Tests
 			}
 			Assert.Equal(vorher, Convert.ToInt32(mandant.User.Datenbankverbindung.getScalar("SELECT COUNT(*) FROM basisartikel")));
 		}
+
+		// A sales price's margin emptied by the user counts as 0: the price is recalculated as for margin 0.
+		[Fact]
+		public void EmptiedMarginCountsAsZero()
+		{
+			using (ArtikelFormular form = new ArtikelFormular(false, "", "", false, false, 0))
+			{
+				form.Show();
+				Aufrufen(form, "Neu");
+				form.tbEK.Value = 10m;
+				System.Data.DataRow zeile = form.dgVerkaufspreise.Table.Rows[0];
+				zeile["Marge"] = 0m;
+				form.dgVerkaufspreise.UpdateRowVonMarge(zeile);
+				object preis = zeile["Preis"];
+				zeile["Marge"] = 50m;
+				form.dgVerkaufspreise.UpdateRowVonMarge(zeile);
+				zeile["Marge"] = DBNull.Value;
+				form.dgVerkaufspreise.UpdateRowVonMarge(zeile);
+				Assert.Equal(preis, zeile["Preis"]);
+				Aufrufen(form, "VerwerfenAusführen");
+			}
+		}
 	}
 }
