@@ -441,8 +441,8 @@ namespace PPS.Ressourcen.Mitarbeiter
         protected override void MaskenLaden()
         {
             // editiermodus is set to false while controls are filled so their change handlers do
-            // not react to the loading itself; the old value is put back at the end. If an
-            // exception occurs the old value is not restored.
+            // not react to the loading itself; the old value is put back at the end, also after
+            // an exception.
             bool editiermodusalt = editiermodus;
             this.editiermodus = false;
             try
@@ -582,11 +582,14 @@ namespace PPS.Ressourcen.Mitarbeiter
                         tsDrucken.Enabled = false;
                     }
                 }
-                editiermodus = editiermodusalt;
             }
             catch (Exception ex)
             {
                 ZephirEvents.Notification(ex);
+            }
+            finally
+            {
+                editiermodus = editiermodusalt;
             }
         }
 
