@@ -543,10 +543,9 @@ using WindowsControlLibrary.BaseControls;
                     // is locked for AKArt.Arbeitskraft.
                     ucfaktorlohn.Protected = (cobAKArt.SelectedItem == AKArt.Arbeitskraft) ? true : false;
                     UpdateButtons();
-                }
 
-            // This runs even when the save prompt or a disabled "new" button stopped the creation.
-            tbLohnkosten.Protected = false;
+                    tbLohnkosten.Protected = false;
+                }
         }
 
 
