@@ -473,10 +473,11 @@ namespace PPS.Ressourcen.Mitarbeiter
 		{
 			if (!CacheDataFromDB_Ausgeschieden)
 			{
-				// Without the cache, only own employees (Personal) are checked. Temporary workers
-				// are not covered here, unlike the cached list and the overload that takes a time.
+				// Without the cache, own employees (Personal) and temporary workers are checked, like
+				// the cached list and the overload that takes a time.
 				IDataReaderEx drExpireRdr = User.Current.Datenbankverbindung.getResultReaderEx(
-					@"SELECT a.arbeitskraftid FROM arbeitskraft a JOIN personal p ON p.persid = a.persid AND (p.dateaustritt < NOW() OR p.dateeintritt > NOW()) AND a.arbeitskraftid = " + akID);
+					@"SELECT a.arbeitskraftid FROM arbeitskraft a JOIN personal p ON p.persid = a.persid AND (p.dateaustritt < NOW() OR p.dateeintritt > NOW()) AND a.arbeitskraftid = " + akID +
+					" UNION SELECT a.arbeitskraftid FROM arbeitskraft a JOIN leiharbeiter l ON a.LeiharbeiterID = l.LeiharbID AND (l.dateaustritt < NOW() OR l.dateeintritt > NOW()) AND a.arbeitskraftid = ?", new Parameter("akID", akID));
 
 				return drExpireRdr.Read();
 			}
@@ -839,14 +840,11 @@ namespace PPS.Ressourcen.Mitarbeiter
 		public static Arbeitskraft GetArbeitskraftNachPersonal(int personalID)
 		{
 			// The new Arbeitskraft() constructor opens and commits its own transaction before this
-			// query runs. The object returned is still flagged as new, because isnew is never
-			// cleared, so a Save would insert a second record.
+			// query runs. The filled object is then marked as loaded and gets its row locker.
 			DB_Connection dbConn = User.Current.Datenbankverbindung;
 			Arbeitskraft arbeitskraft = new Arbeitskraft();
 
-			// There is no join condition tying d to the current row in the WHERE clause, so
-			// DISTINCT and the first row read decide which detail row is used.
-			string query = @"SELECT Distinct a.*, d.*,d.fpStueckkosten as Kosten,p.*,h.*,h.RessourcenHeaderID as HeaderID,h.estatus as resstatus, h.werkbereichID as werkbereichID FROM arbeitskraft a left join StrukturTyp ts on a.UnterTypID = ts.StrukturTypID left join Personal p on a.PersID = p.PersID left join Kunden k on a.LieferantID = k.KundenID left join Leiharbeiter l on a.LeiharbeiterID = l.LeiharbID LEFT JOIN RessourcenHeader h ON h.RessourcenHeaderID = a.RessourcenHeaderID,RessourcenDetailDatensatz d Where a.PersID = " + personalID + " and h.ressourcenHeaderID = a.RessourcenHeaderID and h.TypID = " + (int)StrukturTyp.Arbeitskraft;
+			string query = @"SELECT Distinct a.*, d.*,d.fpStueckkosten as Kosten,p.*,h.*,h.RessourcenHeaderID as HeaderID,h.VersionHash as vh,h.estatus as resstatus, h.werkbereichID as werkbereichID FROM arbeitskraft a left join StrukturTyp ts on a.UnterTypID = ts.StrukturTypID left join Personal p on a.PersID = p.PersID left join Kunden k on a.LieferantID = k.KundenID left join Leiharbeiter l on a.LeiharbeiterID = l.LeiharbID LEFT JOIN RessourcenHeader h ON h.RessourcenHeaderID = a.RessourcenHeaderID,RessourcenDetailDatensatz d Where a.DetailID = d.RessourcenDetailID and a.PersID = " + personalID + " and h.ressourcenHeaderID = a.RessourcenHeaderID and h.TypID = " + (int)StrukturTyp.Arbeitskraft;
 			using(IDataReaderEx rdr = dbConn.getResultReaderEx(query))
 			{
 				if(!rdr.Read())
@@ -882,6 +880,9 @@ namespace PPS.Ressourcen.Mitarbeiter
 				{
 					arbeitskraft.werkbereich = null;
 				}
+				arbeitskraft.isnew = false;
+				arbeitskraft.modified = false;
+				arbeitskraft.rowLocker = arbeitskraft.CreateRowVersionInfo((ulong)rdr.GetInt64("vh"));
 
 				return arbeitskraft;
 			}
@@ -1005,7 +1006,7 @@ WHERE fap.fapgeloeschtid IS NULL AND fap.auftragid=" + fertigungsauftragsID;
 						new Parameter("DetailID", detailDatensatzID),
 						new Parameter("RessourcenHeaderID", headerID));
 					rowLocker = CreateDataRowLocker();
-					QueryEditmode();
+					rowLocker.QueryEditmode();
 					WasNew = true;
 				}
 
@@ -1217,7 +1218,8 @@ WHERE fap.fapgeloeschtid IS NULL AND fap.auftragid=" + fertigungsauftragsID;
 			{
 				// The number is derived, never stored on this object: P, L or E plus the number of
 				// the linked record, or an empty string. Example: personnel number 42 gives "P42".
-				// ExternerMA is never returned by ArbeitskraftArt, so the E branch is not reached.
+				// ExternerMA is never returned by ArbeitskraftArt, so an external worker is handled
+				// in the else branch.
 				if(ArbeitskraftArt != null)
 				{
 					AKArt art = ArbeitskraftArt;
@@ -1227,6 +1229,10 @@ WHERE fap.fapgeloeschtid IS NULL AND fap.auftragid=" + fertigungsauftragsID;
 						hilfsnummer = "L" + Fremdpersonal.Nummer;
 					else if(art == AKArt.ExternerMA)
 						hilfsnummer = "E" + this.ExternerMA.Nummer;
+				}
+				else if(ExternerMA != null)
+				{
+					hilfsnummer = "E" + ExternerMA.Nummer;
 				}
 				else
 				{
@@ -1402,13 +1408,12 @@ WHERE fap.fapgeloeschtid IS NULL AND fap.auftragid=" + fertigungsauftragsID;
 		{
 			get
 			{
-				// Qualifications are only built for own employees that are already loaded. Other
-				// workers get null.
+				// Qualifications are only built for own employees. Other workers get null.
 				if(qualifikationen != null)
 					return qualifikationsListe;
-				else if(aktPersonal != null)
+				else if(Personal != null)
 				{
-					qualifikationen = new Quali(aktPersonal);
+					qualifikationen = new Quali(Personal);
 					return qualifikationsListe = qualifikationen.QualiListe;
 				}
 				return null;
