@@ -134,6 +134,44 @@ namespace Tests
 			}
 		}
 
+		// Produktion > Ressourcen > Arbeitskraftgruppen: a team saved as blocked is read back blocked, with its
+		// specification Team kept apart from the resource status.
+		[Fact]
+		public void WorkerGroupKeepsItsResourceStatus()
+		{
+			PPS.Ressourcen.Mitarbeiter.ArbeitskraftGruppe gruppe = new PPS.Ressourcen.Mitarbeiter.ArbeitskraftGruppe();
+			gruppe.SpStatus = PPS.Ressourcen.Mitarbeiter.SpezifikationStatus.Team;
+			gruppe.StatusRessource = PPS.Enumerations.RessourcenStatus.Gesperrt;
+			gruppe.Save();
+			gruppe.LeaveEditmode();
+
+			PPS.Ressourcen.Mitarbeiter.ArbeitskraftGruppe gelesen = new PPS.Ressourcen.Mitarbeiter.ArbeitskraftGruppe(gruppe.ID);
+			Assert.Equal(PPS.Enumerations.RessourcenStatus.Gesperrt.ID, gelesen.StatusRessource.ID);
+			Assert.Equal(PPS.Ressourcen.Mitarbeiter.SpezifikationStatus.Team.ID, gelesen.SpStatus.ID);
+		}
+
+		// Produktion > Ressourcen > Arbeitskräfte: a new worker for an employee is stored with the status and wage
+		// cost entered before its first save.
+		[Fact]
+		public void NewWorkerIsStoredWithItsEnteredValues()
+		{
+			mandant.Db.nonquery("INSERT IGNORE INTO strukturtyp (StrukturTypID, aBezeichnung, lft, rgt, root, bLoeschsperre) VALUES (4, 'Typ 4', 1, 2, 4, 1)");
+			mandant.Db.nonquery("INSERT IGNORE INTO ujahresabschluss (UJahresabschlussID, Jahr) VALUES (1, 2024)");
+			int pers = mandant.Db.InsertValues_ID("personal", new Parameter("aName", "Huber"), new Parameter("aVName", "Eva"), new Parameter("UJahresabschlussID", 1),
+				new Parameter("BereichID", mandant.Db.getScalar("SELECT MIN(BereicheID) FROM bereiche WHERE WerkbereichID=1")), new Parameter("bMitarbeiternochaktiv", 1));
+			PPS.Ressourcen.Mitarbeiter.Arbeitskraft ak = new PPS.Ressourcen.Mitarbeiter.Arbeitskraft();
+			ak.Personal = new PersonalModul.Personal(pers);
+			ak.UnterTyp = new WindowsControlLibrary.Strukturen.Struktur(User.Current, 4);
+			ak.StatusRessource = PPS.Enumerations.RessourcenStatus.Gesperrt;
+			ak.Kostenobjekt.KostenTPLohn = 0.75m;
+			ak.Save();
+			ak.LeaveEditmode();
+
+			PPS.Ressourcen.Mitarbeiter.Arbeitskraft gelesen = new PPS.Ressourcen.Mitarbeiter.Arbeitskraft(ak.ID);
+			Assert.Equal(PPS.Enumerations.RessourcenStatus.Gesperrt.ID, gelesen.StatusRessource.ID);
+			Assert.Equal(0.75m, gelesen.Kostenobjekt.KostenTPLohn);
+		}
+
 		// Produktion > Ressourcen > Maschinen: a machine chosen in the list is loaded into the mask (whose Änderungen
 		// button enables its first drop-down entry then).
 		[Fact]
