@@ -311,14 +311,15 @@ namespace PPS.Ressourcen.Mitarbeiter
 					query+=" AND ts.lft>="+ucTypVon.Struktur.Left.ToString()+" AND ts.rgt<="+ucTypVon.Struktur.Right.ToString()+" AND ts.root="+ucTypVon.Struktur.Root.ToString();
 				}
 
-				// An empty box adds no bound, so either end of the range may be left open.
+				// Both bounds compare h.aNummer, the number shown in the list. An empty box adds no
+				// bound, so either end of the range may be left open.
 				if (tbNummerVon.Text!="")
 				{
-					query+=" AND a.PersID>="+DbTools.ValueToDBValue(tbNummerVon.Text);					
+					query+=" AND h.aNummer>="+DbTools.ValueToDBValue(tbNummerVon.Text);					
 				}
 				if (tbNummerBis.Text!="")
 				{
-					query+=" AND a.PersID<="+DbTools.ValueToDBValue(tbNummerBis.Text);
+					query+=" AND h.aNummer<="+DbTools.ValueToDBValue(tbNummerBis.Text);
 					
 				}
 			}
