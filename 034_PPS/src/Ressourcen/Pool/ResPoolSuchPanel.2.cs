@@ -301,7 +301,7 @@ namespace PPS.Ressourcen.Pool
             // Worked example: with a scroll offset of 3 and e.Y = 55, (55 - 21) / 17 = 2, so the
             // row under the mouse is 5. This assumes the fixed header and row heights in pixels.
             int index = offset + ((e.Y - HEADERHEIGHT) / ITEMHEIGHT);
-            if (index < lvDetails.Items.Count)
+            if (index >= 0 && index < lvDetails.Items.Count)
             {
                 ListViewItem li = lvDetails.Items[index];
                 // The tooltip is only set on items whose Tag is a Maschine marked as stillgelegt.
