@@ -172,6 +172,19 @@ namespace Tests
 			Assert.Equal(0.75m, gelesen.Kostenobjekt.KostenTPLohn);
 		}
 
+		// Produktion > Ressourcen > Arbeitskräfte, tab Planung: the week from Monday 29 December 2025 has its Thursday
+		// in 2026 and is calendar week 1.
+		[Fact]
+		public void WeekPickerShowsWeekOneForTheWeekAcrossNewYear()
+		{
+			using (PPS.Ressourcen.Kapazitätsübersicht.WochenPicker picker = new PPS.Ressourcen.Kapazitätsübersicht.WochenPicker())
+			{
+				picker.GetType().GetMethod("DateBerechnung", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(picker, new object[] { new DateTime(2025, 12, 31) });
+				Control kw = (Control)picker.GetType().GetField("lbKw", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(picker);
+				Assert.EndsWith(": 1", kw.Text);
+			}
+		}
+
 		// Produktion > Ressourcen > Maschinen: a machine chosen in the list is loaded into the mask (whose Änderungen
 		// button enables its first drop-down entry then).
 		[Fact]
