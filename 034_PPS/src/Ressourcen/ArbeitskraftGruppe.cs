@@ -247,8 +247,10 @@ namespace PPS.Ressourcen
 				this.spstatus = SpezifikationStatus.GetByID(r.GetInt32("AGStatus"));
 				History.Enabled = true;
 			}
-			// The locker is rebuilt on every load, including the reload from QueryEditmode.
-			rowLocker = CreateRowVersionInfo();
+			// The locker is built on the first load; the reload from QueryEditmode keeps the locker
+			// that holds the lock.
+			if (rowLocker == null)
+				rowLocker = CreateRowVersionInfo();
 		}
 
 		/// <summary>
@@ -355,6 +357,11 @@ namespace PPS.Ressourcen
 			{
 				dbConn.Rollback();
 				throw new ApplicationException(e.Message);
+			}
+			catch(Exception)
+			{
+				dbConn.Rollback();
+				throw;
 			}
         }
 
