@@ -172,6 +172,17 @@ namespace Tests
 			Assert.Equal(0.75m, gelesen.Kostenobjekt.KostenTPLohn);
 		}
 
+		// Leitstand: a temporary worker who left yesterday counts as left also while the list of leavers is not cached.
+		[Fact]
+		public void TemporaryWorkerWhoLeftCountsAsLeft()
+		{
+			int leih = mandant.Db.InsertValues_ID("leiharbeiter", new Parameter("aName", "Meier"), new Parameter("dateEintritt", DateTime.Today.AddYears(-1)),
+				new Parameter("dateAustritt", DateTime.Today.AddDays(-1)));
+			int ak = mandant.Db.InsertValues_ID("arbeitskraft", new Parameter("LeiharbeiterID", leih));
+			PPS.Ressourcen.Mitarbeiter.Arbeitskraft.CacheDataFromDB_Ausgeschieden = false;
+			Assert.True(PPS.Ressourcen.Mitarbeiter.Arbeitskraft.ArbeitskraftAusgeschieden(ak));
+		}
+
 		// Produktion > Ressourcen > Arbeitskräfte, tab Planung: the week from Monday 29 December 2025 has its Thursday
 		// in 2026 and is calendar week 1.
 		[Fact]
