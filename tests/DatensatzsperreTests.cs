@@ -142,6 +142,23 @@ namespace Tests
 			Assert.True(gelesen.QueryEditmode());
 		}
 
+		// Produktion > Ressourcen > Werkzeuge, Löschen: the tool's detail row and its image go with it.
+		[Fact]
+		public void DeletedToolLeavesNoDetailOrImageRow()
+		{
+			PPS.Ressourcen.Werkzeug.Werkzeug wz = NeuesWerkzeug();
+			wz.Save();
+			wz.LeaveEditmode();
+			DB_Connection db = mandant.User.Datenbankverbindung;
+			db.InsertValues("werkzeug_bild", new Parameter("WerkzeugID", wz.ID));
+			string detail = db.gettext("SELECT DetailID FROM werkzeug WHERE WerkzeugID=@id", new Parameter("id", wz.ID));
+
+			new PPS.Ressourcen.Werkzeug.Werkzeug(wz.ID).Delete();
+
+			Assert.Equal("0", db.gettext("SELECT COUNT(*) FROM werkzeug_bild WHERE WerkzeugID=@id", new Parameter("id", wz.ID)));
+			Assert.Equal("0", db.gettext("SELECT COUNT(*) FROM ressourcendetaildatensatz WHERE RessourcenDetailID=@id", new Parameter("id", detail)));
+		}
+
 		private static T Feld<T>(object form, string name)
 		{
 			Type t = form.GetType();
