@@ -474,19 +474,11 @@ namespace PPS.Planung.Technologien {
             }
         }
         private Technologie FindTechnologieForTechPos(TechnologiePosition TechPos, Technologie Tech) {
-            if (TechPos.ParentTechnologieID == Tech.ID) {
-                return Tech;
-            }
-
             // Every sub-assembly of every position is searched, at any depth, until the parent
             // routing is found.
-            foreach (object obj in Tech.Positioncollection) {
-                foreach (BaugruppenPosition ubgPos in ((TechnologiePosition)obj).BaugruppenCollection) {
-                    Technologie found = SucheTechnologieForTechPos(TechPos, ubgPos.Technologie);
-                    if (found != null) {
-                        return found;
-                    }
-                }
+            Technologie found = SucheTechnologieForTechPos(TechPos, Tech);
+            if (found != null) {
+                return found;
             }
 
             // Reached only when no sub-assembly at any depth holds the position and the position
