@@ -1042,7 +1042,7 @@ namespace ArtikelModul.Rabatte
 						}
 						else if( r.RabattTyp == RabattTyp.AufschlagProzentBisMenge && min > r.Preisliste[ pos.Beleg.PreisListe ]/100 * rab.Preisliste[ pos.Beleg.PreisListe ] )
 						{
-							min = r.Preisliste[ pos.Beleg.PreisListe ];
+							min = r.Preisliste[ pos.Beleg.PreisListe ]/100 * rab.Preisliste[ pos.Beleg.PreisListe ];
 							lviMin = lvi;
 						}
 					}
@@ -1469,7 +1469,7 @@ namespace ArtikelModul.Rabatte
 					// Fixed amounts are scaled by the current conversion factor over the factor of
 					// the condition's own source; a currency differing from the active one is also
 					// converted through the ratio of the two rates.
-					if( this.währung.ID == wr.ID )
+					if( (object)wr == null || (object)this.währung == null || this.währung.ID == wr.ID )
 						d+= r.Preisliste[ preisliste ]*faktor / faktorTmp;
 					else
 						d+= r.Preisliste[ preisliste ]*faktor*this.währung.Kurs / (wr.Kurs*faktorTmp);
@@ -1502,7 +1502,7 @@ namespace ArtikelModul.Rabatte
 						{
 							faktorTmp = 1;
 						}
-						if( this.währung.ID == wr.ID )
+						if( (object)wr == null || (object)this.währung == null || this.währung.ID == wr.ID )
 							d-= r.Preisliste[ preisliste ]*faktor / faktorTmp;
 						else
 							d-= r.Preisliste[ preisliste ]*faktor*this.währung.Kurs / (wr.Kurs*faktorTmp);
