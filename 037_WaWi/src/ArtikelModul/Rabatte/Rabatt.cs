@@ -824,10 +824,14 @@ namespace ArtikelModul.Rabatte
          get
          {
             // With a valid customer, the customer's price list selects one of the six entries.
-            // kundenpreisliste is -1 when no customer is set, so it must be set to 0 to 5 before
-            // this read.
+            // kundenpreisliste is -1 when it was not read with the discount; it is then taken
+            // from the customer.
             if (DatensatzToolkit.IsValidID(kundenID))
+            {
+               if (kundenpreisliste < 0)
+                  kundenpreisliste = Kunde.Preisliste;
                return preisliste[kundenpreisliste];
+            }
             return preisliste[0];
          }
          set
@@ -919,6 +923,7 @@ namespace ArtikelModul.Rabatte
           quellBelegTyp = (BelegeModul.BelegTyp)rd.GetNullsafeInt("BelegTyp");
           Lieferzeit = WE.GetWertEinheit(rd, "lieferzeit");
           kalkulationsschemaID = rd.GetInt32("kalkulationsschemaID");
+          währung = rd.GetNullsafeInt("WaehrungID");
           mMindestBestellwert = rd.GetDecimal(Tables.Rabatte.fpMinBestellwert.ColumnName);
          }
 
@@ -1108,6 +1113,7 @@ namespace ArtikelModul.Rabatte
          dateBis = original.DateBis;
          this.kundenpreisliste = original.kundenpreisliste;
          this.mMindestBestellwert = original.MindestBestellwert;
+         this.kundenArtikelnummer = original.KundenArtikelnummer;
           this.quellBelegTyp = original.QuellBelegTyp;
           this.preisQuelle = original.PreisQuelle;
          }
@@ -1132,6 +1138,15 @@ namespace ArtikelModul.Rabatte
                lieferantenartikelID = row.GetNullsafeInt("lieferantenartikelID");
                herstellerID = row.GetNullsafeInt("HerstellerID");
                projektID = row.GetNullsafeInt("ProjektID");
+               artikel = null;
+               artikelgruppe = null;
+               kunde = null;
+               kundengruppe = null;
+               lieferant = null;
+               lieferantartikel = null;
+               hersteller = null;
+               projekt = null;
+               kundenpreisliste = -1;
                menge = row.GetDecimal("fpAbMenge");
                kundenArtikelnummer = row.GetString("aKundenArtikelnummer");
                for (int i = 0; i < 6; i++)
