@@ -533,7 +533,7 @@ namespace ArtikelModul.Rabatte
 				// today. Errors here are swallowed.
 				using(IDataReaderEx reader = Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx("SELECT DISTINCT l.LieferantID,l.fpPreis," +
 					"l.LieferantenartikelstammID,l.fpLieferzeit,l.fpLieferzeitWE,WaehrungID FROM lieferantenartikelstamm l WHERE VariantenID=" + originalArtikelID +
-					" AND LieferantID NOT IN(SELECT DISTINCT r.LieferantID FROM Rabatte r WHERE VariantenID=" + originalArtikelID + ")"))
+					" AND LieferantID NOT IN(SELECT DISTINCT r.LieferantID FROM Rabatte r WHERE VariantenID=" + originalArtikelID + " AND r.LieferantID IS NOT NULL)"))
 				{
 					while(reader.Read())
 					{
