@@ -573,13 +573,13 @@ namespace ArtikelModul.Rabatte
                                     for (int z = 0; z < e2.Preislisten.Length; z++ )                                    
                                         existierenderRabatt.Preisliste[z] = e2.Preislisten[z];                                    
                                         
+                                    existierenderRabatt.Save();
                                 }
                             }
                             else
                             {
                                 // Quantities not yet present become new quantity-based discounts
-                                // and are saved immediately. Overwritten existing tiers are not
-                                // saved here.
+                                // and are saved immediately, like overwritten existing tiers.
                                 Rabatt newR = new Rabatt(rabatte);
                                 newR.Menge = e2.Menge;
                                 newR.RabattTyp = RabattTyp.RabattAbMenge;
@@ -1041,10 +1041,11 @@ namespace ArtikelModul.Rabatte
                         old = rabatt;
 					}
 				}
-				catch (Exception)
+				catch (Exception ex)
 				{
 					// Any exception from creating or showing the dialog ends the add loop as if
 					// cancelled.
+					MessageBox.Show(ex.Message, Sprachtools.Translate("Fehler"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 					dr = DialogResult.Cancel;
 				}
 			} while (dr == DialogResult.OK);
@@ -1197,19 +1198,19 @@ namespace ArtikelModul.Rabatte
                 switch (this.anzeigeFilter)
                 {
                     case AnzeigeFilter.Alle:
-                        this.lvStaffelpreise.Columns[1].Text = Sprachtools.Translate("Preis/Rabatt");
+                        this.chPreisRabatt.Text = Sprachtools.Translate("Preis/Rabatt");
                         break;
                     case AnzeigeFilter.Festpreise:
-                        this.lvStaffelpreise.Columns[1].Text = Sprachtools.Translate("Preis");
+                        this.chPreisRabatt.Text = Sprachtools.Translate("Preis");
                         break;
                     case AnzeigeFilter.Aufschläge:
-                        this.lvStaffelpreise.Columns[1].Text = Sprachtools.Translate("Aufschlag");
+                        this.chPreisRabatt.Text = Sprachtools.Translate("Aufschlag");
                         break;
                     case AnzeigeFilter.Rabatte:
-                        this.lvStaffelpreise.Columns[1].Text = Sprachtools.Translate("Rabatte");
+                        this.chPreisRabatt.Text = Sprachtools.Translate("Rabatte");
                         break;
                     case AnzeigeFilter.RabatteUndAufschläge:
-                        this.lvStaffelpreise.Columns[1].Text = Sprachtools.Translate("Rabatt/Aufschlag");
+                        this.chPreisRabatt.Text = Sprachtools.Translate("Rabatt/Aufschlag");
                         break;
                 }
             }
