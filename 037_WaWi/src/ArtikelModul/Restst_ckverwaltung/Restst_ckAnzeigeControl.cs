@@ -97,8 +97,8 @@ namespace ArtikelModul.Reststückverwaltung
 			types[chSeriennummer.Index] = ZephirColumnTypes.String;
 			types[chChargennummer.Index] = ZephirColumnTypes.String;
 			types[chZeichnungsnummer.Index] = ZephirColumnTypes.String;
-			types[chBezeichnung.Index] = ZephirColumnTypes.Float;
-			types[chTyp.Index] = ZephirColumnTypes.Float;
+			types[chBezeichnung.Index] = ZephirColumnTypes.String;
+			types[chTyp.Index] = ZephirColumnTypes.String;
 			types[chLänge.Index] = ZephirColumnTypes.IntWhole;
 			types[chBreite.Index] = ZephirColumnTypes.IntWhole;
 			types[chHöhe.Index] = ZephirColumnTypes.IntWhole;
@@ -106,7 +106,7 @@ namespace ArtikelModul.Reststückverwaltung
 			types[chArtikelnummer.Index] = ZephirColumnTypes.String;
 			types[chMengePPS.Index] = ZephirColumnTypes.IntWhole;
 			types[chEinkauf.Index] = ZephirColumnTypes.Date;
-			types[chLager.Index] = ZephirColumnTypes.Float;
+			types[chLager.Index] = ZephirColumnTypes.String;
             lvReststücke.SetColumnTypes(types);
 
             GetAnzeigeNKS();
@@ -700,7 +700,7 @@ namespace ArtikelModul.Reststückverwaltung
                     {
                         Reststück newRst = rsdl.GetReststück();
                         //Handelt es sich um den Item mit den Material Werten
-                        if (lvReststücke.SelectedItems[0].SubItems[chReststücknummer.Index].Text == "")
+                        if (lvReststücke.SelectedItems[0].SubItems[chReststücknummer.Index].Text == "Neu")
                             ErstelleReststücke(rsdl.GetAnzahl(), newRst);
                         else
                         {
@@ -850,7 +850,7 @@ namespace ArtikelModul.Reststückverwaltung
                     // Only the first three non-empty values of a row count; comparison ignores
                     // case and surrounding spaces.
                     foreach (string s in sn_cn_znr_)
-                        if (!String.IsNullOrEmpty(s) && clipZeile.Count < 3)
+                        if (!String.IsNullOrWhiteSpace(s) && clipZeile.Count < 3)
                             clipZeile.Add(s.Trim().ToLower());
 
                     if (clipZeile.Count > 0)
