@@ -128,7 +128,7 @@ namespace ArtikelModul.Reststückverwaltung
 
             Laden();
             //kein Lager auf der RS-Karte, dann nehmen wir das erste zulässige Lager des Artikels
-            if (this.lpLager.LagerBereich == null)
+            if (this.lpLager.LagerBereich == null && this.artikel != null)
             {
                 // Takes only the first allowed storage area; an article without LagerVarianten
                 // leaves the picker empty.
@@ -257,7 +257,7 @@ namespace ArtikelModul.Reststückverwaltung
             this.Text = "Neues Reststück anlegen";
 
             //Mengenüberrechnung triggern
-            ucMenge.WertEinheit = new WertEinheit(1, artikel.BasisArtikel.PPSEinheit);
+            ucMenge.WertEinheit = new WertEinheit(1, EinheitenTabelle.GetEinheitByMatchCode(this.artikel.BasisArtikel.VKEinheit));
             // Triggers the conversion handler by hand so the PPS field is filled from the preset
             // quantity of 1 before the user leaves the field for the first time; without this call
             // ucMengePPS would stay at whatever Laden() copied from the new, empty remnant.
@@ -295,7 +295,7 @@ namespace ArtikelModul.Reststückverwaltung
             set
             {
                 this.edit = value;
-                this.buSpeichern.Enabled = value;
+                this.buSpeichern.Enabled = value && !this.CallByInventur;
                 this.buVerwerfen.Enabled = value;
                 this.buDrucken.Enabled = !value;
             }
@@ -373,9 +373,16 @@ namespace ArtikelModul.Reststückverwaltung
                 return this.artikel.BasisArtikel.DefaultLager.ID;
             //sonst irgendwelches zulässige Lager holen
             DataReaderEx dtrlx = User.Current.Datenbankverbindung.getResultReaderEx("SELECT lv.LagerPlatzID FROM LagerVariante lv WHERE lv.VariantenID=" + this.artikel.VariantenID);
-            while (dtrlx.Read())
-                if (!dtrlx.IsDBNull("LagerPlatzID"))
-                    return dtrlx.GetInt32("LagerPlatzID");
+            try
+            {
+                while (dtrlx.Read())
+                    if (!dtrlx.IsDBNull("LagerPlatzID"))
+                        return dtrlx.GetInt32("LagerPlatzID");
+            }
+            finally
+            {
+                dtrlx.Close();
+            }
             return -1;
         }
 
@@ -628,7 +635,8 @@ namespace ArtikelModul.Reststückverwaltung
             }
             else if (keyData == ZephirTastenBelegung.GetKey(ZephirKeyActions.Speichern))
             {
-                this.Speichern();
+                if (!this.CallByInventur)
+                    this.Speichern();
                 return true;
             }
             else if (keyData == ZephirTastenBelegung.GetKey(ZephirKeyActions.Schliessen))
