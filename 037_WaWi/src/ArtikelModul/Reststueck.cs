@@ -86,9 +86,10 @@ namespace ArtikelModul
                 }
                 catch
                 {
-                    // A failed insert is swallowed: id stays 0 and image stays null, so a later
-                    // Save inserts a new row and skips the image.
+                    // A failed insert is swallowed: id stays 0 and an empty image is kept, so a
+                    // later Save inserts a new row and saves the image with it.
                     dbconn.Rollback();
+                    image = new ReststückImage(0);
                 }
             }
 
@@ -302,6 +303,11 @@ namespace ArtikelModul
                     if (ID > 0)
                     {
                         dbconn.UpdateValues("reststuecke", "ReststueckID =" + ID, p);
+                        if (image != null)
+                        {
+                            image.SetID(ID);
+                            image.Save();
+                        }
                     }
                     else
                     {
@@ -310,10 +316,12 @@ namespace ArtikelModul
                         if (!IsCalledByInventur || inventurID > 0)
                         {
                             id = dbconn.InsertValues_ID("reststuecke", p);
-                            // The image is saved only on insert; on update ImageData changes are
-                            // not written here.
+                            // The image gets the new ID and is saved with the row.
                             if (image != null)
+                            {
+                                image.SetID(id);
                                 image.Save();
+                            }
                         }
                     }
                     dbconn.Commit();
@@ -415,7 +423,18 @@ namespace ArtikelModul
                         reststücknummer = Laufnummer.Increment(letzteReststuecknummer1);
                     else
                         reststücknummer = Laufnummer.Increment(r.GetString("aReststuecknummer"));
+                    reststücknummer = FreieNummer(dbconn, reststücknummer);
                 }
+            }
+
+            /// <summary>
+            /// Counts the number up past numbers that other rows already use.
+            /// </summary>
+            private static string FreieNummer(DB_Connection db, string nummer)
+            {
+                while (db.getScalar("SELECT ReststueckID FROM reststuecke WHERE aReststuecknummer=@nr", new Parameter("nr", nummer)) != null)
+                    nummer = Laufnummer.Increment(nummer);
+                return nummer;
             }
 
             /// <summary>
@@ -444,9 +463,9 @@ namespace ArtikelModul
                 else
                 {
                     if (Laufnummer.Increment(r.GetString("aReststuecknummer")) == letzteReststuecknummer1)
-                        return Laufnummer.Increment(letzteReststuecknummer1);
+                        return FreieNummer(User.Current.Datenbankverbindung, Laufnummer.Increment(letzteReststuecknummer1));
                     else
-                        return Laufnummer.Increment(r.GetString("aReststuecknummer"));
+                        return FreieNummer(User.Current.Datenbankverbindung, Laufnummer.Increment(r.GetString("aReststuecknummer")));
                 }
             }
         }
