@@ -151,15 +151,17 @@ namespace WaWi.Stückliste
 			{
 				Parameter = bezeichnungsControl.Text;
 			}
-			StücklistenModul.StücklistenFormular Stl = new StücklistenModul.StücklistenFormular(this.User, true, Parameter);
-			if(Stl.ShowDialog() == DialogResult.OK)
+			using(StücklistenModul.StücklistenFormular Stl = new StücklistenModul.StücklistenFormular(this.User, true, Parameter))
 			{
-				this.Stückliste = Stl.Stückliste;
-				return true;
-			}
-			else
-			{
-				return false;
+				if(Stl.ShowDialog() == DialogResult.OK)
+				{
+					this.Stückliste = Stl.Stückliste;
+					return true;
+				}
+				else
+				{
+					return false;
+				}
 			}
 		}
 
