@@ -130,10 +130,14 @@ namespace ArtikelModul.Staffeldefinitionen
 					break;
 			}
 			IDataReaderEx reader = dbConn.getResultReaderEx(sql);
+			int count = 0;
 			try
 			{
 				while(reader.Read())
 				{
+					count++;
+					if (count > DisplayMax)
+						continue;
 					// The item gets one empty subitem per column, so the column indexes below can
 					// be written in any order.
 					ListViewItem item = new ListViewItem( new String[lvStaffeldefinitionen.Columns.Count]);
@@ -144,6 +148,7 @@ namespace ArtikelModul.Staffeldefinitionen
 					// behind a selected item.
 					item.Tag = reader.GetInt32("StaffeldefinitionID");
 				}
+				DisplayResultStatus(count);
 			}
 			finally
 			{
