@@ -62,7 +62,8 @@ namespace ArtikelModul.Staffeldefinitionen
 		protected override bool Suchen() 
 		{
 			// Suchformular erstellen und öffnen
-			StaffeldefinitionenFormular	frm = new StaffeldefinitionenFormular(User, true, this.tbNummer.Text);
+			using(StaffeldefinitionenFormular	frm = new StaffeldefinitionenFormular(User, true, this.tbNummer.Text))
+			{
 
 			// The search form starts from the typed number. Only OK replaces the selection;
 			// cancelling keeps the current one and returns false.
@@ -74,6 +75,7 @@ namespace ArtikelModul.Staffeldefinitionen
 			}
 			else 
 				return false;
+			}
 		}
 
 		/// <summary>
