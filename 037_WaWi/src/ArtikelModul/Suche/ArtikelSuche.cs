@@ -299,14 +299,14 @@ namespace WaWi.Artikel.Artikelstamm.Artikelsuche
 
             if (!String.IsNullOrEmpty(_matchcodeVon))
             {
-                ordersFromPart += " a.amatchcode>='" + DbTools.Escape(_matchcodeVon) + "' AND";
-                stockFromPart += " a.amatchcode>='" + DbTools.Escape(_matchcodeVon) + "' AND";
+                ordersFromPart += " a.amatchcode>='" + FormatMaskieren(DbTools.Escape(_matchcodeVon)) + "' AND";
+                stockFromPart += " a.amatchcode>='" + FormatMaskieren(DbTools.Escape(_matchcodeVon)) + "' AND";
             }
 
             if (!String.IsNullOrEmpty(_matchcodeBis))
             {
-                ordersFromPart += " a.amatchcode<='" + DbTools.Escape(_matchcodeBis) + "' AND";
-                stockFromPart += " a.amatchcode<='" + DbTools.Escape(_matchcodeBis) + "' AND";
+                ordersFromPart += " a.amatchcode<='" + FormatMaskieren(DbTools.Escape(_matchcodeBis)) + "' AND";
+                stockFromPart += " a.amatchcode<='" + FormatMaskieren(DbTools.Escape(_matchcodeBis)) + "' AND";
             }
 
             // A date at DateTime.MinValue counts as "not set" and adds no bound.
@@ -572,12 +572,12 @@ namespace WaWi.Artikel.Artikelstamm.Artikelsuche
 
             if (!String.IsNullOrEmpty(_matchcodeVon))
             {
-                fromPart += " a.amatchcode>='" + DbTools.Escape(_matchcodeVon) + "' AND";
+                fromPart += " a.amatchcode>='" + FormatMaskieren(DbTools.Escape(_matchcodeVon)) + "' AND";
             }
 
             if (!String.IsNullOrEmpty(_matchcodeBis))
             {
-                fromPart += " a.amatchcode<='" + DbTools.Escape(_matchcodeBis) + "' AND";
+                fromPart += " a.amatchcode<='" + FormatMaskieren(DbTools.Escape(_matchcodeBis)) + "' AND";
             }
 
             if (_dateAngelegtVon != null && _dateAngelegtVon.Date > DateTime.MinValue)
@@ -735,6 +735,15 @@ namespace WaWi.Artikel.Artikelstamm.Artikelsuche
         }
 
 
+
+        /// <summary>Doubles braces once per String.Format pass that will run over the query text</summary>
+        private string FormatMaskieren(string text)
+        {
+            int durchläufe = (this.Kategorie != null && this.Kategorie.KategorienID != this.Kategorie.Root) ? 2 : 1;
+            for (int i = 0; i < durchläufe; i++)
+                text = text.Replace("{", "{{").Replace("}", "}}");
+            return text;
+        }
 
         #endregion
 
