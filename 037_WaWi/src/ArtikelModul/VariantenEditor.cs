@@ -334,7 +334,7 @@ namespace ArtikelModul
 			set {
 				this.ReadOnly = value;
 				this.SetEditable(this, !value);
-				this.dgVariantenpreise.Protected = true;
+				this.dgVariantenpreise.Protected = value;
 			}
 		}
 
@@ -585,8 +585,9 @@ namespace ArtikelModul
 			// loaded.
 			if (this.variante != null && !this.variante.IsDefault)
 			{
-				VariantenKonfigurator dialog =
-					new VariantenKonfigurator(Benutzerverwaltung.User.Current, ref this.variante);
+				using (VariantenKonfigurator dialog =
+					new VariantenKonfigurator(Benutzerverwaltung.User.Current, ref this.variante))
+				{
 				if (dialog.ShowDialog() == DialogResult.OK)
 				{
                     // BeforeVarianteChanged is raised only when the dialog reports that a variante
@@ -600,6 +601,7 @@ namespace ArtikelModul
 
 					this.OnContentChanged();
 					this.LoadEditor();
+				}
 				}
 			}
 		}
