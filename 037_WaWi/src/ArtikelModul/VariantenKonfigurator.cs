@@ -664,7 +664,8 @@ namespace ArtikelModul
 		{
 			if (e.KeyData == Keys.F4)
 			{
-				ArtikelOptionsWertÜbernehmen();
+				if (lvArtikeloptionswerte.SelectedItems.Count > 0)
+					ArtikelOptionsWertÜbernehmen();
 				lvVariantenwerte.Focus();
 				e.Handled = true;
 			}
