@@ -194,7 +194,7 @@ namespace ArtikelModul
             // the ordered article.
             string str = this.artikelID != 0 ? " AND spos.artikelID = " + (object)this.artikelID : "";
             string cmdText2 = "SELECT SUM(((stl.fpnetto/ ( eap.fpGesamtpreis/eap.fpMenge)*(1-(b.fpRabatt/100))*spos.fpeinzelpreis*spos.fpMenge))  -(stl.fpEKPreis/eap.fpekp*spos.fpek*eap.fpMenge*spos.fpMenge)) as rohertrag, SUM(eap.fpMenge*spos.fpMenge)" +
-              " as menge,  SUM(((stl.fpnetto/((eap.fpGesamtpreis/eap.fpMenge)*1-(b.fpRabatt/100))*spos.fpeinzelpreis)*spos.fpMenge)) as wert FROM EinkaufBeleg b JOIN EinkaufArtikelPositionen eap ON b.BelegID=eap.BelegID JOIN BestellungArtikelPositionen bap ON bap.BestellungArtikelPositionenID=eap.BestellungArtikelPositionenID JOIN Stuecklisten stl on bap.StuecklisteID = stl.StuecklistenID JOIN stklst_positionen spos on stl.StuecklistenID = spos.StuecklistenID " +
+              " as menge,  SUM(((stl.fpnetto/((eap.fpGesamtpreis/eap.fpMenge)*(1-(b.fpRabatt/100)))*spos.fpeinzelpreis)*spos.fpMenge)) as wert FROM EinkaufBeleg b JOIN EinkaufArtikelPositionen eap ON b.BelegID=eap.BelegID JOIN BestellungArtikelPositionen bap ON bap.BestellungArtikelPositionenID=eap.BestellungArtikelPositionenID JOIN Stuecklisten stl on bap.StuecklisteID = stl.StuecklistenID JOIN stklst_positionen spos on stl.StuecklistenID = spos.StuecklistenID " +
               " where bap.eAlternativPosition = 0" + str + " AND b.BelegTyp=" + num + " " + clausesForSL;
             using (IDataReaderEx dataReaderEx = User.Current.Datenbankverbindung.getResultReaderEx(cmdText2))
             {
