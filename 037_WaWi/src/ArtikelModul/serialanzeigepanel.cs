@@ -191,6 +191,8 @@ namespace ArtikelModul
                     ucHersteller.Lieferant=leo.Hersteller;
                     tbSeriennummer.Text=leo.Serial;
                     tbChargennummer.Text=leo.Charge;
+                    tbZN.Text=leo.Zeichnungsnummer;
+                    tbV.Text=leo.Version;
                 }
             }
 
