@@ -345,7 +345,11 @@ using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 				this.buKatalogInfo.Visible = this.ucArtikel.Kundenkatalog != null;
 				this.tbBestellnummer.Text = pos.Bestellnummer;
 				this.loading = false;
-			} catch(ApplicationException) { }
+			} catch(ApplicationException ex) {
+				ZephirEvents.Notification(ex);
+			} finally {
+				this.loading = false;
+			}
 			AfterInit();
 			this.UpdateControls();
 			this.ArtikelNummerPanel().Validating += new CancelEventHandler(this.ArtikelAuswahlDialog_Validating);
