@@ -228,6 +228,7 @@ namespace BelegeModul
             {
                 tbArtikelnummer.Text=dlg.GewählteVariante.Artikelnummer;
             }
+            dlg.Dispose();
         }
 	}
 }
