@@ -245,8 +245,8 @@ namespace BelegeModul
 			this.lebenslaufErzeugen = false;
 			this.fremdleistungFlag = 0;
 			// If the document has no delivery addresses of its own, the address of its first
-			// article position is used. This expects at least one such position to exist.
-			if(beleg.DefaultLieferanschriftID == 0 && beleg.Lieferanschriften.Count == 0)
+			// article position is used. Without such a position the document default is used.
+			if(beleg.DefaultLieferanschriftID == 0 && beleg.Lieferanschriften.Count == 0 && beleg.ArtikelPositionen.Count > 0)
 				Lieferanschrift = beleg.ArtikelPositionen[0].Lieferanschrift;
 			else Lieferanschrift = beleg.GetDefaultLieferanschrift();
 			this.typ = typ;
