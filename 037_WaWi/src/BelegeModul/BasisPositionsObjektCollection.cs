@@ -55,7 +55,7 @@ namespace BelegeModul
             this.pos = pos;
             // The "Objekt" column carries the entry object per row; BestellungArtikelObjektID is
             // the key column. Unlike the follow-up collection, AutoInc is not set.
-            zdt = new FenvitoDataTable(User.Current.Datenbankverbindung, "bestellungartikelobjekt", "SELECT * FROM bestellungartikelobjekt WHERE BestellungArtikelPositionenID=" + pos.ID.ToString(), new ColumnDescriptor[]{new ColumnDescriptor("Objekt", "int")}, new string[]{"BestellungArtikelObjektID"});
+            zdt = new FenvitoDataTable(User.Current.Datenbankverbindung, "bestellungartikelobjekt", "SELECT * FROM bestellungartikelobjekt WHERE BestellungArtikelPositionenID=" + pos.ID.ToString(), new ColumnDescriptor[]{new ColumnDescriptor("Objekt", "object")}, new string[]{"BestellungArtikelObjektID"});
             foreach (FenvitoDataRow zdr in zdt)
             {
                 // The result is not kept; the indexer reads each entry back from its row.
