@@ -279,7 +279,7 @@ namespace BelegeModul
 
 			if (beleg.Lieferantennummer != 0)
 			{
-				if (typ == BelegTyp.Auftrag && beleg.Geschäftspartner.Auftragssperre)
+				if (typ == BelegTyp.Bestellung && beleg.Geschäftspartner.Auftragssperre)
 				{
 					MessageBox.Show(this, "Sie können nicht in eine Bestellung überführen. Der Lieferant hat eine Bestellsperre!");
 
