@@ -115,8 +115,10 @@ namespace BelegeModul
 
         private void buVorbelege_Click(object sender, EventArgs e)
         {
-            BelegstrukturFormular form = new BelegstrukturFormular(beleg);
-            form.ShowDialog();
+            using (BelegstrukturFormular form = new BelegstrukturFormular(beleg))
+            {
+                form.ShowDialog();
+            }
 
         }
         	
