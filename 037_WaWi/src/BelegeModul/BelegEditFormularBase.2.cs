@@ -325,6 +325,7 @@ namespace BelegeModul
 				{
 					EventLogWindow wndEvents = new EventLogWindow(sanspRecip, Sprachtools.Translate("Versandinfo - {0}", BelegTypenEnum.GetByID(beleg.BelegTyp).Bezeichnung + " #" + beleg.BelegNummer));
 					wndEvents.ShowDialog();
+					wndEvents.Dispose();
 				}
 			}
 		}
@@ -344,6 +345,7 @@ namespace BelegeModul
 			{
 				dlgEtiketten.AusgewaehltePositionenDrucken( this );
 			}
+			dlgEtiketten.Dispose();
 		}
 		private void miBelegDrucken_Click(object sender, EventArgs e)
 		{
@@ -428,8 +430,9 @@ namespace BelegeModul
 								{
 									string sSTKLArtikelnummer = reader2.GetString("aArtikelnummer"); ;
 									// One component row can match several variants. weTemp keeps
-									// only the last computed weight, and it is carried over to the
-									// next component when that one yields no usable weight.
+									// only the last computed weight, and it starts empty for each
+									// component, so a component without a usable weight adds nothing.
+									weTemp = new WertEinheit();
 									IDataReaderEx reader3 = dbConn.getResultReaderEx( "SELECT v.fpGewicht,v.fpGewichtWE, f.fpFaktorEkZuVk, f.bFaktorVkZuEk FROM varianten v, basisartikel ba, einkauffaktor f WHERE v.BasisArtikelID=ba.BasisArtikelID AND aArtikelnummer='" + SqlText(sSTKLArtikelnummer) + "' AND ba.EKFaktorID=f.EKFaktorID" );
 									while(reader3.Read())
 									{	
