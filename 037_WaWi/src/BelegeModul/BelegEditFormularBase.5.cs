@@ -65,9 +65,16 @@ namespace BelegeModul
                         // edit.
                         WR1 = 0;
                         decimal menge = 0;
-                        while (reader.Read())
+                        try
                         {
-                            menge += reader.GetDecimal("fpMenge");
+                            while (reader.Read())
+                            {
+                                menge += reader.GetDecimal("fpMenge");
+                            }
+                        }
+                        finally
+                        {
+                            reader.Close();
                         }
                         WR1 = VorgänerPos.Menge - menge;
 
@@ -137,6 +144,8 @@ namespace BelegeModul
                                     // articles below are derived from the bill of materials just
                                     // chosen in the dialog.
                                     a.listPositionsCache.Clear();
+
+                                    lptyp = LagerplanungsTyp.GetPlanungstyp(bt, pt, oldmenge, a.PositionReservieren);
 
                                     transact = dbConn.BeginTransaction();
                                     PositionsToolkit.FolgeartikelPositionenZuStücklistenPositionEinfügen(a);
