@@ -71,6 +71,7 @@ namespace BelegeModul {
                                 }
                             }
                         }
+                        dlg.Dispose();
                     } else {
                         AnspÄnderungsDlg dlg = new AnspÄnderungsDlg();
                         DialogResult dlgResult = dlg.ShowDialog();
@@ -145,6 +146,7 @@ namespace BelegeModul {
                                 }
                             }
                         }
+                        dlg.Dispose();
                         // Reloads only after the replace/add dialog, because that branch can
                         // create or delete delivery addresses.
                         this.LieferanschriftenLaden();
@@ -480,7 +482,8 @@ namespace BelegeModul {
                                    Sprachtools.Translate("Beleg archivieren"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
                         // The linked documents are archived only if the save succeeds and the user
                         // answers Yes.
-                        if (this.Speichern() && dlgResult == DialogResult.Yes) {
+                        bool gespeichert = dlgResult != DialogResult.Cancel && this.Speichern();
+                        if (gespeichert && dlgResult == DialogResult.Yes) {
 
                             string id = "";
 
@@ -525,7 +528,7 @@ namespace BelegeModul {
                                 this.MaskeAnpassen();
                             }
                         }
-                        else if (dlgResult == DialogResult.No) {
+                        else if (gespeichert && dlgResult == DialogResult.No) {
                             this.cbArchiv.Protected = false;
                             this.MaskeAnpassen();
                         }
