@@ -78,8 +78,8 @@ namespace BelegeModul
         {
             // Base is the raw total minus the existing header discount, so the new position
             // discount only covers the gap between that discounted total and the wanted price. The
-            // entered price is converted from the display currency first.
-            decimal neuerRabatt = FMath.RabattBerechnen(FMath.ProzentAbschlagen(beleg.RohGesamtWert, beleg.BelegRabatt), beleg.MW_zu_GUI(neuerGesamtpreis, 2));
+            // raw total is taken in the display currency, the same as the entered price.
+            decimal neuerRabatt = FMath.RabattBerechnen(FMath.ProzentAbschlagen(beleg.BW_zu_GUI(beleg.RohGesamtWert, 2), beleg.BelegRabatt), neuerGesamtpreis);
             foreach (IArtikelPosition pos in beleg.ArtikelPositionen)
             {
                 decimal gesamtpreis = FMath.ProzentAbschlagen(pos.GesamtPreis, neuerRabatt);
