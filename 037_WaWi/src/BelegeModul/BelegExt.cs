@@ -233,7 +233,7 @@ namespace BelegeModul
             // The branch depends on whether the catalogue item's currency matches the document
             // currency. If it does, no foreign rate is involved and the plain document-currency
             // path is used.
-            if (währung.ID == KatArtWährung.ID)
+            if (this.Währung.ID == KatArtWährung.ID)
             {
                 return BW_zu_GUI(wert, anzNKS, null);
             }
