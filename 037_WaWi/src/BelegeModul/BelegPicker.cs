@@ -184,11 +184,10 @@ namespace BelegeModul
         {
             set
             {
-                beleg = value;
                 if (value != null)
                 {
                     // With belegTyp 0, records of any type are accepted.
-                    if (this.belegTyp != 0 && beleg.BelegTyp != belegTyp)
+                    if (this.belegTyp != 0 && value.BelegTyp != belegTyp)
                     {
                         throw new InvalidOperationException(
                             Sprachtools.Translate("Falscher Belegtyp. Zulässig ist:{0}",
@@ -200,6 +199,7 @@ namespace BelegeModul
                 {
                     this.tbNummer.Text = Sprachtools.Translate("");                  
                 }
+                beleg = value;
                 // Listeners are notified on every assignment, including null.
                 OnAuswahlGeändert();
             }
@@ -275,13 +275,16 @@ namespace BelegeModul
             {
                 EinkaufsModul.EinkaufsBelegeFormular _Form = 
                     new EinkaufsModul.EinkaufsBelegeFormular(true, tbNummer.Text, belegTyp);
-                _Form.BelegEditFormMDI = this.BelegEditFormMDI;
-                // Only OK takes over the chosen record; otherwise false is returned and the
-                // selection is kept.
-                if (_Form.ShowDialog() == DialogResult.OK)
+                using (_Form)
                 {
-                    this.Beleg = _Form.Beleg;
-                    return true;
+                    _Form.BelegEditFormMDI = this.BelegEditFormMDI;
+                    // Only OK takes over the chosen record; otherwise false is returned and the
+                    // selection is kept.
+                    if (_Form.ShowDialog() == DialogResult.OK)
+                    {
+                        this.Beleg = _Form.Beleg;
+                        return true;
+                    }
                 }
             }
             else
@@ -297,11 +300,14 @@ namespace BelegeModul
                     _Form = new VerkaufsBelegeFormular(
                         true, tbNummer.Text, belegTyp, LefSuchmodus == LEFsuchmodus.NurVerkaufslefs);
                 }
-                _Form.BelegEditFormMDI = this.BelegEditFormMDI;
-                if (_Form.ShowDialog() == DialogResult.OK)
+                using (_Form)
                 {
-                    this.Beleg = _Form.Beleg;
-                    return true;
+                    _Form.BelegEditFormMDI = this.BelegEditFormMDI;
+                    if (_Form.ShowDialog() == DialogResult.OK)
+                    {
+                        this.Beleg = _Form.Beleg;
+                        return true;
+                    }
                 }
             }
             return false;
