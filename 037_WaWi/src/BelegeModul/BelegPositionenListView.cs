@@ -345,6 +345,8 @@ namespace BelegeModul
             }
 
             BeginUpdate();
+            try
+            {
             newVisibleLabels = new Hashtable();
             int soY = ScrollBarOffsetY();
             // Last row that can be on screen: the number of rows that fit in Height, capped by
@@ -377,12 +379,12 @@ namespace BelegeModul
 						    || ap.ChargenBehandlung != ChargenBehandlung.Keine)
 					    {
 						    znzaehler ++;
-						    if (i >= soY && i <= eoY)
+						    if (i + znzaehler >= soY && i <= eoY)
 							    Labelbauen(ap, znzaehler);
 					    }
 				    }
 
-                    if (i >= soY && i <= eoY
+                    if (i + znzaehler >= soY && i <= eoY
 				    && Beleg.Positionen[i].PositionsTyp == PositionsTyp.TextKurz)
 			            {
                         UpdateLabel(i + znzaehler, (ITextPosition)Beleg.Positionen[i]);
@@ -404,7 +406,11 @@ namespace BelegeModul
             }
 
             visibleLabels = newVisibleLabels;
+            }
+            finally
+            {
 			EndUpdate();
+            }
         }
 
         private Control UpdateLabel(int index, ITextPosition pos)
@@ -1539,6 +1545,8 @@ namespace BelegeModul
             foreach (Label l in serienNrLabel.Values)
             {
                 l.Visible = false;
+                Controls.Remove(l);
+                l.Dispose();
             }
         }
         #endregion
