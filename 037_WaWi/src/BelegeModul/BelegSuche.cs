@@ -160,8 +160,8 @@ namespace WaWi.Belege.Allgemein
 
                 // The article filter reuses the bap join from the project step when there is one.
                 // The "AND (...)" text is appended to the ON clause of that last join. Any
-                // artikelid of 1 or less, 0 included, disables the filter.
-                if (artikelid > 1)
+                // artikelid of 0 or less disables the filter.
+                if (artikelid > 0)
                 {
                     if (!hatBestellungenAufgerufen)
                     {
@@ -389,11 +389,11 @@ namespace WaWi.Belege.Allgemein
                                 " JOIN EinkaufBeleg p ON p.belegID=" + folgebelegID + " AND p.belegID=eap.belegID" +
                                 " JOIN BestellungArtikelPositionen bap ON bap.BestellungArtikelPositionenID=eap.BestellungArtikelPositionenID" +
                                 " JOIN Einkaufbeleg b ON b.BelegID=bap.BestellungID" +
-                                " LEFT JOIN " + User.Current.table + " u ON u.UserID=p.BearbeiterID" +
-                            " LEFT JOIN Ansprechpartner an ON an.AnspID=p.AnspID" +
-                                " LEFT JOIN Zahlungsbedingungen z ON z.zbedID=p.zahlungsbedID" +
-                                " LEFT JOIN Projekte pr ON pr.ProjektID=p.DefaultProjektID" +
-                                " LEFT JOIN Vertraege v ON v.hauptbelegID=p.BelegID" +
+                                " LEFT JOIN " + User.Current.table + " u ON u.UserID=b.BearbeiterID" +
+                            " LEFT JOIN Ansprechpartner an ON an.AnspID=b.AnspID" +
+                                " LEFT JOIN Zahlungsbedingungen z ON z.zbedID=b.zahlungsbedID" +
+                                " LEFT JOIN Projekte pr ON pr.ProjektID=b.DefaultProjektID" +
+                                " LEFT JOIN Vertraege v ON v.hauptbelegID=b.BelegID" +
                                 " LEFT JOIN vertreter v1 ON v1.VertreterID=b.DefaultVertreterID1 LEFT JOIN vertreter v2 ON v2.VertreterID=b.DefaultVertreterID2 LEFT JOIN personal bt ON bt.PersID=b.BetreuerID" +
                             " GROUP BY bap.bestellungID";
             return query1;
