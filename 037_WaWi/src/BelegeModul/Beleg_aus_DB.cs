@@ -140,9 +140,9 @@ namespace BelegeModul
                                     gesamtWert -= res[2];
                                     // The per-slot arrays may already be divided by the rate,
                                     // while stBetrag and gesamtWert are still in the stored
-                                    // values. The same res amounts are subtracted from both.
-                                    SteuerschlüsselGesamtWert[i] -= res[2];
-                                    SteuerschlüsselSteuerBetrag[i] -= res[1];
+                                    // values. The res amounts are converted the same way for the slots.
+                                    SteuerschlüsselGesamtWert[i] -= belegInFremdwährung ? FMath.Round(res[2] / kurs, 2) : res[2];
+                                    SteuerschlüsselSteuerBetrag[i] -= belegInFremdwährung ? FMath.Round(res[1] / kurs, 2) : res[1];
                                     // Removing the key means a second slot with the same tax key
                                     // does not subtract the amounts again.
                                     dict.Remove(k);
@@ -1154,12 +1154,12 @@ namespace BelegeModul
                         if (strk != null && skonto.ContainsKey(strk.ID))
                         {
                             // The skontable base is taken as gross. Net sums get tax added and
-                            // gross sums get tax removed, and each key is rounded to the document
+                            // gross sums are used as they are, and each key is rounded to the document
                             // currency.
                             if (this.BruttoNetto == BruttoNetto.Netto)
                                 skontoGesamtwert += FMath.Round(FMath.NettoSteuernAufschlagen((skonto[strk.ID] * skontoFaktor), strk.Steuersatz), nks);
                             else
-                                skontoGesamtwert += FMath.Round(FMath.BruttoSteuernAbschlagen((skonto[strk.ID] * skontoFaktor), strk.Steuersatz), nks);
+                                skontoGesamtwert += FMath.Round(skonto[strk.ID] * skontoFaktor, nks);
                         }
                     }
                     // Both discount amounts are based on the same base, using the first and the
@@ -1167,7 +1167,7 @@ namespace BelegeModul
                     skontoBetrag1 = FMath.Round(FMath.SkontoBerechnen(skontoGesamtwert, this.Zahlungsbedingung.SkontoSatz), nks);
                     skontoBetrag2 = FMath.Round(FMath.SkontoBerechnen(skontoGesamtwert, this.Zahlungsbedingung.SkontoSatz2), nks);
                     // The discount amounts are then converted with the rate into the client
-                    // currency. The base and the Skontiert values stay in document currency.
+                    // currency. The base stays in document currency.
                     nks = user.Mandant.Währung.Nachkommastellen;
                     // Divides by the rate even for documents in the home currency, so a rate of 0
                     // throws here.
@@ -1220,15 +1220,14 @@ namespace BelegeModul
         }
 
         /// <summary>
-        /// The amount left to pay after the first discount. Its terms come from two currencies,
-        /// because the base is in document currency and the discount amount has been divided by the
-        /// rate.
+        /// The amount left to pay after the first discount. The base is divided by the rate like
+        /// the discount amount, so both terms are in the same currency.
         /// </summary>
         public decimal Skontiert1
         {
             get
             {
-                return skontoGesamtwert - skontoBetrag1;
+                return FMath.Round(skontoGesamtwert / kurs, user.Mandant.Währung.Nachkommastellen) - skontoBetrag1;
             }
         }
 
@@ -1236,7 +1235,7 @@ namespace BelegeModul
         {
             get
             {
-                return skontoGesamtwert - skontoBetrag2;
+                return FMath.Round(skontoGesamtwert / kurs, user.Mandant.Währung.Nachkommastellen) - skontoBetrag2;
             }
         }
 
