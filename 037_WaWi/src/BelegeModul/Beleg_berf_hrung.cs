@@ -186,6 +186,8 @@ namespace WaWi.Belege.Base
                             {
                                 BasisArtikelPosition originalArtPos
                                     = (BasisArtikelPosition)positionenHashtable[artikelpos.DirektlieferungsAuftragsPositionID];
+                                if (originalArtPos == null)
+                                    continue;
 
                                 // Zuerst noch die Einzelobjekte überführen. Wenn nämlich bei der Überführung keine
                                 // EO angegeben sind, kann es passieren, daß einzelne Mengen hin und her verschoben
@@ -684,7 +686,9 @@ namespace WaWi.Belege.Base
                             catch (ApplicationException ex)
                             {
                                 // Wiederherstellung des alten Geschäftspartners
-                                quellBeleg.Geschäftspartner = null;
+                                geschäftspartner.Status = GeschäftspartnerStatus.Interessent;
+                                geschäftspartner.LeaveEditmode();
+                                quellBeleg.Geschäftspartner = geschäftspartner;
                                 ZephirEvents.Notification(ex);
                             }
                         }
@@ -716,7 +720,7 @@ namespace WaWi.Belege.Base
 
                 if (zielBeleg.BelegTyp == BelegTyp.Beistellung)
                     translation = Sprachtools.Translate("Keine Kundenbeistellungen zum Überführen gefunden");
-                else if (zielBeleg.BelegTyp == BelegTyp.Beistellung)
+                else if (zielBeleg.BelegTyp == BelegTyp.Lieferantenbeistellung)
                     translation = Sprachtools.Translate("Keine Lieferantenbeistellungen zum Überführen gefunden.");
                 else
                     translation = Sprachtools.Translate("Keine Positionen zum Überführen gefunden.");
