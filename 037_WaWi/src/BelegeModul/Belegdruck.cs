@@ -393,7 +393,7 @@ namespace BelegeModul
 				// eBruttoNetto tells whether fpGesamtwert is gross. In that case net = gross −
 				// taxes. Otherwise gross = net + taxes. Example: net 100 with a tax of 19 gives a
 				// gross of 119 in column 13.
-				if (dt.GetBoolean("eBruttoNetto")) {
+				if (!dt.GetBoolean("eBruttoNetto")) {
 					dt[13] = dt.GetDecimal(12) + dt.GetNullsafeDecimal(4) + dt.GetNullsafeDecimal(7) + dt.GetNullsafeDecimal(10);
 				} else {
 					dtmp = dt.GetDecimal(12);
@@ -986,8 +986,7 @@ namespace BelegeModul
 						Query2.Where(Lieferscheine.BelegTyp == BelegTyp.Rücksendung & LieferscheinPositionen.BestellungArtikelPositionenID == pos.BestellungsPosition.ID);
 
 						// Sum of the quantity already delivered on outgoing deliveries for the
-						// order position. The return total is read and parsed but does not change
-						// ReduMenge.
+						// order position, less the quantity returned.
 						decimal ReduMenge = 0;
 
 						string LieferscheinMenge = dbConn.gettext(Query.QueryString);
@@ -995,14 +994,13 @@ namespace BelegeModul
 
 						if (LieferscheinMenge2 != null)
 						{
-							// The parse result is discarded. An unparsable value still throws
-							// here.
-							decimal.Parse(LieferscheinMenge2);
+							// The returned quantity is subtracted from the delivered quantity.
+							ReduMenge = -decimal.Parse(LieferscheinMenge2);
 						}
 
 						if (LieferscheinMenge != null)
 						{
-							ReduMenge = decimal.Parse(LieferscheinMenge);
+							ReduMenge += decimal.Parse(LieferscheinMenge);
 						}
 
 						if ((da & ArtikelDruckAnsicht.Teillieferung) != 0) {
@@ -1189,11 +1187,13 @@ namespace BelegeModul
 							while (rdrBelegTyp.Read()) {
 								belegTyp = rdrBelegTyp.GetNullsafeString("belegtyp");
 							}
+							rdrBelegTyp.Dispose();
 							if (belegTyp != ((int)BelegTyp.Kundenauftrag).ToString()) {
 								rdrBelegTyp = Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx("SELECT quellbelegid FROM bestellungtextpositionen btp where " + ((BestellungTextPosition)curPos).QuellBelegID + " = btp.bestellungid");
 								while (rdrBelegTyp.Read()) {
 									tmpQuell = rdrBelegTyp.GetNullsafeInt("quellbelegid");
 								}
+								rdrBelegTyp.Dispose();
 							}
 						}
 					} 
@@ -1311,9 +1311,9 @@ namespace BelegeModul
 					}
 					if (abr && !(curPos is ITextPosition)) {
 						// The row has already been added, but DataRow values can still be changed.
-						// This relies on PosMengeImHB being nonzero. Example: quantity 3 of 10 in
+						// A PosMengeImHB of zero gives 0%. Example: quantity 3 of 10 in
 						// the main document gives "Abschlag: 30.00%".
-						druckRow[Zus_druck] = string.Format("Abschlag: {0:N2}%  /  Auftragsmenge: {1:N2}  /  Gesamtpreis: {2:N2}",pos.Menge * 100 / pos.PosMengeImHB,pos.PosMengeImHB,beleg.BW_zu_GUI(pos.EinzelPreis * pos.PosMengeImHB,einrEinzelpreiseNKS));
+						druckRow[Zus_druck] = string.Format("Abschlag: {0:N2}%  /  Auftragsmenge: {1:N2}  /  Gesamtpreis: {2:N2}",pos.PosMengeImHB == 0 ? 0m : pos.Menge * 100 / pos.PosMengeImHB,pos.PosMengeImHB,beleg.BW_zu_GUI(pos.EinzelPreis * pos.PosMengeImHB,einrEinzelpreiseNKS));
 					}
 					#region SchlussrechnungsKonstrukt
 					// Adds one sub-row per earlier down-payment or partial-final invoice below the
@@ -1489,13 +1489,13 @@ namespace BelegeModul
 				if (beleg.Ansprechpartner != null && beleg.Ansprechpartner.Fax != "") {
 					sFaxnummer = GetTelefonnummer(beleg.Ansprechpartner.Anschrift, beleg.Ansprechpartner.FaxVorw, beleg.Ansprechpartner.Fax);
 				} else {
-					sFaxnummer = GetTelefonnummer(beleg.Anschrift, gp.FaxVorw, gp.Fax);
+					sFaxnummer = GetTelefonnummer(beleg.Anschrift, gp == null ? "" : gp.FaxVorw, gp == null ? "" : gp.Fax);
 				}
 			}
 			if (string.IsNullOrEmpty(sTelefonnummer)) {
 				if (beleg.Ansprechpartner != null && beleg.Ansprechpartner.Telefon != "") {
 					sTelefonnummer = GetTelefonnummer(beleg.Ansprechpartner.Anschrift, beleg.Ansprechpartner.Vorw, beleg.Ansprechpartner.Telefon);
-				} else { sTelefonnummer = GetTelefonnummer(beleg.Anschrift,gp.TelefonVorw,gp.Telefon); }
+				} else { sTelefonnummer = GetTelefonnummer(beleg.Anschrift,gp == null ? "" : gp.TelefonVorw,gp == null ? "" : gp.Telefon); }
 			}
 			// A length of 1 or less is dropped, so a lone leftover character is not printed as a
 			// number.
@@ -1520,10 +1520,10 @@ namespace BelegeModul
 					daten.Add(new FormParam("Lieferantennummer", gp == null ? "" : gp.EigeneNummer));
 				}
 			}
-			daten.Add(new FormParam("GpUStID",gp.UST));
+			daten.Add(new FormParam("GpUStID",gp == null ? "" : gp.UST));
 			bool steuerfreiEU = false;
 			Mandant user = User.Current.Mandant;
-			if (BelegTypen.IsVerkaufbeleg(beleg.BelegTyp) && beleg.SteuerBetrag == 0 && gp.Anschrift.LandID != user.Anschrift.LandID) {
+			if (BelegTypen.IsVerkaufbeleg(beleg.BelegTyp) && beleg.SteuerBetrag == 0 && gp != null && gp.Anschrift.LandID != user.Anschrift.LandID) {
 				steuerfreiEU = LandArt.GetByID((new Stammdaten.Länder.Land(user.Anschrift.LandID)).ArtID) == LandArt.MitgliedEU && LandArt.GetByID((new Stammdaten.Länder.Land(gp.Anschrift.LandID)).ArtID) == LandArt.MitgliedEU;
 			}
 			daten.Add(new FormParam("SteuerfreiEU", steuerfreiEU));
@@ -2009,8 +2009,8 @@ namespace BelegeModul
 			try 
 			{
 				// The table lock covers the MAX+1 read and the inserts, so two print runs cannot
-				// get the same session ID. An exception leaves the lock in place, because the
-				// unlock is skipped.
+				// get the same session ID. An exception releases the lock before it is
+				// rethrown.
 				dbConn.LockTables(Fenvito.Dal.Schema.Tables.Druckbeleg.TableName, "write");
 
 				// eindeutige Session-Id holen
@@ -2044,6 +2044,7 @@ namespace BelegeModul
 			}
 			catch (Exception)
 			{
+				dbConn.UnlockTables();
 				throw;
 			}
 		}
@@ -2111,8 +2112,8 @@ namespace BelegeModul
 		{
 			string belegnummer2 = null;
 			int ArtikelPosID=GetHauptBelegID(apos);
-			// The ID passed is the predecessor's document ID, although the variable name says
-			// position ID. It is compared to the position ID column in the join.
+			// The ID passed is the predecessor's position ID (GetVorgängerPositionID), although the
+			// method name says document ID. It is compared to the position ID column in the join.
 			if (ArtikelPosID > 0) {
 				using (IDataReaderEx rdr = dbConn.getResultReaderEx("SELECT b.belegnummer2 FROM einkaufbeleg b JOIN bestellungartikelpositionen p ON p.bestellungid=b.belegid AND p.bestellungartikelpositionenid= " + ArtikelPosID + " AND (b.belegtyp=" + (int)BelegTyp.Anfrage + " OR b.belegtyp=" + (int)BelegTyp.Angebot + " OR b.belegtyp=" + (int)BelegTyp.LieferAbrufAuftrag + ")")) {
 					if (rdr.Read() && rdr.GetString("belegnummer2").Trim() != "") {
