@@ -1016,7 +1016,8 @@ namespace BelegeModul
 				DisplayResultStatus(lbSearchresult, belegListView.ItemCount);
 			
 				// reselect?
-				belegListView.FindByTag(lastSelTag);
+				ListViewItem lastSelItem = belegListView.FindByTag(lastSelTag);
+				if(lastSelItem != null) belegListView.SetFocusSelection(lastSelItem.Index, true);
 				// A single hit is selected automatically.
 				if(belegListView.ItemCount == 1)
 					belegListView.SelectNextItem();
@@ -1861,9 +1862,9 @@ namespace BelegeModul
                 hasDate = hasDate.Date;
                 // falls das ablaufdatum bald erreicht ist:
                 if (now.AddDays(1) == hasDate
-                    || (now.DayOfWeek == DayOfWeek.Friday && hasDate.DayOfWeek == DayOfWeek.Monday)
+                    || (now.DayOfWeek == DayOfWeek.Friday && now.AddDays(3) == hasDate)
                     || (now.DayOfWeek == DayOfWeek.Saturday
-                        && hasDate.DayOfWeek == DayOfWeek.Monday))// soon to be past
+                        && now.AddDays(2) == hasDate))// soon to be past
                 {
                     // now comes from the database server's date, not the client clock, and is
                     // compared with the date part of dateFaellig.
