@@ -72,10 +72,13 @@ namespace BelegeModul
 				{
 					cbArchiv.Protected = false;
 				}
-				else if (beleg.Abgeschlossen && editiermodus)
+				else if (beleg.Abgeschlossen)
 				{
-					cbArchiv.Protected = false;
-					cbAbgeschlossen.Protected = false;
+					if (editiermodus)
+					{
+						cbArchiv.Protected = false;
+						cbAbgeschlossen.Protected = false;
+					}
 				}
 				else
 					AllowDropPos = true;
@@ -625,8 +628,8 @@ namespace BelegeModul
 			}
 
 			// An order document for a supplier under an order block is not saved. Converted
-			// documents (ueberfuehrt) are exempt. This branch still returns true, so callers
-			// cannot tell a blocked save from a successful one by the result alone.
+			// documents (ueberfuehrt) are exempt. This branch returns false, so callers can tell
+			// a blocked save from a successful one.
 			if ((this.beleg.BelegTyp == (BelegTyp.Angebot | BelegTyp.Bestellung))
 				&& (Bestellsperre == true) && ueberfuehrt == false)
 			{
@@ -649,6 +652,7 @@ namespace BelegeModul
 				// Reset so that the next blocked save clears the fields and shows the message
 				// again.
 				uebernehmen = false;
+				return false;
 			}
 			else
 			{
