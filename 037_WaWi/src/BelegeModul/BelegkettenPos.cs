@@ -103,8 +103,8 @@ namespace BelegeModul
             }
 
             // Then main-document positions that were created from a purchase position of this
-            // chain (FAB_BAPID set by the LEFT JOIN) are added as well; an ID already taken in the
-            // step above makes Add throw.
+            // chain (FAB_BAPID set by the LEFT JOIN) are added as well; an ID already present is
+            // kept only once.
             FolgeBelegPositionen.First();
             while (!FolgeBelegPositionen.EOF)
             {
@@ -113,7 +113,7 @@ namespace BelegeModul
                 int bapID = FolgeBelegPositionen.GetNullsafeInt("FAB_BAPID");
                 if (bapID != 0)
                 {
-                    dictHB.Add(FolgeBelegPositionen.GetInt32("FAB_BAPID"), FolgeBelegPositionen.GetInt32("BelegID2"));
+                    dictHB[FolgeBelegPositionen.GetInt32("FAB_BAPID")] = FolgeBelegPositionen.GetInt32("BelegID2");
                 }
                 FolgeBelegPositionen.Next();
             }
