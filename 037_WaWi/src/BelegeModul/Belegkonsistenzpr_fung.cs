@@ -1145,6 +1145,8 @@ namespace BelegeModul
 			// Builds an IN list from all listed items, not only the selected ones. For ids 5 and 9
 			// this gives "BelegID IN(5,9)". The trailing comma is trimmed before the closing
 			// bracket is added.
+			if(lvBelege.Items.Count == 0)
+				return;
 			string cond = "BelegID IN(";
 
 			foreach(ListViewItem lvi in lvBelege.Items)
