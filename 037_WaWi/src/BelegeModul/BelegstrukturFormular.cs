@@ -208,6 +208,12 @@ namespace BelegeModul
 						lvQuellbelege.Items.Add(new ListViewItem(new string[] {"", "", "", ""}));
 					}
 
+					// Pads the follow-up list likewise up to the source list's row count.
+					for (i = lvQuellbelege.Items.Count, j = lvFolgebelege.Items.Count; j < i; ++j)
+					{
+						lvFolgebelege.Items.Add(new ListViewItem(new string[] {"", "", "", ""}));
+					}
+
 					lvQuellbelege.Items.Add(new ListViewItem(new string[] {
 																																	vorbelegstruktur[1],
 																																	artikelPosition.ArtikelNummer,
