@@ -699,7 +699,7 @@ namespace BelegeModul
             // This writes inRechnung as the called quantity of every surcharge row that follows
             // this position in the main document. The surcharge rows are found the same way as in
             // the loop above: BelegPosition plus j.
-            dbConn.UpdateValues("bestellungartikelpositionen", "BestellungID=" + BelegID + " AND BelegPosition=" + (((IPosition)BestellungsPosition).BelegPosition + j), new Parameter("fpAbgerufeneMenge", inRechnung), new Parameter("fpRetoureMenge", retoureMenge));
+            dbConn.UpdateValues("bestellungartikelpositionen", "BestellungID=" + BestellungsPosition.BelegID + " AND BelegPosition=" + (((IPosition)BestellungsPosition).BelegPosition + j), new Parameter("fpAbgerufeneMenge", inRechnung), new Parameter("fpRetoureMenge", retoureMenge));
           }
       }
       else
@@ -3055,17 +3055,17 @@ namespace BelegeModul
         LagerPlatz lp = AO.LagerObjekt is IPositionsEinzelObjekt_Ex ?
           ((IPositionsEinzelObjekt_Ex)AO.LagerObjekt).LagerplatzVgPos : AO.UrsprungsLagerPlatz;
         if (lp == null) lp = AO.LagerPlatz;
-        BasisArtikelPosition bp = this.bestellPos;
+        BasisArtikelPosition bp = (BasisArtikelPosition)this.BestellungsPosition;
         // The due date falls back to today when it is unset or holds the default date. Picking
         // documents plan against the predecessor's document, all others against the main document.
-        if (bp != null)
+        if (AO.LagerplanungsObjekt != null)
           AO.LagerplanungsObjekt.Lagerplanen(Typ, AO.Menge,
             bp.FälligkeitsDatum == null || bp.FälligkeitsDatum.Date == default(DateTime) ? DateTime.Today :
             bp.FälligkeitsDatum.Date, BelegTypen.IstRüstbeleg(beleg.BelegTyp) ?
             this.VorgängerPosition.Beleg : bp.Beleg,
             0, lp, Option.Normal, true, true);
         else
-          this.bestellPos.Lagerplanen_(LagerplanungsTyp.Verfügt);
+          bp.Lagerplanen_(LagerplanungsTyp.Verfügt);
       }
     }
 
@@ -3627,8 +3627,7 @@ namespace BelegeModul
       fbNummer = 0;
       fbPosNum = 0;
       fbPosID = 0;
-      // These are the defaults when nothing is found. The main document type is always reported as
-      // order, even when the row is found.
+      // These are the defaults when nothing is found.
       hbTyp = BelegTyp.Auftrag;
       hbNummer = 0;
       hbNummer2 = "";
@@ -3646,7 +3645,7 @@ namespace BelegeModul
           fbPosNum = rd.GetInt32("fbPosition");
           fbPosID = rd.GetInt32("EinkaufartikelpositionenID");
           fbTyp = (BelegTyp)rd.GetInt32("fbBelegtyp");
-          hbTyp = BelegTyp.Auftrag;
+          hbTyp = (BelegTyp)rd.GetInt32("Belegtyp");
           hbNummer = rd.GetInt64("Belegnummer");
           hbNummer2 = rd.GetNullsafeString("Belegnummer2");
           hbPosID = rd.GetInt32("BestellungartikelpositionenID");
