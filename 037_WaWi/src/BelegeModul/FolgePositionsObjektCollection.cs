@@ -91,6 +91,16 @@ namespace BelegeModul
                 {
                     throw new FenvitoIllegalOperationException(Sprachtools.Translate("Sie müssen eine Zeichnungsnummer eingeben."));
                 }
+                // Only entries with a serial number are checked; rows without one may split a
+                // quantity over several storage places.
+                if (obj.Serial != "")
+                {
+                    if (ht.ContainsKey(obj))
+                    {
+                        throw new FenvitoIllegalOperationException(Sprachtools.Translate("Diese Kombination aus Seriennummer, Chargennummer und Zeichnungsnummer ist mehrfach vorhanden."));
+                    }
+                    ht.Add(obj, obj);
+                }
             }
         }
         public void Save()
