@@ -32,8 +32,10 @@ namespace BelegeModul
         {
             // The stored document's warning text is passed on to the log dialog, so the log shows
             // the same problems that triggered this warning.
-            KonsistenzLogDlg dlg = new KonsistenzLogDlg(beleg.WarningMessage);
-            dlg.ShowDialog();
+            using (KonsistenzLogDlg dlg = new KonsistenzLogDlg(beleg.WarningMessage))
+            {
+                dlg.ShowDialog();
+            }
         }
 
         /// <summary>
