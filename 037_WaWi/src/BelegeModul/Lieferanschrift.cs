@@ -86,8 +86,8 @@ namespace WaWi.Belege.Allgemein
                     this.anschrift = new Anschrift();
                 }
 
-                // Adding before the insert means the address is already in the document's list if
-                // the INSERT fails and is rolled back.
+                // Adding before the insert means the address is already in the document's list when
+                // the row is written; it is removed again if the insert is rolled back.
                 if (!beleg.Lieferanschriften.Contains(this))
                 {
                     beleg.Lieferanschriften.Add(this);
@@ -95,15 +95,16 @@ namespace WaWi.Belege.Allgemein
 
                 dbConn.nonquery("INSERT INTO bestellunglieferanschriften (BestellungLieferanschriftenID,BelegID,AnschriftID) VALUES (" + ID + "," + beleg.ID + "," + this.anschrift.ID + ")");
 
-				dbConn.Commit();
-
-				// History is recorded only after commit, so a failed insert leaves no history
+				// History is recorded only after the insert, so a failed insert leaves no history
 				// entry.
 				BelegHistoryHelper.ItemHinzugefügt(Beleg, this);
+
+				dbConn.Commit();
 			}
 			catch (Exception)
 			{
                 dbConn.Rollback();
+                beleg.Lieferanschriften.Remove(this);
 				throw;
 			}
 		}
@@ -614,19 +615,24 @@ namespace WaWi.Belege.Allgemein
 
 		public void Delete()
 		{
+			bool warDefault = false;
 			try
 			{
-				// Cleared before the transaction starts, so this change is not undone by a
-				// rollback.
+				// Cleared before the transaction starts; it is restored if the delete is rolled
+				// back.
 				if (Beleg.DefaultLieferanschriftID == ID)
 				{
 					Beleg.DefaultLieferanschriftID = 0;
+					warDefault = true;
 				}
 
 				dbConn.BeginTransaction();
 				dbConn.nonquery("DELETE FROM bestellunglieferanschriften WHERE BestellungLieferanschriftenID=" + ID);
 				
-				Anschrift.Delete();
+				if (anschrift.ID != user.Mandant.Anschrift.ID)
+				{
+					Anschrift.Delete();
+				}
 
 				BelegHistoryHelper.ItemGelöscht(Beleg, this);
 				dbConn.Commit();
@@ -637,6 +643,10 @@ namespace WaWi.Belege.Allgemein
 			catch (Exception)
 			{
 				dbConn.Rollback();
+				if (warDefault)
+				{
+					Beleg.DefaultLieferanschriftID = ID;
+				}
 				throw;
 			}
 		}
