@@ -74,8 +74,10 @@ namespace BelegeModul {
 		public void Insert(int index, IPosition obj) 
 		{
 			base.BaseList.Insert(index, obj);
-			// Only the inserted line is numbered; the lines after it keep their numbers.
+			// The inserted line is numbered and the lines after it move up by one.
 			obj.BelegPosition = index + 1;
+			for (int i = index + 1; i < this.Count; i++)
+				this[i].BelegPosition = i + 1;
             if (obj is IArtikelPosition)
             {
                 // Article lines are appended to the article list, so that list follows insertion
