@@ -170,6 +170,7 @@ namespace BelegeModul
 				RohstoffpreiseEingabeDlg dlg = new RohstoffpreiseEingabeDlg(rohstoffpreis);
 				// This blocks on a modal dialog, so the method must run on the UI thread.
 				dlg.ShowDialog();
+				dlg.Dispose();
 
 			}
 
@@ -266,6 +267,7 @@ namespace BelegeModul
 			Folgeverarbeitung.RohstoffAufpreis vorherigerRa = null;
 			foreach (StücklistenPosition stpos in stPositionen)
 			{
+				int mengenIndex = posCounter++;
 				if (!DatensatzToolkit.IsValidID(stpos.ArtikelID))
 					continue;
 				Artikel art = Artikel.Load(stpos.ArtikelID);
@@ -284,10 +286,10 @@ namespace BelegeModul
 						Rohstoffpreis rp = RohstoffPreisAktualisieren(pos, ra);
 						ra.Rohstoffpreis = rp;
 
-						// The quantity index only advances for parts that carry a raw-material
-						// surcharge. Each such part takes the next cumulative quantity, so the two
-						// lists must stay aligned in that order.
-						decimal stPosMenge = StuecklMengen[posCounter++];
+						// The quantity index advances for every part in the list. Each part takes
+						// its own cumulative quantity, so the two lists must stay aligned in that
+						// order.
+						decimal stPosMenge = StuecklMengen[mengenIndex];
 
 						if (rohaufausw == RohstoffAufschlägeAusweisen.EinkaufUndVerkauf ||
 							(rohaufausw == RohstoffAufschlägeAusweisen.Einkauf && BelegTypen.IsEinkaufbeleg(pos.Beleg.BelegTyp)) ||
@@ -416,9 +418,9 @@ namespace BelegeModul
 				preis = pos.EKP;
 			}
 
-			// The catalogue branch also runs under every price basis whenever a supplier article
-			// is set.
-			if ((preisbasis == PreisbasisEnum.Lieferantenkatalog && gp != null) || pos.Lieferantenartikel != null)
+			// The catalogue branch also runs under every price basis except master article
+			// whenever a supplier article is set.
+			if ((preisbasis == PreisbasisEnum.Lieferantenkatalog && gp != null) || (pos.Lieferantenartikel != null && preisbasis != PreisbasisEnum.Stammartikel))
 			{
 				Rabatte.Rabatt r = null;
 
