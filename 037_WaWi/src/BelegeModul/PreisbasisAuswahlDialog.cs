@@ -110,8 +110,9 @@ namespace BelegeModul
 
         public PreisbasisAuswahlDialog(PreisbasisEnum auswahl) {
             this.InitializeComponent();
+            this.auswahl = auswahl;
             // Without a logged-in user the preset is skipped: the designer default
-            // Lieferantenkatalog stays checked while Auswahl keeps the enum default.
+            // Lieferantenkatalog stays checked while Auswahl keeps the passed value.
             if (Benutzerverwaltung.User.Current == null)
                 return;
 
