@@ -212,8 +212,8 @@ namespace BelegeModul.Spezial
         }
 
         /// <summary>
-        /// Fills every empty cache slot from 'from' to the end of the cache, then passes the whole
-        /// cache array to Sort, which works on it in place.
+        /// Fills every empty cache slot from 'from' to the end of the cache, then passes a copy of
+        /// the cache array to Sort, so the cached rows keep their indices.
         /// </summary>
         private void OnCacheHint( int from, int to )
         {
@@ -224,7 +224,7 @@ namespace BelegeModul.Spezial
                     OnQueryItem( j, out cachedItems[j] );
                 }
             }
-            Sort( cachedItems );
+            Sort( ( ListViewItem[] ) cachedItems.Clone() );
         }
 
         private ListViewItem[] Sort( ListViewItem[] cachedItemsSorter )
@@ -412,7 +412,7 @@ namespace BelegeModul.Spezial
             {
                 index = ItemCount - 1;
             }
-            else if ( SelectedIndices[0] > 1 )
+            else if ( SelectedIndices[0] > 0 )
             {
                 index = SelectedIndices[0] - 1;
             }
