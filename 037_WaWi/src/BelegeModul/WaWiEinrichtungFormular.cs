@@ -305,8 +305,10 @@ namespace BelegeModul {
 
 					// Day 1 is fixed so only month and year are compared. For example, 11 of one
 					// year to 2 of the next is valid, but the reverse throws. A month outside
-					// 1..12 makes the DateTime constructor throw ArgumentOutOfRangeException,
-					// which the catch below does not handle.
+					// 1..12 is reported as an input error before the DateTime constructor runs.
+					if (tbMonatVon.Value < 1 || tbMonatVon.Value > 12 || tbMonatBis.Value < 1 || tbMonatBis.Value > 12) {
+						throw new ApplicationException(Sprachtools.Translate("Der Monat muss zwischen 1 und 12 liegen"));
+					}
 					DateTime von = new DateTime(tbJahrVon.Value, tbMonatVon.Value, 1);
 					DateTime bis = new DateTime(tbJahrBis.Value, tbMonatBis.Value, 1);
 
