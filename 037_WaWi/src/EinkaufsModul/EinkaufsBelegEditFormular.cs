@@ -173,6 +173,7 @@ namespace EinkaufsModul
 			MenuItem menu = (MenuItem)sender;
             // ProcessCmdKey calls this handler directly, so this check is what keeps a key press
             // from converting into a type whose menu entry is disabled or hidden.
+            ÜberführungsMenu_Popup(ÜberführungsMenu, EventArgs.Empty);
             if (!menu.Enabled || !menu.Visible)
                 return;
 
