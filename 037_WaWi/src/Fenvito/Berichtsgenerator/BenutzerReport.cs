@@ -78,6 +78,9 @@ namespace Fenvito.Berichtsgenerator
 				formularID = original.FormularID;
 				erstelltVon = User.Current;
 				zugriffsrecht = original.zugriffsrecht;
+				eindeutigeDatensätze = original.eindeutigeDatensätze;
+				datensätzeEinschränken = original.datensätzeEinschränken;
+				reportDefDrucken = original.reportDefDrucken;
 
 				// The copy must be saved first so that ID holds the new key used by the following
 				// copy and update statements.
