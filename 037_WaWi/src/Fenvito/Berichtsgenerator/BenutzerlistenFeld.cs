@@ -43,12 +43,12 @@ namespace Fenvito.Berichtsgenerator
         }
 
         /// <summary>
-        /// Equality is value-based but the hash comes from the base object, so equal instances can
-        /// hash differently in dictionaries and sets.
+        /// Equality is value-based; the hash comes from the ID only, so equal instances
+        /// hash alike in dictionaries and sets.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return ID.GetHashCode();
         }
 
         /// <summary>
