@@ -38,12 +38,12 @@ namespace Fenvito.Berichtsgenerator
         }
 
         /// <summary>
-        /// The hash code comes from the base object, so two instances that are Equals can still
-        /// hash differently.
+        /// The hash code comes from the table name, so two instances that are Equals hash the
+        /// same.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return tabelle.TableName.GetHashCode();
         }
         
 
