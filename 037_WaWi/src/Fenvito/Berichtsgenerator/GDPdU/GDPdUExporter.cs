@@ -108,7 +108,7 @@ using FiBuModul.Base;
                 // last one. The ORDER BY keeps page boundaries stable between the LIMIT queries.
                 do
                 {
-                    string query = initQuery + "ORDER BY Nummer" + " LIMIT " + start + "," + blockSize;
+                    string query = initQuery + "ORDER BY Nummer, buchungvorgangid" + " LIMIT " + start + "," + blockSize;
                     read = 0;
                     using (
                         IDataReaderEx myread = User.Current.Datenbankverbindung.getResultReaderEx(query))
@@ -281,7 +281,7 @@ using FiBuModul.Base;
                     // inEmpty is true during the first pass. The name does not mean the input is
                     // empty.
                     string query = inEmpty ? initQueryIn : initQueryOut;
-                    query += "ORDER BY belegtyp, belegnummer" + " LIMIT " + start + "," + blockSize;
+                    query += "ORDER BY belegtyp, belegnummer, id" + " LIMIT " + start + "," + blockSize;
                     read = 0;
                     using (IDataReaderEx myread = User.Current.Datenbankverbindung.getResultReaderEx(query))
                     {
