@@ -277,17 +277,24 @@ namespace Fenvito.Berichtsgenerator.GDPdU {
 		}
 
 		/// <summary>
-		/// The getter offers only columns currently enabled, all checked. Index 0, the running
+		/// The getter offers every column, checked when it is currently enabled. Index 0, the running
 		/// number, is skipped because it cannot be turned off.
 		/// </summary>
 		public override ICollection ListViewItems {
 			get {
 				ArrayList items = new ArrayList();
-				string[] header = Header.Split(';');
+				string[] header = new string[] { HeaderID, HeaderBuchungsnummer, HeaderBelegdatum, HeaderWährung,
+					HeaderKonto, HeaderGegenkonto, HeaderUmsatzSoll, HeaderUmsatzHaben, HeaderBuchungstext,
+					HeaderSteuerschlüssel, HeaderSteuersatz, HeaderBuchungsperiode, HeaderBPJahr, HeaderBPMonat,
+					HeaderBPQuartal, HeaderBPStatus, HeaderBPAbgeschlossen, HeaderGeschäftsjahrVon, HeaderGeschäftsjahrBis };
+				bool[] write = new bool[] { true, WriteBuchungsnummer, WriteBelegdatum, WriteWährung,
+					WriteKonto, WriteGegenkonto, WriteUmsatzSoll, WriteUmsatzHaben, WriteBuchungstext,
+					WriteSteuerschlüssel, WriteSteuersatz, WriteBuchungsperiode, WriteBPJahr, WriteBPMonat,
+					WriteBPQuartal, WriteBPStatus, WriteBPAbgeschlossen, WriteGeschäftsjahrVon, WriteGeschäftsjahrBis };
 				for (int i = 1; i < header.Length; i++) {
 					ListViewItem item = new ListViewItem(new string[] { null });
 					item.SubItems[0].Text = header[i];
-					item.Checked = true;
+					item.Checked = write[i];
 					items.Add(item);
 				}
 				return items;
