@@ -121,7 +121,7 @@ namespace Fenvito.Berichtsgenerator
 		{
 			foreach (TableJoin tmptj in benutzerReport.TableJoins)
 			{
-				if (tmptj.Tabelle.Table.Alias == tbAlias.Text && tmptj.ID != tj.ID)
+				if (tmptj.ID != tj.ID && tmptj.Tabelle.Table.Alias == tbAlias.Text)
 				{
 					return true;
 				}
@@ -152,6 +152,19 @@ namespace Fenvito.Berichtsgenerator
 					{
 						this.tbAlias.Focus();
 						throw new FenvitoIllegalOperationException(Sprachtools.Translate("Bitte ein Kürzel festlegen"));						
+					}
+
+					if (!(this.cobVerknüpftesFeld.SelectedItem is BoundBenutzerlistenFeld) && !(this.cobVerknüpfenÜber.SelectedItem is BoundBenutzerlistenFeld) && (this.cobJoinType.SelectedItem as JoinType) != JoinType.Disjoint)
+					{
+						throw new FenvitoIllegalOperationException(Sprachtools.Translate("Bitte ein Feld auswählen"));
+					}
+
+					// Muss vor der Übernahme der Werte sein
+					if (CheckAliasDuplicates())
+					{
+						FenvitoEvents.Notification("Das Kürzel wird schon verwendet.", "Eingabefehler");
+						e.Cancel = true;
+						return;
 					}
 
 					// Werte übernehmen
@@ -199,13 +212,6 @@ namespace Fenvito.Berichtsgenerator
 						throw new FenvitoIllegalOperationException(Sprachtools.Translate("Bitte ein Feld auswählen"));
 					}
 
-					// Muss nach der Dropdown Bearbeitung sein
-					if (CheckAliasDuplicates())
-					{
-						FenvitoEvents.Notification("Das Kürzel wird schon verwendet.", "Eingabefehler");
-						e.Cancel = true;
-					}
-
 				}
 				catch(Exception Ex)
 				{
@@ -232,11 +238,13 @@ namespace Fenvito.Berichtsgenerator
 						this.tbAlias.Text = bt.DefaultAlias;
 					}
 				}
-				// tj.Tabelle is updated on every change, so the candidate fields below come from
-				// the newly chosen table. OnClosing rebuilds it with the final alias.
+				// tj.Tabelle is set only while the candidate fields below are read from the newly
+				// chosen table and is restored afterwards. OnClosing sets it with the final alias.
+				BenutzerlistenTabelle vorherigeTabelle = tj.Tabelle;
 				tj.Tabelle = bt.CreateAlias(this.tbAlias.Text);
 				cobVerknüpfenÜber.Items.Clear();
 				cobVerknüpfenÜber.Items.AddRange(GültigeVerknüpfungsFelder(tj, cobVerknüpfteTabelle.SelectedItem as TableJoin));
+				tj.Tabelle = vorherigeTabelle;
 
 				fenvitoLabel7.Text = BenutzerlistenFeld.GetFriendlyName(bt, bt.Table.PrimaryKey);
 			}
