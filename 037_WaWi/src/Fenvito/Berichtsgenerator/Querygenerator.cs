@@ -146,9 +146,9 @@ namespace Fenvito.Berichtsgenerator
 			this.resultColumns = resultColumns;
 			FilterConditionCollection fcc = benutzerreport.Suchbedingungen;
 
-			// Temporary tables are filled from the report's conditions only when flags is exactly
+			// Temporary tables are filled from the report's conditions when flags contains bit
 			// 1. They are switched to Query mode while the SQL is built.
-			if (flags == 1)
+			if ((flags & 1) == 1)
 			{
 				TableJoinCollection tjc = benutzerreport.TableJoins;
 				for (int i = 0; i < tjc.Count; i++)
@@ -173,20 +173,28 @@ namespace Fenvito.Berichtsgenerator
 				sb = new StringBuilder("SELECT DISTINCT ");
 			else sb = new StringBuilder("SELECT ");
 
-			AppendSelectionFields(sb, resultColumns, (flags & 2) == 2);
-			sb.Append(' ').Append(FromAndWhere());
-			sb.Append(' ');
-			WhereBuilder(HT_Bedingungen, ref sb);
+			try
+			{
+				AppendSelectionFields(sb, resultColumns, (flags & 2) == 2);
+				sb.Append(' ').Append(FromAndWhere());
+				sb.Append(' ');
+				WhereBuilder(HT_Bedingungen, ref sb);
 
-			AppendOrderByClause(sb, sortColumn, sortOrder);
+				if (groupByFields != null)
+					AppendGroupByClause(sb, groupByFields);
 
-			query = sb.ToString();
+				AppendOrderByClause(sb, sortColumn, sortOrder);
 
-			// After the query string exists, the temporary tables go back to Design mode.
-			TableJoinCollection tjc2 = benutzerreport.TableJoins;
-			for (int i = 0; i < tjc2.Count; i++)
-				if (tjc2[i].Tabelle.IsTemporär)
-					(tjc2[i].Tabelle.Table as Fenvito.Dal.Schema.TmpTable).opmode = OpMode.Design;
+				query = sb.ToString();
+			}
+			finally
+			{
+				// After the query string exists, the temporary tables go back to Design mode.
+				TableJoinCollection tjc2 = benutzerreport.TableJoins;
+				for (int i = 0; i < tjc2.Count; i++)
+					if (tjc2[i].Tabelle.IsTemporär)
+						(tjc2[i].Tabelle.Table as Fenvito.Dal.Schema.TmpTable).opmode = OpMode.Design;
+			}
 		}
 
 		private void AppendOrderByClause(StringBuilder sb, int sortColumn, SortOrder sortOrder)
