@@ -40,6 +40,7 @@ namespace Fenvito.Berichtsgenerator
         {
             InitializeComponent();
             cobSuchFelder.Items.Add(AlleFelder);
+            cobSuchFelder.Items.Add(Nummer);
             cobSuchFelder.Text = AlleFelder;
 
             // Column types follow column order; Int makes the number column sort numerically (2
