@@ -178,8 +178,9 @@ namespace Fenvito.Berichtsgenerator
                 ds.WriteXml(fn, XmlWriteMode.WriteSchema);
                 return 1;
             }
-            catch
+            catch (Exception err)
             {
+                ExceptionMessage = err.Message;
                 return -1;
             }
         }
