@@ -92,6 +92,7 @@ namespace Fenvito.Berichtsgenerator
             catch (Exception e)
             {
                 Trace.WriteLine(e.Message);
+                ExceptionMessage = e.Message;
                 return -1;
             }
             // Throws if the file has no header row or no FormatVersion; the public wrapper then
@@ -110,6 +111,7 @@ namespace Fenvito.Berichtsgenerator
             catch (Exception ex)
             {
                 Trace.WriteLine(ex.Message, "XBR_Import");
+                ExceptionMessage = ex.Message;
                 return -1;
             }
 
@@ -391,8 +393,9 @@ namespace Fenvito.Berichtsgenerator
                         }
                         Dbc.Commit();
                     }
-                    catch
+                    catch (Exception err)
                     {
+                        ExceptionMessage = err.Message;
                         Dbc.Rollback();
                         return -1;
                     }
