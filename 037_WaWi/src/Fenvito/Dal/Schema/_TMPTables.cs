@@ -98,12 +98,12 @@ namespace Fenvito.Dal.Schema
 
 				dbConn.nonquery("DROP TEMPORARY TABLE IF EXISTS " + internalName);
 
-				// MAX gives the newest creation date per customer. BelegTyp is selected outside
-				// any aggregate.
+				// MAX gives the newest creation date per customer. BelegTyp is taken from the
+				// newest document, ties broken by the lower BelegID.
 				System.Text.StringBuilder sb = new System.Text.StringBuilder("CREATE TEMPORARY TABLE " + internalName + " SELECT " +
 					"e.GeschaeftspartnerID AS KundenID" +
 					",MAX(e.dateErstellung) AS dateErstellung" +
-					",e.BelegTyp" +
+					",CAST(SUBSTRING_INDEX(GROUP_CONCAT(e.BelegTyp ORDER BY e.dateErstellung DESC,e.BelegID ASC),',',1) AS SIGNED) AS BelegTyp" +
 					" FROM kunden k JOIN einkaufbeleg e ON e.GeschaeftspartnerID=k.KundenID");
 				sb.Append(" GROUP BY e.GeschaeftspartnerID");
 				if (!string.IsNullOrEmpty(Where))
@@ -363,7 +363,7 @@ namespace Fenvito.Dal.Schema
 				// fpRatio is orders per quotes in percent. For example, 3 converted orders from 4
 				// quotes gives 3*100/4 = 75.00. The 1E-20 added to the divisor keeps it from ever
 				// being zero.
-				dbConn.nonquery("INSERT INTO " + internalName + " SELECT b.KundenID,b.AN,IFNULL(a.AU,0),z.CountAUall,ROUND((IFNULL(a.AU,0)*100 / (b.AN+1E-20)),2),b.GP,b.RE,IFNULL(a.GP,0),IFNULL(a.RE,0)" +
+				dbConn.nonquery("INSERT INTO " + internalName + " SELECT b.KundenID,b.AN,IFNULL(a.AU,0),IFNULL(z.CountAUall,0),ROUND((IFNULL(a.AU,0)*100 / (b.AN+1E-20)),2),b.GP,b.RE,IFNULL(a.GP,0),IFNULL(a.RE,0)" +
 					" FROM " +
 					" (SELECT COUNT(DISTINCT BestellungID) AS AN,KundenID,SUM(fpGesamtPreis) AS GP,SUM(fpRohertrag) AS RE FROM tmp_angebot GROUP BY KundenID) b " +
 					" LEFT JOIN (SELECT IFNULL(COUNT(e.BelegID),0) AS CountAUall,e.GeschaeftspartnerID FROM einkaufbeleg e WHERE e.BelegTyp=-2147483646 GROUP BY GeschaeftspartnerID) z ON z.GeschaeftspartnerID=b.KundenID " +
