@@ -176,12 +176,12 @@ namespace Fenvito.Personen
             {
                 // Reads 0 for Kein and for the placeholder. The setter below ignores the value in
                 // those cases.
-                if (TeilnehmerTyp == WindowsControlLibrary.TeilnehmerTyp.Kein || ucTeilnehmer == ucTeilnehmerDummy) return 0;
+                if (TeilnehmerTyp == WindowsControlLibrary.TeilnehmerTyp.Kein || ucTeilnehmer == ucTeilnehmerDummy || ucTeilnehmer == null) return 0;
                 return ucTeilnehmer.DatensatzID;
             }
             set
             {
-                if (TeilnehmerTyp != WindowsControlLibrary.TeilnehmerTyp.Kein && ucTeilnehmer != ucTeilnehmerDummy)
+                if (TeilnehmerTyp != WindowsControlLibrary.TeilnehmerTyp.Kein && ucTeilnehmer != ucTeilnehmerDummy && ucTeilnehmer != null)
                     ucTeilnehmer.DatensatzID = value;
             }
         }
@@ -193,7 +193,11 @@ namespace Fenvito.Personen
             if (ucTeilnehmerDummy.Parent == null)
                 this.Controls.Add(ucTeilnehmerDummy);
             if (ucTeilnehmer != ucTeilnehmerDummy && ucTeilnehmer != null && ucTeilnehmer.Parent != null)
+            {
                 this.Controls.Remove(ucTeilnehmer);
+                ucTeilnehmer.AuswahlGeändert -= ucTeilnehmer_AuswahlGeändert;
+                ucTeilnehmer.Dispose();
+            }
 
             // Clears the contact text and ID before a new picker is loaded, and raises
             // AuswahlGeändert.
@@ -238,6 +242,7 @@ namespace Fenvito.Personen
                 // With Kein the placeholder itself is the active picker.
                 ucTeilnehmer = ucTeilnehmerDummy;
             }
+            ucTeilnehmer.AuswahlGeändert -= ucTeilnehmer_AuswahlGeändert;
             ucTeilnehmer.AuswahlGeändert += ucTeilnehmer_AuswahlGeändert;
         }
 
