@@ -212,12 +212,12 @@ namespace FiBuModul
 
         public void ÜbernehmenInArtikelstamm()
         {
-            // The new key objects are passed as values, not their IDs. Both fields stay null
+            // The IDs of the new key objects are passed as values. Both fields stay null
             // unless ÜbernehmenInFiBu has run first.
             Benutzerverwaltung.User.Current.Datenbankverbindung.UpdateValues("Basisartikel", "StSchlEkID=" + this.stSchlEinkaufID,
-                new Parameter("StSchlEkID", ssek));
+                new Parameter("StSchlEkID", ssek.ID));
             Benutzerverwaltung.User.Current.Datenbankverbindung.UpdateValues("Basisartikel", "StSchlVkID=" + this.stSchlVerkaufID,
-                new Parameter("StSchlVkID", ssvk));
+                new Parameter("StSchlVkID", ssvk.ID));
         }
 
         /// <summary>
