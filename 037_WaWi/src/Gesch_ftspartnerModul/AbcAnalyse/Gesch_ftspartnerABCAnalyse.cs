@@ -365,7 +365,7 @@ namespace GeschäftspartnerModul.AbcAnalyse
 
         public string GetQuery(char abc)
         {
-            string sqlQuery = @"select kaz.nummer, kaz.aFirm1, kaz.anzahlBelege, kaz.umsatz, kaz.rohgewinn, kaz.oldAbc, kaz.kundenID from kundenAbcZuordnung kaz, kunden k ";
+            string sqlQuery = @"select distinct kaz.nummer, kaz.aFirm1, kaz.anzahlBelege, kaz.umsatz, kaz.rohgewinn, kaz.oldAbc, kaz.kundenID from kundenAbcZuordnung kaz, kunden k ";
 
             if (Kategorie != null)
                 sqlQuery += @"
@@ -392,6 +392,11 @@ namespace GeschäftspartnerModul.AbcAnalyse
 				update kunden k, kundenAbcZuordnung kaz 
 				set k.aABC = kaz.newABC 
 				where kaz.kundenID=k.kundenID ";
+
+            sqlQuery += BetweenTest("k.nummer", (NummerVon == 0 ? null : (object)NummerVon), (NummerBis == 0 ? null : (object)NummerBis));
+
+            if (Kategorie != null)
+                sqlQuery += " and exists (select 1 from kategorien kat join KundenKategorienzuordnung agz on agz.KategorienID=kat.KategorienID where kat.lft>=" + Kategorie.Left + " and kat.rgt<=" + Kategorie.Right + " and kat.root=" + Kategorie.Root + " and agz.KundenID=k.KundenID) ";
 
             if (nurGeänderte)
                 sqlQuery += " and kaz.oldABC!=kaz.newAbc";
