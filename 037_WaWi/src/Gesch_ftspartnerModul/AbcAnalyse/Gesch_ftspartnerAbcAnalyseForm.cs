@@ -1033,6 +1033,8 @@ namespace GeschäftspartnerModul.AbcAnalyse
 			{
                 WaWi.Belege.WaWiEinrichtung.WaWiEinrichtung einrichtung = WaWi.Belege.WaWiEinrichtung.WaWiEinrichtung.GetEinrichtung();
                 einrichtung.QueryEditmode();
+				try
+				{
 				// The values are copied from the controls only after the setup record is in edit
 				// mode. The thresholds and types then go into both the setup record and the
 				// analysis object.
@@ -1054,7 +1056,11 @@ namespace GeschäftspartnerModul.AbcAnalyse
 				// The defaults are stored for customers or suppliers depending on typ, so each
 				// partner type keeps its own thresholds for the next analysis.
 				einrichtung.Save();
-				einrichtung.LeaveEditmode();
+				}
+				finally
+				{
+					einrichtung.LeaveEditmode();
+				}
 
 				abcAnalyse.Save();
 
