@@ -65,6 +65,7 @@ namespace GeschäftspartnerModul
 			catch(Exception ex)
 			{
 				System.Diagnostics.Trace.WriteLine(ex.Message);
+				throw;
 			}
 		}
 
@@ -78,6 +79,7 @@ namespace GeschäftspartnerModul
 			catch(Exception ex)
 			{
 				System.Diagnostics.Trace.WriteLine(ex.Message);
+				throw;
 			}
 		}
 
