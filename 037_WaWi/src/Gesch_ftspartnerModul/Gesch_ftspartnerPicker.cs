@@ -129,6 +129,10 @@ namespace WaWi.Geschäftspartner
                 // always allowed, even when geschäftspartnerÄnderbar is false.
                 if (firma != null && !DatensatzToolkit.Vergleich(firma, value) && !geschäftspartnerÄnderbar)
                     throw new InvalidOperationException(Sprachtools.Translate("Der {0} darf nicht geändert werden.", geschäftspartnerTyp.Bezeichnung));
+                // The reserved default record is rejected here with an exception. OnValidating
+                // rejects it again with a message box.
+                if (value != null && Geschäftspartner.IsDefaultGeschäftspartner(value.ID))
+                    throw new InvalidOperationException(Sprachtools.Translate("Die {0} darf nicht verwendet werden", geschäftspartnerTyp.Standardbezeichnung));
                 // This has to be computed before firma is overwritten, otherwise it would always
                 // compare the new value with itself.
                 bool geändert = !DatensatzToolkit.Vergleich(firma, value);
@@ -140,10 +144,6 @@ namespace WaWi.Geschäftspartner
 
                 if (firma != null)
                 {
-                    // The reserved default record is rejected here with an exception. OnValidating
-                    // rejects it again with a message box.
-                    if (Geschäftspartner.IsDefaultGeschäftspartner(firma.ID))
-                        throw new InvalidOperationException(Sprachtools.Translate("Die {0} darf nicht verwendet werden", geschäftspartnerTyp.Standardbezeichnung));
                     tbNummer.Text = value.Nummer.ToString();
                     tbBezeichnung.Text = value.Firmenname;
                 }
@@ -165,6 +165,7 @@ namespace WaWi.Geschäftspartner
 
             set
             {
+                Ansprechpartner.Ansprechpartner alt = ansp;
                 ansp = value;
                 if (ansp != null)
                 {
@@ -173,8 +174,19 @@ namespace WaWi.Geschäftspartner
                     // must be reset afterwards so that later direct firm changes clear the contact
                     // again.
                     anspZuweisung = true;
-                    this.Geschäftspartner = ansp.Firma;
-                    anspZuweisung = false;
+                    try
+                    {
+                        this.Geschäftspartner = ansp.Firma;
+                    }
+                    catch
+                    {
+                        ansp = alt;
+                        throw;
+                    }
+                    finally
+                    {
+                        anspZuweisung = false;
+                    }
                 }
             }
         }
@@ -358,7 +370,7 @@ namespace WaWi.Geschäftspartner
                     ZephirEvents.Notification(Sprachtools.Translate("Der {0} darf nicht geändert werden. ", geschäftspartnerTyp.Bezeichnung));
                     // This puts the number of the locked partner back into the field, so the
                     // display matches the selection.
-                    tbNummer.Text = this.Geschäftspartner.Nummer.ToString();
+                    tbNummer.Text = this.Geschäftspartner != null ? this.Geschäftspartner.Nummer.ToString() : "";
                 }
             }
             else
