@@ -283,6 +283,7 @@ using FiBuModul.Base;
             gps.Lieferanten = cbLieferanten.Checked;
             gps.ArchivEinbeziehen = cbArchivEinbeziehen.Checked;
 
+            selectTag = 0;
             lvKunden.Init(dbConn, gps.GetQueryString(), ResultColumns.GeschäftspartnerID.Alias, 500);
             lbSearchResult.Text = Sprachtools.Translate("Datensätze") + ": " + lvKunden.ItemCount.ToString();
 
@@ -323,8 +324,8 @@ using FiBuModul.Base;
             lvi.Tag = rd.GetInt32(ResultColumns.GeschäftspartnerID.Alias);
 
             // Records the ID of a row whose Nummer equals the search text exactly. Kundenlisten
-            // then looks this ID up with FindByTag to preselect that partner. The field is only
-            // ever overwritten, never cleared.
+            // then looks this ID up with FindByTag to preselect that partner. The field is cleared
+            // before each search.
             if (rd.GetString(ResultColumns.Nummer.Alias) == tbSuche.Text) { this.selectTag = (int)lvi.Tag; }
         }
 
@@ -424,6 +425,7 @@ using FiBuModul.Base;
         /// </summary>
         private void cobHerstellerOderLieferanten_SelectedIndexChanged(object sender, System.EventArgs e)
         {
+            this.lieferantenTyp = cobHerstellerOderLieferanten.SelectedItem as LieferantenTyp;
             Kundenlisten();
         }
 
@@ -490,6 +492,7 @@ using FiBuModul.Base;
                             }
                         }
                     }
+                    if (flagGesperrt) { break; }
                 }
             }
         }
@@ -567,7 +570,7 @@ using FiBuModul.Base;
             // box checked.
             if (!cbKunden.Checked && !cbLieferanten.Checked && !cbInteressenten.Checked)
             {
-                if (this.ActiveControl != null && this.ActiveControl is CheckBox)
+                if (this.ActiveControl != null && this.ActiveControl is CheckBox && this.ActiveControl != cbArchivEinbeziehen)
                 {
                     ((CheckBox)this.ActiveControl).Checked = true;
                 }
