@@ -46,7 +46,7 @@ namespace GeschäftspartnerModul
 				}
 				catch (System.Exception)
 				{ 
-					result = null;
+					throw;
 				}
 			}
 			else
