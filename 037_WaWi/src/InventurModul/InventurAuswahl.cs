@@ -291,8 +291,8 @@ namespace InventurModul
                     // Runs only when zero stock is counted. It picks variants that have no
                     // LagerVariante at all, through the left join with lv.VariantenID IS NULL.
                     // These become entries without a storage place.
-                    templist3 = dbConn.getSingleColumn("SELECT DISTINCT v.VariantenID FROM varianten v JOIN Basisartikel ba ON ba.BasisartikelID=v.BasisartikelID LEFT JOIN lagervariante lv ON v.VariantenID=lv.VariantenID" + kategoriestring +
-                                                           leoString + preleoString + joinStringWarengruppe + " " + joinStringLieferant + " WHERE lv.VariantenID IS NULL AND v.VariantenID<>" + 
+                    templist3 = dbConn.getSingleColumn("SELECT DISTINCT v.VariantenID FROM (varianten v JOIN Basisartikel ba ON ba.BasisartikelID=v.BasisartikelID LEFT JOIN lagervariante lv ON v.VariantenID=lv.VariantenID" + kategoriestring +
+                                                           leoString + preleoString + ")" + joinStringWarengruppe + " " + joinStringLieferant + " WHERE lv.VariantenID IS NULL AND v.VariantenID<>" + 
                                                            1 + whereString);
                 }
 #endregion
@@ -385,6 +385,8 @@ namespace InventurModul
             ErmittleLager();
 
             this.dbConn.BeginTransaction();
+            try
+            {
             
             string artikelname;
             int VariantenID;
@@ -541,6 +543,15 @@ namespace InventurModul
 			this.dbConn.Commit();
             ipd.Result = true;
             return true;
+            }
+            catch
+            {
+                if (dbConn.InTransaction)
+                {
+                    dbConn.Rollback();
+                }
+                throw;
+            }
         }
         #endregion
 
