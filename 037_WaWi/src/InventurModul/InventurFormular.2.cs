@@ -593,10 +593,14 @@ namespace InventurModul
                 foreach (ListViewItem lviitem in lvUmlagerungsBelege.Items)
                 {
                     UmlagerungsBeleg beleg= (UmlagerungsBeleg)lviitem.Tag;
-                    // This branch always sets Serien, not the combined value from the check boxes,
-                    // unlike the batch and drawing handlers.
-                    beleg.aufzählart = AufzählungsArt.Serien;
+                    // This branch sets the combined value from the check boxes, like the batch and
+                    // drawing handlers.
+                    beleg.aufzählart = auf;
                     beleg.ErmittleArtikelpositionen();
+                }
+                if (lvUmlagerungsBelege.SelectedItems.Count > 0)
+                {
+                    LvUmlagerungsBelegArtikelListeLaden(((UmlagerungsBeleg)lvUmlagerungsBelege.SelectedItems[0].Tag).Artikelpositionen);
                 }
             }
 
