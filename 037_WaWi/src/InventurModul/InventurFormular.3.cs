@@ -164,10 +164,13 @@ namespace InventurModul
 				(e.Index == 2))
 			{
        			// Hintergrund zeichnen
-				e.Graphics.FillRectangle(
-					new SolidBrush(Color.LightGray),
-					e.Bounds
-					);
+				using (SolidBrush hintergrund = new SolidBrush(Color.LightGray))
+				{
+					e.Graphics.FillRectangle(
+						hintergrund,
+						e.Bounds
+						);
+				}
 			}
 			else
 			{
@@ -176,12 +179,15 @@ namespace InventurModul
 			}
 
 			// Text zeichnen
-			e.Graphics.DrawString(
-				this.cobArt.Items[e.Index].ToString(),
-				e.Font,
-				new SolidBrush(MyColor),
-				e.Bounds
-				);
+			using (SolidBrush textBrush = new SolidBrush(MyColor))
+			{
+				e.Graphics.DrawString(
+					this.cobArt.Items[e.Index].ToString(),
+					e.Font,
+					textBrush,
+					e.Bounds
+					);
+			}
 
 		}
 		private void lvZähllisten_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
@@ -376,10 +382,13 @@ namespace InventurModul
 						TimerThreadManager.DisableTimer();
 						worker.SetText("Zähllisten werden generiert ...");
 						dbConn.BeginTransaction();
+						List<Zählliste> zähllisten;
+						try
+						{
 						// Vorhandene Zählisten löschen
 						Zählliste.Delete(user, aktInventur.InventurID);
 						//Neue Zähllisten erstellen
-						List<Zählliste> zähllisten = Zähllisten(zopt, worker);
+						zähllisten = Zähllisten(zopt, worker);
 
 						int count = 0;
 						// The list view is emptied before saving, and it is only refilled after
@@ -406,6 +415,13 @@ namespace InventurModul
 							}
 						}
 						dbConn.Commit();
+						}
+						catch
+						{
+							if (dbConn.InTransaction)
+								dbConn.Rollback();
+							throw;
+						}
 						// Cancel is set after a successful commit, not as a failure signal here.
 						worker.Cancel = true;
 						UpdatelvZählliste(zähllisten);
