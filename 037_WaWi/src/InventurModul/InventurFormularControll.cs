@@ -58,7 +58,12 @@ namespace InventurModul {
                             if(!difftable.EOF) artlist+=" ; ";
                         }
                         // Button2 (No) is the default, so pressing Enter keeps the count open.
-                        if(MessageBox.Show(this,Sprachtools.Translate("Der Artikelbestand wurde während der Inventur geändert.\r\nBitte prüfen sie, ob die Änderungen bereits bei der Zählung berücksichtigt wurden.\r\n\r\nMöchten sie die Inventur (trotzdem) abschließen?\r\n\r\nArtikelnummer(Differenz):{0}",new object[] {artlist}),Sprachtools.Translate("Achtung"),MessageBoxButtons.YesNo,MessageBoxIcon.Warning,MessageBoxDefaultButton.Button2)==DialogResult.No) return;
+                        if(MessageBox.Show(this,Sprachtools.Translate("Der Artikelbestand wurde während der Inventur geändert.\r\nBitte prüfen sie, ob die Änderungen bereits bei der Zählung berücksichtigt wurden.\r\n\r\nMöchten sie die Inventur (trotzdem) abschließen?\r\n\r\nArtikelnummer(Differenz):{0}",new object[] {artlist}),Sprachtools.Translate("Achtung"),MessageBoxButtons.YesNo,MessageBoxIcon.Warning,MessageBoxDefaultButton.Button2)==DialogResult.No) {
+                            gestartet=true;
+                            start=false;
+                            aktInventur.Status=WaWi.Artikel.Inventur.StatusTyp.Laufend;
+                            return;
+                        }
                     }
                     // Inkonsistene der zu erzielenden Lagermengen prüfen
                     if(difftable.RowCount>0) {
@@ -95,6 +100,9 @@ namespace InventurModul {
                             // first.
                             if(artlist!="") {
                                 MessageBox.Show(this,Sprachtools.Translate("Auf Grund des während der Inventur geänderten Artikelbestandes würde nach Abschluß der Inventur für die nachfolgend gelisteten Artikel ein nicht zulässiger Negativbestand entstehen.\r\n\r\nOhne eine Korrektur der Zählliste(n) kann die Inventur nicht abgeschlossen werden.\r\n\r\nArtikelnummer (Abschlußbestand/Lager):{0}",new object[] {artlist}),Sprachtools.Translate("Achtung"),MessageBoxButtons.OK,MessageBoxIcon.Stop);
+                                gestartet=true;
+                                start=false;
+                                aktInventur.Status=WaWi.Artikel.Inventur.StatusTyp.Laufend;
                                 return;
                             }
                         }
@@ -190,7 +198,7 @@ namespace InventurModul {
                 // Rows are summed per variant and storage area, across places within an area.
                 string group="GROUP BY iv.VariantenID,LagerBereichID";
                 lvDifferenzliste2.Init(dbConn,string.Format(statement,new object[] {projekt,tabelle,wclausel,group}),"InventurVarianteID",500);
-                IList rechsumme=dbConn.getSingleRow_Raw("SELECT SUM(iv.fpSollWert*iv.fpSollMenge) / IF(b.fpVKMenge IS NULL OR b.fpVKMenge=0,1,b.fpVKMenge),SUM(iv.fpIstWert*iv.fpIstMenge) / IF(b.fpVKMenge IS NULL OR b.fpVKMenge=0,1,b.fpVKMenge) FROM Inventurvariante iv LEFT JOIN varianten v ON v.variantenid=iv.variantenid LEFT JOIN basisartikel b ON b.basisartikelid=v.basisartikelid WHERE InventurID="+aktInventur.InventurID);
+                IList rechsumme=dbConn.getSingleRow_Raw("SELECT SUM(iv.fpSollWert*iv.fpSollMenge / IF(b.fpVKMenge IS NULL OR b.fpVKMenge=0,1,b.fpVKMenge)),SUM(iv.fpIstWert*iv.fpIstMenge / IF(b.fpVKMenge IS NULL OR b.fpVKMenge=0,1,b.fpVKMenge)) FROM Inventurvariante iv LEFT JOIN varianten v ON v.variantenid=iv.variantenid LEFT JOIN basisartikel b ON b.basisartikelid=v.basisartikelid WHERE InventurID="+aktInventur.InventurID);
                 decimal sollwert=rechsumme[0]==null?0:DbTools.ToDecimal(rechsumme[0]);
                 // A negative target total is shown as 0, but the difference below uses this
                 // clamped value.
