@@ -116,6 +116,7 @@ namespace InventurModul
 			this.zielLOPlatzID = int.Parse(variante[7].ToString());
 			this.kommentar = "";
 			this.menge = menge;
+			this.leoID = leo.ID;
 			this.ErmittleArtikelDaten();
 			this.ausgangsLOBezeichnung = this.ErmittleBezeichnung(this.ausgangsLOBereichID);
 			this.zielLOBezeichnung = this.ErmittleBezeichnung(this.zielLOBereichID);
