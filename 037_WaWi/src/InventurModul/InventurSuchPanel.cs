@@ -372,7 +372,7 @@ namespace InventurModul
                   abfrage += "i.aBezeichnung like '"+anlage+"%'";
                   break;
                case Bearbeiter:
-                  abfrage += "p.aVName like '"+anlage+"%' or p.aName like '"+anlage+"%'";
+                  abfrage += "u.aVName like '"+anlage+"%' or u.aName like '"+anlage+"%'";
                   break;
                case Status:
                   abfrage += "i.eStatus='" + sta + "'";
@@ -381,11 +381,11 @@ namespace InventurModul
             abfrage += ")";
          }
          //Nur maximal DisplayMax Einträge werden in der Suche angezeigt, um hahgs zu verhindern.
-         using(DataReaderEx result = dbConn.getResultReaderEx("SELECT InventurID,i.aNummer,i.eArt,i.aBezeichnung,i.BearbeiterID,i.eStatus,IF(i.dateStart<'1900-01-01',NULL,i.dateStart) AS dateStart,IF(i.dateAbschluss<'1900-01-01',NULL,i.dateAbschluss) AS dateAbschluss,IFNULL(u.aName,'') AS Username " +abfrage+ " LIMIT " + DisplayMax))
+         using(DataReaderEx result = dbConn.getResultReaderEx("SELECT InventurID,i.aNummer,i.eArt,i.aBezeichnung,i.BearbeiterID,i.eStatus,IF(i.dateStart<'1900-01-01',NULL,i.dateStart) AS dateStart,IF(i.dateAbschluss<'1900-01-01',NULL,i.dateAbschluss) AS dateAbschluss,IFNULL(u.aName,'') AS Username " +abfrage+ " LIMIT " + (DisplayMax + 1)))
          {
             DisplayResultStatus(result.Rows);
 
-            while(result.Read())
+            while(InventurListView.Items.Count < DisplayMax && result.Read())
             {
                ListViewItem item = new ListViewItem(new string[InventurListView.Columns.Count]);
                item.SubItems[chNummer.Index].Text       = result.GetString(1);
