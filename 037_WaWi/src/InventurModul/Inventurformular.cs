@@ -377,12 +377,11 @@ namespace InventurModul
             }
 
             // An unset start date is DateTime.MinValue, and it is blanked by comparing its
-            // short-date text with "01.01.0001". This only matches while the current culture
-            // formats short dates as dd.MM.yyyy.
-            if (aktInventur.start.ToShortDateString() == "01.01.0001") tbStart.Text = "";
+            // date part with DateTime.MinValue, independent of the current culture.
+            if (aktInventur.start.Date == DateTime.MinValue) tbStart.Text = "";
             else tbStart.Text = aktInventur.start.ToString();
-            // The same short-date text check blanks an unset completion date.
-            if (aktInventur.abschluss.ToShortDateString() == "01.01.0001") tbAbschluss.Text = "";
+            // The same date check blanks an unset completion date.
+            if (aktInventur.abschluss.Date == DateTime.MinValue) tbAbschluss.Text = "";
             else tbAbschluss.Text = aktInventur.abschluss.ToString();
             cobArt.SelectedIndex = (int)aktInventur.Art;
             if (aktInventur.Status == WaWi.Artikel.Inventur.StatusTyp.Bearbeitung)
@@ -406,11 +405,11 @@ namespace InventurModul
         }
         private bool Selection()
         {
+            bool _editiermodus = editiermodus;
             try
             {
                 // editiermodus is held false while the selection is built and the run starts. It
                 // is set back to the saved value at the end.
-                bool _editiermodus = editiermodus;
                 editiermodus = false;
                 switch (aktInventur.Art.ID)
                 {
@@ -453,9 +452,9 @@ namespace InventurModul
                             ProgressDialogBGW _pBGW = new ProgressDialogBGW();
                             _pBGW.Text = Sprachtools.Translate("Inventurstart");
                             _pBGW.Workerthread = new ProgressDialogBGW.WorkerThread(StartInventur);
-                            // Cancelling the progress dialog is the only path that returns false.
-                            // An exception is reported and the method still returns true.
-                            if (_pBGW.ShowDialog(this) == DialogResult.Cancel) return false;
+                            // Cancelling the progress dialog returns false, as does an exception,
+                            // which is also reported.
+                            if (_pBGW.ShowDialog(this) == DialogResult.Cancel) { WarengruppenIDList.Clear(); editiermodus = _editiermodus; return false; }
 
                             break;
                         }
@@ -482,7 +481,7 @@ namespace InventurModul
                             }
                             ProgressDialogBGW _pBGW = new ProgressDialogBGW();
                             _pBGW.Workerthread = new ProgressDialogBGW.WorkerThread(StartInventur);
-                            if (_pBGW.ShowDialog(this) == DialogResult.Cancel) return false;
+                            if (_pBGW.ShowDialog(this) == DialogResult.Cancel) { WarengruppenIDList.Clear(); editiermodus = _editiermodus; return false; }
                             // The transfer list is computed only after the run completed without
                             // being cancelled.
                             UmlagerungsListeBestimmen();
@@ -490,13 +489,15 @@ namespace InventurModul
                         }
                 }
 
-                // editiermodus is restored only on the path without an exception.
+                // editiermodus is restored on every path.
                 WarengruppenIDList.Clear();
                 editiermodus = _editiermodus;
             }
             catch (Exception _ex)
             {
                 ZephirEvents.Notification(_ex);
+                editiermodus = _editiermodus;
+                return false;
             }
             return true;
         }
