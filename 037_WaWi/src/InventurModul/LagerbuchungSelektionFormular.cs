@@ -200,7 +200,7 @@ namespace InventurModul
 		{
 			if (ucArtikelPicker.Artikel != null)
 			{
-				LagerAuswahlFormular las = new LagerAuswahlFormular(user, ucArtikelPicker.Artikel, selektion);
+				using (LagerAuswahlFormular las = new LagerAuswahlFormular(user, ucArtikelPicker.Artikel, selektion))
 
                 // When the article has no stock anywhere, the button does nothing and shows no
                 // message.
