@@ -377,7 +377,7 @@ namespace InventurModul
                 if (p.odbcparm.ParameterName == "Artikel" && p.odbcparm.Value is int)
                 {
                     //Es ist ein Artikel übermittelt worden -> Artikel holen und zuordnen
-                    DataReaderEx dr = User.Current.Datenbankverbindung.getResultReaderEx("SELECT VariantenID FROM Varianten WHERE BasisartikelID =" + p.odbcparm.Value.ToString(), new DatabaseLibrary.Parameter[0]);
+                    using (DataReaderEx dr = User.Current.Datenbankverbindung.getResultReaderEx("SELECT VariantenID FROM Varianten WHERE BasisartikelID =" + p.odbcparm.Value.ToString(), new DatabaseLibrary.Parameter[0]))
                     // If the base article has no variant, reading stops here, so later parameters
                     // are skipped and Loading stays true.
                     if (dr.Read())
@@ -507,10 +507,13 @@ namespace InventurModul
                 // The variant IDs of the base article are fetched, and the article counts as
                 // included as soon as one of its variants has a row in InventurVariante for this
                 // stocktake.
-                IList VarIDs = User.Current.Datenbankverbindung.getSingleRow_Raw("SELECT VariantenID FROM Varianten WHERE BasisartikelID=" + artikelid, new DatabaseLibrary.Parameter[0]);
+                IList VarIDs = new ArrayList();
+                using (DataReaderEx drV = User.Current.Datenbankverbindung.getResultReaderEx("SELECT VariantenID FROM Varianten WHERE BasisartikelID=" + artikelid, new DatabaseLibrary.Parameter[0]))
+                    while (drV.Read())
+                        VarIDs.Add(drV.GetNullsafeInt("VariantenID"));
                 foreach (Int32 VarID in VarIDs)
                 {
-                    DataReaderEx dbVQ = User.Current.Datenbankverbindung.getResultReaderEx("SELECT * FROM InventurVariante WHERE InventurID =" + inventurID + " AND VariantenID=" + int.Parse(VarID.ToString()), new DatabaseLibrary.Parameter[0]);
+                    using (DataReaderEx dbVQ = User.Current.Datenbankverbindung.getResultReaderEx("SELECT * FROM InventurVariante WHERE InventurID =" + inventurID + " AND VariantenID=" + int.Parse(VarID.ToString()), new DatabaseLibrary.Parameter[0]))
                     if (dbVQ.Read())
                         return true;
                 }
@@ -722,8 +725,8 @@ namespace InventurModul
                 {
                     errorProvider1.SetIconAlignment(gbArt, System.Windows.Forms.ErrorIconAlignment.MiddleLeft);
                     errorProvider1.SetError(gbArt, "Sie müssen die Art der neuen Position wählen.");
-                    // Retry keeps the dialog open so the user can pick the position kind.
-                    DialogResult = DialogResult.Retry;
+                    // None keeps the dialog open so the user can pick the position kind.
+                    DialogResult = DialogResult.None;
                 }
             }
             else
@@ -824,6 +827,7 @@ namespace InventurModul
             }
 
 
+            using (suchform)
             if (suchform.ShowDialog() == DialogResult.OK)
             {
                 if (suchform.SuchergebnisObjekt != null)
