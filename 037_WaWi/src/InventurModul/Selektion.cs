@@ -767,12 +767,19 @@ using WindowsControlLibrary.Base;
 								}
 								else
 								{
+									inventurformular.Auswahl1ID=0;
 									inventurformular.auswahl1=this.ucArtikelVon.Text;
 								}
 								if(this.ucArtikelBis.Artikel!=null)
 								{
 									inventurformular.Auswahl2ID=this.ucArtikelBis.Artikel.ID;
 									inventurformular.auswahl2=this.ucArtikelBis.ArtikelNummer;
+								}
+								else if(cbUnendlich.Checked && this.ucArtikelBis.Text=="")
+								{
+									// auswahl2 keeps the "Unendlich" marker; an upper ID of 0 with a
+									// lower article is the open range that InventurAuswahl reads.
+									inventurformular.Auswahl2ID=0;
 								}
 								else
 								{
@@ -1134,22 +1141,26 @@ using WindowsControlLibrary.Base;
 		#region VonLagerButton
 		private void buVonLager_Click(object sender, System.EventArgs e)
 		{
-			LagerFormular lagerform = new LagerFormular(true);
-			if(lagerform.ShowDialog(this)==DialogResult.OK)
+			using(LagerFormular lagerform = new LagerFormular(true))
 			{
-				lager1ID=lagerform.GewählterLagerBereich.Lager.LagerID;
-				this.tbVonLager.Text=lagerform.GewählterLagerBereich.Lager.Bezeichnung;
+				if(lagerform.ShowDialog(this)==DialogResult.OK)
+				{
+					lager1ID=lagerform.GewählterLagerBereich.Lager.LagerID;
+					this.tbVonLager.Text=lagerform.GewählterLagerBereich.Lager.Bezeichnung;
+				}
 			}
 		}
 		#endregion VonLagerButton
 		#region BisLagerButton
 		private void buBisLager_Click(object sender, System.EventArgs e)
 		{
-			LagerFormular lagerform = new LagerFormular(true);
-			if(lagerform.ShowDialog(this)==DialogResult.OK)
+			using(LagerFormular lagerform = new LagerFormular(true))
 			{
-				lager2ID=lagerform.GewählterLagerBereich.Lager.ID;
-				this.tbBisLager.Text=lagerform.GewählterLagerBereich.Lager.Bezeichnung;
+				if(lagerform.ShowDialog(this)==DialogResult.OK)
+				{
+					lager2ID=lagerform.GewählterLagerBereich.Lager.ID;
+					this.tbBisLager.Text=lagerform.GewählterLagerBereich.Lager.Bezeichnung;
+				}
 			}
 		}
 		#endregion BisLagerButton
@@ -1187,8 +1198,8 @@ using WindowsControlLibrary.Base;
 		private void cobAuswahl_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			cbUnendlich.Protected=false;
-			// The "Unendlich" box is shown only for the article-number rule.
-			cbUnendlich.Visible=cobAuswahl.SelectedItem.Equals(VorgArt.Artikelnummer);
+			// The "Unendlich" box is shown for the article-number, minimum-quantity and minimum-value rules.
+			cbUnendlich.Visible=cobAuswahl.SelectedItem.Equals(VorgArt.Artikelnummer) || cobAuswahl.SelectedItem.Equals(VorgArt.Mindestmenge) || cobAuswahl.SelectedItem.Equals(VorgArt.Mindestwert);
 			this.pnlArtikelnummer.Visible=false;
 			this.pnlKategorie.Visible=false;
 			this.pnlLieferant.Visible=false;
