@@ -141,6 +141,7 @@ namespace InventurModul
 						throw(new ApplicationException(Sprachtools.Translate("Fehler beim Lesen der Daten aus Selectionsvorgaben aufgetreten.")));
 
 					vorgArt = (VorgArt)dr.GetInt32("eArt");
+					Name = dr.GetString("aName");
 					VonID = dr.GetInt32("fpVon");
 					BisID = dr.GetInt32("fpBis");
 					vorgVerknuepfung = (VorgVerknuepfung)dr.GetInt32("eVerknuepfung");
