@@ -446,6 +446,7 @@ namespace KundenModul.ProvisionsgruppenModul.VertreterControls
 				{
 					item2.SubItems[chProvisionsgruppe.Index].Text = vf.Provisionsgruppen != null? vf.Provisionsgruppen.Nummer+" "+vf.Provisionsgruppen.Bezeichnung: "";
 					lvVertreter2.Items.Add(item2);
+					IDsSub.Remove(vertreterID);
 					// These are remembered so that Abbrechen can delete them.
 					KondAdd.Add(vertreterkondition);
 				}
