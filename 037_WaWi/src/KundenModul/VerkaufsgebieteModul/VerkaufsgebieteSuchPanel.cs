@@ -132,6 +132,7 @@ namespace KundenModul.VerkaufsgebieteModul
                 switch (searchLocation)
                 {
                     case AlleFelder:
+                    default:
                         queryString += "verkaufsgebietID like '" + word + "%' " +
                                        "or aBezeichnung like '" + word + "%'";
                         break;
@@ -145,7 +146,7 @@ namespace KundenModul.VerkaufsgebieteModul
             int resultcount = int.Parse(dbConn.gettext(" select count(distinct verkaufsgebietID) " + queryString));
             DisplayResultStatus(resultcount);
             daten = dbConn.getmore(" select verkaufsgebietID, aBezeichnung, aBeschreibung, nummer" + queryString + 
-                                    " group by verkaufsgebietID");
+                                    " group by verkaufsgebietID limit " + DisplayMax);
 
             foreach (System.Collections.IList ort in daten)
             {
