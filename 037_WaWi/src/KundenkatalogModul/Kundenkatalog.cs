@@ -332,6 +332,14 @@ namespace KundenkatalogModul
 			// Rejecting an unsaved record discards it entirely by flagging it deleted.
 			if(IsNew)
 				deleted = true;
+			else {
+				DataRowLocker locker = rowLocker;
+				Load(this, "SELECT * FROM kundenartikelstamm WHERE KundenartikelStammID=" + id);
+				if(locker != null)
+					rowLocker = locker;
+				variante = null;
+				kunde = null;
+			}
 		}
 		
 		/// <summary>
