@@ -358,7 +358,7 @@ using WindowsControlLibrary.BaseControls;
 
         /// <summary>
         /// The Kundenkatalog passed in fills the same columns as a query row; any exception, e.g.
-        /// from a missing Kunde or Artikel, is swallowed, leaving the row partly updated.
+        /// from a missing Kunde or Artikel, is passed on to the caller.
         /// </summary>
         public void UpdateListViewItem(ListViewItem lvi, Kundenkatalog kk)
         {
@@ -379,6 +379,7 @@ using WindowsControlLibrary.BaseControls;
                 catch (Exception exception)
                 {
                     exception.ToString();
+                    throw;
                 }
             }
         }
