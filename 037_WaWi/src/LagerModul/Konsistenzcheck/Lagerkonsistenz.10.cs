@@ -37,6 +37,7 @@ namespace LagerModul.Konsistenzcheck
 				"JOIN lagerbereich b ON b.LagerbereichID=p.LagerbereichID"+Format_ZuIgnorierendeLager(" AND b.eTyp NOT IN{0}")+" "+
 				"JOIN lagerort o ON o.LagerortID=b.LagerortID WHERE v.VariantenID="+variantenID);
 			string s;
+			using (dr)
 			while (dr.Read())
 			{
 				LagerVariantenAnzeigeObjekt lvao = new LagerVariantenAnzeigeObjekt();
@@ -64,14 +65,14 @@ namespace LagerModul.Konsistenzcheck
 			// This query covers places that have single objects but may have no storage variant
 			// row. It sums their quantities per place. LagerVarianteID is selected as NULL, so
 			// entries created from it have no variant ID.
-			dr = dbConn.getResultReaderEx("SELECT NULL AS LagerVarianteID,"+ 
+			using (dr = dbConn.getResultReaderEx("SELECT NULL AS LagerVarianteID,"+ 
 				"SUM(fpMenge) AS fpBestand,"+
 				"leo.VariantenID,leo.LagerplatzID,"+
 				"o.aBez AS LOBez,b.aBez AS LBBez,b.bDefault AS DefaultLB,"+
 				"IF(p.aBez='',p.Nummer,p.aBez) AS LPBez,p.bDefault AS DefaultLP\r\n "+
 				"FROM lagereinzelobjekte leo\r\n JOIN lagerplatz p ON p.LagerplatzID=leo.LagerplatzID \r\n "+
-				"JOIN lagerbereich b ON b.LagerbereichID=p.LagerbereichID\r\n JOIN lagerort o ON o.LagerortID=b.LagerortID "+
-				" \r\n WHERE leo.VariantenID="+variantenID+" GROUP BY leo.LagerplatzID");
+				"JOIN lagerbereich b ON b.LagerbereichID=p.LagerbereichID"+Format_ZuIgnorierendeLager(" AND b.eTyp NOT IN{0}")+"\r\n JOIN lagerort o ON o.LagerortID=b.LagerortID "+
+				" \r\n WHERE leo.VariantenID="+variantenID+" GROUP BY leo.LagerplatzID"))
 			while (dr.Read())
 			{
 				LagerVariantenAnzeigeObjekt lvao = null;
