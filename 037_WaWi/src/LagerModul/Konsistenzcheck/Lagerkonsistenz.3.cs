@@ -66,7 +66,7 @@ namespace LagerModul.Konsistenzcheck
 
                 int i = 0;
                 ArtikelLagerwerteAbweichnung alwa;
-                while (drx.Read())
+                while (drx != null && drx.Read())
                 {
                     alwa = new ArtikelLagerwerteAbweichnung();
                     alwa.Artikelnummer = drx.GetString("aArtikelnummer");
