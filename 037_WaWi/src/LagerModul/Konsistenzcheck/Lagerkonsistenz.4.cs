@@ -26,7 +26,7 @@ namespace LagerModul.Konsistenzcheck
             // Bestellte nicht lagerführende Artikel auf Soll-Reservierungen prüfen
             // Zunächst Reservierungen für Gegenstände
             ZephirDataTable dt_verfuegt = new ZephirDataTable(dbConn, "tmp_verfuegt",
-                    "SELECT * FROM tmp_verfuegt WHERE StklstPosID IS NULL OR StklstPosID2 IS NULL",
+                    "SELECT * FROM tmp_verfuegt WHERE StklstPosID IS NULL",
                     null,
                     new string[] { "PIdx" });
             while (!dt_verfuegt.EOF)
@@ -197,6 +197,12 @@ SELECT COALESCE(so1.LagerplatzID,sp1.LagerplatzID,{3}) AS LagerplatzID,(bap.fpMe
                     var fp2 = dt_verfuegt.GetDecimal(Bxz);
                     if (fp1 > fp2) fp1 = fp2;
 
+                    if (fp2 <= 0M) // vorkommen kann es evtl. wegen #31278 (1E-12 statt 0)
+                    {
+                        dt_verfuegt.Next();
+                        continue;
+                    }
+
                     // The same default is applied to the reservation so that a NULL LagerplatzID
                     // compares equal to the query's COALESCE result.
                     int lplId = dt_verfuegt.IsDBNull("LagerplatzID") ? stdLagerpltzId : dt_verfuegt.GetInt32("LagerplatzID");
@@ -212,8 +218,8 @@ SELECT COALESCE(so1.LagerplatzID,sp1.LagerplatzID,{3}) AS LagerplatzID,(bap.fpMe
                             // covers all of fp2. In that case the quantity is also rewritten to
                             // fpm, which equals fp2 there.
                             nochNichtVerbucht += fpm;
-                            // There is no guard against fp2 <= 0 in this pass, so a zero or
-                            // negative target still runs through the split logic.
+                            // Zero or negative targets were already skipped above, so only
+                            // positive targets run through the split logic.
                             if ((dt.RowCount == 1) && (fp2 == nochNichtVerbucht)) // nur ein Lagerplatz, Lagerplatz muss geändert werden
                             {
                                 dt_verfuegt[Bxz] = fpm;
