@@ -120,6 +120,10 @@ namespace LagerModul.Konsistenzcheck
                             // Removing the handled row shrinks RowCount, which is how the loop
                             // reaches the final-row check further down.
                             dsBestellt.RemoveRow();
+                            // An original-location row passed over earlier is still pending, so
+                            // the cursor goes back to it once the end is reached.
+                            if (dsBestellt.EOF && dsBestellt.RowCount > 0)
+                                dsBestellt.First();
                         }
                         else
                         {
@@ -268,6 +272,8 @@ SELECT COALESCE(so1.LagerplatzID,sp1.LagerplatzID,{3}) AS LagerplatzID,(bap.fpMe
                                 }                                                                
                             }
                             dsBestellt.RemoveRow();
+                            if (dsBestellt.EOF && dsBestellt.RowCount > 0) // back to an own-location row passed over earlier
+                                dsBestellt.First();
                         }
                         else
                         {
