@@ -251,6 +251,7 @@ namespace LagerModul.Konsistenzcheck
 			}
 			catch(System.Exception)
 			{
+				throw;
 			}
 			// Rewinds the table so that every row is processed, even if it was read before.
 			zdtLVDiff.First();
@@ -337,13 +338,14 @@ namespace LagerModul.Konsistenzcheck
 
 				try
 				{
-					// A failure inside the planning repair is only traced. The article totals
-					// below are still recomputed and committed in the same transaction.
+					// A failure inside the planning repair is traced and passed on, so the
+					// whole transaction is rolled back.
 					korrektur_FirstMatch();
 				}
 				catch(System.Exception ex)
 				{
 					Trace.WriteLine(ex.Message);
+					throw;
 				}
 
 				// IFNULL makes an article without ordered rows get 0 instead of NULL.
