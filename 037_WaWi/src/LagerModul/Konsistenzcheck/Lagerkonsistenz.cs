@@ -157,7 +157,7 @@ namespace LagerModul.Konsistenzcheck
             //Lagereinzelobjekt mit Mengen heranziehen und lagervariante aus der Datenbank holen und Summe(Bestand) vergleichen:
             string sqlLEOVergleich = "SELECT leo.VariantenID AS leoVariante,v.AArtikelNummer,v.abez,SUM(leo.fpMenge) "+
                                             "AS LEOMenge,lv.fpBestand " +
-                                            "FROM lagereinzelobjekte leo, lagervariante lv " +
+                                            "FROM lagereinzelobjekte leo, (SELECT VariantenID, SUM(fpBestand) AS fpBestand FROM lagervariante GROUP BY VariantenID) lv " +
                                             "JOIN varianten v ON lv.VariantenID = v.VariantenID " +
                                             "WHERE leo.variantenID = lv.variantenID " +
                                             "AND leo.fapid IS NULL " +
@@ -287,8 +287,9 @@ namespace LagerModul.Konsistenzcheck
         {
             // Skips VariantenID 1 and only takes articles that keep stock, so variants without
             // stock keeping never take part in the comparison.
-            DataReaderEx drAllVariant = dbConn.getResultReaderEx("SELECT v.VariantenID FROM varianten v JOIN basisartikel b ON b.BasisartikelID=v.BasisartikelID " +
-                                                                "WHERE v.VariantenID>1 AND b.bBestandfuehrung=1");
+            using (DataReaderEx drAllVariant = dbConn.getResultReaderEx("SELECT v.VariantenID FROM varianten v JOIN basisartikel b ON b.BasisartikelID=v.BasisartikelID " +
+                                                                "WHERE v.VariantenID>1 AND b.bBestandfuehrung=1"))
+            {
             if (drAllVariant != null)
             {
                 if (PROGRESS_DLG_HAS_OWN_THREAD)
@@ -331,6 +332,7 @@ namespace LagerModul.Konsistenzcheck
                 Application.DoEvents();
             }
             return varl;
+            }
         }
 
         /// <summary>
@@ -753,7 +755,7 @@ namespace LagerModul.Konsistenzcheck
         {
             // The fields are only set when the variant exists. Otherwise liao comes back
             // unchanged.
-            DataReaderEx dr = dbConn.getResultReaderEx("SELECT aArtikelnummer, aBez FROM Varianten WHERE VariantenID=" + liao.VariantenID);
+            using (DataReaderEx dr = dbConn.getResultReaderEx("SELECT aArtikelnummer, aBez FROM Varianten WHERE VariantenID=" + liao.VariantenID))
             if (dr.Read())
             {
                 // NULL in the database becomes a null-safe string here, so display code does not
