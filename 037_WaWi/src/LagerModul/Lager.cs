@@ -266,7 +266,10 @@ namespace LagerModul
                     AngelegtAm = rdr.GetZephirDate("AngelegtAm");
                 }
 
-                rowLocker = CreateRowVersionInfo();
+                if (rowLocker == null)
+                {
+                    rowLocker = CreateRowVersionInfo();
+                }
                 anschrift = new Anschrift(anschriftID);
                 LagerBereiche = new List<LagerBereich>();
                 System.Collections.IList l = dbConn.getSingleColumn("SELECT LagerBereichID FROM lagerbereich WHERE LagerOrtID=" + lagerID);
