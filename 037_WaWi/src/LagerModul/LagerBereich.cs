@@ -214,6 +214,7 @@ namespace LagerModul
             catch (Exception)
             {
                 dbConn.Rollback();
+                lager.LagerBereiche.Remove(this);
                 throw;
             }
         }
@@ -393,8 +394,8 @@ namespace LagerModul
 
                 // The area counts as saved only once all updates have succeeded; if any of them
                 // throws, isnew keeps its value.
-                isnew = false;
                 dbConn.Commit();
+                isnew = false;
             }
             catch (Exception)
             {
