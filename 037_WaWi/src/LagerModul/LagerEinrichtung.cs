@@ -306,8 +306,8 @@ namespace WaWi.Artikel.Lagerverwaltung
 			{
 				this.dbConn.BeginTransaction();
 				
-				// Only write the scheme IDs and ZweitWaehrungID when Load read them; otherwise the
-				// stored values would be overwritten with null or zero.
+				// Only write the scheme IDs when Load read them; otherwise the
+				// stored values would be overwritten with null.
 				if(this.schemataVorhanden)
 				{
 					this.dbConn.UpdateValues("LagerEinrichtung", "LagerEinrichtungID"+"="+this.ID,
@@ -338,7 +338,7 @@ namespace WaWi.Artikel.Lagerverwaltung
 						new Parameter("KalkulationsschemaVerkauf", this.verkaufsschema == null ? null : (object)this.verkaufsschema.ID),
 						new Parameter("KalkulationsschemaProduktion", this.produktionsschema == null ? null : (object)this.produktionsschema.ID),
 
-						new Parameter("fpLohnkostensatz",  null)
+						new Parameter("fpLohnkostensatz",  this.lohnkostensatz)
 						);
 				}
 				else
@@ -366,8 +366,9 @@ namespace WaWi.Artikel.Lagerverwaltung
 
 						new Parameter("fpGemeinkostenZuschlag", this.gemeinkostenZuschlag),
 						new Parameter("fpGewinnUndRisikoZuschlag", this.gewinnUndRisikoZuschlag),
+						new Parameter ("ZweitWaehrungID", this.zweitWährungID),
 
-						new Parameter("fpLohnkostensatz",  null)
+						new Parameter("fpLohnkostensatz",  this.lohnkostensatz)
 						);
 				}
 
