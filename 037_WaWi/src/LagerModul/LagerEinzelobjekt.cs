@@ -194,6 +194,7 @@ namespace LagerModul
 			VariantenID = artikel.ID;
 			this.ekp = ekp;
 			Menge = menge;
+			EinkaufsDatum = (ZephirDate)dbConn.GetDateTime();
 			if(gp!=null)
 			{
 				if(gp.Typ == FiBuModul.Base.GeschäftspartnerTyp.Lieferant)
@@ -227,7 +228,7 @@ namespace LagerModul
 					new Parameter("LagerPlatzID",lagerPlatz.ID),
 					new Parameter("fpMenge",menge),
 					new Parameter("fpEKP",ekp),
-					new Parameter("dateEinkauf",EinkaufsDatum));
+					new Parameter("dateEinkauf",EinkaufsDatum,OdbcType.Date));
 				dbConn.Commit();		
 			}
 			catch (Exception)
