@@ -269,6 +269,7 @@ namespace LagerModul
                 + " LIMIT 1";
 
             IDataReaderEx reader = verbindung.getResultReaderEx(sSQL, new Parameter[0]);
+            using (reader as IDisposable)
             // Throws unless a default place exists for this type and is present in the cache after
             // its location has been loaded.
             if (reader.Read())
