@@ -600,9 +600,9 @@ namespace LagerModul {
                     lvi.SubItems[chInventurwert.Index].Text = so.Inventurwert.NKSMinAnzeige();
                     // The inventory value is taken per VkPreisPro units. For example, Menge 10,
                     // Inventurwert 25 and VkPreisPro 100 give 2.5 before rounding. Each row is
-                    // rounded before it is added, and a VkPreisPro of 0 throws
-                    // DivideByZeroException for decimal.
-                    gesamt += FMath.Round(so.Menge * so.Inventurwert / so.VkPreisPro);
+                    // rounded before it is added, and a row with a VkPreisPro of 0 adds nothing.
+                    if (so.VkPreisPro != 0)
+                        gesamt += FMath.Round(so.Menge * so.Inventurwert / so.VkPreisPro);
                     items[index++] = lvi;
 				}
                 if (cbNullBestände.Checked)
@@ -610,10 +610,11 @@ namespace LagerModul {
                     // Kept rows fill items from the front, so skipped rows leave nulls at the end.
                     // Reversing moves the nulls to the front, and the copy takes the last
                     // BestandsZeilen entries. For 5 objects with 2 zero rows, [a,b,c,null,null]
-                    // becomes [null,null,c,b,a], and [c,b,a] is shown, in reverse order.
+                    // becomes [null,null,c,b,a], and [c,b,a] is reversed back to [a,b,c] for display.
                     ListViewItem[] ColllItems = new ListViewItem[BestandsZeilen];
                     Array.Reverse(items);
                     Array.Copy(items, items.Length - BestandsZeilen, ColllItems, 0, BestandsZeilen);
+                    Array.Reverse(ColllItems);
                     lvBestände.Items.AddRange(ColllItems);
                 }
                 else
