@@ -157,7 +157,7 @@ namespace LagerModul
 						{
 							lo.FundOrtBez = GetLagerbereich(r.GetInt32("LagerbereichID"), cache).Lager.ToString();
 						}
-						else if(anzahlLager == 1 && anzahlBereiche == 1)
+						else if(anzahlLager == 1 && anzahlBereiche == 1 && anzahlPlätze != 1)
 						{
 							lo.FundOrtBez = GetLagerbereich(r.GetInt32("LagerbereichID"), cache).ToString();
 						}
