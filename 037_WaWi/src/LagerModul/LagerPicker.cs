@@ -76,6 +76,8 @@ namespace WaWi.Artikel.Lagerverwaltung
         {
             InitializeComponent();
 
+            this.AuswahlGeändert += LagerPicker_AuswahlGeändert;
+
             // Without a current user the area box is never created, so members touching tbBereich
             // must keep the same guard.
             if (User.Current == null)
@@ -209,17 +211,20 @@ namespace WaWi.Artikel.Lagerverwaltung
                     if (value.IsDefault)
                     {
                         this.tbBezeichnung.Text = value.Lager.Bezeichnung;
-                        this.tbBereich.Text = "";
+                        if (this.tbBereich != null)
+                            this.tbBereich.Text = "";
                     }
                     else
                     {
                         this.tbBezeichnung.Text = value.FullName;
-                        this.tbBereich.Text = value.Nummer.ToString();
+                        if (this.tbBereich != null)
+                            this.tbBereich.Text = value.Nummer.ToString();
                     }
                 }
                 else
                 {
-                    this.tbBereich.Text = "";
+                    if (this.tbBereich != null)
+                        this.tbBereich.Text = "";
                     this.tbNummer.Text = "";
                     this.tbBezeichnung.Text = "";
                     this.Text = "";
