@@ -779,7 +779,7 @@ LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
                 if (artikel.BasisArtikel.LagerplatzFührung)
                 {
                     MessageBox.Show(Sprachtools.Translate("Es wurde keine " + fkt + " gefunden.\r\nBitte überprüfen Sie, ob der Artikel nicht bereits verbraucht oder ausgebucht wurde.", artikel.Nummer, artikel.Bezeichnung,
-                                        gp.Firmenname), Sprachtools.Translate("Achtung!"));
+                                        gp == null ? "" : gp.Firmenname), Sprachtools.Translate("Achtung!"));
                 }
                 return false;
             }
@@ -1079,7 +1079,8 @@ LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
                 {
 					// Objects are read in pages of 20 in strategy order. The loop ends when a page
 					// returns fewer than 20 rows or the quantity is covered.
-					LEOList pal = LagerEinzelobjekt.LoadMultipleDataSets(sqlWheres.AppendFormat("\r\n LIMIT {0},{1}",n*maxL,maxL+"").ToString());
+					LEOList pal = LagerEinzelobjekt.LoadMultipleDataSets(sqlWheres.ToString() + string.Format("\r\n LIMIT {0},{1}",n*maxL,maxL+""));
+					n++;
 
 					if(pal.Count < maxL)
 					{
