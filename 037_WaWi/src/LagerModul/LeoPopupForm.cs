@@ -104,7 +104,8 @@ namespace LagerModul {
         private void LeoPopupForm_FormClosing(object sender, FormClosingEventArgs e) {
             // Saves size and position per user under the form's type name, which is the same key
             // the constructor reads.
-            Benutzerverwaltung.User.Current.SetWindowValuesEx(this.GetType().FullName, this, false, false, false);
+            if (Benutzerverwaltung.User.Current != null)
+                Benutzerverwaltung.User.Current.SetWindowValuesEx(this.GetType().FullName, this, false, false, false);
         }
     }
 }
