@@ -465,7 +465,8 @@ namespace LieferantenModul
 
             kunde.Bonitaet.Liefererf = CobZahlungserfahrung.Text;
             kunde.ABC = cobABC.Text;
-            kunde.KeinePreiseSpeichern = cbPreiseNichtAbspeichern.Checked;
+            if (this.tabKonditionenLoaded)
+                kunde.KeinePreiseSpeichern = cbPreiseNichtAbspeichern.Checked;
 
         }
 
