@@ -77,11 +77,13 @@ namespace LieferantenkatalogModul
 						indexList[i++] = index; // zuweisung des Index
 					}
 				}
-				// Repeats until every slot is -1. A list whose definition has neither an article
-				// number nor an EAN code is never marked done, so the loop would not end while
-				// such a list is among the main records.
-				for(int listIndex = 0; listIndex != indexList.Length;)
+				// Repeats until every slot is -1, or until a pass marks no further slot: a list that
+				// cannot be searched by the known article number or EAN code is then left out. A
+				// later pass can still match a list by a number that an earlier list filled in.
+				int listIndexVorher = -1;
+				for(int listIndex = 0; listIndex != indexList.Length && listIndex != listIndexVorher;)
 				{
+					listIndexVorher = listIndex;
 					listIndex = 0; // Zählvariable setzen
 					for(int IndexListIndex = 0; IndexListIndex < indexList.Length; IndexListIndex++) // bildet eine Liste mit den Verweisen auf die Sätze
 					{
@@ -167,10 +169,10 @@ namespace LieferantenkatalogModul
 						}
 						else
 						{
-							// Example with percent format (divisor 100): gross 12.50 and discount
-							// 20 give 12.50 - 12.50*20/100 = 10.00. With factor format (divisor 1)
-							// the discount is already a fraction, for example 0.2.
-							neu.preis_netto = neu.preis_brutto - (neu.preis_brutto * neu.rabattfaktor / GetRabattfaktor);
+							// SetWerte has already divided the discount by its divisor. Example with
+							// percent format: discount 20 is stored as 0.2, so gross 12.50 gives
+							// 12.50 - 12.50*0.2 = 10.00.
+							neu.preis_netto = neu.preis_brutto - (neu.preis_brutto * neu.rabattfaktor);
 						}
 						this.Add(neu);
 						anzahlArtikel++;
@@ -237,11 +239,10 @@ namespace LieferantenkatalogModul
 				ListIndex++;
 				if(AbIndex == -1 || AbIndex <= ListIndex)
 				{
-					// A line shorter than the definition throws IndexOutOfRange here. The
-					// definition column index is used without a length check.
+					// A line shorter than the definition does not match.
 					string[] searchZeile = zeile.Split(trennzeichen);
 					// exaktes Suchen
-					if(searchZeile[SatzdefinitionsIndex].Trim() == Search)
+					if(SatzdefinitionsIndex < searchZeile.Length && searchZeile[SatzdefinitionsIndex].Trim() == Search)
 					{
 						// Removing the line shifts the later lines down by one. The loop still
 						// returns at once, so the enumerator is not used again after the removal.
@@ -333,8 +334,8 @@ namespace LieferantenkatalogModul
 								}
 							break;
 							case KürzelKennung: // Kürzel - bei den jeweiligen Funktionen jeweils testen, ob der Kürzel ermittelt werden kann!
-								// The index is passed by ref because SetWerte may reset it to 0
-								// after switching to another main line.
+								// The index is passed by ref because SetWerte may reset it so that
+								// column 0 is read next after switching to another main line.
 								SetWerte(ref neu, ref SatzdefinitionsIndex, listeSatzDefinition[SatzdefinitionsIndex].Remove(0, 1), ref listeZeile, ref zeile, HauptsatzIndex);
 							break;
 						}
@@ -549,7 +550,7 @@ namespace LieferantenkatalogModul
 			for(int ListIndex = 0; ListIndex < ((ArrayList)Sätze[Satzindex]).Count; ListIndex++)
 			{
 				string[] searchZeile = ((ArrayList)Sätze[Satzindex])[ListIndex].ToString().Split(trennzeichen);
-				if(searchZeile[SatzdefinitionsIndex] == Verweis)
+				if(SatzdefinitionsIndex < searchZeile.Length && searchZeile[SatzdefinitionsIndex] == Verweis)
 				{
 					// wenn der Index gleich, wird der Verweiss genau so benutzt:
 					string zeile;
@@ -583,7 +584,7 @@ namespace LieferantenkatalogModul
 		}
 		/// <summary>
 		/// Looks for the line whose value at the current column equals the known number. On success
-		/// it resets the column to 0, so the caller rereads that line from its start.
+		/// it sets the column to -1, so the caller's loop increment rereads that line from column 0.
 		/// </summary>
 		private bool SucheZeile(string vorhandenerString, ref string zeile, ref string[] listeZeile, ArrayList HauptsatzListe, ref int ListeSatzdefinitionIndex)
 		{
@@ -596,7 +597,7 @@ namespace LieferantenkatalogModul
 				if(listeZeile[ListeSatzdefinitionIndex] == vorhandenerString)
 				{
 					zeile = s1;
-					ListeSatzdefinitionIndex = 0;
+					ListeSatzdefinitionIndex = -1;
 					gefunden = true;
 					break;
 				}
@@ -631,6 +632,8 @@ bool FirstLoop = false, firstHauptsatzFound = false;
 short LastIndex = -1;
         int idxZz = 0;
 int idxZt = 0;
+			try
+			{
 			while ((zeile = sr.ReadLine()) != null)
 			{
 // Quotes are removed, not parsed, so a separator inside a quoted field still splits the field.
@@ -767,7 +770,11 @@ zeile = zeile.Replace("'", "");
 					}
 				}
 			}
-			sr.Close();
+			}
+			finally
+			{
+				sr.Close();
+			}
 			if(satztypenVerwenden)
 			{
 				int listenSatzIndex = 0;
@@ -784,7 +791,10 @@ zeile = zeile.Replace("'", "");
 			}
 			else
 			{
-				LastIndex = 0;
+				if(Sätze.Count > 0)
+				{
+					LastIndex = 0;
+				}
 				HauptSätzeIndex.Add(0); // es gibt nur einen Satz
 			}
 			AnalysiereSätze(LastIndex);
@@ -1112,12 +1122,12 @@ return success;
 							return false;
 						}
 					}
-					else if(dSatz.Satzdefinition.Length < Trennzeichen)
+					else if(dSatz.Satzdefinition.Split(trennzeichen).Length <= Trennzeichen)
 					{
 						testErgebnis += "\n- Satztypkennung an falscher Stelle oder keine vorhanden\n   " + dSatz.Satzdefinition;;
 						continue; // suche nach weiteren Fehlern
 					}
-					else if(dSatz.Satzdefinition[Trennzeichen] != SatztypKennung)
+					else if(!dSatz.Satzdefinition.Split(trennzeichen)[Trennzeichen].StartsWith(SatztypKennung.ToString()))
 					{
 						testErgebnis += "\n- Satztypkennung an falscher Stelle oder keine vorhanden\n   " + dSatz.Satzdefinition;;
 						continue; // suche nach weiteren Fehlern
@@ -1183,7 +1193,11 @@ return success;
 					bool erg = TestSatzdefinition(dSatz.Satzdefinition, dSatz.Vorkommen, rt, trennzeichen, satztypenverwenden, false);
 					if(sätze.Count > 1)
 					{
-						rt.Text += "\n- es ist nur eine Satzdefinition zulässig";
+						if(rt != null)
+						{
+							rt.Text += "\n- es ist nur eine Satzdefinition zulässig";
+						}
+						erg = false;
 					}
 					else if(sätze.Count == 0)
 					{
@@ -1277,7 +1291,7 @@ return success;
 					rt.Text = testErgebnis.TrimStart('\n');
 				}
 			}
-			return false;
+			return testErgebnis == "";
 		}
 		#endregion
 
