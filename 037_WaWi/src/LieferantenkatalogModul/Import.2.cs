@@ -151,11 +151,11 @@ namespace LieferantenkatalogModul
 
 				string f = "";
 				parameter2 = new ArrayList();
-				// The new-price options add price fields for the variant, and each fragment ends
+				// The new-price options add price fields for the variant, and each fragment starts
 				// with a comma.
 				if (cbNeuBruttopreis.Checked == true)
 				{
-					f = f + "fpEKPManuell = ?,";
+					f = f + ",fpEKPManuell = ?";
 					decimal p = DN.Daten.Preis_Brutto;
 					if (cbPreisUmrechnen.Checked)
 						p *= tbUmrechnungsfaktor.Value;
@@ -163,7 +163,7 @@ namespace LieferantenkatalogModul
 				}
 				if (cbNeuNettopreis.Checked == true)
 				{
-					f = f + "fpEP = ?,";
+					f = f + ",fpEP = ?";
 					decimal p = DN.Daten.Preis_Netto;
 					if (cbPreisUmrechnen.Checked)
 						p *= tbUmrechnungsfaktor.Value;
@@ -178,10 +178,10 @@ namespace LieferantenkatalogModul
 						new Parameter("BasisArtikelID", VID));
 					// The article numbers are only set on a newly created variant, so an existing
 					// variant keeps its numbers.
-					f = f + "aArtikelNummer='" + DbTools.Escape(DN.Daten.Artikelnummer) + "',";
-					f = f + "aArtikelNummer2='" + DbTools.Escape(DN.Daten.AArtikelnummer) + "',";
+					f = f + ",aArtikelNummer='" + DbTools.Escape(DN.Daten.Artikelnummer) + "'";
+					f = f + ",aArtikelNummer2='" + DbTools.Escape(DN.Daten.AArtikelnummer) + "'";
 					if (cbNeuBezeichnung1.Checked == true)
-						f = f + "aBez ='" + DbTools.Escape(DN.Daten.Kurztext1) + "'";
+						f = f + ",aBez ='" + DbTools.Escape(DN.Daten.Kurztext1) + "'";
 					if (cbNeuBezeichnung2.Checked == true)
 						f = f + ",aBeschr ='" + DbTools.Escape(DN.Daten.Kurztext2) + "'";
 				}
@@ -190,14 +190,14 @@ namespace LieferantenkatalogModul
 					// Variante bereits vorhanden
 					VariantenID = Convert.ToInt32(vid);
 					if (cbUpdateBezeichnung1.Checked == true)
-						f = f + "aBez ='" + DbTools.Escape(DN.Daten.Kurztext1) + "'";
+						f = f + ",aBez ='" + DbTools.Escape(DN.Daten.Kurztext1) + "'";
 					if (cbUpdateBezeichnung2.Checked == true)
 						f = f + ",aBeschr ='" + DbTools.Escape(DN.Daten.Kurztext2) + "'";
 				}
 				// aBez is always written with Kurztext1, whatever the Bezeichnung options are.
 				f = f + ",aBez ='" + DbTools.Escape(DN.Daten.Kurztext1) + "'";
-				// A leading comma appears when no earlier fragment was added, so it is stripped to
-				// keep the SET list valid.
+				// Every fragment starts with a comma, so the leading one is stripped to keep the
+				// SET list valid.
 				if (f[0] == ',')
 					f = f.Remove(0,1);
 
@@ -232,15 +232,31 @@ namespace LieferantenkatalogModul
 					// unless the matching update option replaces them. Nothing happens if no
 					// purchase factor is linked.
 					IDataReaderEx savedEKFaktor = dbConn.getResultReaderEx("SELECT ekf.fpEKMenge,ekf.aEKEinheit,ekf.fpfaktorekzuvk, ekf.bFaktorVkZuEk FROM einkauffaktor ekf JOIN basisartikel ba ON ba.EKFaktorID=ekf.EKFaktorID WHERE BasisartikelID=" + VID);
-					if (savedEKFaktor.Read())
+					bool ekFaktorVorhanden;
+					decimal ekMenge = 0m;
+					string ekEinheit = null;
+					try
+					{
+						ekFaktorVorhanden = savedEKFaktor.Read();
+						if (ekFaktorVorhanden)
+						{
+							ekMenge = cbUpdateBruttopreis.Checked || cbUpdateNettopreis.Checked
+								? Convert.ToDecimal(Math.Pow(10, Convert.ToDouble(DN.Daten.Preiseinheit)))
+								: savedEKFaktor.GetDecimal("fpEKMenge");
+							ekEinheit = cbUpdateEinheit.Checked ? EinheitErsetzen() : DbTools.Escape(savedEKFaktor.GetString("aEKEinheit"));
+						}
+					}
+					finally
+					{
+						savedEKFaktor.Close();
+					}
+					if (ekFaktorVorhanden)
 					{
 						dbConn.nonquery("UPDATE basisartikel SET EKFaktorID=" +
 							DB_Connection.NullsafeInt(EinkaufFaktor.GetEinkaufFaktorID(
-								cbUpdateBruttopreis.Checked || cbUpdateNettopreis.Checked
-									? Convert.ToDecimal(Math.Pow(10, Convert.ToDouble(DN.Daten.Preiseinheit)))
-									: savedEKFaktor.GetDecimal("fpEKMenge"),
+								ekMenge,
 								tbUmrechnungsfaktor.Value,
-								cbUpdateEinheit.Checked ? EinheitErsetzen() : DbTools.Escape(savedEKFaktor.GetString("aEKEinheit")),
+								ekEinheit,
 								false))
 							+ " WHERE BasisartikelID=" + VID);
 					}
@@ -362,7 +378,7 @@ namespace LieferantenkatalogModul
 					// Subcategories are searched anywhere inside the root's lft/rgt range, and the
 					// first match by lft wins. If none is found, -1 is stored.
 					if (id != null)
-						feld[i++] = Convert.ToInt16(id);
+						feld[i++] = Convert.ToInt32(id);
 					else
 						feld[i++] = -1;
 
