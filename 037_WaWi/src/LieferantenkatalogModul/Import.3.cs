@@ -229,8 +229,7 @@ namespace LieferantenkatalogModul
                     // prefixed with the identifier is stored without it. An empty result is
                     // rejected.
                     if(!TestString(ref s_string, DN.KennungSatztyp)) return;
-                    // The change branch has no duplicate check, so two record types can end up
-                    // with the same text after an edit.
+                    // The change branch runs the same check only when the text itself is changed.
                     if(!TestListViewEintrag(s_string, lvSatztypen, DN.KennungSatztyp)) return;
                     ListViewItem item = lvSatztypen.Items.Add(DN.KennungSatztyp + s_string);
                     item.SubItems.Add(tbSatztypInfo.Text.Trim());
@@ -244,6 +243,7 @@ namespace LieferantenkatalogModul
                 case 1:
                     s_string = tbSatztyp.Text.Trim();
                     if(!TestString(ref s_string, DN.KennungSatztyp)) return;
+                    if(DN.KennungSatztyp + s_string != lvSatztypen.SelectedItems[0].Text && !TestListViewEintrag(s_string, lvSatztypen, DN.KennungSatztyp)) return;
                     if(MessageBox.Show(Sprachtools.Translate("Soll die ausgewählte Zeile wirklich unwiderruflich geändert werden?"), Sprachtools.Translate("Warnung"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == System.Windows.Forms.DialogResult.No) return;
                     BD.Update_Satztyp((int)lvSatztypen.SelectedItems[0].Tag, s_string, tbSatztypInfo.Text.Trim());
                     lvSatztypen.SelectedItems[0].Text = DN.KennungSatztyp + s_string;
@@ -571,9 +571,8 @@ namespace LieferantenkatalogModul
                 {
                     if(b_sz)
                     {
-                        // The byte counter allows at most 255 entries. With more items it wraps at
-                        // 256 and the loop never ends.
-                        for(byte i = 0; i < lvSatztypen.Items.Count; ++i)
+                        // The counter covers every entry in the list.
+                        for(int i = 0; i < lvSatztypen.Items.Count; ++i)
                         {
                             BD.Delete_Satztyp((int)lvSatztypen.Items[i].Tag);
                         }
@@ -583,7 +582,7 @@ namespace LieferantenkatalogModul
                     }
                     if(b_vw)
                     {
-                        for(byte i = 0; i < lvVerweise.Items.Count; ++i)
+                        for(int i = 0; i < lvVerweise.Items.Count; ++i)
                         {
                             BD.Delete_Verweis((int)lvVerweise.Items[i].Tag);
                         }
