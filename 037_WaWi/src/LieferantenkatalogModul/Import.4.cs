@@ -70,17 +70,17 @@ namespace LieferantenkatalogModul
         {
             bool einzeiler;
             ArrayList Satzdefinition = new ArrayList();
-            // The loop counter is a byte, so more than 255 rows would wrap it to 0 and never end.
-            for (byte i=0; i<this.lvSatzdefinition.Items.Count; i++)
+            // The loop counter is an int, so it covers every row of the list.
+            for (int i=0; i<this.lvSatzdefinition.Items.Count; i++)
             {
                 // Only the exact text "einfach" marks a single-line record; any other value counts
                 // as multi-line.
                 einzeiler = (this.lvSatzdefinition.Items[i].Text=="einfach");
                 Satzdefinition.Add(new DatenSatz(this.lvSatzdefinition.Items[i].SubItems[1].Text, einzeiler, 0));
             }
-            // Text[0] throws if the separator box is empty; errors are written into
+            // An empty separator box counts as an error; errors are written into
             // rtSatzdefinitionError.
-            if (!this.DN.TestSatzdefinition(Satzdefinition, this.rtSatzdefinitionError, this.cobTrennzeichen.Text[0], this.cbSatztypen.Checked))
+            if (this.cobTrennzeichen.Text.Length == 0 || !this.DN.TestSatzdefinition(Satzdefinition, this.rtSatzdefinitionError, this.cobTrennzeichen.Text[0], this.cbSatztypen.Checked))
             {
                 // The message box only appears when error is set, so silent checks can reuse this
                 // method.
