@@ -521,7 +521,7 @@ namespace LieferantenkatalogModul
 					// in the same transaction.
 					artikelstammID=dbConn.InsertValues_ID("lieferantenartikelstamm",
 						new Parameter("lieferantID",Lieferant.ID),
-						new Parameter("aBestellnummer",DbTools.Escape(DN.Daten.Artikelnummer)),
+						new Parameter("aBestellnummer",DN.Daten.Artikelnummer),
 						new Parameter("WarengruppenID",KategorienTyp.LieferantenKategorien.ID),
 						new Parameter("fpLieferzeitWE",14));
 				}
@@ -537,16 +537,23 @@ namespace LieferantenkatalogModul
 					IDataReaderEx reader = dbConn.getResultReaderEx(
 						"SELECT ekf.fpEKMenge,ekf.aEKEinheit,ekf.fpfaktorekzuvk, ekf.bFaktorVkZuEk FROM einkauffaktor ekf JOIN lieferantenartikelstamm las ON las.EKFaktorID=ekf.EKFaktorID WHERE LieferantenArtikelstammID=" + ID);
 
-					if(reader.Read())
+					// The stored values are read and the reader closed before the factor lookup
+					// runs further commands on the same connection.
+					bool ekFaktorVorhanden = reader.Read();
+					decimal ekMenge = ekFaktorVorhanden ? reader.GetDecimal("fpEKMenge") : 0m;
+					string ekEinheit = ekFaktorVorhanden ? reader.GetString("aEKEinheit") : null;
+					bool ekFaktorVkZuEk = ekFaktorVorhanden && reader.GetBoolean("bFaktorVkZuEk");
+					reader.Close();
+					if(ekFaktorVorhanden)
 					{
 						// When a price is updated, the purchase quantity is recomputed as 10 to
 						// the power of the catalogue price unit, for example price unit 2 gives
 						// 100. Otherwise the stored quantity, unit and direction flag are kept.
 						parameters.Add(new Parameter("EKFaktorID",DB_Connection.NullsafeInt(EinkaufFaktor.GetEinkaufFaktorID(
-							(cbUpdateBruttopreis.Checked||cbUpdateNettopreis.Checked)?Convert.ToDecimal(Math.Pow(10,Convert.ToDouble(DN.Daten.Preiseinheit))):reader.GetDecimal("fpEKMenge"),
+							(cbUpdateBruttopreis.Checked||cbUpdateNettopreis.Checked)?Convert.ToDecimal(Math.Pow(10,Convert.ToDouble(DN.Daten.Preiseinheit))):ekMenge,
 							tbUmrechnungsfaktor.Value,
-							cbUpdateEinheit.Checked?EinheitErsetzen():DbTools.Escape(reader.GetString("aEKEinheit")),
-							reader.GetBoolean("bFaktorVkZuEk")))));
+							cbUpdateEinheit.Checked?EinheitErsetzen():DbTools.Escape(ekEinheit),
+							ekFaktorVkZuEk))));
 					}
 					else
 					{
