@@ -596,12 +596,12 @@ namespace LieferantenkatalogModul
 						{
 							bool unterfqlicontain = false;
 
-							// Subgroups are matched by name alone across all groups. The same Baum
-							// under two different TopBaum values reuses the first subgroup node
-							// created.
+							// Subgroups are matched by name within the current group. The same Baum
+							// under two different TopBaum values gets its own subgroup node in each
+							// group.
 							foreach (Import.merker_unter unter1 in subplist)
 							{
-								if (unter1.Unterstamm == DN.Daten.Baum) 
+								if (unter1.Unterstamm == DN.Daten.Baum && unter1.Node.Parent == top.Node) 
 								{
 									unterfqlicontain = true;
 									sub = unter1;
@@ -729,7 +729,7 @@ namespace LieferantenkatalogModul
 					break;
 				case 1: // Ändern
 					
-					if (this.cbSatztypen.Checked == false && this.lvSatzdefinition.Items.Count > 0)
+					if (this.cbSatztypen.Checked == false && this.lvSatzdefinition.Items.Count > 1)
 					{
 						MessageBox.Show(Sprachtools.Translate("Wenn keine Satztypen verwendet werden\nist nur eine Satzdefinition zulässig."), Sprachtools.Translate("Achtung"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						return;
@@ -870,7 +870,7 @@ namespace LieferantenkatalogModul
 				if (DS.Vorkommen == true)
 					myListitem.Text = "mehrfach";
 				else
-					myListitem.Text = Sprachtools.Translate("einfach");
+					myListitem.Text = "einfach";
 
 				myListitem.SubItems.Add(DS.Satzdefinition);
 				myListitem.Tag = DS.ID;
