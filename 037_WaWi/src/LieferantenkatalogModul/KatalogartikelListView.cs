@@ -243,6 +243,7 @@ namespace LieferantenkatalogModul
 			types[this.chEKP.Index] = ZephirColumnTypes.Double;
 			
 			types[this.chGebinde.Index] = ZephirColumnTypes.Double;
+			types[this.chAbMenge.Index] = ZephirColumnTypes.Double;
 			types[this.chLieferantenartikelnummer.Index] = ZephirColumnTypes.String;
 			
 			types[this.chLieferfrist.Index] = ZephirColumnTypes.String;
@@ -289,6 +290,7 @@ namespace LieferantenkatalogModul
 			AuftragssperreBeachten = false;
 			this.lvKatalogartikel.Empty();
 			this.lieferant = lieferant;
+			this.artikel = null;
 			this.lvKatalogartikel.BeginUpdate();
 			foreach (Lieferantenkatalog la in Lieferantenkatalog.KatalogartikelFürLieferantLaden(lieferant.ID, true))
 				InsertLieferantenPreis(la);
