@@ -98,6 +98,7 @@ namespace LieferantenkatalogModul
 			T[chEinzelpreis.Index]= FenvitoColumnTypes.Currency;
 			T[chEKP.Index]= FenvitoColumnTypes.Currency;
 			T[chGebinde.Index]= FenvitoColumnTypes.Currency;
+			T[chAbMenge.Index]= FenvitoColumnTypes.Currency;
 			T[chLieferant.Index]= FenvitoColumnTypes.Text;
 			T[chLieferantenartikelnummer.Index]= FenvitoColumnTypes.Text;
 			T[chLieferfrist.Index]= FenvitoColumnTypes.Text;
@@ -140,6 +141,7 @@ namespace LieferantenkatalogModul
 			lvKatalogartikel.Empty();
 
 			this.lieferant = lieferantParam;
+			this.artikel = null;
 
 			lvKatalogartikel.BeginUpdate();
 			foreach(Lieferantenkatalog l_Katalogartikel in Lieferantenkatalog.KatalogartikelFürLieferantLaden(lieferantParam.ID, true))
