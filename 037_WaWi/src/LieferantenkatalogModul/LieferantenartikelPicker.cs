@@ -148,10 +148,12 @@ namespace LieferantenkatalogModul
 			}
 			catch(Exception exc)
 			{
-				// When invalid numbers are allowed, a failed lookup leaves the previous selection
-				// and the typed text in place.
+				// When invalid numbers are allowed, a failed lookup clears the selection
+				// and leaves the typed text in place.
 				if (!this.AllowUngültigeArtikelnummer)
 					throw exc;
+				this.lieferantenartikel = null;
+				base.OnAuswahlGeändert();
 			}
 		}
 
