@@ -267,8 +267,8 @@ namespace LieferantenkatalogModul
         }
 
         // Tiered prices are keyed by the linked article, so without one there is nothing to copy.
-        if (staffelpreiseKopieren && artikel != null)
-          ArtikelModul.Rabatte.RabattCollection.KatalogartikelRabatteKopieren(ID, kopie.ID, artikel.ID);
+        if (staffelpreiseKopieren && variante != null)
+          ArtikelModul.Rabatte.RabattCollection.KatalogartikelRabatteKopieren(ID, kopie.ID, variante.ID);
 
         dbConn.Commit();
         return kopie;
@@ -775,8 +775,10 @@ namespace LieferantenkatalogModul
           // The new row only now has an ID, so the lock is created here and edit mode is entered
           // at once.
           lieferantenkatalogID = dbConn.InsertValues_ID("lieferantenartikelstamm", parameter);
+          LieferantenArtikelImage neuesImage = image;
           rowLocker = CreateDataRowLocker();
           QueryEditmode();
+          image = neuesImage;
         }
         else
         {
@@ -784,7 +786,7 @@ namespace LieferantenkatalogModul
         }
 
         // ohne Stammartikel keine Festpreise
-        if (variantenID == 0)
+        if (!DatensatzToolkit.IsValidID(variantenID))
         {
           User.Current.Datenbankverbindung.nonquery("DELETE FROM rabatte WHERE lieferantenartikelid=" + ID
             + " AND (erabatttyp=" + ArtikelModul.Rabatte.RabattTyp.FestpreisAbMenge.ID
@@ -793,7 +795,7 @@ namespace LieferantenkatalogModul
 
         // Keeps the currency and variant of existing discount rows in step with the item.
         User.Current.Datenbankverbindung.nonquery("UPDATE rabatte SET waehrungid=" + (währung == null || währung.ID == 0 ? "NULL" : währung.ID.ToString())
-          + ", variantenid=" + (variantenID == 0 ? "NULL" : variantenID.ToString())
+          + ", variantenid=" + (!DatensatzToolkit.IsValidID(variantenID) ? "NULL" : variantenID.ToString())
           + " WHERE lieferantenartikelid=" + ID, new Parameter[0]);
 
         image.SetID(ID);
@@ -822,10 +824,10 @@ namespace LieferantenkatalogModul
     public void WährungUmrechnenUndSpeichern(WährungsModul.Währung alt, WährungsModul.Währung neu)
     {
       decimal kurs = neu.Kurs / alt.Kurs;
-      string faktor = kurs.ToString("n6", CultureInfo.InvariantCulture);
+      string faktor = kurs.ToString("F6", CultureInfo.InvariantCulture);
 
       User.Current.Datenbankverbindung.nonquery("UPDATE rabatte SET waehrungid=" + (währung == null || währung.ID == 0 ? "NULL" : währung.ID.ToString())
-        + ", variantenid=" + (variantenID == 0 ? "NULL" : variantenID.ToString())
+        + ", variantenid=" + (!DatensatzToolkit.IsValidID(variantenID) ? "NULL" : variantenID.ToString())
         + ",fpPL1=fpPL1*'" + faktor
         + "',fpPL2=fpPL2*'" + faktor
         + "',fpPL3=fpPL3*'" + faktor
@@ -1354,11 +1356,10 @@ namespace LieferantenkatalogModul
           return null;
 
         info.FaktorEkZuVkKatZurAnzeige = reader.GetNullsafeDecimal("FaktorEkZuVkKat");
-        // Unlike the instance property this does not guard against zero, so a stored zero with the
-        // flag set divides by zero.
-        info.FaktorEkZuVkKatZurBerechnung = reader.GetBoolean("bFaktorVkZuEkKat") ? 1 / info.FaktorEkZuVkKatZurAnzeige : info.FaktorEkZuVkKatZurAnzeige;
+        // Unlike the instance property a stored zero is kept as is and is then not inverted.
+        info.FaktorEkZuVkKatZurBerechnung = !reader.IsDBNull("bFaktorVkZuEkKat") && reader.GetBoolean("bFaktorVkZuEkKat") && info.FaktorEkZuVkKatZurAnzeige != 0 ? 1 / info.FaktorEkZuVkKatZurAnzeige : info.FaktorEkZuVkKatZurAnzeige;
         info.FaktorEkZuVkStammZurAnzeige = reader.GetNullsafeDecimal("FaktorEkZuVkStamm");
-        info.FaktorEkZuVkStammZurBerechnung = reader.GetBoolean("bFaktorVkZuEkStamm") ? 1 / info.FaktorEkZuVkStammZurAnzeige : info.FaktorEkZuVkStammZurAnzeige;
+        info.FaktorEkZuVkStammZurBerechnung = !reader.IsDBNull("bFaktorVkZuEkStamm") && reader.GetBoolean("bFaktorVkZuEkStamm") && info.FaktorEkZuVkStammZurAnzeige != 0 ? 1 / info.FaktorEkZuVkStammZurAnzeige : info.FaktorEkZuVkStammZurAnzeige;
         info.FaktorVkZuPPS = reader.GetNullsafeDecimal("fpFaktorVKzuPPS");
         info.PreisProKat = reader.GetNullsafeDecimal("PreisProKat");
         info.PreisProEkStamm = reader.GetNullsafeDecimal("PreisProEkStamm");
