@@ -105,8 +105,10 @@ namespace MarketingModul
                     try
                     {
                         //Umschlagdruck
-                        PreviewForm f2 = new PreviewForm(User.Current, 8, 1, 3, 0, erzeugteFormulare, ds);
-                        f2.ShowDialog();
+                        using (PreviewForm f2 = new PreviewForm(User.Current, 8, 1, 3, 0, erzeugteFormulare, ds))
+                        {
+                            f2.ShowDialog();
+                        }
                     }
                     catch (System.Exception ex)
                     {
