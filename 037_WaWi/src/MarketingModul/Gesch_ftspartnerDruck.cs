@@ -540,6 +540,7 @@ namespace MarketingModul
                             Image img2 = ResizePic(img, 150, 180, true, Color.White, -1, -1);
                             dr[bildSpalte] = ConvertImageToByteArray(img2, ImageFormat.Bmp);
                         }
+                        img.Dispose();
                                                
                     }
 
@@ -659,6 +660,7 @@ namespace MarketingModul
                                     Image img2 = ResizePic(img, 150, 180, true, Color.White, -1, -1);
                                     dr[columnBild] = ConvertImageToByteArray(img2, ImageFormat.Bmp);
                                 }
+                                img.Dispose();
                             }
 
                             dr[columnNotizen]   = LimitString(ans.Notizen, AnsprechpartnerNotizenLimit);
@@ -686,7 +688,7 @@ namespace MarketingModul
         private IList AnspListe(Geschäftspartner gp)
         {
             if(this.NurAusgewähltenAnsprechpartnerAnzeigen && this.aktuellerAnsprechpartner != null)
-                return new Ansprechpartner[] { aktuellerAnsprechpartner };
+                return aktuellerAnsprechpartner.Firma.ID == gp.ID ? new Ansprechpartner[] { aktuellerAnsprechpartner } : new Ansprechpartner[0];
             else
                 return new ArrayList(gp.Ansprechpartner);
         }
@@ -782,12 +784,14 @@ namespace MarketingModul
                     }
                 }
 
-                // Contacts of contact persons are added when AnsprechpartnerAnzeigen is set. They
+                // Contacts of contact persons are added when AnsprechpartnerKontakte is set. They
                 // use their own date range and the same KontaktdatenLimit.
-                if(AnsprechpartnerAnzeigen)
+                if(AnsprechpartnerKontakte)
                 {
                     foreach(Ansprechpartner ansp in AnspListe(gp))
                     {
+                        if(!AnsprechpartnerArchivdrucken && ansp.Archiviert)
+                            continue;
                         Kontakt [] anskontakte = Kontakt.AnsprechpartnerKontakte(
                                                             ansp,
                                                             AnspKontakteVon == DateTime.MinValue ? null : new ZephirDate(AnspKontakteVon),
@@ -946,7 +950,8 @@ namespace MarketingModul
                 using (System.Drawing.Graphics gfx = System.Drawing.Graphics.FromImage(bmp))
                 {
                     // The fill colour covers the borders left around a centred image.
-                    gfx.FillRectangle(new System.Drawing.SolidBrush(Fill),
+                    using (System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(Fill))
+                        gfx.FillRectangle(brush,
                                         0, 0, bmp.Width, bmp.Height);
 
                     gfx.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
@@ -969,10 +974,11 @@ namespace MarketingModul
         {
             try
             {
-                using (MemoryStream newMemoryStream =
-                  new MemoryStream(myByteArray, 0, myByteArray.Length))
+                MemoryStream newMemoryStream =
+                  new MemoryStream(myByteArray, 0, myByteArray.Length);
                 {
                     newMemoryStream.Write(myByteArray, 0, myByteArray.Length);
+                    newMemoryStream.Position = 0;
                     // The second argument asks for embedded colour management.
                     System.Drawing.Image myImage = System.Drawing.Image.FromStream(newMemoryStream, true);
                     return myImage;
