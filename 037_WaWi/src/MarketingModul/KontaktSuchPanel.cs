@@ -219,6 +219,7 @@ using FiBuModul.Base;
 			this.cobSuchArt.Name = "cobSuchArt";
 			this.cobSuchArt.Size = new System.Drawing.Size(104, 23);
 			this.cobSuchArt.TabIndex = 1;
+			this.cobSuchArt.SelectedIndexChanged += new System.EventHandler(this.cobSuchArt_SelectedIndexChanged);
 			// 
 			// tbSuche
 			// 
