@@ -334,6 +334,7 @@ namespace OptionswahlModul
 			{
 				this.folgeOption = value;
 				this.folgeOptionID = (folgeOption == null) ? 0 : folgeOption.optionenID;
+				this.SetModified();
 			}
 		}
 
@@ -402,6 +403,7 @@ namespace OptionswahlModul
 				new Parameter("Position", this.Position),
                 new Parameter("Stellen", this.Stellen));
 			dirty = false;
+			isnew = false;
 		}
 
 		public void Delete()
