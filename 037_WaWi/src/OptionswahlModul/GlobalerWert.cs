@@ -39,6 +39,7 @@ namespace WaWi.Artikel.GlobaleOptionen
         protected int folgeOptionID;
         private Image image;
         private byte[] bild;
+        private bool bildGeladen;
         protected GlobaleOption folgeOption;
 
 
@@ -243,8 +244,9 @@ namespace WaWi.Artikel.GlobaleOptionen
             set
             {
                 this.folgeOption = value;
-                // Setting null stores ID 0; the setter does not call SetModified.
+                // Setting null stores ID 0; the setter calls SetModified.
                 this.folgeOptionID = this.folgeOption == null ? 0 : this.folgeOption.ID;
+                SetModified();
             }
         }
         /// <summary>
@@ -266,16 +268,16 @@ namespace WaWi.Artikel.GlobaleOptionen
                     Bitmap bmp = new Bitmap(48, 48);
                     Graphics g = Graphics.FromImage(bmp);
                     g.Clear(System.Drawing.Color.White);
-                    g.DrawString("kein\nBild\nvorhanden", new Font("Arial", 6.8f),
-                        new SolidBrush(System.Drawing.Color.Green), new RectangleF(0, 7.5f, 48, 40.5f));
+                    using (Font font = new Font("Arial", 6.8f))
+                    using (SolidBrush brush = new SolidBrush(System.Drawing.Color.Green))
+                        g.DrawString("kein\nBild\nvorhanden", font, brush, new RectangleF(0, 7.5f, 48, 40.5f));
                     g.Flush();
                     g.Dispose();
                     return bmp;
                 }
                 if (this.image == null)
                 {
-                    // The decoded image is cached; assigning new ImageData does not clear this
-                    // cache, so Image keeps returning the earlier picture.
+                    // The decoded image is cached; assigning new ImageData clears this cache.
                     this.image = Image.FromStream(new MemoryStream(this.bild));
                 }
                 return this.image;
@@ -304,13 +306,18 @@ namespace WaWi.Artikel.GlobaleOptionen
                 // The icon blob is read lazily on first access; a missing icon leaves bild null,
                 // so the read is repeated on each access.
                 if (this.bild == null)
+                {
                     this.bild = LoadBild();
+                    this.bildGeladen = true;
+                }
 
                 return this.bild;
             }
             set
             {
                 this.bild = value;
+                this.bildGeladen = true;
+                this.image = null;
                 SetModified();
             }
         }
@@ -357,6 +364,8 @@ namespace WaWi.Artikel.GlobaleOptionen
 
         private void SaveBild(byte[] data)
         {
+            if (!this.bildGeladen)
+                return;
             // A null icon deletes the icon row instead of writing an empty blob.
             if (this.bild == null)
             {
