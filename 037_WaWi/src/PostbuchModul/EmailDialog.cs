@@ -144,7 +144,10 @@ namespace PostbuchModul
           if (gbEmpfänger.Controls.GetChildIndex(ucTeilnehmerDummy, false) == -1)
             gbEmpfänger.Controls.Add(ucTeilnehmerDummy);
           if(gbEmpfänger.Controls.GetChildIndex(ucTeilnehmer,false) != -1)
+          {
             gbEmpfänger.Controls.Remove(ucTeilnehmer);
+            ucTeilnehmer.Dispose();
+          }
 
             // Clears the contact person of the previous selection.
             tbAnsprechpartner.Text = Sprachtools.Translate("");
