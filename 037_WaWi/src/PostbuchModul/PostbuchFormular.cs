@@ -198,9 +198,8 @@ namespace PostbuchModul
 			User.Current.RolePermissionEx("70", RoleAccess.Read | RoleAccess.Save | RoleAccess.Write);
 			try
 			{
-				// Creating an entry is gated on index 2 of PostbuchRechte, the Loeschrecht column,
-				// not on index 1.
-				if (PostbuchRechte[2])
+				// Creating an entry is gated on index 1 of PostbuchRechte, the Schreibrecht column.
+				if (PostbuchRechte[1])
 				{
                     
 					BearbeitenVerlassen(true);
@@ -1043,7 +1042,7 @@ namespace PostbuchModul
 
 		#region UpdateButtons
 		/// <summary>
-		/// Reject permission gates both discarding and deleting. Save is also allowed for an
+		/// Reject permission gates discarding, Delete permission gates deleting. Save is also allowed for an
 		/// unconfirmed entry in edit mode, so forwarded entries can be confirmed without other
 		/// changes.
 		/// </summary>
@@ -1064,7 +1063,7 @@ namespace PostbuchModul
 								   &&
 								   (user.RolePermission("70", RoleAccess.Save));
 
-			buLöschen.Enabled = neu_bearb && user.RolePermission("70", RoleAccess.Reject);
+			buLöschen.Enabled = neu_bearb && user.RolePermission("70", RoleAccess.Delete);
 			buWeiterleiten.Enabled = neu_bearb && !editiermodus && user.RolePermission("70", RoleAccess.Save);
 			buVerschieben.Enabled = neu_bearb && !editiermodus && user.RolePermission("70", RoleAccess.Save);
 			buDrucken.Enabled = false;
@@ -1430,7 +1429,6 @@ namespace PostbuchModul
                 "\nDie Bestätigung erfolgt durch Bearbeiten und anschließendem Speichern des weitergeleiteten Eintrags.";
  
             MessageBox.Show(msg, Sprachtools.Translate("Weitergeleitete Nachrichten"));
-            ucSuchPanel.ucPostbuchPicker.AuswahlGeändert += new EventHandler(ucPostbuchPicker_AuswahlGeändert);
 		}
 
 		/// <summary>
@@ -1459,9 +1457,9 @@ namespace PostbuchModul
 
             // For Sonstige a fresh manual address is used unless the manual one is already shown,
             // so partner addresses are not edited as free text.
-            if ((PostAdresstyp)cobAdresstyp.SelectedItem == PostAdresstyp.Sonstige && this.ucAnschrift.Anschrift != null)
+            if ((PostAdresstyp)cobAdresstyp.SelectedItem == PostAdresstyp.Sonstige)
             {
-                if(this.ucAnschrift.Anschrift != this.manuelleAnschrift)
+                if(this.ucAnschrift.Anschrift == null || this.ucAnschrift.Anschrift != this.manuelleAnschrift)
                 {
                     this.manuelleAnschrift = new Anschrift();
                     this.ucAnschrift.Anschrift = manuelleAnschrift;
