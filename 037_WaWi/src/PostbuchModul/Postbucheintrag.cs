@@ -380,9 +380,9 @@ namespace PostbuchModul
                 new Parameter("bBestaetigt", bestätigt));
 
 			rowVersionInfo = CreateDataRowLocker();
-			// QueryEditmode reloads from the database when it takes the lock, but the new row
-			// already holds the default fields, so Save then writes the copied values over them.
-			QueryEditmode();
+			// The lock is taken on the locker directly, without reloading the new row, so the
+			// copied fields stay in memory and Save writes them over the default fields.
+			rowVersionInfo.QueryEditmode();
 
 			Save();
 
