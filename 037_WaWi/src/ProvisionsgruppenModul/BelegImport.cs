@@ -117,7 +117,7 @@ namespace WaWi.Geschäftspartner.ProvisionsgruppenModul {
 				throw e1;
 			}
 
-			return true;
+			return !abbruch;
 		}
 
 		public void Kunde_Vertreter_zuordnen(ZephirDataTable zdtVertreter, ZephirDataRow beleg) {
@@ -276,6 +276,7 @@ namespace WaWi.Geschäftspartner.ProvisionsgruppenModul {
 						// finishes the current position. Records already saved for that position
 						// stay saved.
 						abbruch = true;
+						anteil = new Anteil[0];
 					}
 				}
 			}
