@@ -29,6 +29,7 @@ namespace ProvisionsgruppenModul
 			this.vertreterID = vertreterID;
 
 			vertreter = new Vertreter(user, this.vertreterID);
+			this.IDs = new string[] { this.vertreterID.ToString() };
 		}
 
 		public Periodenabschluss(User user, System.Collections.IList IDs)
@@ -52,8 +53,8 @@ namespace ProvisionsgruppenModul
 		}
 
 		/// <summary>
-		/// Throws NullReferenceException if the instance came from the single-ID constructor,
-		/// because IDs is only set by the list constructor.
+		/// Closes every representative in IDs; the single-ID constructor fills IDs with that
+		/// one representative.
 		/// </summary>
 		private void Abschluss() 
 		{
@@ -102,12 +103,13 @@ namespace ProvisionsgruppenModul
 
 				// Naming happens after all bookings are saved; cancelling the dialog keeps the
 				// existing name but does not undo the closing.
-				PeriodenNameDialog periodendialog = new PeriodenNameDialog(pbp.Name);
-
-				if (periodendialog.ShowDialog ()==DialogResult.OK)
+				using (PeriodenNameDialog periodendialog = new PeriodenNameDialog(pbp.Name))
 				{
-					pbp.Name = periodendialog.tbBezeichnung.Text;
-					pbp.Save();
+					if (periodendialog.ShowDialog ()==DialogResult.OK)
+					{
+						pbp.Name = periodendialog.tbBezeichnung.Text;
+						pbp.Save();
+					}
 				}
 			}
 			catch (ApplicationException e)
