@@ -223,8 +223,8 @@ namespace ProvisionsgruppenModul
 			}
             catch (FenvitoDuplicateEntryException)
             {
-                // A duplicate number is reported as a message and, unlike other errors, skips the
-                // rollback here.
+                // A duplicate number is rolled back and then reported as a message.
+                this.dbConn.Rollback();
                 throw new ApplicationException(Sprachtools.Translate("Provisionsgruppennummer schon vergeben!"));
             }
 			catch(Exception e)
