@@ -261,13 +261,14 @@ namespace ProvisionsgruppenModul
 				this.Editiermodus(true);
 				insertingProvisionsgruppen = false;
 
-				ProvisionsgruppenEintragFormular f = new ProvisionsgruppenEintragFormular(user, ref provisionsgruppen, ref provisionsgruppenEintrag);
-
-				// On Cancel the entry is removed from the collection again; the list row added
-				// above is dropped when the list is rebuilt at the end.
-				if (f.ShowDialog() == DialogResult.Cancel)
+				using (ProvisionsgruppenEintragFormular f = new ProvisionsgruppenEintragFormular(user, ref provisionsgruppen, ref provisionsgruppenEintrag))
 				{
-					provisionsgruppen.Provisionsgruppeneinträge.Remove(provisionsgruppenEintrag);
+					// On Cancel the entry is removed from the collection again; the list row added
+					// above is dropped when the list is rebuilt at the end.
+					if (f.ShowDialog() == DialogResult.Cancel)
+					{
+						provisionsgruppen.Provisionsgruppeneinträge.Remove(provisionsgruppenEintrag);
+					}
 				}
 			}
 			catch (System.ApplicationException exp)
@@ -435,10 +436,12 @@ namespace ProvisionsgruppenModul
 			int provisionsgruppenEintragsID = (int)(lvProvisionsgruppenEintrag.SelectedItems[0].Tag);
 
 			provisionsgruppenEintrag = new ProvisionsgruppenEintrag(provisionsgruppen, provisionsgruppenEintragsID);
-			ProvisionsgruppenEintragFormular f = new ProvisionsgruppenEintragFormular(user, ref provisionsgruppen, ref provisionsgruppenEintrag);
-			if (f.ShowDialog() == DialogResult.OK)
+			using (ProvisionsgruppenEintragFormular f = new ProvisionsgruppenEintragFormular(user, ref provisionsgruppen, ref provisionsgruppenEintrag))
 			{
-				this.Update_lvProvisionsgruppenEintrag();
+				if (f.ShowDialog() == DialogResult.OK)
+				{
+					this.Update_lvProvisionsgruppenEintrag();
+				}
 			}
 		}
 
@@ -546,21 +549,28 @@ namespace ProvisionsgruppenModul
 				int provisionsgruppenEintragID = (int)(lvProvisionsgruppenEintrag.SelectedItems[0].Tag);
 
 				provisionsgruppenEintrag = new ProvisionsgruppenEintrag(provisionsgruppen, provisionsgruppenEintragID);
+				try
+				{
+					provisionsgruppenEintrag.Delete();
+				}
+				catch (Exception exp)
+				{
+					FenvitoEvents.Notification(exp);
+					return;
+				}
 				// Finds the position by ID; if no entry matches, i ends equal to the count and
 				// RemoveAt throws.
 				int i = 0;
 				foreach (ProvisionsgruppenEintrag provGppE in provisionsgruppen.Provisionsgruppeneinträge)
 				{
-					if (provGppE.ID == provisionsgruppenEintrag.ID)
+					if (provGppE.ID == provisionsgruppenEintragID)
 						break;
 					i++;
 				} 
 				provisionsgruppen.Provisionsgruppeneinträge.RemoveAt(i);
 			
-				// The row is removed before the database delete, so the list changes even if
-				// Delete fails.
-				lvProvisionsgruppenEintrag.DeleteItem(provisionsgruppenEintrag.ID);
-				provisionsgruppenEintrag.Delete();
+				// The row is removed only after the database delete has succeeded.
+				lvProvisionsgruppenEintrag.DeleteItem(provisionsgruppenEintragID);
 			}
 		}
 
