@@ -294,7 +294,7 @@ namespace ProvisionsgruppenModul
 
       using (IDataReaderEx reader = this.dbConn.getResultReaderEx(selectString + fromString))
       {
-        while (reader.Read())
+        while (arr.Count < this.DisplayMax && reader.Read())
         {
           ListViewItem item = new ListViewItem(new string[this.lvProvisionsgruppe.Columns.Count]);
           item.SubItems[this.chNummer.Index].Text = reader.GetString("nummer");
