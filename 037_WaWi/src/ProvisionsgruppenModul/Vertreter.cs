@@ -572,6 +572,7 @@ namespace ProvisionsgruppenModul
             }
             catch (ZephirDuplicateEntryException)
             {
+                dbConn.Rollback();
                 throw new System.ApplicationException(Sprachtools.Translate("Vertreternummer schon vergeben!"));
             }
             catch (System.Exception ex)
