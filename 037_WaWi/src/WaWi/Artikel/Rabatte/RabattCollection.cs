@@ -506,7 +506,7 @@ namespace WaWi.Artikel.Rabatte
 				// others, the catalogue price is written into all six price fields from quantity
 				// 1. It is valid from today with no end date.
 				IDataReaderEx addKat = User.Current.Datenbankverbindung.getResultReaderEx("SELECT DISTINCT l.LieferantID,l.fpPreis,l.LieferantenartikelstammID,l.fpLieferzeit,l.fpLieferzeitWE,WaehrungID FROM lieferantenartikelstamm l WHERE VariantenID=" + Artikelid + " AND LieferantID NOT IN" +
-					"(SELECT DISTINCT r.LieferantID FROM Rabatte r WHERE VariantenID=" + Artikelid + ")");
+					"(SELECT DISTINCT r.LieferantID FROM Rabatte r WHERE VariantenID=" + Artikelid + " AND r.LieferantID IS NOT NULL)");
 				while (addKat.Read())
 				{
 					decimal fpPreis = addKat.GetDecimal("fpPreis");
@@ -563,7 +563,7 @@ namespace WaWi.Artikel.Rabatte
 				// Catalogue prices are added only for suppliers with no price row on the variant.
 				// The check looks at all rows of the variant, not only techpos rows.
 				IDataReaderEx addKat = User.Current.Datenbankverbindung.getResultReaderEx("SELECT DISTINCT l.LieferantID,l.fpPreis,l.LieferantenartikelstammID,l.fpLieferzeit,l.fpLieferzeitWE,WaehrungID FROM lieferantenartikelstamm l WHERE VariantenID=" + OriginalArtikelID + " AND LieferantID NOT IN" +
-					"(SELECT DISTINCT r.LieferantID FROM Rabatte r WHERE VariantenID=" + OriginalArtikelID + ")");
+					"(SELECT DISTINCT r.LieferantID FROM Rabatte r WHERE VariantenID=" + OriginalArtikelID + " AND r.LieferantID IS NOT NULL)");
 				while (addKat.Read())
 				{
 					decimal fpPreis = addKat.GetDecimal("fpPreis");
