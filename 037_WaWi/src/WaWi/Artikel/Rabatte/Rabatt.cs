@@ -431,8 +431,8 @@ namespace WaWi.Artikel.Rabatte
 
 		/// <summary>
 		/// The getter reads the customer's price list slot when a customer is set, otherwise slot
-		/// 0. It relies on kundenpreisliste being a valid index from 0 to 5; it is -1 until a
-		/// customer or a database row sets it. The setter writes the same value into all six lists.
+		/// 0. kundenpreisliste is -1 until a customer or a database row sets it; it is then taken
+		/// from the customer. The setter writes the same value into all six lists.
 		/// </summary>
 		public decimal Wert
 		{
@@ -440,6 +440,10 @@ namespace WaWi.Artikel.Rabatte
 			{
 				if (DatensatzToolkit.IsValidID(kundenID))
 				{
+					if (kundenpreisliste < 0)
+					{
+						kundenpreisliste = Kunde.Preisliste;
+					}
 					return preisliste[kundenpreisliste];
 				}
 				return preisliste[0];
@@ -753,8 +757,8 @@ namespace WaWi.Artikel.Rabatte
 		}
 
 		/// <summary>
-		/// The import variant reads the descriptive join columns, currency, lock and technology
-		/// flags, and offer number, so those fields keep their defaults.
+		/// The import variant reads no descriptive join columns, lock and technology flags, or
+		/// offer number, so those fields keep their defaults.
 		/// </summary>
 		internal Rabatt(RabattCollection Parent, IDataReaderEx RD, WindowsControlLibrary.Interfaces.ImportModus Modus)
 		{
@@ -787,6 +791,7 @@ namespace WaWi.Artikel.Rabatte
 			QuellBelegTyp = (BelegTyp)RD.GetNullsafeInt("BelegTyp");
 			Lieferzeit = WE.GetWertEinheit(RD, "lieferzeit");
 			kalkulationsschemaID = RD.GetInt32("kalkulationsschemaID");
+			WährungID = RD.GetNullsafeInt("WaehrungID");
 			mMindestBestellwert = RD.GetDecimal(Fenvito.Dal.Schema.Tables.Rabatte.fpMinBestellwert.ColumnName);
 			matEigenlesitungID = RD.GetNullsafeInt("MatEigenleistungID");
 		}
@@ -890,6 +895,7 @@ namespace WaWi.Artikel.Rabatte
 			DateBis = Original.DateBis;
 			kundenpreisliste = Original.kundenpreisliste;
 			mMindestBestellwert = Original.MindestBestellwert;
+			kundenArtikelnummer = Original.kundenArtikelnummer;
 			KalkulationSperre = Original.KalkulationSperre;
 			Technologiespezifisch = Original.Technologiespezifisch;
 			angebotNr = Original.angebotNr;
@@ -1231,6 +1237,15 @@ namespace WaWi.Artikel.Rabatte
 					lieferantID = dataReaderEx.GetNullsafeInt("LieferantID");
 					herstellerID = dataReaderEx.GetNullsafeInt("HerstellerID");
 					projektID = dataReaderEx.GetNullsafeInt("ProjektID");
+					artikel = null;
+					artikelgruppe = null;
+					kunde = null;
+					kundengruppe = null;
+					lieferant = null;
+					lieferantartikel = null;
+					hersteller = null;
+					projekt = null;
+					kundenpreisliste = -1;
 					Menge = dataReaderEx.GetDecimal("fpAbMenge");
 					kundenArtikelnummer = dataReaderEx.GetNullsafeString("aKundenArtikelnummer");
 					for (int i = 0; i < 6; i++)
