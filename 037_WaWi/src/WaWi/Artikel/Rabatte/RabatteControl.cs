@@ -168,7 +168,7 @@ namespace WaWi.Artikel.Rabatte
       {
         this.anzeigeFilter = value;
         // The value column header follows the filter and is empty for unknown values.
-        this.lvStaffelpreise.Columns[1].Text = value == AnzeigeFilter.Alle ? WindowsControlLibrary.Globalization.Sprachtools.Translate("Preis/Rabatt") : (value == AnzeigeFilter.Festpreise ? WindowsControlLibrary.Globalization.Sprachtools.Translate("Preis") : (value == AnzeigeFilter.Aufschläge ? WindowsControlLibrary.Globalization.Sprachtools.Translate("Aufschlag") : (value == AnzeigeFilter.Rabatte ? WindowsControlLibrary.Globalization.Sprachtools.Translate("Rabatte") : (value == AnzeigeFilter.RabatteUndAufschläge ? WindowsControlLibrary.Globalization.Sprachtools.Translate("Rabatt/Aufschlag") : ""))));
+        this.chPreisRabatt.Text = value == AnzeigeFilter.Alle ? WindowsControlLibrary.Globalization.Sprachtools.Translate("Preis/Rabatt") : (value == AnzeigeFilter.Festpreise ? WindowsControlLibrary.Globalization.Sprachtools.Translate("Preis") : (value == AnzeigeFilter.Aufschläge ? WindowsControlLibrary.Globalization.Sprachtools.Translate("Aufschlag") : (value == AnzeigeFilter.Rabatte ? WindowsControlLibrary.Globalization.Sprachtools.Translate("Rabatte") : (value == AnzeigeFilter.RabatteUndAufschläge ? WindowsControlLibrary.Globalization.Sprachtools.Translate("Rabatt/Aufschlag") : ""))));
       }
     }
 
@@ -909,8 +909,9 @@ namespace WaWi.Artikel.Rabatte
             id = Rabatt;
           }
         }
-        catch (System.Exception)
+        catch (System.Exception ex)
         {
+          MessageBox.Show((IWin32Window) this, ex.Message, Sprachtools.Translate("Fehler"), MessageBoxButtons.OK, MessageBoxIcon.Error);
           dialogResult = DialogResult.Cancel;
         }
       }
@@ -1020,10 +1021,11 @@ namespace WaWi.Artikel.Rabatte
                 }
                 if (flag2)
                 {
-                  // Overwrites the price lists of the existing tier in memory. The list is then
+                  // Overwrites the price lists of the existing tier and saves it. The list is then
                   // rebuilt by Maskenladen.
                   for (int index = 0; index < definitionenEintrag.Preislisten.Length; ++index)
                     rabatt.Preisliste[index] = definitionenEintrag.Preislisten[index];
+                  rabatt.Save();
                 }
               }
               else
