@@ -100,8 +100,6 @@ namespace WaWi.Artikel.Serials
 
 			if(seo!=null)
 			{							
-                // This constructor does not fill tbZN and tbV. Only LoadObject writes drawing
-                // number and version into those boxes.
                 leo = LagerEinzelobjekt.Suchen(seo.Artikel, seo.Serial, seo.Charge, seo.Zeichnungsnummer, seo.Version, LEOTyp.Bestand);
 				if(leo!=null)
 				{
@@ -148,6 +146,8 @@ namespace WaWi.Artikel.Serials
 					ucHersteller.Lieferant=leo.Hersteller;
 					tbSeriennummer.Text=leo.Serial;
 					tbChargennummer.Text=leo.Charge;
+					tbZN.Text=leo.Zeichnungsnummer;
+					tbV.Text=leo.Version;
 				}
 			}
             // The quantity format is set here, after the value has been assigned, while the price
