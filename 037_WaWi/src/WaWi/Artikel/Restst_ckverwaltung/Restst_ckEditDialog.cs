@@ -86,7 +86,7 @@ namespace WaWi.Artikel.Reststückverwaltung
 			}
 
 			Laden();
-			if (lpLager.LagerBereich == null)
+			if (lpLager.LagerBereich == null && artikel != null)
 			{
 			    // The loop takes only the first storage variant, if there is one.
 			    foreach(LagerVariante lv in artikel.LagerVarianten)
@@ -219,7 +219,7 @@ namespace WaWi.Artikel.Reststückverwaltung
 			this.Text = "Neues Reststück anlegen";
 			// The quantity starts at 1. Calling ucMenge_Leave directly fills the PPS field before
 			// the user has entered anything.
-			ucMenge.WertEinheit = new WertEinheit(1, artikel.BasisArtikel.PPSEinheit);
+			ucMenge.WertEinheit = new WertEinheit(1, EinheitenTabelle.GetEinheitByMatchCode(artikel.BasisArtikel.VKEinheit));
 			ucMenge_Leave(null,null);
 		}
 
@@ -257,7 +257,7 @@ namespace WaWi.Artikel.Reststückverwaltung
 			set
 			{
 				edit = value;
-				buSpeichern.Enabled = value;
+				buSpeichern.Enabled = value && !CallByInventur;
 				buVerwerfen.Enabled = value;
 				buDrucken.Enabled = !value;
 			}
@@ -334,11 +334,18 @@ namespace WaWi.Artikel.Reststückverwaltung
 				return artikel.BasisArtikel.DefaultLager.ID;
 
             DataReaderEx dr = User.Current.Datenbankverbindung.getResultReaderEx("SELECT lv.LagerPlatzID FROM LagerVariante lv WHERE lv.VariantenID="+artikel.VariantenID);
-            while(dr.Read())
-			{
-				if(!dr.IsDBNull("LagerPlatzID"))
-				return dr.GetInt32("LagerPlatzID");
-			}
+            try
+            {
+                while(dr.Read())
+                {
+                    if(!dr.IsDBNull("LagerPlatzID"))
+                    return dr.GetInt32("LagerPlatzID");
+                }
+            }
+            finally
+            {
+                dr.Close();
+            }
             return -1;
 		}
 
@@ -597,7 +604,8 @@ namespace WaWi.Artikel.Reststückverwaltung
 
 			if(keyData == ZephirTastenBelegung.GetKey(ZephirKeyActions.Save))
 			{
-				Speichern();
+				if(!CallByInventur)
+					Speichern();
 				return true;
 			}
 
