@@ -101,6 +101,7 @@ namespace WaWi.Artikel.Reststückverwaltung
             catch
             {
                 dbconn.Rollback();
+                this.image = new ReststückImage(0);
             }
         }
 
@@ -399,14 +400,24 @@ namespace WaWi.Artikel.Reststückverwaltung
                 dbconn.BeginTransaction();
 
                 if (this.ID > 0)
+                {
                     dbconn.UpdateValues("reststuecke", "ReststueckID =" + this.ID, InsertParams);
+                    if (image != null)
+                    {
+                        this.image.SetID(this.ID);
+                        this.image.Save();
+                    }
+                }
                 else
                     if (IsCalledByInventur == false || inventurID>0)
                     {
                         this.id=dbconn.InsertValues_ID("reststuecke", InsertParams);
-                        // The image is saved only on insert, not on update.
+                        // The image gets the new ID and is saved with the row.
                         if (image != null)
+                        {
+                            this.image.SetID(this.id);
                             this.image.Save();
+                        }
                     }
 
                 dbconn.Commit();
@@ -504,8 +515,19 @@ namespace WaWi.Artikel.Reststückverwaltung
                 // If incrementing the variant's last number would only reach the newest matching
                 // number, that one is incremented instead, avoiding a duplicate.
                 this.reststücknummer = (Laufnummer.Increment(r.GetString("aReststuecknummer")) == firstNumber) ? Laufnummer.Increment(firstNumber) : Laufnummer.Increment(r.GetString("aReststuecknummer"));
+                this.reststücknummer = FreieNummer(dbconn, this.reststücknummer);
             }
             
+        }
+
+        /// <summary>
+        /// Counts the number up past numbers that other rows already use.
+        /// </summary>
+        private static string FreieNummer(DatabaseLibrary.DB_Connection db, string nummer)
+        {
+            while (db.getScalar("SELECT ReststueckID FROM reststuecke WHERE aReststuecknummer=@nr", new DatabaseLibrary.Parameter("nr", nummer)) != null)
+                nummer = Laufnummer.Increment(nummer);
+            return nummer;
         }
 
         /// <summary>
@@ -533,7 +555,7 @@ namespace WaWi.Artikel.Reststückverwaltung
                 return Laufnummer.Increment(firstNumber);
             else
             {
-                return (Laufnummer.Increment(r.GetString("aReststuecknummer")) == firstNumber) ? Laufnummer.Increment(firstNumber) : Laufnummer.Increment(r.GetString("aReststuecknummer"));
+                return FreieNummer(User.Current.Datenbankverbindung, (Laufnummer.Increment(r.GetString("aReststuecknummer")) == firstNumber) ? Laufnummer.Increment(firstNumber) : Laufnummer.Increment(r.GetString("aReststuecknummer")));
             }
         }
 
