@@ -92,9 +92,8 @@ namespace WaWi.Artikel.Optionen
 				ReadOnly=value;
 				// Alle anderen Controls protected setzen
 				SetEditable(this,!value);
-                // The price grid is always locked, whatever value is set. This runs after
-                // SetEditable so that it overrides what the recursion just set on the grid.
-                dgVariantenpreise.Protected = true;
+                // The price grid follows the same value, as Save reads the prices back from it.
+                dgVariantenpreise.Protected = value;
 			}
         }
 
