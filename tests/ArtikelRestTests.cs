@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DatabaseLibrary;
@@ -159,6 +160,20 @@ namespace Tests
 				dlg.Close();
 			}
 			Assert.False(umrechnung.bFaktorLagerZuEk);
+		}
+
+		// Artikel search with a matchcode range: a bound with a brace is searched as typed; the query's String.Format
+		// passes no longer read it as a placeholder (FormatException).
+		[Fact]
+		public void ArticleSearchTakesBraceInMatchcodeRange()
+		{
+			DB_Connection db = mandant.Db;
+			int basis = db.InsertValues_ID("basisartikel", new Parameter("aZeichnungsnummer", ""), new Parameter("aMatchcode", "{B"));
+			db.InsertValues("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", "MC-1"), new Parameter("aAddon", ""));
+			WaWi.Artikel.Artikelstamm.Artikelsuche.ArtikelSuche suche = new WaWi.Artikel.Artikelstamm.Artikelsuche.ArtikelSuche(WaWi.Artikel.Artikelstamm.Artikelsuche.ResultColumns.BasisArtikelID);
+			suche.ArtikelSuchfelder = ArtikelModul.Suche.ArtikelSuchfelder.AlleFelder;
+			suche.VorauswahlTreffen(null, null, null, null, "{A", "{C", null, null, null, null);
+			Assert.Contains(basis, db.getSingleColumn(suche.GetQueryString(true)).Cast<object>().Select(Convert.ToInt32));
 		}
 	}
 }
