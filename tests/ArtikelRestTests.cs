@@ -175,5 +175,18 @@ namespace Tests
 			suche.VorauswahlTreffen(null, null, null, null, "{A", "{C", null, null, null, null);
 			Assert.Contains(basis, db.getSingleColumn(suche.GetQueryString(true)).Cast<object>().Select(Convert.ToInt32));
 		}
+
+		// Reststück card: the constructor writes the row at once; a picture set afterwards is saved with Save.
+		[Fact]
+		public void RemnantPictureIsSavedWithThePiece()
+		{
+			DB_Connection db = mandant.Db;
+			WaWi.Artikel.Artikelstamm.Artikel artikel = WaWi.Artikel.Artikelstamm.Artikel.Load(db.InsertValues_ID("varianten",
+				new Parameter("BasisArtikelID", db.InsertValues_ID("basisartikel", new Parameter("aZeichnungsnummer", ""))), new Parameter("aArtikelNummer", "RS-1"), new Parameter("aBez", "Blech")));
+			WaWi.Artikel.Reststückverwaltung.Reststück rs = new WaWi.Artikel.Reststückverwaltung.Reststück(artikel, true, null);
+			rs.ImageData = new byte[] { 1, 2, 3 };
+			rs.Save();
+			Assert.Equal(1, Convert.ToInt32(db.getScalar("SELECT COUNT(*) FROM reststuecke_bilder WHERE ReststueckID=@id", new Parameter("id", rs.ID))));
+		}
 	}
 }
