@@ -188,5 +188,18 @@ namespace Tests
 			rs.Save();
 			Assert.Equal(1, Convert.ToInt32(db.getScalar("SELECT COUNT(*) FROM reststuecke_bilder WHERE ReststueckID=@id", new Parameter("id", rs.ID))));
 		}
+
+		// Technology position from an article with a customer price (a rule without supplier): the catalogue
+		// supplier without tiers still gets its catalogue price as tier on the position.
+		[Fact]
+		public void CatalogueSupplierGetsTierBesideCustomerPrice()
+		{
+			DB_Connection db = mandant.Db;
+			int v = db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", db.InsertValues_ID("basisartikel", new Parameter("aZeichnungsnummer", ""))), new Parameter("aArtikelNummer", "TP-1"));
+			db.InsertValues("rabatte", new Parameter("VariantenID", v), new Parameter("KundenID", 5), new Parameter("LieferantID", null), new Parameter("fpPL1", 9m));
+			db.InsertValues("lieferantenartikelstamm", new Parameter("VariantenID", v), new Parameter("LieferantID", 7), new Parameter("fpPreis", 12m));
+			WaWi.Artikel.Rabatte.RabattCollection.ArtikelRabatteZuTechnologiePositionsRabattenKopieren(v, 44, false);
+			Assert.Equal(12m, Convert.ToDecimal(db.getScalar("SELECT fpPL1 FROM rabatte WHERE TechPosID=44 AND LieferantID=7")));
+		}
 	}
 }
