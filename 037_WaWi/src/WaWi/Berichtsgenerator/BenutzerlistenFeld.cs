@@ -59,11 +59,11 @@ namespace WaWi.Berichtsgenerator {
         }
 
         /// <summary>
-        /// Equals is overridden but the hash stays reference based, so equal instances can land in
-        /// different hash buckets.
+        /// Equals is overridden; the hash comes from the ID only, so equal instances land in the
+        /// same hash bucket.
         /// </summary>
         public override int GetHashCode() {
-            return base.GetHashCode();
+            return ID.GetHashCode();
         }
 
         public override string ToString() {
@@ -224,7 +224,7 @@ namespace WaWi.Berichtsgenerator {
         }
 
         public override int GetHashCode() {
-            return base.GetHashCode();
+            return tabelle.TableName.GetHashCode();
         }
 
         public bool IsTemporär {
