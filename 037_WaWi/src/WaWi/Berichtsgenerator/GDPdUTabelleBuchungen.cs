@@ -62,13 +62,24 @@ namespace WaWi.Berichtsgenerator{
 		{
 			get{
 				System.Collections.ArrayList Items = new System.Collections.ArrayList();
-				string[] Heads = this.Header.Split(';');
+				// Every column is offered, checked where it is written, so that a column turned off
+				// can be turned on again.
+				string[] Heads = new string[]{HeaderID, HeaderBuchungsnummer, HeaderBelegnummer1, HeaderBelegdatum, HeaderWährung,
+					HeaderKonto, HeaderGegenkonto, HeaderUmsatzSoll, HeaderUmsatzHaben, HeaderBuchungstext, HeaderSteuerschlüssel,
+					HeaderSteuersatz, HeaderBuchungsperiode, HeaderBPJahr, HeaderBPMonat, HeaderBPQuartal, HeaderBPStatus,
+					HeaderBPAbgeschlossen, HeaderGeschäftsjahrVon, HeaderGeschäftsjahrBis, HeaderBuchungsdatum,
+					HeaderKontobezeichnung, HeaderGegenkontobezeichnung, HeaderMandant, HeaderBearbeiter, HeaderBelegTyp};
+				bool[] Write = new bool[]{true, WriteBuchungsnummer, WriteBelegnummer1, WriteBelegdatum, WriteWährung,
+					WriteKonto, WriteGegenkonto, WriteUmsatzSoll, WriteUmsatzHaben, WriteBuchungstext, WriteSteuerschlüssel,
+					WriteSteuersatz, WriteBuchungsperiode, WriteBPJahr, WriteBPMonat, WriteBPQuartal, WriteBPStatus,
+					WriteBPAbgeschlossen, WriteGeschäftsjahrVon, WriteGeschäftsjahrBis, WriteBuchungsdatum,
+					WriteKontobezeichnung, WriteGegenkontobezeichnung, WriteMandant, WriteBearbeiter, WriteBelegTyp};
 				// Starts at 1 to skip the sequence-number column, which is always written and
 				// therefore never offered for switching off.
 				for(int i = 1; i < Heads.Length; i++){
 					ListViewItem Item = new ListViewItem(new string[1]);
 					Item.SubItems[0].Text = Sprachtools.TranslateVar(Heads[i]);
-					Item.Checked = true;
+					Item.Checked = Write[i];
 					Items.Add(Item);
 				}
 				return Items;
