@@ -325,16 +325,24 @@ namespace Fenvito.Berichtsgenerator.GDPdU
 		
 		
 		/// <summary>
-		/// The getter builds one checked item per column that Header currently writes, skipping the
-		/// running number. Columns already turned off do not appear, so they cannot be turned back
-		/// on through this list.
+		/// The getter builds one item per column, skipping the running number, checked where the
+		/// column is currently written, so a column turned off can be turned back on.
 		/// </summary>
 		public override ICollection ListViewItems
 		{
 			get
 			{
 				ArrayList list = new ArrayList();
-				string[] header = this.Header.Split(';');
+				string[] header = new string[] { HeaderID, HeaderBelegTyp, HeaderBelegnummer, HeaderBezahlt, HeaderVerbucht,
+					HeaderArtikelnummer, HeaderBezeichnung1, HeaderBezeichnung2, HeaderMenge, HeaderGesamtpreis, HeaderAnteilSteuer,
+					HeaderSteuerschlüssel, HeaderKonto, HeaderKostenstelle, HeaderKostenträger, HeaderEinzelpreis, HeaderRabatt,
+					HeaderLieferdatum, HeaderBelegdatum, HeaderGeschäftspartner, HeaderLieferadresseStraße, HeaderLieferadresseOrt,
+					HeaderLieferadresseLand };
+				bool[] write = new bool[] { true, WriteBelegTyp, WriteBelegnummer, WriteBezahlt, WriteVerbucht,
+					WriteArtikelnummer, WriteBezeichnung1, WriteBezeichnung2, WriteMenge, WriteGesamtpreis, WriteAnteilSteuer,
+					WriteSteuerschlüssel, WriteKonto, WriteKostenstelle, WriteKostenträger, WriteEinzelpreis, WriteRabatt,
+					WriteLieferdatum, WriteBelegdatum, WriteGeschäftspartner, WriteLieferadresseStraße, WriteLieferadresseOrt,
+					WriteLieferadresseLand };
 				// Starts at 1 because index 0 is the fixed running-number column, which cannot be
 				// deselected.
 				for(int i=1; i<header.Length; i++)
@@ -343,8 +351,7 @@ namespace Fenvito.Berichtsgenerator.GDPdU
 					// text, so setting SubItems[0] sets Text.
 					ListViewItem newitem = new ListViewItem(new string[1]);
 					newitem.SubItems[0].Text = header[i];
-					// Items are always created checked, whatever the flag was before.
-					newitem.Checked = true;
+					newitem.Checked = write[i];
 					list.Add(newitem);
 				}
 				return list;
