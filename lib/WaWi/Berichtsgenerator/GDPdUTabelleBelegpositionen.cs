@@ -316,11 +316,22 @@ namespace WaWi.Berichtsgenerator{
 		{
 			get{
 				ArrayList Items = new ArrayList();
-				string[] Heads = Header.Split(';');
+				// Every column is offered, checked where it is written, so that a column turned off
+				// can be turned on again.
+				string[] Heads = new string[]{HeaderID, HeaderBelegTyp, HeaderBelegnummer, HeaderBezahlt, HeaderVerbucht,
+					HeaderArtikelnummer, HeaderBezeichnung1, HeaderBezeichnung2, HeaderMenge, HeaderGesamtpreis, HeaderAnteilSteuer,
+					HeaderSteuerschlüssel, HeaderKonto, HeaderKostenstelle, HeaderKostenträger, HeaderEinzelpreis, HeaderRabatt,
+					HeaderLieferdatum, HeaderBelegdatum, HeaderGeschäftspartner, HeaderLieferadresseStraße, HeaderLieferadresseOrt,
+					HeaderLieferadresseLand, HeaderMandant, HeaderBearbeiter};
+				bool[] Write = new bool[]{true, WriteBelegTyp, WriteBelegnummer, WriteBezahlt, WriteVerbucht,
+					WriteArtikelnummer, WriteBezeichnung1, WriteBezeichnung2, WriteMenge, WriteGesamtpreis, WriteAnteilSteuer,
+					WriteSteuerschlüssel, WriteKonto, WriteKostenstelle, WriteKostenträger, WriteEinzelpreis, WriteRabatt,
+					WriteLieferdatum, WriteBelegdatum, WriteGeschäftspartner, WriteLieferadresseStraße, WriteLieferadresseOrt,
+					WriteLieferadresseLand, WriteMandant, WriteBearbeiter};
 				for(int i = 1; i < Heads.Length; i++){
 					ListViewItem Item = new ListViewItem(new string[1]);
 					Item.SubItems[0].Text = Heads[i];
-					Item.Checked = true;
+					Item.Checked = Write[i];
 					Items.Add(Item);
 				}
 				return Items;
