@@ -195,11 +195,14 @@ namespace WaWi.Berichtsgenerator
 					}
 				}
 
-				// The join's table is replaced on every selection, so the link-field list below is
-				// built from the newly chosen table under the current alias.
+				// The join's table is set only while the link-field list below is built from the
+				// newly chosen table under the current alias, and restored afterwards; OnClosing
+				// stores the final one.
+				BenutzerlistenTabelle vorherigeTabelle = tj.Tabelle;
 				tj.Tabelle = tabelle.CreateAlias(tbAlias.Text);
 				this.cobVerknüpfenÜber.Items.Clear();
 				this.cobVerknüpfenÜber.Items.AddRange(GültigeVerknüpfungsFelder(tj, this.cobVerknüpfteTabelle.SelectedItem as TableJoin));
+				tj.Tabelle = vorherigeTabelle;
 
 				//Update Schlüssel
 				zephirLabel7.Text = BenutzerlistenFeld.GetFriendlyName(tabelle, tabelle.Table.PrimaryKey);
@@ -266,6 +269,19 @@ namespace WaWi.Berichtsgenerator
 						tbAlias.Focus();
 						throw new ZephirIllegalOperationException(Sprachtools.Translate("Bitte ein Kürzel festlegen"));
 					}
+					if (!(cobVerknüpftesFeld.SelectedItem is BoundBenutzerlistenFeld) && !(cobVerknüpfenÜber.SelectedItem is BoundBenutzerlistenFeld) && cobJoinType.SelectedItem as JoinType != JoinType.Disjoint)
+					{
+						throw new ZephirIllegalOperationException(Sprachtools.Translate("Bitte ein Feld auswählen"));
+					}
+
+					// The duplicate check runs before tj is written, so a cancelled close leaves
+					// tj unchanged.
+					if (CheckAliasDuplicates())
+					{
+						ZephirEvents.Notification(Sprachtools.Translate("Das Kürzel wird schon verwendet."), Sprachtools.Translate("Eingabefehler"));
+						e.Cancel = true;
+						return;
+					}
 
 					tj.JoinType = cobJoinType.SelectedItem as JoinType;
 					tj.Tabelle = (cobTabelle.SelectedItem as BenutzerlistenTabelle).CreateAlias(tbAlias.Text);
@@ -305,14 +321,6 @@ namespace WaWi.Berichtsgenerator
 					else if (this.tj.JoinType != JoinType.Disjoint)
 					{
 						throw new ZephirIllegalOperationException(Sprachtools.Translate("Bitte ein Feld auswählen"));
-					}
-
-					// The duplicate check runs last, after tj has already been written; a
-					// cancelled close leaves those changes in tj.
-					if (CheckAliasDuplicates())
-					{
-						ZephirEvents.Notification(Sprachtools.Translate("Das Kürzel wird schon verwendet."), Sprachtools.Translate("Eingabefehler"));
-						e.Cancel = true;
 					}
 				}
 				catch (Exception ex)
