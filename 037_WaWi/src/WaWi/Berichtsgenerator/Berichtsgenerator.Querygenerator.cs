@@ -35,7 +35,7 @@ namespace WaWi.Berichtsgenerator
       public List<TmpTable> UsedTmpTables = new List<TmpTable>();
 
       /// <summary>
-      /// Flags value 1 creates temporary tables. Bit 2 leaves out the primary key column unless no
+      /// Flags bit 1 creates temporary tables. Bit 2 leaves out the primary key column unless no
       /// result columns are given.
       /// </summary>
       public Querygenerator(BenutzerReport Benutzerreport, List<BoundBenutzerlistenFeld> ResultColumns, List<string> GroupByFields, int SortColumn, SortOrder SortOrder, int Flags)
@@ -44,9 +44,8 @@ namespace WaWi.Berichtsgenerator
          this.benutzerreport = Benutzerreport;
          FilterConditionCollection filterConditions = benutzerreport.Suchbedingungen;
 
-         // Compares the whole value, so only exactly 1 creates temporary tables; a value of 3 sets
-         // bit 2 but skips this block.
-         if (Flags == 1)
+         // Bit 1 creates temporary tables, also when bit 2 is set (value 3).
+         if ((Flags & 1) == 1)
          {
             // Temporäre Tabellen verwenden
             for (int i = 0; i < benutzerreport.TableJoins.Count; i++)
@@ -81,6 +80,8 @@ namespace WaWi.Berichtsgenerator
             sb.Append(' ').Append(FromAndWhere()).Append(' ');
 
             WhereBuilder(fieldConditions, ref sb);
+            if (GroupByFields != null)
+               AppendGroupByClause(sb, GroupByFields);
             AppendOrderByClause(sb, SortColumn, SortOrder);
             query = sb.ToString();
          }
