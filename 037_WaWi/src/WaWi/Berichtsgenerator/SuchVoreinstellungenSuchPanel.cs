@@ -99,6 +99,7 @@ public class SuchVoreinstellungenSuchPanel : WindowsControlLibrary.SuchPanel
         {
             user = WindowsControlLibrary.Benutzerverwaltung.User.Current;
             cobSuchFelder.Items.Add(AlleFelder);
+            cobSuchFelder.Items.Add(Nummer);
             cobSuchFelder.Text = AlleFelder;
             lvBenutzerlistenListView.SetColumnTypes(new ZephirColumnTypes[] { ZephirColumnTypes.Numeric, ZephirColumnTypes.Text });
         }
