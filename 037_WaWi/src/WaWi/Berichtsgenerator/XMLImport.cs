@@ -86,6 +86,7 @@ namespace WaWi.Berichtsgenerator
                 catch (Exception e)
                 {
                     Trace.WriteLine(e.Message);
+                    ExceptionMessage = e.Message;
                     return -1;
                 }
 
@@ -106,6 +107,7 @@ namespace WaWi.Berichtsgenerator
                 catch (Exception e)
                 {
                     Trace.WriteLine(e.Message, "XBR_Import");
+                    ExceptionMessage = e.Message;
                     return -1;
                 }
 
@@ -409,10 +411,11 @@ namespace WaWi.Berichtsgenerator
                     }
                     transact.Commit();
                 }
-                catch (Exception)
+                catch (Exception e)
                 {
                     // Rolls back everything inserted so far, so a failed import leaves no partial
                     // report behind.
+                    ExceptionMessage = e.Message;
                     transact.Rollback();
                     return -1;
                 }
