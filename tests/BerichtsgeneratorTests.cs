@@ -479,6 +479,65 @@ namespace Tests
 			}
 		}
 
+		// Finanzen > GoBD, Buchungen: a column unticked on the Tabellen tab is offered again, unticked, the next time the
+		// columns are listed, and ticking it writes it again.
+		[Fact]
+		public void GoBDBookingColumnUntickedCanBeTickedAgain()
+		{
+			GDPdUTyp typ = new GDPdUTyp(GDPdUTyp.BUCHUNGEN);
+			using (ListView spalten = new ListView())
+			{
+				foreach (ListViewItem i in typ.Tabellen[0].ListViewItems)
+					spalten.Items.Add(i);
+				foreach (ListViewItem i in spalten.Items)
+					i.Checked = i.Text != "Konto";
+				typ.Tabellen[0].ListViewItems = spalten.Items;
+			}
+			Assert.DoesNotContain("Konto", typ.Tabellen[0].Header.Split(';'));
+			using (ListView spalten = new ListView())
+			{
+				foreach (ListViewItem i in typ.Tabellen[0].ListViewItems)
+					spalten.Items.Add(i);
+				ListViewItem konto = null;
+				foreach (ListViewItem i in spalten.Items)
+					if (i.Text == "Konto")
+						konto = i;
+				Assert.NotNull(konto);
+				Assert.False(konto.Checked);
+				konto.Checked = true;
+				typ.Tabellen[0].ListViewItems = spalten.Items;
+			}
+			Assert.Contains("Konto", typ.Tabellen[0].Header.Split(';'));
+		}
+
+		// Berichte, Tabellen tab, Bearbeiten of a joined table: another table picked in the dialog and the dialog cancelled
+		// leaves the join as it was.
+		[Fact]
+		public void JoinDialogCancelledAfterPickingAnotherTableKeepsTheJoin()
+		{
+			BenutzerReport bericht = new BenutzerReport(Modul.Kunden) { Bezeichnung = "Abbruch" };
+			bericht.Save();
+			TableJoin k = Tabelle(bericht, "kunden", "k");
+			k.Save();
+			bericht.TableJoins.Add(k);
+			TableJoin a = Tabelle(bericht, "anschrift", "a");
+			a.JoinType = JoinType.LeftJoin;
+			a.JoinTabelle = k;
+			a.JoinColumn = k.GetBoundBenutzerlistenFeld(Fenvito.Dal.Schema.Tables.Kunden.AnschriftID);
+			a.Save();
+			bericht.TableJoins.Add(a);
+			using (JoinTabelleDialog dialog = new JoinTabelleDialog(bericht, a))
+			{
+				ComboBox tabellen = Feld<ComboBox>(dialog, "cobTabelle");
+				foreach (BenutzerlistenTabelle t in tabellen.Items)
+					if (t.Table.TableName == "land")
+						tabellen.SelectedItem = t;
+				Assert.Equal("land", ((BenutzerlistenTabelle)tabellen.SelectedItem).Table.TableName);
+			}
+			Assert.Equal("anschrift", a.Tabelle.Table.TableName);
+			Assert.Equal("a", a.Tabelle.Table.Alias);
+		}
+
 		private sealed class Bericht : WaWi.Berichtsgenerator.SpezialBerichte.SpezialBericht
 		{
 			public Bericht() : base(WaWi.Berichtsgenerator.SpezialBerichte.SpezialBerichtTyp.ArbeitsgangBericht) { }
