@@ -93,7 +93,7 @@ namespace WaWi.Belege.BaseGUI
             }
 
             // Dropping positions is allowed only for a document that is not protected, not
-            // archived and not closed while editing.
+            // archived and not closed.
             if (!beleg.Geschützt)
             {
                 if (beleg.Archiv)
@@ -101,11 +101,13 @@ namespace WaWi.Belege.BaseGUI
                     cbArchiv.Protected = false;
                     AllowDropPos = false;
                 }
-                else if (beleg.Abgeschlossen
-                    && editiermodus)
+                else if (beleg.Abgeschlossen)
                 {
-                    cbArchiv.Protected = false;
-                    cbAbgeschlossen.Protected = false;
+                    if (editiermodus)
+                    {
+                        cbArchiv.Protected = false;
+                        cbAbgeschlossen.Protected = false;
+                    }
                     AllowDropPos = false;
                 }
                 else
