@@ -715,7 +715,7 @@ namespace WaWi.Belege.BaseGUI
 
             // A blocked supplier on a non-transferred supplier order is never saved. If the
             // partner can still be changed, the partner and address are cleared and the user is
-            // told. The method still returns true.
+            // told. The method returns false, so callers can tell a blocked save from a saved one.
             if (auftragssperre && typ == BelegTyp.Lieferantenbestellung && !überfuehrt)
             {
                 if (ucGeschäftspartner.GeschäftspartnerÄnderbar && !übernehmen)
@@ -733,6 +733,7 @@ namespace WaWi.Belege.BaseGUI
                     MessageBox.Show(this, Sprachtools.Translate("Der Lieferant hat eine Bestellsperre! Bitte wählen Sie einen anderen Lieferanten!"));
                 }
                 übernehmen = false;
+                return false;
             }
             else
             {
@@ -794,8 +795,7 @@ namespace WaWi.Belege.BaseGUI
                     return false;
                 }
             }
-            // The transfer flag is reset on every path that returns true, including the
-            // blocked-supplier path.
+            // The transfer flag is reset on every path that returns true.
             überfuehrt = false;
             return true;
         }
