@@ -97,7 +97,7 @@ namespace WaWi.Belege.Serials
 
         public void Validate()
         {
-            new Hashtable(new FolgePositionsObjektCollection.DublettenTest());
+            Hashtable ht = new Hashtable(new FolgePositionsObjektCollection.DublettenTest());
 
             foreach (IPositionsEinzelObjekt einzelObjekte in this)
             {
@@ -112,12 +112,19 @@ namespace WaWi.Belege.Serials
                     throw new ZephirIllegalOperationException(Sprachtools.Translate("Sie müssen eine Chargennummer eingeben."));
                 if (this.pos.ZeichnungsnummerBehandlung == ZeichnungsnummerBehandlung.EingabeErzwingen && einzelObjekte.Zeichnungsnummer == string.Empty)
                     throw new ZephirIllegalOperationException(Sprachtools.Translate("Sie müssen eine Zeichnungsnummer eingeben."));
+                // Entries with a serial number must differ in serial, batch or drawing number.
+                if (!string.IsNullOrEmpty(einzelObjekte.Serial))
+                {
+                    if (ht.ContainsKey(einzelObjekte))
+                        throw new ZephirIllegalOperationException(Sprachtools.Translate("Diese Kombination aus Seriennummer, Chargennummer und Zeichnungsnummer ist mehrfach vorhanden."));
+                    ht.Add(einzelObjekte, einzelObjekte);
+                }
             }
         }
 
         /// <summary>
-        /// Comparer by serial, batch and drawing number. Compare returns 0 only when all three
-        /// differ from the pair's; otherwise it returns the difference of the objects' hash codes.
+        /// Comparer by serial, batch and drawing number. Compare returns 0 when all three match;
+        /// otherwise it returns the difference of the objects' hash codes.
         /// </summary>
         private class DublettenTest : IEqualityComparer, IComparer
         {
