@@ -77,13 +77,14 @@ namespace WaWi.Belege.WaWiEinrichtung
                 // Stored as 1 or 0, not as a bool.
                 einrichtung.DefaultStücklistenImportObjekte = cbStuecklistenObjekte.Checked ? 1 : 0;
                 einrichtung.EnergieZuschlag = tbEnergiezuschlag.Value;
+                // A month outside 1 to 12 is reported as an input error before the DateTime
+                // constructor runs.
+                if (tbMonatVon.Value < 1 || tbMonatVon.Value > 12 || tbMonatBis.Value < 1 || tbMonatBis.Value > 12)
+                    throw new System.ApplicationException(Sprachtools.Translate("Der Monat muss zwischen 1 und 12 liegen"));
                 System.DateTime datum1 = new System.DateTime(tbJahrVon.Value, tbMonatVon.Value, 1);
                 System.DateTime datum2 = new System.DateTime(tbJahrBis.Value, tbMonatBis.Value, 1);
                 // Only year and month matter, so both dates use day 1. For example, 3/2024 to
-                // 2/2024 is rejected, while 3/2024 to 3/2024 is a valid one-month period. A month
-                // outside 1 to 12 makes the DateTime constructor throw
-                // ArgumentOutOfRangeException, which the ApplicationException handler below does
-                // not catch.
+                // 2/2024 is rejected, while 3/2024 to 3/2024 is a valid one-month period.
                 if (datum1 > datum2)
                 {
                     throw new System.ApplicationException(Sprachtools.Translate("Die Anfangsperiode darf nicht kleiner als die Endperiode sein"));
