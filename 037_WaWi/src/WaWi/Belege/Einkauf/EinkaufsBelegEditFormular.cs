@@ -348,6 +348,7 @@ namespace WaWi.Belege.Einkauf
             // handler directly, so the Enabled and Available checks below also apply to keyboard
             // shortcuts, which skip the menu's own disabling.
             var mi = (ToolStripMenuItem)sender;
+            ÜberführungsMenu_Popup(ÜberführungsMenu, EventArgs.Empty);
             if (!mi.Enabled)
             {
                 return;
@@ -367,9 +368,8 @@ namespace WaWi.Belege.Einkauf
         }
 
         /// <summary>
-        /// This runs on every Opening of the conversion menu. Enabled states are therefore only
-        /// recomputed when the menu is opened, and a shortcut used before that sees whatever state
-        /// was left from the last time.
+        /// This runs on every Opening of the conversion menu and before every conversion, so a
+        /// shortcut sees the Enabled states of the current positions.
         /// </summary>
         private void ÜberführungsMenu_Popup(object sender, EventArgs e)
         {
