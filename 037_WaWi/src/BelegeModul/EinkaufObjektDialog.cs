@@ -832,6 +832,7 @@ namespace BelegeModul {
 					}
 				}
 			}
+			dlg.Dispose();
 		}
 
 		/// <summary>
