@@ -110,6 +110,19 @@ namespace Tests
 			Assert.True(lieferanschrift.LieferanschriftenGleich(geladen, out string grund), grund);
 		}
 
+		// A delivery address that uses the client's own address is deleted without that address, which its Save never writes.
+		[Fact]
+		public void LieferanschriftLöschenLässtAnschriftDesMandanten()
+		{
+			BelegBase bestellung = Belege.BelegErzeugen(BelegTyp.Bestellung);
+			int anschriftID = mandant.User.Mandant.Anschrift.ID;
+			Lieferanschrift lieferanschrift = new Lieferanschrift(bestellung, mandant.User.Mandant.Anschrift);
+			lieferanschrift.Delete();
+
+			Assert.Equal(0, Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM bestellunglieferanschriften WHERE BestellungLieferanschriftenID=" + lieferanschrift.ID)));
+			Assert.Equal(1, Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM anschrift WHERE AnschriftID=" + anschriftID)));
+		}
+
 		// Document numbers run on per type.
 		[Fact]
 		public void BelegeBekommenFortlaufendeNummern()
