@@ -454,6 +454,27 @@ namespace Tests
 			}
 		}
 
+		// Verkauf > Einrichtung: a month of 13 in the Vertreter settlement period is refused as an input error (one message,
+		// Speichern returns false, no period is stored) instead of ending the save with an exception.
+		[Fact]
+		public void EinrichtungLehntMonat13AlsEingabefehlerAb()
+		{
+			typeof(WaWi.Belege.WaWiEinrichtung.WaWiEinrichtung).GetField("einrichtung", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+			int perioden = Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM vertreterprovisionberechnungperiode"));
+			int meldungen = 0;
+			using (Timer schließer = MeldungenSchließen(() => meldungen++))
+			using (WaWi.Belege.WaWiEinrichtung.WaWiEinrichtungFormular form = new WaWi.Belege.WaWiEinrichtung.WaWiEinrichtungFormular(mandant.User, WaWi.Belege.Base.EinkaufVerkauf.Verkauf))
+			{
+				form.Show();
+				Aufrufen(form, "Bearbeiten");
+				Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "tbMonatBis").Value = 13;
+				Assert.False((bool)Aufrufen(form, "SpeichernAusführen"));
+				Assert.Equal(1, meldungen);
+				Aufrufen(form, "VerwerfenAusführen");
+			}
+			Assert.Equal(perioden, Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM vertreterprovisionberechnungperiode")));
+		}
+
 		// Verkauf > Provisionsgruppen: a group without Bezeichnung is refused, one with it is saved; in edit mode its rates
 		// list takes new rates.
 		[Fact]
