@@ -470,6 +470,15 @@ namespace WaWi.Artikel.Kundenkatalog
             modified = false;
             if (IsNew)
                 deleted = true;
+            else
+            {
+                DataRowLocker locker = rowLocker;
+                Load(this, "SELECT * FROM kundenartikelstamm WHERE KundenartikelStammID=" + id.ToString());
+                if (locker != null)
+                    rowLocker = locker;
+                variante = null;
+                kunde = null;
+            }
         }
 
         /// <summary>
