@@ -290,6 +290,7 @@ namespace WaWi.Geschäftspartner.MarketingModul
 							value = ResizePic(img, 150, 180, Absolut: true, Color.White, -1.0, -1.0);
 							dataRow[column18] = ConvertImageToByteArray(value, ImageFormat.Bmp);
 						}
+						img.Dispose();
 					}
 					// Notes are always written, truncated to the line limit. The report parameter
 					// decides whether they show.
@@ -310,10 +311,14 @@ namespace WaWi.Geschäftspartner.MarketingModul
 
 		private IList AnspListe(Geschäftspartner GP)
 		{
-			// When showing only the selected contact person, that one person is returned for every
-			// partner, whatever partner is passed in.
+			// When showing only the selected contact person, that one person is returned for its
+			// own partner only.
 			if (NurAusgewähltenAnsprechpartnerAnzeigen && aktuellerAnsprechpartner != null)
 			{
+				if (aktuellerAnsprechpartner.Firma.ID != GP.ID)
+				{
+					return new WaWi.Geschäftspartner.Ansprechpartner.Ansprechpartner[0];
+				}
 				WaWi.Geschäftspartner.Ansprechpartner.Ansprechpartner[] array = new WaWi.Geschäftspartner.Ansprechpartner.Ansprechpartner[1];
 				WaWi.Geschäftspartner.Ansprechpartner.Ansprechpartner ansprechpartner = aktuellerAnsprechpartner;
 				array[0] = ansprechpartner;
@@ -378,12 +383,11 @@ namespace WaWi.Geschäftspartner.MarketingModul
 			try
 			{
 				// The stream is built over the array. Image.FromStream needs the stream to stay
-				// open for the image's lifetime, and the picture is used only briefly here.
-				using (MemoryStream stream = new MemoryStream(MyByteArray, 0, MyByteArray.Length))
-				{
-					stream.Write(MyByteArray, 0, MyByteArray.Length);
-					return Image.FromStream(stream, useEmbeddedColorManagement: true);
-				}
+				// open for the image's lifetime, so it is not disposed here.
+				MemoryStream stream = new MemoryStream(MyByteArray, 0, MyByteArray.Length);
+				stream.Write(MyByteArray, 0, MyByteArray.Length);
+				stream.Position = 0;
+				return Image.FromStream(stream, useEmbeddedColorManagement: true);
 			}
 			catch (Exception)
 			{
@@ -566,6 +570,7 @@ namespace WaWi.Geschäftspartner.MarketingModul
 							value = ResizePic(img, 150, 180, Absolut: true, Color.White, -1.0, -1.0);
 							dataRow[column11] = ConvertImageToByteArray(value, ImageFormat.Bmp);
 						}
+						img.Dispose();
 					}
 					dataRow[column12] = LimitString(item.Notizen, GeschäftspartnerNotizenLimit);
 					dataRow[column19] = item.UmsatzSollJahr;
@@ -648,14 +653,17 @@ namespace WaWi.Geschäftspartner.MarketingModul
 						}
 					}
 				}
-				// Contact person contacts depend on AnsprechpartnerAnzeigen and not on
-				// AnsprechpartnerKontakte.
-				if (!AnsprechpartnerAnzeigen)
+				// Contact person contacts are added when AnsprechpartnerKontakte is set.
+				if (!AnsprechpartnerKontakte)
 				{
 					continue;
 				}
 				foreach (WaWi.Geschäftspartner.Ansprechpartner.Ansprechpartner item3 in AnspListe(item))
 				{
+					if (!AnsprechpartnerArchivdrucken && item3.Archiviert)
+					{
+						continue;
+					}
 					foreach (Kontakt item4 in Kontakt.AnsprechpartnerKontakte(item3, (!(AnspKontakteVon == DateTime.MinValue)) ? new ZephirDate(AnspKontakteVon) : null, (!(AnspKontakteBis == DateTime.MinValue)) ? new ZephirDate(AnspKontakteBis) : null))
 					{
 						if (NurAusgewähltenKontaktAnzeigen)
@@ -773,7 +781,10 @@ namespace WaWi.Geschäftspartner.MarketingModul
 			{
 				// The fill is painted first so the padding, and any transparent areas, come out in
 				// the fill colour rather than transparent.
-				graphics.FillRectangle(new SolidBrush(Fill), 0, 0, bitmap.Width, bitmap.Height);
+				using (SolidBrush brush = new SolidBrush(Fill))
+				{
+					graphics.FillRectangle(brush, 0, 0, bitmap.Width, bitmap.Height);
+				}
 				graphics.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
 				graphics.DrawImage(Source, new Rectangle(x, y, num4, num5));
 			}
