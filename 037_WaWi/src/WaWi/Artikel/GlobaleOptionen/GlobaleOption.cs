@@ -198,6 +198,7 @@ namespace WaWi.Artikel.GlobaleOptionen
 				folgeOption = value;
 				// Clearing with null stores ID 0, which the getter reads back as no follow-up.
 				folgeOptionID = (folgeOption == null) ? 0 : folgeOption.optionenID;
+				this.SetModified();
 			}
 		}
 
