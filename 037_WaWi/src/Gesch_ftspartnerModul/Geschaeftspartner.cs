@@ -2184,6 +2184,7 @@ namespace GeschäftspartnerModul
 				personKonto = new PersonKonto(geschäftspartnerTyp == GeschäftspartnerTyp.Kunde ? KontoArt.Kunde : KontoArt.Lieferant);
 				kontoID = personKonto.ID;
 				zuschüsse = new KundenZuschüsse();
+				zuschüsse.Save();
 				zuschussID = zuschüsse.ID;
 				// The next free number is counted separately per partner type (eTyp filter), so
 				// customers and suppliers each have their own number range.
@@ -2198,6 +2199,7 @@ namespace GeschäftspartnerModul
 					new Parameter("eStatus", Status),
 					new Parameter("AnschriftID", Anschrift.AnschriftID),
 					new Parameter("BoniID", Bonitaet.BonitaetID),
+					new Parameter("kundenzuschussID", zuschussID),
 					new Parameter("nummer", KundenNummer.Nummer));
 				// The locker needs the ID just returned by the insert, so it must be created after
 				// InsertValues_ID.
@@ -2714,7 +2716,7 @@ namespace GeschäftspartnerModul
 			{
                 dbConn.nonquery("delete FROM BestellungartikelPositionen WHERE BestellungID =" + (int)l[0]);
             }
-            dbConn.nonquery("Delete FROM Einkaufbeleg WHERE GeschaeftspartnerID=" + ID);
+            dbConn.nonquery("Delete FROM Einkaufbeleg WHERE GeschaeftspartnerID=" + ID + " AND (BelegTyp = " + (int)BelegeModul.BelegTyp.VKAngebot + " OR BelegTyp =" + (int)BelegeModul.BelegTyp.EKAnforderung + ")");
         }
 
 		/// <summary>
