@@ -232,6 +232,7 @@ namespace WaWi.Geschäftspartner
                 this.personKonto = new PersonKonto((this.geschäftspartnerTyp == FiBuModul.Base.GeschäftspartnerTyp.Kunde) ? KontoArt.Kunde : KontoArt.Lieferant);
                 this.kontoID = this.personKonto.ID;
                 this.zuschüsse = new KundenZuschüsse();
+                this.zuschüsse.Save();
                 this.zuschussID = this.zuschüsse.ID;
 
                 string Kundensystem = (this.geschäftspartnerTyp == FiBuModul.Base.GeschäftspartnerTyp.Kunde)
@@ -251,6 +252,7 @@ namespace WaWi.Geschäftspartner
                     new Parameter("eStatus", Status),
                     new Parameter("AnschriftID", Anschrift.AnschriftID),
                     new Parameter("BoniID", Bonitaet.BonitaetID),
+                    new Parameter("kundenzuschussID", this.zuschussID),
                     new Parameter("nummer", this.KundenNummer.Nummer)
                 );
 
@@ -1463,14 +1465,13 @@ namespace WaWi.Geschäftspartner
         private void AngeboteLöschen()
         {
             // Deletes the positions of the partner's documents of the two BelegTyp values listed
-            // before the documents themselves, because positions point at a BelegID. The final
-            // statement deletes every einkaufbeleg row of this partner, not only the listed types.
+            // before the documents themselves, because positions point at a BelegID.
             foreach (IList Liste in this.dbConn.getmore("Select BelegID FROM Einkaufbeleg WHERE GeschaeftspartnerID=" + this.ID.ToString() + " AND (BelegTyp = " + (-2147483647).ToString() + " OR BelegTyp =" + (-1073741823).ToString() + ")"))
             {
                 this.dbConn.nonquery("delete FROM BestellungartikelPositionen WHERE BestellungID =" + ((int)Liste[0]).ToString());
             }
 
-            this.dbConn.nonquery("Delete FROM Einkaufbeleg WHERE GeschaeftspartnerID=" + this.ID.ToString(), new Parameter[0]);
+            this.dbConn.nonquery("Delete FROM Einkaufbeleg WHERE GeschaeftspartnerID=" + this.ID.ToString() + " AND (BelegTyp = " + (-2147483647).ToString() + " OR BelegTyp =" + (-1073741823).ToString() + ")", new Parameter[0]);
         }
 
         private DataRowLocker CreateDataRowLocker()
