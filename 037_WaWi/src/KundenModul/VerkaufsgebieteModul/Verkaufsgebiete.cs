@@ -117,7 +117,7 @@ namespace KundenModul.VerkaufsgebieteModul
                 using (IDataReaderEx reader = dbConn.getResultReaderEx("select * from Verkaufsgebiete where verkaufsgebietID =" + verkaufsgebietID))
                 {
                     if (!reader.Read())
-                        throw new ZephirRecordNotFoundException(Sprachtools.Translate("Der Datensatz \"{0}\" konnte nicht gefunden werden", verkaufsgebietsnummer));
+                        throw new ZephirRecordNotFoundException(Sprachtools.Translate("Der Datensatz \"{0}\" konnte nicht gefunden werden", verkaufsgebietID));
 
                     this.Bezeichnung = reader.GetString("aBezeichnung");
                     this.Beschreibung = reader.GetString("aBeschreibung");
@@ -128,7 +128,7 @@ namespace KundenModul.VerkaufsgebieteModul
             }
             catch (Exception)
             {
-                throw new ZephirConsistencyException(Sprachtools.Translate("Fehler beim Laden des Verkaufsgebietes #{0}\" aufgetreten", verkaufsgebietsnummer));
+                throw new ZephirConsistencyException(Sprachtools.Translate("Fehler beim Laden des Verkaufsgebietes #{0}\" aufgetreten", verkaufsgebietID));
             }
         }
         /// <summary> Verkaufsgebiet anhand der Verkaufsgebietsnummer laden </summary>
