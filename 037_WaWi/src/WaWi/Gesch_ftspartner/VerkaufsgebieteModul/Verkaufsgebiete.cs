@@ -126,9 +126,8 @@ public class Verkaufsgebiete : IDatensatz, IDatabaseRow
 			{
 				if (!((IDataReader)dataReaderEx).Read())
 				{
-					// The number is not yet loaded at this point, so the message shows the number
-					// field before it is read.
-					throw new FenvitoRecordNotFoundException(Sprachtools.Translate("Der Datensatz \"{0}\" konnte nicht gefunden werden", verkaufsgebietsnummer));
+					// The number is not yet loaded at this point, so the message shows the ID.
+					throw new FenvitoRecordNotFoundException(Sprachtools.Translate("Der Datensatz \"{0}\" konnte nicht gefunden werden", verkaufsgebietID));
 				}
 				Bezeichnung = ((IDataRecordEx)dataReaderEx).GetString("aBezeichnung");
 				Beschreibung = ((IDataRecordEx)dataReaderEx).GetString("aBeschreibung");
@@ -139,7 +138,7 @@ public class Verkaufsgebiete : IDatensatz, IDatabaseRow
 		catch (Exception)
 		{
 			// Any load failure, including record-not-found, surfaces as a consistency exception.
-			throw new FenvitoConsistencyException(Sprachtools.Translate("Fehler beim Laden des Verkaufsgebietes #{0}\" aufgetreten", verkaufsgebietsnummer));
+			throw new FenvitoConsistencyException(Sprachtools.Translate("Fehler beim Laden des Verkaufsgebietes #{0}\" aufgetreten", verkaufsgebietID));
 		}
 	}
 
