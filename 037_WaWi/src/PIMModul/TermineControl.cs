@@ -520,6 +520,8 @@ namespace PIMModul
                     Suchen(teilnehmerID, projektID);
                 }
             }
+
+            bFrom.Dispose();
         }
 
         private void cobZeitraum_SelectedIndexChanged(object sender, EventArgs e)
