@@ -187,5 +187,65 @@ namespace Tests
 					mandant.Db.DeleteRow(zeile[0], zeile[1]);
 			}
 		}
+
+		/// <summary>Creates, saves and returns a new supplier from the default supplier 2, as the mask does; the day value its
+		/// times point at is put in place where no earlier case has, and its row added to the given list.</summary>
+		private WaWi.Geschäftspartner.Lieferant NeuerLieferant(string name, List<string[]> vorgabe, Action<WaWi.Geschäftspartner.Lieferant> eingabe)
+		{
+			if (Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM tage WHERE TagID=1")) == 0)
+			{
+				mandant.Db.InsertValues("tage", new Parameter("TagID", 1), new Parameter("Tag", 14), new Parameter("aTagValue", "2W"));
+				vorgabe.Add(new[] { "tage", "TagID=1" });
+			}
+			WaWi.Geschäftspartner.Lieferant neu = new WaWi.Geschäftspartner.Lieferant();
+			neu.QueryEditmode();
+			neu.FirmBez1 = name;
+			neu.Angebotsfrist = neu.Lieferzeit = neu.Auftragsbestätigungsfrist = "2W";
+			eingabe(neu);
+			neu.Save();
+			neu.LeaveEditmode();
+			return neu;
+		}
+
+		// Issue 186 Einkauf > Lieferanten, new supplier, tab Zuschüsse: the subsidies entered for a new supplier (saved
+		// before the supplier, as the mask saves them) are read back with it.
+		[Fact]
+		public void NewSupplierKeepsItsSubsidies()
+		{
+			List<string[]> vorgabe = Vorgabe();
+			try
+			{
+				WaWi.Geschäftspartner.Lieferant neu = NeuerLieferant("Zuschuss GmbH", vorgabe, l => { l.Zuschüsse.ZuschussGeplantJahr = 1500m; l.Zuschüsse.Save(); });
+				Assert.Equal(1500m, new WaWi.Geschäftspartner.Lieferant(neu.ID).Zuschüsse.ZuschussGeplantJahr);
+			}
+			finally
+			{
+				foreach (string[] zeile in vorgabe)
+					mandant.Db.DeleteRow(zeile[0], zeile[1]);
+			}
+		}
+
+		// Issue 186 Einkauf > Lieferanten, delete a supplier that has no orders: only its offers and requests go with
+		// it, its invoice stays.
+		[Fact]
+		public void DeletedSupplierLeavesItsInvoices()
+		{
+			List<string[]> vorgabe = Vorgabe();
+			try
+			{
+				WaWi.Geschäftspartner.Lieferant neu = NeuerLieferant("Rechnung AG", vorgabe, l => { });
+				int rechnung = mandant.Db.InsertValues_ID("einkaufbeleg", new Parameter("GeschaeftspartnerID", neu.ID),
+					new Parameter("BelegTyp", (int)WindowsControlLibrary.Belege.BelegTyp.Lieferantenrechnung));
+				new WaWi.Geschäftspartner.Lieferant(neu.ID).Delete();
+				Assert.Equal(0, Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM kunden WHERE KundenID=" + neu.ID)));
+				Assert.Equal(1, Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM einkaufbeleg WHERE BelegID=" + rechnung)));
+				mandant.Db.DeleteRow("einkaufbeleg", "BelegID=" + rechnung);
+			}
+			finally
+			{
+				foreach (string[] zeile in vorgabe)
+					mandant.Db.DeleteRow(zeile[0], zeile[1]);
+			}
+		}
 	}
 }
