@@ -247,5 +247,43 @@ namespace Tests
 					mandant.Db.DeleteRow(zeile[0], zeile[1]);
 			}
 		}
+
+		// Issue 186 Einkauf > Berichte > Lieferanten ABC-Analyse (Pareto, 80/15 % of the turnover) over the number range of one
+		// supplier: Übernehmen writes the class of that supplier only; the other supplier keeps its class.
+		[Fact]
+		public void AbcTransferWritesOnlyTheChosenNumberRange()
+		{
+			int[] ids = new int[2];
+			List<int> belege = new List<int>();
+			for (int i = 0; i < 2; i++)
+			{
+				ids[i] = mandant.Db.InsertValues_ID("kunden", new Parameter("eTyp", 2), new Parameter("eLieferantenTyp", 1), new Parameter("aFirm1", "ABC " + i),
+					new Parameter("Nummer", 71001 + i), new Parameter("aABC", "B"));
+				belege.Add(mandant.Db.InsertValues_ID("einkaufbeleg", new Parameter("GeschaeftspartnerID", ids[i]),
+					new Parameter("BelegTyp", (int)WindowsControlLibrary.Belege.BelegTyp.Eingangsrechnung), new Parameter("fpGesamtwert", i == 0 ? 100m : 50m)));
+			}
+			GeschäftspartnerModul.AbcAnalyse.GeschäftspartnerABCAnalyse analyse = new GeschäftspartnerModul.AbcAnalyse.GeschäftspartnerABCAnalyse();
+			try
+			{
+				analyse.GeschäftspartnerTyp = FiBuModul.Base.GeschäftspartnerTyp.Lieferant;
+				analyse.BerechnungsArt = WaWi.Artikel.Auswertung.AbcAnalyse.BerechnungsArt.ProzentualGesamtumsatz;
+				analyse.UntergrenzeA = 80m;
+				analyse.UntergrenzeB = 15m;
+				analyse.NummerVon = analyse.NummerBis = 71001;
+				analyse.DeleteTempTable();
+				analyse.AnalyseDurchführen();
+				analyse.Übernehmen();
+				Assert.Equal("A", mandant.Db.getScalar("SELECT aABC FROM kunden WHERE KundenID=" + ids[0]).ToString());
+				Assert.Equal("B", mandant.Db.getScalar("SELECT aABC FROM kunden WHERE KundenID=" + ids[1]).ToString());
+			}
+			finally
+			{
+				analyse.DeleteTempTable();
+				foreach (int beleg in belege)
+					mandant.Db.DeleteRow("einkaufbeleg", "BelegID=" + beleg);
+				foreach (int id in ids)
+					mandant.Db.DeleteRow("kunden", "KundenID=" + id);
+			}
+		}
 	}
 }
