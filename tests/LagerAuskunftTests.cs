@@ -522,6 +522,32 @@ namespace Tests
 				Assert.Equal("Schraube nach Kundenzeichnung", lv.Items[0].SubItems[Feld<ColumnHeader>(form, "chBez1").Index].Text);
 			}
 		}
+		// Issue 186 Lager > Kundenkatalog, Bearbeiten, a changed name, Verwerfen, then Bearbeiten and Speichern with another
+		// change: the discarded name is not saved.
+		[Fact]
+		public void RejectedCustomerCatalogueChangeIsNotSavedLater()
+		{
+			int v = mandant.Artikel("KK-2", "Katalogartikel 2");
+			int kunde = mandant.Db.InsertValues_ID("kunden", new Parameter("Nummer", 10078), new Parameter("eTyp", 1), new Parameter("aFirm1", "Kunde Verwerfen"));
+			WaWi.Artikel.Kundenkatalog.Kundenkatalog neu = new WaWi.Artikel.Kundenkatalog.Kundenkatalog();
+			neu.Kunde = new WaWi.Geschäftspartner.Kunden(kunde);
+			neu.Artikel = WaWi.Artikel.Artikelstamm.Artikel.Load(v);
+			neu.Nummer = "K-" + Guid.NewGuid().ToString("N").Substring(0, 6);
+			neu.Bezeichnung1 = "Mutter";
+			neu.Save();
+			neu.LeaveEditmode();
+
+			WaWi.Artikel.Kundenkatalog.Kundenkatalog eintrag = new WaWi.Artikel.Kundenkatalog.Kundenkatalog(neu.ID);
+			eintrag.QueryEditmode();
+			eintrag.Bezeichnung1 = "verworfen";
+			eintrag.Reject();
+			eintrag.LeaveEditmode();
+			eintrag.QueryEditmode();
+			eintrag.Bezeichnung2 = "M8";
+			eintrag.Save();
+			eintrag.LeaveEditmode();
+			Assert.Equal("Mutter", new WaWi.Artikel.Kundenkatalog.Kundenkatalog(neu.ID).Bezeichnung1);
+		}
 		// Logistik > Versand: a package entered for a delivery note is saved, and once handed over it belongs to a
 		// shipment and the document counts as shipped.
 		[Fact]
