@@ -240,8 +240,11 @@ public partial class InventurFormular : ZephirBaseForm2
                     // Deleting the old lists and inserting the new ones run in one transaction, so
                     // an abort rolls back to the previous lists instead of leaving a partial set.
                     dbConn.BeginTransaction();
+                    List<Zählliste> zll;
+                    try
+                    {
                     Zählliste.Delete(user, aktInventur.InventurID);
-                    List<Zählliste> zll = Zähllisten(zopt, Worker);
+                    zll = Zähllisten(zopt, Worker);
                     int num = 0;
                     lvZähllisten.Items.Clear();
                     foreach (Zählliste z in zll)
@@ -263,6 +266,13 @@ public partial class InventurFormular : ZephirBaseForm2
                         }
                     }
                     dbConn.Commit();
+                    }
+                    catch
+                    {
+                        if (dbConn.InTransaction)
+                            dbConn.Rollback();
+                        throw;
+                    }
                     // Setting Cancel after the commit ends the progress dialog.
                     Worker.Cancel = true;
                     UpdatelvZählliste(zll);
