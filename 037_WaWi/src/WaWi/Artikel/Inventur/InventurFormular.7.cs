@@ -150,13 +150,15 @@ namespace WaWi.Artikel.Inventur
             Color foreColor = e.ForeColor;
             if (e.Index == 1 || e.Index == 2)
             {
-                e.Graphics.FillRectangle(new SolidBrush(Color.LightGray), e.Bounds);
+                using (SolidBrush hintergrund = new SolidBrush(Color.LightGray))
+                    e.Graphics.FillRectangle(hintergrund, e.Bounds);
             }
             else
             {
                 e.DrawBackground();
             }
-            e.Graphics.DrawString(cobArt.Items[e.Index].ToString(), e.Font, new SolidBrush(foreColor), e.Bounds);
+            using (SolidBrush textBrush = new SolidBrush(foreColor))
+                e.Graphics.DrawString(cobArt.Items[e.Index].ToString(), e.Font, textBrush, e.Bounds);
         }
 
         /// <summary>
