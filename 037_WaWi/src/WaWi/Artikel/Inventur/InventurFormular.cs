@@ -486,6 +486,9 @@ namespace WaWi.Artikel.Inventur
 								System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Warning,
 								System.Windows.Forms.MessageBoxDefaultButton.Button2)) == System.Windows.Forms.DialogResult.No)
 							{
+								gestartet = true;
+								start = false;
+								aktInventur.Status = StatusTyp.Laufend;
 								return;
 							}
 						}
@@ -573,6 +576,9 @@ namespace WaWi.Artikel.Inventur
 																																									  + Environment.NewLine + Environment.NewLine + "Ohne eine Korrektur der Zählliste(n) kann die Inventur nicht abgeschlossen werden."
 																																									  + Environment.NewLine + Environment.NewLine + "Artikelnummer (Abschlußbestand/Lager):{0}", Artikelneg), Sprachtools.S_Achtung,
 											MessageBoxButtons.OK, MessageBoxIcon.Error);
+									gestartet = true;
+									start = false;
+									aktInventur.Status = StatusTyp.Laufend;
 									return;
 								}
 							}
