@@ -488,9 +488,9 @@ namespace WaWi.Artikel.Inventur
         }
         private bool Selection()
         {
+            bool bak_editiermodus = editiermodus;
             try
             {
-                bool bak_editiermodus = editiermodus;
                 editiermodus = false;
                 switch (aktInventur.Art.ID)
                 {
@@ -548,10 +548,10 @@ namespace WaWi.Artikel.Inventur
                         aktInventurauswahl.SelektionVereinen();
                         aktInventur.SollvorgabeWertbasisAbfrage();
                         ProgressDialogBGW progressDialogBGW = new ProgressDialogBGW() { Text = Translate("Inventurstart"), Workerthread = this.StartInventur };
-                        // A cancelled start returns false and leaves edit mode off. On the normal
-                        // path, edit mode is restored only on success.
+                        // A cancelled start returns false; edit mode is restored on every path.
                         if (progressDialogBGW.ShowDialog(this) == DialogResult.Cancel)
                         {
+                            editiermodus = bak_editiermodus;
                             return false;
                         }
                         break;
@@ -580,6 +580,7 @@ namespace WaWi.Artikel.Inventur
                         progressDialogBGW = new ProgressDialogBGW() { Workerthread = this.StartInventur };
                         if (progressDialogBGW.ShowDialog(this) == DialogResult.Cancel)
                         {
+                            editiermodus = bak_editiermodus;
                             return false;
                         }
 
@@ -593,8 +594,10 @@ namespace WaWi.Artikel.Inventur
             }
             catch (Exception i)
             {
-                // An exception is reported, yet the method still returns true.
+                // An exception is reported and the start counts as failed.
                 ZephirEvents.Notification(i);
+                editiermodus = bak_editiermodus;
+                return false;
             }
             return true;
         }
