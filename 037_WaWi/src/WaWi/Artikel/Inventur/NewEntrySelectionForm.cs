@@ -126,9 +126,9 @@ namespace WaWi.Artikel.Inventur
     {
       try
       {
-        foreach (int num in User.Current.Datenbankverbindung.getSingleRow_Raw("SELECT VariantenID FROM Varianten WHERE BasisartikelID=" + artikelid.ToString()))
+        foreach (string num in User.Current.Datenbankverbindung.getSingleColumn("SELECT VariantenID FROM Varianten WHERE BasisartikelID=" + artikelid.ToString()))
         {
-          DataReaderEx dataReader = User.Current.Datenbankverbindung.getResultReaderEx("SELECT * FROM InventurVariante WHERE InventurID =" + this.inventurID.ToString() + " AND VariantenID=" + num.ToString());
+          using (DataReaderEx dataReader = User.Current.Datenbankverbindung.getResultReaderEx("SELECT * FROM InventurVariante WHERE InventurID =" + this.inventurID.ToString() + " AND VariantenID=" + num.ToString()))
           if (dataReader.Read())
             return true;
         }
@@ -308,7 +308,7 @@ namespace WaWi.Artikel.Inventur
       {
         if (parameter.odbcparm.ParameterName == "Artikel" && parameter.odbcparm.Value is int)
         {
-          DataReaderEx dataReader = User.Current.Datenbankverbindung.getResultReaderEx("SELECT VariantenID FROM varianten WHERE BasisartikelID=" + parameter.odbcparm.Value.ToString());
+          using (DataReaderEx dataReader = User.Current.Datenbankverbindung.getResultReaderEx("SELECT VariantenID FROM varianten WHERE BasisartikelID=" + parameter.odbcparm.Value.ToString()))
           if (dataReader.Read())
           {
             artikel = WaWi.Artikel.Artikelstamm.Artikel.Load(dataReader.GetNullsafeInt("VariantenID"));
