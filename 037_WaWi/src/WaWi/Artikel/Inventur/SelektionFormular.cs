@@ -639,7 +639,7 @@ namespace WaWi.Artikel.Inventur
 		private void cobAuswahl_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			cbUnendlich.Protected = false;
-			cbUnendlich.Visible = cobAuswahl.SelectedItem.Equals(VorgArt.Artikelnummer);
+			cbUnendlich.Visible = cobAuswahl.SelectedItem.Equals(VorgArt.Artikelnummer) || cobAuswahl.SelectedItem.Equals(VorgArt.Mindestmenge) || cobAuswahl.SelectedItem.Equals(VorgArt.Mindestwert);
 
 			// alle Panel unsichtbar schalten
 			this.pnlArtikelnummer.Visible = false;
