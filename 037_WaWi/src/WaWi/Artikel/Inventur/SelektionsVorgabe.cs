@@ -153,6 +153,7 @@ namespace WaWi.Artikel.Inventur
                             "Fehler beim Lesen der Daten aus Selectionsvorgaben aufgetreten."));
                     }
                     vorgArt = VorgArt.GetByID(dr.GetInt32("eArt"));
+                    Name = dr.GetString("aName");
                     VonID = dr.GetDecimal("fpVon");
                     BisID = dr.GetDecimal("fpBis");
                     NameVon = dr.GetString("aVon");
