@@ -632,7 +632,8 @@ namespace WaWi.Geschäftspartner
             kunde.Bonitaet.Liefererf = CobZahlungserfahrung.Text;
             kunde.ABC = cobABC.Text;
 
-            kunde.KeinePreiseSpeichern = cbPreiseNichtAbspeichern.Checked;
+            if (tabKonditionenLoaded)
+                kunde.KeinePreiseSpeichern = cbPreiseNichtAbspeichern.Checked;
 
             // The value has three states. 0 leaves archive states untouched, 1 archives, and any
             // other value un-archives. The master articles follow only when their own field is
