@@ -38,11 +38,12 @@ namespace WaWi.Geschäftspartner.ProvisionsgruppenModul
 			this.dbConn = this.user.Datenbankverbindung;
 			this.vertreterID = vertreterID;
 			this.vertreter = new Vertreter(this.user, this.vertreterID);
+			this.IDs = new string[] { this.vertreterID.ToString() };
 		}
 
 		/// <summary>
-		/// Abschluss reads only the IDs list, so only this constructor prepares an instance for
-		/// Start; each entry must be a string holding an integer, or int.Parse throws.
+		/// Abschluss reads only the IDs list (the single-ID constructor fills it with that one
+		/// representative); each entry must be a string holding an integer, or int.Parse throws.
 		/// </summary>
 		public Periodenabschluss(User user, IList IDs)
 		{
