@@ -441,5 +441,46 @@ namespace Tests
 			Assert.Equal("Letzte Einlagerung", auswahl);
 			Assert.Equal(new[] { new DateTime(2026, 12, 16), new DateTime(2026, 12, 17) }, daten);
 		}
+		// Lager > Inventur, Differenzliste: two articles sold per 1 and per 2 units; each row's value is divided by its own unit
+		// (10 x 2.00 / 1 + 4 x 3.00 / 2 = 26.00), not the whole sum by one row's unit.
+		[Fact]
+		public void DifferenceTotalsDivideEachArticleByItsOwnSalesUnit()
+		{
+			Inventur inventur = NeueInventur("Verkaufseinheiten");
+			foreach (var a in new[] { new { Id = 810, Vk = 1m, Menge = 10m, Wert = 2m }, new { Id = 811, Vk = 2m, Menge = 4m, Wert = 3m } })
+			{
+				mandant.Db.InsertValues("basisartikel", new Parameter("BasisArtikelID", a.Id), new Parameter("fpVKMenge", a.Vk));
+				mandant.Db.InsertValues("varianten", new Parameter("VariantenID", a.Id), new Parameter("BasisArtikelID", a.Id), new Parameter("aArtikelNummer", "INV-" + a.Id));
+				mandant.Db.InsertValues("inventurvariante", new Parameter("InventurID", inventur.InventurID), new Parameter("VariantenID", a.Id),
+					new Parameter("fpSollMenge", a.Menge), new Parameter("fpSollWert", a.Wert), new Parameter("fpIstMenge", a.Menge), new Parameter("fpIstWert", a.Wert));
+			}
+			using (InventurFormular form = new InventurFormular(mandant.User))
+			{
+				form.Show();
+				form.InventurLaden(inventur.InventurID);
+				Aufrufen(form, "LvDifferenzlisteLaden");
+				Assert.Equal(26m.ToString("n2"), Feld<Control>(form, "tbSollwert").Text);
+				Assert.Equal(26m.ToString("n2"), Feld<Control>(form, "tbIstwert").Text);
+			}
+		}
+
+		// Lager > Inventur, the search panel with "Bearbeiter" chosen: a count edited by "Prüfer" is found by "Prüf".
+		[Fact]
+		public void SearchByBearbeiterFindsTheCount()
+		{
+			int prüfer = mandant.Db.InsertValues_ID("user", new Parameter("aUserName", "pruefer"), new Parameter("aName", "Prüfer"), new Parameter("aVName", "Paul"));
+			Inventur inventur = new Inventur(mandant.User);
+			inventur.Bezeichnung = "Bearbeitersuche";
+			inventur.BearbeiterID = prüfer;
+			inventur.Save();
+			using (InventurFormular form = new InventurFormular(mandant.User))
+			{
+				form.Show();
+				InventurSuchPanel panel = Feld<InventurSuchPanel>(form, "inventurSuchPanel");
+				panel.GetType().GetMethod("SucheBeginnen", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(string), typeof(string) }, null)
+					.Invoke(panel, new object[] { "Prüf", "Bearbeiter" });
+				Assert.NotNull(panel.InventurListView.FindByTag(inventur.InventurID));
+			}
+		}
 	}
 }
