@@ -482,5 +482,24 @@ namespace Tests
 				Assert.NotNull(panel.InventurListView.FindByTag(inventur.InventurID));
 			}
 		}
+		// Lager > Inventur, a count at zero stock selected by Warengruppe: an article of that group with no stock at all is taken
+		// as an entry without a storage place.
+		[Fact]
+		public void ZeroStockCountByGroupTakesTheArticleWithoutStock()
+		{
+			int gruppe = mandant.Db.InsertValues_ID("kategorien", new Parameter("aBez", "Nullbestand"));
+			mandant.Db.InsertValues("basisartikel", new Parameter("BasisArtikelID", 812), new Parameter("bBestandfuehrung", true), new Parameter("fpVKMenge", 1m));
+			mandant.Db.InsertValues("varianten", new Parameter("VariantenID", 812), new Parameter("BasisArtikelID", 812), new Parameter("aArtikelNummer", "INV-812"));
+			mandant.Db.InsertValues("artikelkategorienzuordnung", new Parameter("KategorienID", gruppe), new Parameter("BasisArtikelID", 812));
+			Inventur inventur = NeueInventur("Nullbestand");
+			inventur.InventurBeiNullbestand = true;
+			InventurAuswahl auswahl = new InventurAuswahl(inventur);
+			auswahl.AuswahlArt = VorgArt.Warengruppe;
+			auswahl.AuswahlVonInt = gruppe;
+			auswahl.LagerVon = "alle";
+			auswahl.LagerBis = "alle";
+			auswahl.Selektion(true);
+			Assert.Contains(812, auswahl.ArtikelOhneLagerplatz.Cast<int>());
+		}
 	}
 }
