@@ -127,17 +127,17 @@ namespace WaWi.Belege.BaseGUI
 			get { return beleg; }
 			set
 			{
-				beleg = value;
 				if (value == null)
 					tbNummer.Text = "";
 				else
 				{
 					// BelegTyp.None accepts any document type; any other type must match exactly.
-					if (BelegTyp != BelegTyp.None && beleg.BelegTyp != BelegTyp)
+					if (BelegTyp != BelegTyp.None && value.BelegTyp != BelegTyp)
 						throw new InvalidOperationException(Sprachtools.Translate("Falscher Belegtyp. Zulässig ist: {0}", BelegTypenEnum.GetByID((int)BelegTyp).Bezeichnung));
 
 					tbNummer.Text = value.BelegNummer.ToString();
 				}
+				beleg = value;
 				// Raised for both clearing and selecting.
 				OnAuswahlGeändert();
 			}
