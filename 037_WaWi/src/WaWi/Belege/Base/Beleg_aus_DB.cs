@@ -1464,7 +1464,7 @@ namespace WaWi.Belege.Base
                                                              nksBelegwährung);
                     }
                     else {
-                        this.skontoGesamtwert += FMath.Round((FMath.BruttoSteuernAbschlagen(swertlist[ssv.ID] * rabatt * energiekostenZuschlag, ssv.Steuersatz) - qstAbzug),
+                        this.skontoGesamtwert += FMath.Round((swertlist[ssv.ID] * rabatt * energiekostenZuschlag - qstAbzug),
                                                              nksBelegwährung);
                     }
                     qstAbzug = 0;
