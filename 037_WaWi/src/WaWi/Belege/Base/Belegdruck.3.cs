@@ -157,9 +157,9 @@ public partial class Belegdruck
 			}
 			else
 			{
-				if (abschlussBelege.GetBoolean("eBruttoNetto"))
+				if (!abschlussBelege.GetBoolean("eBruttoNetto"))
 				{
-					// For documents stored as net (eBruttoNetto true), column 12 is net and gross
+					// For documents stored as net (eBruttoNetto false), column 12 is net and gross
 					// is net plus the three tax amounts in columns 4, 7 and 10. Example: net 100,
 					// taxes 19, 0 and 0 give gross 119.
 					abschlussBelege[13] = abschlussBelege.GetDecimal(12) + abschlussBelege.GetNullsafeDecimal(4) + abschlussBelege.GetNullsafeDecimal(7) + abschlussBelege.GetNullsafeDecimal(10);
