@@ -562,8 +562,7 @@ namespace WaWi.Belege.Base
 						Query2.Where(Lieferscheine.BelegTyp == BelegTyp.Rücksendung & LieferscheinPositionen.BestellungArtikelPositionenID == pos.BestellungsPosition.ID);
 
 						// Sum of the quantity already delivered on outgoing deliveries for the
-						// order position. The return total is read and parsed but does not change
-						// ReduMenge.
+						// order position, less the quantity returned.
 						decimal ReduMenge = 0;
 
 						string LieferscheinMenge = dbConn.gettext(Query.QueryString);
@@ -571,14 +570,13 @@ namespace WaWi.Belege.Base
 
 						if (LieferscheinMenge2 != null)
 						{
-							// The parse result is discarded. An unparsable value still throws
-							// here.
-							decimal.Parse(LieferscheinMenge2);
+							// The returned quantity is subtracted from the delivered quantity.
+							ReduMenge = -decimal.Parse(LieferscheinMenge2);
 						}
 
 						if (LieferscheinMenge != null)
 						{
-							ReduMenge = decimal.Parse(LieferscheinMenge);
+							ReduMenge += decimal.Parse(LieferscheinMenge);
 						}
 
 						if ((da & ArtikelDruckAnsicht.Teillieferung) != 0) {
@@ -765,11 +763,13 @@ namespace WaWi.Belege.Base
 							while (rdrBelegTyp.Read()) {
 								belegTyp = rdrBelegTyp.GetNullsafeString("belegtyp");
 							}
+							rdrBelegTyp.Dispose();
 							if (belegTyp != ((int)BelegTyp.Kundenauftrag).ToString()) {
 								rdrBelegTyp = Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx("SELECT quellbelegid FROM bestellungtextpositionen btp where " + ((BestellungTextPosition)curPos).QuellBelegID + " = btp.bestellungid");
 								while (rdrBelegTyp.Read()) {
 									tmpQuell = rdrBelegTyp.GetNullsafeInt("quellbelegid");
 								}
+								rdrBelegTyp.Dispose();
 							}
 						}
 					} 
@@ -887,9 +887,9 @@ namespace WaWi.Belege.Base
 					}
 					if (abr && !(curPos is ITextPosition)) {
 						// The row has already been added, but DataRow values can still be changed.
-						// This relies on PosMengeImHB being nonzero. Example: quantity 3 of 10 in
+						// A PosMengeImHB of zero gives 0%. Example: quantity 3 of 10 in
 						// the main document gives "Abschlag: 30.00%".
-						druckRow[Zus_druck] = string.Format("Abschlag: {0:N2}%  /  Auftragsmenge: {1:N2}  /  Gesamtpreis: {2:N2}",pos.Menge * 100 / pos.PosMengeImHB,pos.PosMengeImHB,beleg.BW_zu_GUI(pos.EinzelPreis * pos.PosMengeImHB,einrEinzelpreiseNKS, null));
+						druckRow[Zus_druck] = string.Format("Abschlag: {0:N2}%  /  Auftragsmenge: {1:N2}  /  Gesamtpreis: {2:N2}",pos.PosMengeImHB == 0 ? 0m : pos.Menge * 100 / pos.PosMengeImHB,pos.PosMengeImHB,beleg.BW_zu_GUI(pos.EinzelPreis * pos.PosMengeImHB,einrEinzelpreiseNKS, null));
 					}
 					#region SchlussrechnungsKonstrukt
 					// Adds one sub-row per earlier down-payment or partial-final invoice below the
@@ -1037,13 +1037,13 @@ namespace WaWi.Belege.Base
 				if (beleg.Ansprechpartner != null && beleg.Ansprechpartner.Fax != "") {
 					sFaxnummer = GetTelefonnummer(beleg.Ansprechpartner.Anschrift, beleg.Ansprechpartner.FaxVorw, beleg.Ansprechpartner.Fax);
 				} else {
-					sFaxnummer = GetTelefonnummer(beleg.Anschrift, gp.FaxVorw, gp.Fax);
+					sFaxnummer = GetTelefonnummer(beleg.Anschrift, gp == null ? "" : gp.FaxVorw, gp == null ? "" : gp.Fax);
 				}
 			}
 			if (string.IsNullOrEmpty(sTelefonnummer)) {
 				if (beleg.Ansprechpartner != null && beleg.Ansprechpartner.Telefon != "") {
 					sTelefonnummer = GetTelefonnummer(beleg.Ansprechpartner.Anschrift, beleg.Ansprechpartner.Vorw, beleg.Ansprechpartner.Telefon);
-				} else { sTelefonnummer = GetTelefonnummer(beleg.Anschrift,gp.TelefonVorw,gp.Telefon); }
+				} else { sTelefonnummer = GetTelefonnummer(beleg.Anschrift,gp == null ? "" : gp.TelefonVorw,gp == null ? "" : gp.Telefon); }
 			}
 			// A length of 1 or less is dropped, so a lone leftover character is not printed as a
 			// number.
@@ -1068,10 +1068,10 @@ namespace WaWi.Belege.Base
 					daten.Add(new FormParam("Lieferantennummer", gp == null ? "" : gp.EigeneNummer));
 				}
 			}
-			daten.Add(new FormParam("GpUStID",gp.UST));
+			daten.Add(new FormParam("GpUStID",gp == null ? "" : gp.UST));
 			bool steuerfreiEU = false;
 			Mandant user = User.Current.Mandant;
-			if (BelegTypen.IsVerkaufbeleg(beleg.BelegTyp) && beleg.SteuerBetrag == 0 && gp.Anschrift.LandID != user.Anschrift.LandID) {
+			if (BelegTypen.IsVerkaufbeleg(beleg.BelegTyp) && beleg.SteuerBetrag == 0 && gp != null && gp.Anschrift.LandID != user.Anschrift.LandID) {
 				steuerfreiEU = (new Stammdaten.Länder.Land(user.Anschrift.LandID)).ArtID == LandArtMitgliedEU && (new Stammdaten.Länder.Land(gp.Anschrift.LandID)).ArtID == LandArtMitgliedEU;
 			}
 			daten.Add(new FormParam("SteuerfreiEU", steuerfreiEU));
