@@ -505,7 +505,9 @@ namespace WaWi.Belege.BaseGUI {
                 lv.FillListView(Abfrage, "", user);
                 DisplayResultStatus(lbSearchresult, lv.ItemCount);
 
-                lv.FindByTag(TAG);
+                ListViewItem LVI = lv.FindByTag(TAG);
+                if(LVI != null)
+                    lv.SetFocusSelection(LVI.Index, true);
 
                 // A single hit is selected automatically. If the search box had focus, focus is
                 // given back so typing can continue.
@@ -814,9 +816,9 @@ namespace WaWi.Belege.BaseGUI {
 
                 // faellig and now are both truncated to their date, so the equality and "greater
                 // than" tests compare dates only. A Friday or
-                // Saturday with a Monday due date counts as "soon".
-                if(now.AddDays(1) == faellig || (now.DayOfWeek == DayOfWeek.Friday && faellig.DayOfWeek == DayOfWeek.Monday)
-                    || (now.DayOfWeek == DayOfWeek.Saturday && faellig.DayOfWeek == DayOfWeek.Monday)) {
+                // Saturday with a due date on the next Monday counts as "soon".
+                if(now.AddDays(1) == faellig || (now.DayOfWeek == DayOfWeek.Friday && now.AddDays(3) == faellig)
+                    || (now.DayOfWeek == DayOfWeek.Saturday && now.AddDays(2) == faellig)) {
                     if(RD.GetNullsafeInt("belegtyp") == -1073741823) {
                         // If the only text so far is the validity line, the deadline text replaces
                         // it instead of being appended.
