@@ -182,7 +182,7 @@ namespace BelegeModul
         private void BelegSenden()
         {
             GesamtGewichtberechnen(false);
-            Speichern();
+            if (!Speichern()) return;
             WaWi.Pakete.Senden.Versenden(beleg);
             dateVersendet.ZephirValue = VersandDatum;
             buSenden.Enabled = WaWi.Pakete.Senden.BelegPaketTest(beleg, dbConn, false);
@@ -397,14 +397,16 @@ namespace BelegeModul
             // asked only when this edit makes the address the new default.
             int oldStandardlieferanschriftID = beleg.DefaultLieferanschriftID;    //Z.B. die Adresse ändert sich beim GP, aber in der Adressliste unter "Aufträgen" gibt's diese Lieferadresse schon. Siehe auch CRM
             Lieferanschrift la = new Lieferanschrift(beleg);
-            LieferanschriftDialog l = new LieferanschriftDialog(la, false);
-            if (l.ShowDialog(this) == DialogResult.OK)
+            using (LieferanschriftDialog l = new LieferanschriftDialog(la, false))
             {
-                this.InsertLieferanschriftItem(la);
-                la.Save();
+                if (l.ShowDialog(this) == DialogResult.OK)
+                {
+                    this.InsertLieferanschriftItem(la);
+                    la.Save();
+                }
+                else
+                    la.Delete();
             }
-            else
-                la.Delete();
 
             LieferanschriftÜbernehmenAbfrage(oldStandardlieferanschriftID, la);
         }
@@ -412,11 +414,13 @@ namespace BelegeModul
         private void EditAnschrift(Lieferanschrift la, ListViewItem lvi)
         {
             // Only the item at index 1 is opened with the second dialog option enabled.
-            LieferanschriftDialog d = new LieferanschriftDialog(la, lvi.Index == 1);
-            if (d.ShowDialog(this) == DialogResult.OK)
+            using (LieferanschriftDialog d = new LieferanschriftDialog(la, lvi.Index == 1))
             {
-                this.UpdateLieferanschriftItem(la, lvi);
-                la.Save();
+                if (d.ShowDialog(this) == DialogResult.OK)
+                {
+                    this.UpdateLieferanschriftItem(la, lvi);
+                    la.Save();
+                }
             }
         }
         private void lvLieferanschriften_ItemBearbeiten(object sender, ListViewEditEventArgs e)
@@ -694,9 +698,9 @@ namespace BelegeModul
 
                     if (gp.FakturaNotizen != "")
                     {
-                        EventLogWindow infos =
-                            new EventLogWindow(gp.FakturaNotizen, Sprachtools.Translate("Fakturahinweis"));
-                        infos.ShowDialog();
+                        using (EventLogWindow infos =
+                            new EventLogWindow(gp.FakturaNotizen, Sprachtools.Translate("Fakturahinweis")))
+                            infos.ShowDialog();
                     }
                 }
                 else
