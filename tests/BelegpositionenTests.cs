@@ -249,6 +249,32 @@ namespace Tests
 			Assert.Equal(170m, werte.Skontiert1);
 		}
 
+		// Cash discount of a gross-priced invoice: a discountable line of 119 gross at 19 % with 2 % discount gives 2,38
+		// (2 % of the gross amount, as on a net invoice of 100), not 2 % of the 100 net
+		[Fact]
+		public void SkontoEinesBruttobelegsVomBruttobetrag()
+		{
+			int ust = mandant.Db.InsertValues_ID("steuerschluessel", new Parameter("Nummer", 92), new Parameter("aBezeichnung", "USt 19 %"), new Parameter("fpSteuersatz", 19),
+				new Parameter("eSchluesselart", SchlüsselArt.Mehrwertsteuer.ID), new Parameter("SKRNummer", SachKontoRahmen.SKR03.ID));
+			mandant.Db.InsertValues("zahlungsbedingungen", new Parameter("ZBedID", 92), new Parameter("aMatchcode", "92"), new Parameter("NettoTage", "30"), new Parameter("SkontoTage", "10"),
+				new Parameter("fpSkonto", 2), new Parameter("SkontoTage2", "0"));
+			BelegBase auftrag = NeuerAuftrag();
+			int ekf = mandant.Db.InsertValues_ID("einkauffaktor", new Parameter("fpEKMenge", 1), new Parameter("fpFaktorEkZuVk", 1), new Parameter("EkEinheitID", 32));
+			int position = mandant.Db.InsertValues_ID("bestellungartikelpositionen", new Parameter("BestellungID", auftrag.ID), new Parameter("ePositionsTyp", (int)PositionsTyp.Artikel),
+				new Parameter("fpMenge", 1), new Parameter("BelegPosition", 1), new Parameter("EKFaktorID", ekf), new Parameter("fpEinzelpreis", 119), new Parameter("fpGesamtpreis", 119),
+				new Parameter("SteuerschluesselID", ust), new Parameter("bSkonto", true));
+			int rechnung = mandant.Db.InsertValues_ID("einkaufbeleg", new Parameter("BelegTyp", (int)BelegTyp.Rechnung), new Parameter("BelegNummer", 1), new Parameter("eBruttoNetto", BruttoNetto.Brutto.ID),
+				new Parameter("fpKurs", 1), new Parameter("AnschriftID", 1), new Parameter("ZahlungsBedID", 92), new Parameter("WaehrungID", 1), new Parameter("DefaultLagerplatzID", 1),
+				new Parameter("StSchlID1", ust), new Parameter("StSchlID2", mandant.Steuerschlüssel), new Parameter("StSchlID3", mandant.Steuerschlüssel));
+			mandant.Db.InsertValues("einkaufartikelpositionen", new Parameter("BelegID", rechnung), new Parameter("BestellungArtikelPositionenID", position), new Parameter("BelegPosition", 1),
+				new Parameter("fpMenge", 1), new Parameter("fpEinzelpreis", 119), new Parameter("fpGesamtpreis", 119), new Parameter("SteuerschluesselID", ust));
+
+			Beleg_aus_DB beleg = new Beleg_aus_DB(rechnung);
+			Assert.Equal(1, beleg.ArtikelPositionen.Count);
+
+			Assert.Equal(2.38m, beleg.Skontobetrag1);
+		}
+
 		// Transfer of a combined line: 4 pieces to take over from delivery note lines with 3 and 3 still open hand 3 and 1
 		// to the lines, not 3 and 3
 		[Fact]
