@@ -275,6 +275,24 @@ namespace Tests
 			Assert.Equal(2.38m, beleg.Skontobetrag1);
 		}
 
+		// Document search by article: the search for the article with ID 1 lists the order holding that article, not an
+		// order holding another one
+		[Fact]
+		public void BelegsucheNachArtikelEinsFiltert()
+		{
+			BelegBase mitArtikel = NeuerAuftrag(), ohneArtikel = NeuerAuftrag();
+			foreach (var (auftrag, artikel) in new[] { (mitArtikel, 1), (ohneArtikel, 2) })
+				mandant.Db.InsertValues("bestellungartikelpositionen", new Parameter("BestellungID", auftrag.ID), new Parameter("ePositionsTyp", (int)PositionsTyp.Artikel),
+					new Parameter("ArtikelID", artikel), new Parameter("fpMenge", 1), new Parameter("BelegPosition", 1), new Parameter("SteuerschluesselID", mandant.Steuerschlüssel));
+
+			string suche = WaWi.Belege.Allgemein.BelegSuche.BelegeLaden("", null, null, null, 0, null, null, WaWiBereich.EinkaufUndVerkauf, true, true, true, BelegeModul.Suchart.AlleFelder,
+				BelegTyp.Auftrag, null, 1, false, WaWi.Belege.LEFsuchmodus.KeineLEF);
+			var gefunden = mandant.Db.getSingleColumn("SELECT DISTINCT s.BelegID FROM (" + suche + ") s").Cast<object>().Select(Convert.ToInt32).ToList();
+
+			Assert.Contains(mitArtikel.ID, gefunden);
+			Assert.DoesNotContain(ohneArtikel.ID, gefunden);
+		}
+
 		// Transfer of a combined line: 4 pieces to take over from delivery note lines with 3 and 3 still open hand 3 and 1
 		// to the lines, not 3 and 3
 		[Fact]
