@@ -293,6 +293,27 @@ namespace Tests
 			Assert.DoesNotContain(ohneArtikel.ID, gefunden);
 		}
 
+		// Main documents of a delivery note: the listed order shows its own payment terms, not those of the delivery note
+		[Fact]
+		public void HauptbelegZeigtSeineZahlungsbedingung()
+		{
+			mandant.Db.InsertValues("zahlungsbedingungen", new Parameter("ZBedID", 93), new Parameter("aMatchcode", "93"), new Parameter("aBezeichnung", "14 Tage netto"), new Parameter("NettoTage", "14"));
+			BelegBase auftrag = NeuerAuftrag();
+			mandant.Db.nonquery("UPDATE einkaufbeleg SET ZahlungsBedID=93 WHERE BelegID=" + auftrag.ID);
+			int position = mandant.Db.InsertValues_ID("bestellungartikelpositionen", new Parameter("BestellungID", auftrag.ID), new Parameter("ePositionsTyp", (int)PositionsTyp.Artikel),
+				new Parameter("fpMenge", 1), new Parameter("BelegPosition", 1), new Parameter("SteuerschluesselID", mandant.Steuerschlüssel));
+			int lieferschein = NeuerAuftrag(BelegTyp.Lieferschein).ID;
+			mandant.Db.InsertValues("einkaufartikelpositionen", new Parameter("BelegID", lieferschein), new Parameter("BestellungArtikelPositionenID", position), new Parameter("BelegPosition", 1),
+				new Parameter("fpMenge", 1), new Parameter("SteuerschluesselID", mandant.Steuerschlüssel));
+
+			using (IDataReaderEx hauptbelege = mandant.Db.getResultReaderEx(WaWi.Belege.Allgemein.BelegSuche.HauptBelegeQuery(lieferschein)))
+			{
+				Assert.True(hauptbelege.Read());
+				Assert.Equal(auftrag.ID, hauptbelege.GetInt32("BelegID"));
+				Assert.Equal("14 Tage netto", hauptbelege.GetString("zahlungsbedingung"));
+			}
+		}
+
 		// Transfer of a combined line: 4 pieces to take over from delivery note lines with 3 and 3 still open hand 3 and 1
 		// to the lines, not 3 and 3
 		[Fact]
