@@ -153,10 +153,10 @@ namespace WaWi.Belege.BaseGUI
         private decimal PositonsrabattÄndern(decimal NeuerGesamtpreis)
         {
             // The share to take off each position comes from the raw total, minus the document
-            // discount, plus the energy surcharge, compared with the new total given in document
-            // currency at 2 decimals. The same percentage is then applied to every article
-            // position.
-            decimal abzuziehend = FMath.RabattBerechnen(FMath.ProzentAufschlagen(FMath.ProzentAbschlagen(beleg.RohGesamtWert, beleg.BelegRabatt), beleg.EnergiekostenZuschlag), beleg.MW_zu_GUI(NeuerGesamtpreis, 2, null));
+            // discount, plus the energy surcharge, compared with the new total. The raw total is
+            // taken in the display currency at 2 decimals, the same as the entered total. The same
+            // percentage is then applied to every article position.
+            decimal abzuziehend = FMath.RabattBerechnen(FMath.ProzentAufschlagen(FMath.ProzentAbschlagen(beleg.BW_zu_GUI(beleg.RohGesamtWert, 2, null), beleg.BelegRabatt), beleg.EnergiekostenZuschlag), NeuerGesamtpreis);
 
             foreach (IArtikelPosition pos in beleg.ArtikelPositionen)
             {
