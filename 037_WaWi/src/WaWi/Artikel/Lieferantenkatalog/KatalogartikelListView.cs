@@ -67,6 +67,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
             columnTypes[chEinzelpreis.Index] = ZephirColumnTypes.Number;
             columnTypes[chEKP.Index] = ZephirColumnTypes.Number;
             columnTypes[chGebinde.Index] = ZephirColumnTypes.Number;
+            columnTypes[chAbMenge.Index] = ZephirColumnTypes.Number;
             columnTypes[chLieferantenartikelnummer.Index] = ZephirColumnTypes.String;
             columnTypes[chLieferfrist.Index] = ZephirColumnTypes.String;
             columnTypes[chPreisGültigBis.Index] = ZephirColumnTypes.Date;
@@ -174,6 +175,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
             this.AuftragssperreBeachten = false;
             this.vlvKatalogartikel.Empty();
             this.lieferant = Lieferant;
+            this.artikel = null;
             if (this.lieferant != null)
             {
                 this.vlvKatalogartikel.BeginUpdate();
