@@ -53,6 +53,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
             ct[chEinzelpreis.Index] = ZephirColumnTypes.DoubleType;
             ct[chEKP.Index] = ZephirColumnTypes.DoubleType;
             ct[chGebinde.Index] = ZephirColumnTypes.DoubleType;
+            ct[chAbMenge.Index] = ZephirColumnTypes.DoubleType;
             ct[chLieferant.Index] = ZephirColumnTypes.StringType;
             ct[chLieferantenartikelnummer.Index] = ZephirColumnTypes.StringType;
             ct[chLieferfrist.Index] = ZephirColumnTypes.StringType;
@@ -260,6 +261,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
 
             lvKatalogartikel.Empty();
             lieferant = LieferantParam;
+            artikel = null;
             lvKatalogartikel.BeginUpdate();
 
             // Archivstatus is public and is read on every call, so a caller has to set it before
