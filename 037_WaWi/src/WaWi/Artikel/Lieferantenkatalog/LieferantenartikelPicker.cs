@@ -149,9 +149,11 @@ namespace WaWi.Artikel.Lieferantenkatalog
       }
       catch (Exception ex)
       {
-        // With invalid numbers allowed, the previous selection stays in place while the text shows
-        // the unmatched number.
+        // With invalid numbers allowed, the selection is cleared while the text shows the
+        // unmatched number.
         if (!AllowUngültigeArtikelnummer) throw ex;
+        lieferantenartikel = null;
+        OnAuswahlGeändert();
       }
     }
 
