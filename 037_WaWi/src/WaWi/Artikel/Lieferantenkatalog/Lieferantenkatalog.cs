@@ -574,10 +574,9 @@ namespace WaWi.Artikel.Lieferantenkatalog {
 					User.Current.Datenbankverbindung.nonquery("INSERT INTO lieferantenartikelkategorienzuordnung (KategorienID, LieferantenArtikelstammID) VALUES (" + kat.ID + "," + newLk.ID + ")");
 				}
 
-				// Graduated prices are copied only when the master article is already loaded on
-				// this instance.
-				if (StaffelpreiseKopieren && this.artikel != null) {
-					RabattCollection.KatalogartikelRabatteKopieren(ID, newLk.ID, this.artikel.ID);
+				// Graduated prices are copied to the copy's master article, when it has one.
+				if (StaffelpreiseKopieren && Variante != null) {
+					RabattCollection.KatalogartikelRabatteKopieren(ID, newLk.ID, Variante.ID);
 				}
 
 				dbConn.Commit();
@@ -854,23 +853,26 @@ namespace WaWi.Artikel.Lieferantenkatalog {
 				if (isnew && !DatensatzToolkit.IsValidID(this.lieferantenkatalogID)) {
 					this.lieferantenkatalogID = (int)dbConn.InsertValues_ID("lieferantenartikelstamm", param);
 					// The record only has an ID after the insert, so the locker is created now and
-					// edit mode is taken, which also reloads the row.
+					// edit mode is taken, which also reloads the row. The image is not in the row,
+					// so the one set before is kept.
+					LieferantenArtikelImage neuesImage = image;
 					rowLocker = CreateDataRowLocker();
 					QueryEditmode();
+					image = neuesImage;
 				} else {
 					dbConn.UpdateValues("lieferantenartikelstamm", "LieferantenArtikelstammID="+this.lieferantenkatalogID, param);
 				}
-				// Entries with variant ID 0 lose their fixed-price-by-quantity rebates.
-				if (variantenID == 0) {
+				// Entries without a master article lose their fixed-price-by-quantity rebates.
+				if (!DatensatzToolkit.IsValidID(variantenID)) {
 					User.Current.Datenbankverbindung.nonquery(
 						"DELETE FROM rabatte WHERE LieferantenartikelID=" + ID + " AND (" +
 						"eRabattTyp=" + RabattTyp.FestpreisAbMenge.ID + " OR eRabattTyp=" + RabattTyp.FestpreisBisMenge.ID + ")");
 				}
 				// Keeps the rebates of this entry in step with its currency and master article.
-				// Currency ID 0 and variant ID 0 are written as NULL.
+				// Currency ID 0 and a missing master article are written as NULL.
 				User.Current.Datenbankverbindung.nonquery(
 					"UPDATE rabatte SET WaehrungID=" + ((währung == null) || (währung.ID == 0) ? "NULL" : währung.ID.ToString()) +
-					",VariantenID=" + (variantenID == 0 ? "NULL" : variantenID.ToString()) +
+					",VariantenID=" + (!DatensatzToolkit.IsValidID(variantenID) ? "NULL" : variantenID.ToString()) +
 					" WHERE LieferantenartikelID=" + ID);
 				this.image.SetID(ID);
 				image.Save();
@@ -1079,10 +1081,11 @@ namespace WaWi.Artikel.Lieferantenkatalog {
 				if (!dbReader.Read()) return null;
 
 				faktoren.FaktorEkZuLagerKatZurAnzeige = dbReader.GetNullsafeDecimal("FaktorEkZuVkKat");
-				// The stored factor is inverted for calculation when its direction flag is set.
-				faktoren.FaktorEkZuLagerKatZurBerechnung = dbReader.GetBoolean("bFaktorVkZuEkKat") ? decimal.One / faktoren.FaktorEkZuLagerKatZurAnzeige : faktoren.FaktorEkZuLagerKatZurAnzeige;
+				// The stored factor is inverted for calculation when its direction flag is set; a
+				// stored zero is kept as is.
+				faktoren.FaktorEkZuLagerKatZurBerechnung = dbReader.GetBoolean("bFaktorVkZuEkKat") && faktoren.FaktorEkZuLagerKatZurAnzeige != 0 ? decimal.One / faktoren.FaktorEkZuLagerKatZurAnzeige : faktoren.FaktorEkZuLagerKatZurAnzeige;
 				faktoren.FaktorEkZuLagerStammZurAnzeige = dbReader.GetNullsafeDecimal("FaktorEkZuVkStamm");
-				faktoren.FaktorEkZuLagerStammZurBerechnung = dbReader.GetBoolean("bFaktorVkZuEkStamm") ? decimal.One / faktoren.FaktorEkZuLagerStammZurAnzeige : faktoren.FaktorEkZuLagerStammZurAnzeige;
+				faktoren.FaktorEkZuLagerStammZurBerechnung = dbReader.GetBoolean("bFaktorVkZuEkStamm") && faktoren.FaktorEkZuLagerStammZurAnzeige != 0 ? decimal.One / faktoren.FaktorEkZuLagerStammZurAnzeige : faktoren.FaktorEkZuLagerStammZurAnzeige;
 				faktoren.FaktorLagerZuPPS = dbReader.GetNullsafeDecimal("fpFaktorVKzuPPS");
 				faktoren.PreisProKat = dbReader.GetNullsafeDecimal("PreisProKat");
 				faktoren.PreisProVkStamm = dbReader.GetNullsafeDecimal("fpVKMenge");
