@@ -214,12 +214,14 @@ namespace WaWi.Artikel.Lieferantenkatalog
                 }
 
                 int SuchIndex = 0;
-                // This repeats until every entry is -1. An entry whose layout has neither code, or
-                // whose key is still null, is never marked, and the loop then never ends. Order
-                // matters here: a type matched by barcode can fill in the article number, and a
-                // later pass can then match further types by that number.
-                while (SuchIndex != SuchListe.Length)
+                int SuchIndexVorher = -1;
+                // This repeats until every entry is -1, or until a pass marks no further entry:
+                // an entry whose layout has neither code, or whose key stays null, is then left
+                // out. Order matters here: a type matched by barcode can fill in the article
+                // number, and a later pass can then match further types by that number.
+                while (SuchIndex != SuchListe.Length && SuchIndex != SuchIndexVorher)
                 { //suche alle Hauptsätze aller Satztypen
+                    SuchIndexVorher = SuchIndex;
                     SuchIndex = 0;
                     for (int SuchIndex2 = 0; SuchIndex2 < SuchListe.Length; SuchIndex2++)
                     {
@@ -293,11 +295,10 @@ namespace WaWi.Artikel.Lieferantenkatalog
                         Neu.einheit = "";
 
                     // The net price is gross minus the discount. rabattfaktor has already been
-                    // divided by GetRabattfaktor once in SetWerte, and is divided again here.
-                    // Example: with the percent format, R=10 gives rabattfaktor 0.1, and the net
-                    // price is brutto - brutto*0.1/100.
+                    // divided by GetRabattfaktor in SetWerte. Example: with the percent format,
+                    // R=10 gives rabattfaktor 0.1, and the net price is brutto - brutto*0.1.
                     if (Neu.rabattfaktor == 0) Neu.preis_netto = Neu.preis_brutto;
-                    else Neu.preis_netto = Neu.preis_brutto - Neu.preis_brutto * Neu.rabattfaktor / GetRabattfaktor;
+                    else Neu.preis_netto = Neu.preis_brutto - Neu.preis_brutto * Neu.rabattfaktor;
 
                     Add(Neu);
                     anzahlArtikel++;
@@ -441,8 +442,8 @@ namespace WaWi.Artikel.Lieferantenkatalog
                             }
                             break;
                         case KürzelKennung: //Kürzelauswertung
-                            // Zahl is passed by reference because SetWerte can reset it to 0 when
-                            // it switches to another main line.
+                            // Zahl is passed by reference because SetWerte can reset it so that
+                            // column 0 is read next when it switches to another main line.
                             SetWerte(ref Neu, ref Zahl, ListeSatzDefinition[Zahl].Remove(0, 1), ref ListeZeile, ref Zeile, HauptsatzIndex);
                             break;
                     }
@@ -460,7 +461,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
             if (FileName == null) return false;
             Error.Clear();
             // Code page 850 is used to decode the file. A reader failure or a missing file throws
-            // out of this method, and the reader is closed only when the loop finishes normally.
+            // out of this method; the reader is closed in either case.
             StreamReader sr = new StreamReader(FileName, Encoding.GetEncoding(850));
             string Zeile;
 
@@ -474,6 +475,8 @@ namespace WaWi.Artikel.Lieferantenkatalog
 
             // Each line is read once; quotes and apostrophes are stripped first, so they never
             // reach the split or the record type match.
+            try
+            {
             while ((Zeile = sr.ReadLine()) != null)
             {
                 Zeile = Zeile.Replace("\"", ""); //filtern
@@ -608,7 +611,11 @@ namespace WaWi.Artikel.Lieferantenkatalog
                     else ((ArrayList)Sätze[0]).Add(Zeile);
                 }
             }
-            sr.Close();
+            }
+            finally
+            {
+                sr.Close();
+            }
 
             // Every type whose layout contains the article number or barcode code counts as a main
             // record. All of these are searched for cross-records, not only the one in
@@ -625,8 +632,8 @@ namespace WaWi.Artikel.Lieferantenkatalog
             else
             {
                 // Without record types, index 0 is the only list, so it becomes both the driving
-                // list and the only main record.
-                HauptsatzIndex = 0;
+                // list and the only main record; an empty file has no list to drive.
+                if (Sätze.Count > 0) HauptsatzIndex = 0;
                 HauptSätzeIndex.Add(0);
             }
 
@@ -888,9 +895,9 @@ namespace WaWi.Artikel.Lieferantenkatalog
                 // Otherwise the search starts at AbIndex and then moves just past the hit.
                 if (AbIndex == -1 || AbIndex <= Index2)
                 {
-                    // This assumes every line of the type has the key column. A shorter line
-                    // throws IndexOutOfRange.
-                    if (s_hlp.Split(trennzeichen)[SatzdefinitionsIndex].Trim() == Search)
+                    // A line shorter than the key column does not match.
+                    string[] Spalten = s_hlp.Split(trennzeichen);
+                    if (SatzdefinitionsIndex < Spalten.Length && Spalten[SatzdefinitionsIndex].Trim() == Search)
                     {
                         // For single-occurrence types the line is removed, so another article
                         // cannot claim it again. The caller's loop stops, because for such types
@@ -921,14 +928,14 @@ namespace WaWi.Artikel.Lieferantenkatalog
 
             foreach (string s_hlp in HauptsatzListe)
             {
-                // On success this replaces the caller's line and columns, and resets the field
-                // index to 0. When nothing is found, ListeZeile is left as the columns of the last
-                // line scanned.
+                // On success this replaces the caller's line and columns, and sets the field index
+                // to -1, so the caller's loop increment rereads the line from column 0. When
+                // nothing is found, ListeZeile is left as the columns of the last line scanned.
                 ListeZeile = s_hlp.Split(trennzeichen);
                 if (ListeZeile[ListeSatzdefinitionIndex] == VorhandenerString)
                 {
                     Zeile = s_hlp;
-                    ListeSatzdefinitionIndex = 0;
+                    ListeSatzdefinitionIndex = -1;
                     Found = true;
                     break;
                 }
@@ -1037,7 +1044,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
             satztypenVerwenden = Satztypenverwenden;
 
             // The first layout entry fixes the column of '$' for all entries. Each later entry
-            // must have '$' at that same character offset.
+            // must have '$' in that same column.
             if (SatztypenVerwenden == true)
             {
                 foreach (DatenSatz Zeilen in Sätze)
@@ -1066,12 +1073,12 @@ namespace WaWi.Artikel.Lieferantenkatalog
                     }
                     else
                     {
-                        if (Zeilen.Satzdefinition.Length <= AnzahlSatztypen)
+                        if (Zeilen.Satzdefinition.Split(trennzeichen).Length <= AnzahlSatztypen)
                         {
                             Fehler += Sprachtools.Translate("\n- Satztypkennung an falscher Stelle oder keine vorhanden\n   ") + Zeilen.Satzdefinition;
                             continue;
                         }
-                        if (Zeilen.Satzdefinition[AnzahlSatztypen] != SatztypKennung)
+                        if (!Zeilen.Satzdefinition.Split(trennzeichen)[AnzahlSatztypen].StartsWith(SatztypKennung.ToString()))
                         {
                             Fehler += Sprachtools.Translate("\n- Satztypkennung an falscher Stelle oder keine vorhanden\n   ") + Zeilen.Satzdefinition;
                             continue;
@@ -1130,14 +1137,18 @@ namespace WaWi.Artikel.Lieferantenkatalog
             }
             else
             {//Satztypen sind nicht erlaubt - dafür Trennzeichen overspezieller Behandlung!
-                // Only the first entry is checked, and the method returns inside the loop. With an
-                // empty list the loop body never runs, and control falls through to the later
-                // checks. RT is used here without a null check.
+                // Only the first entry is checked, and the method returns inside the loop; more
+                // than one entry fails. With an empty list the loop body never runs, and control
+                // falls through to the later checks.
                 foreach (DatenSatz Zeilen in Sätze)
                 {
                     bool ok = TestSatzdefinition(Zeilen.Satzdefinition, Zeilen.Vorkommen, RT, trennzeichen, Satztypenverwenden, false);
                     if (Sätze.Count > 1)
-                        RT.Text += Sprachtools.Translate("\n- es ist nur eine Satzdefinition zulässig");
+                    {
+                        if (RT != null)
+                            RT.Text += Sprachtools.Translate("\n- es ist nur eine Satzdefinition zulässig");
+                        ok = false;
+                    }
                     else if (Sätze.Count == 0)
                         RT.Text += Sprachtools.Translate("\n- es muss eine Satzdefinition vorhanden sein");
 
@@ -1212,7 +1223,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
                 }
                 else RT.Text = Fehler.TrimStart('\n');
             }
-            return false;
+            return Fehler == "";
         }
 
         /// <summary>
@@ -1428,7 +1439,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
             for (Int32 Index2 = 0; Index2 < ((ArrayList)Sätze[Satzindex]).Count; Index2++)
             {
                 string[] Liste = ((ArrayList)Sätze[Satzindex])[Index2].ToString().Split(trennzeichen);
-                if (Liste[SatzdefinitionsIndex] == Verweis) //gleiches Kürzel gefunden!
+                if (SatzdefinitionsIndex < Liste.Length && Liste[SatzdefinitionsIndex] == Verweis) //gleiches Kürzel gefunden!
                 {
                     for (int Zahl = 0; Zahl < SatzdefinitionsListe.Length; Zahl++)
                     {
