@@ -70,6 +70,10 @@ namespace WaWi.Artikel.Lieferantenkatalog
 		
 					if(!TestString(ref Satztyp2, DN.KennungSatztyp))
 						return;
+
+					// A changed text must not repeat another type.
+					if(DN.KennungSatztyp.ToString() + Satztyp2 != lvSatztypen.SelectedItems[0].Text && !TestListViewEintrag(Satztyp2, lvSatztypen, DN.KennungSatztyp))
+						return;
 					
 					if(MessageBox.Show(this, Sprachtools.Translate("Soll die ausgewählte Zeile wirklich unwiderruflich geändert werden?"), Sprachtools.S_Warnung, MessageBoxButtons.YesNo, MessageBoxIcon.Warning)==DialogResult.No)
 						return;
@@ -356,7 +360,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
                     {
                         // Every row is deleted in the database before the list is cleared, because
                         // the keys live only in the row Tags.
-                        for (byte i = 0; i < lvSatztypen.Items.Count; i++)
+                        for (int i = 0; i < lvSatztypen.Items.Count; i++)
                             BD.Delete_Satztyp((int)lvSatztypen.Items[i].Tag);
                     
                         lvSatztypen.Items.Clear();
@@ -364,7 +368,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
 
                     if (VerweiseVorhanden)
                     {
-                        for (byte i = 0; i < lvVerweise.Items.Count; i++) 
+                        for (int i = 0; i < lvVerweise.Items.Count; i++) 
                             BD.Delete_Verweis((int)lvVerweise.Items[i].Tag);
 
                         lvVerweise.Items.Clear();
