@@ -340,12 +340,11 @@ namespace WaWi.Artikel.Lieferantenkatalog
                     else
                     {
                         gefunden = false;
-                        // The sub-group lookup searches every sub-group found so far, not just
-                        // those under the current top group. A Baum name seen first under one top
-                        // group reuses that same node.
+                        // The sub-group lookup searches the sub-groups under the current top group,
+                        // so the same Baum name under another top group gets its own node.
                         foreach (merker_unter curUnterTmp in aBaum)
                         {
-                            if (curUnterTmp.Unterstamm == DN.Daten.Baum)
+                            if (curUnterTmp.Unterstamm == DN.Daten.Baum && curUnterTmp.Node.Parent == tmpTopStamm.Node)
                             {
                                 tmpUnterStamm = curUnterTmp;
                                 gefunden = true;
