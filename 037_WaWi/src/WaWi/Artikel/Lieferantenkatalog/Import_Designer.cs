@@ -376,16 +376,16 @@ namespace WaWi.Artikel.Lieferantenkatalog
         private bool TestSatzdefinitionen(bool Error)
         {
             ArrayList ar = new ArrayList();
-            for (byte i = 0; i < lvSatzdefinition.Items.Count; i++)
+            for (int i = 0; i < lvSatzdefinition.Items.Count; i++)
             {
                 // The status here is taken from the displayed text of each row, and the column 1
                 // text is passed as the definition.
                 bool StatusEinfach = lvSatzdefinition.Items[i].Text == Sprachtools.Translate("einfach");
                 ar.Add(new DatenSatz(lvSatzdefinition.Items[i].SubItems[1].Text, StatusEinfach, 0));
             }
-            // The first character of the separator field is passed on, so the field must not be
-            // empty.
-            if (DN.TestSatzdefinition(ar, rtSatzdefinitionError, cobTrennzeichen.Text[0], cbSatztypen.Checked) == false)
+            // The first character of the separator field is passed on; an empty field counts as
+            // an error.
+            if (cobTrennzeichen.Text.Length == 0 || DN.TestSatzdefinition(ar, rtSatzdefinitionError, cobTrennzeichen.Text[0], cbSatztypen.Checked) == false)
             {
                 if (Error)
                 {
@@ -675,8 +675,9 @@ namespace WaWi.Artikel.Lieferantenkatalog
                     }
                 case 1:
                     {
-                        // prüfen ob nur eine in den einstellungen eingetragen sein darf
-                        if (!cbSatztypen.Checked && lvSatzdefinition.Items.Count > 0)
+                        // prüfen ob nur eine in den einstellungen eingetragen sein darf (die
+                        // geänderte Zeile selbst zählt mit)
+                        if (!cbSatztypen.Checked && lvSatzdefinition.Items.Count > 1)
                         {
                             MessageBox.Show(this, Sprachtools.Translate("Wenn keine Satztypen verwendet werden\nist nur eine Satzdefinition zulässig."), Sprachtools.S_Warnung, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             return;
