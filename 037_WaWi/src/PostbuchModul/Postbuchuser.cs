@@ -78,7 +78,7 @@ namespace PostbuchModul
 		{
 			get
 			{
-				return rowVersionInfo.Editiermodus;
+				return rowVersionInfo != null && rowVersionInfo.Editiermodus;
 			}
 		}
 
@@ -187,6 +187,13 @@ namespace PostbuchModul
 			catch(Exception ex)
 			{
 				dbConn.Rollback();
+				// A rolled-back insert leaves no row, so its ID and locker are dropped and a
+				// retry inserts again.
+				if(isNew)
+				{
+					rowVersionInfo = null;
+					id = 0;
+				}
 				throw new ApplicationException(ex.Message);
 			}
 			}
