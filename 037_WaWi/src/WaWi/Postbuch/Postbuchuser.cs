@@ -61,7 +61,7 @@ namespace WaWi.Postbuch
 		/// </summary>
 		public bool Editiermodus
 		{
-			get { return rowVersionInfo.Editiermodus; }
+			get { return rowVersionInfo != null && rowVersionInfo.Editiermodus; }
 	
 		}
 
@@ -222,6 +222,13 @@ namespace WaWi.Postbuch
 			catch(Exception Ex)
 			{
 				dbConn.Rollback();
+				// A rolled-back insert leaves no row, so its ID and locker are dropped and a
+				// retry inserts again.
+				if (this.IsNew)
+				{
+					this.rowVersionInfo = null;
+					this.ID = 0;
+				}
 				throw new System.ApplicationException(Ex.Message);
 			}
 
