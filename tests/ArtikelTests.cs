@@ -192,6 +192,42 @@ namespace Tests
 			Assert.Equal(lieferant, gelesen.LieferantenID);
 		}
 
+		// Lager > Lieferantenkatalog: a picture given to a new catalogue article (as a copy does) is stored with its
+		// first save.
+		[Fact]
+		public void NewCatalogueArticleKeepsItsPictureOnFirstSave()
+		{
+			int lieferant = mandant.Db.InsertValues_ID("kunden", new Parameter("Nummer", 70011), new Parameter("eTyp", 2), new Parameter("aFirm1", "Bildlieferant"), new Parameter("DatevNr", 0));
+			Lieferantenkatalog lk = new Lieferantenkatalog();
+			lk.LieferantenID = lieferant;
+			lk.Bestellnummer = "B-4712";
+			lk.ImageData = new byte[] { 1, 2, 3 };
+			lk.Save();
+
+			Assert.Equal(new byte[] { 1, 2, 3 }, new Lieferantenkatalog(lk.ID).ImageData);
+		}
+
+		// Lager > Lieferantenkatalog: a catalogue article without master article loses its fixed prices when it is
+		// saved again.
+		[Fact]
+		public void CatalogueArticleWithoutMasterArticleDropsFixedPricesOnSave()
+		{
+			int lieferant = mandant.Db.InsertValues_ID("kunden", new Parameter("Nummer", 70012), new Parameter("eTyp", 2), new Parameter("aFirm1", "Festpreislieferant"), new Parameter("DatevNr", 0));
+			Lieferantenkatalog lk = new Lieferantenkatalog();
+			lk.LieferantenID = lieferant;
+			lk.Bestellnummer = "B-4713";
+			lk.Save();
+			mandant.Db.InsertValues("rabatte", new Parameter("LieferantenartikelID", lk.ID), new Parameter("eRabattTyp", WaWi.Artikel.Rabatte.RabattTyp.FestpreisAbMenge.ID),
+				new Parameter("fpPL1", 9.5m), new Parameter("fpAbMenge", 10m));
+
+			Lieferantenkatalog gelesen = new Lieferantenkatalog(lk.ID);
+			gelesen.QueryEditmode();
+			gelesen.Bezeichnung1 = "ohne Stammartikel";
+			gelesen.Save();
+
+			Assert.Equal("0", mandant.Db.gettext("SELECT COUNT(*) FROM rabatte WHERE LieferantenartikelID=" + lk.ID));
+		}
+
 		// Lager > Artikeloptionen: the values of an article option draw running numbers within the option; a
 		// saved value keeps its number, name and price when it is read again.
 		[Fact]
