@@ -228,6 +228,32 @@ namespace Tests
 			Assert.Equal("0", mandant.Db.gettext("SELECT COUNT(*) FROM rabatte WHERE LieferantenartikelID=" + lk.ID));
 		}
 
+		// Lieferantenkatalog import, user-defined layout: a gross price of 12.50 with a discount of 20 percent gives
+		// the net price 10.00.
+		[Fact]
+		public void UserDefinedCatalogueImportTakesThePercentDiscountOnce()
+		{
+			string datei = System.IO.Path.GetTempFileName();
+			try
+			{
+				System.IO.File.WriteAllText(datei, "A-100;1250;20\r\n");
+				BenutzerdefinierteNorm norm = new BenutzerdefinierteNorm();
+				norm.getKürzelList();
+				norm.SatztypenVerwenden = false;
+				norm.Trennzeichen = ';';
+				norm.setAllListen(new[] { false }, new[] { "&A;&B;&R" }, false, false);
+				Assert.True(norm.FileName(datei));
+
+				Assert.True(norm.Index(0));
+				Assert.Equal(12.50m, norm.Daten.Preis_Brutto);
+				Assert.Equal(10.00m, norm.Daten.Preis_Netto);
+			}
+			finally
+			{
+				System.IO.File.Delete(datei);
+			}
+		}
+
 		// Lager > Artikeloptionen: the values of an article option draw running numbers within the option; a
 		// saved value keeps its number, name and price when it is read again.
 		[Fact]
