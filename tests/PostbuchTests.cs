@@ -122,6 +122,41 @@ namespace Tests
 			Assert.Equal("Weg 1", new Postbucheintrag(mandant.User, id).Anschrift.Straße);
 		}
 
+		// Post > Postbücher: a new entry switched to Kunde/Interessent and back to Sonstige takes the address typed in
+		// afterwards and saves it.
+		[Fact]
+		public void AddressTypedAfterSwitchingBackToSonstigeIsSaved()
+		{
+			int id;
+			int brief = mandant.User.Datenbankverbindung.InsertValues_ID("postdokumenttyp", new Parameter("aBezeichnung", "Brief"));
+			using (Timer nein = new Timer { Interval = 100 })
+			using (PostbuchModul.PostbuchFormular form = new PostbuchModul.PostbuchFormular(mandant.User))
+			{
+				nein.Tick += delegate
+				{
+					foreach (Form frage in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList())
+						if (frage.Controls.Cast<Control>().Any(c => c is Button && (c.Text == "Nein" || c.Text == "No")))
+							frage.DialogResult = DialogResult.No;
+				};
+				nein.Start();
+				form.Show();
+				Aufrufen(form, "Neu");
+				id = Feld<Postbucheintrag>(form, "aktEintrag").ID;
+				Feld<ComboBox>(form, "cobAdresstyp").SelectedItem = PostAdresstyp.KundeInteressent;
+				Feld<ComboBox>(form, "cobAdresstyp").SelectedItem = PostAdresstyp.Sonstige;
+				Feld<WindowsControlLibrary.SpecialControls.EditableComboBox>(form, "cobDokumenttyp").SetSelectedValueDBKey(brief);
+				Feld<Control>(form, "tbFirma").Text = "Wechsel GmbH";
+				AnschriftsFeld anschrift = Feld<AnschriftsFeld>(form, "ucAnschrift");
+				anschrift.tbStraße.Text = "Allee 7";
+				anschrift.tbPLZ.Text = "54321";
+				anschrift.tbOrt.Text = "Umweg";
+				Assert.True((bool)Aufrufen(form, "SpeichernAusführen"));
+			}
+			Assert.Equal("Allee 7 54321 Umweg", mandant.User.Datenbankverbindung.gettext(
+				"SELECT CONCAT(a.aStrasse, ' ', a.aPLZ, ' ', a.aOrt) FROM posteintraege p JOIN anschrift a ON a.AnschriftID = p.AnschriftID WHERE p.PosteintragID = ?",
+				new Parameter("id", id)));
+		}
+
 		// Post > Postbücher > Weiterleiten (issue 61 R6): the copy that forwarding makes of a saved entry (as Weiterleiten
 		// makes and saves it for the other book) keeps the firm, subject, references and address of the entry.
 		[Fact]
