@@ -252,8 +252,8 @@ namespace WaWi.Artikel.Lagerverwaltung
         private void Insert()
         {
             isnew = true;
-            // The area joins the location's list before the database work and stays there even if
-            // the insert fails and is rolled back.
+            // The area joins the location's list before the database work and is taken out again
+            // if the insert fails and is rolled back.
             lager.LagerBereiche.Add(this);
             try
             {
@@ -287,6 +287,7 @@ namespace WaWi.Artikel.Lagerverwaltung
             catch (Exception)
             {
                 dbConn.Rollback();
+                lager.LagerBereiche.Remove(this);
                 throw;
             }
         }
@@ -418,10 +419,10 @@ namespace WaWi.Artikel.Lagerverwaltung
                     new DatabaseLibrary.Parameter("bArchiv", Archiviert)
                 );
 
-                // IsNew is cleared before the commit; if the commit throws, the area already
-                // counts as saved.
-                isnew = false;
+                // IsNew is cleared only after the commit; if the commit throws, the area still
+                // counts as unsaved.
                 dbConn.Commit();
+                isnew = false;
 
             }
             catch (Exception)
