@@ -210,6 +210,7 @@ namespace WaWi.Artikel.Lagerverwaltung
             string sql = "SELECT " + con.Functions.SQL_Cache.ExpressionString + " p.LagerortID,p.LagerplatzID FROM lagerplatz p JOIN lagerbereich b USING (LagerbereichID) " +
                 "WHERE p.bDefault=1 AND b.eTyp=" + LagerTyp.ID.ToString() + " LIMIT 1";
             IDataReaderEx reader = con.getResultReaderEx(sql);
+            using (reader as IDisposable)
             if (reader.Read())
             {
                 LagerPlatz LPDWP = null;
