@@ -112,9 +112,11 @@ namespace LagerModul.Konsistenzcheck
                             nochNichtVerbucht += fpm;
                             // Removing the handled row lets RowCount reach 1 once only the own
                             // location is left, which enables the quantity adjustment in the else
-                            // branch. The row is removed without calling Next, so the cursor is
-                            // assumed to stay valid on the following row.
+                            // branch. The row is removed without calling Next, so the cursor
+                            // stays on the following row, or goes back to the start at the end.
                             dt.RemoveRow();
+                            if (dt.EOF && dt.RowCount > 0) // back to an own-location row passed over earlier
+                                dt.First();
                         }
                         else
                         {
@@ -258,6 +260,8 @@ SELECT COALESCE(so1.LagerplatzID,sp1.LagerplatzID,{3}) AS LagerplatzID,(bap.fpMe
                             // duplicated, so the loop always ends once only the own location or no
                             // row is left.
                             dt.RemoveRow();
+                            if (dt.EOF && dt.RowCount > 0) // back to an own-location row passed over earlier
+                                dt.First();
                         }
                         else
                         {
@@ -385,6 +389,8 @@ SELECT COALESCE(so1.LagerplatzID,sp1.LagerplatzID,{3}) AS LagerplatzID,(bap.fpMe
                             }
                             nochNichtVerbucht += fpm;
                             dt.RemoveRow();
+                            if (dt.EOF && dt.RowCount > 0) // back to an own-location row passed over earlier
+                                dt.First();
                         }
                         else
                         {
@@ -499,6 +505,8 @@ SELECT COALESCE(so1.LagerplatzID,sp1.LagerplatzID,{3}) AS LagerplatzID,(bap.fpMe
                             }
                             nochNichtVerbucht += fpm;
                             dt.RemoveRow();
+                            if (dt.EOF && dt.RowCount > 0) // back to an own-location row passed over earlier
+                                dt.First();
                         }
                         else
                         {
