@@ -97,7 +97,7 @@ namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
             sql = "SELECT bao.LagerplatzID,bap.fpMenge,SUM(IF(bao.fpMenge>0,bao.fpMenge,0)) AS {0},-SUM(IF(bao.fpMenge<0,bao.fpMenge,0)) AS fpObjVerfuegt_Leih\n" + " FROM bestellungartikelpositionen bap\n" + " JOIN einkaufbeleg eb ON bap.BestellungID=eb.BelegID\n" + " JOIN bestellungartikelobjekt bao ON bap.BestellungArtikelPositionenID=bao.BestellungArtikelPositionenID\n" + " LEFT JOIN einkaufartikelobjekt eao ON bao.BestellungArtikelObjektID=eao.BestellungArtikelObjektID\n" + " WHERE bap.BestellungArtikelPositionenID={1} AND eao.EinkaufArtikelObjektID IS NULL\n" + " GROUP BY bao.LagerplatzID";
             // First pass: rows that are not a second-level bill-of-material component. PIdx is the
             // key used when changes are written back.
-            zephirDataTable = new ZephirDataTable(dbConn, "tmp_verfuegt", "SELECT * FROM tmp_verfuegt WHERE StklstPosID IS NULL OR StklstPosID2 IS NULL", null, new string[]
+            zephirDataTable = new ZephirDataTable(dbConn, "tmp_verfuegt", "SELECT * FROM tmp_verfuegt WHERE StklstPosID IS NULL", null, new string[]
     {
             "PIdx"
     });
@@ -173,6 +173,8 @@ namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
                                 }
                                 summe += objMenge;
                                 zephirDataTable2.RemoveRow();
+                                if (zephirDataTable2.EOF && zephirDataTable2.RowCount > 0) // back to an own-location row passed over earlier
+                                    zephirDataTable2.First();
                             }
                             else
                             {
@@ -292,6 +294,8 @@ namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
                                 dbConn.InsertSelect("tmp_verfuegt", "tmp_verfuegt2", null, parameter.ToArray());
                             }
                             zephirDataTable2.RemoveRow();
+                            if (zephirDataTable2.EOF && zephirDataTable2.RowCount > 0) // back to an own-location row passed over earlier
+                                zephirDataTable2.First();
                         }
                         else
                         {
@@ -404,6 +408,8 @@ namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
                                 }
                                 summe += objMenge;
                                 zephirDataTable2.RemoveRow();
+                                if (zephirDataTable2.EOF && zephirDataTable2.RowCount > 0) // back to an own-location row passed over earlier
+                                    zephirDataTable2.First();
                             }
                             else
                             {
