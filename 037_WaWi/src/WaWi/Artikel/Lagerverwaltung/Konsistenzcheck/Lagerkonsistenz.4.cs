@@ -99,6 +99,8 @@ namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
 								// RemoveRow plus continue does not call Next, which assumes
 								// removal already moves the cursor to the following object.
 								dtBO.RemoveRow();
+								if(dtBO.EOF && dtBO.RowCount > 0) // back to an own-location row passed over earlier
+									dtBO.First();
 								continue;
 								
 							}
@@ -212,6 +214,8 @@ namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
 								dbConn.InsertSelect("tmp_bestellt","tmp_bestellt2",null,ArrayTmpBestellt.ToArray());		
 							}
 							dtBO.RemoveRow();
+							if(dtBO.EOF && dtBO.RowCount > 0) // back to an own-location row passed over earlier
+								dtBO.First();
 							continue;
 						}
 						if(dtBO.RowCount == 1)
