@@ -352,6 +352,7 @@ namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
             }
             catch (Exception)
             {
+                throw;
             }
             // zdtLVDiff is rewound because its cursor may already sit at the end from earlier
             // processing.
