@@ -50,9 +50,8 @@ namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
 				dbConn.nonquery("DELETE FROM tmp_lagerplanung WHERE VariantenID=0");
 				dbConn.nonquery("DELETE FROM tmp_lagervariante WHERE VariantenID=0");
 
-				// Failures here are only traced, so the recalculation still runs without this
-				// step.
-				try { korrektur_FirstMatch(); } catch(Exception e) { System.Diagnostics.Trace.WriteLine(e.Message); }
+				// Failures here are traced and passed on, so the whole transaction is rolled back.
+				try { korrektur_FirstMatch(); } catch(Exception e) { System.Diagnostics.Trace.WriteLine(e.Message); throw; }
 
 				// IFNULL writes 0 for variants with no rows in tmp_bestellt, so every variant is
 				// overwritten.
@@ -146,6 +145,7 @@ Format_ZuIgnorierendeLager(" AND b.eTyp NOT IN{0}") +
  @" JOIN lagerort o ON o.LagerortID=b.LagerortID
  WHERE v.VariantenID=" + variantenID);
 			string orterString;
+			using(dataReader)
 			while(dataReader.Read())
 			{
                 LagerVariantenAnzeigeObjekt LV3 = new LagerVariantenAnzeigeObjekt();
@@ -168,14 +168,15 @@ Format_ZuIgnorierendeLager(" AND b.eTyp NOT IN{0}") +
 			}
 
 			// Maximaler Bestand der AList
-			dataReader = dbConn.getResultReaderEx(@"SELECT NULL AS LagerVarianteID,SUM(fpMenge) AS fpBestand,leo.VariantenID,leo.LagerplatzID,o.aBez AS LOBez,b.aBez AS LBBez,b.bDefault AS DefaultLB,IF(p.aBez='',p.Nummer,p.aBez) AS LPBez,p.bDefault AS DefaultLP
+			using(dataReader = dbConn.getResultReaderEx(@"SELECT NULL AS LagerVarianteID,SUM(fpMenge) AS fpBestand,leo.VariantenID,leo.LagerplatzID,o.aBez AS LOBez,b.aBez AS LBBez,b.bDefault AS DefaultLB,IF(p.aBez='',p.Nummer,p.aBez) AS LPBez,p.bDefault AS DefaultLP
  FROM lagereinzelobjekte leo
  JOIN lagerplatz p ON p.LagerplatzID=leo.LagerplatzID
- JOIN lagerbereich b ON b.LagerbereichID=p.LagerbereichID
- JOIN lagerort o ON o.LagerortID=b.LagerortID
+ JOIN lagerbereich b ON b.LagerbereichID=p.LagerbereichID" +
+Format_ZuIgnorierendeLager(" AND b.eTyp NOT IN{0}") +
+ @" JOIN lagerort o ON o.LagerortID=b.LagerortID
  WHERE leo.VariantenID=" + variantenID + @"
  GROUP BY leo.LagerplatzID
-");
+"))
 			while(dataReader.Read())
 			{
 				LagerVariantenAnzeigeObjekt LV_id = null;
