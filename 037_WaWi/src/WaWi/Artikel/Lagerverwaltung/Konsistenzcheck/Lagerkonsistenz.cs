@@ -115,9 +115,9 @@ namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
 
         /// <summary>
         /// Returns SQL text only. Lists variants whose single-object total (leo rows with fapid
-        /// NULL) differs from lagervariante.fpBestand. The comparison is made per grouped variant
-        /// against one lv row, so a variant stored on several places is compared against whichever
-        /// lv row the grouping keeps.
+        /// NULL) differs from lagervariante.fpBestand. The comparison is made per variant against
+        /// the sum of its lv rows, so a variant stored on several places is compared against its
+        /// whole stock.
         /// </summary>
         public static string LagerVarUndLeoVergleichen()
         {
@@ -127,7 +127,7 @@ namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
                 + " v.abez,"
                 + " SUM(leo.fpMenge) AS LEOMenge,"
                 + " lv.fpBestand "
-                + "FROM lagereinzelobjekte leo, lagervariante lv "
+                + "FROM lagereinzelobjekte leo, (SELECT VariantenID, SUM(fpBestand) AS fpBestand FROM lagervariante GROUP BY VariantenID) lv "
                 + "JOIN varianten v ON lv.VariantenID = v.VariantenID "
                 + "WHERE leo.variantenID = lv.variantenID AND leo.fapid IS NULL "
                 + "GROUP BY leo.VariantenID "
@@ -275,7 +275,8 @@ namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
         /// </summary>
         private int[] GetAllVariantenIDs()
         {
-            DataReaderEx dsQ = dbConn.getResultReaderEx("SELECT v.VariantenID FROM varianten v JOIN basisartikel b ON b.BasisartikelID=v.BasisartikelID WHERE v.VariantenID>1 AND b.bBestandfuehrung=1");
+            using (DataReaderEx dsQ = dbConn.getResultReaderEx("SELECT v.VariantenID FROM varianten v JOIN basisartikel b ON b.BasisartikelID=v.BasisartikelID WHERE v.VariantenID>1 AND b.bBestandfuehrung=1"))
+            {
             if (dsQ != null)
             {
                 if (PROGRESS_DLG_HAS_OWN_THREAD)
@@ -323,6 +324,7 @@ namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
                 System.Windows.Forms.Application.DoEvents();
             }
             return val;
+            }
         }
 
         /// <summary>
