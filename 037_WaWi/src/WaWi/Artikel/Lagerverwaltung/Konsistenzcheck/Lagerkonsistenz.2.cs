@@ -78,9 +78,7 @@ namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
 
 
 				int cnt = 0;
-				// rdr is used here without the null check above, so a null reader throws at this
-				// point.
-				while (rdr.Read())
+				while (rdr != null && rdr.Read())
 				{
 					ArtikelLagerwerteAbweichnung alwa = new ArtikelLagerwerteAbweichnung();
 
