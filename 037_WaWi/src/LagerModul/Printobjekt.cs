@@ -421,8 +421,8 @@ namespace LagerModul
 						"FROM Basisartikel ba2 " +
 						"LEFT JOIN Varianten v2 ON (ba2.BasisartikelID = v2.BasisartikelID) " +
 						"LEFT JOIN lagerbewegung lbw2 ON (v2.VariantenID = lbw2.VariantenID) " +
-						"WHERE (lbw2.aSeriennummer='" + Serial + "') AND (lbw2.aChargennummer='" + Charge + "') " +
-						"AND (ba2.BasisartikelID = " + Artikelid + ") AND (ba2.aZeichnungsnummer = '" + Zeichnung + "') " +
+						"WHERE (lbw2.aSeriennummer='" + DatabaseLibrary.DbTools.Escape(Serial) + "') AND (lbw2.aChargennummer='" + DatabaseLibrary.DbTools.Escape(Charge) + "') " +
+						"AND (ba2.BasisartikelID = " + Artikelid + ") AND (ba2.aZeichnungsnummer = '" + DatabaseLibrary.DbTools.Escape(Zeichnung) + "') " +
 						"AND(lbw2.bbewegungtyp=1) AND (lbw2.BelegID is not null) " +
                         "LIMIT 1) AS EKDate, " +
 
@@ -432,8 +432,8 @@ namespace LagerModul
 						"LEFT JOIN lagerbewegung lbw3 ON (v3.VariantenID = lbw3.VariantenID) " +
 						"LEFT JOIN Einkaufbeleg ekb ON (lbw3.BelegID=ekb.BelegID) " +
 						"LEFT JOIN Kunden k ON (ekb.GeschaeftspartnerID=k.KundenID) " +
-						"WHERE (lbw3.aSeriennummer='" + Serial + "') AND (lbw3.aChargennummer='" + Charge + "') " +
-						"AND (ba3.BasisartikelID = " + Artikelid + ") AND (ba3.aZeichnungsnummer = '" + Zeichnung + "') " +
+						"WHERE (lbw3.aSeriennummer='" + DatabaseLibrary.DbTools.Escape(Serial) + "') AND (lbw3.aChargennummer='" + DatabaseLibrary.DbTools.Escape(Charge) + "') " +
+						"AND (ba3.BasisartikelID = " + Artikelid + ") AND (ba3.aZeichnungsnummer = '" + DatabaseLibrary.DbTools.Escape(Zeichnung) + "') " +
 						"AND(lbw3.bbewegungtyp=1) AND (lbw3.BelegID is not null) " +
                         "LIMIT 1) AS Lieferant, " +
 
@@ -443,8 +443,8 @@ namespace LagerModul
 						"LEFT JOIN lagerbewegung lbw3 ON (v3.VariantenID = lbw3.VariantenID) " +
 						"LEFT JOIN Einkaufbeleg ekb ON (lbw3.BelegID=ekb.BelegID) " +
 						"LEFT JOIN Kunden k ON (ekb.GeschaeftspartnerID=k.KundenID) " +
-						"WHERE (lbw3.aSeriennummer='" + Serial + "') AND (lbw3.aChargennummer='" + Charge + "') " +
-						"AND (ba3.BasisartikelID = " + Artikelid + ") AND (ba3.aZeichnungsnummer = '" + Zeichnung + "') " +
+						"WHERE (lbw3.aSeriennummer='" + DatabaseLibrary.DbTools.Escape(Serial) + "') AND (lbw3.aChargennummer='" + DatabaseLibrary.DbTools.Escape(Charge) + "') " +
+						"AND (ba3.BasisartikelID = " + Artikelid + ") AND (ba3.aZeichnungsnummer = '" + DatabaseLibrary.DbTools.Escape(Zeichnung) + "') " +
 						"AND(lbw3.bbewegungtyp=1) AND (lbw3.BelegID is not null) " +
                         "LIMIT 1) AS LieferantNummer, " +
 
@@ -453,8 +453,8 @@ namespace LagerModul
 						"LEFT JOIN Varianten v3 ON (ba3.BasisartikelID = v3.BasisartikelID) " +
 						"LEFT JOIN lagerbewegung lbw3 ON (v3.VariantenID = lbw3.VariantenID) " +
 						"LEFT JOIN Kunden k ON (ba3.DefaultHerstellerID=k.KundenID) " +
-						"WHERE (lbw3.aSeriennummer='" + Serial + "') AND (lbw3.aChargennummer='" + Charge + "') " +
-						"AND (ba3.BasisartikelID = " + Artikelid + ") AND (ba3.aZeichnungsnummer = '" + Zeichnung + "') " +
+						"WHERE (lbw3.aSeriennummer='" + DatabaseLibrary.DbTools.Escape(Serial) + "') AND (lbw3.aChargennummer='" + DatabaseLibrary.DbTools.Escape(Charge) + "') " +
+						"AND (ba3.BasisartikelID = " + Artikelid + ") AND (ba3.aZeichnungsnummer = '" + DatabaseLibrary.DbTools.Escape(Zeichnung) + "') " +
 						"AND(lbw3.bbewegungtyp=1) AND (lbw3.BelegID is not null) " +
                         "LIMIT 1) AS Hersteller, " +
 
@@ -463,8 +463,8 @@ namespace LagerModul
 						"LEFT JOIN Varianten v3 ON (ba3.BasisartikelID = v3.BasisartikelID) " +
 						"LEFT JOIN lagerbewegung lbw3 ON (v3.VariantenID = lbw3.VariantenID) " +
 						"LEFT JOIN Kunden k ON (ba3.DefaultHerstellerID=k.KundenID) " +
-						"WHERE (lbw3.aSeriennummer='" + Serial + "') AND (lbw3.aChargennummer='" + Charge + "') " +
-						"AND (ba3.BasisartikelID = " + Artikelid + ") AND (ba3.aZeichnungsnummer = '" + Zeichnung + "') " +
+						"WHERE (lbw3.aSeriennummer='" + DatabaseLibrary.DbTools.Escape(Serial) + "') AND (lbw3.aChargennummer='" + DatabaseLibrary.DbTools.Escape(Charge) + "') " +
+						"AND (ba3.BasisartikelID = " + Artikelid + ") AND (ba3.aZeichnungsnummer = '" + DatabaseLibrary.DbTools.Escape(Zeichnung) + "') " +
 						"AND(lbw3.bbewegungtyp=1) AND (lbw3.BelegID is not null) " +
                         "LIMIT 1) AS HerstellerNummer, " +
 
@@ -472,16 +472,16 @@ namespace LagerModul
 						"FROM Basisartikel ba2 " +
 						"LEFT JOIN Varianten v2 ON (ba2.BasisartikelID = v2.BasisartikelID) " +
 						"LEFT JOIN lagerbewegung lbw2 ON (v2.VariantenID = lbw2.VariantenID) " +
-						"WHERE (lbw2.aSeriennummer='" + Serial + "') AND (lbw2.aChargennummer='" + Charge + "') " +
-						"AND (ba2.BasisartikelID = " + Artikelid + ") AND (ba2.aZeichnungsnummer = '" + Zeichnung + "') " +
+						"WHERE (lbw2.aSeriennummer='" + DatabaseLibrary.DbTools.Escape(Serial) + "') AND (lbw2.aChargennummer='" + DatabaseLibrary.DbTools.Escape(Charge) + "') " +
+						"AND (ba2.BasisartikelID = " + Artikelid + ") AND (ba2.aZeichnungsnummer = '" + DatabaseLibrary.DbTools.Escape(Zeichnung) + "') " +
 						"AND (lbw2.bbewegungtyp=1) AND (lbw2.FEAuftragID is not null) " +
                         "LIMIT 1) AS Herstellungsdatum "+
 
 				"FROM Basisartikel ba " +
 				"LEFT JOIN Varianten v ON (ba.BasisartikelID = v.BasisartikelID) " +
 				"LEFT JOIN lagerbewegung lbw ON (v.VariantenID = lbw.VariantenID) " +
-						"WHERE (lbw.aSeriennummer='" + Serial + "') AND (lbw.aChargennummer='" + Charge + "') " +
-						"AND (ba.BasisartikelID = " + Artikelid + ") AND (ba.aZeichnungsnummer = '" + Zeichnung + "') " +
+						"WHERE (lbw.aSeriennummer='" + DatabaseLibrary.DbTools.Escape(Serial) + "') AND (lbw.aChargennummer='" + DatabaseLibrary.DbTools.Escape(Charge) + "') " +
+						"AND (ba.BasisartikelID = " + Artikelid + ") AND (ba.aZeichnungsnummer = '" + DatabaseLibrary.DbTools.Escape(Zeichnung) + "') " +
                         " LIMIT 1;";
 
 
@@ -500,8 +500,22 @@ namespace LagerModul
                         EKDate = dr.GetDateTime("EKDate");
                     }
 
-                    Lieferant = dr.GetString("Lieferant");
-                    Liferantennr = dr.GetString("LieferantNummer");
+                    if (!dr.IsDBNull("Lieferant"))
+                    {
+                        Lieferant = dr.GetString("Lieferant");
+                    }
+                    else
+                    {
+                        Lieferant = "";
+                    }
+                    if (!dr.IsDBNull("LieferantNummer"))
+                    {
+                        Liferantennr = dr.GetString("LieferantNummer");
+                    }
+                    else
+                    {
+                        Liferantennr = "";
+                    }
                     if (!dr.IsDBNull("Hersteller"))
                     {
                         Hersteller = dr.GetString("Hersteller");
@@ -529,8 +543,8 @@ namespace LagerModul
             using (DatabaseLibrary.DataReaderEx dr = dbconn.getResultReaderEx("SELECT v.fpPL1, v.fpPL2, v.fpPL3, v.fpPL4, v.fpPL5, v.fpPL6 " +
 					"FROM Basisartikel ba LEFT JOIN Varianten v ON ba.BasisartikelID=v.BasisartikelID " +
 					"LEFT JOIN Lagerbewegung lbw ON v.VariantenID=lbw.VariantenID " +
-					"AND (lbw.aSeriennummer='" + Serial + "') AND (lbw.aChargennummer='" + Charge + "') " +
-					"WHERE (ba.aZeichnungsnummer = '" + Zeichnung + "') AND (ba.BasisartikelID=" + Artikelid + ") LIMIT 1"))
+					"AND (lbw.aSeriennummer='" + DatabaseLibrary.DbTools.Escape(Serial) + "') AND (lbw.aChargennummer='" + DatabaseLibrary.DbTools.Escape(Charge) + "') " +
+					"WHERE (ba.aZeichnungsnummer = '" + DatabaseLibrary.DbTools.Escape(Zeichnung) + "') AND (ba.BasisartikelID=" + Artikelid + ") LIMIT 1"))
             {
                 while (dr.Read())
                 {
