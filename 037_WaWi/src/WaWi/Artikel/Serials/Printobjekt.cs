@@ -461,19 +461,19 @@ namespace WaWi.Artikel.Serials
             string zeichnung = SqlText(Zeichnung);
 
             string Query = "SELECT ba.dateVersionVon, (v.aAddon) AS Variante, "
-                        + "(SELECT min(lbw2.dateBewegdatum) FROM Basisartikel ba2 LEFT JOIN Varianten v2 ON (ba2.BasisartikelID = v2.BasisartikelID) LEFT JOIN lagerbewegung lbw2 ON (v2.VariantenID = lbw2.VariantenID) WHERE (lbw2.aSeriennummer='" + serial + "') AND (lbw2.aChargennummer='" + charge + "') AND (ba2.BasisartikelID = " + Artikelid + ") "
-                        +   "AND (ba2.aZeichnungsnummer = '" + zeichnung + "') AND(lbw2.bbewegungtyp=1) AND (lbw2.BelegID is not null) LIMIT 1) AS EKDate, "
-                        + "(SELECT k.aFirm1 FROM Basisartikel ba3 LEFT JOIN Varianten v3 ON (ba3.BasisartikelID = v3.BasisartikelID) LEFT JOIN lagerbewegung lbw3 ON (v3.VariantenID = lbw3.VariantenID) LEFT JOIN Einkaufbeleg ekb ON (lbw3.BelegID=ekb.BelegID) LEFT JOIN Kunden k ON (ekb.GeschaeftspartnerID=k.KundenID) WHERE (lbw3.aSeriennummer='" + serial + "') AND (lbw3.aChargennummer='" + charge + "') AND (ba3.BasisartikelID = " + Artikelid + ") "
-                        +   "AND (ba3.aZeichnungsnummer = '" + zeichnung + "') AND(lbw3.bbewegungtyp=1) AND (lbw3.BelegID is not null) LIMIT 1) AS Lieferant, "
-                        + "(SELECT k.Nummer FROM Basisartikel ba3 LEFT JOIN Varianten v3 ON (ba3.BasisartikelID = v3.BasisartikelID) LEFT JOIN lagerbewegung lbw3 ON (v3.VariantenID = lbw3.VariantenID) LEFT JOIN Einkaufbeleg ekb ON (lbw3.BelegID=ekb.BelegID) LEFT JOIN Kunden k ON (ekb.GeschaeftspartnerID=k.KundenID) WHERE (lbw3.aSeriennummer='" + serial + "') AND (lbw3.aChargennummer='" + charge + "') AND (ba3.BasisartikelID = " + Artikelid + ") "
-                        +   "AND (ba3.aZeichnungsnummer = '" + zeichnung + "') AND(lbw3.bbewegungtyp=1) AND (lbw3.BelegID is not null) LIMIT 1) AS LieferantNummer, "
-                        + "(SELECT k.aFirm1 FROM Basisartikel ba3 LEFT JOIN Varianten v3 ON (ba3.BasisartikelID = v3.BasisartikelID) LEFT JOIN lagerbewegung lbw3 ON (v3.VariantenID = lbw3.VariantenID) LEFT JOIN Kunden k ON (ba3.DefaultHerstellerID=k.KundenID) WHERE (lbw3.aSeriennummer='" + serial + "') AND (lbw3.aChargennummer='" + charge + "') AND (ba3.BasisartikelID = " + Artikelid + ") "
-                        +   "AND (ba3.aZeichnungsnummer = '" + zeichnung + "') AND(lbw3.bbewegungtyp=1) AND (lbw3.BelegID is not null) LIMIT 1) AS Hersteller, "
-                        + "(SELECT k.Nummer FROM Basisartikel ba3 LEFT JOIN Varianten v3 ON (ba3.BasisartikelID = v3.BasisartikelID) LEFT JOIN lagerbewegung lbw3 ON (v3.VariantenID = lbw3.VariantenID) LEFT JOIN Kunden k ON (ba3.DefaultHerstellerID=k.KundenID) WHERE (lbw3.aSeriennummer='" + serial + "') AND (lbw3.aChargennummer='" + charge + "') AND (ba3.BasisartikelID = " + Artikelid + ") "
-                        +   "AND (ba3.aZeichnungsnummer = '" + zeichnung + "') AND(lbw3.bbewegungtyp=1) AND (lbw3.BelegID is not null) LIMIT 1) AS HerstellerNummer, "
-                        + "(SELECT min(lbw2.dateBewegdatum) FROM Basisartikel ba2 LEFT JOIN Varianten v2 ON (ba2.BasisartikelID = v2.BasisartikelID) LEFT JOIN lagerbewegung lbw2 ON (v2.VariantenID = lbw2.VariantenID) WHERE (lbw2.aSeriennummer='" + serial + "') AND (lbw2.aChargennummer='" + charge + "') AND (ba2.BasisartikelID = " + Artikelid + ") "
-                        +   "AND (ba2.aZeichnungsnummer = '" + zeichnung + "') AND (lbw2.bbewegungtyp=1) AND (lbw2.FEAuftragID is not null) LIMIT 1) AS Herstellungsdatum"
-                        +   " FROM Basisartikel ba LEFT JOIN Varianten v ON (ba.BasisartikelID = v.BasisartikelID) LEFT JOIN lagerbewegung lbw ON (v.VariantenID = lbw.VariantenID) WHERE (lbw.aSeriennummer='" + serial + "') AND (lbw.aChargennummer='" + charge + "') AND (ba.BasisartikelID = " + Artikelid + ") AND (ba.aZeichnungsnummer = '" + zeichnung + "') "
+                        + "(SELECT min(lbw2.dateBewegdatum) FROM Basisartikel ba2 LEFT JOIN Varianten v2 ON (ba2.BasisartikelID = v2.BasisartikelID) LEFT JOIN lagerbewegung lbw2 ON (v2.VariantenID = lbw2.VariantenID) WHERE (lbw2.aSeriennummer='" + DbTools.Escape(serial) + "') AND (lbw2.aChargennummer='" + DbTools.Escape(charge) + "') AND (ba2.BasisartikelID = " + Artikelid + ") "
+                        +   "AND (ba2.aZeichnungsnummer = '" + DbTools.Escape(zeichnung) + "') AND(lbw2.bbewegungtyp=1) AND (lbw2.BelegID is not null) LIMIT 1) AS EKDate, "
+                        + "(SELECT k.aFirm1 FROM Basisartikel ba3 LEFT JOIN Varianten v3 ON (ba3.BasisartikelID = v3.BasisartikelID) LEFT JOIN lagerbewegung lbw3 ON (v3.VariantenID = lbw3.VariantenID) LEFT JOIN Einkaufbeleg ekb ON (lbw3.BelegID=ekb.BelegID) LEFT JOIN Kunden k ON (ekb.GeschaeftspartnerID=k.KundenID) WHERE (lbw3.aSeriennummer='" + DbTools.Escape(serial) + "') AND (lbw3.aChargennummer='" + DbTools.Escape(charge) + "') AND (ba3.BasisartikelID = " + Artikelid + ") "
+                        +   "AND (ba3.aZeichnungsnummer = '" + DbTools.Escape(zeichnung) + "') AND(lbw3.bbewegungtyp=1) AND (lbw3.BelegID is not null) LIMIT 1) AS Lieferant, "
+                        + "(SELECT k.Nummer FROM Basisartikel ba3 LEFT JOIN Varianten v3 ON (ba3.BasisartikelID = v3.BasisartikelID) LEFT JOIN lagerbewegung lbw3 ON (v3.VariantenID = lbw3.VariantenID) LEFT JOIN Einkaufbeleg ekb ON (lbw3.BelegID=ekb.BelegID) LEFT JOIN Kunden k ON (ekb.GeschaeftspartnerID=k.KundenID) WHERE (lbw3.aSeriennummer='" + DbTools.Escape(serial) + "') AND (lbw3.aChargennummer='" + DbTools.Escape(charge) + "') AND (ba3.BasisartikelID = " + Artikelid + ") "
+                        +   "AND (ba3.aZeichnungsnummer = '" + DbTools.Escape(zeichnung) + "') AND(lbw3.bbewegungtyp=1) AND (lbw3.BelegID is not null) LIMIT 1) AS LieferantNummer, "
+                        + "(SELECT k.aFirm1 FROM Basisartikel ba3 LEFT JOIN Varianten v3 ON (ba3.BasisartikelID = v3.BasisartikelID) LEFT JOIN lagerbewegung lbw3 ON (v3.VariantenID = lbw3.VariantenID) LEFT JOIN Kunden k ON (ba3.DefaultHerstellerID=k.KundenID) WHERE (lbw3.aSeriennummer='" + DbTools.Escape(serial) + "') AND (lbw3.aChargennummer='" + DbTools.Escape(charge) + "') AND (ba3.BasisartikelID = " + Artikelid + ") "
+                        +   "AND (ba3.aZeichnungsnummer = '" + DbTools.Escape(zeichnung) + "') AND(lbw3.bbewegungtyp=1) AND (lbw3.BelegID is not null) LIMIT 1) AS Hersteller, "
+                        + "(SELECT k.Nummer FROM Basisartikel ba3 LEFT JOIN Varianten v3 ON (ba3.BasisartikelID = v3.BasisartikelID) LEFT JOIN lagerbewegung lbw3 ON (v3.VariantenID = lbw3.VariantenID) LEFT JOIN Kunden k ON (ba3.DefaultHerstellerID=k.KundenID) WHERE (lbw3.aSeriennummer='" + DbTools.Escape(serial) + "') AND (lbw3.aChargennummer='" + DbTools.Escape(charge) + "') AND (ba3.BasisartikelID = " + Artikelid + ") "
+                        +   "AND (ba3.aZeichnungsnummer = '" + DbTools.Escape(zeichnung) + "') AND(lbw3.bbewegungtyp=1) AND (lbw3.BelegID is not null) LIMIT 1) AS HerstellerNummer, "
+                        + "(SELECT min(lbw2.dateBewegdatum) FROM Basisartikel ba2 LEFT JOIN Varianten v2 ON (ba2.BasisartikelID = v2.BasisartikelID) LEFT JOIN lagerbewegung lbw2 ON (v2.VariantenID = lbw2.VariantenID) WHERE (lbw2.aSeriennummer='" + DbTools.Escape(serial) + "') AND (lbw2.aChargennummer='" + DbTools.Escape(charge) + "') AND (ba2.BasisartikelID = " + Artikelid + ") "
+                        +   "AND (ba2.aZeichnungsnummer = '" + DbTools.Escape(zeichnung) + "') AND (lbw2.bbewegungtyp=1) AND (lbw2.FEAuftragID is not null) LIMIT 1) AS Herstellungsdatum"
+                        +   " FROM Basisartikel ba LEFT JOIN Varianten v ON (ba.BasisartikelID = v.BasisartikelID) LEFT JOIN lagerbewegung lbw ON (v.VariantenID = lbw.VariantenID) WHERE (lbw.aSeriennummer='" + DbTools.Escape(serial) + "') AND (lbw.aChargennummer='" + DbTools.Escape(charge) + "') AND (ba.BasisartikelID = " + Artikelid + ") AND (ba.aZeichnungsnummer = '" + DbTools.Escape(zeichnung) + "') "
                         +  "LIMIT 1;";
 
             using (DataReaderEx readerEx = dbconn.getResultReaderEx(Query))
@@ -486,8 +486,14 @@ namespace WaWi.Artikel.Serials
 
                     if (!readerEx.IsDBNull("EKDate"))
                         EKDate = readerEx.GetDateTime("EKDate");
-                    Lieferant = readerEx.GetString("Lieferant");
-                    Lieferantennr = readerEx.GetString("LieferantNummer");
+                    if (!readerEx.IsDBNull("Lieferant"))
+                        Lieferant = readerEx.GetString("Lieferant");
+                    else
+                        Lieferant = "";
+                    if (!readerEx.IsDBNull("LieferantNummer"))
+                        Lieferantennr = readerEx.GetString("LieferantNummer");
+                    else
+                        Lieferantennr = "";
 
                     if (!readerEx.IsDBNull("Hersteller"))
                         Hersteller = readerEx.GetString("Hersteller");
@@ -503,7 +509,7 @@ namespace WaWi.Artikel.Serials
                 }
             }
             using (
-                DataReaderEx resultReaderEx = dbconn.getResultReaderEx("SELECT v.fpPL1, v.fpPL2, v.fpPL3, v.fpPL4, v.fpPL5, v.fpPL6 FROM Basisartikel ba LEFT JOIN Varianten v ON ba.BasisartikelID=v.BasisartikelID LEFT JOIN Lagerbewegung lbw ON v.VariantenID=lbw.VariantenID AND (lbw.aSeriennummer='" + serial + "') AND (lbw.aChargennummer='" + charge + "') WHERE (ba.aZeichnungsnummer = '" + zeichnung + "') AND (ba.BasisartikelID=" + Artikelid + ") LIMIT 1"))
+                DataReaderEx resultReaderEx = dbconn.getResultReaderEx("SELECT v.fpPL1, v.fpPL2, v.fpPL3, v.fpPL4, v.fpPL5, v.fpPL6 FROM Basisartikel ba LEFT JOIN Varianten v ON ba.BasisartikelID=v.BasisartikelID LEFT JOIN Lagerbewegung lbw ON v.VariantenID=lbw.VariantenID AND (lbw.aSeriennummer='" + DbTools.Escape(serial) + "') AND (lbw.aChargennummer='" + DbTools.Escape(charge) + "') WHERE (ba.aZeichnungsnummer = '" + DbTools.Escape(zeichnung) + "') AND (ba.BasisartikelID=" + Artikelid + ") LIMIT 1"))
             {
                 while (resultReaderEx.Read())
                 {
