@@ -215,6 +215,25 @@ namespace Tests
 			Assert.Equal(6m, Lagerplanung.Bestand(701, platz));
 			Assert.Equal(2, Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM lagerbewegung WHERE VariantenID=701")));
 		}
+		// A stocktake issue larger than the first page of 20 objects (Auslagern_Inv) reads the next page and empties all 21 objects.
+		[Fact]
+		public void StocktakeIssueOfMoreThanTwentyObjectsEmptiesThemAll()
+		{
+			mandant.Db.InsertValues("einkauffaktor", new Parameter("EKFaktorID", 7003), new Parameter("fpEKMenge", 1m), new Parameter("fpFaktorEkZuVk", 1m));
+			mandant.Db.InsertValues("basisartikel", new Parameter("BasisArtikelID", 703), new Parameter("bBestandfuehrung", true), new Parameter("EKFaktorID", 7003));
+			mandant.Db.InsertValues("varianten", new Parameter("VariantenID", 703), new Parameter("BasisArtikelID", 703), new Parameter("aArtikelNummer", "A-703"));
+			WaWi.Artikel.Artikelstamm.Artikel artikel = WaWi.Artikel.Artikelstamm.Artikel.Load(703);
+			LagerPlatz platz = LagerManager.GetLagerPlatz(LagerverwaltungFixture.Platz);
+			Bewegungsobjekt bewegung = new Bewegungsobjekt("Inventur", "3", 3, 0, Bewegungsbereich.Lagerkorrektur);
+			for (int i = 0; i < 21; i++)
+				Lagerverwaltung.Ein_lagern(artikel, platz, null, WindowsControlLibrary.Belege.PositionsTyp.Artikel, new EinkaufDaten(1m, 0), bewegung, 1m, null, Option.Normal, LEOTyp.Bestand);
+			Assert.Equal(21, Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM lagereinzelobjekte WHERE VariantenID=703 AND fpMenge=1")));
+
+			Lagerverwaltung.Auslagern_Inv(artikel, platz, Lagerhaltungsstrategien.FIFO, 21m, 1m, bewegung, null, null);
+
+			Assert.Equal(0m, Lagerplanung.Bestand(703, platz));
+			Assert.Equal(0, Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM lagereinzelobjekte WHERE VariantenID=703 AND fpMenge<>0")));
+		}
 		// A transfer of a document line (Um_lagern_AO, as a delivery from stock books it) moves the quantity from its origin to its place.
 		[Fact]
 		public void TransferOfALineMovesTheStockBetweenPlaces()
