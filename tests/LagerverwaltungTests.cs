@@ -139,6 +139,19 @@ namespace Tests
 			Assert.Equal(12.5m, mandant.Db.getScalar("SELECT fpGemeinkostenZuschlag FROM lagereinrichtung WHERE LagerEinrichtungID=1") is object o ? Convert.ToDecimal(o) : 0m);
 		}
 
+		// Lager > Einrichtung: the labour cost rate (the default of new bills of materials) is saved with the settings.
+		[Fact]
+		public void LabourCostRateIsSavedWithTheStoreSettings()
+		{
+			LagerEinrichtung einrichtung = LagerEinrichtung.GetEinrichtung();
+			einrichtung.QueryEditmode();
+			einrichtung.Lohnkostensatz = 35m;
+			einrichtung.Save();
+			einrichtung.LeaveEditmode();
+
+			Assert.Equal(35m, mandant.Db.getScalar("SELECT fpLohnkostensatz FROM lagereinrichtung WHERE LagerEinrichtungID=1") is object o ? Convert.ToDecimal(o) : 0m);
+		}
+
 		// Lager > Lager: the store tree lists store, areas and places; as picker OK gives the chosen place with its area.
 		[Fact]
 		public void StoreFormListsTheStoreAndPickerReturnsTheChosenArea()
