@@ -173,6 +173,20 @@ namespace Tests
 			}
 		}
 
+		// A store picker with its place list (as the stocktake's new entry and the document dialogs attach it) offers the area's places.
+		[Fact]
+		public void StorePickerFillsItsPlaceListForTheChosenArea()
+		{
+			using (LagerPicker picker = new LagerPicker())
+			using (WindowsControlLibrary.BaseControls.ZephirComboBox plätze = new WindowsControlLibrary.BaseControls.ZephirComboBox())
+			{
+				picker.LagerplatzCombo = plätze;
+				picker.LagerBereich = LagerManager.GetLagerBereich(LagerverwaltungFixture.Bereich);
+				Assert.Single(plätze.Items);
+				Assert.Equal(LagerverwaltungFixture.Regalfach, ((LagerPlatz)plätze.Items[0]).ID);
+			}
+		}
+
 		// Stock level: only unlocked areas count, goods-out areas do not; the sums are per variant.
 		[Fact]
 		public void StockInfoCountsOnlyUnlockedRegularAreas()
