@@ -191,7 +191,8 @@ namespace ProvisionsgruppenModul
 					}
 					// The Tag carries the VertreterID that callers read back from a selected item.
 					lvItem.Tag = rdr.GetInt32("VertreterID");
-					lvItems.Add(lvItem);
+					if (count < DisplayMax)
+						lvItems.Add(lvItem);
 					count++;
 				}
 			}
