@@ -29,6 +29,7 @@ namespace StücklistenModul
 		private decimal dtbGPreisValue;
 		private decimal dtbRabattValue;
 		private decimal skPreisCache;
+		private bool kbsAusgegraut;
 		
 		private ArtikelModul.ArtikelPicker ucArtikel;
 		private System.ComponentModel.IContainer components;
@@ -181,11 +182,15 @@ namespace StücklistenModul
 				// exactly when KBS is not.
 				cbLieferantenbeistellung.Checked = !cbKundenbeistellung.Checked;
 				// EK-Preise "wegspeichern" & null setzen
-				dtbEKPreisValue = dtbEKPreis.Value;
-				dtbEzPreisValue = dtbEzPreis.Value;
-				dtbGPreisValue = dtbGPreis.Value;
-				dtbRabattValue = dtbRabatt.Value;
-				skPreisCache = skPreis;
+				if (!kbsAusgegraut)
+				{
+					dtbEKPreisValue = dtbEKPreis.Value;
+					dtbEzPreisValue = dtbEzPreis.Value;
+					dtbGPreisValue = dtbGPreis.Value;
+					dtbRabattValue = dtbRabatt.Value;
+					skPreisCache = skPreis;
+				}
+				kbsAusgegraut = true;
 				
 				dtbEKPreis.Value = 0;
 				dtbEzPreis.Value = 0;
@@ -197,6 +202,7 @@ namespace StücklistenModul
 			{
 				cbKundenbeistellung.Enabled = true;
 				cbLieferantenbeistellung.Enabled = true;
+				kbsAusgegraut = false;
 				dtbEKPreis.Value = dtbEKPreisValue;
 				dtbEzPreis.Value = dtbEzPreisValue;
 				dtbGPreis.Value = dtbGPreisValue;
@@ -287,8 +293,8 @@ namespace StücklistenModul
 				// The handler called below saves this price and sets the working price to 0 while
 				// KBS is ticked, so unticking restores it.
 				skPreis = skPreisCache;
-				dtbEKPreisValue = FMath.Round(skPreis, ep_nks);
-				dtbEKPreis.Value = dtbEKPreisValue;
+				dtbEKPreisValue = FMath.Round(skPreisCache, ep_nks);
+				dtbEKPreis.Value = FMath.Round(skPreis, ep_nks);
 				dtbEzPreisValue = FMath.Round(artikel.GetVK(artikel.PreisListe[daten.PreislisteID], BruttoNetto.Netto), ep_nks);
 				dtbEzPreis.Value = dtbEzPreisValue;
 				dtbLohnminuten.Value = BA.Lohnminuten;
@@ -827,7 +833,7 @@ namespace StücklistenModul
 					LagerManager.GetLagerPlatz(slpos.LagerplatzID) :
 					lagerPicker.Lagerplatz = artikel.DefaultLager;
 			}
-			if(lagerPicker.Lagerplatz != artikel.DefaultLager)
+			if(!cbKundenbeistellung.Checked && !cbLieferantenbeistellung.Checked && lagerPicker.Lagerplatz != artikel.DefaultLager)
 			{
 				lagerPicker.Lagerplatz = artikel.DefaultLager;
 			}
