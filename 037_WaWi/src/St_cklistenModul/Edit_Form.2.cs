@@ -160,7 +160,7 @@ public partial class Edit_Form : ZephirBaseForm, ICloseNotification
     public void MoveItem(bool bMove, object? sender, EventArgs e)
     {
         var idxLvSelectedItem = stücklisteEditLV.SelectedItems[0].Index;
-        if (idxLvSelectedItem > stücklisteEditLV.Items.Count || idxLvSelectedItem < 0) return;
+        if ((bMove && idxLvSelectedItem <= 0) || (!bMove && idxLvSelectedItem >= stücklisteEditLV.Items.Count - 1)) return;
 
         var lvSelection = stücklisteEditLV.SelectedItems[0];
         var lvSelectedText = Convert.ToInt32(lvSelection.Text);
