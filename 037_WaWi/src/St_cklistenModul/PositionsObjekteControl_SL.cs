@@ -112,6 +112,11 @@ namespace WaWi.Stückliste
 				lbAutovorgabe.Visible = false;
 				lvObjekte.Protected = true;
 			}
+			else
+			{
+				lbAutovorgabe.Visible = true;
+				lvObjekte.Protected = isProtected;
+			}
 
 			// Cleared first so that loading again does not show objects twice.
 			lvObjekte.Empty();
@@ -123,8 +128,8 @@ namespace WaWi.Stückliste
 
 		private void buNeu_Click(object sender, System.EventArgs e)
 		{
-			// Refuses only on exact equality of the booked and the position quantity.
-			if (pos.GesamtMenge == pos.Menge)
+			// Refuses once the booked quantity reaches or exceeds the position quantity.
+			if (pos.GesamtMenge >= pos.Menge)
 			{
 				WindowsControlLibrary.Misc.ZephirEvents.Notification(Sprachtools.Translate("Es können keine weiteren Objekte angelegt werden, da sonst die Menge überschritten wird."));
 				return;
@@ -217,8 +222,8 @@ namespace WaWi.Stückliste
 				SingleObject o = (SingleObject)lvi.Tag;
 				string sn = o.Serial;
 
-				// Editing is limited by the whole position quantity, not by the unassigned rest.
-				EinzelObjektDialog dlg = new EinzelObjektDialog(o, this.GetMenge());
+				// Editing is limited by the unassigned rest of the position plus o's own quantity.
+				EinzelObjektDialog dlg = new EinzelObjektDialog(o, this.GetMenge() - pos.GesamtMenge + o.Menge);
 				if (dlg.ShowDialog() == DialogResult.OK)
 				{
 					string neueSn = dlg.tbSeriennummer.Text;
