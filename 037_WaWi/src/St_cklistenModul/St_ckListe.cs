@@ -23,7 +23,7 @@ namespace StücklistenModul
 				return new EntityParams {
 					EntityBezeichnung = "Stückliste",
 					Tabelle = Tables.Stuecklisten,
-					EntityGeschlecht = Geschlecht.Mann
+					EntityGeschlecht = Geschlecht.Weiblich
 				};
 			}
 		}
