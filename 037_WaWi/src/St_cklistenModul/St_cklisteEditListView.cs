@@ -662,6 +662,8 @@ namespace WaWi.Stückliste
             ListViewItem lvi = FindByTag(tag);
             Control ctr=this.FindLabelFromItem(lvi);
             this.Controls.Remove(ctr);
+            if(ctr!=null)
+                ctr.Dispose();
             
             return base.DeleteItem(tag);
         }
@@ -733,7 +735,9 @@ namespace WaWi.Stückliste
 			{
 				if(this.Controls[i] is Label)
 				{
+					Control c=this.Controls[i];
 					this.Controls.RemoveAt(i);
+					c.Dispose();
 				}
 			}
 			Items.Clear();
