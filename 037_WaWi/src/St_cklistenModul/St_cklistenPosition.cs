@@ -155,12 +155,11 @@ namespace StücklistenModul
 				}
 				else
 				{
-					// A negative m flips the entry's type to its negated form, so the stored
+					// When adding, a negative m flips the entry's type to its negated form, so the stored
 					// amount stays positive when adding. Example: adding -3 stores 3 under the
 					// negated type.
-					Lp.LagerplanungsTyp = Lp.LagerplanungsTyp.Negate();
 					if (Option == LagerModul.Option.WareHinzufügen)
-					{ Lp.Menge = decimal.Negate(m); }
+					{ Lp.LagerplanungsTyp = Lp.LagerplanungsTyp.Negate(); Lp.Menge = decimal.Negate(m); }
 					else
 					{ Lp.Menge += m; }
 				}
