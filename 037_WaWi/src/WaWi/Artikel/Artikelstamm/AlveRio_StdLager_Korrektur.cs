@@ -88,7 +88,7 @@ namespace WaWi.Artikel.Artikelstamm
                             LagervarianteNeuAnzahl++;
                         }
 
-                        if (AktuelleLagervariante != 0 && AktuelleLagervariante != StdLagerplatzID)
+                        if (AktuelleLagervariante != 0)
                         {
                             // This sets column 1 (DefaultLagerplatzID) only in the table buffer.
                             // It reaches the database at Update after the loop.
