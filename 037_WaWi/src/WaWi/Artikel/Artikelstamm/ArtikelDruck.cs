@@ -34,18 +34,20 @@ namespace WaWi.Artikel.Artikelstamm {
 					// Quick print encodes the form id from Benutzerlisten no matter which ModulID
 					// was passed. Only the preview uses ModulID.
 					int DennSo = Tools.EncodeID( ModulNummer.Benutzerlisten, MaskeID, SubmaskeID, VarianteID );
-					CRXI_R2.KernelBase.CreateKernel( User.Current ).QuickPrint(
-						DennSo,
-						null,
-						DocParams,
-						true, true,
-						null,
-						DS,
-						null );
-
-					// After a quick print the temporary barcode pictures are no longer needed. In
-					// preview mode they are handed to the preview form instead.
-					CRXI_R2.KernelBase.DeleteTempFiles( PictureFiles );
+					try {
+						CRXI_R2.KernelBase.CreateKernel( User.Current ).QuickPrint(
+							DennSo,
+							null,
+							DocParams,
+							true, true,
+							null,
+							DS,
+							null );
+					} finally {
+						// After a quick print the temporary barcode pictures are no longer needed. In
+						// preview mode they are handed to the preview form instead.
+						CRXI_R2.KernelBase.DeleteTempFiles( PictureFiles );
+					}
 
 				} else {
 					PreviewForm Preview = new PreviewForm( User.Current,
@@ -526,9 +528,9 @@ namespace WaWi.Artikel.Artikelstamm {
 									}
 								}
 							}
-							row[Bezeichnung] = supportArtikel.Bezeichnung;
-							row[BezeichnungC128] = Misc.Encode4RTF( Code128.Encode( supportArtikel.Bezeichnung ) );
-							row[Bezeichnung2] = supportArtikel.Beschreibung;
+							row[Bezeichnung] = String.IsNullOrEmpty( Eddat.Bezeichnung1 ) ? supportArtikel.Bezeichnung ?? "" : Eddat.Bezeichnung1;
+							row[BezeichnungC128] = Misc.Encode4RTF( Code128.Encode( row[Bezeichnung] as string ) );
+							row[Bezeichnung2] = String.IsNullOrEmpty( Eddat.Bezeichnung2 ) ? supportArtikel.Beschreibung ?? "" : Eddat.Bezeichnung2;
 							row[Herstellernr] = supportArtikel.Herstellernummer ?? "";
 							LagerPlatz Lag = supportArtikel.BasisArtikel.Bestandführung ? supportArtikel.TempDefaultLager : null;
 							row[Lager] = Lag == null ? "" : Lag.FullName;
@@ -560,7 +562,7 @@ namespace WaWi.Artikel.Artikelstamm {
 								row[Barcode_C128] = "";
 							} else {
 								row[Barcode] = supportArtikel.Barcode;
-								row[Barcode_C128] = "";
+								row[Barcode_C128] = Misc.Encode4RTF( Code128.Encode( supportArtikel.Barcode ) );
 							}
 							if( String.IsNullOrEmpty( supportArtikel.Artikelnummer ) ) {
 								row[Artikelnummer] = "";
