@@ -214,7 +214,7 @@ namespace WaWi.Artikel.Artikelstamm
                                     // aus der Liste entfernt werden
                                     for (int i = 0 ; i < kunden.Count;i++ )
                                     {
-                                        if (kunden[i].Artikel.Artikelnummer == kunden[i].Nummer && kunden[i].Nummer == stamm.Nummer)
+                                        if (stamm != null && kunden[i].Artikel.Artikelnummer == kunden[i].Nummer && kunden[i].Nummer == stamm.Nummer)
                                         {
                                             kunden.RemoveAt(i);
                                             i--;
@@ -515,16 +515,16 @@ namespace WaWi.Artikel.Artikelstamm
                                             }
                                             else
                                             {
-                                                // The texts are written to the previous article
-                                                // object before it is replaced. Only the number and
-                                                // ID are set again on the new one.
+                                                // The number and ID are written to the previous
+                                                // article object before it is replaced. They are set
+                                                // again on the new one together with the texts.
+                                                this.artikel.Kundenartikelnummer = this.kundenkatalog.Nummer;
+                                                this.artikel.KundenArtikelstammID = kundenkatalog.ID;
+                                                this.Artikel = this.kundenkatalog.Artikel;
                                                 this.artikel.Kundenartikelnummer = this.kundenkatalog.Nummer;
                                                 this.artikel.KundenArtikelstammID = kundenkatalog.ID;
                                                 this.artikel.Bezeichnung = this.kundenkatalog.Bezeichnung1;
                                                 this.artikel.Beschreibung = this.kundenkatalog.Bezeichnung2;
-                                                this.Artikel = this.kundenkatalog.Artikel;
-                                                this.artikel.Kundenartikelnummer = this.kundenkatalog.Nummer;
-                                                this.artikel.KundenArtikelstammID = kundenkatalog.ID;
                                             }
                                             tbNummer.Text = kundenkatalog.Nummer;
                                             tbBezeichnung.Text = kundenkatalog.Bezeichnung1;
