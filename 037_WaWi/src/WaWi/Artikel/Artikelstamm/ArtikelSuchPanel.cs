@@ -213,18 +213,16 @@ namespace WaWi.Artikel.Artikelstamm
                     {
                         // Globalen Scanner nutzen
                         iterm = User.BCD_Scanner;
-                        // An offline global scanner is dropped. Returning here leaves the
-                        // constructor, so the MouseMove and RequestToolTip handlers attached at
-                        // its end are not registered in this case.
+                        // An offline global scanner is dropped. The MouseMove and RequestToolTip
+                        // handlers at the end of the constructor are still registered.
                         if (!iterm.Online)
                         {
                             iterm = null;
-                            return;
                         }
 
                         // The shared instance is customized again for this panel and gets this
                         // panel's handler in addition to any already attached.
-                        if (iterm.Customize() == 1)
+                        if (iterm != null && iterm.Customize() == 1)
                         {
                             iterm.RxDataEventHandler += new RxDataEvent(term_RxDataEventHandler);
                         }
@@ -282,7 +280,7 @@ namespace WaWi.Artikel.Artikelstamm
 
         public ArtikelTyp FilternNachArtikelTyp
         {
-            get { return (ArtikelTyp)this.cobArt.SelectedItem; }
+            get { return this.cobArt.SelectedItem as ArtikelTyp; }
             set
             {
                 if (User.Current != null)
@@ -587,13 +585,13 @@ namespace WaWi.Artikel.Artikelstamm
         {
 
             ListViewItem ArtikelItem = new ListViewItem();
-            if (Basisartikel.ArtikelTyp == ArtikelTyp.Werkzeugartikel && Basisartikel.DefaultVariante.WerkzeugID == 0)
-                ArtikelItem.ImageIndex = 1;
 
 
             ArtikelItem = ArtikelListView.FindByTag(Basisartikel.ArtikelID);
             if (ArtikelItem != null)
             {
+                if (Basisartikel.ArtikelTyp == ArtikelTyp.Werkzeugartikel && Basisartikel.DefaultVariante.WerkzeugID == 0)
+                    ArtikelItem.ImageIndex = 1;
                 // anzahl der spalten anpassen
                 while (ArtikelItem.SubItems.Count < this.ArtikelListView.Columns.Count)
                 {
@@ -974,10 +972,11 @@ namespace WaWi.Artikel.Artikelstamm
             {
                 if (iterm != null)
                 {
-                    // The handler is detached before Close, because a shared scanner may outlive
-                    // this panel.
+                    // The handler is detached; the shared scanner is not closed, because it may
+                    // outlive this panel.
                     iterm.RxDataEventHandler -= term_RxDataEventHandler;
-                    iterm.Close();
+                    if (iterm != User.BCD_Scanner)
+                        iterm.Close();
                 }
                 if (components != null)
                 {
