@@ -198,18 +198,21 @@ namespace WaWi.Artikel.Artikelstamm
 		{
 			if(Term == "artikel") // check if there is an artikelcode of an customer already applied to this item
 			{
-				if(dbConn.getResultReaderEx("SELECT * FROM barcode WHERE BasisartikelID=" + ID.ToString()).Read() == true)
-					return true;
+				using (DataReaderEx DR = dbConn.getResultReaderEx("SELECT * FROM barcode WHERE BasisartikelID=" + ID.ToString()))
+					if(DR.Read() == true)
+						return true;
 			}
 			else if(Term == "kunde") // check if there is already a barcode for this customer
 			{
-				if(dbConn.getResultReaderEx("SELECT * FROM barcode WHERE KundenID=" + ID.ToString()).Read() == true)
-					return true;
+				using (DataReaderEx DR = dbConn.getResultReaderEx("SELECT * FROM barcode WHERE KundenID=" + ID.ToString()))
+					if(DR.Read() == true)
+						return true;
 			}
 			else if(Term == "Barcodetype") // check if the ID (type) has already been chosen
 			{
-				if(dbConn.getResultReaderEx("SELECT * FROM barcode WHERE  eTyp =" + ID.ToString()).Read() == true)
-					return true;
+				using (DataReaderEx DR = dbConn.getResultReaderEx("SELECT * FROM barcode WHERE  eTyp =" + ID.ToString()))
+					if(DR.Read() == true)
+						return true;
 			}
 			return false;
 		}
@@ -224,13 +227,15 @@ namespace WaWi.Artikel.Artikelstamm
 			string safeCode = (Code ?? "").Replace("'", "''");
 			if (Term == "Code" && KID != 0) // check if there is a double customer code (for the same customer)
 			{
-				if(dbConn.getResultReaderEx("SELECT * FROM barcode WHERE Code_Unique ='" + safeCode + "' AND  eTyp = " + ID.ToString() + " AND KundenID <> " + KID.ToString()).Read() == true)
-					return true;
+				using (DataReaderEx DR = dbConn.getResultReaderEx("SELECT * FROM barcode WHERE Code_Unique ='" + safeCode + "' AND  eTyp = " + ID.ToString() + " AND KundenID <> " + KID.ToString()))
+					if(DR.Read() == true)
+						return true;
 			}
 			else if(Term == "Code" && KID == 0)
 			{
-				if(dbConn.getResultReaderEx("SELECT * FROM barcode WHERE Code_Unique ='" + safeCode + "' AND  eTyp = " + ID.ToString()).Read() == true)
-					return true;
+				using (DataReaderEx DR = dbConn.getResultReaderEx("SELECT * FROM barcode WHERE Code_Unique ='" + safeCode + "' AND  eTyp = " + ID.ToString()))
+					if(DR.Read() == true)
+						return true;
 			}
 			return false;
 		}
@@ -335,7 +340,7 @@ namespace WaWi.Artikel.Artikelstamm
 			this.code_unique = this.barcodeTyp == BarcodeTyp.Unknown ? "" : this.Code;
 			// Assigns through the property, which for a typed barcode writes code_unique again
 			// with the same value and leaves modified set.
-			this.Code = this.barcodeTyp == BarcodeTyp.Unknown ? "" :  this.Code;
+			this.Code = this.barcodeTyp == BarcodeTyp.Unknown ? this.code :  this.Code;
 			// Prüfe Richtigkeit des Codes
 			#region
 			if (this.code_unique != null)
