@@ -204,11 +204,9 @@ namespace WaWi.Artikel.Artikelstamm {
                 tbBarcode.Select();
             } catch (System.ApplicationException e) {
                 ZephirEvents.Notification(e, Sprachtools.Translate("Fehler beim Bearbeiten."));
+                // After a failed edit attempt a lock already taken is given back.
+                barcode.LeaveEditmode();
             }
-            // These run even after a failed edit attempt, so the record always leaves the edit
-            // mode on the business object while the form may still show edit mode.
-            barcode.SetModified(false);
-            barcode.Modify_and_LeaveEditmode();
             UpdateButtons();
         }
 
@@ -508,7 +506,7 @@ namespace WaWi.Artikel.Artikelstamm {
                         artikel2.BasisArtikel.LeaveEditmode();
                     } else {
                         // When the article link was removed, the previous article loses its
-                        // barcode; failures here are ignored so the barcode save still counts as
+                        // barcode; failures here are reported, but the barcode save still counts as
                         // done.
                         if (artikel2 != null) {
                             try {
@@ -517,7 +515,10 @@ namespace WaWi.Artikel.Artikelstamm {
                                 artikel2.BasisArtikel.DefaultVariante.Save();
                                 artikel2.BasisArtikel.LeaveEditmode();
                             }
-                            catch (Exception) { }
+                            catch (Exception ex) {
+                                ZephirEvents.Notification(ex, Sprachtools.Translate("Fehler beim Entfernen des Barcodes am Artikel."));
+                                try { artikel2.BasisArtikel.LeaveEditmode(); } catch (Exception) { }
+                            }
                         }
                     }
                 }
@@ -670,6 +671,7 @@ namespace WaWi.Artikel.Artikelstamm {
             }
             if (!barcode.IsNew) {                       //Wenn es eine vorhandene Datei ist
                 barcode.Reject();                         //verwirf die Änderungen
+                barcode.LeaveEditmode();
                 Editiermodus(false);
                 MaskeNeuladen();
                 barcode.SetModified(false);
@@ -910,6 +912,12 @@ namespace WaWi.Artikel.Artikelstamm {
                 components.Dispose();
             }
             base.Dispose(disposing);
+            if (disposing) {
+                if (ean13Font != null) ean13Font.Dispose();
+                if (code39 != null) code39.Dispose();
+                if (code128 != null) code128.Dispose();
+                if (codaber != null) codaber.Dispose();
+            }
         }
 
         /// <summary>
