@@ -259,6 +259,7 @@ namespace WaWi.Artikel.Artikelstamm {
                                                                     Sprachtools.Translate("Bei der Generierung der Barcode-Grafik ist folgender Fehler aufgetreten:") + "\r\n\r\n" +
                                                                    ee.Message, Sprachtools.S_Fehler,
                                 System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                        return false;
                     }
                 }
             }
