@@ -1129,11 +1129,12 @@ public class BasisArtikel : ILockableDatensatz, ICustomizedRecord, FiBuModul.Ste
         }
         set
         {
+            var altesKontoEK = sammelkontoEK;
             sammelkontoEK = value;
             if (sammelkontoEK != null)
             {
                 sammelkontoEKID = sammelkontoEK.ID;
-                DefaultVariante.History.OnUpdateValue(Sprachtools.Translate("Sammelkonto EK"), sammelkontoEK,
+                DefaultVariante.History.OnUpdateValue(Sprachtools.Translate("Sammelkonto EK"), altesKontoEK,
                     value);
             }
             else
@@ -1171,11 +1172,12 @@ public class BasisArtikel : ILockableDatensatz, ICustomizedRecord, FiBuModul.Ste
         }
         set
         {
+            var altesKontoVK = sammelkontoVK;
             sammelkontoVK = value;
             if (sammelkontoVK != null)
             {
                 sammelkontoVKID = sammelkontoVK.ID;
-                DefaultVariante.History.OnUpdateValue(Sprachtools.Translate("Sammelkonto VK"), sammelkontoVK,
+                DefaultVariante.History.OnUpdateValue(Sprachtools.Translate("Sammelkonto VK"), altesKontoVK,
                     value);
             }
             else
@@ -1275,6 +1277,7 @@ public class BasisArtikel : ILockableDatensatz, ICustomizedRecord, FiBuModul.Ste
                 dbConn.getResultReaderEx(
                     "SELECT bArtikelsperreEK,bArtikelsperreVK FROM basisartikel WHERE BasisArtikelID=" +
                     artikelID);
+            bool gesperrt;
             using (readerEx)
             {
                 if (!readerEx.Read())
@@ -1283,10 +1286,10 @@ public class BasisArtikel : ILockableDatensatz, ICustomizedRecord, FiBuModul.Ste
                         "Der von Ihnen gesuchte Basisartikel existiert nicht."));
                 }
 
-                artikelsperreEK = readerEx.GetBoolean(0) || readerEx.GetBoolean(1);
+                gesperrt = readerEx.GetBoolean(0) || readerEx.GetBoolean(1);
             }
 
-            return artikelsperreEK;
+            return gesperrt;
         }
     }
 
@@ -2155,8 +2158,8 @@ public class BasisArtikel : ILockableDatensatz, ICustomizedRecord, FiBuModul.Ste
                 .Append("JOIN varianten v ON v.aartikelnummer = tech.atechnologienummer ")
                 .Append("WHERE v.basisartikelid = ")
                 .Append(ID)
-                .Append(" AND fa.estatus<> ").Append((int)FertigungsauftragStatus.Abgeschlossen)
-                .Append(" OR fa.estatus IS NULL)");
+                .Append(" AND (fa.estatus<> ").Append((int)FertigungsauftragStatus.Abgeschlossen)
+                .Append(" OR fa.estatus IS NULL))");
         }
 
 
