@@ -278,7 +278,9 @@ namespace WaWi.Artikel.Artikelstamm
 		{
 			// Article and storage places are passed as the same references, not copies; the clone
 			// starts with id 0 so it saves as a new row.
-			return new BeistellartikelObjekt(0,Source.artikel,Source.arbeitsgangID,Source.ziellagerplatz,Source.ausgangslagerplatz,Source.menge,Source.zuschlag,Source.einheit,Source.bezeichnung,Source.artikelnummer2,Source.zuschlageinheit,Source.typ,Source.mengeFix);
+			BeistellartikelObjekt clone = new BeistellartikelObjekt(0,Source.artikel,Source.arbeitsgangID,Source.ziellagerplatz,Source.ausgangslagerplatz,Source.menge,Source.zuschlag,Source.einheit,Source.bezeichnung,Source.artikelnummer2,Source.zuschlageinheit,Source.typ,Source.mengeFix);
+			clone.wawiEinheit = Source.wawiEinheit;
+			return clone;
 		}
 
 		public static List<BeistellartikelObjekt> GetBeistellartikelZuArbeitsgang(int Arbeitsgangid)
