@@ -99,7 +99,8 @@ namespace WaWi.Artikel.Artikelstamm
 					EKFak.id = ID;
 					EKFak.einheitID = reader.GetInt32("EkEinheitID");
 					EKFak.einheit = EinheitenTabelle.GetEinheitByID(EKFak.einheitID);
-					EKFak.faktorEkZuLager = reader.GetDecimal("fpFaktorEkZuVk");
+					var PPSFaktor = reader.GetDecimal("fpFaktorEkZuVk");
+					EKFak.faktorEkZuLager = PPSFaktor == 0 ? 1 : PPSFaktor;       // keine Division durch 0
 					EKFak.reziprok = reader.GetBoolean("bFaktorVkZuEk");
 					var PPSMenge = reader.GetDecimal("fpEKMenge");
 					// A stored quantity of 0 is turned into 1 so that division by the purchase
