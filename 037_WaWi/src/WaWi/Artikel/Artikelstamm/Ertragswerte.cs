@@ -153,8 +153,9 @@ namespace WaWi.Artikel.Artikelstamm
             Ertragswerte e = new Ertragswerte();
             if (VKmenge == 0) { VKmenge = 1; }
             if (EKmenge == 0) { EKmenge = 1; }
-            // USD is converted with the same rate that the other methods multiply by.
-            e.VK = FMath.Round(Usd * e.DollarKurs,
+            // USD is converted back with the rate the other methods multiply by; without a rate
+            // (no second currency) the price stays 0.
+            e.VK = FMath.Round(e.DollarKurs == 0 ? 0 : Usd / e.DollarKurs,
                          ZephirEinrichtung.GetEinrichtung().EinzelpreiseNKS_VK);
             e.Rohertrag = (e.VK / VKmenge - EK / EKmenge) * VKmenge;
             e.Marge = FMath.Marge(EK / EKmenge, e.VK / VKmenge);
