@@ -218,7 +218,7 @@ namespace WaWi.Artikel.Artikelstamm.Folgeverarbeitung
 
 												new Parameter("fpMenge",				this.menge),
 
-												new Parameter("FolgeArtikelID",			this.folgeArtikel),
+												new Parameter("FolgeArtikelID",			this.FolgeArtikel),
 												new Parameter("ArtikelID",				this.parentArtikel),
 
 												new Parameter("fpSchwelle",				decimal.Zero),
