@@ -70,8 +70,8 @@ public class FolgeverarbeitungsDialog : ZephirDialog
     public FolgeverarbeitungsObjekt FolgeverarbeitungsObjekt => fvobj;
 
     /// <summary>
-    /// Mirrors cobTyp_SelectedIndexChanged, but never adds the new control to paEingabefelder, so
-    /// after clearing it the panel stays empty until SelectedIndexChanged adds it.
+    /// Mirrors cobTyp_SelectedIndexChanged, rebuilding the panel for the committed selection and
+    /// adding the new control to paEingabefelder.
     /// </summary>
     private void cobTyp_SelectionChangeCommitted(object sender, EventArgs e)
     {
@@ -133,6 +133,7 @@ public class FolgeverarbeitungsDialog : ZephirDialog
 
         Sprachtools.ControlÜbersetzen(folgeverarbeitungsControl);
 
+        paEingabefelder.Controls.Add(folgeverarbeitungsControl);
         folgeverarbeitungsControl.Laden(fvobj);
     }
     
@@ -282,6 +283,12 @@ public class FolgeverarbeitungsDialog : ZephirDialog
             {
                 User.Current.Datenbankverbindung.Rollback();
                 ZephirEvents.Notification(ex);
+                e.Cancel = true;
+            }
+            catch (Exception ex)
+            {
+                User.Current.Datenbankverbindung.Rollback();
+                ZephirEvents.Notification(ex.Message);
                 e.Cancel = true;
             }
         }
