@@ -5,7 +5,6 @@ namespace WaWi.Artikel.Artikelstamm.Folgeverarbeitung
     /// <summary>
     /// Values are implicit 0 to 3; default(SchwellenTyp) is Kleiner.
     /// </summary>
-    [Flags]
     public enum SchwellenTyp
     {
         Kleiner,
