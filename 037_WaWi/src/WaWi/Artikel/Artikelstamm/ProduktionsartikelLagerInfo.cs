@@ -67,8 +67,8 @@ namespace WaWi.Artikel.Artikelstamm
             {
                 while (rdr.Read())
                 {
-                    if (rdr.GetInt32("BelegTyp") == (int)EinkaufBelegTyp.Abrufbestellung) this.VerfügtAbruf = rdr.GetInt32("menge");
-                    else if (rdr.GetInt32("BelegTyp") == (int)EinkaufBelegTyp.Abrufreservierung) this.BestelltAbruf = rdr.GetInt32("menge");
+                    if (rdr.GetInt32("BelegTyp") == (int)EinkaufBelegTyp.Abrufbestellung) this.VerfügtAbruf = rdr.GetDecimal("menge");
+                    else if (rdr.GetInt32("BelegTyp") == (int)EinkaufBelegTyp.Abrufreservierung) this.BestelltAbruf = rdr.GetDecimal("menge");
                 }
             }
             // wert stays null until the first production-order row is read. If no open order is
