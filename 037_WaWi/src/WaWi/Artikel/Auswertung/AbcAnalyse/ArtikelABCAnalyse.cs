@@ -291,12 +291,11 @@ namespace WaWi.Artikel.Auswertung.AbcAnalyse
                                  "JOIN einkaufartikelpositionen eap ON eap.BelegID=eb.belegID " +
                                  "JOIN bestellungartikelpositionen bap ON eap.BestellungArtikelPositionenID=bap.BestellungArtikelPositionenID";
             querystring += " JOIN Varianten v ON v.variantenID=bap.ArtikelID ";
-            // The bill-of-materials joins are LEFT joins so positions with no bill of materials
+            // The bill-of-materials join is a LEFT join so positions with no bill of materials
             // stay in the result.
             if (StücklistenAuflösen)
             {
-                querystring += " LEFT JOIN Stuecklisten s ON bap.StuecklisteID = s.StuecklistenID " +
-                               "LEFT JOIN stklst_positionen spos ON s.StuecklistenID = spos.StuecklistenID";
+                querystring += " LEFT JOIN Stuecklisten s ON bap.StuecklisteID = s.StuecklistenID";
             }
             //join im fall der anzeige von auf kategorien beschraenken aus gewählt
             if (Kategorie != null)
@@ -318,7 +317,7 @@ namespace WaWi.Artikel.Auswertung.AbcAnalyse
                 // articles falls in the number range.
                 if (StücklistenAuflösen)
                 {
-                    querystring += " OR (spos.art = " + (int)Stklst_position.ArtTypen.Artikel + " ";
+                    querystring += " OR EXISTS (SELECT 1 FROM stklst_positionen spos WHERE spos.StuecklistenID = s.StuecklistenID AND spos.art = " + (int)Stklst_position.ArtTypen.Artikel + " ";
                     querystring += "AND (" +
                                    (!string.IsNullOrEmpty(NummerVon) ? "spos.aArtikelnummer >='" + SqlText(NummerVon) + "'" : "") +
                                    (!string.IsNullOrEmpty(NummerBis)
@@ -371,8 +370,7 @@ namespace WaWi.Artikel.Auswertung.AbcAnalyse
                                  "JOIN Varianten v ON v.variantenID=bap.ArtikelID " + kat;
             if (StücklistenAuflösen)
             {
-                querystring += " LEFT JOIN Stuecklisten s ON bap.StuecklisteID = s.StuecklistenID " +
-                               "LEFT JOIN stklst_positionen spos ON s.StuecklistenID = spos.StuecklistenID";
+                querystring += " LEFT JOIN Stuecklisten s ON bap.StuecklisteID = s.StuecklistenID";
             }
             querystring += " WHERE " + where;
             if (!string.IsNullOrEmpty(NummerVon) || !string.IsNullOrEmpty(NummerBis))
@@ -386,7 +384,7 @@ namespace WaWi.Artikel.Auswertung.AbcAnalyse
                 querystring += ")";
                 if (StücklistenAuflösen)
                 {
-                    querystring += " OR (spos.art = " + (int)Stklst_position.ArtTypen.Artikel + " ";
+                    querystring += " OR EXISTS (SELECT 1 FROM stklst_positionen spos WHERE spos.StuecklistenID = s.StuecklistenID AND spos.art = " + (int)Stklst_position.ArtTypen.Artikel + " ";
                     querystring += "AND (" +
                                    (!string.IsNullOrEmpty(NummerVon) ? "spos.aArtikelnummer >='" + SqlText(NummerVon) + "'" : "") +
                                    (!string.IsNullOrEmpty(NummerBis)
@@ -405,8 +403,7 @@ namespace WaWi.Artikel.Auswertung.AbcAnalyse
                            "JOIN Varianten v ON v.variantenID=bap.ArtikelID " + kat;
             if (StücklistenAuflösen)
             {
-                querystring += " LEFT JOIN Stuecklisten s ON bap.StuecklisteID = s.StuecklistenID " +
-                               "LEFT JOIN stklst_positionen spos ON s.StuecklistenID = spos.StuecklistenID";
+                querystring += " LEFT JOIN Stuecklisten s ON bap.StuecklisteID = s.StuecklistenID";
             }
             querystring += " WHERE " + gutschriftwhere;
             if (!string.IsNullOrEmpty(NummerVon) || !string.IsNullOrEmpty(NummerBis))
@@ -420,7 +417,7 @@ namespace WaWi.Artikel.Auswertung.AbcAnalyse
                 querystring += ")";
                 if (StücklistenAuflösen)
                 {
-                    querystring += " OR (spos.art = " + (int)Stklst_position.ArtTypen.Artikel + " ";
+                    querystring += " OR EXISTS (SELECT 1 FROM stklst_positionen spos WHERE spos.StuecklistenID = s.StuecklistenID AND spos.art = " + (int)Stklst_position.ArtTypen.Artikel + " ";
                     querystring += "AND (" +
                                    (!string.IsNullOrEmpty(NummerVon) ? "spos.aArtikelnummer >='" + SqlText(NummerVon) + "'" : "") +
                                    (!string.IsNullOrEmpty(NummerBis)
@@ -472,8 +469,7 @@ namespace WaWi.Artikel.Auswertung.AbcAnalyse
                                  "JOIN Varianten v ON v.variantenID=bap.ArtikelID " + kat;
             if (StücklistenAuflösen)
             {
-                querystring += " LEFT JOIN Stuecklisten s ON bap.StuecklisteID = s.StuecklistenID " +
-                               "LEFT JOIN stklst_positionen spos ON s.StuecklistenID = spos.StuecklistenID";
+                querystring += " LEFT JOIN Stuecklisten s ON bap.StuecklisteID = s.StuecklistenID";
             }
             querystring += " WHERE " + where;
             if (!string.IsNullOrEmpty(NummerVon) || !string.IsNullOrEmpty(NummerBis))
@@ -487,7 +483,7 @@ namespace WaWi.Artikel.Auswertung.AbcAnalyse
                 querystring += ")";
                 if (StücklistenAuflösen)
                 {
-                    querystring += " OR (spos.art = " + (int)Stklst_position.ArtTypen.Artikel + " ";
+                    querystring += " OR EXISTS (SELECT 1 FROM stklst_positionen spos WHERE spos.StuecklistenID = s.StuecklistenID AND spos.art = " + (int)Stklst_position.ArtTypen.Artikel + " ";
                     querystring += "AND (" +
                                    (!string.IsNullOrEmpty(NummerVon) ? "spos.aArtikelnummer >='" + SqlText(NummerVon) + "'" : "") +
                                    (!string.IsNullOrEmpty(NummerBis)
@@ -506,8 +502,7 @@ namespace WaWi.Artikel.Auswertung.AbcAnalyse
                            "JOIN Varianten v ON v.variantenID=bap.ArtikelID " + kat;
             if (StücklistenAuflösen)
             {
-                querystring += " LEFT JOIN Stuecklisten s ON bap.StuecklisteID = s.StuecklistenID " +
-                               "LEFT JOIN stklst_positionen spos ON s.StuecklistenID = spos.StuecklistenID";
+                querystring += " LEFT JOIN Stuecklisten s ON bap.StuecklisteID = s.StuecklistenID";
             }
             querystring += " WHERE " + gutschriftwhere;
             if (!string.IsNullOrEmpty(NummerVon) || !string.IsNullOrEmpty(NummerBis))
@@ -521,7 +516,7 @@ namespace WaWi.Artikel.Auswertung.AbcAnalyse
                 querystring += ")";
                 if (StücklistenAuflösen)
                 {
-                    querystring += " OR (spos.art = " + (int)Stklst_position.ArtTypen.Artikel + " ";
+                    querystring += " OR EXISTS (SELECT 1 FROM stklst_positionen spos WHERE spos.StuecklistenID = s.StuecklistenID AND spos.art = " + (int)Stklst_position.ArtTypen.Artikel + " ";
                     querystring += "AND (" +
                                    (!string.IsNullOrEmpty(NummerVon) ? "spos.aArtikelnummer >='" + SqlText(NummerVon) + "'" : "") +
                                    (!string.IsNullOrEmpty(NummerBis)
@@ -618,11 +613,10 @@ namespace WaWi.Artikel.Auswertung.AbcAnalyse
         private string ZwischenTest(string Feldname, object Von, object Bis, bool Datum)
         {
             string ret = "";
-            // Dates are left out when null, texts when empty; for texts a null value throws on
-            // ToString.
-            if ((Datum && Von != null) || (!Datum && !string.IsNullOrEmpty(Von.ToString())))
+            // Dates are left out when null, texts when null or empty.
+            if ((Datum && Von != null) || (!Datum && !string.IsNullOrEmpty(Von?.ToString())))
                 ret += " AND " + Feldname + ">='" + SqlText(Von) + "'";
-            if ((Datum && Bis != null) || (!Datum && !string.IsNullOrEmpty(Bis.ToString())))
+            if ((Datum && Bis != null) || (!Datum && !string.IsNullOrEmpty(Bis?.ToString())))
                 ret += " AND " + Feldname + "<='" + SqlText(Bis) + (Datum ? " 23:59:59" : "") + "'";
             return ret;
         }
