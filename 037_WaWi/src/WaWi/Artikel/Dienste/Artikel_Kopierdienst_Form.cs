@@ -135,7 +135,7 @@ namespace WaWi.Artikel.Dienste
 					break;
 				case 2:
 					// bestimmte Trennzeichen bearbeiten
-					this.TrennzeichenHelper();
+					t_sSchluessel = this.TrennzeichenHelper() + " AS Schluessel";
 					break;
 				default:	// keine Radiobutton gewählt --> Abbruch
 					return false;
@@ -160,11 +160,11 @@ namespace WaWi.Artikel.Dienste
 
 			if (aModus == 2)
 			{
-				// In this mode t1 has no aBeschr or Schluessel column, so the later DELETE on
+				// In this mode t1 also carries aBeschr and Schluessel, since the later DELETE on
 				// Schluessel and the duplicate query reading t1.aBeschr depend on those columns
 				// existing here.
 				dbConn.nonquery("CREATE TEMPORARY TABLE t1\n" +
-					" SELECT (@a:=@a+1) AS PIdx,aArtikelNummer,'' AS aArtikelNummer2,aBez\n" +
+					" SELECT (@a:=@a+1) AS PIdx,aArtikelNummer,'' AS aArtikelNummer2,aBez,aBeschr," + t_sSchluessel + "\n" +
 					" FROM varianten\n" +
 					" JOIN basisartikel ON varianten.BasisArtikelID=basisartikel.BasisArtikelID" + cutSQL1);
 
@@ -576,11 +576,11 @@ namespace WaWi.Artikel.Dienste
 				Sprachtools.S_Achtung, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
 				return;
 
-			// LIMIT 10 caps each run at ten base articles; the progress bar maximum is taken from
+			// Every matching base article is taken once; the progress bar maximum is taken from
 			// this list's size.
-			IList l = this.dbConn.getSingleColumn_Raw("SELECT ba.BasisArtikelID" +
+			IList l = this.dbConn.getSingleColumn_Raw("SELECT DISTINCT ba.BasisArtikelID" +
 					" FROM basisartikel ba JOIN varianten v ON ba.BasisArtikelID=v.BasisArtikelID WHERE ba.bArchiv=0"
-					+ " AND v.TechnologieID IS NULL AND v.aArtikelNummer<>'0' AND v.aBez<>'" + Sprachtools.Translate("Artikel Voreinstellungen") + "' LIMIT 10"
+					+ " AND v.TechnologieID IS NULL AND v.aArtikelNummer<>'0' AND v.aBez<>'" + Sprachtools.Translate("Artikel Voreinstellungen") + "'"
 				);
 
 
@@ -662,6 +662,7 @@ namespace WaWi.Artikel.Dienste
 				catch (Exception ex)
 				{
 					iError++;
+					iCount = 0;
 					this.dbConn.Rollback();
 					this.dbConn.BeginTransaction();
 					wawi.Hide();
