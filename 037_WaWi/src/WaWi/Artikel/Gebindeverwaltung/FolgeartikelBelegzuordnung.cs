@@ -89,9 +89,10 @@ namespace WaWi.Artikel.Gebindeverwaltung
                     fbz.menge = rd.GetDecimal("fpMenge");
                     fbz.fix = (rd.GetInt16("bMengeFixiert") == 1);
                     fbz.listenpreis = rd.GetBoolean("bListenpreis");
-                    // Add throws if the same carrier position ID comes back twice, for example
+                    // Only the first row is kept if the same carrier position ID comes back twice, for example
                     // from two carrier definitions.
-                    sortliste.Add(rd.GetInt32("FolgeartikelPosID"), fbz);
+                    if (!sortliste.ContainsKey(fbz.belegpositionID))
+                        sortliste.Add(fbz.belegpositionID, fbz);
                 }
             }
 
