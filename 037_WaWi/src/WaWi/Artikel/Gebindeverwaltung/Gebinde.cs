@@ -349,11 +349,17 @@ namespace WaWi.Artikel.Gebindeverwaltung
 
 				if (this.istneu)
 				{
-					// The flag is cleared before the insert; if the insert throws, the object is
-					// treated as existing on the next save even though the rollback removed the
-					// row.
-					this.istneu = false;
+					// The flag is cleared only after the commit, so a failed save is retried as an
+					// insert on the next save.
 					this.id = dbconn.InsertValues_ID("gebinde", parameter);
+					// The image was created for ID 0, so it is created again for the new ID with
+					// its data kept.
+					if (this.image != null)
+					{
+						byte[] imageData = this.image.ImageData;
+						this.image = new GebindeImage(this.id);
+						this.image.ImageData = imageData;
+					}
 				}
 				else
 				{
@@ -370,6 +376,7 @@ namespace WaWi.Artikel.Gebindeverwaltung
 				}
 
 				dbconn.Commit();
+				this.istneu = false;
 			}
 			catch (Exception e)
 			{
@@ -424,6 +431,11 @@ namespace WaWi.Artikel.Gebindeverwaltung
 				// as read.
 				gebinde.gebindedefinitionID = Reader.GetNullsafeInt("GebindedefinitionID");
 
+				int lagerplatzID = Reader.GetNullsafeInt("LagerPlatzID");
+				gebinde.lagerplatzID = lagerplatzID > 0 ? lagerplatzID : -1;
+				int fapID = Reader.GetNullsafeInt("FapID");
+				gebinde.fapID = fapID > 0 ? fapID : -1;
+
 				gebinde.dbconn = User.Current.Datenbankverbindung;
 				gebinde.image = new GebindeImage(gebinde.ID);
 				return gebinde;
@@ -474,6 +486,11 @@ namespace WaWi.Artikel.Gebindeverwaltung
 				gebinde.lagereinzelobjekt = new LagerEinzelobjekt(gebinde.lagereinzelobjektID);
 
 				gebinde.gebindedefinitionID = Reader.GetNullsafeInt("GebindedefinitionID");
+
+				int lagerplatzID = Reader.GetNullsafeInt("LagerPlatzID");
+				gebinde.lagerplatzID = lagerplatzID > 0 ? lagerplatzID : -1;
+				int fapID = Reader.GetNullsafeInt("FapID");
+				gebinde.fapID = fapID > 0 ? fapID : -1;
 
 				gebinde.dbconn = User.Current.Datenbankverbindung;
 				gebinde.image = new GebindeImage(gebinde.ID);
