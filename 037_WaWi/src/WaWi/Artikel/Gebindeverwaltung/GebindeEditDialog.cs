@@ -189,9 +189,9 @@ public class GebindeEditDialog : ZephirBaseDialog
             }
         }
 
-        // Last fallback: the first storage variant of the article. This loop dereferences artikel,
-        // so a unit without an article that also has no storage place would fail here.
-        if (lpLager.LagerBereich == null)
+        // Last fallback: the first storage variant of the article, used only when the unit has an
+        // article.
+        if (lpLager.LagerBereich == null && artikel != null)
         {
             foreach (LagerVariante artikelLagerVariante in artikel.LagerVarianten)
             {
@@ -425,8 +425,9 @@ public class GebindeEditDialog : ZephirBaseDialog
 
     private void Verwerfen()
     {
-        // Reloads only the stored record fields. A definition picked with the button stays in
-        // gebdef, so its values remain shown and would still be written on the next save.
+        // Reloads the stored record fields and drops a definition picked with the button, so the
+        // stored definition is shown and kept on the next save.
+        gebdef = null;
         Laden(gebindedefinitionladen: false);
         Protected = true;
         UpdateButtons();
