@@ -160,12 +160,13 @@ namespace WaWi.Artikel.Gebindeverwaltung
                 this.dbConn.BeginTransaction();
                 Parameter[] parameter = ParameterFestlegen();
 
+                int neueID = this.GebindeEinkaufArtikelObjektZuordnungID;
                 if (this.isNew)
                 {
                     // Insert and update both happen inside the transaction begun above; the ID
-                    // generated for the inserted row is stored here, so later calls address the
-                    // new row.
-                    this.GebindeEinkaufArtikelObjektZuordnungID = this.dbConn.InsertValues_ID("GebindeEinkaufArtikelObjektZuordnung", parameter);
+                    // generated for the inserted row is stored after Commit, so later calls address
+                    // the new row.
+                    neueID = this.dbConn.InsertValues_ID("GebindeEinkaufArtikelObjektZuordnung", parameter);
                 }
                 else
                 {
@@ -173,11 +174,11 @@ namespace WaWi.Artikel.Gebindeverwaltung
                     // saving updates a different row.
                     this.dbConn.UpdateValues("GebindeEinkaufArtikelObjektZuordnung", "GebindeEinkaufArtikelObjektZuordnungID = " + this.GebindeEinkaufArtikelObjektZuordnungID.ToString(), parameter);
                 }
-                // The flags are cleared before Commit; if Commit throws, the object already
-                // reports itself as saved while the transaction is rolled back.
+                // The ID and flags are set only after Commit succeeds.
+                this.dbConn.Commit();
+                this.GebindeEinkaufArtikelObjektZuordnungID = neueID;
                 this.isNew = false;
                 this.isModified = false;
-                this.dbConn.Commit();
             }
             catch (Exception e)
             {
