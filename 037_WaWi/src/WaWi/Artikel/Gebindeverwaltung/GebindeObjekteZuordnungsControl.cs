@@ -45,8 +45,8 @@ namespace WaWi.Artikel.Gebindeverwaltung
 
         public void Init(IArtikelPosition artpos, IArtikelPosition gebindepos)
         {
-            // Returns only when both positions are missing; the calls below read gebindepos.
-            if (artpos == null && gebindepos == null)
+            // Returns when the container position is missing; the calls below read gebindepos.
+            if (gebindepos == null)
                 return;
 
             this.artikelPosition = artpos;
