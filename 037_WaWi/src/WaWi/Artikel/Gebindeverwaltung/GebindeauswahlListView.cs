@@ -100,6 +100,8 @@ namespace WaWi.Artikel.Gebindeverwaltung
             enableTextBox = selectable && !seriennummer;
             this.selectable = selectable;
 
+            ContextMenuFestlegen();
+
             FillListView();
         }
 
@@ -158,11 +160,12 @@ namespace WaWi.Artikel.Gebindeverwaltung
         /// <summary>
         /// This runs from the constructor through Init, before Init(artpos, ...) sets seriennummer.
         /// On that path the flag is still false, so the clipboard and select-all entries are not
-        /// added.
+        /// added. Init(artpos, ...) calls it again once the flag is set, and the entries are
+        /// created only once.
         /// </summary>
         private void ContextMenuFestlegen()
         {
-            if (seriennummer)
+            if (seriennummer && miInsertFromClipboard == null)
             {
                 ContextMenu.MenuItems.Add(miSep);
                 miInsertFromClipboard = new MenuItem(Sprachtools.Translate("Einfügen"), new EventHandler(miInsertFromClipboard_Click));
@@ -404,8 +407,8 @@ namespace WaWi.Artikel.Gebindeverwaltung
         }
 
         /// <summary>
-        /// Includes every row that has a single object, whether or not it is ticked or has an
-        /// amount.
+        /// Includes every row that has a single object. When checkboxes are shown, only ticked
+        /// rows are included.
         /// </summary>
         public List<IPositionsEinzelObjekt> AusgewählteEinzelobjekte
         {
@@ -415,7 +418,7 @@ namespace WaWi.Artikel.Gebindeverwaltung
                 foreach (ListViewItem item in this.Items)
                 {
                     IPositionsEinzelObjekt einzelobjekt = GetIPositionsEinzelObjektAusItem(item);
-                    if (einzelobjekt == null)
+                    if (einzelobjekt == null || (CheckBoxes && !item.Checked))
                         continue;
 
                     objekte.Add(einzelobjekt);
@@ -425,7 +428,7 @@ namespace WaWi.Artikel.Gebindeverwaltung
         }
 
         /// <summary>
-        /// True as soon as any row has a single object. Ticking does not affect it.
+        /// True as soon as any row counted by AusgewählteEinzelobjekte has a single object.
         /// </summary>
         public bool NummernObjekteAngehakt 
         { 
