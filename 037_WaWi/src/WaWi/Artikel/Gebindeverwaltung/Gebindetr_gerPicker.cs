@@ -61,14 +61,14 @@ namespace WaWi.Artikel.Gebindeverwaltung
                 {
                     tbNummer.Text = value.GebindeträgerArtikel.QualifizierteNummer;
                     tbBezeichnung.Text = value.GebindeträgerArtikel.Bezeichnung;
-                    // The ID is only updated for a non-null carrier; clearing leaves
-                    // GebindeträgerID at its last value.
+                    // The ID follows the carrier; clearing resets GebindeträgerID.
                     GebindeträgerID = gebindeträger.ID;
                 }
                 else
                 {
                     tbNummer.Text = string.Empty;
                     tbBezeichnung.Text = string.Empty;
+                    GebindeträgerID = 0;
                 }
                 // Raised for null as well, so listeners also see the selection being cleared.
                 base.OnAuswahlGeändert();
@@ -111,6 +111,8 @@ namespace WaWi.Artikel.Gebindeverwaltung
                         }
 
                         tbBezeichnung.Text = this.gebindeträger.GebindeträgerArtikel.Bezeichnung;
+                        this.gebindeträgerID = this.gebindeträger.ID;
+                        base.OnAuswahlGeändert();
                     }
                     else
                     {
