@@ -140,7 +140,7 @@ namespace WaWi.Artikel.GlobaleOptionen
                         // Add-Ons vergeben
                         this.globalerWert.Nummer.Nummer = this.tbNummer.Text;
                         // The global value is changed only after every check has passed; a
-                        // cancelled close leaves it as it was loaded.
+                        // close cancelled by a check leaves it as it was loaded.
                         this.globalerWert.Bezeichnung = this.tbBezeichung.Text;
                         this.globalerWert.AddOn = this.tbKürzel.Text;
                         this.globalerWert.Beschreibung = this.tbBeschreibung.Text;
@@ -153,9 +153,8 @@ namespace WaWi.Artikel.GlobaleOptionen
                         // either an amount or a percentage.
                         this.globalerWert.IsProzent = this.ucZuschläge.IsProzent;
 
-                        // Only a duplicate entry is caught: the message is shown but the close is
-                        // not cancelled, so the dialog still ends with OK although the save
-                        // failed.
+                        // Only a duplicate entry is caught: the message is shown and the close is
+                        // cancelled, so the dialog stays open and the entries can be corrected.
                         try
                         {
                             this.globalerWert.Save();
@@ -163,6 +162,7 @@ namespace WaWi.Artikel.GlobaleOptionen
                         catch (DatabaseLibrary.Base.ZephirDuplicateEntryException dee)
                         {
                             ZephirEvents.Notification(dee);
+                            e.Cancel = true;
                         }
                     }
                 }
