@@ -254,6 +254,7 @@ namespace WaWi.Artikel.Inventur
                // or its number; Save writes the number.
                this.Status = (StatusTyp) Enum.Parse(typeof(StatusTyp), reader.GetString("eStatus"));
                this.Wertbasis = (Wertbasis) Enum.Parse(typeof(Wertbasis), reader["eWertbasis"].ToString());
+               this.Fehlmengenbasis = (Fehlmengenbasis) Enum.Parse(typeof(Fehlmengenbasis), reader["eFehlmengenwert"].ToString());
                this.SeriennummerVerwaltung = reader.GetBoolean("bSeriennummer");
                this.ChargennummerVerwaltung = reader.GetBoolean("bChargennummer");
                this.ZeichnungsnummerVerwaltung = reader.GetBoolean("bZeichnungsnummer");
