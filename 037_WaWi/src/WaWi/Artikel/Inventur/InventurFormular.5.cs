@@ -21,6 +21,7 @@ namespace WaWi.Artikel.Inventur
 {
 	public partial class InventurFormular : ZephirBaseForm2
 	{
+		private bool zuordnungFehler;
 		/// <summary>
 		/// Opens the stock-transfer selection dialog. With Neu true it adds a new selection;
 		/// otherwise it edits the first selected row of lvZusammenfassungLagerbuchung, so a row
@@ -160,6 +161,10 @@ namespace WaWi.Artikel.Inventur
 			// Assignments are written before the header fields are copied. New assignment rows
 			// take their InventurID from aktInventur at this point.
 			SpeichernZuordnung();
+			if (zuordnungFehler)
+			{
+				return false;
+			}
 			aktInventur.BearbeiterID = upBearbeiter.UserID;
 			aktInventur.Bezeichnung = tbBezeichnung.Text;
 			aktInventur.Art = GenericEnumWrapper<Art>.GetByID(cobArt.SelectedIndex);
@@ -254,6 +259,7 @@ namespace WaWi.Artikel.Inventur
 		/// </summary>
 		private void SpeichernZuordnung()
 		{
+			zuordnungFehler = false;
 			switch (aktInventur.Art.ID)
 			{
 				case 0:
@@ -271,6 +277,7 @@ namespace WaWi.Artikel.Inventur
 					}
 					catch (Exception ex)
 					{
+						zuordnungFehler = true;
 						ZephirEvents.Notification(ex);
 					}
 					break;
@@ -293,6 +300,7 @@ namespace WaWi.Artikel.Inventur
 					}
 					catch (Exception ex)
 					{
+						zuordnungFehler = true;
 						ZephirEvents.Notification(ex);
 					}
 					break;
@@ -333,7 +341,11 @@ namespace WaWi.Artikel.Inventur
 				// The status is set to Laufend before Speichern, so the saved record and the
 				// overview list already show the stocktake as running.
 				aktInventur.Status = StatusTyp.Laufend;
-				Speichern();
+				if (!Speichern())
+				{
+					aktInventur.Status = StatusTyp.Bearbeitung;
+					return;
+				}
 				gestartet = true;
 				start = false;
 				tsSpeichern.Enabled = false;
@@ -622,8 +634,8 @@ namespace WaWi.Artikel.Inventur
 					if (lb != null)
 					{
 						lvi.SubItems[chZLLagerNummer.Index].Text = lb.Lager.Nummer;
+						lvi.SubItems[chZLLagerBezeichnung.Index].Text = lb.Lager.Bezeichnung;
 					}
-					lvi.SubItems[chZLLagerBezeichnung.Index].Text = lb.Lager.Bezeichnung;
 				}
 				else if (z.Art == ZähllistenAuswahlArt.Lagerbereich)
 				{
