@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
@@ -157,7 +158,7 @@ namespace WaWi.Artikel.Inventur
                 this.dcWert = this.dt.Columns.Add("Wert", typeof(System.String));
                 this.dcGesamt = this.dt.Columns.Add("Gesamt", typeof(System.String));
 
-                foreach (int ID in this.IDArray)
+                foreach (int ID in this.IDArray.Distinct())
                 {
 
                     this.AddRowRichtig(ID, Current.InventurID);
