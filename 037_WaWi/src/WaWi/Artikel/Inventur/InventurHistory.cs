@@ -28,7 +28,7 @@ namespace WaWi.Artikel.Inventur
                 {
                     EntityBezeichnung = "Inventur",
                     Tabelle = Tables.Inventur,
-                    EntityGeschlecht=Geschlecht.männlich
+                    EntityGeschlecht=Geschlecht.Weiblich
                 };
             }
         }
