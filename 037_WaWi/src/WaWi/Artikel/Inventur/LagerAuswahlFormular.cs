@@ -32,7 +32,7 @@ namespace WaWi.Artikel.Inventur
         UmlagerungLagervariante aktLagervariante;
         /// <summary>
         /// Keyed by storage place ID, so several stock rows for the same place end up as one list
-        /// row with their quantities added.
+        /// row holding the quantities of that place's objects.
         /// </summary>
         System.Collections.Generic.Dictionary<int, UmlagerungLagervariante> lagerplätze = new System.Collections.Generic.Dictionary<int, UmlagerungLagervariante>();
 
@@ -141,6 +141,8 @@ namespace WaWi.Artikel.Inventur
         public void ErmittleLagerplätze(UmlagerungLagervariante LV)
         {
             // Lagerplätze holen
+            if (lagerplätze.ContainsKey(LV.lagerplatzID))
+                return;
             try
             {
                 using (IDataReaderEx reader = dbConn.getResultReaderEx("SELECT leo.LagerplatzID,lp.aBez,leo.fpMenge FROM LagerVariante lv JOIN Lagereinzelobjekte leo ON leo.VariantenID=lv.VariantenID AND leo.fapid IS NULL JOIN LagerPlatz lp ON lp.LagerplatzID=leo.LagerplatzID AND lp.LagerplatzID=lv.LagerplatzID WHERE lv.LagerVarianteID=" + LV.lagervarianteID))
