@@ -294,7 +294,13 @@ namespace WaWi.Artikel.Inventur
             // several selected clears the area list and the loaded warehouse.
             if (LagerListView.SelectedItems.Count == 1)
             {
+                lager = null;
                 LagerLaden((int)LagerListView.SelectedItems[0].Tag);
+                if (lager == null)
+                {
+                    BereicheListView.Items.Clear();
+                    return;
+                }
 
                 foreach (LagerBereich lBereich in lager.LagerBereiche)
                 {
