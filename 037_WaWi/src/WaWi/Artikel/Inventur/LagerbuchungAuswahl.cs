@@ -254,6 +254,10 @@ namespace WaWi.Artikel.Inventur
 
                     string artikelbez = this.ArtikelName(artID);
 
+                    // The bookings written so far are rolled back first, so the repair runs outside
+                    // the save transaction.
+                    dbConn.Rollback();
+
                     // After a successful repair, every open transaction level is committed so the
                     // repair is kept. The save still stops, because the available quantities may
                     // have shifted.
