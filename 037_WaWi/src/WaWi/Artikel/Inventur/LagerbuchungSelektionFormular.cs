@@ -334,12 +334,13 @@ namespace WaWi.Artikel.Inventur
 							// For serial-tracked articles, the quantity comes from the single
 							// objects on the source bin, and the field becomes read-only. Each
 							// object is appended to the selection and its quantity is added.
-							// Nothing is cleared first, so choosing a source again adds to what is
-							// already listed.
+							// Objects listed for an earlier source are cleared first.
 							if (ucArtikelPicker.Artikel != null && ausgangslager.lagerbereichID != 0 && ucArtikelPicker.Artikel.NummernverwaltungInLager)
 							{
 								tbUmlagerungsmenge.ReadOnly = true;
 								LagerPlatz lagerPlatz2 = LagerManager.GetLagerPlatz(ausgangslager.lagerplatzID);
+								lagerbuchungselektion.leoobjektliste.Clear();
+								lagerbuchungselektion.umlagerungsmenge = 0m;
 								foreach (LagerEinzelobjekt lagerEinzelObjekt in ucArtikelPicker.Artikel.LagerEinzelObjekte)
 								{
 									if (lagerEinzelObjekt.LagerplatzID == lagerPlatz2.ID)
