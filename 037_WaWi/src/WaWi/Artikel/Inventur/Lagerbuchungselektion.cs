@@ -93,6 +93,7 @@ namespace WaWi.Artikel.Inventur
                             "Fehler beim Lesen der Daten aus Selectionsvorgaben aufgetreten."));
                     }
                     vorgArt = VorgArt.GetByID(dr.GetInt32("eArt"));
+                    Name = dr.GetString("aName");
                     VonID = dr.GetDecimal("fpVon");
                     BisID = dr.GetDecimal("fpBis");
                     vorgVerknuepfung = (VorgVerknuepfung)dr.GetInt32("eVerknuepfung");
@@ -102,6 +103,7 @@ namespace WaWi.Artikel.Inventur
                     zielLagerOrtID = dr.GetInt32("ZiellagerOrtID");
                     zielLOBereichID = dr.GetInt32("ZielLOBereichID");
                     zielLOPlatzID = dr.GetInt32("ZielLOPlatzID");
+                    ZuordnungsID = ID;
                 }
             }
             catch (Exception ex)
@@ -120,8 +122,8 @@ namespace WaWi.Artikel.Inventur
             try
             {
                 dbConn.BeginTransaction();
-                // The new ID goes into selektionsvorgabeID, while Update keys on ZuordnungsID;
-                // these are different fields.
+                // The new ID goes into selektionsvorgabeID and into ZuordnungsID, on which Update
+                // keys.
                 selektionsvorgabeID = dbConn.InsertValues_ID("lagerbuchungselektion", new[] {new Parameter("eArt", (int)vorgArt),
                                                                 new Parameter("aName", Name),
                                                                 new Parameter("fpVon", VonID),
@@ -133,6 +135,7 @@ namespace WaWi.Artikel.Inventur
                                                                 new Parameter("ZiellagerOrtID", zielLagerOrtID),
                                                                 new Parameter("ZielLOBereichID", zielLOBereichID),
                                                                 new Parameter("ZielLOPlatzID", zielLOPlatzID)});
+                ZuordnungsID = selektionsvorgabeID;
                 dbConn.Commit();
             }
             catch (Exception ex)
