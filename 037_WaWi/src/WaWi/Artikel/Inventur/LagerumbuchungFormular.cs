@@ -231,6 +231,7 @@ namespace WaWi.Artikel.Inventur
 
                 // If nothing was booked, the header is deleted inside the same transaction, so no
                 // empty run is left after the commit.
+                string meldung;
                 if (dictUmgelagerteArtikel.Count > 0)
                 {
                     inventurKopf.abschluss = this.dbConn.GetDateTime();
@@ -239,18 +240,18 @@ namespace WaWi.Artikel.Inventur
 
                     if (dictUmgelagerteArtikel.Count == 1)
                     {
-                        FenvitoEvents.Notification(Sprachtools.Translate("Es wurden ein Artikel umgelagert."));
+                        meldung = Sprachtools.Translate("Es wurden ein Artikel umgelagert.");
                     }
                     else
                     {
-                        FenvitoEvents.Notification(Sprachtools.Translate("Es wurden {0} Artikel umgelagert.", dictUmgelagerteArtikel.Count));
+                        meldung = Sprachtools.Translate("Es wurden {0} Artikel umgelagert.", dictUmgelagerteArtikel.Count);
                     }
                 }
                 else
                 {
                     inventurKopf.Delete(); 
           
-                    FenvitoEvents.Notification(Sprachtools.Translate("Es wurden KEINE Artikel umgelagert."));
+                    meldung = Sprachtools.Translate("Es wurden KEINE Artikel umgelagert.");
                 }
 
                 // Jetzt noch die alten, leeren LagerVariantenen löschen..... (oder alle Werte auf Null setzen).
@@ -272,6 +273,7 @@ namespace WaWi.Artikel.Inventur
                 }
 
                 this.dbConn.Commit();
+                FenvitoEvents.Notification(meldung);
             }
             catch (Exception e)
             {
@@ -307,10 +309,12 @@ namespace WaWi.Artikel.Inventur
             string artikelNummerVon = "";
             string artikelNummerBis = "";
 
+            LaufnummerAlpha laufnummer = new LaufnummerAlpha(NummerTyp.Artikelnummer.ToString(), "varianten", "aArtikelnummer", null, false);
+
             string sqlVarianten = "SELECT v.aArtikelNummer FROM lagereinzelobjekte leo " +
                 "JOIN varianten v ON leo.VariantenID = v.VariantenID " +
                 "WHERE leo.LagerplatzID = " + this.ucLagerpickerAusgang.Lagerplatz.ID + " " +
-                "GROUP BY v.aArtikelNummer ORDER BY v.aArtikelNummer ASC";
+                "GROUP BY v.aArtikelNummer ORDER BY " + (laufnummer.IsAlpha ? "v.aArtikelNummer" : "(0 + v.aArtikelNummer)") + " ASC";
 
             using (IDataReaderEx dr = this.dbConn.getResultReaderEx(sqlVarianten))
             {
@@ -335,7 +339,6 @@ namespace WaWi.Artikel.Inventur
             }
             // IsAlpha decides between text and numeric comparison. "0 + column" compares as
             // numbers, so 9 lies below 10; as text, "10" sorts before "9".
-            LaufnummerAlpha laufnummer = new LaufnummerAlpha(NummerTyp.Artikelnummer.ToString(), "varianten", "aArtikelnummer", null, false);
 
             string variantenwhere = " AND ("
                 + (laufnummer.IsAlpha
