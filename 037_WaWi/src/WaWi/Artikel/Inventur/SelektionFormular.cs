@@ -173,7 +173,7 @@ namespace WaWi.Artikel.Inventur
 						e.Cancel = true;
 						return;
 					}
-					if (!this.cbUnendlich.Checked && string.IsNullOrEmpty(dtbVon.Text))
+					if (!this.cbUnendlich.Checked && string.IsNullOrEmpty(dtbBis.Text))
 					{
 						MessageBox.Show(this, Sprachtools.Translate("Geben Sie eine Maximalmenge an."), Sprachtools.S_Hinweis, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 						e.Cancel = true;
@@ -340,7 +340,7 @@ namespace WaWi.Artikel.Inventur
 
 					#region maximaler Zeitpunkt
 					// Wenn bis Datum leer ist, dann als max. Datum 2038-01-01 setzen.
-					if (ucDateTimeBis.ZephirValue == null)
+					if (ucDateTimeBis.ZephirValue == null || ucDateTimeBis.ZephirValue == ucDateTimeBis.MinDate)
 					{
 						// As an OLE automation date, 2038-01-01 is 50406. The empty text marks the
 						// limit as set by default and not entered.
@@ -779,7 +779,7 @@ namespace WaWi.Artikel.Inventur
 					// Nach redundanz prüfen
 					if (ls.LagerSuchpanel.LagerListView.SelectedItems.Count == 1)
 					{
-						if ((this.aktuelleLagerzuordnung.LagerBereichID == 0) && (this.aktuelleLagerzuordnung.LagerID == (int)ls.LagerSuchpanel.LagerListView.SelectedItems[0].Tag) && (ls.LagerSuchpanel.LagerListView.SelectedItems.Count == 0))
+						if ((this.aktuelleLagerzuordnung.LagerBereichID == 0) && (this.aktuelleLagerzuordnung.LagerID == (int)ls.LagerSuchpanel.LagerListView.SelectedItems[0].Tag) && (ls.LagerSuchpanel.BereicheListView.SelectedItems.Count == 0))
 						{
 							redundant = false;
 						}
