@@ -266,6 +266,22 @@ namespace WaWi.Artikel.Inventur
                                 artikelpositionen.Add(new UmlagerungsListeTag(Il));
                             }
                         }
+                        else
+                        {
+                            bool cz = false;
+                            foreach (UmlagerungsListeTag Ult in artikelpositionen)
+                            {
+                                if (Ult.SelbeLagerVariante(Il))
+                                {
+                                    Ult.AddIvLb(Il);
+                                    cz = true;
+                                }
+                            }
+                            if (!cz)
+                            {
+                                artikelpositionen.Add(new UmlagerungsListeTag(Il));
+                            }
+                        }
                         break;
                     // Serial tracking takes precedence. Next comes the combination of batch and
                     // drawing number, where both keys must match, and then batch or drawing number
@@ -313,6 +329,22 @@ namespace WaWi.Artikel.Inventur
                             foreach (UmlagerungsListeTag Ult in artikelpositionen)
                             {
                                 if (Ult.SelbeZeichnung(Il))
+                                {
+                                    Ult.AddIvLb(Il);
+                                    scz = true;
+                                }
+                            }
+                            if (!scz)
+                            {
+                                artikelpositionen.Add(new UmlagerungsListeTag(Il));
+                            }
+                        }
+                        else
+                        {
+                            bool scz = false;
+                            foreach (UmlagerungsListeTag Ult in artikelpositionen)
+                            {
+                                if (Ult.SelbeLagerVariante(Il))
                                 {
                                     Ult.AddIvLb(Il);
                                     scz = true;
