@@ -270,6 +270,22 @@ namespace WaWi.Artikel.Inventur
                                 artikelpositionen.Add(new UmlagerungsListeTag(Il));
                             }
                         }
+                        else
+                        {
+                            bool czk = false;
+                            foreach (UmlagerungsListeTag Ult in artikelpositionen)
+                            {
+                                if (Ult.SelbeLagerVariante(Il))
+                                {
+                                    Ult.AddIvLb(Il);
+                                    czk = true;
+                                }
+                            }
+                            if (!czk)
+                            {
+                                artikelpositionen.Add(new UmlagerungsListeTag(Il));
+                            }
+                        }
                         break;
                     // Serial tracking takes precedence. Next comes the combination of batch and
                     // drawing number, where both keys must match, and then batch or drawing number
@@ -323,6 +339,22 @@ namespace WaWi.Artikel.Inventur
                                 }
                             }
                             if (!scz)
+                            {
+                                artikelpositionen.Add(new UmlagerungsListeTag(Il));
+                            }
+                        }
+                        else
+                        {
+                            bool sczk = false;
+                            foreach (UmlagerungsListeTag Ult in artikelpositionen)
+                            {
+                                if (Ult.SelbeLagerVariante(Il))
+                                {
+                                    Ult.AddIvLb(Il);
+                                    sczk = true;
+                                }
+                            }
+                            if (!sczk)
                             {
                                 artikelpositionen.Add(new UmlagerungsListeTag(Il));
                             }
