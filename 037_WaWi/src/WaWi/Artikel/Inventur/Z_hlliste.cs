@@ -363,7 +363,7 @@ namespace WaWi.Artikel.Inventur
             // becomes "12•5•7".
             if (IV.LagerplatzID == InventurVariante.Kundenkonsignationslagerplatz.ID)
             {
-                key += ('•' + IV.KundenID).ToString();
+                key += "•" + IV.KundenID.ToString();
             }
             if (dictionary.ContainsKey(key))
             {
@@ -616,11 +616,19 @@ namespace WaWi.Artikel.Inventur
         public void SpeichernAlleArtikel()
         {
             dbConn.BeginTransaction();
-            foreach (var iv in inventurVarianten)
+            try
             {
-                iv.Save(false);
+                foreach (var iv in inventurVarianten)
+                {
+                    iv.Save(false);
+                }
+                dbConn.Commit();
             }
-            dbConn.Commit();
+            catch (Exception)
+            {
+                dbConn.Rollback();
+                throw;
+            }
         }
         /// <summary>
         /// An abort rolls back every save made so far; the dialog is then left open for the caller.
@@ -630,31 +638,39 @@ namespace WaWi.Artikel.Inventur
             dbConn.BeginTransaction();
             var count = inventurVarianten.Count;
             int num = 0;
-            if (IPD != null)
+            try
             {
-                IPD.SetMaximum(count);
-            }
-            foreach (var inventurVariante in inventurVarianten)
-            {
-                if (inventurVariante.Modified)
-                {
-                    inventurVariante.Save(false);
-                }
-
                 if (IPD != null)
                 {
-                    num++;
-                    IPD.SetText(Sprachtools.Translate("{0} von {1} Positionen gespeichert.", num, count));
-                    IPD.Increment(1);
-                    if (IPD.Aborted)
-                    {
-                        dbConn.Rollback();
-                        return;
-                    }
+                    IPD.SetMaximum(count);
                 }
+                foreach (var inventurVariante in inventurVarianten)
+                {
+                    if (inventurVariante.Modified)
+                    {
+                        inventurVariante.Save(false);
+                    }
 
+                    if (IPD != null)
+                    {
+                        num++;
+                        IPD.SetText(Sprachtools.Translate("{0} von {1} Positionen gespeichert.", num, count));
+                        IPD.Increment(1);
+                        if (IPD.Aborted)
+                        {
+                            dbConn.Rollback();
+                            return;
+                        }
+                    }
+
+                }
+                dbConn.Commit();
             }
-            dbConn.Commit();
+            catch (Exception)
+            {
+                dbConn.Rollback();
+                throw;
+            }
             if (IPD != null)
             {
                 IPD.CloseDialog(false);
