@@ -56,6 +56,7 @@ namespace WaWi.Artikel.Inventur
 			{
 				e.Cancel = true;
 			}
+			base.OnClosing(e);
 		}
 
 		/// <summary>
