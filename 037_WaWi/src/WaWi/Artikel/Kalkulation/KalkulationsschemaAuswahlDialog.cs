@@ -61,7 +61,8 @@ namespace WaWi.Artikel.Kalkulation
       if ((keyData == ZephirTastenBelegung.GetKey(ZephirKeyActions.Endeingabe)) ||
           (keyData == ZephirTastenBelegung.GetKey(ZephirKeyActions.Enter)))
       {
-        DialogResult = DialogResult.OK;
+        if (buOK.Enabled)
+          DialogResult = DialogResult.OK;
         buOK_Click(null, null);
         return true;
       }
