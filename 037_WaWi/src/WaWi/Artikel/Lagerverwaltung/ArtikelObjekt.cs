@@ -213,6 +213,10 @@ namespace WaWi.Artikel.Lagerverwaltung
             }
             set
             {
+                if (this.artikelID != value)
+                {
+                    this.artikel = null;
+                }
                 this.artikelID = value;
             }
         }
