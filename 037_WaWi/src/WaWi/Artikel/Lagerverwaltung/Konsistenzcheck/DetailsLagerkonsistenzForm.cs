@@ -26,6 +26,7 @@ namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
 		private List<WindowsControlLibrary.Misc.AnzeigeObjekt> AnzeigeObjekte;
 		private int X;
 		private int Y;
+		private ToolTip ttReparatur;
 		private System.ComponentModel.IContainer components;
 		#region Controls
 		private WindowsControlLibrary.BaseControls.ZephirTabControl tcDetails;
@@ -478,13 +479,14 @@ namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
 							fal = ((LagerKonsistenzForm)f1).lbw;
 						}
 					}
-					// All collected articles are repaired in one call. Any exception is only
-					// traced, and the finally block still unlocks and refreshes.
+					// All collected articles are repaired in one call. Any exception is traced
+					// and shown to the user, and the finally block still unlocks and refreshes.
 					this.lko.LagerbeständeReparieren(mlro, fal);
 				}
 				catch(Exception fe)
 				{
 					Trace.WriteLine(fe.Message, "DetailsLagerKonsistenzForm");
+					MessageBox.Show(this, fe.Message, Sprachtools.S_Hinweis, MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
 				finally
 				{
@@ -650,6 +652,7 @@ namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
 			this.tbLBW.Clear();
 			this.tbLEO.Clear();
 			this.tbLV.Clear();
+			this.tbArtikel.Clear();
 			this.LIAO = null;
 			this.lvLBWDetails.Items.Clear();
 			this.lvReparatur.Items.Clear();
@@ -854,12 +857,11 @@ namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
 		}
 
 		/// <summary>
-		/// Index 1 is assumed to be the repair tab. This index depends on which tabs are currently
-		/// present and in what order.
+		/// Refreshes the suggestions when the repair tab becomes the selected tab.
 		/// </summary>
 		private void tcDetails_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if(this.tcDetails.SelectedIndex == 1)
+			if(this.tcDetails.SelectedTab == this.tpReparatur)
 				if(LIAO != null)
 					Set_lvReparatur();
 		}
@@ -993,8 +995,9 @@ namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
 			ListViewHitTestInfo lvhti = lvReparatur.HitTest(this.X, this.Y);
 			if(lvhti.Item != null)
 			{
-				ToolTip tt = new ToolTip();
-				tt.Show((string)lvhti.Item.Tag, this.lvReparatur);
+				if(this.ttReparatur == null)
+					this.ttReparatur = new ToolTip(this.components);
+				this.ttReparatur.Show((string)lvhti.Item.Tag, this.lvReparatur);
 			}
 		}
 
