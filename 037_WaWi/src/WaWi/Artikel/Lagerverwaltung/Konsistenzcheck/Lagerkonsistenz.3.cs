@@ -289,9 +289,10 @@ namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
                                 dbConn.nonquery("CREATE TEMPORARY TABLE IF NOT EXISTS tmp_verfuegt2 SELECT * FROM tmp_verfuegt WHERE FALSE");
                                 dbConn.nonquery("TRUNCATE tmp_verfuegt2");
                                 dbConn.InsertSelect("tmp_verfuegt2", "tmp_verfuegt", "PIdx=" + zephirDataTable.GetString("PIdx"), parameter.ToArray());
-                                // Unlike the first pass, the original row is not reduced here;
-                                // only the remainder logic below changes it.
+                                // As in the first pass, the original row is reduced by the
+                                // quantity given to the copy.
                                 dbConn.InsertSelect("tmp_verfuegt", "tmp_verfuegt2", null, parameter.ToArray());
+                                zephirDataTable[Bxz] = zephirDataTable.GetDecimal(Bxz) - objMenge;
                             }
                             zephirDataTable2.RemoveRow();
                             if (zephirDataTable2.EOF && zephirDataTable2.RowCount > 0) // back to an own-location row passed over earlier
