@@ -178,7 +178,7 @@ namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
 						{
 							
 							// This differs from the first loop: count is increased before the
-							// match test, and the original row is not reduced after a copy.
+							// match test.
 							count += MengeBO;
 							if(dtBO.RowCount == 1 && BfpMenge == count)
 							{
@@ -212,6 +212,7 @@ namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
 								dbConn.nonquery("TRUNCATE tmp_bestellt2");
 								dbConn.InsertSelect("tmp_bestellt2","tmp_bestellt","PIdx="+dt.GetString("PIdx"),ArrayTmpBestellt.ToArray());
 								dbConn.InsertSelect("tmp_bestellt","tmp_bestellt2",null,ArrayTmpBestellt.ToArray());		
+								dt[Bxz] = dt.GetDecimal(Bxz) - MengeBO;
 							}
 							dtBO.RemoveRow();
 							if(dtBO.EOF && dtBO.RowCount > 0) // back to an own-location row passed over earlier
