@@ -682,15 +682,15 @@ namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
 
         public void ArtikelLagerwerteAbweichnungenReparieren()
         {
-            dbConn.nonquery("update varianten vset v.fpbestand=(select(sum(lv.fpbestand))from lagervariante lv,varianten v where lv.variantenID=v.variantenID),\n" +
-              "v.fpbestellt=(select(sum(lv.fpbestellt))from lagervariante lv,varianten v where lv.variantenID=v.variantenID),\n" +
-              "v.fpverfuegt=(select(sum(lv.fpverfuegt))from lagervariante lv,varianten v where lv.variantenID=v.variantenID),\n" +
-              "v.fpProduziert=(select(sum(lv.fpInProduktion))from lagervariante lv,varianten v where lv.variantenID=v.variantenID)\n" +
+            dbConn.nonquery("update varianten v set v.fpbestand=(select(sum(lv.fpbestand))from lagervariante lv where lv.variantenID=v.variantenID),\n" +
+              "v.fpbestellt=(select(sum(lv.fpbestellt))from lagervariante lv where lv.variantenID=v.variantenID),\n" +
+              "v.fpverfuegt=(select(sum(lv.fpverfuegt))from lagervariante lv where lv.variantenID=v.variantenID),\n" +
+              "v.fpProduziert=(select(sum(lv.fpInProduktion))from lagervariante lv where lv.variantenID=v.variantenID)\n" +
               "where v.aAddon=''\n" +
-              "AND(v.fpbestand!=(select(sum(lv.fpbestand))from lagervariante lv,varianten v where lv.variantenID=v.variantenID)\n" +
-              "or v.fpbestellt!=(select(sum(lv.fpbestellt))from lagervariante lv,varianten v where lv.variantenID=v.variantenID)\n" +
-              "or v.fpverfuegt!=(select(sum(lv.fpverfuegt))from lagervariante lv,varianten v where lv.variantenID=v.variantenID)\n" +
-              "or v.fpProduziert!=(select(sum(lv.fpInProduktion))from lagervariante lv,varianten v where lv.variantenID=v.variantenID))");
+              "AND(v.fpbestand!=(select(sum(lv.fpbestand))from lagervariante lv where lv.variantenID=v.variantenID)\n" +
+              "or v.fpbestellt!=(select(sum(lv.fpbestellt))from lagervariante lv where lv.variantenID=v.variantenID)\n" +
+              "or v.fpverfuegt!=(select(sum(lv.fpverfuegt))from lagervariante lv where lv.variantenID=v.variantenID)\n" +
+              "or v.fpProduziert!=(select(sum(lv.fpInProduktion))from lagervariante lv where lv.variantenID=v.variantenID))");
         }
 
         public void KorrigiereBestelltVerfügtAbweichnungen()
