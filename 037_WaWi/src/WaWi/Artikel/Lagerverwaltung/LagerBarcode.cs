@@ -260,6 +260,7 @@ namespace WaWi.Artikel.Lagerverwaltung
             // GetTempFileName creates an empty file on disk; the path is passed by ref, so the
             // renderer may replace it.
             string TempGrafik = System.IO.Path.GetTempFileName();
+            string ErzeugteGrafik = TempGrafik;
             // The small variant uses 100 and 135 in place of 180 and 150 for the two size
             // arguments.
             if (WaWi.Artikel.Artikelstamm.BarcodeHelper.Barcode2Grafik(
@@ -267,7 +268,16 @@ namespace WaWi.Artikel.Lagerverwaltung
                 true, (KleinerBC ? 135 : 150), 0, ref TempGrafik, Labelsize))
                 return TempGrafik;
             else
+            {
+                try
+                {
+                    System.IO.File.Delete(ErzeugteGrafik);
+                    if (!string.IsNullOrEmpty(TempGrafik) && TempGrafik != ErzeugteGrafik)
+                        System.IO.File.Delete(TempGrafik);
+                }
+                catch (System.Exception) { }
                 return "";
+            }
         }
         /// <summary>
         /// Existiert die Schriftart f&uuml;r den Code128-Barcode (Erstmal auf dem localen Rechner)?
@@ -275,10 +285,12 @@ namespace WaWi.Artikel.Lagerverwaltung
         /// <returns>Ist die Code128-Schriftart installiert?</returns>
         public static bool PossesFont4BarCode_C128()
         {
-            System.Drawing.Text.InstalledFontCollection fc = new System.Drawing.Text.InstalledFontCollection();
-            // The family name must match "Code 128" exactly, and only fonts installed on this
-            // machine are checked.
-            return fc.Families.Any(ff => ff.Name == "Code 128");
+            using (System.Drawing.Text.InstalledFontCollection fc = new System.Drawing.Text.InstalledFontCollection())
+            {
+                // The family name must match "Code 128" exactly, and only fonts installed on this
+                // machine are checked.
+                return fc.Families.Any(ff => ff.Name == "Code 128");
+            }
         }
         /// <summary>
         /// Ereignishandler für das Schliessen des PreviewForms.
