@@ -1074,7 +1074,7 @@ namespace WaWi.Artikel.Lagerverwaltung
                     towerausgelagert = reader.GetBoolean("bTowerAusgelagert");
                     herstellerID = reader.GetNullsafeInt("herstellerID");
                     fertigungsauftragpositionID = reader.GetNullsafeInt("FapID");
-                    nullMengeSperrFlag = reader.GetBoolean("xNullMengeFlag");
+                    nullMengeSperrFlag = !reader.GetBoolean("xNullMengeFlag");
                     einkaufpositionID = reader.GetNullsafeInt("EinkaufArtikelPositionenID");
                     einkaufsBelegID = reader.GetNullsafeInt("EinkaufsBelegID");
                     ekfaktorID = reader.GetNullsafeInt("EKFaktorID");
@@ -1298,7 +1298,7 @@ namespace WaWi.Artikel.Lagerverwaltung
         {
             // Suche alle Lagereinzelobjekte die keine Verpackung haben (in irgendeinem Gebinde)
             return LoadMultipleDataSets(leoSelectGebindeLeftJoin + "leo.VariantenID=" + Artikelid.ToString() + SQLTypBedingung(Typ) +
-                                        (LP != null ? " AND leo.lagerplatzID=" + LP.ID.ToString() : "") + " AND g.GebindeID IS NULL ");
+                                        (LP != null ? " AND leo.lagerplatzID=" + LP.ID.ToString() : "") + " AND gLeoZuo.GebindeID IS NULL ");
         }
 
         public static LEOList GetLagereinzelobjekteOptionalAufGebinde(int Artikelid, LagerPlatz LP, LEOTyp Typ,int gebindeID)
@@ -1306,7 +1306,7 @@ namespace WaWi.Artikel.Lagerverwaltung
             // gLeoZuo.LagerEinzelObjektID == NULL => es sollen alle Lagereinzelobjekte, die nicht zugeordnet sind
             return LoadMultipleDataSets(leoSelect + "leo.VariantenID=" + Artikelid.ToString() + SQLTypBedingung(Typ) +
                                         (LP != null ? " AND leo.lagerplatzID=" + LP.ID.ToString() : "")
-                                        + " LEFT JOIN" + " gebindelagereinzelobjektzuordnungen gLeoZuo ON leo.LagerObjektID = gLeoZuo.LagerEinzelObjektID " + (gebindeID > 0 ? " AND gLeoZuo.GebindeID =" + gebindeID.ToString() : " AND gLeoZuo.GebindeID IS NULL"));
+                                        + (gebindeID > 0 ? " AND gLeoZuo.GebindeID =" + gebindeID.ToString() : " AND gLeoZuo.GebindeID IS NULL"));
         }
 
         public static LEOList GetLagereinzelobjekte(int ArtikelID, LagerPlatz Lagerplatz, LEOTyp Typ, Lagerhaltungsstrategien LHS)
@@ -1401,7 +1401,7 @@ namespace WaWi.Artikel.Lagerverwaltung
                 // With charge number proposals on, FIFO also sorts by charge; LIFO below reverses
                 // it.
                 if (aktWaWiEinr.ChargenNrVorschlag)
-                    result = " ORDER BY dateEinkauf ASC, aChargenNummer ASC, LagerObjektID DESC";
+                    result = " ORDER BY dateEinkauf ASC, aChargenNummer ASC, LagerObjektID ASC";
                 else
                     result = " ORDER BY dateEinkauf ASC, LagerObjektID ASC";
             }
@@ -1518,10 +1518,10 @@ namespace WaWi.Artikel.Lagerverwaltung
                 dt_LPs_negativ.First();
                 while (!dt_LPs_negativ.EOF)
                 {
-                    // This query does not repeat the blank-number filter. It takes every
-                    // non-production object with quantity ≤ 0 at this place and variant, newest ID
-                    // first.
-                    List<int> listIDs = dbCon.getSingleColumn_Int32("SELECT LagerobjektID FROM lagereinzelobjekte WHERE FapID IS NULL AND fpMenge<=0 AND VariantenID=" + dt_LPs_negativ.GetString("VariantenID") + " AND LagerplatzID=" + dt_LPs_negativ.GetString("LagerplatzID") + " ORDER BY 1 DESC");
+                    // This query repeats the blank-number filter. It takes every non-production
+                    // object with quantity ≤ 0 and all four numbers blank at this place and
+                    // variant, newest ID first.
+                    List<int> listIDs = dbCon.getSingleColumn_Int32("SELECT LagerobjektID FROM lagereinzelobjekte WHERE FapID IS NULL AND fpMenge<=0 AND VariantenID=" + dt_LPs_negativ.GetString("VariantenID") + " AND LagerplatzID=" + dt_LPs_negativ.GetString("LagerplatzID") + " AND TRIM(aSeriennummer)='' AND TRIM(aChargennummer)='' AND TRIM(aZeichnungsnummer)='' AND TRIM(aVersion)=''" + " ORDER BY 1 DESC");
                     // With one or no object nothing can be merged, but the place/variant pair
                     // still goes on to the positive/negative netting below.
                     if (listIDs.Count < 2)
@@ -1863,10 +1863,10 @@ namespace WaWi.Artikel.Lagerverwaltung
 
             try
             {
-                // Groups the non-production, unflagged objects with nonzero quantity by charge and
-                // keeps charges whose quantities sum to zero. Example: charge objects with +5 and
-                // -5 qualify. Objects with a blank charge form one group as well.
-                string strSelectSQL = "SELECT leo.* FROM lagereinzelobjekte leo WHERE leo.fpMenge<>0 AND fapID IS NULL AND xNullMengeFlag=0 GROUP BY leo.aChargennummer HAVING SUM(leo.fpMenge) = 0 ORDER BY leo.aChargennummer ASC";
+                // Groups the non-production, unflagged objects with nonzero quantity by variant,
+                // place and charge and keeps groups whose quantities sum to zero. Example: charge
+                // objects with +5 and -5 qualify. Objects with a blank charge are not grouped.
+                string strSelectSQL = "SELECT leo.* FROM lagereinzelobjekte leo WHERE leo.fpMenge<>0 AND fapID IS NULL AND xNullMengeFlag=0 AND TRIM(leo.aChargennummer)<>'' GROUP BY leo.VariantenID, leo.LagerplatzID, leo.aChargennummer HAVING SUM(leo.fpMenge) = 0 ORDER BY leo.aChargennummer ASC";
                 ZephirDataTable ZephirDT = new ZephirDataTable(dbCon, strSelectSQL);
                 bool selectErgebnis = ZephirDT.RowCount > 0;
                 if (selectErgebnis)
@@ -1875,9 +1875,9 @@ namespace WaWi.Artikel.Lagerverwaltung
                     while (!ZephirDT.EOF)
                     {
                         string chargenNr = ZephirDT.GetString("aChargennummer");
-                        // This deletes every unflagged non-production row of the charge, including
-                        // rows with quantity 0 that the select did not count.
-                        dbCon.nonquery("DELETE FROM lagereinzelobjekte WHERE aChargennummer='" + DbTools.Escape(chargenNr) + "' AND fapID IS NULL AND xNullMengeFlag=0");
+                        // This deletes every unflagged non-production row of the charge for this
+                        // variant and place, including rows with quantity 0 that the select did not count.
+                        dbCon.nonquery("DELETE FROM lagereinzelobjekte WHERE aChargennummer='" + DbTools.Escape(chargenNr) + "' AND VariantenID=? AND LagerplatzID=? AND fapID IS NULL AND xNullMengeFlag=0", new Parameter("VariantenID", ZephirDT.GetInt32("VariantenID")), new Parameter("LagerplatzID", ZephirDT.GetValue("LagerplatzID")));
                         ZephirDT.Next();
                     }
                 }
