@@ -381,7 +381,7 @@ namespace WaWi.Artikel.Lagerverwaltung
 
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			return id.GetHashCode();
 		}
 
 		private void Insert()
@@ -390,7 +390,9 @@ namespace WaWi.Artikel.Lagerverwaltung
 			// object's own Nummer of 0, which never raises the maximum.
 			bereich.Lagerplätze.Add(this);
 
-			dbConn.BeginTransaction();
+			IDbTransaction trans = dbConn.BeginTransaction();
+			try
+			{
 
 			// A preset Nummer is kept; otherwise it becomes the highest Nummer in the area plus
 			// one, e.g. existing 1, 2 and 5 give 6.
@@ -414,6 +416,13 @@ namespace WaWi.Artikel.Lagerverwaltung
             isNew = true;
 
 			dbConn.Commit();
+			}
+			catch (Exception)
+			{
+				trans.Rollback();
+				bereich.Lagerplätze.Remove(this);
+				throw;
+			}
 
 			AddToManager(id);
 		}
