@@ -290,7 +290,8 @@ namespace WaWi.Artikel.Lagerverwaltung
                         {
                             li.ForeColor = Color.Blue;
                         }
-                        lvLager.Items.Add(li);
+                        if (x < DisplayMax)
+                            lvLager.Items.Add(li);
                         // Counts only rows that passed the item and type filters, not every row
                         // read.
                         x++;
