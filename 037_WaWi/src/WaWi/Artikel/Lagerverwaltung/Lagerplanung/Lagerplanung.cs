@@ -530,6 +530,8 @@ namespace WaWi.Artikel.Lagerverwaltung.Lagerplanung
 			{
 				Bestellt = false; Produziert = false;
 			}
+			if (!Bestellt && !Verfügt && !Reserviert && !Produziert)
+				return decimal.Zero;
 
 			string wherePlatz = "";
 			string join = "";
@@ -627,7 +629,7 @@ namespace WaWi.Artikel.Lagerverwaltung.Lagerplanung
 
 			// Removes the comma after the last subquery, whichever kinds were selected; the
 			// produced block has none to remove.
-			tmpQuery = tmpQuery.TrimEnd(',');
+			tmpQuery = tmpQuery.TrimEnd(',', ' ');
 			decimal retval = 0;
 			using (IDataReaderEx tmpReader = User.Current.Datenbankverbindung.getResultReaderEx(tmpQuery, param))
 				if (tmpReader.Read())
@@ -710,6 +712,7 @@ namespace WaWi.Artikel.Lagerverwaltung.Lagerplanung
 			DB_Connection dbConn  = User.Current.Datenbankverbindung;
 			int           LagerID = NeuerLagerplatz.ID;
 			int           retval = 0;
+			List<Action> rückgängig = new List<Action>();
 			IDbTransaction transaction = null;
 			try
 			{
@@ -752,6 +755,11 @@ namespace WaWi.Artikel.Lagerverwaltung.Lagerplanung
 							{
 								if (Lpl.lagerPlatz != NeuerLagerplatz && Lpl.LagerplanungsTyp == LagerplanungsTyp.GetPlanungstyp(Beleg.BelegTyp, ArtPos))
 								{
+									var alterZiel = ArtPos.ZielLager;
+									LagerPlatz alterPlatz = Lpl.lagerPlatz;
+									IArtikelPosition posAlt = ArtPos;
+									Lagerplanung lplAlt = Lpl;
+									rückgängig.Add(() => { posAlt.ZielLager = alterZiel; lplAlt.lagerPlatz = alterPlatz; });
 									ArtPos.ZielLager = NeuerLagerplatz;
 									ArtPos.Save();
 
@@ -764,10 +772,10 @@ namespace WaWi.Artikel.Lagerverwaltung.Lagerplanung
 										if (!Ugent.Contains(ArtPos.ArtikelID))
 											Ugent.Add(ArtPos.ArtikelID);
 										first = false;
+										retval += 1;
 									}
 								}
 							}
-							retval += 1;
 						}
 					}
 				}
@@ -782,6 +790,8 @@ namespace WaWi.Artikel.Lagerverwaltung.Lagerplanung
 			{
 				Trace.WriteLine(ex.Message);
 				if (transaction != null) transaction.Rollback();
+				for (int i = rückgängig.Count - 1; i >= 0; i--)
+					rückgängig[i]();
 				retval = 0;
 			}
 			return retval;
@@ -982,7 +992,7 @@ namespace WaWi.Artikel.Lagerverwaltung.Lagerplanung
 		{
 			// Availability for now takes only reservations into account: no orders, commitments or
 			// production, across all priorities from 0 upward.
-			return VerfügbarerLagerbestandAnDatum(ArtikelID, LagerPlatz, DateTime.Now, 0, true, FilterLagerplanung, null, false, false, true, false);
+			return VerfügbarerLagerbestandAnDatum(ArtikelID, LagerPlatz, DateTime.Now, 0, false, FilterLagerplanung, null, false, false, true, false);
 		}
 
 		/// <summary>errechnet die Verfügbarkeit</summary>
