@@ -470,6 +470,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
                 // ------------------------------------------------------------ 
                 // Preisimport
                 int[] ids = new int[2];
+                int[] idsBasis = new int[2];
 
                 TreeNode Basistn        = new TreeNode();
                 TreeNode Produktlinientn= new TreeNode();
@@ -508,7 +509,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
                             // Statusbar update
                             geprüft++;
                             // schrittzähler also grows in price mode. Nothing resets it there, so
-                            // after an error the subtraction below counts all prices done.
+                            // the subtraction below is skipped in price mode.
                             schrittzähler++;
                             worker.SetValue(geprüft);
                             worker.SetText(Sprachtools.Translate("Importierung läuft... Beginn: {0}\nImport Preise {1} von {2}", jetzt, geprüft, AnzSelektierteArtikel));
@@ -533,6 +534,8 @@ namespace WaWi.Artikel.Lieferantenkatalog
                         // checked article below them is written.
                         bool stammtopanlegen = false;
                         bool stammpflanzenartanlegen = false;
+                        bool stammtopanlegenBasis = false;
+                        bool stammpflanzenartanlegenBasis = false;
 				
                         // ErsetzenPunktZeichen ist der zuletzt verwendet Basisname
 
@@ -632,6 +635,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
                             {
                                 ErsetzenPunktZeichen  = ErsetzeKategorien(Basistn.Text, Produktlinientn.Text);
                                 stammpflanzenartanlegen = false;
+                                stammpflanzenartanlegenBasis = false;
                             }
 
                             Produktktn = Produktlinientn.FirstNode;
@@ -678,21 +682,21 @@ namespace WaWi.Artikel.Lieferantenkatalog
                                                 hatdatei = true;
                                             }
 
-                                            if(!stammtopanlegen)
+                                            if(!stammtopanlegenBasis)
                                             {
-                                                ids[0] = TopStammAnlegen(BasisEinsetzen, false);
-                                                stammtopanlegen = true;
+                                                idsBasis[0] = TopStammAnlegen(BasisEinsetzen, false);
+                                                stammtopanlegenBasis = true;
                                             }
-                                            if(!stammpflanzenartanlegen)
+                                            if(!stammpflanzenartanlegenBasis)
                                             {
-                                                ids[1] = StammAnlegen(BasisEinsetzen, ErsetzenPunktZeichen, false);
-                                                stammpflanzenartanlegen = true;
+                                                idsBasis[1] = StammAnlegen(BasisEinsetzen, ErsetzenPunktZeichen, false);
+                                                stammpflanzenartanlegenBasis = true;
                                             }
 
                                             DN.Index((int)Produktktn.Tag);
                                             if(DN.Daten.TopBaum!=null)
                                             {
-                                                InsertDB(ref ids, false, true);
+                                                InsertDB(ref idsBasis, false, true);
                                                 hatdatei = true;
                                             }
                                             variantenid = 0;
@@ -852,7 +856,8 @@ namespace WaWi.Artikel.Lieferantenkatalog
                 fehler = true;
                 // The articles of the rolled-back batch are taken off the count. Example: geprüft
                 // 120 and schrittzähler 20 gives 100, which is the number actually stored.
-                geprüft -= schrittzähler;
+                if(!preismodus)
+                    geprüft -= schrittzähler;
                 // The full exception text is kept for the caller, which reads fehler and
                 // fehlertext after the worker ends.
                 fehlertext = ex.ToString();
