@@ -266,10 +266,9 @@ namespace WaWi.Artikel.Lieferantenkatalog
 				Sprachtools.Translate("Preis/100"),
 				Sprachtools.Translate("ohne Umrechnung") });
 				this.standardartikel = new WaWi.Artikel.Artikelstamm.BasisArtikel(User.Current, 1);
-				// this.user is still unassigned at this point; it is only set a few lines further
-				// down. GetFibuParameter and GetStandardSchlüsselVK therefore receive null here,
-				// not the User passed in. Move the assignment of this.user above these calls only
-				// if null is really not wanted here.
+				// this.user is assigned before these calls so that GetFibuParameter and
+				// GetStandardSchlüsselVK receive the User passed in.
+				this.user = User;
 				this.fibuparam = FiBuModul.FiBuEinrichtung.FiBuParameter.GetFibuParameter(this.user);
 				this.Version.Text = "";
 				Text = Sprachtools.Translate("Importierung - automatische DATANORM-Erkennung");
