@@ -160,6 +160,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
             this.AuftragssperreBeachten = true;
             this.vlvKatalogartikel.Empty();
             this.artikel = Artikel;
+            this.lieferant = null;
             // BeginUpdate and EndUpdate bracket the bulk insert and the sort, so the list is
             // redrawn once.
             this.vlvKatalogartikel.BeginUpdate();
