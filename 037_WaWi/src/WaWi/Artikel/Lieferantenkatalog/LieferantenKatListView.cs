@@ -296,10 +296,10 @@ namespace WaWi.Artikel.Lieferantenkatalog
             {
                 foreach (ListViewItem lvi in lvKatalogartikel.Items)
                     lvi.Selected = true;
-                // Every row is selected, and then the first row is deselected again whenever the
+                // Every row is selected, and the first row stays selected whenever the
                 // list is enabled.
                 if (lvKatalogartikel.Enabled)
-                    lvKatalogartikel.Items[0].Selected = false;
+                    lvKatalogartikel.Items[0].Selected = true;
             }
         }
 
