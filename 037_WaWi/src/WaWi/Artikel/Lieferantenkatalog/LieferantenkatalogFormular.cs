@@ -44,7 +44,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
       // the user changed them.
       ucSuchPanel.bParentIsLoading = true;
       ucSuchPanel.Lieferant =Lieferant;
-      ucSuchPanel.bParentIsLoading = true;
+      ucSuchPanel.bParentIsLoading = false;
       Neu();
     }
 
@@ -53,7 +53,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
     {
       ucSuchPanel.bParentIsLoading = true;
       ucSuchPanel.Artikel = Art;
-      ucSuchPanel.bParentIsLoading = true;
+      ucSuchPanel.bParentIsLoading = false;
       Neu();
     }
 
@@ -68,7 +68,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
       ucSuchPanel.bParentIsLoading = true;
       ucSuchPanel.Lieferant =Lieferant;
       ucSuchPanel.Artikel = Art;
-      ucSuchPanel.bParentIsLoading = true;
+      ucSuchPanel.bParentIsLoading = false;
       Neu();
     }
 
@@ -77,7 +77,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
     {
       ucSuchPanel.bParentIsLoading = true;
       ucSuchPanel.Lieferant =Lieferant;
-      ucSuchPanel.bParentIsLoading = true;
+      ucSuchPanel.bParentIsLoading = false;
 
       if (Suchtext == "" || Suchtext == "*")
         ucSuchPanel.SucheBeginnenBeimStart();
@@ -90,7 +90,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
     {
       ucSuchPanel.bParentIsLoading = true;
       ucSuchPanel.Lieferant =Lieferant;
-      ucSuchPanel.bParentIsLoading = true;
+      ucSuchPanel.bParentIsLoading = false;
 
       if(KatalogartikelID == 0)
       {
@@ -416,7 +416,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
 
             if (Lieferantenkatalog.IstVorhanden(dialog.InputResponse, dialog.LieferantenID))
             {
-              System.Windows.Forms.MessageBox.Show(this,WindowsControlLibrary.Globalization.Sprachtools.Translate("Es existiert bereits ein anderer Katalogartikel mit der Bestellnummer\r\n '{0}' und dem Lieferanten '{1}'.\r\nBitte ändern Sie eine der beiden Angaben.",new object[]{this.tbBestellnummer.Text,this.ucLieferant.Lieferant.ToString()})
+              System.Windows.Forms.MessageBox.Show(this,WindowsControlLibrary.Globalization.Sprachtools.Translate("Es existiert bereits ein anderer Katalogartikel mit der Bestellnummer\r\n '{0}' und dem Lieferanten '{1}'.\r\nBitte ändern Sie eine der beiden Angaben.",new object[]{dialog.InputResponse,dialog.Lieferant.ToString()})
                 ,WindowsControlLibrary.Globalization.Sprachtools.Translate("Eindeutigkeit verletzt"),System.Windows.Forms.MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Asterisk);
               continue;
             }
@@ -612,9 +612,9 @@ namespace WaWi.Artikel.Lieferantenkatalog
       if(katalogartikel == null)
         return;
 
+      bool ed = this.editiermodus;
       try
       {
-        bool ed = this.editiermodus;
         this.editiermodus = false;
 
         tbBestellnummer.Text = katalogartikel.Bestellnummer;
@@ -700,6 +700,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
       }
       catch (System.Exception ex)
       {
+        this.editiermodus = ed;
         WindowsControlLibrary.Misc.ZephirEvents.Notification(ex);
       }
     }
