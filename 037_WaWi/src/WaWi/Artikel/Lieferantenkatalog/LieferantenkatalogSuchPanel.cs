@@ -285,7 +285,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
 			// Set only by Auswählen. It pins the result to one catalogue entry until a filter
 			// change resets it to 0.
 			if( lieferantenKatalogID != 0 )
-				WHERE += "LieferantenArtikelstammID=" + lieferantenKatalogID.ToString() + " AND ";
+				WHERE += "las.LieferantenArtikelstammID=" + lieferantenKatalogID.ToString() + " AND ";
 
 			if( SearchLocation == AlleFelder )
 			{
