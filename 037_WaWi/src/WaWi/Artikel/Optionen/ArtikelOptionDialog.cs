@@ -108,13 +108,13 @@ namespace WaWi.Artikel.Optionen
 
 			InitializeComponent();
 
-      // Without a current user the dialog is left half built: basisartikel and glWerteId stay
-      // null, so OnClosing and InitDataGrid would fail if this dialog were confirmed.
-      if (User.Current == null) return;
-
 			this.basisartikel = BA;
 			this.dgtbcWert.TextBox.BackColor = Color.Beige;
       this.glWerteId = new System.Collections.Hashtable();
+
+      // basisartikel and glWerteId are set above, so OnClosing and InitDataGrid work
+      // whether or not a current user is set.
+      if (User.Current == null) return;
 		}
 
 	
@@ -195,6 +195,7 @@ namespace WaWi.Artikel.Optionen
 				return false;
 			}
 			
+			System.Collections.ArrayList behalten = new System.Collections.ArrayList();
 			for (int i=0; i != this.dgWerte.Table.Rows.Count; i++)
 			{
 				DataRow DR = this.dgWerte.Table.Rows[i];
@@ -203,7 +204,11 @@ namespace WaWi.Artikel.Optionen
           GlobalerWert GW = (GlobalerWert)DR[OBJECT];
 					if (!this.glWerteId.ContainsKey(GW.ID))
 					{
-						this.NewAOW(DR, GW);
+						// Recorded like a kept value, so a second OK after a failed delete saves it
+						// again instead of inserting it twice.
+						ArtikelOptionsWert2 neu = this.NewAOW(DR, GW);
+						this.glWerteId.Add(GW.ID, neu);
+						behalten.Add(neu);
 					}
 					else
 					{
@@ -216,10 +221,10 @@ namespace WaWi.Artikel.Optionen
             AOW.Preisliste[5] = (decimal)DR[PL6];
 						AOW.IsProzent = (bool)DR[ISPROZENT];
 						AOW.Save();
-						// Removing the kept value is what protects it from the delete pass below;
+						// Recording the kept value is what protects it from the delete pass below;
 						// without this line every existing value would be deleted, including those
 						// just saved.
-						this.glWerteId.Remove(GW.ID);
+						behalten.Add(AOW);
 					}
 				}
 			}
@@ -227,12 +232,12 @@ namespace WaWi.Artikel.Optionen
 			try
 			{
 				this.dbConn.BeginTransaction();
-				// After the loop in EditAO, glWerteId holds only the values that were stored
-				// before but are no longer selected, because every kept value was removed from it;
-				// exactly these are deleted here in one transaction.
+				// After the loop in EditAO, the values in glWerteId that are not in behalten were
+				// stored before but are no longer selected; exactly these are deleted here in one
+				// transaction.
 				foreach (ArtikelOptionsWert2 AOP in this.glWerteId.Values)
 				{
-					AOP.Delete();
+					if (!behalten.Contains(AOP)) AOP.Delete();
 				}
 				this.dbConn.Commit();
 			}
@@ -402,7 +407,7 @@ namespace WaWi.Artikel.Optionen
 		/// Copies the six price-list surcharges in order PL1 to PL6 into Preisliste index 0 to 5,
 		/// plus the percent flag, and saves the new value at once.
 		/// </summary>
-		private void NewAOW(DataRow DR, GlobalerWert GW)
+		private ArtikelOptionsWert2 NewAOW(DataRow DR, GlobalerWert GW)
 		{
       ArtikelOptionsWert2 AOW = new ArtikelOptionsWert2(this.user, this.artikelOption, GW);
       AOW.Preisliste[0] = (decimal)DR[PL1];
@@ -413,6 +418,7 @@ namespace WaWi.Artikel.Optionen
       AOW.Preisliste[5] = (decimal)DR[PL6];
       AOW.IsProzent = (bool)DR[ISPROZENT];
 			AOW.Save();
+			return AOW;
 		}
 
 		private void buAlle_Click(object sender, System.EventArgs e)
