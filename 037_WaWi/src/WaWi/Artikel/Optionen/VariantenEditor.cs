@@ -207,6 +207,7 @@ namespace WaWi.Artikel.Optionen
 
 			System.Data.DataTable DT_PL=dgVariantenpreise.Table;
 			// Commits pending cell edits so the row values read below are final.
+			dgVariantenpreise.EndEdit(tbcPreis, dgVariantenpreise.CurrentRowIndex, false);
 			DT_PL.AcceptChanges();
 
 			// Rows are written back in table order, so row n goes to PreisListe[n]. This depends
@@ -214,7 +215,7 @@ namespace WaWi.Artikel.Optionen
 			int i=0;
 			// In Variantenpreisliste eintragen
 			foreach(System.Data.DataRow DR in DT_PL.Rows) 
-			{variante.PreisListe[i++]=(decimal)(DR["Preis"]);}
+			{variante.PreisListe[i++]=DR.IsNull("Preis") ? 0m : (decimal)(DR["Preis"]);}
 		}
 
 
