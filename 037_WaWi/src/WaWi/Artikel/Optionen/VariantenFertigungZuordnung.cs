@@ -114,20 +114,21 @@ namespace WaWi.Artikel.Optionen
 		}
 
 		/// <summary>
-		/// Two links are equal when their IDs match, so two unsaved links, both with ID 0, count as
-		/// equal and Remove may take the wrong one.
+		/// Two links are equal when their IDs match; a link with ID 0 only equals itself.
 		/// </summary>
 		public override bool Equals(object Obj)
 		{
 			if (!(Obj is VariantenFertigungZuordnung) || ((VariantenFertigungZuordnung)Obj).ID != this.ID)
 				return false;
+			if (this.ID == 0)
+				return object.ReferenceEquals(this, Obj);
 
 			return true;
 		}
 
 		public override int GetHashCode()
 		{
-			return base.GetHashCode ();
+			return this.ID == 0 ? base.GetHashCode () : this.ID.GetHashCode ();
 		}
 
 		/// <summary>
