@@ -99,7 +99,9 @@ namespace WaWi.Artikel.Optionen
 		{
 			InitializeComponent();
 			
-			User User = User.Current;
+			user = User.Current;
+			if(user != null)
+				dbConn = user.Datenbankverbindung;
 		}
 
 		/// <summary>
