@@ -108,7 +108,10 @@ namespace WaWi.Artikel.Rabatte.Ansichten {
           lvStaffelpreise.SpaltenGeschützt[chKundenkatalog.Index] = 1;
         }
         else {
+          lvStaffelpreise.ShowColumn (chKundenkatalog);
           lvStaffelpreise.SpaltenGeschützt[chKundenkatalog.Index] = 0;
+          if (artikel != null)
+            Artikel = artikel;
         }
       }
     }
