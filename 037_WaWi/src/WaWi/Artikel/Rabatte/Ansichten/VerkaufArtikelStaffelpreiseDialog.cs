@@ -325,7 +325,7 @@ namespace WaWi.Artikel.Rabatte.Ansichten
 				// rejected entry leaves these values in rabatt while the dialog stays open.
 				int counter = 0;
 				foreach(DataRow r in preiseDataTable.Rows)
-					rabatt.Preisliste[counter++] = (decimal)r["Rabatt"];
+					rabatt.Preisliste[counter++] = r["Rabatt"] == DBNull.Value ? 0m : (decimal)r["Rabatt"];
 
 				if (cobArtikelOderArtikelgruppe.SelectedIndex == 0) 
 				{
