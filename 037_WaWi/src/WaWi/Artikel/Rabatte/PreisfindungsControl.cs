@@ -121,9 +121,9 @@ namespace WaWi.Artikel.Rabatte
         {
             get
             {
-                // The surcharge view takes precedence whenever its SelectedItems collection
-                // exists, not only when an item is actually selected.
-                if (this.lvZuschläge.LvStaffelpreise.SelectedItems != null)
+                // The surcharge view takes precedence only when an item is actually selected
+                // there.
+                if (this.lvZuschläge.AusgewählterRabatt != null)
                     return this.lvZuschläge.AusgewählterRabatt;
                 else
                     return this.lvPreise.AusgewählterRabatt;
