@@ -698,7 +698,7 @@ namespace WaWi.Artikel.Rabatte
                             // of the comparison. Without a selected price, the base is 1.
                             if (maxAuf > R.Preisliste[preisliste] * 0.01m * (r != null ? r.Preisliste[preisliste] : 1))
                             {
-                                maxAuf = R.Preisliste[preisliste];
+                                maxAuf = R.Preisliste[preisliste] * 0.01m * (r != null ? r.Preisliste[preisliste] : 1);
                                 LVIMaxAuf = LVI;
                             }
                         }
@@ -898,9 +898,10 @@ namespace WaWi.Artikel.Rabatte
                 {
                     #region bestimmen, ob die anzeige schwarz bleibt oder grau wird, und dann in die entsprechende listview fuellen
                     Rabatt R = src.Tag as Rabatt;
-                    // src.Tag is r itself, so this comparison always holds and surcharge rows
-                    // become black here, whatever the quantity gave.
-                    src.ForeColor = ((R.lieferantenartikelID == r.lieferantenartikelID)) ? SystemColors.ControlText : SystemColors.GrayText;
+                    // Surcharge rows stay grey when the quantity does not fit, and are greyed
+                    // out when they belong to another supplier article than the position's (as
+                    // for the italic rows, only when both have one).
+                    src.ForeColor = (!(bool)src.SubItems[0].Tag && !(R.lieferantenartikelID > 0 && this.lieferantenartikelID > 0 && R.lieferantenartikelID != this.lieferantenartikelID)) ? SystemColors.ControlText : SystemColors.GrayText;
 
                     // On a complete fill, surcharges are listed only while nothing is selected in
                     // lvPreise. On a partial refill, only those of the selected price's supplier
@@ -1077,13 +1078,11 @@ namespace WaWi.Artikel.Rabatte
                     {
                         FestbetragDifferenz += r.Preisliste[Preisliste] * faktorLieferantenartikel / aufschlaegeBasis;
 
-                        // The running sum is added here, not only this row's amount. With several
-                        // checked rows in the same currency, earlier rows are therefore added more
-                        // than once.
+                        // Only this row's amount is added here, so each checked row counts once.
                         if (belegwährung.ID == rw.ID)
-                            aufschlagBelegwährung += FestbetragDifferenz;
+                            aufschlagBelegwährung += r.Preisliste[Preisliste] * faktorLieferantenartikel / aufschlaegeBasis;
                         else
-                            aufschlagBelegwährung -= r.Preisliste[Preisliste] * faktorLieferantenartikel * belegwährung.FremdwährungsKurs / (rw.FremdwährungsKurs * aufschlaegeBasis);
+                            aufschlagBelegwährung += r.Preisliste[Preisliste] * faktorLieferantenartikel * belegwährung.FremdwährungsKurs / (rw.FremdwährungsKurs * aufschlaegeBasis);
                     }
                     else
                     {
@@ -1137,7 +1136,7 @@ namespace WaWi.Artikel.Rabatte
                             FestbetragDifferenz -= r.Preisliste[Preisliste] * faktorLieferantenartikel / aufschlaegeBasis;
 
                             if (belegwährung.ID == rw.ID)
-                                aufschlagBelegwährung += FestbetragDifferenz;
+                                aufschlagBelegwährung -= r.Preisliste[Preisliste] * faktorLieferantenartikel / aufschlaegeBasis;
                             else
                                 aufschlagBelegwährung -= r.Preisliste[Preisliste] * faktorLieferantenartikel * belegwährung.FremdwährungsKurs / (rw.FremdwährungsKurs * aufschlaegeBasis);
                         }
