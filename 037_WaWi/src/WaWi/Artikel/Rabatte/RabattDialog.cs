@@ -1276,7 +1276,7 @@ namespace WaWi.Artikel.Rabatte
                 // Runs before KundenArtikelnummer is overwritten below, because the comparison
                 // needs the loaded value. It updates every rule row of this customer and variant,
                 // not only this rule. A null number (never loaded) skips the update.
-                if (_rabatt != null && _rabatt.KundenArtikelnummer != null && _rabatt.KundenArtikelnummer != tbKundenArtikelnummer.Text)
+                if (_rabatt != null && _rabatt.KundenArtikelnummer != null && _rabatt.KundenArtikelnummer != tbKundenArtikelnummer.Text && ucArtikel.Artikel != null)
 					User.Current.Datenbankverbindung.nonquery(
 						"UPDATE rabatte SET aKundenartikelnummer=" + DbTools.ValueToDBValue(tbKundenArtikelnummer.Text) +
 						" WHERE KundenID=" + ucKunde.KundenID + " AND VariantenID=" + ucArtikel.Artikel.VariantenID);
@@ -1442,7 +1442,7 @@ namespace WaWi.Artikel.Rabatte
 		    // editing the value of an existing, non technology-specific rule starts a new period:
 		    // offer cleared, open end, start today.
 		    if ((this is PositionsStaffelpreiseDialog == false || this is FremdleistungsArtikelStaffelpreiseDialog)
-		        && _rabatt?.Technologiespezifisch != true && _rabatt?.isNew == false)
+		        && !loading && _rabatt?.Technologiespezifisch != true && _rabatt?.isNew == false)
 		    {
 		        tbAngebotNr.Text = String.Empty;
 		        dateBis.ZephirValue = null;
