@@ -250,7 +250,7 @@ namespace WaWi.Artikel.Reststückverwaltung
         /// <returns></returns>
         public ListViewItem AddReststück(Reststück rs)
         {
-            if (aktArtikel == null || rs == null)
+            if (rs == null)
                 return null;
             // Every subitem is created up front, so the column indexes below are always valid
             // whatever the column order.
@@ -418,7 +418,6 @@ namespace WaWi.Artikel.Reststückverwaltung
                 rs.Save();
                 ListViewItem lvi = AddReststück(rs);
                 
-                Items.AddOptimiert(lvi);
                 liste.Add(lvi);
             }
             Items.ShowAddedListViewItems();
@@ -528,7 +527,7 @@ namespace WaWi.Artikel.Reststückverwaltung
                         // At most the first three non-empty cells of a row are used, matching the
                         // three number columns compared below. The terms are trimmed and
                         // lower-cased so the comparison ignores case and surrounding spaces.
-                        if (!string.IsNullOrEmpty(s2) && search.Count < 3)
+                        if (!string.IsNullOrEmpty(s2.Trim()) && search.Count < 3)
                             search.Add(s2.Trim().ToLower());
                     }
                     if (search.Count > 0)
