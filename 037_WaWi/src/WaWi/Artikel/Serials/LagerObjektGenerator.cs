@@ -121,11 +121,16 @@ namespace WaWi.Artikel.Serials
 
             #region Joins
 
+            ParameterArray param = new ParameterArray();
+
             // Kategorie
             if (Kategorie != null && Kategorie.FullPath != "")
             {
-                Sql += "\n JOIN artikelkategorienzuordnung ak ON ba.BasisArtikelID=ak.BasisArtikelID" +
-                    "\n JOIN kategorien kt ON ak.KategorienID=kt.KategorienID\n";
+                Sql += "\n JOIN (SELECT ak.BasisArtikelID, MIN(kt.lft) AS lft, MIN(kt.rgt) AS rgt FROM artikelkategorienzuordnung ak" +
+                    "\n JOIN kategorien kt ON ak.KategorienID=kt.KategorienID WHERE kt.lft>=? AND kt.rgt<=?" +
+                    " GROUP BY ak.BasisArtikelID) kt ON ba.BasisArtikelID=kt.BasisArtikelID\n";
+                param.Add(new Parameter("lft", Kategorie.Left));
+                param.Add(new Parameter("rgt", Kategorie.Right));
             }
 
             // Bewegung
@@ -133,7 +138,9 @@ namespace WaWi.Artikel.Serials
             {
                 // This join and the BETWEEN filter below apply only when a date is set. Together
                 // they keep only variants that had a movement on that day.
-                Sql += "\n JOIN lagerbewegung lb ON v.variantenID = lb.variantenID\n";
+                Sql += "\n JOIN (SELECT variantenID, MIN(dateBewegdatum) AS dateBewegdatum FROM lagerbewegung WHERE dateBewegdatum BETWEEN ? AND ? GROUP BY variantenID) lb ON v.variantenID = lb.variantenID\n";
+                param.Add(new Parameter("dateVon", bewegungDatum));
+                param.Add(new Parameter("dateBis", bewegungDatum2));
             }
 
             #endregion
@@ -228,7 +235,7 @@ namespace WaWi.Artikel.Serials
             }
             #endregion
 
-            using (IDataReaderEx dr = User.Current.Datenbankverbindung.getResultReaderEx(Sql))
+            using (IDataReaderEx dr = User.Current.Datenbankverbindung.getResultReaderEx(Sql, param))
             {
                 // This cache lives only for one query run, so each area is loaded at most once
                 // even when it appears in many rows.
@@ -272,7 +279,7 @@ namespace WaWi.Artikel.Serials
 
                         // With a fixed location filter, that location is reused instead of being
                         // loaded again for every row.
-                        if (LagerPlatz == null) lo.LagerPlatz = LagerManager.GetLagerPlatz(dr.GetInt32("LagerplatzID"));
+                        if (LagerPlatz == null || LagerAusschliessen) lo.LagerPlatz = LagerManager.GetLagerPlatz(dr.GetInt32("LagerplatzID"));
                         else lo.LagerPlatz = LagerPlatz;
 
                         #endregion
@@ -418,7 +425,7 @@ namespace WaWi.Artikel.Serials
             {
                 // With the hint hidden, the list moves up and grows by the freed space.
                 this.label2.Visible = false;
-                int diff = this.lvLeos.Top - this.Top;
+                int diff = this.lvLeos.Top - 5;
                 this.lvLeos.Top = 5;
                 this.lvLeos.Height = +this.lvLeos.Height + diff;                              
             }
