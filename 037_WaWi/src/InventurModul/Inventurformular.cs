@@ -570,7 +570,7 @@ namespace InventurModul
             tcFormular.SelectedTab = tabPageInventurListe;
             UpdateListViewItem();
         }
-        private void SpeichernZuordnung()
+        private bool SpeichernZuordnung()
         {
             switch (aktInventur.Art.ID)
             {
@@ -593,6 +593,7 @@ namespace InventurModul
                         catch (Exception _ex)
                         {
                             ZephirEvents.Notification(_ex);
+                            return false;
                         }
                         break;
                     }
@@ -620,10 +621,12 @@ namespace InventurModul
                         catch (Exception _ex)
                         {
                             ZephirEvents.Notification(_ex);
+                            return false;
                         }
                         break;
                     }
             }
+            return true;
         }
         private bool ZusammenfassungVorhanden()
         {
