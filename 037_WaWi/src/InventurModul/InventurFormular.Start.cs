@@ -58,7 +58,11 @@ namespace InventurModul
 				return;
 			}
 			aktInventur.Status = WaWi.Artikel.Inventur.StatusTyp.Laufend;
-			Speichern();
+			if (!Speichern())
+			{
+				aktInventur.Status = WaWi.Artikel.Inventur.StatusTyp.Bearbeitung;
+				return;
+			}
 			gestartet = true;
 			start = false;
 			buSpeichern.Enabled = false;
@@ -119,7 +123,10 @@ namespace InventurModul
 				SollvorgabeWertbasisSpeichern();
 			}
 			// Assignments are written before the header fields are copied.
-			SpeichernZuordnung();
+			if (!SpeichernZuordnung())
+			{
+				return false;
+			}
 			aktInventur.BearbeiterID = GetBearbeiterFromPicker();
 			aktInventur.Bezeichnung = tbBezeichnung.Text;
 			aktInventur.Art = GenericEnumWrapper<WaWi.Artikel.Inventur.Art>.GetByID(cobArt.SelectedIndex);
