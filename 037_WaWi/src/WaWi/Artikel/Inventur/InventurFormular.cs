@@ -421,6 +421,8 @@ namespace WaWi.Artikel.Inventur
 				// The close time comes from the database server clock, keeping it comparable with
 				// the start time used for the change list.
 				DateTime endzeit = dbConn.GetDateTime();
+				DateTime alteAbschlusszeit = this.aktInventur.abschluss;
+				string alterAbschlussText = this.tbAbschluss.Text;
 
 				this.aktInventur.abschluss = endzeit;
 				this.tbAbschluss.Text = String.Format("{0} {1}", endzeit.ToShortDateString(), endzeit.ToShortTimeString());
@@ -489,6 +491,8 @@ namespace WaWi.Artikel.Inventur
 								gestartet = true;
 								start = false;
 								aktInventur.Status = StatusTyp.Laufend;
+								this.aktInventur.abschluss = alteAbschlusszeit;
+								this.tbAbschluss.Text = alterAbschlussText;
 								return;
 							}
 						}
@@ -579,6 +583,8 @@ namespace WaWi.Artikel.Inventur
 									gestartet = true;
 									start = false;
 									aktInventur.Status = StatusTyp.Laufend;
+									this.aktInventur.abschluss = alteAbschlusszeit;
+									this.tbAbschluss.Text = alterAbschlussText;
 									return;
 								}
 							}
