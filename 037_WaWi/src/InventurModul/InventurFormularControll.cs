@@ -26,6 +26,8 @@ namespace InventurModul {
             if(MessageBox.Show(Sprachtools.Translate("Möchten Sie die Inventur wirklich abschließen?\r\nDieser Vorgang kann nicht rückgängig gemacht werden."),Sprachtools.Translate("Frage"),MessageBoxButtons.OKCancel,MessageBoxIcon.Question) != DialogResult.OK) return;
             // The close time comes from the database connection, not the local clock.
             DateTime now=dbConn.GetDateTime();
+            DateTime alterAbschluss=aktInventur.abschluss;
+            string alterAbschlussText=tbAbschluss.Text;
             aktInventur.abschluss=now;
             tbAbschluss.Text=Sprachtools.Translate("{0} {1}",new object[] {now.ToShortDateString(),now.ToShortTimeString()});
             gestartet=false;
@@ -62,6 +64,8 @@ namespace InventurModul {
                             gestartet=true;
                             start=false;
                             aktInventur.Status=WaWi.Artikel.Inventur.StatusTyp.Laufend;
+                            aktInventur.abschluss=alterAbschluss;
+                            tbAbschluss.Text=alterAbschlussText;
                             return;
                         }
                     }
@@ -103,6 +107,8 @@ namespace InventurModul {
                                 gestartet=true;
                                 start=false;
                                 aktInventur.Status=WaWi.Artikel.Inventur.StatusTyp.Laufend;
+                                aktInventur.abschluss=alterAbschluss;
+                                tbAbschluss.Text=alterAbschlussText;
                                 return;
                             }
                         }
