@@ -66,7 +66,7 @@ namespace InventurModul
                 {
                     EntityBezeichnung = "Inventur",
                     Tabelle = Fenvito.Dal.Schema.Tables.Inventur,
-                    EntityGeschlecht = Geschlecht.Maskulin
+                    EntityGeschlecht = Geschlecht.Weiblich
                 };
             }
         }
