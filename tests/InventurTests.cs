@@ -501,5 +501,78 @@ namespace Tests
 			auswahl.Selektion(true);
 			Assert.Contains(812, auswahl.ArtikelOhneLagerplatz.Cast<int>());
 		}
+		// A count set to book shortages at the largest purchase price, loaded again (as the mask opens it) and its count settings
+		// saved: it keeps "größter EKP" (loading did not read it, so saving wrote back "kleinster EKP").
+		[Fact]
+		public void LoadedCountKeepsItsShortageBasis()
+		{
+			Inventur inventur = NeueInventur("Fehlmengen");
+			inventur.Fehlmengenbasis = WaWi.Artikel.Inventur.Fehlmengenbasis.GroessterEKP;
+			inventur.RahmenwerteSpeichern();
+
+			Inventur geladen = new Inventur(mandant.User, inventur.InventurID);
+			geladen.RahmenwerteSpeichern();
+
+			Assert.Equal(WaWi.Artikel.Inventur.Fehlmengenbasis.GroessterEKP, geladen.Fehlmengenbasis);
+			Assert.Equal((int)WaWi.Artikel.Inventur.Fehlmengenbasis.GroessterEKP,
+				Convert.ToInt32(mandant.Db.getScalar("SELECT eFehlmengenwert FROM inventur WHERE InventurID=" + inventur.InventurID)));
+		}
+
+		// Lager > Inventur, a running count whose article got 1 more in stock meanwhile: Abschluss, "wirklich abschließen?" OK, the
+		// stock-change warning answered No, then Speichern: the count is still running and has no close date (it kept the time of the
+		// refused close).
+		[Fact]
+		public void DeclinedCloseStoresNoCloseDate()
+		{
+			ArtikelMitBestand(830, 4m);
+			Inventur inventur = new Inventur(mandant.User);
+			inventur.Bezeichnung = "Abschluss abgelehnt";
+			inventur.BearbeiterID = mandant.User.UserID;
+			inventur.Save();
+			using (InventurFormular form = new InventurFormular(mandant.User))
+			using (Timer timer = new Timer { Interval = 100 })
+			{
+				timer.Tick += delegate
+				{
+					foreach (Form box in Application.OpenForms.OfType<Form>().ToList())
+						if (box.GetType().Name == "MessageBoxForm")
+							box.DialogResult = Meldungen.Text(box).Contains("geändert") ? DialogResult.No : DialogResult.OK;
+				};
+				form.Show();
+				form.InventurLaden(inventur.InventurID);
+				form.indexArt = VorgArt.Artikelnummer;
+				form.auswahl1 = "INV-830";
+				form.auswahl2 = "INV-830";
+				form.HinzuLvZusammenfassung();
+				Aufrufen(form, "Starten");
+				DateTime abschlussVorher = form.aktInventur.abschluss;
+				Lagerverwaltung.Ein_lagern(WaWi.Artikel.Artikelstamm.Artikel.Load(830), LagerManager.GetLagerPlatz(InventurFixture.Platz), null,
+					WindowsControlLibrary.Belege.PositionsTyp.Artikel, new EinkaufDaten(2m, 0), new Bewegungsobjekt("Zugang", "2", 2, 0, Bewegungsbereich.Lagerkorrektur),
+					1m, null, Option.Normal, LEOTyp.Bestand);
+
+				timer.Start();
+				Aufrufen(form, "Abschluss");
+				timer.Stop();
+				Assert.Equal(StatusTyp.Laufend, form.aktInventur.Status);
+				Assert.Equal(abschlussVorher, form.aktInventur.abschluss);
+				Assert.True((bool)Aufrufen(form, "Speichern"));
+			}
+			Assert.NotEqual("1", Convert.ToString(mandant.Db.getScalar("SELECT dateAbschluss >= dateStart FROM inventur WHERE InventurID=" + inventur.InventurID)));
+		}
+
+		// Lager > Inventur, Art "Lagerbuchung", the source place chosen for an article with 5 in stock that has two stock rows on that
+		// place: the place is listed once with 5 (each stock row added all objects of the place: 10).
+		[Fact]
+		public void PlaceWithTwoStockRowsShowsItsStockOnce()
+		{
+			WaWi.Artikel.Artikelstamm.Artikel artikel = ArtikelMitBestand(831, 5m);
+			mandant.Db.InsertValues("lagervariante", new Parameter("VariantenID", 831), new Parameter("LagerplatzID", InventurFixture.Platz));
+			using (ListView auswahl = new ListView())
+			using (WaWi.Artikel.Inventur.LagerAuswahlFormular form = new WaWi.Artikel.Inventur.LagerAuswahlFormular(mandant.User, artikel, auswahl))
+			{
+				Assert.Single(form.lvLagerauswahl.Items);
+				Assert.Equal(5m, ((WaWi.Artikel.Inventur.UmlagerungLagervariante)form.lvLagerauswahl.Items[0].Tag).menge);
+			}
+		}
 	}
 }
