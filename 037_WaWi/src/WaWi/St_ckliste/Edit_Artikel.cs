@@ -26,6 +26,7 @@ namespace WaWi.Stückliste
 		private decimal dtbGPreisValue;
 		private decimal dtbRabattValue;
 		private decimal skPreisCache;
+		private bool kbsAusgegraut;
 		private System.ComponentModel.IContainer components;
 		private WaWi.Artikel.Artikelstamm.ArtikelPicker ucArtikel;
 		private WindowsControlLibrary.BaseControls.ZephirCheckBox cbKundenbeistellung;
@@ -177,13 +178,17 @@ namespace WaWi.Stückliste
                 cbLieferantenbeistellung.Checked = !cbKundenbeistellung.Checked;
 
                 // Stores the current prices before zeroing them, so the else branch can put them
-                // back when both boxes are cleared. The restore uses whatever was saved last, so
-                // the two branches must run alternately.
-                dtbEKPreisValue = dtbEKPreis.Value;
-                dtbEzPreisValue = dtbEzPreis.Value;
-                dtbGPreisValue = dtbGPreis.Value;
-                dtbRabattValue = dtbRabatt.Value;
-                skPreisCache = skPreis;
+                // back when both boxes are cleared. Only the first call after the boxes were clear
+                // saves; a repeated call would save the zeroed prices.
+                if (!kbsAusgegraut)
+                {
+                    dtbEKPreisValue = dtbEKPreis.Value;
+                    dtbEzPreisValue = dtbEzPreis.Value;
+                    dtbGPreisValue = dtbGPreis.Value;
+                    dtbRabattValue = dtbRabatt.Value;
+                    skPreisCache = skPreis;
+                }
+                kbsAusgegraut = true;
                 dtbEKPreis.Value = 0;
                 dtbEzPreis.Value = 0;
                 dtbGPreis.Value = 0;
@@ -194,6 +199,7 @@ namespace WaWi.Stückliste
             {
                 cbKundenbeistellung.Enabled = true;
                 cbLieferantenbeistellung.Enabled = true;
+                kbsAusgegraut = false;
                 dtbEKPreis.Value = dtbEKPreisValue;
                 dtbEzPreis.Value = dtbEzPreisValue;
                 dtbGPreis.Value = dtbGPreisValue;
