@@ -111,7 +111,7 @@ namespace WaWi.Stückliste
 			// Assumes a row is selected; with no selection this index access throws.
 			int pos = this.stücklisteEditLV.SelectedItems[0].Index;
 
-			if ((pos <= this.stücklisteEditLV.Items.Count) && (pos >= 0))
+			if ((bMove && pos > 0) || (!bMove && pos >= 0 && pos < this.stücklisteEditLV.Items.Count - 1))
 			{
 				ListViewItem lvi = this.stücklisteEditLV.SelectedItems[0];
 				int mPos = Convert.ToInt32(lvi.Text);
