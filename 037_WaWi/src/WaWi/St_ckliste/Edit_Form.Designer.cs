@@ -473,7 +473,7 @@ namespace WaWi.Stückliste
 			this.cmiArtikel.Text = "Artikel";
 			this.cmiArtikel.Click += new System.EventHandler(this.cmiArtikel_Click);
 			this.cmiKatalogartikel.Index = 1;
-			this.cmiKatalogartikel.Shortcut = System.Windows.Forms.Shortcut.Alt1;
+			this.cmiKatalogartikel.Shortcut = System.Windows.Forms.Shortcut.Alt2;
 			this.cmiKatalogartikel.Text = "Katalogartikel";
 			this.cmiKatalogartikel.Click += new System.EventHandler(this.cmiKatalogartikel_Click);
 			this.cmiStückliste.Index = 2;
