@@ -194,7 +194,7 @@ namespace StücklistenModul
 					strStrukt.sum_ArtikelEK += artEk * menge;
 					strStrukt.sum_ArtikelEP += (artEinzelpreis / aEpMenge) * menge;
 					strStrukt.sum_ArtikelGP += posTotal;					
-					strStrukt.sum_ArtikelLM += aLohn;					
+					strStrukt.sum_ArtikelLM += aLohn * menge;
 				}
 				UnterTabelle.Next();
 			} //while
@@ -422,18 +422,22 @@ namespace StücklistenModul
 				else if(keyData == (Keys.D1 | Keys.Alt))
 				{
 					Neuer_Artikel(false);
+					return true;
 				}
 				else if(keyData == (Keys.D2 | Keys.Alt))				
 				{
-					Neuer_Lieferantenartikel(false);					  
+					Neuer_Lieferantenartikel(false);
+					return true;
 				}
 				else if(keyData == (Keys.D3 | Keys.Alt))				
 				{
 					Neue_Stückliste(false);
+					return true;
 				}
 				else if(keyData == (Keys.D4 | Keys.Alt))				
 				{
 					Neuer_Text(false);
+					return true;
 				}
 				else if(keyData == (Keys.Control | Keys.Oemplus)
 					|| keyData == (Keys.Control | Keys.Add))
@@ -464,7 +468,7 @@ namespace StücklistenModul
 					return true;
 				}
 			}
-			base.ProcessCmdKey(ref msg, keyData);
+			bool handled = base.ProcessCmdKey(ref msg, keyData);
 			if (keyData == FenvitoTastenBelegung.GetKey(FenvitoKeyActions.NextField))	// Weiter-Taste
 			{
 				// ist der Fokus im Bereich der Stüli-Position?
@@ -502,7 +506,7 @@ namespace StücklistenModul
 				// alles erledigt
 				return true;				
 			}
-			return false;
+			return handled;
 		}
 
 		/// <summary>
@@ -510,7 +514,7 @@ namespace StücklistenModul
 		/// die Control mit dem Focus und merkt sie sich.
 		/// </summary>
 		/// <param name="c">zu überprüfende Control</param>
-		/// <returns>true, außer eine untergeordnete Prüfung liefert false</returns>
+		/// <returns>true, wenn eine Control mit Fokus gefunden wurde, sonst false</returns>
 		private bool validateFocus(Control c)
 		{
 			// Controls der übergebenen Control überprüfen
@@ -524,12 +528,12 @@ namespace StücklistenModul
 					return true;
 				}
 				// untergeordnete Controls prüfen
-				if (!validateFocus(ctrl))
+				if (validateFocus(ctrl))
 				{
-					return false;
+					return true;
 				}
 			}
-			return true;
+			return false;
 		}
 
 		#endregion
