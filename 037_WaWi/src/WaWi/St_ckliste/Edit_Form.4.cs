@@ -125,7 +125,7 @@ namespace WaWi.Stückliste
 					strStrukt.sum_ArtikelEK += artEk * menge;
 					if (aEpMenge != 0) strStrukt.sum_ArtikelEP += (artEinzelpreis / aEpMenge) * menge;
 					strStrukt.sum_ArtikelGP += posTotal;
-					strStrukt.sum_ArtikelLM += aLohn;
+					strStrukt.sum_ArtikelLM += aLohn * menge;
 				}
 				UnterTabelle.Next();
 			}
