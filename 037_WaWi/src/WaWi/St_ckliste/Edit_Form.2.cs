@@ -317,9 +317,9 @@ namespace WaWi.Stückliste
 				}
 
 			}
-			// The base handling always runs first; the result used is decided only by the checks
-			// below.
-			base.ProcessCmdKey(ref msg, keyData);
+			// The base handling always runs first; its result is returned when none of the checks
+			// below takes the key.
+			bool handled = base.ProcessCmdKey(ref msg, keyData);
 			if (keyData == ZephirTastenBelegung.GetKey(ZephirKeyActions.Save))
 			{
 				if (this.gbAllgemein.ContainsFocus)
@@ -366,7 +366,7 @@ namespace WaWi.Stückliste
 			}
 			else
 			{
-				return false;
+				return handled;
 			}
 		}
 
