@@ -590,7 +590,7 @@ namespace WaWi.Stückliste
 		/// Überprüft rekursiv eine UserControl und seine Kinder, ob eine der IValidatableControls true zurückgibt
 		/// </summary>
 		/// <param name="C">BaseControl</param>
-		/// <returns>true wenn alle Controls den Test bestehen, andernfalls false</returns>
+		/// <returns>true, wenn eine Control mit Fokus gefunden wurde, sonst false</returns>
 		private bool validateFocus(Control C)
 		{
 			foreach (Control cTrl in C.Controls)
@@ -600,12 +600,12 @@ namespace WaWi.Stückliste
 					merkeControlFocus = cTrl;
 					return true;
 				}
-				if (!validateFocus(cTrl))
+				if (validateFocus(cTrl))
 				{
-					return false;
+					return true;
 				}
 			}
-			return true;
+			return false;
 		}
 
 		protected override void Verwerfen()
