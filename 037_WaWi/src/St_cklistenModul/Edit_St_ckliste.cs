@@ -529,7 +529,7 @@ namespace StücklistenModul
 					reader.Close();
 					dtbEinzelpreis.Value = stklstpos.Einzelpreis;
 					dtbEinkaufspreis.Value = stklstpos.EkPreis;
-					decimal gs = stklstpos.Einzelpreis*stklstpos.Menge;
+					decimal gs = stklstpos.Einzelpreis*dtbMenge.Value;
 					if (dtbRabatt.Value == 0)
 					{
 						dtbGesamtpreis.Value = gs;
