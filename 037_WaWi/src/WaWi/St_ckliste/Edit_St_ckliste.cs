@@ -168,7 +168,7 @@ namespace  WaWi.Stückliste
 
                     this.dtbEinzelpreis.Value    = this.stklstpos.Einzelpreis;
                     this.dtbEinkaufspreis.Value  = this.stklstpos.EkPreis;
-                    decimal Gewinn = this.stklstpos.Einzelpreis * this.stklstpos.Menge;
+                    decimal Gewinn = this.stklstpos.Einzelpreis * this.dtbMenge.Value;
 
                     // The stored discount is kept, and only the total is rebuilt from the reloaded
                     // net price.
