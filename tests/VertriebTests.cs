@@ -246,6 +246,33 @@ namespace Tests
 			Assert.Equal(5m, Convert.ToDecimal(mandant.Db.getScalar("SELECT SUM(fpProvision) FROM vertreterprovision WHERE vertreterID=" + vertreter)));
 		}
 
+		// Vertreter search: a search finding more representatives than DisplayMax lists only the first DisplayMax, as its
+		// message says.
+		[Fact]
+		public void VertretersucheZeigtHöchstensDisplayMaxZeilen()
+		{
+			int[] ids = Enumerable.Range(1, 3).Select(i => mandant.Db.InsertValues_ID("vertreter", new Parameter("aName", "Maxsuche " + i),
+				new Parameter("Nummer", 9100 + i), new Parameter("bAktiv", true), new Parameter("eVertreterTyp", 2))).ToArray();
+			try
+			{
+				using (Form form = new Form())
+				{
+					ProvisionsgruppenModul.VertreterSuchPanel panel = new ProvisionsgruppenModul.VertreterSuchPanel();
+					form.Controls.Add(panel);
+					form.Show();
+					panel.DataBase = mandant.Db;
+					panel.DisplayMax = 2;
+					panel.tbSuchText.Text = "Maxsuche";
+					panel.SucheBeginnen();
+					Assert.Equal(2, panel.VertreterListView.Items.Count);
+				}
+			}
+			finally
+			{
+				mandant.Db.nonquery("DELETE FROM vertreter WHERE VertreterID IN (" + string.Join(",", ids) + ")");
+			}
+		}
+
 		// A letter or contact started with "Neu" already has its row; thrown away, the row is gone again.
 		[Fact]
 		public void VerworfeneNeueBriefeUndKontakteWerdenEntfernt()
