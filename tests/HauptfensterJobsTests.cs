@@ -131,6 +131,32 @@ namespace Tests
 			Assert.Equal(kennung, gemeldet);
 		}
 
+		// Standardlager-Korrektur (Tower): a stock-kept goods article whose storage variant on the Tower place has the same
+		// number as that place gets the Tower place as its default location, like every other article.
+		[Fact]
+		public void StandardStoreCorrectionMovesArticleWhoseStorageVariantIdEqualsThePlaceId()
+		{
+			int ort = Db.InsertValues_ID("lagerort", new Parameter("aBez", "Tower"));
+			int bereich = Db.InsertValues_ID("lagerbereich", new Parameter("LagerOrtID", ort), new Parameter("aBez", "Tower-Regal"));
+			int platz = 9001;
+			Db.InsertValues("lagerplatz", new Parameter("LagerplatzID", platz), new Parameter("LagerbereichID", bereich), new Parameter("LagerortID", ort));
+			int basis = Db.InsertValues_ID("basisartikel", new Parameter("bBestandfuehrung", true), new Parameter("eArtikelTyp", WaWi.Artikel.Artikelstamm.ArtikelTyp.Warenartikel.ID));
+			int variante = Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", "T-1"), new Parameter("aBez", "Turmartikel"));
+			Db.InsertValues("lagervariante", new Parameter("LagerVarianteID", platz), new Parameter("VariantenID", variante), new Parameter("LagerplatzID", platz));
+			using (Timer timer = new Timer { Interval = 100 })
+			{
+				// the job's question answered Yes, its closing message confirmed
+				timer.Tick += delegate
+				{
+					foreach (Form box in System.Linq.Enumerable.ToList(System.Linq.Enumerable.Where(System.Linq.Enumerable.Cast<Form>(Application.OpenForms), f => f.GetType().Name == "MessageBoxForm")))
+						box.DialogResult = DialogResult.Yes;
+				};
+				timer.Start();
+				WaWi.Artikel.Artikelstamm.AlveRio_StdLager_Korrektur.Start(null);
+			}
+			Assert.Equal(platz, Convert.ToInt32(Db.getScalar("SELECT DefaultLagerplatzID FROM varianten WHERE VariantenID=" + variante)));
+		}
+
 		// Datei > Import > Rotomat-Datenabgleich: the screen opens as the handler opens it and reads the client's
 		// articles with their drawing numbers, the list the Rotomat file is matched against.
 		[Fact]
