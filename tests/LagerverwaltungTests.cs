@@ -285,5 +285,44 @@ namespace Tests
 			Assert.Equal(3m, Lagerplanung.Bestand(702, fach));
 			Assert.Equal(8m, Lagerplanung.Bestand(702, null));
 		}
+
+		// Artikelsperre: reading the stored block of an article blocked for sale only (as the picking list checks it) leaves
+		// the article's purchase block unset, so a later save of the article stores none.
+		[Fact]
+		public void StoredBlockOfSaleOnlyBlockedArticleLeavesPurchaseUnblocked()
+		{
+			int ekFaktor = mandant.Db.InsertValues_ID("einkauffaktor", new Parameter("fpEKMenge", 1m), new Parameter("fpFaktorEkZuVk", 1m));
+			mandant.Db.InsertValues("basisartikel", new Parameter("BasisArtikelID", 710), new Parameter("bBestandfuehrung", true), new Parameter("EKFaktorID", ekFaktor),
+				new Parameter("bArtikelsperreEK", false), new Parameter("bArtikelsperreVK", true));
+			mandant.Db.InsertValues("varianten", new Parameter("VariantenID", 710), new Parameter("BasisArtikelID", 710), new Parameter("aArtikelNummer", "A-710"));
+			WaWi.Artikel.Artikelstamm.BasisArtikel artikel = WaWi.Artikel.Artikelstamm.Artikel.Load(710).BasisArtikel;
+			Assert.True(artikel.ArtikelSperreDB);
+			Assert.False(artikel.ArtikelSperreEK);
+			Assert.True(artikel.ArtikelSperreVK);
+		}
+
+		// Artikel > Preise with a second currency (rate 1.25 stored): a sales price of 100 shows as 80 in the currency
+		// column, and 80 typed there gives the sales price 100 back with its gross profit.
+		[Fact]
+		public void SecondCurrencyPriceGivesBackTheSalesPrice()
+		{
+			mandant.Db.InsertValues("waehrung", new Parameter("WaehrungID", 702), new Parameter("aWaehrung", "Dollar"), new Parameter("aKuerzel", "USD"),
+				new Parameter("fpKurs", 1.25m), new Parameter("NachkommaStellen", 2), new Parameter("dateAktDatum", new DateTime(2026, 1, 1)));
+			LagerEinrichtung.GetEinrichtung().ZweitWaehrungID = 702;
+			try
+			{
+				WaWi.Artikel.Artikelstamm.Ertragswerte ausPreis = WaWi.Artikel.Artikelstamm.Ertragswerte.VonPreis(60m, 100m, 1m, 1m);
+				Assert.Equal(80m, ausPreis.USD);
+				WaWi.Artikel.Artikelstamm.Ertragswerte ausUsd = WaWi.Artikel.Artikelstamm.Ertragswerte.VonUSD(60m, ausPreis.USD, 1m, 1m);
+				Assert.Equal(100m, ausUsd.VK);
+				Assert.Equal(40m, ausUsd.Rohertrag);
+			}
+			finally
+			{
+				// the settings are read anew from the client (second currency none) by the next test
+				typeof(LagerEinrichtung).GetField("einrichtung", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+				mandant.Db.nonquery("DELETE FROM waehrung WHERE WaehrungID=702");
+			}
+		}
 	}
 }
