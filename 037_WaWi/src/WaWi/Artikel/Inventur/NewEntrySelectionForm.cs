@@ -724,11 +724,16 @@ namespace WaWi.Artikel.Inventur
               this.tbZeichnungsnummer.Text += serialSuchFormular.LagereinzelObjektListe[index].Zeichnungsnummer + ";";
           }
         }
-        // Objects from the search results are appended after any stock objects. There is no
-        // separator between the two lists, so the last stock value and the first search value run
-        // together.
+        // Objects from the search results are appended after any stock objects, with a ';'
+        // between the two lists where both have a value.
         if (serialSuchFormular.SuchergebnisObjekt == null)
           return;
+        string sn = this.tbSN.Text;
+        string cn = this.tbCN.Text;
+        string zn = this.tbZeichnungsnummer.Text;
+        this.tbSN.Text = "";
+        this.tbCN.Text = "";
+        this.tbZeichnungsnummer.Text = "";
         for (int index = 0; index < serialSuchFormular.SuchergebnisObjektListe.Count; ++index)
         {
           if (index == serialSuchFormular.SuchergebnisObjektListe.Count - 1)
@@ -744,6 +749,9 @@ namespace WaWi.Artikel.Inventur
           else if (!string.IsNullOrEmpty(serialSuchFormular.SuchergebnisObjektListe[index].Zeichnungsnummer))
             this.tbZeichnungsnummer.Text += serialSuchFormular.SuchergebnisObjektListe[index].Zeichnungsnummer + ";";
         }
+        this.tbSN.Text = sn + (sn != "" && this.tbSN.Text != "" ? ";" : "") + this.tbSN.Text;
+        this.tbCN.Text = cn + (cn != "" && this.tbCN.Text != "" ? ";" : "") + this.tbCN.Text;
+        this.tbZeichnungsnummer.Text = zn + (zn != "" && this.tbZeichnungsnummer.Text != "" ? ";" : "") + this.tbZeichnungsnummer.Text;
       }
     }
 
