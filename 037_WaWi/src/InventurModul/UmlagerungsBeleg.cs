@@ -126,6 +126,7 @@ namespace InventurModul
 						break;
 
 					case AufzählungsArt.Keine:
+					default:
 						bool found4 = false;
 						//Wenn für diesen Artikel schon eine Position da ist, dann neue
 						//Buchung bei der Position hinzufügen
