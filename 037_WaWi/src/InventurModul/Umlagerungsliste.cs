@@ -127,9 +127,10 @@ namespace InventurModul
                             artikelpositionen.Add(ult);
                         }
                         break;
-                    // Without any enumeration mode, bookings are merged by stock location and
-                    // variant, as for variants without full serial tracking.
+                    // Without any enumeration mode, and in the combined modes, bookings are merged
+                    // by stock location and variant, as for variants without full serial tracking.
                     case AufzählungsArt.Keine:
+                    default:
                         Boolean vorhanden3 = false;
                         foreach (UmlagerungsListeTag ult in artikelpositionen)
                         {
