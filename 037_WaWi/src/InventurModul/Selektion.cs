@@ -835,7 +835,7 @@ using WindowsControlLibrary.Base;
 							this.inventurformular.Auswahl1ID = System.Convert.ToInt32(ucDateTimeVon.ZephirValue.Date.Date.ToOADate());
 							this.inventurformular.auswahl1 = ucDateTimeVon.ZephirValue.Date.Date.ToString();
 						}
-						if(ucDateTimeBis.ZephirValue==null)
+						if(ucDateTimeBis.ZephirValue==null || ucDateTimeBis.ZephirValue==ucDateTimeBis.MinDate)
 						{
 							// A missing upper date becomes the same 2038 cap, which leaves the
 							// range open at the top.
