@@ -126,6 +126,48 @@ namespace Tests
 			}
 		}
 
+		// Issue 188: Datei > Dienste > Lagerumbuchung mit Belegkorrektur, the Ausgangslager's place holds the articles numbered
+		// 988 and 1880, and 1880 stands in a count not yet booked: the check before Umlagern names that count and stops the
+		// transfer (the range was taken in text order, 1880 to 988, and so found nothing).
+		[Fact]
+		public void TransferCheckFindsNumericArticleOfThePlaceInAnOpenCount()
+		{
+			DatabaseLibrary.DB_Connection db = mandant.User.Datenbankverbindung;
+			int platz = db.InsertValues_ID("lagerplatz", new DatabaseLibrary.Parameter("LagerbereichID", 2), new DatabaseLibrary.Parameter("LagerortID", 1),
+				new DatabaseLibrary.Parameter("Nummer", 188));
+			foreach (var (id, nummer) in new[] { (18801, "988"), (18802, "1880") })
+			{
+				db.InsertValues("basisartikel", new DatabaseLibrary.Parameter("BasisArtikelID", id), new DatabaseLibrary.Parameter("EKFaktorID", 1), new DatabaseLibrary.Parameter("fpVKMenge", 1m));
+				db.InsertValues("varianten", new DatabaseLibrary.Parameter("VariantenID", id), new DatabaseLibrary.Parameter("BasisArtikelID", id), new DatabaseLibrary.Parameter("aArtikelNummer", nummer));
+				db.InsertValues("lagereinzelobjekte", new DatabaseLibrary.Parameter("VariantenID", id), new DatabaseLibrary.Parameter("LagerplatzID", platz), new DatabaseLibrary.Parameter("fpMenge", 2m));
+			}
+			WaWi.Artikel.Inventur.Inventur inventur = new WaWi.Artikel.Inventur.Inventur(mandant.User);
+			inventur.Bezeichnung = "Zaehlung 1880";
+			inventur.BearbeiterID = mandant.User.UserID;
+			inventur.Save();
+			db.InsertValues("inventurvariante", new DatabaseLibrary.Parameter("InventurID", inventur.InventurID), new DatabaseLibrary.Parameter("VariantenID", 18802),
+				new DatabaseLibrary.Parameter("LagerplatzID", platz));
+			string meldung = null;
+			using (WaWi.Artikel.Inventur.LagerumbuchungFormular form = new WaWi.Artikel.Inventur.LagerumbuchungFormular())
+			using (Timer timer = new Timer { Interval = 100 })
+			{
+				timer.Tick += delegate
+				{
+					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+					{
+						meldung = (string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box);
+						box.DialogResult = DialogResult.OK;
+					}
+				};
+				form.Show();
+				timer.Start();
+				Feld<LagerPicker>(form, "ucLagerpickerAusgang").Lagerplatz = LagerManager.GetLagerPlatz(platz);
+				Feld<LagerPicker>(form, "ucLagerpickerZiel").Lagerplatz = LagerManager.GetLagerPlatz(1);
+				Assert.False((bool)form.GetType().GetMethod("Validierung", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null));
+			}
+			Assert.Contains("Zaehlung 1880", meldung);
+		}
+
 		// Verkauf > Kunden, tab Konditionen (issue 127 BJ): the customer's price list is one of the store's (the combo was never
 		// filled, so loading the tab threw), and the general condition stands right below the list's "Neu" row.
 		[Fact]
