@@ -63,5 +63,30 @@ namespace Tests
 				Assert.Equal("CH-1", Feld<ListView>(form, "lvUmlagerungsListe").Items[0].SubItems[Feld<ColumnHeader>(form, "chULChargennummer").Index].Text);
 			}
 		}
+
+		// Issue 188: Lager > Inventur, a Lagerbuchung of an article kept without batch or drawing numbers, "Chargennummern" and
+		// "Zeichnungsnummern" of the count lists ticked, then "Chargennummern" of the group Lagerbuchung: the transfer list
+		// shows the booking (the combined mode built no position, so the booking vanished from the list)
+		[Fact]
+		public void TransferListInBatchAndDrawingModeKeepsAnUntrackedBooking()
+		{
+			WaWi.Artikel.Inventur.Inventur inventur = new WaWi.Artikel.Inventur.Inventur(mandant.User);
+			inventur.Bezeichnung = "Lagerbuchung ohne Nummern";
+			inventur.BearbeiterID = mandant.User.UserID;
+			inventur.Art = WaWi.Artikel.Inventur.Art.Lagerbuchung;
+			inventur.Save();
+			mandant.Db.InsertValues("inventurlagerbuchung", new Parameter("InventurID", inventur.InventurID), new Parameter("AusgangsLOBereichID", 1),
+				new Parameter("ZielLOBereichID", 4), new Parameter("VariantenID", 1), new Parameter("dateAusgang", DateTime.Today));
+			using (InventurFormular form = new InventurFormular(mandant.User))
+			{
+				form.Show();
+				Feld<InventurSuchPanel>(form, "inventurSuchPanel").InventurListView.FindByTag(inventur.InventurID).Selected = true;
+				Application.DoEvents();
+				Feld<CheckBox>(form, "cbChargennummern").Checked = true;
+				Feld<CheckBox>(form, "cbZeichnungsnummern").Checked = true;
+				Feld<CheckBox>(form, "cbChargenLagerbuchung").Checked = true;
+				Assert.Equal(1, Feld<ListView>(form, "lvUmlagerungsListe").Items.Count);
+			}
+		}
 	}
 }
