@@ -380,7 +380,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
             {
                 // The status here is taken from the displayed text of each row, and the column 1
                 // text is passed as the definition.
-                bool StatusEinfach = lvSatzdefinition.Items[i].Text == Sprachtools.Translate("einfach");
+                bool StatusEinfach = lvSatzdefinition.Items[i].Text != Sprachtools.Translate("einfach");
                 ar.Add(new DatenSatz(lvSatzdefinition.Items[i].SubItems[1].Text, StatusEinfach, 0));
             }
             // The first character of the separator field is passed on; an empty field counts as
@@ -603,9 +603,9 @@ namespace WaWi.Artikel.Lieferantenkatalog
 
                         lvDateinamen.SelectedItems[0].Tag = (Dateiname)dateiname;
                         lvDateinamen.SelectedItems[0].Text = str;
-                        buHinzufügenVerweise.Enabled = true;
-                        buHinzufügenVerweise.Text = Sprachtools.Translate("Löschen");
-                        buHinzufügenVerweise.Tag = (int)2;
+                        buHinzufügenDateiname.Enabled = true;
+                        buHinzufügenDateiname.Text = Sprachtools.Translate("Löschen");
+                        buHinzufügenDateiname.Tag = (int)2;
 
                         break;
                     }
@@ -649,6 +649,11 @@ namespace WaWi.Artikel.Lieferantenkatalog
                         else
                         { StatusEinfach = true; }
 
+                        if (cobTrennzeichen.Text.Length == 0)
+                        {
+                            MessageBox.Show(this, Sprachtools.Translate("Das Trennzeichen ist fehlerhaft!"), Sprachtools.S_Fehler, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            return;
+                        }
                         if (DN.TestSatzdefinition(tbSatzdefinition.Text, StatusEinfach, rtSatzdefinitionError, cobTrennzeichen.Text[0], cbSatztypen.Checked, true) == false)
                         {
                             tbSatzdefinition.Focus();
@@ -688,6 +693,11 @@ namespace WaWi.Artikel.Lieferantenkatalog
                         else
                         { StatusEinfach = true; }
 
+                        if (cobTrennzeichen.Text.Length == 0)
+                        {
+                            MessageBox.Show(this, Sprachtools.Translate("Das Trennzeichen ist fehlerhaft!"), Sprachtools.S_Fehler, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            return;
+                        }
                         if (DN.TestSatzdefinition(tbSatzdefinition.Text, StatusEinfach, rtSatzdefinitionError, cobTrennzeichen.Text[0], cbSatztypen.Checked, true) == false)
                         {
                             tbSatzdefinition.Focus();
