@@ -151,8 +151,9 @@ namespace WaWi.Artikel.Lieferantenkatalog {
 		public WaWiEinheit WaWiEinheit {
 			get { return einheit; }
 			set {
+				if (einheit != null)
+					UpdateHistory("Einheit", this.einheit.Bezeichnung, value.Bezeichnung);
 				einheit = value;
-				UpdateHistory("Einheit", this.einheit.Bezeichnung, value.Bezeichnung);
 				// The factor is rebuilt only when its purchase unit differs, keeping quantity,
 				// factor and direction.
 				if (ekf.EkEinheit != value.Einheit) {
@@ -692,7 +693,7 @@ namespace WaWi.Artikel.Lieferantenkatalog {
 				// Outside the multi-unit mode any requested factor ID is dropped.
 				if (!pelsaviaEinheitenModus)
 					NeueEKFaktorID = null;
-				SetEkFaktorID(dbReader.GetNullsafeInt("EKFaktorID"));
+				SetEkFaktorID(NeueEKFaktorID ?? dbReader.GetNullsafeInt("EKFaktorID"));
 				// The unit comes from the purchase factor read one line earlier, so the order of
 				// these two lines matters.
 				WaWiEinheit = new WaWiEinheit(ekf.EkEinheit, (WaWiEinheitModus)dbReader.GetInt32("eEkEinheitModus"));
@@ -1012,8 +1013,9 @@ namespace WaWi.Artikel.Lieferantenkatalog {
 
 				User.Current.Datenbankverbindung.Commit();
 				return ba;
-			} catch (Exception) {
+			} catch (Exception ex) {
 				User.Current.Datenbankverbindung.Rollback();
+				ZephirEvents.Notification(ex);
 				return null;
 			}
 		}
