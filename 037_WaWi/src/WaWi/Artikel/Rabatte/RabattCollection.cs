@@ -456,12 +456,13 @@ namespace WaWi.Artikel.Rabatte
 
         /// <summary>
         /// Copies all non-catalogue price rows of one variant onto another variant. Catalogue-bound
-        /// rows are skipped, as are the techpos, material and document columns not listed.
+        /// rows and rows of a techpos or material position are skipped, as are the document
+        /// columns not listed.
         /// </summary>
         public static void ArtikelRabatteKopieren(int OriginalArtikelID, int NewArtikelID)
 		{
 			User.Current.Datenbankverbindung.nonquery("INSERT INTO rabatte (VariantenID,ArtikelKategorieID,KundenID,KundenKategorieID,LieferantID,HerstellerID,ProjektID,fpPL1,fpPL2,fpPL3,fpPL4,fpPL5,fpPL6,fpAbMenge,aBemerkung,dateVon,dateBis,eRabattTyp,eWaWiBereich,waehrungid,lieferzeit,lieferzeitWE,fpMinBestellwert, bKalkulationsSperre)" +
-													  "SELECT " + NewArtikelID + ",ArtikelKategorieID,KundenID,KundenKategorieID,LieferantID,HerstellerID,ProjektID,fpPL1,fpPL2,fpPL3,fpPL4,fpPL5,fpPL6,fpAbMenge,aBemerkung,dateVon,dateBis,eRabattTyp,eWaWiBereich,waehrungid,lieferzeit,lieferzeitWE,fpMinBestellwert, bKalkulationsSperre FROM rabatte WHERE LieferantenartikelID IS NULL AND VariantenID=" + OriginalArtikelID);
+													  "SELECT " + NewArtikelID + ",ArtikelKategorieID,KundenID,KundenKategorieID,LieferantID,HerstellerID,ProjektID,fpPL1,fpPL2,fpPL3,fpPL4,fpPL5,fpPL6,fpAbMenge,aBemerkung,dateVon,dateBis,eRabattTyp,eWaWiBereich,waehrungid,lieferzeit,lieferzeitWE,fpMinBestellwert, bKalkulationsSperre FROM rabatte WHERE LieferantenartikelID IS NULL AND techposID IS NULL AND MatEigenleistungID IS NULL AND VariantenID=" + OriginalArtikelID);
 		}
 		/// <summary>
 		/// Copies the purchase fixed-price rows of an article onto a material position. It first
@@ -635,7 +636,7 @@ namespace WaWi.Artikel.Rabatte
 			}
 			if (kunde != null)
 			{
-				ret.query += " LEFT JOIN kundenkategorienzuordnung kkz ON kkz.KundenID=" + Pos.Beleg.Geschäftspartner.ID + " LEFT JOIN kategorien kkat ON kkat.KategorienID=kkz.KategorienID LEFT JOIN kategorien rkkat ON xkkat.lft<=rkkat.lft AND xkkat.rgt>=rkkat.rgt AND xkkat.root=rkkat.root";
+				ret.query += " LEFT JOIN kundenkategorienzuordnung kkz ON kkz.KundenID=" + kunde.ID + " LEFT JOIN kategorien kkat ON kkat.KategorienID=kkz.KategorienID LEFT JOIN kategorien rkkat ON xkkat.lft<=rkkat.lft AND xkkat.rgt>=rkkat.rgt AND xkkat.root=rkkat.root";
 			}
 			// Archived catalogue items are excluded. Rows with no catalogue item have a NULL
 			// barchiv and stay in.
@@ -669,6 +670,10 @@ namespace WaWi.Artikel.Rabatte
 			{
 				ret.query += " AND (kkat.kategorienid=rkkat.kategorienid OR r.KundenKategorieID IS NULL)";
 			}
+			// Unless all discounts are wanted, only rows valid on Datum are loaded. A caller
+			// without a date passes DateTime.MinValue and gets no date filter.
+			if (!AlleRabatte && Datum != DateTime.MinValue)
+				ret.query += GültigkeitsBedingung(Datum);
 			// Quantities are converted with MengenBezug.Automatisch before the tier check.
 			ret.LoadRabatte(Menge, MengenBezug.Automatisch);
 			return ret;
