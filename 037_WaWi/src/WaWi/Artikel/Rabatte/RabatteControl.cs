@@ -500,7 +500,7 @@ namespace WaWi.Artikel.Rabatte
               rabatt.Lieferant = this.rabatte.DefaultWerte.Lieferant;
             // With a document position present, the displayed value is taken from the document's
             // price list and overwrites Wert.
-            if (this.pos != null)
+            if (this.pos != null && this.pos.Beleg != null)
               rabatt.Wert = rabatt.Preisliste[this.pos.Beleg.PreisListe];
             ListViewItem listViewItem = this.CreateItem(rabatt);
             // Colour precedence: expired (red) beats locked for calculation (grey). Entries not
@@ -715,7 +715,7 @@ namespace WaWi.Artikel.Rabatte
         // Price per sales unit equals the tier value divided by (factor × pack size). For example,
         // 12.00 for a pack of 6 with factor 1 gives 2.00. With the document's price list, that
         // list's value is used instead of Wert.
-        if (this.pos != null)
+        if (this.pos != null && this.pos.Beleg != null)
           LVI.SubItems[this.chPreisProVK.Index].Text = Rabatt.WertFormat(tag.Preisliste[this.pos.Beleg.PreisListe] / (faktorZuVke * preisPro), tag.RabattTyp, tag.WährungID, tag.NKSVerkauf, tag.NKSEinkauf);
         else
           LVI.SubItems[this.chPreisProVK.Index].Text = Rabatt.WertFormat(tag.Wert / (faktorZuVke * preisPro), tag.RabattTyp, tag.WährungID, tag.NKSVerkauf, tag.NKSEinkauf);
