@@ -201,5 +201,20 @@ namespace Tests
 			WaWi.Artikel.Rabatte.RabattCollection.ArtikelRabatteZuTechnologiePositionsRabattenKopieren(v, 44, false);
 			Assert.Equal(12m, Convert.ToDecimal(db.getScalar("SELECT fpPL1 FROM rabatte WHERE TechPosID=44 AND LieferantID=7")));
 		}
+
+		// Artikel > Kopieren: the prices of a technology position stay with that position; the new variant gets the
+		// article's own price only.
+		[Fact]
+		public void ArticleCopyLeavesTechnologyPositionPricesBehind()
+		{
+			DB_Connection db = mandant.Db;
+			int basis = db.InsertValues_ID("basisartikel", new Parameter("aZeichnungsnummer", ""));
+			int alt = db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", "KOP-1"));
+			int neu = db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", "KOP-2"));
+			db.InsertValues("rabatte", new Parameter("VariantenID", alt), new Parameter("LieferantenartikelID", null), new Parameter("TechPosID", null), new Parameter("MatEigenleistungID", null), new Parameter("ProjektID", null), new Parameter("fpPL1", 10m));
+			db.InsertValues("rabatte", new Parameter("VariantenID", alt), new Parameter("LieferantenartikelID", null), new Parameter("TechPosID", 45), new Parameter("MatEigenleistungID", null), new Parameter("ProjektID", null), new Parameter("fpPL1", 8m));
+			WaWi.Artikel.Rabatte.RabattCollection.ArtikelRabatteKopieren(alt, neu);
+			Assert.Equal(10m, Convert.ToDecimal(db.getScalar("SELECT SUM(fpPL1) FROM rabatte WHERE VariantenID=" + neu)));
+		}
 	}
 }
