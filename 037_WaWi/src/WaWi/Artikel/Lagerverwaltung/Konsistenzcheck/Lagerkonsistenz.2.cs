@@ -42,7 +42,8 @@ namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
  FROM lagervariante lv
  JOIN lagerplatz lp ON lp.LagerplatzID=lv.LagerplatzID
 " + sqlIgnoreLagerTypes + @" JOIN varianten v ON lv.VariantenID=v.VariantenID AND v.VariantenID > 1
- JOIN basisartikel b ON v.BasisartikelID=b.BasisartikelID AND b.bBestandfuehrung=1) x
+ JOIN basisartikel b ON v.BasisartikelID=b.BasisartikelID AND b.bBestandfuehrung=1
+ GROUP BY v.VariantenID) x
  WHERE x.varid=v.variantenid AND
  (x.fpBestand2<>v.fpBestand OR x.fpBestellt2<>v.fpBestellt OR x.fpVerfuegt2<>v.fpVerfuegt)";
 
