@@ -255,6 +255,7 @@ SELECT COALESCE(so1.LagerplatzID,sp1.LagerplatzID,{3}) AS LagerplatzID,(bap.fpMe
                                 dbConn.nonquery("TRUNCATE tmp_verfuegt2");
                                 dbConn.InsertSelect("tmp_verfuegt2", "tmp_verfuegt", "PIdx=" + dt_verfuegt.GetString("PIdx"), items.ToArray());
                                 dbConn.InsertSelect("tmp_verfuegt", "tmp_verfuegt2", null, items.ToArray());
+                                dt_verfuegt[Bxz] = dt_verfuegt.GetDecimal(Bxz) - fpm;
                             }
                             // Every foreign location row is consumed, whether it was moved or
                             // duplicated, so the loop always ends once only the own location or no
