@@ -269,6 +269,7 @@ SELECT COALESCE(so1.LagerplatzID,sp1.LagerplatzID,{3}) AS LagerplatzID,(bap.fpMe
                                     dbConn.nonquery("TRUNCATE tmp_bestellt2");
                                     dbConn.InsertSelect("tmp_bestellt2", "tmp_bestellt", "PIdx=" + dsTmpBestellt.GetString("PIdx"), pa.ToArray());
                                     dbConn.InsertSelect("tmp_bestellt", "tmp_bestellt2", null, pa.ToArray());
+                                    dsTmpBestellt[Bxz] = dsTmpBestellt.GetDecimal(Bxz) - ResObjMenge;
                                 }                                                                
                             }
                             dsBestellt.RemoveRow();
