@@ -441,6 +441,7 @@ namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
                 }
 
 
+            int count = 0;
             foreach (int i in varianten)
             {
                 ArtikelImLager ail = new ArtikelImLager();
@@ -454,7 +455,7 @@ namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
                 {
                     if (!ipd.Aborted)
                     {
-                        if (i % 10 == 0) ipd.IncrementEinzel(10);
+                        if ((++count) % 10 == 0) ipd.IncrementEinzel(10);
                     }
                     else
                     {
