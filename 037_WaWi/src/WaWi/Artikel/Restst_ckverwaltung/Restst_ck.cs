@@ -432,7 +432,7 @@ namespace WaWi.Artikel.Reststückverwaltung
         }
 
         /// <summary>
-        /// Copies fields but keeps this ID and lagerplatzID; a null article or connection in the
+        /// Copies fields but keeps this ID; a null article or connection in the
         /// source leaves the current one.
         /// </summary>
         public void Kopieren(Reststück quelle)
@@ -452,6 +452,7 @@ namespace WaWi.Artikel.Reststückverwaltung
             // absent.
             this.ImageData = quelle.ImageData;
             this.lagerplatz = quelle.lagerplatz;
+            this.lagerplatzID = quelle.lagerplatzID;
             this.länge = quelle.länge;
             this.menge = quelle.menge;
             this.mengePPS = quelle.mengePPS;
