@@ -198,10 +198,10 @@ namespace WaWi.Artikel.Auswertung.Historie
                 qsl = " AND b.dateAusgang>='" + this.dtn.Year + "-" + this.dtn.Month + "-1'";
                 this.mengeWert(out this.MengeLfdMonat, out this.WertLfdMonat, out this.RohErtragAktMonat, this.spalten, this.tabellen, text, qsl);
 
-                // The overall total has no date restriction. It also omits the
+                // The overall total has no date restriction. It keeps the
                 // alternative-position filter in the main query, and the parts-list query gets no
                 // extra clause.
-                this.mengeWert(out this.MengeGesamt, out this.WertGesamt, out this.RohErtragGesamt, this.spalten, this.tabellen, this.bedingung, "");
+                this.mengeWert(out this.MengeGesamt, out this.WertGesamt, out this.RohErtragGesamt, this.spalten, this.tabellen, this.bedingung + " and bap.eAlternativPosition = 0", "");
 
             }
         }
