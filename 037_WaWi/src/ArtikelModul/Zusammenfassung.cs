@@ -166,9 +166,9 @@ namespace ArtikelModul
             string bedingung6 = this.bedingung + " and bap.eAlternativPosition = 0 AND b.dateAusgang>='" + (object)this.dtn.Year + "-" + (object)this.dtn.Month + "-1'";
             string str2 = " AND b.dateAusgang>='" + (object)this.dtn.Year + "-" + (object)this.dtn.Month + "-1'";
             this.mengeWert(out this.MengeLfdMonat, out this.WertLfdMonat, out this.RohErtragAktMonat, this.spalten, this.tabellen, bedingung6, str2);
-            // The overall total passes neither a date range nor the alternative-position filter,
-            // so alternative positions are counted here, unlike in the four periods.
-            this.mengeWert(out this.MengeGesamt, out this.WertGesamt, out this.RohErtragGesamt, this.spalten, this.tabellen, this.bedingung, "");
+            // The overall total passes no date range but the alternative-position filter, so
+            // alternative positions are left out here as in the four periods.
+            this.mengeWert(out this.MengeGesamt, out this.WertGesamt, out this.RohErtragGesamt, this.spalten, this.tabellen, this.bedingung + " and bap.eAlternativPosition = 0", "");
         }
 
         /// <summary>
