@@ -81,8 +81,8 @@ namespace WaWi.Artikel.Artikelstamm.Folgeverarbeitung
             FolgeartikelBelegzuordnung x;
 
             // Rows come from links whose BestellposID is this line's ID; with NurAktive only rows
-            // with eParam=1 count. DISTINCT removes exact duplicate rows only, so two rows with
-            // the same FolgeartikelPosID but different values still make Add throw.
+            // with eParam=1 count. DISTINCT removes exact duplicate rows only, so of two rows with
+            // the same FolgeartikelPosID but different values only the first is kept.
             using (IDataReaderEx rd = (User.Current.Datenbankverbindung.getResultReaderEx("SELECT DISTINCT z.FolgeartikelPosID,f.Folgeartikel,f.FolgeartikelID,f.fpMenge,f.bMengeFixiert,f.bListenpreis FROM folgeartikelbelegzuordnung z JOIN folgeartikel f ON f.Folgeartikel=z.FolgeartikelID WHERE z.BestellposID=" + Basisartikelposition.ID.ToString() + (NurAktive ? " AND z.eParam=1" : "") + " ORDER BY f.folgeartikel")))
                 while (rd.Read())
                 {
@@ -96,9 +96,9 @@ namespace WaWi.Artikel.Artikelstamm.Folgeverarbeitung
                     x.listenpreis = rd.GetBoolean("bListenpreis");
 
                     // The key is the follow-up document line ID, so the later lookup needs no
-                    // second query. SortedList.Add throws ArgumentException if the same key comes
-                    // twice.
-                    folgeartikelpositionen.Add(rd.GetInt32("FolgeartikelPosID"), x);
+                    // second query. A key that comes twice keeps its first row.
+                    if (!folgeartikelpositionen.ContainsKey(x.belegpositionID))
+                        folgeartikelpositionen.Add(x.belegpositionID, x);
                 }
 
             //alle zugehoerigen Belegpositionen anhaengen
