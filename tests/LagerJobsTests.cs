@@ -319,6 +319,24 @@ namespace Tests
 			}
 		}
 
+		// Datei > Import > Hilfsdienste für Artikel, "bestimmte Trennzeichen": article numbers that differ only by spaces
+		// around a given separator are listed as one duplicate group with its count.
+		[Fact]
+		public void ArticleServiceListsNumbersEqualButForSpacesAroundSeparator()
+		{
+			mandant.Artikel("TR-815", "Lasche", 1m);
+			mandant.Artikel("TR - 815", "Lasche verzinkt", 1m);
+			using (WaWi.Artikel.Dienste.Artikel_Kopierdienst_Form form = new WaWi.Artikel.Dienste.Artikel_Kopierdienst_Form(mandant.Db))
+			{
+				form.Show();
+				Feld<RadioButton>(form, "radioButton1").Checked = true;
+				Feld<TextBox>(form, "textBox1").Text = "-";
+				Assert.True((bool)Aufrufen(form, "DuplikateFinden"));
+				ListViewItem gruppe = Feld<ListView>(form, "lvArtikel").Items.Cast<ListViewItem>().Single(i => i.SubItems[5].Text == "TR-815");
+				Assert.Equal("2", gruppe.SubItems[4].Text);
+			}
+		}
+
 		private int Beleg(BelegTyp typ, int nummer, string bez, decimal menge)
 		{
 			int ekf = mandant.Db.InsertValues_ID("einkauffaktor", new Parameter("fpEKMenge", 1), new Parameter("fpFaktorEkZuVk", 1), new Parameter("EkEinheitID", 32));
