@@ -637,6 +637,34 @@ namespace Tests
 				Assert.Equal(50m, decimal.Parse(einkauf.tbWertGes.Text));
 			}
 		}
+		// Lager > Artikelauskunft: an alternative position on the invoice is left out of the overall total as it is out
+		// of the totals per year and month.
+		[Fact]
+		public void ArticleInquiryTotalLeavesOutAlternativePosition()
+		{
+			int v = mandant.Artikel("AH-2", "Auskunftsartikel mit Alternative");
+			int beleg = mandant.Db.InsertValues_ID("einkaufbeleg", new Parameter("BelegTyp", (int)BelegTyp.Eingangsrechnung), new Parameter("BelegNummer", 4712),
+				new Parameter("dateAusgang", DateTime.Today));
+			foreach (int alternativ in new[] { 0, 1 })
+			{
+				int bap = mandant.Db.InsertValues_ID("bestellungartikelpositionen", new Parameter("BestellungID", beleg), new Parameter("ArtikelID", v),
+					new Parameter("aArtikelNummer", "AH-2"), new Parameter("eAlternativPosition", alternativ), new Parameter("fpMenge", 4m - alternativ));
+				mandant.Db.InsertValues("einkaufartikelpositionen", new Parameter("BelegID", beleg), new Parameter("BestellungArtikelPositionenID", bap),
+					new Parameter("fpMenge", 4m - alternativ), new Parameter("fpEinzelpreis", 12.5m), new Parameter("fpGesamtpreis", (4m - alternativ) * 12.5m));
+			}
+			using (WaWi.Artikel.Auswertung.Historie.ArtikelHistorieFormular form = new WaWi.Artikel.Auswertung.Historie.ArtikelHistorieFormular())
+			{
+				form.Show();
+				Feld<TabControl>(form, "tcFormular").SelectedTab = Feld<TabPage>(form, "tabEinkauf");
+				WaWi.Artikel.Auswertung.Historie.HistorieMaske einkauf = Feld<WaWi.Artikel.Auswertung.Historie.HistorieMaske>(form, "ucEinkauf");
+				einkauf.UcArtikel.Artikel = WaWi.Artikel.Artikelstamm.Artikel.Load(v);
+				einkauf.NurOffene = false;
+				Aufrufen(form, "Suchen");
+				Assert.Equal(4m, decimal.Parse(einkauf.tbMengelfdJahr.Text));
+				Assert.Equal(4m, decimal.Parse(einkauf.tbMengeGes.Text));
+				Assert.Equal(50m, decimal.Parse(einkauf.tbWertGes.Text));
+			}
+		}
 		// Lager > Stücklistenauskunft: its tabs offer a field to choose the bill of materials instead of the article's.
 		[Fact]
 		public void BillOfMaterialsInquiryOffersItsPicker()
