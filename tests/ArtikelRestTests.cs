@@ -216,52 +216,5 @@ namespace Tests
 			WaWi.Artikel.Rabatte.RabattCollection.ArtikelRabatteKopieren(alt, neu);
 			Assert.Equal(10m, Convert.ToDecimal(db.getScalar("SELECT SUM(fpPL1) FROM rabatte WHERE VariantenID=" + neu)));
 		}
-
-		/// <summary>Answers every property of an interface from a table of values (the type's default otherwise).</summary>
-		private sealed class Attrappe : System.Runtime.Remoting.Proxies.RealProxy
-		{
-			private readonly System.Collections.Generic.Dictionary<string, object> werte;
-
-			private Attrappe(Type Typ, System.Collections.Generic.Dictionary<string, object> Werte) : base(Typ)
-			{
-				werte = Werte;
-			}
-
-			public static T Von<T>(System.Collections.Generic.Dictionary<string, object> Werte)
-			{
-				return (T)new Attrappe(typeof(T), Werte).GetTransparentProxy();
-			}
-
-			public override System.Runtime.Remoting.Messaging.IMessage Invoke(System.Runtime.Remoting.Messaging.IMessage Nachricht)
-			{
-				var aufruf = (System.Runtime.Remoting.Messaging.IMethodCallMessage)Nachricht;
-				string name = aufruf.MethodName.StartsWith("get_") ? aufruf.MethodName.Substring(4) : aufruf.MethodName;
-				object wert;
-				if (!werte.TryGetValue(name, out wert))
-				{
-					Type typ = ((MethodInfo)aufruf.MethodBase).ReturnType;
-					wert = typ.IsValueType && typ != typeof(void) ? Activator.CreateInstance(typ) : null;
-				}
-				return new System.Runtime.Remoting.Messaging.ReturnMessage(wert, null, 0, aufruf.LogicalCallContext, aufruf);
-			}
-		}
-
-		// Document position priced on a date (Belegposition > Preisfindung): a sales price whose validity ended before
-		// the document date is not offered beside the current one.
-		[Fact]
-		public void PositionPricesOnADateLeaveOutExpiredPrice()
-		{
-			DB_Connection db = mandant.Db;
-			int v = db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", db.InsertValues_ID("basisartikel", new Parameter("aZeichnungsnummer", ""))), new Parameter("aArtikelNummer", "GUE-1"));
-			DateTime heute = new DateTime(2026, 6, 15);
-			db.InsertValues("rabatte", new Parameter("VariantenID", v), new Parameter("TechPosID", null), new Parameter("MatEigenleistungID", null), new Parameter("ProjektID", null), new Parameter("fpPL1", 10m), new Parameter("eRabattTyp", WaWi.Artikel.Rabatte.RabattTyp.FestpreisAbMenge),
-				new Parameter("eWaWiBereich", FiBuModul.Base.WaWiBereich.Verkauf), new Parameter("dateVon", heute.AddMonths(-1)));
-			db.InsertValues("rabatte", new Parameter("VariantenID", v), new Parameter("TechPosID", null), new Parameter("MatEigenleistungID", null), new Parameter("ProjektID", null), new Parameter("fpPL1", 7m), new Parameter("eRabattTyp", WaWi.Artikel.Rabatte.RabattTyp.FestpreisAbMenge),
-				new Parameter("eWaWiBereich", FiBuModul.Base.WaWiBereich.Verkauf), new Parameter("dateVon", heute.AddMonths(-6)), new Parameter("dateBis", heute.AddMonths(-2)));
-			var beleg = Attrappe.Von<WaWi.Belege.Interfaces.IBeleg>(new System.Collections.Generic.Dictionary<string, object> { { "BelegTyp", WindowsControlLibrary.Belege.BelegTyp.Auftrag } });
-			var pos = Attrappe.Von<WaWi.Belege.Interfaces.IArtikelPosition>(new System.Collections.Generic.Dictionary<string, object> { { "Beleg", beleg }, { "ArtikelID", v } });
-			WaWi.Artikel.Rabatte.RabattCollection rc = WaWi.Artikel.Rabatte.RabattCollection.BelegPositionsrabatte(pos, 0m, null, heute);
-			Assert.Equal(new[] { 10m }, rc.Rabatte.Select(r => r.Preisliste[0]).ToArray());
-		}
 	}
 }

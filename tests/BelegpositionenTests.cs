@@ -293,6 +293,28 @@ namespace Tests
 			Assert.DoesNotContain(ohneArtikel.ID, gefunden);
 		}
 
+		// Document position priced on a date (Belegposition > Preisfindung): a sales price whose validity ended before the
+		// document date is not offered beside the current one
+		[Fact]
+		public void PositionspreiseAmDatumOhneAbgelaufenenPreis()
+		{
+			BelegBase auftrag = NeuerAuftrag();
+			int ekf = mandant.Db.InsertValues_ID("einkauffaktor", new Parameter("fpEKMenge", 1), new Parameter("fpFaktorEkZuVk", 1), new Parameter("EkEinheitID", 32));
+			int v = mandant.Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", mandant.Db.InsertValues_ID("basisartikel", new Parameter("aZeichnungsnummer", ""), new Parameter("EKFaktorID", ekf))), new Parameter("aArtikelNummer", "GUE-1"));
+			mandant.Db.InsertValues("bestellungartikelpositionen", new Parameter("BestellungID", auftrag.ID), new Parameter("ePositionsTyp", (int)PositionsTyp.Artikel),
+				new Parameter("ArtikelID", v), new Parameter("EKFaktorID", ekf), new Parameter("fpMenge", 1), new Parameter("BelegPosition", 1), new Parameter("SteuerschluesselID", mandant.Steuerschlüssel));
+			DateTime heute = new DateTime(2026, 6, 15);
+			foreach (var (preis, von, bis) in new[] { (10m, heute.AddMonths(-1), (DateTime?)null), (7m, heute.AddMonths(-6), heute.AddMonths(-2)) })
+				mandant.Db.InsertValues("rabatte", new[] { "TechPosID", "MatEigenleistungID", "ProjektID", "KundenID", "KundenKategorieID", "ArtikelKategorieID", "LieferantID", "LieferantenartikelID" }
+					.Select(Spalte => new Parameter(Spalte, null)).Concat(new[] { new Parameter("VariantenID", v), new Parameter("fpPL1", preis), new Parameter("eRabattTyp", WaWi.Artikel.Rabatte.RabattTyp.FestpreisAbMenge),
+					new Parameter("eWaWiBereich", WaWiBereich.Verkauf), new Parameter("dateVon", von), new Parameter("dateBis", bis) }).ToArray());
+			IArtikelPosition zeile = BelegController.BelegLaden(auftrag.ID).ArtikelPositionen.Cast<IArtikelPosition>().Single();
+
+			WaWi.Artikel.Rabatte.RabattCollection preise = WaWi.Artikel.Rabatte.RabattCollection.BelegPositionsrabatte(zeile, 0m, null, heute);
+
+			Assert.Equal(new[] { 10m }, preise.Rabatte.Select(r => r.Preisliste[0]).ToArray());
+		}
+
 		// Main documents of a delivery note: the listed order shows its own payment terms, not those of the delivery note
 		[Fact]
 		public void HauptbelegZeigtSeineZahlungsbedingung()
