@@ -5,7 +5,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 namespace Stammdaten.Länder
 {
 	/// <summary>
-	/// Der Konstruktor der Ländermaske (035_Stammdaten/src/Stammdaten/L_nder/L_nderFormular.cs hat keinen): baut die
+	/// Der Konstruktor der Ländermaske (035_Stammdaten/src/Stammdaten/Länder/LänderFormular.cs hat keinen): baut die
 	/// Maske auf, füllt die Auswahlen und verbindet Suchpanel, Reiter und Gruppen mit den Handlern der Maske.
 	/// Lizenztyp und Rolle wie die Stammdatenmaske Sprachen (SprachModul); die der Währungsmaske
 	/// (LizenzTyp.Professional, Module.Stammdaten) stehen nirgends.

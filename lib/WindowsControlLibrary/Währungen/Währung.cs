@@ -2,7 +2,7 @@ using System;
 using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 
-// The currency class itself stands in 035_Stammdaten/src/W_hrungsModul/W_hrung.cs (namespace WährungsModul).
+// The currency class itself stands in 035_Stammdaten/src/WährungsModul/Währung.cs (namespace WährungsModul).
 // Callers that name it WindowsControlLibrary.Währungen.Währung are mended to WährungsModul (/work/mend/wcl-domain.sh,
 // which also marks that class partial). This piece adds the members those callers use beyond it.
 namespace WährungsModul

@@ -4,7 +4,7 @@ namespace WaWi.Belege.Verträge
 {
 	/// <summary>
 	/// Der Konstruktor des Suchpanels der Verträge (im WaWi-Stand fehlt er; die ältere Kopie
-	/// 037_WaWi/src/BelegeModul/Vertr_ge/Vertr_geSuchPanel.cs zeigt, was er tut): Spaltentypen, Suchorte, Symbole.
+	/// 037_WaWi/src/BelegeModul/Verträge/VerträgeSuchPanel.cs zeigt, was er tut): Spaltentypen, Suchorte, Symbole.
 	/// </summary>
 	public partial class VerträgeSuchPanel
 	{

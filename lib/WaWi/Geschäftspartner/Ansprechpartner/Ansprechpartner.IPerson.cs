@@ -3,7 +3,7 @@ using DatabaseLibrary;
 namespace WaWi.Geschäftspartner.Ansprechpartner
 {
 	/// <summary>
-	/// Der Rest des Ansprechpartners steht in 037_WaWi/src/Gesch_ftspartnerModul/Ansprechpartner.cs; hier nur
+	/// Der Rest des Ansprechpartners steht in 037_WaWi/src/GeschäftspartnerModul/Ansprechpartner.cs; hier nur
 	/// der Firmenname, die E-Mail-Adresse, wie Fenvito.Personen.IPerson sie nennt (dieselbe wie <see cref="Ansprechpartner.EMail"/>),
 	/// die Beistellungs-Zuständigkeit (ansprechpartner.bBeistellung) und die Kürzel seiner Sprache.
 	/// </summary>
