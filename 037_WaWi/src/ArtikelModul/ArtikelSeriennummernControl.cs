@@ -55,7 +55,7 @@ namespace ArtikelModul
 			this.lvSerials.FullRowSelect = true;
 			this.lvSerials.GridLines = true;
 			this.lvSerials.HideSelection = false;
-			this.lvSerials.ItemActivateAktion = (ItemActivateAktion)1;
+			this.lvSerials.ItemActivateAktion = ItemActivateAktion.Bearbeiten;
 			this.lvSerials.Location = new Point(0, 0);
 			this.lvSerials.Name = "lvSerials";
 			this.lvSerials.PositionsObjekteControl = null;

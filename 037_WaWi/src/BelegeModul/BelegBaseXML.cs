@@ -106,7 +106,7 @@ namespace BelegeModul
 		public int											Chance					= 0;
 		public long											BelegNummer				= 0L;
 		public string										BelegNummer2			= "";		
-		public BelegTyp										BelegTyp				= (BelegTyp)0;
+		public BelegTyp										BelegTyp				= BelegTyp.None;
 		/// <summary>
 		/// The 19 here matches the fallback for a missing first tax key in AddBelegBase. Change
 		/// both together.

@@ -695,8 +695,8 @@ namespace BelegeModul {
 			if (letzterBelegTyp == BelegTyp.None) {
 				return;
 			}
-			ArtikelDruckAnsicht ansichtNeu = (ArtikelDruckAnsicht) 0;
-			ArtikelDruckAnsicht ansichtAlt = (ArtikelDruckAnsicht) 0;
+			ArtikelDruckAnsicht ansichtNeu = ArtikelDruckAnsicht.Keine;
+			ArtikelDruckAnsicht ansichtAlt = ArtikelDruckAnsicht.Keine;
 
 			ucDruckEinstellungen.GetDruckeinstellungen(out ansichtNeu, out ansichtAlt);
 			var vorigeEinstellungen = new BelegtypDruckparameter { ArtikelDruckAnsicht = ansichtNeu, ArtikelDruckAnsichtVorbeleg = ansichtAlt, BelegDruckeinstellungen = (BelegDruckeinstellungen)ucBelegkopfDruckparameter.Flags, BelegfussRtf = ucBelegfußtext.Rtf, Belegdruckbezeichnung = tbBelegbez.Text };

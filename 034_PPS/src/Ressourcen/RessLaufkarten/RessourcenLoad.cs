@@ -206,7 +206,7 @@ namespace PPS.Ressourcen.RessLaufkarten
             {
                 //Preview-Fenster mit Grafikunterstützung
                 WindowsControlLibrary.Base.MdiHelper.AddChild((new PreviewForm(User.Current,
-                    ModulNummer.PPSModul, (Formular.Maske)(int)Formular.Maske.ZEITLABEL, (Formular.SubMaske)1, 0, true, null, -1, aktds)));
+                    ModulNummer.PPSModul, Formular.Maske.ZEITLABEL, (Formular.SubMaske)1, 0, true, null, -1, aktds)));
             }
         }
     }

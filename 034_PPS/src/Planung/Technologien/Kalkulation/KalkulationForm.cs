@@ -304,8 +304,8 @@ namespace PPS.Planung.Technologien.Kalkulation {
 
                 int FormularID = Tools.EncodeID(
                     ModulNummer.PPSModul,
-                    (Formular.Maske)1,
-                    (Formular.SubMaske)2,
+                    Formular.Maske.TechnologieStammdatenMaske,
+                    Formular.SubMaske.PPS_KalkDruck,
                     1);
                 FormularID = Tools.GetPrefForm(dbConn, FormularID, "");
                 DateTime version;
@@ -364,7 +364,7 @@ namespace PPS.Planung.Technologien.Kalkulation {
 
             using (
                 PreviewForm previewForm =
-                    new PreviewForm(User.Current, ModulNummer.PPSModul, (Formular.Maske)1, (Formular.SubMaske)2, 0, null,
+                    new PreviewForm(User.Current, ModulNummer.PPSModul, Formular.Maske.TechnologieStammdatenMaske, Formular.SubMaske.PPS_KalkDruck, 0, null,
                         objDataSet, null, true, null, -1, sds)) {
                 if (InsertToDocumentControl(previewForm, aktTechTemp.Bezeichnung,
                         aktTechTemp.Nummer, aktKalkulation.Nummer, aktTechTemp.ID, "technologiedokumente")) {

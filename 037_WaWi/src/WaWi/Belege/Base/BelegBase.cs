@@ -650,99 +650,99 @@ namespace WaWi.Belege.Base
 			{
 				new[]
 				{
-					(BelegTyp)(-1073741822),
-					(BelegTyp)1073741827,
-					(BelegTyp)1073741828,
-					(BelegTyp)1610612741
+					BelegTyp.Bestellung,
+					BelegTyp.Wareneingang,
+					BelegTyp.Wareneingangsschein,
+					BelegTyp.Eingangsrechnung
 				},
 				new[]
 				{
-					(BelegTyp)(-1073741815),
-					(BelegTyp)1073741836,
-					(BelegTyp)1073741830,
-					(BelegTyp)1073741831
+					BelegTyp.Rückgabeauftrag,
+					BelegTyp.Rücksendeprüfung,
+					BelegTyp.Rücksendeschein,
+					BelegTyp.Lieferantengutschrift
 				},
 				new[]
 				{
-					(BelegTyp)(-1073741822),
-					(BelegTyp)1073741827,
-					(BelegTyp)1073741828,
-					(BelegTyp)1073741836,
-					(BelegTyp)1073741830,
-					(BelegTyp)1073741831
+					BelegTyp.Bestellung,
+					BelegTyp.Wareneingang,
+					BelegTyp.Wareneingangsschein,
+					BelegTyp.Rücksendeprüfung,
+					BelegTyp.Rücksendeschein,
+					BelegTyp.Lieferantengutschrift
 				},
 				new[]
 				{
-					(BelegTyp)(-1073741822),
+					BelegTyp.Bestellung,
 					(BelegTyp)1073741837,
 					(BelegTyp)1073741824
 				},
 				new[]
 				{
-					(BelegTyp)(-1073741822),
-					(BelegTyp)1073741839
+					BelegTyp.Bestellung,
+					BelegTyp.Stornobestellung
 				},
 				new[]
 				{
-					(BelegTyp)(-1073741813),
-					(BelegTyp)1073741839
+					BelegTyp.Rahmenbestellung,
+					BelegTyp.Stornobestellung
 				},
 				new[]
 				{
-					(BelegTyp)(-1073741815),
-					(BelegTyp)1073741839
+					BelegTyp.Rückgabeauftrag,
+					BelegTyp.Stornobestellung
 				},
 				new[]
 				{
-					(BelegTyp)(-2147483646),
-					(BelegTyp)3,
-					(BelegTyp)4,
+					BelegTyp.Auftrag,
+					BelegTyp.Rüstschein,
+					BelegTyp.Lieferschein,
 					BelegTyp.Barrechnung
 				},
 				new[]
 				{
-					(BelegTyp)(-2147483646),
-					(BelegTyp)13,
-					(BelegTyp)14,
-					(BelegTyp)3,
-					(BelegTyp)4,
+					BelegTyp.Auftrag,
+					BelegTyp.Kundenbeistellung,
+					BelegTyp.Fertigungsauftrag,
+					BelegTyp.Rüstschein,
+					BelegTyp.Lieferschein,
 					BelegTyp.Barrechnung
 				},
 				new[]
 				{
-					(BelegTyp)6,
-					(BelegTyp)3,
-					(BelegTyp)4
+					BelegTyp.Ruecklieferschein,
+					BelegTyp.Rüstschein,
+					BelegTyp.Lieferschein
 				},
 				new[]
 				{
-					(BelegTyp)4,
+					BelegTyp.Lieferschein,
 					BelegTyp.Retoure,
-					(BelegTyp)6,
-					(BelegTyp)12,
-					(BelegTyp)7
+					BelegTyp.Ruecklieferschein,
+					BelegTyp.Retourenprüfung,
+					BelegTyp.Gutschrift
 				},
 				new[]
 				{
-					(BelegTyp)6,
-					(BelegTyp)12,
-					(BelegTyp)3,
-					(BelegTyp)4
+					BelegTyp.Ruecklieferschein,
+					BelegTyp.Retourenprüfung,
+					BelegTyp.Rüstschein,
+					BelegTyp.Lieferschein
 				},
 				new[]
 				{
-					(BelegTyp)(-2147483646),
-					(BelegTyp)16
+					BelegTyp.Auftrag,
+					BelegTyp.Stornoauftrag
 				},
 				new[]
 				{
-					(BelegTyp)(-2147483637),
-					(BelegTyp)16
+					BelegTyp.Rahmenauftrag,
+					BelegTyp.Stornoauftrag
 				},
 				new[]
 				{
 					BelegTyp.Retoure,
-					(BelegTyp)16
+					BelegTyp.Stornoauftrag
 				},
 				new[]
 				{

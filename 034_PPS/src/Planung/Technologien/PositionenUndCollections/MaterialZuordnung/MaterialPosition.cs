@@ -341,7 +341,7 @@ namespace PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung
 
 			// Optional positions start as OptionalAndSelected (value 1); non-optional ones use
 			// value 0.
-			OptionalSelected = (elm.IsOptional) ? (OptionalSelected)1 : 0;
+			OptionalSelected = (elm.IsOptional) ? OptionalSelected.OptionalAndNonSelected : 0;
 			MaterialBaugruppenBezug = (MatBgBezug)elm.MaterialBaugruppenBezug;
 
 			// Null remarks are stored as empty string; UpdateMaterialPosition passes the remark
@@ -387,7 +387,7 @@ namespace PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung
 
 			zdr["fpMaterialFaktor"] = elm.MaterialFaktor;
 
-			OptionalSelected = (elm.IsOptional) ? (OptionalSelected)1 : 0;
+			OptionalSelected = (elm.IsOptional) ? OptionalSelected.OptionalAndNonSelected : 0;
 			MaterialBaugruppenBezug = (MatBgBezug)elm.MaterialBaugruppenBezug;
 
 			Bemerkung = elm.Bemerkung;
