@@ -185,7 +185,7 @@ namespace Fenvito
         
         #region ISerienSuche Members
 
-#if false // SerialSuche: the copy in 030 MainWindow.4.cs stands (the WaWi LagerEinzelobjekt its callers pass)
+#if false // SerialSuche: the copy in 030 MainWindow.Programmablauf.cs stands (the WaWi LagerEinzelobjekt its callers pass)
         public void SerialSuche(object leo, Guid CloseNotificationID, EventHandler<CloseNotificationEventArgs> CloseNotificationHandler)
         {
             // Throws InvalidCastException if leo is not a LagerModul.LagerEinzelobjekt.

@@ -567,7 +567,7 @@ namespace Fenvito
         /// <param name="leo">Einzelobjekt, das das Startlager bestimmt</param>
         /// <param name="CloseNotificationID">ID, die im HandleEventargs zurückgegeben wird</param>
         /// <param name="CloseNotificationHandler">Handler, der das Suchergebnis behandelt.</param>
-#if false // SerialSuche: the copy in 030 MainWindow.4.cs stands (the WaWi LagerEinzelobjekt its callers pass; LagerModul.LagerEinzelobjekt is the older copy, left out)
+#if false // SerialSuche: the copy in 030 MainWindow.Programmablauf.cs stands (the WaWi LagerEinzelobjekt its callers pass; LagerModul.LagerEinzelobjekt is the older copy, left out)
         public void SerialSuche(LagerModul.LagerEinzelobjekt leo, Guid CloseNotificationID, EventHandler<CloseNotificationEventArgs> CloseNotificationHandler)
         {
             // Public entry point for other modules. Unlike the menu handlers, it builds the form
