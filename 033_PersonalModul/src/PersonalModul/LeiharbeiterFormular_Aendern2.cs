@@ -22,7 +22,7 @@ namespace PersonalModul.Leiharbeiter
 	{
 	
 		#region Ereignisbehandlung
-#if false // tbLohnkosten_min_Validated: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.2.cs
+#if false // tbLohnkosten_min_Validated: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.Events.cs
 		private void tbLohnkosten_min_Validated(object sender, System.EventArgs e)
 		{
 			// The two fields stay in step: this one holds the rate per hour, the other per minute,
@@ -31,7 +31,7 @@ namespace PersonalModul.Leiharbeiter
 		}
 #endif
 
-#if false // tbKostensatz_Validated: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.2.cs
+#if false // tbKostensatz_Validated: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.Events.cs
 		private void tbKostensatz_Validated(object sender, System.EventArgs e)
 		{
 			// Reverse of the conversion above, e.g. 30.00 per hour becomes 0.50 per minute;

@@ -72,7 +72,7 @@ namespace PersonalModul.Leiharbeiter
         #endregion
 
         #region ucSM_ContentChanged [private]
-#if false // ucSM_ContentChanged: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.2.cs
+#if false // ucSM_ContentChanged: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.Events.cs
         /// <summary>
         /// Refills the shift types whenever the shift model changes in edit mode, using the entry
         /// date as the reference day.
@@ -103,7 +103,7 @@ namespace PersonalModul.Leiharbeiter
         #endregion
 
         #region dateEintritt_ContentChanged [private]
-#if false // dateEintritt_ContentChanged: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.2.cs
+#if false // dateEintritt_ContentChanged: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.Events.cs
         /// <summary>
         /// Refills the shift types for a new entry date, but only while the date field is editable
         /// and both a shift model and a date are set.
@@ -231,7 +231,7 @@ namespace PersonalModul.Leiharbeiter
         #endregion
 
         #region lvSchichtModell_ItemHinzufügen [private]
-#if false // lvSchichtModell_ItemHinzufügen: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.2.cs
+#if false // lvSchichtModell_ItemHinzufügen: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.Events.cs
         private void lvSchichtModell_ItemHinzufügen(object sender, ListViewEditEventArgs e)
         {
             SchichtmodellNeu();
@@ -240,7 +240,7 @@ namespace PersonalModul.Leiharbeiter
         #endregion
 
         #region lvSchichtModell_ItemBearbeiten [private]
-#if false // lvSchichtModell_ItemBearbeiten: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.2.cs
+#if false // lvSchichtModell_ItemBearbeiten: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.Events.cs
         private void lvSchichtModell_ItemBearbeiten(object sender, ListViewEditEventArgs e)
         {
             if (!editiermodus)
@@ -251,7 +251,7 @@ namespace PersonalModul.Leiharbeiter
         #endregion
 
         #region lvSchichtModell_ItemLöschen [private]
-#if false // lvSchichtModell_ItemLöschen: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.2.cs
+#if false // lvSchichtModell_ItemLöschen: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.Events.cs
         private void lvSchichtModell_ItemLöschen(object sender, ListViewEditEventArgs e)
         {
             SchichtmodellLöschen();
@@ -260,7 +260,7 @@ namespace PersonalModul.Leiharbeiter
         #endregion
 
         #region cbPPS_CheckedChanged [private]
-#if false // cbPPS_CheckedChanged: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.2.cs
+#if false // cbPPS_CheckedChanged: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.Events.cs
         private void cbPPS_CheckedChanged(object sender, System.EventArgs e)
         {
         }
@@ -304,7 +304,7 @@ namespace PersonalModul.Leiharbeiter
         #endregion
 
         #region dateEintritt_Validating [private]
-#if false // dateEintritt_Validating: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.2.cs
+#if false // dateEintritt_Validating: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.Events.cs
         /// <summary>
         /// If the entry date falls after the exit date, the entry date just typed is cleared rather
         /// than the exit date; validation is not cancelled, so focus may still move on.
@@ -333,7 +333,7 @@ namespace PersonalModul.Leiharbeiter
         #endregion
 
         #region dateAustritt_Validating [private]
-#if false // dateAustritt_Validating: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.2.cs
+#if false // dateAustritt_Validating: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.Events.cs
         /// <summary>
         /// Mirror of the entry check: here the exit date just typed is the one cleared.
         /// </summary>

@@ -194,7 +194,7 @@ namespace PersonalModul.Leiharbeiter
             }
         }
 
-#if false // Verwerfen: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.2.cs
+#if false // Verwerfen: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.Events.cs
         protected override void Verwerfen()
         {
             if (!buVerwerfen.Enabled)
@@ -223,7 +223,7 @@ namespace PersonalModul.Leiharbeiter
         {
         }
 
-#if false // UpdateButtons: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.2.cs
+#if false // UpdateButtons: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.Events.cs
         protected override void UpdateButtons()
         {
             // Save and discard are offered only for a new or modified record.
@@ -286,7 +286,7 @@ namespace PersonalModul.Leiharbeiter
         }
 #endif
 
-#if false // UpdateListViewItem: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.2.cs
+#if false // UpdateListViewItem: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.Events.cs
         private void UpdateListViewItem()
         {
             // The inserting flag stops LeiharbeiterListView_SelectedIndexChanged from reacting
@@ -478,7 +478,7 @@ namespace PersonalModul.Leiharbeiter
 
         #region Maske
 
-#if false // tcFormular_SelectedIndexChanged: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.2.cs
+#if false // tcFormular_SelectedIndexChanged: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.Events.cs
         private void tcFormular_SelectedIndexChanged(object sender, EventArgs e)
         {
             // In the designer there is no data to load, so the handler stops here.
@@ -618,7 +618,7 @@ namespace PersonalModul.Leiharbeiter
             }
         }
 
-#if false // UpdateQualifikationItem: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.2.cs
+#if false // UpdateQualifikationItem: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.Events.cs
         public void UpdateQualifikationItem(ListViewItem lvi)
         {
             if (lvi != null)
@@ -680,21 +680,21 @@ namespace PersonalModul.Leiharbeiter
         }
 #endif
 
-#if false // lvQualifikation_ItemBearbeiten: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.2.cs
+#if false // lvQualifikation_ItemBearbeiten: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.Events.cs
         private void lvQualifikation_ItemBearbeiten(object sender, ListViewEditEventArgs e)
         {
             QualifikationBearbeiten();
         }
 #endif
 
-#if false // lvQualifikation_ItemHinzufügen: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.2.cs
+#if false // lvQualifikation_ItemHinzufügen: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.Events.cs
         private void lvQualifikation_ItemHinzufügen(object sender, ListViewEditEventArgs e)
         {
             QualifikationNeu();
         }
 #endif
 
-#if false // lvQualifikation_ItemLöschen: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.2.cs
+#if false // lvQualifikation_ItemLöschen: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.Events.cs
         private void lvQualifikation_ItemLöschen(object sender, ListViewEditEventArgs e)
         {
             QualifikationLöschen();
@@ -801,14 +801,14 @@ namespace PersonalModul.Leiharbeiter
         }
 #endif
 
-#if false // lvAusleihe_ItemBearbeiten: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.2.cs
+#if false // lvAusleihe_ItemBearbeiten: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.Events.cs
         private void lvAusleihe_ItemBearbeiten(object sender, ListViewEditEventArgs e)
         {
             AusleiheBearbeiten();
         }
 #endif
 
-#if false // lvAusleihe_ItemHinzufügen: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.2.cs
+#if false // lvAusleihe_ItemHinzufügen: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.Events.cs
         private void lvAusleihe_ItemHinzufügen(object sender, ListViewEditEventArgs e)
         {
             AusleiheNeu();
