@@ -1,7 +1,7 @@
 namespace PPS.Fertigungsaufträge
 {
 	/// <summary>
-	/// The controls of the production order search panel: InitializeComponent (FertigungsauftragSuchPanel.5.cs)
+	/// The controls of the production order search panel: InitializeComponent (FertigungsauftragSuchPanel.InitializeComponent.cs)
 	/// creates and lays out these fields, the other pieces use them; none of the pieces declares them.
 	/// </summary>
 	public partial class FertigungsauftragSuchPanel

@@ -10,7 +10,7 @@ namespace PPS.Fertigungsaufträge
 	{
 		/// <summary>
 		/// False after the sub-order list's context menu was closed: the order mask then skips showing its
-		/// menu once and sets it back to true (FertigungsauftragSuchPanel.4.cs, OnUnterauftrag_DoubleClick).
+		/// menu once and sets it back to true (FertigungsauftragSuchPanel.Optionen.cs, OnUnterauftrag_DoubleClick).
 		/// </summary>
 		public bool contextmenushow = true;
 

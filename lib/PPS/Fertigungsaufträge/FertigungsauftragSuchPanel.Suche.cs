@@ -10,7 +10,7 @@ using WindowsControlLibrary.Misc;
 namespace PPS.Fertigungsaufträge
 {
 	/// <summary>
-	/// The search of the production order panel: the panel set up (InitializeComponent in FertigungsauftragSuchPanel.5.cs),
+	/// The search of the production order panel: the panel set up (InitializeComponent in FertigungsauftragSuchPanel.InitializeComponent.cs),
 	/// the query of FertigungsauftragSuchPanel.SucheNach run into the result list, its rows filled, the start-up settings
 	/// of the order mask and the user's saved filters.
 	/// </summary>
