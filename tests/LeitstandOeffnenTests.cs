@@ -16,7 +16,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// A client of its own for two production screens that failed at open (issue 19): Produktion > Fertigungsleitstand
+	/// A client of its own for two production screens that failed at open: Produktion > Fertigungsleitstand
 	/// and Produktion > Fertigung > Ausschussgründe, with the test account logged in with all rights.
 	/// </summary>
 	public sealed class LeitstandOeffnenFixture : IDisposable

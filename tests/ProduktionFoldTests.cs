@@ -11,7 +11,7 @@ using Xunit.Abstractions;
 namespace Tests
 {
 	/// <summary>
-	/// A client database of its own for the production screens that came into the build with the fold (issue 19),
+	/// A client database of its own for the production screens that came into the build with the fold,
 	/// made from the shipped schema, with the test account logged in.
 	/// </summary>
 	public sealed class ProduktionFoldFixture : IDisposable

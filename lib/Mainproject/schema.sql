@@ -8893,7 +8893,7 @@ ALTER TABLE sachkonto MODIFY StSchl INT DEFAULT 0;
 -- yyyyMMdd (DatevEinrichtung reads and writes dateDatumVon/dateDatumBis as integers, like Jahr).
 ALTER TABLE dateveinrichtung MODIFY dateDatumVon INT DEFAULT 0, MODIFY dateDatumBis INT DEFAULT 0;
 
--- production orders (issue 19, Produktion > Fertigung > Fertigungsaufträge)
+-- production orders (Produktion > Fertigung > Fertigungsaufträge)
 -- techposmatzuordnung.TechnologieID: the sub-routing of an assembly line; a material line has none (NULL), as the routing's
 -- material list reads it (TechPosMaterialCollection: TechnologieID IS NULL) and its copy for an order writes it (column left out).
 ALTER TABLE techposmatzuordnung MODIFY TechnologieID INT DEFAULT NULL;
