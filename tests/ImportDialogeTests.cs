@@ -181,7 +181,7 @@ namespace Tests
 		}
 
 		// Datei > Import > ASCII: Neu > Profil, its name, then at once Neu > Skript over a file, Speichern: the profile is
-		// stored with its name and date, the script under its ID (issue 100 AT2).
+		// stored with its name and date, the script under its ID.
 		[Fact]
 		public void NewProfileIsStoredBeforeTheScriptMadeAtOnce()
 		{

@@ -9,7 +9,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Datei > Import (XML, ASCII) and Datei > Export > EDIFACT > Profile (issue 114 BC3, BC4, BC6, BC7), on the first client
+	/// Datei > Import (XML, ASCII) and Datei > Export > EDIFACT > Profile, on the first client
 	/// as the README makes it (MenueFixture).
 	/// </summary>
 	public class ImportEdifactTests : IClassFixture<MenueFixture>
@@ -35,7 +35,7 @@ namespace Tests
 		}
 
 		// Datei > Import > XML > XML-Import, Internes Modul "Artikel", Artikelnummer and Bezeichnung under Varianten (where
-		// the structure lists them) mapped, Speichern > Daten: each article has the number and name of its record (BC3).
+		// the structure lists them) mapped, Speichern > Daten: each article has the number and name of its record.
 		[Fact]
 		public void ArticleNumberAndNameMappedUnderVariantsAreStored()
 		{
@@ -72,7 +72,7 @@ namespace Tests
 
 		// Datei > Export > EDIFACT > Profile, Neu on the client with an imported directory, which holds no service segments:
 		// the Mapping Editor builds the frame from the service segments the client ships with, and the frame saved gives
-		// the recipient fields of its UNB (BC4).
+		// the recipient fields of its UNB.
 		[Fact]
 		public void NewFrameProfileIsBuiltFromTheShippedServiceSegmentsAndStored()
 		{
@@ -97,7 +97,7 @@ namespace Tests
 		}
 
 		// Datei > Export > EDIFACT > Profile, Neu, Nachricht INVOIC D96A on a client with an imported directory: the message's
-		// UNH, UNS and UNT are built from the service segments the client ships, as its other segments from the directory (BC4).
+		// UNH, UNS and UNT are built from the service segments the client ships, as its other segments from the directory.
 		[Fact]
 		public void NewMessageProfileIsBuiltWithTheShippedServiceSegments()
 		{
@@ -128,7 +128,7 @@ namespace Tests
 		}
 
 		// Datei > Import > ASCII, a script's Zuordnung: a mapping removed and made again for the same target field is stored
-		// with the script (BC6).
+		// with the script.
 		[Fact]
 		public void MappingRemovedAndMadeAgainIsStored()
 		{
@@ -173,7 +173,7 @@ namespace Tests
 
 		// Datei > Import > ASCII, Kunden from a file without the customer number: each row is logged as failed and rolled
 		// back, the status counts it failed and not transferred, the progress window closes and the connection leaves the
-		// import's transaction (BC7).
+		// import's transaction.
 		[Fact]
 		public void CustomerRowsWithoutNumberFailAndLeaveNoTransactionOpen()
 		{
@@ -195,7 +195,7 @@ namespace Tests
 		}
 
 		// Datei > Import > ASCII (the menu's mode), a profile chosen without choosing its script, Start, Yes: the customers are
-		// made and Start ends without "Object reference not set" (BC7).
+		// made and Start ends without "Object reference not set".
 		[Fact]
 		public void ProfileStartedWithoutChosenScriptEndsWithoutError()
 		{

@@ -232,7 +232,7 @@ namespace Tests
 
 		// Datei > Import > XML > XML-Import, a structure, "Internes Modul" > "Artikel": the article's members are listed
 		// within seconds; the walk over their types reached the MySqlConnector connection behind the database connection
-		// (DB_Connection.RealConnection) and through its callbacks' reflection types never ended (issue 109 AZ3).
+		// (DB_Connection.RealConnection) and through its callbacks' reflection types never ended.
 		[Fact]
 		public void InternalArticleModuleIsListedWithinSeconds()
 		{

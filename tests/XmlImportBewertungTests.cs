@@ -13,7 +13,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Datei > Import > XML > XML-Import and Produktion > Spezialberichte > Fertigungsaufträge Bewertung (issue 117 BD2, BD4),
+	/// Datei > Import > XML > XML-Import and Produktion > Spezialberichte > Fertigungsaufträge Bewertung,
 	/// on the first client as the README makes it (MenueFixture).
 	/// </summary>
 	public class XmlImportBewertungTests : IClassFixture<MenueFixture>
@@ -39,7 +39,7 @@ namespace Tests
 		}
 
 		// Datei > Import > XML > XML-Import, Internes Modul "Artikel", Speichern > Daten: the imported article is not left
-		// locked by the importing user (BD2).
+		// locked by the importing user.
 		[Fact]
 		public void ImportedArticleIsLeftUnlocked()
 		{
@@ -72,7 +72,7 @@ namespace Tests
 		}
 
 		// Produktion > Spezialberichte > Fertigungsaufträge Bewertung, von = bis = the day: a withdrawal for the work step
-		// made at 00:03:52 of that day is the feedback's material line (BD4).
+		// made at 00:03:52 of that day is the feedback's material line.
 		[Fact]
 		public void WithdrawalOfTheBisDayIsAMaterialLine()
 		{
