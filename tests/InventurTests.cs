@@ -347,7 +347,7 @@ namespace Tests
 		}
 
 		// Lager > Inventur, Zähllisten, a count list double-clicked: Ist-Menge 2, Zähler, Zähldatum 26.12.2026, OK stores the count with its
-		// counter and date, without a box (issue 98 AR2).
+		// counter and date, without a box.
 		[Fact]
 		public void CountListStoresItsCounterAndDate()
 		{
@@ -366,7 +366,7 @@ namespace Tests
 			Assert.Equal(2m, InventurVariante.Auflisten(mandant.User, liste)[0].IstMenge);
 		}
 
-		// The same dialog, "17.12.2026" typed into Zähldatum (a click into its day first): the count list holds 17.12.2026 (issue 98 AR3).
+		// The same dialog, "17.12.2026" typed into Zähldatum (a click into its day first): the count list holds 17.12.2026.
 		[Fact]
 		public void CountDateTypedWithItsDotsIsTakenAsTyped()
 		{
@@ -398,7 +398,7 @@ namespace Tests
 			}
 		}
 
-		// Speichern while the Zähllisten tab is shown keeps the count's Bearbeiter (a user) (issue 98 AR4).
+		// Speichern while the Zähllisten tab is shown keeps the count's Bearbeiter (a user).
 		[Fact]
 		public void SaveOnTheCountListTabKeepsTheBearbeiter()
 		{
@@ -413,7 +413,7 @@ namespace Tests
 		}
 
 		// Lager > Inventur > Selektion, a double-click on a stored "Letzte Einlagerung" row: it opens with that entry and its dates, without a
-		// box (issue 98 AR1).
+		// box.
 		[Fact]
 		public void LastStockInRowOpensWithItsEntryAndDates()
 		{
@@ -430,7 +430,7 @@ namespace Tests
 				form.Show();
 				form.InventurLaden(inventur.InventurID);
 				Feld<ListView>(form, "lvZusammenfassung").Items[1].Selected = true;
-				Aufrufen(form, "Bearbeiten"); // behind the licence (issue 117 BD1: the double-click edits only with it)
+				Aufrufen(form, "Bearbeiten"); // behind the licence (the double-click edits only with it)
 				Assert.Equal(0, MitDialog<Selektion>(() => Aufrufen(form, "lvZusammenfassung_ItemBearbeiten", null, null), dialog =>
 				{
 					auswahl = Feld<ComboBox>(dialog, "cobAuswahl").SelectedItem;

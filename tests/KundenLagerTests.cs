@@ -8,8 +8,8 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Lager > Lager and Verkauf > Kunden on the first client (issue 61 R5, R7): the masks made under Xvfb and their steps
-	/// run behind the licence check of their buttons; issue 97 AQ7: the LagerPicker's boxes.
+	/// Lager > Lager and Verkauf > Kunden on the first client: the masks made under Xvfb and their steps
+	/// run behind the licence check of their buttons; the LagerPicker's boxes.
 	/// </summary>
 	public class KundenLagerTests : IClassFixture<MenueFixture>
 	{
@@ -41,7 +41,7 @@ namespace Tests
 			return null;
 		}
 
-		// R5 Verkauf > Kunden, tab Geschäftspartner: the status, the second company line, phone, fax and mobile with their
+		// Verkauf > Kunden, tab Geschäftspartner: the status, the second company line, phone, fax and mobile with their
 		// call buttons have captions, the check box and the picture their texts; the contact's check boxes stand with their
 		// texts on the contact tab, and the currency labels beside amounts.
 		[Fact]
@@ -72,7 +72,7 @@ namespace Tests
 			}
 		}
 
-		// R7 Lager > Lager > Neues Lager: the new store keeps the name Lager() gives it ("Lager #" and its number) and is
+		// Lager > Lager > Neues Lager: the new store keeps the name Lager() gives it ("Lager #" and its number) and is
 		// the chosen node afterwards.
 		[Fact]
 		public void NewStoreKeepsItsOwnNameAndIsChosen()
@@ -91,7 +91,7 @@ namespace Tests
 			}
 		}
 
-		// Issue 97 AQ7 Datei > Dienste > Lagerumbuchung mit Belegkorrektur: a store chosen by the Ausgangslager's "..."
+		// Datei > Dienste > Lagerumbuchung mit Belegkorrektur: a store chosen by the Ausgangslager's "..."
 		// shows its number, its default area's number and its name, each box beside the other.
 		[Fact]
 		public void StoreChosenInTheLagerPickerShowsItsNumberAndName()
@@ -126,7 +126,7 @@ namespace Tests
 			}
 		}
 
-		// Issue 188: Datei > Dienste > Lagerumbuchung mit Belegkorrektur, the Ausgangslager's place holds the articles numbered
+		// Datei > Dienste > Lagerumbuchung mit Belegkorrektur, the Ausgangslager's place holds the articles numbered
 		// 988 and 1880, and 1880 stands in a count not yet booked: the check before Umlagern names that count and stops the
 		// transfer (the range was taken in text order, 1880 to 988, and so found nothing).
 		[Fact]
@@ -168,7 +168,7 @@ namespace Tests
 			Assert.Contains("Zaehlung 1880", meldung);
 		}
 
-		// Verkauf > Kunden, tab Konditionen (issue 127 BJ): the customer's price list is one of the store's (the combo was never
+		// Verkauf > Kunden, tab Konditionen: the customer's price list is one of the store's (the combo was never
 		// filled, so loading the tab threw), and the general condition stands right below the list's "Neu" row.
 		[Fact]
 		public void CustomersConditionsShowTheirPriceListAndGeneralRow()

@@ -117,7 +117,7 @@ namespace Tests
 		}
 
 		// Lager > Berichte > Verkaufsstatistik: a sales invoice position of this year is listed with its quantity,
-		// value and average price, the stock before the year from the movements (issue 107 AX3: purchase invoices were counted).
+		// value and average price, the stock before the year from the movements (purchase invoices were counted).
 		[Fact]
 		public void SalesStatisticListsInvoicedArticle()
 		{
@@ -439,7 +439,7 @@ namespace Tests
 				Assert.Equal(new[] { "C", "AC-2" }, new[] { lv.Items[1].Text, lv.Items[1].SubItems[1].Text });
 			}
 		}
-		// Lager > Lagerauskunft: "Datum von" and "Datum bis" 17.12.2026 list the movement of 17.12.2026 10:00 (issue 109 AZ1).
+		// Lager > Lagerauskunft: "Datum von" and "Datum bis" 17.12.2026 list the movement of 17.12.2026 10:00.
 		[Fact]
 		public void StockInquiryUpToADayListsThatDaysMovements()
 		{
@@ -461,7 +461,7 @@ namespace Tests
 
 		// Lager > Berichte > ABC-Analyse Artikel nach Verkauf, "Stücklisten auflösen": an invoiced bill of materials classes
 		// its article (level 1: 90 of its 100 net, 900 of the 1000 sold, A) and the article of its sub-list (level 2: 10 of
-		// the 100 net, 100, B) (issue 109 AZ2).
+		// the 100 net, 100, B).
 		[Fact]
 		public void SalesAbcAnalysisClassesTheArticlesOfBillsOfMaterials()
 		{
@@ -522,7 +522,7 @@ namespace Tests
 				Assert.Equal("Schraube nach Kundenzeichnung", lv.Items[0].SubItems[Feld<ColumnHeader>(form, "chBez1").Index].Text);
 			}
 		}
-		// Issue 186 Lager > Kundenkatalog, Bearbeiten, a changed name, Verwerfen, then Bearbeiten and Speichern with another
+		// Lager > Kundenkatalog, Bearbeiten, a changed name, Verwerfen, then Bearbeiten and Speichern with another
 		// change: the discarded name is not saved.
 		[Fact]
 		public void RejectedCustomerCatalogueChangeIsNotSavedLater()
@@ -571,7 +571,7 @@ namespace Tests
 						item = i;
 				Assert.NotNull(item);
 				item.Selected = true;
-				// the right to send given by hand: the mask's licence check taken out (issue 134 BO1)
+				// the right to send given by hand: the mask's licence check taken out
 				typeof(WindowsControlLibrary.ZephirBaseForm).GetField("lizenzTypen", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(form, new CallaTia.LizenzTyp[0]);
 				form.Versenden();
 			}
@@ -678,7 +678,7 @@ namespace Tests
 			}
 		}
 		// Stücklisten > Serien-/PDF-Druck: a position whose charges come in groups of several serials keeps all its
-		// groups in its own lines; its last group was taken for a new position of its own (issue 172).
+		// groups in its own lines; its last group was taken for a new position of its own.
 		[Fact]
 		public void SerialPrintKeepsTheLastChargeGroupInItsPosition()
 		{

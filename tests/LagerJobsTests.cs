@@ -374,7 +374,7 @@ namespace Tests
 		}
 
 		// Einkauf > Bedarfsliste > Neu laden, Normbestand: A-100 with stock 20, minimum 30, normal 50 on a store marked for the
-		// list is proposed with 30, "nach Lagern splitten" ticked and unticked by a click (issue 98 AR5).
+		// list is proposed with 30, "nach Lagern splitten" ticked and unticked by a click.
 		[Fact]
 		public void DemandListProposesArticleBelowItsMinimum()
 		{
@@ -444,7 +444,7 @@ namespace Tests
 			Assert.Equal(-2.5m, vorschläge.Sum(e => e.Verfügt));
 		}
 
-		// AX5 Einkauf > Bedarfsliste, Normbestand, "Nur C-Artikel anzeigen": of two articles below their minimum only the one
+		// Einkauf > Bedarfsliste, Normbestand, "Nur C-Artikel anzeigen": of two articles below their minimum only the one
 		// of ABC class C (varianten.aABC, which the ABC analysis writes) is listed; the filter had read a column nothing writes.
 		[Fact]
 		public void DemandListWithOnlyCArticlesListsClassCOnly()

@@ -191,7 +191,7 @@ namespace Tests
 			Assert.Equal("Ohne Staffeln", Convert.ToString(Db.getScalar("SELECT aBezeichnung FROM staffeldefinition WHERE StaffeldefinitionID=" + staffel.ID)));
 		}
 
-		// AV1 Lager > Lager: Löschen of a place that holds stock, of its area and of its store is refused (the place by the
+		// Lager > Lager: Löschen of a place that holds stock, of its area and of its store is refused (the place by the
 		// database, area and store with the program's message); the stock and the area's empty place stay, the store is not
 		// left locked, and the empty place is deleted on its own.
 		[Fact]

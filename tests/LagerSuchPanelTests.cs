@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Issue 34 C3, Lager > Lager: the form's search panel (LagerSuchPanel) and the tree.</summary>
+	/// <summary>Lager > Lager: the form's search panel (LagerSuchPanel) and the tree.</summary>
 	public class LagerSuchPanelTests : IClassFixture<WaWiJobsFixture>
 	{
 		private readonly WaWiJobsFixture mandant;

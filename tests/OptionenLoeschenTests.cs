@@ -8,7 +8,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 145 BT4, Lager > Artikeloptionen: Neu, then Verwerfen takes the new row out of the list, which then selects
+	/// Lager > Artikeloptionen: Neu, then Verwerfen takes the new row out of the list, which then selects
 	/// the neighbouring option. The mask emptied its form but kept that option, so Bearbeiten and Löschen stayed lit and
 	/// Löschen deleted an option the mask did not show; the mask now shows the option they act on, or none.
 	/// </summary>
