@@ -8,7 +8,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Drop-down lists greyed outside the edit mode (issue 112 BA10, issue 117 BD3), on the first client as the README makes it.
+	/// Drop-down lists greyed outside the edit mode, on the first client as the README makes it.
 	/// </summary>
 	public class GrauesDropDownTests : IClassFixture<MenueFixture>
 	{

@@ -15,7 +15,7 @@ namespace Tests
 {
 	/// <summary>
 	/// What the library's controls count as a change of the mask's record, and what their drop-down lists do with Escape and
-	/// Enter, on the first client's masks (issue 90).
+	/// Enter, on the first client's masks.
 	/// </summary>
 	public class LibraryChangeTests : IClassFixture<MenueFixture>
 	{
@@ -57,7 +57,7 @@ namespace Tests
 		private object Wert(string Sql) => mandant.User.Datenbankverbindung.getScalar(Sql);
 
 		// Lager > Bestandsabgleich Kardex > Einrichtung, Bearbeiten: Lager 1 typed, Speichern stores its place; then Bearbeiten,
-		// Lagerplatz "..." > Hilfslager's Wareneingangslager > OK alone, F2 stores that area's place (issue 90 AK1)
+		// Lagerplatz "..." > Hilfslager's Wareneingangslager > OK alone, F2 stores that area's place
 		[Fact]
 		public void PlacePickedBySearchAloneIsSaved()
 		{
@@ -100,7 +100,6 @@ namespace Tests
 
 		// Lager > Bestandsabgleich Kardex > Einrichtung outside the edit mode: the place's "..." is off and F4 in its number field
 		// is the mask's Bearbeiten; Verkauf > Belegautomation > Kommissionierliste: the customer filter takes typing and "..."
-		// (issue 97 AQ1)
 		[Fact]
 		public void PickerIsProtectedWithItsMask()
 		{
@@ -127,7 +126,7 @@ namespace Tests
 		}
 
 		// Personal > Schichtplanung > Schichtmodell: a calendar in edit mode, tab Übersicht, Bearbeiten lit (as the mask lights it for
-		// a chosen row; the licence's part set by hand) and pressed: no reload into tab Definition, its number stays protected (issue 97 AQ5)
+		// a chosen row; the licence's part set by hand) and pressed: no reload into tab Definition, its number stays protected
 		[Fact]
 		public void BearbeitenInEditModeKeepsTheCalendarsProtection()
 		{
@@ -155,7 +154,7 @@ namespace Tests
 		}
 
 		// Rechnungswesen > Anlagenbuchhaltung, an asset chosen, Bearbeiten, Speichern: Neu is on again (the mask's UpdateButtons
-		// never sets Neu, and it stayed grey from the edit mode until the mask was reopened) (issue 106 AW3)
+		// never sets Neu, and it stayed grey from the edit mode until the mask was reopened)
 		[Fact]
 		public void NewIsOnAgainAfterAnAssetIsEditedAndSaved()
 		{
@@ -216,7 +215,7 @@ namespace Tests
 		}
 
 		// Logistik > Einrichtung, Bearbeiten, "Direktversand" unticked alone by a click while the mask has no focus (after a
-		// message box): Speichern stores 0 (issue 90 AK2)
+		// message box): Speichern stores 0
 		[Fact]
 		public void CheckBoxClickedAloneIsSaved()
 		{
@@ -245,7 +244,7 @@ namespace Tests
 
 		// Logistik > Einrichtung in the main window, Bearbeiten, a transport type chosen and saved, Bearbeiten: "Standard
 		// Rückgabeart" (its entries filled by the mask's code) dropped down, Escape closes the list and the mask stays; so
-		// does Enter, and an entry chosen with the keys is stored (issue 90 AK3)
+		// does Enter, and an entry chosen with the keys is stored
 		[Fact]
 		public void EscapeOnAnOpenListWithEntriesKeepsTheMask()
 		{
@@ -301,7 +300,7 @@ namespace Tests
 		}
 
 		// Personal > Zeitwirtschaft > Fehlzeiten, Neu: the first absence type (by name) is set; a day given, OK stores the absence
-		// with that type (issue 90 AK6)
+		// with that type
 		[Fact]
 		public void NewAbsenceShowsTheFirstTypeAndOkStoresIt()
 		{

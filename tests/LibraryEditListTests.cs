@@ -12,9 +12,9 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 90 AK4, AK5: Bearbeiten and F4 of a mask in edit mode that enables its Bearbeiten for a chosen row, and the
-	/// "Neu" row of an editable list in every sorting; issue 97 AQ3: a list clicked after a dialog closed has the focus;
-	/// issue 106 AW5: a new entry typed into a drop-down list is stored with its ID; AW6: the focus after a dialog.
+	/// Bearbeiten and F4 of a mask in edit mode that enables its Bearbeiten for a chosen row, and the
+	/// "Neu" row of an editable list in every sorting; a list clicked after a dialog closed has the focus;
+	/// a new entry typed into a drop-down list is stored with its ID; the focus after a dialog.
 	/// </summary>
 	public class LibraryEditListTests : IClassFixture<ZeitMandant>
 	{
@@ -57,7 +57,7 @@ namespace Tests
 			return timer;
 		}
 
-		// AK4 Personal > Einrichtung: Bearbeiten, tab Urlaubseinrichtung, a leave type selected (Bearbeiten lit), F4: the
+		// Personal > Einrichtung: Bearbeiten, tab Urlaubseinrichtung, a leave type selected (Bearbeiten lit), F4: the
 		// leave type's dialog opens.
 		[Fact]
 		public void F4InEditModeOpensTheSelectedLeaveType()
@@ -84,7 +84,7 @@ namespace Tests
 			Assert.Equal("Sonderurlaub", geöffnet);
 		}
 
-		// AQ3 Personal > Einrichtung, Bearbeiten, Urlaubseinrichtung: the dialog of the "Neu" row closed, a click on a
+		// Personal > Einrichtung, Bearbeiten, Urlaubseinrichtung: the dialog of the "Neu" row closed, a click on a
 		// row: the list has the focus, so F4, F2 and the arrow keys work there.
 		[Fact]
 		public void AListClickedAfterADialogClosedHasTheFocus()
@@ -109,7 +109,7 @@ namespace Tests
 			}
 		}
 
-		// AW5 Personal > Zeitwirtschaft, a worker, Krankmeldungen, Neu: Art "Erstbescheinigung" typed, Tab, Yes: the type is
+		// Personal > Zeitwirtschaft, a worker, Krankmeldungen, Neu: Art "Erstbescheinigung" typed, Tab, Yes: the type is
 		// stored with the next free ID (krankmeldungsart counts none up itself) and chosen.
 		[Fact]
 		public void NewEntryTypedIntoAListIsStoredWithItsIdAndChosen()
@@ -137,7 +137,7 @@ namespace Tests
 			}
 		}
 
-		// AW6 Personal > Zeitwirtschaft, tab Fehlzeiten, the list's Neu row: after the absence's dialog closed the mask's control
+		// Personal > Zeitwirtschaft, tab Fehlzeiten, the list's Neu row: after the absence's dialog closed the mask's control
 		// that had the focus has it again, so F2 and the arrow keys work at once; the internal password's dialog opens with the
 		// focus in its field.
 		[Fact]
@@ -157,7 +157,7 @@ namespace Tests
 				PersonalModul.Arbeitszeiterfassung.ArbeitszeitSuchPanel panel = Feld<PersonalModul.Arbeitszeiterfassung.ArbeitszeitSuchPanel>(form, "ucSuchPanel");
 				panel.SucheBeginnen();
 				panel.ArbeitszeitListView.Items.Cast<ListViewItem>().First(i => i.Tag is int && (int)i.Tag == id).Selected = true;
-				// the list adds in the edit mode (issue 121 BF2), entered with Bearbeiten lit by hand (the licence's part)
+				// the list adds in the edit mode, entered with Bearbeiten lit by hand (the licence's part)
 				Feld<ToolStripItem>(form, "tsBearbeiten").Enabled = true;
 				Aufrufen(form, typeof(WindowsControlLibrary.ZephirBaseForm), "SchaltflächeDrücken", "Bearbeiten");
 				Feld<TabControl>(form, "tcFormular").SelectedTab = Feld<TabPage>(form, "tpFehlzeiten");
@@ -177,7 +177,7 @@ namespace Tests
 			Assert.True(imFeld);
 		}
 
-		// AK5 Personal > Zeitwirtschaft, an employee with two absences, tab Fehlzeiten, sorted by Bis: a double-click
+		// Personal > Zeitwirtschaft, an employee with two absences, tab Fehlzeiten, sorted by Bis: a double-click
 		// on the "Neu" row opens the dialog of a new absence, not of an absence listed.
 		[Fact]
 		public void DoubleClickOnTheNewRowOfASortedListAddsAnEntry()
@@ -208,7 +208,7 @@ namespace Tests
 				PersonalModul.Arbeitszeiterfassung.ArbeitszeitSuchPanel panel = Feld<PersonalModul.Arbeitszeiterfassung.ArbeitszeitSuchPanel>(form, "ucSuchPanel");
 				panel.SucheBeginnen();
 				panel.ArbeitszeitListView.Items.Cast<ListViewItem>().First(i => i.Tag is int && (int)i.Tag == id).Selected = true;
-				// the list adds in the edit mode (issue 121 BF2), entered with Bearbeiten lit by hand (the licence's part)
+				// the list adds in the edit mode, entered with Bearbeiten lit by hand (the licence's part)
 				Feld<ToolStripItem>(form, "tsBearbeiten").Enabled = true;
 				Aufrufen(form, typeof(WindowsControlLibrary.ZephirBaseForm), "SchaltflächeDrücken", "Bearbeiten");
 				Feld<TabControl>(form, "tcFormular").SelectedTab = Feld<TabPage>(form, "tpFehlzeiten");
@@ -224,7 +224,7 @@ namespace Tests
 			Assert.Equal(0, geöffnet);
 		}
 
-		// Issue 127 BJ: Personal > Einrichtung without the licence (Bearbeiten not pressed), Urlaubseinrichtung, the "Neu" row
+		// Personal > Einrichtung without the licence (Bearbeiten not pressed), Urlaubseinrichtung, the "Neu" row
 		// activated: no dialog, no edit mode, no lock (it took the setup's lock and entered the edit mode); with the right the
 		// first commit's path runs.
 		[Fact]

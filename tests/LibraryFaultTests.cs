@@ -319,7 +319,7 @@ namespace Tests
 		}
 
 		// Rechnungswesen > Einrichtung > Finanzbuchhaltung on a new client (opens in edit mode): the account typed into
-		// Kundenskonti and saved at once (Ctrl+S), without leaving the field, is stored (issue 77 AB1)
+		// Kundenskonti and saved at once (Ctrl+S), without leaving the field, is stored
 		[Fact]
 		public void AccountTypedIntoPickerIsSavedWithoutLeavingTheField()
 		{
@@ -339,7 +339,7 @@ namespace Tests
 		}
 
 		// Post > Postbücher, Datum emptied by Delete: the date it hides picked in the calendar is shown and taken; a click into
-		// the field after a box gives it the focus, so the digits typed next go into it (issue 77 AB2)
+		// the field after a box gives it the focus, so the digits typed next go into it
 		[Fact]
 		public void DateHiddenByEmptyFieldIsTakenFromTheCalendarAndClickAfterBoxFocusesIt()
 		{
@@ -374,7 +374,7 @@ namespace Tests
 		}
 
 		// Datei > Export > DATEV, Datenart dropped down: Down, Down and Enter take the second entry; the first entry's tab shown by
-		// the mask left the focus and the list, so the next Down went to the tabs (issue 97 AQ9)
+		// the mask left the focus and the list, so the next Down went to the tabs
 		[Fact]
 		public void ArrowKeysMoveInAnOpenListAndEnterTakesTheEntry()
 		{
@@ -398,7 +398,7 @@ namespace Tests
 
 		// Produktion > BDE-Korrektur, an order with scrap reported as KRATZ: its row chosen, BRUCH chosen as Ausschussgrund and the
 		// changes taken are stored without a box; the code sets the reason's ID as the box's item, which its list of codes does not
-		// hold: that leaves the selection, as on .NET, where Mono's box chose none (issue 97 AQ10)
+		// hold: that leaves the selection, as on .NET, where Mono's box chose none
 		[Fact]
 		public void ScrapReasonChangedInShopFloorCorrectionIsStored()
 		{

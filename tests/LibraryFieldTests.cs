@@ -12,7 +12,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// The library's date, number and combo box fields keep what the user entered, on the first client's masks (issue 83).
+	/// The library's date, number and combo box fields keep what the user entered, on the first client's masks.
 	/// </summary>
 	public class LibraryFieldTests : IClassFixture<MenueFixture>
 	{
@@ -42,7 +42,7 @@ namespace Tests
 		private object Wert(string Sql) => mandant.User.Datenbankverbindung.getScalar(Sql);
 
 		// Rechnungswesen > Einrichtung > Finanzbuchhaltung, set up with "Start der Finanzbuchhaltung" 15.12.2026: Bearbeiten,
-		// 10 picked in the calendar, Ctrl+S stores 2026-12-10 (issue 83 AF1)
+		// 10 picked in the calendar, Ctrl+S stores 2026-12-10
 		[Fact]
 		public void DatePickedInCalendarOfFilledFieldIsSaved()
 		{
@@ -65,7 +65,7 @@ namespace Tests
 			}
 		}
 
-		// Lager > Lagerauskunft, "Datum von": "14.12.2026" typed in full is 14.12.2026, not 26.12. (issue 83 AF2)
+		// Lager > Lagerauskunft, "Datum von": "14.12.2026" typed in full is 14.12.2026, not 26.12.
 		[Fact]
 		public void DateTypedWithItsSeparatorsIsTakenAsTyped()
 		{
@@ -97,7 +97,7 @@ namespace Tests
 			}
 		}
 
-		// Personal > Zeitwirtschaft > Fehlzeiten, stundenweise: "10:30" typed into "Uhrzeit von" is 10:30, not 10:00 (issue 97 AQ4)
+		// Personal > Zeitwirtschaft > Fehlzeiten, stundenweise: "10:30" typed into "Uhrzeit von" is 10:30, not 10:00
 		[Fact]
 		public void TimeTypedWithItsColonIsTakenAsTyped()
 		{
@@ -114,7 +114,7 @@ namespace Tests
 			}
 		}
 
-		// Personal > Einrichtung, "verfallen am" 30.09.2027: "31.10.2027" typed is 31.10.2027, not 30.10.2027 (issue 97 AQ8)
+		// Personal > Einrichtung, "verfallen am" 30.09.2027: "31.10.2027" typed is 31.10.2027, not 30.10.2027
 		[Fact]
 		public void DateTypedOverAShorterMonthIsTakenAsTyped()
 		{
@@ -135,7 +135,7 @@ namespace Tests
 		}
 
 		// Verkauf > Rechnungsausgangsbuch > Bezahlen: a payment over the invoice's total is refused, the dialog stays open with
-		// the field's message (issue 83 AF3)
+		// the field's message
 		[Fact]
 		public void PaymentOverTheInvoiceTotalIsRefused()
 		{
@@ -153,7 +153,7 @@ namespace Tests
 		}
 
 		// Datei > Administration > Zephir Einrichtung: "Mindestens angezeigte Nachkommastellen Mengen" 0, 2 typed and saved at
-		// once is stored as 2 (issue 83 AF4)
+		// once is stored as 2
 		[Fact]
 		public void DigitTypedOverTheStartingValueIsSaved()
 		{
@@ -169,7 +169,7 @@ namespace Tests
 			}
 		}
 
-		// Produktion > Grobplanung: "Datum" shows today, its preset, though the designer sets CustomFormat = null (issue 83 AF5)
+		// Produktion > Grobplanung: "Datum" shows today, its preset, though the designer sets CustomFormat = null
 		[Fact]
 		public void RoughPlanningShowsItsDate()
 		{

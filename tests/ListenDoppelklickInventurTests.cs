@@ -10,7 +10,7 @@ using Inventur = WaWi.Artikel.Inventur.Inventur;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 117 BD1: a double-click (or Enter) on a list row edits only where the mask's own Bearbeiten is on.
+	/// A double-click (or Enter) on a list row edits only where the mask's own Bearbeiten is on.
 	/// </summary>
 	public class ListenDoppelklickInventurTests : IClassFixture<InventurFixture>
 	{
@@ -53,7 +53,7 @@ namespace Tests
 			}
 		}
 
-		// Issue 127 BJ: without the licence Entf on a selection row of an Inventur in Bearbeitung removes nothing (the row
+		// Without the licence Entf on a selection row of an Inventur in Bearbeitung removes nothing (the row
 		// stays, the Inventur is not marked changed).
 		[Fact]
 		public void DeleteOnASelectionRowRemovesNothingWhereBearbeitenIsOff()

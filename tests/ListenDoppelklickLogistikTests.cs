@@ -8,7 +8,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 117 BD1: a double-click (or Enter) on a list row, or on a sub-list's grey "Neu" row, edits or stores only where the
+	/// A double-click (or Enter) on a list row, or on a sub-list's grey "Neu" row, edits or stores only where the
 	/// mask's Bearbeiten would, on a client database of its own without a licence.
 	/// </summary>
 	public class ListenDoppelklickLogistikTests : IClassFixture<LagerFixture>

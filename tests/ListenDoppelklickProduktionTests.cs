@@ -11,7 +11,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 117 BD1: a double-click (or Enter) on a list opens an order's edit form (which enters its edit mode and locks the
+	/// A double-click (or Enter) on a list opens an order's edit form (which enters its edit mode and locks the
 	/// order by itself) only where the user may edit orders, on a production client of its own without a licence.
 	/// </summary>
 	public class ListenDoppelklickProduktionTests : IClassFixture<ProduktionFixture>

@@ -8,7 +8,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 150 BW1: letters typed while a message box is shown end nothing; a letter that is a button's shortcut chooses it.
+	/// Letters typed while a message box is shown end nothing; a letter that is a button's shortcut chooses it.
 	/// </summary>
 	public class MeldungBuchstabenTests
 	{

@@ -8,7 +8,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 150 BW2: a picker given an unknown number (Post > E-Mail senden, Kunde 99999, Tab) held the focus with its
+	/// A picker given an unknown number (Post > E-Mail senden, Kunde 99999, Tab) held the focus with its
 	/// message in an ErrorProvider mark that lay under its own "..." button, and KundenPicker's own box never came (the
 	/// load of the unknown customer threw first). The message is seen, the number and the focus stay for the correction.
 	/// The picker's next Tab checks the number again (Mono left the picker without its ActiveControl) and a Tab into the
@@ -140,7 +140,7 @@ namespace Tests
 			Application.DoEvents();
 		}
 
-		// Issue 155 BZ3: Kommissionierliste, Kunde 99999, a click into Artikel and one into the list: KundenPicker's box once a
+		// Kommissionierliste, Kunde 99999, a click into Artikel and one into the list: KundenPicker's box once a
 		// click (Mono checked the field twice a click), the number and the focus kept
 		[Fact]
 		public void UnknownNumberLeftByAClickIsReportedOnceAClick()
@@ -173,7 +173,7 @@ namespace Tests
 			}
 		}
 
-		// Issue 155 BZ4: Logistik > Einrichtung, Bearbeiten, Packer 999, Tab: the project's PersonalPicker keeps the number,
+		// Logistik > Einrichtung, Bearbeiten, Packer 999, Tab: the project's PersonalPicker keeps the number,
 		// the focus and its mark (it emptied the number); corrected, it takes the employee
 		[Fact]
 		public void PersonalPickerKeepsAnUnknownNumberForTheCorrection()
@@ -200,7 +200,7 @@ namespace Tests
 			}
 		}
 
-		// Issue 162 DA2: Produktion > Terminal > Handheld, Artikel 1200 (unknown), Tab into the scanner field, then the window's X:
+		// Produktion > Terminal > Handheld, Artikel 1200 (unknown), Tab into the scanner field, then the window's X:
 		// the window closes without an error (Mono kept the refused picker's field as the scanner field's ActiveControl, and the
 		// close's focus on the scanner field threw "Cannot activate invisible or disabled control." twice)
 		[Fact]

@@ -9,7 +9,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// "Spalten anpassen" in a list's right-click menu (issue 150, BW3; issue 155, BZ2); right-aligned texts too wide for their column (issue 159, CB1).
+	/// "Spalten anpassen" in a list's right-click menu; right-aligned texts too wide for their column.
 	/// </summary>
 	public class SpaltenAnpassenTests
 	{
@@ -48,7 +48,7 @@ namespace Tests
 			}
 		}
 
-		// BZ2: Mono draws a text 1-2 px wider than MeasureString counts it and clips it to the header's or cell's text
+		// Mono draws a text 1-2 px wider than MeasureString counts it and clips it to the header's or cell's text
 		// rectangle. After "Spalten anpassen" the headers "Inventurwert" and "Nr", the values "12,50" and "Import" and the
 		// first column's "Hauptlager" beside its check box are on the screen as they are in columns 40 px wider: not a
 		// pixel cut. The right-aligned "Inventurwert" and "12,50", which Mono cuts at any width, reach as far right as
@@ -116,7 +116,7 @@ namespace Tests
 			}
 		}
 
-		// CB1: a right-aligned header ("Stückkosten ohne Aufschläge") and value ("1.234.567,89") wider than their column keep
+		// A right-aligned header ("Stückkosten ohne Aufschläge") and value ("1.234.567,89") wider than their column keep
 		// their start at the text rectangle's left edge and end with "…", on the screen as Mono's DrawString with
 		// EllipsisCharacter draws them into the same rectangles (not their end, cut at the left).
 		[Fact]
