@@ -11,7 +11,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 139 BP1, BP4, BP5 on the first client, without a licence (the masks' Neu/Bearbeiten grey): the Technologien'
+	/// On the first client, without a licence (the masks' Neu/Bearbeiten grey): the Technologien'
 	/// Details tree, the Arbeitsgänge' supplier price list and the services Materialentnahme-Korrektur,
 	/// Baugruppenreferenzkorrektur and Lageranalyse ▸ Details take no row, store and lock nothing; with the right given by hand
 	/// they work as before. Records the licence keeps Neu from making are put in by SQL.
@@ -78,7 +78,7 @@ namespace Tests
 				Eintrag.PerformClick();
 		}
 
-		// BP1 Produktion > Arbeitsvorbereitung > Technologien, the Details tree: without the right it shows no "Neu" row and Einfg
+		// Produktion > Arbeitsvorbereitung > Technologien, the Details tree: without the right it shows no "Neu" row and Einfg
 		// adds none (it showed one and Einfg added another); with the right (no technology chosen, Bearbeiten grey) the menu key's
 		// menu has "Neu nummerieren" grey as the right click's (it was lit) and "Alle aufklappen" on the "Neu" row expands without
 		// a box (it boxed "Specified cast is not valid." and left the tree hidden).
@@ -108,7 +108,7 @@ namespace Tests
 			}
 		}
 
-		// BP4 Produktion > Arbeitsvorbereitung > Arbeitsgänge, a step with a Fremdleistung article, Bearbeiten grey: the supplier
+		// Produktion > Arbeitsvorbereitung > Arbeitsgänge, a step with a Fremdleistung article, Bearbeiten grey: the supplier
 		// price list's "Staffeln importieren" opens no choice and goes into no save (it opened the choice and saved the tiers);
 		// in the edit mode, with the right given by hand, it goes the way it went before.
 		[Fact]
@@ -156,7 +156,7 @@ namespace Tests
 			Assert.Equal(0, Convert.ToInt32(Db.getScalar(stufen)));
 		}
 
-		// BP5 Datei > Dienste: Materialentnahme-Korrektur's "Korrigieren", Baugruppenreferenzkorrektur's OK and Lageranalyse ▸
+		// Datei > Dienste: Materialentnahme-Korrektur's "Korrigieren", Baugruppenreferenzkorrektur's OK and Lageranalyse ▸
 		// Details' "Reparieren ▸ Aktuellen Eintrag / Alle" are grey without the right their masks' Bearbeiten asks and, clicked,
 		// store and ask nothing (they corrected the order, copied the routing and went into the repair); with the right given by
 		// hand they are lit and act as before.

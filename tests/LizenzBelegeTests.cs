@@ -16,9 +16,9 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 121 BF1: a document form opened where Bearbeiten is grey (no licence) shows the document without locking it,
-	/// and neither its lines nor its header are stored from it. Issue 126 BI1, BI2, issue 129 BI6: closing and archiving
-	/// from the lists, and a form opened with the token taken over, store only with the right. BK8: the Übernehmen drop-down.
+	/// A document form opened where Bearbeiten is grey (no licence) shows the document without locking it,
+	/// and neither its lines nor its header are stored from it. Closing and archiving
+	/// from the lists, and a form opened with the token taken over, store only with the right. The Übernehmen drop-down.
 	/// </summary>
 	public class LizenzBelegeTests : IClassFixture<WaWiJobsFixture>
 	{
@@ -158,8 +158,8 @@ namespace Tests
 			return mandant.Db.gettext("SELECT CONCAT(bGebucht, ' ', bArchiv, ' ', VersionHash) FROM einkaufbeleg WHERE BelegID=?", new Parameter("id", BelegID));
 		}
 
-		// BI1 Verkaufsbelege without the licence: Funktionen > Beleg abschließen (the list's right-click item and F2 take the
-		// same way) is grey and closes nothing (BS5); with the right given by hand it closes the Auftrag.
+		// Verkaufsbelege without the licence: Funktionen > Beleg abschließen (the list's right-click item and F2 take the
+		// same way) is grey and closes nothing; with the right given by hand it closes the Auftrag.
 		[Fact]
 		public void ClosingFromTheListStoresOnlyWithTheRight()
 		{
@@ -180,7 +180,7 @@ namespace Tests
 			Assert.StartsWith("1 0 ", Spalten(auftrag.ID));
 		}
 
-		// BI6 Verkaufsbelege without the licence: Funktionen > Archivieren archives nothing and asks nothing; with the right
+		// Verkaufsbelege without the licence: Funktionen > Archivieren archives nothing and asks nothing; with the right
 		// given by hand its two questions (OK, then No: this document alone) archive the Angebot.
 		[Fact]
 		public void ArchivingFromTheListStoresOnlyWithTheRight()
@@ -243,7 +243,7 @@ namespace Tests
 			mandant.Db.nonquery("UPDATE einkaufbeleg SET bArchiv=1 WHERE BelegID=?", new Parameter("id", angebot.ID));
 		}
 
-		// BI2 Einkauf > Bedarfsliste > Bestellen without the licence: the new order, locked under the Bedarfsliste's token,
+		// Einkauf > Bedarfsliste > Bestellen without the licence: the new order, locked under the Bedarfsliste's token,
 		// opens in its form (token taken over) read-only and unlocked; Belegnummer 2 typed is not stored.
 		[Fact]
 		public void OrderOpenedWithItsTokenIsShownUnlockedAndStoresNothing()
@@ -266,7 +266,7 @@ namespace Tests
 			Assert.Equal(0L, VersionHash(bestellung.ID) >> 32);
 		}
 
-		// BK8 a document form of an ordinary document: its Übernehmen drop-down holds no GAEBpreiseZuordnung.
+		// A document form of an ordinary document: its Übernehmen drop-down holds no GAEBpreiseZuordnung.
 		[Fact]
 		public void OrdinaryDocumentOffersNoGaebPriceAssignment()
 		{

@@ -10,7 +10,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 134 BO9–BO14 on the first client, without a licence (the masks' Neu/Bearbeiten grey): buttons, tool-bar items
+	/// On the first client, without a licence (the masks' Neu/Bearbeiten grey): buttons, tool-bar items
 	/// and keys of Intrastat, Ausstattung, Briefdokumente, Lageranalyse, Mehrwertsteuerumstellung and Postbücher store,
 	/// make and lock nothing without the right their mask's Bearbeiten asks. Records the licence keeps Neu from making are
 	/// put in by SQL; where a test shows that the path still works, the right is given by hand.
@@ -70,7 +70,7 @@ namespace Tests
 			return geöffnet;
 		}
 
-		// BO9 Logistik > Intrastat, a saved report chosen, "Positionen erzeugen" outside the edit mode: no report line, the
+		// Logistik > Intrastat, a saved report chosen, "Positionen erzeugen" outside the edit mode: no report line, the
 		// goods-receipt line stays unreported (it stored both); with the right given by hand it makes the line as before.
 		[Fact]
 		public void IntrastatPositionsAreMadeOnlyWithTheRight()
@@ -98,7 +98,7 @@ namespace Tests
 			Assert.Equal("1/1", Convert.ToString(Db.getScalar(stand)));
 		}
 
-		// BO10 Personal > Ausstattung, a loan of 3 chosen (Bearbeiten grey): "Ausbuchen" and "Rückgabe" store nothing, also in
+		// Personal > Ausstattung, a loan of 3 chosen (Bearbeiten grey): "Ausbuchen" and "Rückgabe" store nothing, also in
 		// the edit mode that the role alone lets Bearbeiten() enter (they wrote the loan's rest 3 -> 0 and the item's total
 		// 10 -> 7); with the right given by hand Ausbuchen books as before.
 		[Fact]
@@ -139,7 +139,7 @@ namespace Tests
 			Assert.Equal("2/1/9", Convert.ToString(Db.getScalar(stand)));
 		}
 
-		// BO11 Post > Briefdokumente, a stored letter chosen: "Dokument erstellen" makes no document, no mail entry and
+		// Post > Briefdokumente, a stored letter chosen: "Dokument erstellen" makes no document, no mail entry and
 		// stores nothing (it made and stored them outside the edit mode).
 		[Fact]
 		public void LetterDocumentIsMadeOnlyWithTheRight()
@@ -157,7 +157,7 @@ namespace Tests
 			Assert.Equal(vorher, Convert.ToString(Db.getScalar(stand)));
 		}
 
-		// BO12 Datei > Dienste > Lageranalyse: after a tool-bar click with rows in the Bestellt/Verfügt list, "Bestellt/Verfügt
+		// Datei > Dienste > Lageranalyse: after a tool-bar click with rows in the Bestellt/Verfügt list, "Bestellt/Verfügt
 		// reparieren" stays grey without the right (it was lit again from the list count alone); with the right given by
 		// hand it is lit as before.
 		[Fact]
@@ -177,7 +177,7 @@ namespace Tests
 			}
 		}
 
-		// BO13 Datei > Dienste > Mehrwertsteuerumstellung: "Ausführen" (tool strip and F2) and the Funktionen items check,
+		// Datei > Dienste > Mehrwertsteuerumstellung: "Ausführen" (tool strip and F2) and the Funktionen items check,
 		// ask and store nothing without the right (they ran the switch and its checks, and wrote mwstumstellung).
 		[Fact]
 		public void TaxSwitchRunsOnlyWithTheRight()
@@ -199,7 +199,7 @@ namespace Tests
 			Assert.Equal(vorher, Convert.ToString(Db.getScalar(stand)));
 		}
 
-		// BO14 Post > Postbücher, an entry of the standard book: without the role 70 right that Bearbeiten asks, Weiterleiten
+		// Post > Postbücher, an entry of the standard book: without the role 70 right that Bearbeiten asks, Weiterleiten
 		// and Verschieben are grey and F5/F12 open no choice (they asked the book's write right alone); with it, Verschieben
 		// gives the entry's lock back on Cancel and on "same book" (it kept the entry locked).
 		[Fact]

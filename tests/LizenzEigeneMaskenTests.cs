@@ -16,7 +16,7 @@ using static Tests.LizenzMaskenTests;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 144 BS3 and issue 145 BT3 on the first client, without a licence: the project's masks whose own buttons
+	/// On the first client, without a licence: the project's masks whose own buttons
 	/// stored without their right (Elektronische Rechnung, Routen, Quellensteuer layout, Anlagenbuchhaltung set-up,
 	/// Einheiten, Kategorien) have them grey and store nothing; with the right given by hand they store as before.
 	/// </summary>
@@ -158,7 +158,7 @@ namespace Tests
 			Assert.Equal(stand, Wert(stammdaten));
 		}
 
-		// BT3 Quellensteuer layout: Zeile and Spalte typed and saved with a click on Speichern (the field not left) are
+		// Quellensteuer layout: Zeile and Spalte typed and saved with a click on Speichern (the field not left) are
 		// stored as typed, in a new position (3/1) and after choosing it again (5/4).
 		[Fact]
 		public void TypedLineAndColumnAreStoredWhenSpeichernIsClicked()

@@ -16,7 +16,7 @@ using Modul = WindowsControlLibrary.Berichtsgenerator.Modul;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 134 BO5, BO7, BO8 on a production client without a licence, its user with every right of every role (as the first
+	/// On a production client without a licence, its user with every right of every role (as the first
 	/// client's admin): the tool-bar items, keys and context-menu actions named act (and are lit) only with the right that the
 	/// mask's Neu or Bearbeiten needs; with the right given by hand they act as before.
 	/// </summary>
@@ -77,7 +77,7 @@ namespace Tests
 			typeof(ZephirBaseForm).GetField("lizenzTypen", Flags).SetValue(Maske, new CallaTia.LizenzTyp[0]);
 		}
 
-		// BO5 Produktion > Fertigungsaufträge, an order chosen: Neu ▸ Lagerauftrag / Angebot and Archivieren are grey; their items,
+		// Produktion > Fertigungsaufträge, an order chosen: Neu ▸ Lagerauftrag / Angebot and Archivieren are grey; their items,
 		// Archivieren and its key, and the list's status actions open, lock and store nothing (the row unchanged). With the right
 		// they are lit, Lagerauftrag opens a new order, Archivieren its date and Materialentnahme its dialog.
 		[Fact]
@@ -140,7 +140,7 @@ namespace Tests
 			}
 		}
 
-		// BO7 Produktion > Arbeitsvorbereitung > Arbeitsgänge, a step with a copy in a routing chosen: "Synchronisieren ▸" is grey,
+		// Produktion > Arbeitsvorbereitung > Arbeitsgänge, a step with a copy in a routing chosen: "Synchronisieren ▸" is grey,
 		// its two items, Shift+F12 and F7 open and rewrite nothing (the copy keeps its sub-type). With the right it is lit, Shift+F12
 		// opens the sync dialog and F7 gives the copy the step's sub-type (none).
 		[Fact]
@@ -181,7 +181,7 @@ namespace Tests
 			}
 		}
 
-		// BO8 Verkauf > Berichte > Kunden (Berichtsgenerator), the role's write right without the licence: Neu and Import are grey
+		// Verkauf > Berichte > Kunden (Berichtsgenerator), the role's write right without the licence: Neu and Import are grey
 		// (Import stored a new report); with the right Import is lit as before.
 		[Fact]
 		public void ReportImportIsLitOnlyWithTheRightOfNeu()

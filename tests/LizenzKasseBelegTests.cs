@@ -11,8 +11,8 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 133 BL6: Verkauf > Kasse and Rechnungswesen > Kassenbuchung make, change, close and delete receipts, sheets and
-	/// sessions only with their mask's right. Issue 134 BO6: a document opened read-only sends, repairs and marks paid nothing.
+	/// Verkauf > Kasse and Rechnungswesen > Kassenbuchung make, change, close and delete receipts, sheets and
+	/// sessions only with their mask's right. A document opened read-only sends, repairs and marks paid nothing.
 	/// </summary>
 	public class LizenzKasseBelegTests : IClassFixture<WaWiJobsFixture>
 	{
@@ -75,7 +75,7 @@ namespace Tests
 			return Convert.ToString(mandant.Db.getScalar(Sql, new Parameter("id", ID)));
 		}
 
-		// BL6 without the licence: the Kasse's receipt is shown unlocked; Beleg abschließen, Bon abschl. and Sitzung abschl.
+		// Without the licence: the Kasse's receipt is shown unlocked; Beleg abschließen, Bon abschl. and Sitzung abschl.
 		// store nothing; in the Kassenbuchung, Neues Kassenblatt, Beleg erfassen, Speichern, Beleg löschen and Verbuchen neither.
 		[Fact]
 		public void KasseAndKassenbuchungStoreNothingWithoutTheRight()
@@ -165,7 +165,7 @@ namespace Tests
 			Assert.Equal("", Wert("SELECT aBezeichnung FROM kassenblatt WHERE KassenblattID=?", sitzung.ID));
 		}
 
-		// BO6 Verkaufsbelege, a Proformarechnung with a payment opened read-only (no licence): Senden, Belegüberführungsstatus
+		// Verkaufsbelege, a Proformarechnung with a payment opened read-only (no licence): Senden, Belegüberführungsstatus
 		// reparieren and VK-Preise aktualisieren are off, Senden and Proformarechnung bezahlt (Yes) store nothing.
 		[Fact]
 		public void ReadOnlyDocumentSendsAndMarksPaidNothing()

@@ -10,7 +10,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 121 BF3 and issue 123 BH1 on the first client, without a licence (the masks' Bearbeiten grey): context menus,
+	/// On the first client, without a licence (the masks' Bearbeiten grey): context menus,
 	/// a choice dialog's double-click, a first load and an overview open, lock, delete or offer nothing that Bearbeiten
 	/// would not. Records the licence keeps Neu from making are put in by SQL.
 	/// </summary>
@@ -109,7 +109,7 @@ namespace Tests
 				Feld<TabControl>(form, "tabControl2").SelectedTab = Feld<TabPage>(form, "tabPageAuftraege");
 				Feld<WindowsControlLibrary.SpecialControls.ZephirVirtualListView>(form, "vlvZeiterfassung").SetSelection(0, false);
 				geöffnet = Geöffnet(() => Aufrufen(form, "miFAöffnen_Click", null, EventArgs.Empty), sperre);
-				// issue 126 BI5: "Zeiterfassung abschließen" from the menu (it locked the order and opened its dialog)
+				// "Zeiterfassung abschließen" from the menu (it locked the order and opened its dialog)
 				geöffnet.AddRange(Geöffnet(() => Aufrufen(form, "miZEabschließen_Click", new MenuItem(), EventArgs.Empty), sperre));
 			}
 			LeitstandNutzereinstellungen.Reset();
@@ -162,7 +162,7 @@ namespace Tests
 			}
 		}
 
-		// Issue 123 BH1 Produktion > Arbeitsvorbereitung > Verantwortungsbereiche without the Technologien licence: Bearbeiten
+		// Produktion > Arbeitsvorbereitung > Verantwortungsbereiche without the Technologien licence: Bearbeiten
 		// stays grey on a row and its double-click opens no routing form and locks nothing (it opened RA-500 editable, locked).
 		[Fact]
 		public void ResponsibilityOverviewOpensNoRoutingWhereBearbeitenIsOff()
