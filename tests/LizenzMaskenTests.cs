@@ -11,7 +11,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 139 BP6 on the first client, without a licence: the masks the project wrote for the first commit's menu
+	/// On the first client, without a licence: the masks the project wrote for the first commit's menu
 	/// (Kalkulationsumstellung, Mehrfachkalkulation, Lager, Materialscheine, Betriebsdatenerfassung, Schichtpläne, and the
 	/// small master-data masks, Stücklisten, Terminal, EDIFACT Verzeichnis-Import) carry the licence and role of their
 	/// first-commit siblings: their storing buttons are grey and their paths store, make and lock

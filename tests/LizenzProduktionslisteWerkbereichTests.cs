@@ -13,7 +13,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 144 BS1, BS2 on the first client, without a licence: Produktionsliste's "Produzieren", Bedarfsliste's Bestellen and
+	/// On the first client, without a licence: Produktionsliste's "Produzieren", Bedarfsliste's Bestellen and
 	/// Preisanfrage and the Werkbereiche tree's drop store nothing without the right of their mask; with the right given by hand
 	/// they work as before. Records the licence keeps Neu from making are put in by SQL.
 	/// </summary>
@@ -72,7 +72,7 @@ namespace Tests
 			return geöffnet;
 		}
 
-		// BS1 Produktion > Produktionsliste, an open order of a production article with a certified routing: without the right of
+		// Produktion > Produktionsliste, an open order of a production article with a certified routing: without the right of
 		// the mask (Produktionsliste, role 50) "Produzieren" is grey in the tool bar and the list menu, and F11 and the menu item
 		// make no order (they made one); with the right given by hand it makes the order as before (the routing chooser, with
 		// nothing to choose for the one in-house step, closes itself as it is shown, and a watch may or may not see it). Einkauf >
@@ -163,7 +163,7 @@ namespace Tests
 			Assert.Equal(vorher, Convert.ToInt32(Db.getScalar(belege)));
 		}
 
-		// BS2 Produktion > Ressourcen > Werkbereiche outside the edit mode: without the right of Bearbeiten the tree takes no drop
+		// Produktion > Ressourcen > Werkbereiche outside the edit mode: without the right of Bearbeiten the tree takes no drop
 		// (a Bereich dropped onto another moved below it), without the right of Löschen its own "Löschen" is off (it deleted
 		// at once); with them the drop moves the Bereich as before.
 		[Fact]

@@ -12,7 +12,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 139 BP2, BP3, BP8 on the first client, without a licence: the Unternehmensstruktur's drag and drop, the Kasse's
+	/// On the first client, without a licence: the Unternehmensstruktur's drag and drop, the Kasse's
 	/// session dialog and Intrastat's "Positionen erzeugen" store nothing without the right their mask's button asks; with
 	/// the right given by hand they work (the drag now on the first client too). Records the licence keeps Neu from making
 	/// are put in by SQL.
@@ -72,7 +72,7 @@ namespace Tests
 			return boxen;
 		}
 
-		// BP2 Management > Unternehmensstruktur: without the right of Bearbeiten the tree takes no drop; with it a Bereich
+		// Management > Unternehmensstruktur: without the right of Bearbeiten the tree takes no drop; with it a Bereich
 		// dropped onto another moves below it on the first client, whose root is no Niederlassung (it boxed "Object
 		// reference not set to an instance of an object" and moved nothing).
 		[Fact]
@@ -102,7 +102,7 @@ namespace Tests
 			Assert.Equal(1, Convert.ToInt32(Db.getScalar(darunter)));
 		}
 
-		// BP3 Verkauf > Kasse: a cash book without an open sheet gets no new sheet (kassenblatt row) without the right of
+		// Verkauf > Kasse: a cash book without an open sheet gets no new sheet (kassenblatt row) without the right of
 		// Kassenbuchung's "Neues Kassenblatt" (a box, no session); with it the session is a new sheet, which is then taken
 		// as the open sheet without the right.
 		[Fact]
@@ -134,7 +134,7 @@ namespace Tests
 			Assert.Equal(1, Convert.ToInt32(Db.getScalar(blätter)));
 		}
 
-		// BP8 Logistik > Intrastat with the right: "Positionen erzeugen" does nothing in the edit mode, as the first commit
+		// Logistik > Intrastat with the right: "Positionen erzeugen" does nothing in the edit mode, as the first commit
 		// (after Bearbeiten it wrote the report's line and bIntraGemeldet at once; after Neu it boxed).
 		[Fact]
 		public void IntrastatPositionsAreNotMadeInTheEditMode()

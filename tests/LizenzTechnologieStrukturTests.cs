@@ -14,7 +14,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 133 BL4, BL5, BL7 on the first client, without a licence (the masks' Bearbeiten/Löschen grey): the Technologien'
+	/// On the first client, without a licence (the masks' Bearbeiten/Löschen grey): the Technologien'
 	/// Details tree, the Unternehmensstruktur's tree menu and Speichern, and the ABC analyses' Einfügen store nothing; with the
 	/// right given by hand they store as before. Records the licence keeps Neu from making are put in by SQL.
 	/// </summary>
@@ -80,7 +80,7 @@ namespace Tests
 				Eintrag.PerformClick();
 		}
 
-		// BL4 Produktion > Arbeitsvorbereitung > Technologien, the Details tree's right-click "Neu nummerieren": with
+		// Produktion > Arbeitsvorbereitung > Technologien, the Details tree's right-click "Neu nummerieren": with
 		// Bearbeiten grey it renumbers nothing (it wrote techposition.PosNummer 30 -> 20); with the right it renumbers.
 		[Fact]
 		public void TechnologyTreeRenumbersOnlyWhereBearbeitenIsOn()
@@ -109,7 +109,7 @@ namespace Tests
 						Aufrufen(baum, "OnMouseUp", new MouseEventArgs(MouseButtons.Right, 1, zeile.X + 5, zeile.Y + 2, 0))).InnerException);
 					Wählen(Feld<MenuItem>(baum, "menuNeuNum"));
 				};
-				// without the right the tree is protected (issue 139 BP1): the right click shows no menu to choose from
+				// without the right the tree is protected: the right click shows no menu to choose from
 				System.Drawing.Rectangle erste = baum.Items[0].Bounds;
 				Assert.Empty(Boxen(() => Aufrufen(baum, "OnMouseUp", new MouseEventArgs(MouseButtons.Right, 1, erste.X + 5, erste.Y + 2, 0))));
 				Assert.Equal(30, Convert.ToInt32(Db.getScalar(nummer)));
@@ -122,7 +122,7 @@ namespace Tests
 			Assert.Equal(20, Convert.ToInt32(Db.getScalar(nummer)));
 		}
 
-		// BL5 Management > Unternehmensstruktur, a Bereich clicked: the lit Speichern stores nothing and asks nothing (it went
+		// Management > Unternehmensstruktur, a Bereich clicked: the lit Speichern stores nothing and asks nothing (it went
 		// into its save: a Bereich with a type was written back without a lock, aBez rewritten and LeiterID NULL; this one
 		// without a type got the save's "Bitte geben Sie einen Typ an") and the tree's right-click "Löschen" deletes nothing;
 		// with the right to delete it asks and deletes as before. Neuer Bereich, Neu and Bearbeiten go through the mask's Neu/Bearbeiten, which ask their right.
@@ -154,7 +154,7 @@ namespace Tests
 			Assert.Equal(0, Convert.ToInt32(Db.getScalar("SELECT COUNT(*) FROM bereiche WHERE aBez='Vertrieb BL5'")));
 		}
 
-		// BL7 Einkauf > Berichte > Lieferanten ABC-Analyse (Marketing's Kunden ABC-Analyse is the same form) and Artikel's
+		// Einkauf > Berichte > Lieferanten ABC-Analyse (Marketing's Kunden ABC-Analyse is the same form) and Artikel's
 		// ABC-Analyse after an analysis: "Einfügen" asks nothing and writes no grade without the licence (it wrote kunden.aABC
 		// '' -> 'C'); with the right it asks and writes the grades as before.
 		[Fact]

@@ -11,7 +11,7 @@ using static Tests.LizenzMaskenTests;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 149 BV1 without a licence: the project's Umsatzsteuer-Voranmeldung (also QStmeldung Gewinn und MwSt; first
+	/// Without a licence: the project's Umsatzsteuer-Voranmeldung (also QStmeldung Gewinn und MwSt; first
 	/// client) and QStmeldung GwSt (Colombian client) have Berechnen, which makes the return's head row at once, and
 	/// Speichern grey and store nothing; with the right given by hand they store as before.
 	/// </summary>

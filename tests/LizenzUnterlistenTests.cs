@@ -11,7 +11,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 121 BF2, issue 127 BJ: a sub-list's "Neu" row, Einfg and context menu add nothing outside the mask's edit mode where
+	/// A sub-list's "Neu" row, Einfg and context menu add nothing outside the mask's edit mode where
 	/// the right of its Bearbeiten is off (no licence); in the edit mode, or with Bearbeiten lit by hand, they add as before.
 	/// </summary>
 	public class LizenzUnterlistenTests : IClassFixture<ZeitMandant>
@@ -139,7 +139,7 @@ namespace Tests
 			}
 		}
 
-		// Issue 127 BJ: Zeitwirtschaft, tab Fehlzeiten, the Krankmeldungen' "Neu" row enters the edit mode itself (KrankmeldungNeu):
+		// Zeitwirtschaft, tab Fehlzeiten, the Krankmeldungen' "Neu" row enters the edit mode itself (KrankmeldungNeu):
 		// with Bearbeiten grey it does nothing; with Bearbeiten lit by hand (the licence's part) it enters it and opens the dialog.
 		[Fact]
 		public void SickNoteRowEntersTheEditModeOnlyWhereBearbeitenIsOn()
@@ -160,7 +160,7 @@ namespace Tests
 			}
 		}
 
-		// Issue 126 BI4: Verkauf > Vertreter, Löschen grey: Entf on a row of the Belege or the Provision list deletes nothing; with
+		// Verkauf > Vertreter, Löschen grey: Entf on a row of the Belege or the Provision list deletes nothing; with
 		// Löschen lit by hand the commission is deleted after the question, as before.
 		[Fact]
 		public void RepresentativesRowsAreDeletedOnlyWhereLöschenIsOn()

@@ -11,7 +11,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 134 BO1–BO4 on the first client, without a licence (the masks' Neu/Bearbeiten grey): Versenden, Ausstehende
+	/// On the first client, without a licence (the masks' Neu/Bearbeiten grey): Versenden, Ausstehende
 	/// Belege, Einlagern and the invoice books' Buchen/Alle/Bezahlen (with Auftragsliste and Belegbuchung) are grey and
 	/// their handlers, keys and menus store, lock and ask nothing; with the right given by hand they are lit again.
 	/// </summary>
@@ -80,7 +80,7 @@ namespace Tests
 			Aufrufen(Maske, "ProcessCmdKey", Message.Create(Maske.Handle, 0x100, IntPtr.Zero, IntPtr.Zero), Taste);
 		}
 
-		// BO1 Logistik > Versand, an open parcel chosen: Versenden is grey and sends nothing (no sendung, bVersendet 0); with the
+		// Logistik > Versand, an open parcel chosen: Versenden is grey and sends nothing (no sendung, bVersendet 0); with the
 		// right to edit (the licence check taken out by hand) it is lit and sends.
 		[Fact]
 		public void ParcelIsSentOnlyWithTheRight()
@@ -106,7 +106,7 @@ namespace Tests
 			Assert.Equal(1, Convert.ToInt32(Db.getScalar("SELECT bVersendet FROM pakete WHERE PaketID=?", new Parameter("p", paket))));
 		}
 
-		// BO2 Verkauf > Verträge and Einkauf > Verträge: "Ausstehende Belege" is grey and opens no dialog (whose Erstellen
+		// Verkauf > Verträge and Einkauf > Verträge: "Ausstehende Belege" is grey and opens no dialog (whose Erstellen
 		// makes the documents); with the right given by hand it is lit and opens it.
 		[Fact]
 		public void PendingContractDocumentsOpenOnlyWithTheRight()
@@ -127,7 +127,7 @@ namespace Tests
 				}
 		}
 
-		// BO3 Produktion > Einlagerungsverwaltung, a released order chosen: Einlagern (F12) is grey and neither locks the order nor
+		// Produktion > Einlagerungsverwaltung, a released order chosen: Einlagern (F12) is grey and neither locks the order nor
 		// books; with the right given by hand it is lit.
 		[Fact]
 		public void StockingInIsLitOnlyWithTheRight()
@@ -162,7 +162,7 @@ namespace Tests
 			}
 		}
 
-		// BO4 Verkauf > Rechnungsausgangsbuch (Einkauf > Rechnungseingangsbuch is the same mask), Verkauf > Berichte >
+		// Verkauf > Rechnungsausgangsbuch (Einkauf > Rechnungseingangsbuch is the same mask), Verkauf > Berichte >
 		// Auftragsliste and Rechnungswesen > Belegbuchung, a closed invoice (and its order) chosen: Buchen, Alle and Bezahlen
 		// are grey, also in the context menu; their handlers, F2, Ctrl+F2, F4, Enter and the double-click ask and store
 		// nothing (bGebucht stays 1, bVerbucht 0); with the right given by hand the buttons are lit.

@@ -11,7 +11,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 133 BL1–BL3 on the first client (no licence): Vertreter's steps of the commission run, Fremdpersonal's Reaktivieren
+	/// On the first client (no licence): Vertreter's steps of the commission run, Fremdpersonal's Reaktivieren
 	/// and Artikel's "Archivstatus umschalten" store nothing where the mask's right to edit is off; with the right given by hand
 	/// they work as before.
 	/// </summary>
@@ -72,7 +72,7 @@ namespace Tests
 			return string.Join(";", db.getSingleColumn("SELECT CONCAT_WS(',', " + Spalten + ") FROM " + Tabelle + " ORDER BY 1"));
 		}
 
-		// BL1 Verkauf > Vertreter without the licence: Belege importieren, Provision berechnen, Umbuchen (tool bar and the Belege
+		// Verkauf > Vertreter without the licence: Belege importieren, Provision berechnen, Umbuchen (tool bar and the Belege
 		// list's menu), Periodenabschluss and Reset are grey and, called, ask, open and store nothing; with the right given by hand
 		// they are lit and Reset (both questions Yes) deletes the documents and commissions as before.
 		[Fact]
@@ -116,7 +116,7 @@ namespace Tests
 			Assert.Equal(0L, Convert.ToInt64(db.getScalar("SELECT COUNT(*) FROM vertreterprovision")));
 		}
 
-		// BL2 Personal > Fremdpersonal, "nur ausgeschiedenes Fremdpersonal", a former worker, without the licence: Reaktivieren (tool
+		// Personal > Fremdpersonal, "nur ausgeschiedenes Fremdpersonal", a former worker, without the licence: Reaktivieren (tool
 		// bar and menu) is grey and asks, locks and stores nothing; with the right given by hand a history entry as applicant without
 		// an end, which the reactivation reads, no longer stops it: after the one question the worker is active and the lock is free.
 		[Fact]
@@ -150,7 +150,7 @@ namespace Tests
 			Assert.Equal(0L, Convert.ToInt64(db.getScalar("SELECT VersionHash >> 32 FROM leiharbeiter WHERE LeihArbID=" + leih)));
 		}
 
-		// BL3 Lager > Artikel without the licence: the search list's "Archivstatus umschalten" archives nothing and takes no lock;
+		// Lager > Artikel without the licence: the search list's "Archivstatus umschalten" archives nothing and takes no lock;
 		// with the right given by hand it archives the article.
 		[Fact]
 		public void ArchiveStatusTogglesOnlyWithTheEditRight()
