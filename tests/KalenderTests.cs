@@ -24,7 +24,7 @@ namespace Tests
 		}
 
 		// Neu, "Besuch Brandt" 10:30 to 11:30 beside an appointment 10:00 to 11:00 of that day, OK, No to "…überschneidet
-		// sich… Möchten Sie trotzdem fortfahren?": nothing is stored, no empty appointment is left (issue 100 AT3).
+		// sich… Möchten Sie trotzdem fortfahren?": nothing is stored, no empty appointment is left.
 		[Fact]
 		public void NoToTheClashQuestionLeavesNoAppointment()
 		{

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Issue 145 (BT5) on the first client: Management > Aufgaben numbers new tasks without a gap.</summary>
+	/// <summary>On the first client: Management > Aufgaben numbers new tasks without a gap.</summary>
 	public class LaufnummerAufgabenTests : IClassFixture<MenueFixture>
 	{
 		private readonly MenueFixture mandant;
@@ -16,7 +16,7 @@ namespace Tests
 			mandant.Anmelden();
 		}
 
-		// BT5 Management > Aufgaben: three new tasks saved one after the other get 1, 2, 3 (they got 1, 3, 5: the task's save
+		// Management > Aufgaben: three new tasks saved one after the other get 1, 2, 3 (they got 1, 3, 5: the task's save
 		// stored its number + 1 in the range, from which the next number counted on once more).
 		[Fact]
 		public void NewTasksAreNumberedWithoutGaps()

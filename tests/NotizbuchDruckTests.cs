@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Issue 144 BS5 My Avenue > Notizbuch on the first client: the tool bar's print steps of the chosen note.</summary>
+	/// <summary>My Avenue > Notizbuch on the first client: the tool bar's print steps of the chosen note.</summary>
 	public class NotizbuchDruckTests : IClassFixture<MenueFixture>
 	{
 		private const BindingFlags Flags = BindingFlags.Instance | BindingFlags.NonPublic;

@@ -115,7 +115,7 @@ namespace Tests
 		}
 
 		// Job Management > Unternehmensstruktur: a unit without an address of its own is saved with its new name
-		// (issue 180: Save called the address's Save on null and rolled the whole save back).
+		// (Save called the address's Save on null and rolled the whole save back).
 		[Fact]
 		public void UnitWithoutAddressIsSavedWithItsNewName()
 		{

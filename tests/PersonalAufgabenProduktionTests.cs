@@ -8,7 +8,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Management > Aufgaben and Produktion > Soll-Ist-Vergleich (issue 84), each form created as its menu handler
+	/// Management > Aufgaben and Produktion > Soll-Ist-Vergleich, each form created as its menu handler
 	/// creates it (client set up as for ScreensOpenTests).
 	/// </summary>
 	public class PersonalAufgabenProduktionTests : IClassFixture<ScreensOpenFixture>
@@ -33,7 +33,7 @@ namespace Tests
 		}
 
 		// Management > Aufgaben, Neu, Start ticked, Abschluss not, Speichern: the task is saved with its start and no end
-		// (the missing end was compared as 0001-01-01); a start after a given end is still refused (issue 84 AG3).
+		// (the missing end was compared as 0001-01-01); a start after a given end is still refused.
 		[Fact]
 		public void TaskWithAStartAndNoEndIsSaved()
 		{
@@ -57,7 +57,7 @@ namespace Tests
 
 		// Produktion > Fertigung > Soll-Ist-Vergleich: the work step's times are shown in minutes whatever unit they are
 		// stored in (Sollzeit 3000 s and set-up 10 min: 60), and the head row, which holds its work steps' sum, is not
-		// added to the sums again: Sollzeit 60, Istzeit 25, Abweichung -35 (issue 84 AG4).
+		// added to the sums again: Sollzeit 60, Istzeit 25, Abweichung -35.
 		[Fact]
 		public void TargetActualComparisonAddsTheWorkStepsInMinutes()
 		{

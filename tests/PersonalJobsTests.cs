@@ -173,7 +173,7 @@ namespace Tests
 			Assert.Equal(1, Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM arbeitshistorie WHERE PersID=" + bewerber)));
 		}
 
-		// Issue 126 BI3 Personal > Bewerber without the licence: "Einstellen" (and "Reaktivieren", the same Verschieben) is grey,
+		// Personal > Bewerber without the licence: "Einstellen" (and "Reaktivieren", the same Verschieben) is grey,
 		// F12 asks and locks nothing; with the edit right given by hand an error on the way (an applicant put in without an
 		// address, whose Save finds no Anschrift) frees the lock (it asked, wrote, locked, and kept the lock after its error).
 		[Fact]

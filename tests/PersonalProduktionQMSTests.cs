@@ -83,7 +83,7 @@ namespace Tests
 		}
 
 		// QMS > Prüfmittel > Neu: the short text shows only "+"; a click on it adds the client's language, and the text
-		// typed there is saved with the test item (issue 62 S1).
+		// typed there is saved with the test item.
 		[Fact]
 		public void ShortTextOfNewTestItemIsEnteredBehindPlusAndSaved()
 		{
@@ -108,7 +108,7 @@ namespace Tests
 		}
 
 		// Personal > Zeitwirtschaft > Anwesenheiten > Neu: the dialog shows the booking month (the month after the last
-		// closed one), and a time field entered by the keyboard takes typed digits and the Up key (issue 62 S3).
+		// closed one), and a time field entered by the keyboard takes typed digits and the Up key.
 		[Fact]
 		public void AttendanceDialogShowsBookingMonthAndTimeFieldTakesKeys()
 		{

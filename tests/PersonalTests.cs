@@ -137,7 +137,7 @@ namespace Tests
 		}
 
 		// Personal > Schichtplanung > Schichtmodell, tab Abweichungen: a deviation from 05:15 to 13:45 is stored with its times
-		// and shown again; a save the database refuses leaves no transaction open for the later saves (issue 100 AT5).
+		// and shown again; a save the database refuses leaves no transaction open for the later saves.
 		[Fact]
 		public void DeviationIsStoredWithItsTimes()
 		{
@@ -149,7 +149,7 @@ namespace Tests
 			abweichung.Save();
 			Abweichung gelesen = new Abweichung(abweichung.AbwID);
 			Assert.Equal("05:15-13:45", gelesen.Startzeit + "-" + gelesen.Endzeit);
-			// an error of the UPDATE (the session takes a bad time without one, issue 140 BQ1: here the table is gone) rolls back
+			// an error of the UPDATE (the session takes a bad time without one; here the table is gone) rolls back
 			mandant.Db.Conn.nonquery("RENAME TABLE abweichung TO abweichung_weg");
 			Assert.Throws<ApplicationException>(() => abweichung.Save());
 			Assert.False(mandant.User.Datenbankverbindung.InTransaction);
@@ -340,7 +340,7 @@ namespace Tests
 		}
 
 		// Job Personal > Mitarbeiter, tab Qualifikationen: a qualification from 10 January to 15 February lasts 1 month
-		// and 5 days (issue 180: the same year's days ran past the month, 36 days).
+		// and 5 days (the same year's days ran past the month, 36 days).
 		[Fact]
 		public void QualificationWithinAYearCountsAWholeMonth()
 		{

@@ -24,7 +24,7 @@ namespace Tests
 		}
 
 		// Job Neu: the appointment dialog fills its time fields with short time texts ("" for no reminder) although
-		// their format is "HH:mm 'Uhr'" (issue 42, A4); the times entered are saved and shown again when it is opened.
+		// their format is "HH:mm 'Uhr'"; the times entered are saved and shown again when it is opened.
 		[Fact]
 		public void NewAppointmentIsSavedAndOpensWithItsTimes()
 		{
@@ -53,7 +53,7 @@ namespace Tests
 			}
 		}
 
-		// AQ2 (issue 97): a reminder set for 14:30 is stored with 14:30 in dateErinnerungUhrzeit (it went in as 00:00) and shown again.
+		// A reminder set for 14:30 is stored with 14:30 in dateErinnerungUhrzeit (it went in as 00:00) and shown again.
 		[Fact]
 		public void ErinnerungBehältIhreUhrzeit()
 		{
@@ -180,7 +180,7 @@ namespace Tests
 			}
 		}
 
-		// L5 "Adresse übernehmen" with a customer as participant puts the customer's address into the appointment's,
+		// "Adresse übernehmen" with a customer as participant puts the customer's address into the appointment's,
 		// which OK saves with it.
 		[Fact]
 		public void AdresseÜbernehmenNimmtDieAnschriftDesKunden()
@@ -209,7 +209,7 @@ namespace Tests
 			Assert.Equal("Hafenstraße 5|76187|Karlsruhe", db.gettext("SELECT CONCAT(a.aStrasse, '|', a.aPlz, '|', a.aOrt) FROM termine t JOIN anschrift a ON a.AnschriftID=t.AnschriftID WHERE t.TerminID=" + termin.ID));
 		}
 
-		// T2 (issue 65): Escape and Enter while a drop-down list is open close the list alone and the dialog stays with the
+		// Escape and Enter while a drop-down list is open close the list alone and the dialog stays with the
 		// subject typed (Mono left them to the dialog's Abbrechen and OK); Enter chooses the entry highlighted, OK saves it.
 		[Fact]
 		public void OffeneListeNimmtEscapeUndEnterSelbst()

@@ -170,7 +170,7 @@ namespace Tests
 		}
 
 		// Job Personal > Zeitwirtschaft > Anwesenheiten > Neu: the attendance dialog fills its time fields with
-		// short time texts before their format is set (issue 42, A11), takes the shift's times on the date and
+		// short time texts before their format is set, takes the shift's times on the date and
 		// saves the times entered.
 		[Fact]
 		public void AttendanceDialogOpensForANewAttendanceAndSavesIt()
@@ -243,7 +243,7 @@ namespace Tests
 		}
 
 		// Personal > Zeitwirtschaft > Fehlzeit: an absence type saved in Personal > Einrichtung (its name stored as language
-		// JSON) is listed by its name, and "Stundenabbau" chosen is the type the dialog's check recognises (issue 79 AD4).
+		// JSON) is listed by its name, and "Stundenabbau" chosen is the type the dialog's check recognises.
 		[Fact]
 		public void AbsenceDialogListsTheAbsenceTypesByName()
 		{
@@ -272,7 +272,7 @@ namespace Tests
 
 		// Personal > Zeitwirtschaft > Fehlzeit, "mehrere Stunden an einem Tag", 08:00 to 10:00, OK: the absence is stored
 		// with its times and without an end date, and the month's absence hours (Zeitkonto "Fehl") count 2:00, not the
-		// shift's day (issue 84 AG1).
+		// shift's day.
 		[Fact]
 		public void AbsenceOfSomeHoursIsSavedWithItsTimesAndCountsThoseHours()
 		{
@@ -310,7 +310,7 @@ namespace Tests
 		}
 
 		// Personal > Zeitwirtschaft: a Stundenabbau absence of the month is counted under "Überstunden genommen", and the
-		// absence shows its type by name (issue 84 AG2).
+		// absence shows its type by name.
 		[Fact]
 		public void StundenabbauAbsenceCountsAsOvertimeTakenAndShowsItsTypeByName()
 		{
@@ -329,7 +329,7 @@ namespace Tests
 		}
 
 		// Personal > Zeitwirtschaft > Zeitkonto: a one-day leave and a one-day sick note count their own day each, not the
-		// days to the month's end (also in the Monatsabschluss) (issue 100 AT1).
+		// days to the month's end (also in the Monatsabschluss).
 		[Fact]
 		public void LeaveAndSickNoteCountOnlyTheirOwnDaysInTheMonth()
 		{
