@@ -14,7 +14,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 118 BE2, BE3 on the first client as the README makes it: Produktion > Fertigungsauftrag > Nachkalkulation charges
+	/// On the first client as the README makes it: Produktion > Fertigungsauftrag > Nachkalkulation charges
 	/// a worker and a machine of the same ID each at its own rates; Lager > Berichte > Verkaufsstatistik shows the averages
 	/// to the cent.
 	/// </summary>
@@ -42,7 +42,7 @@ namespace Tests
 			throw new MissingFieldException(Name);
 		}
 
-		// BE2 Produktion > Fertigungsauftrag > Nachkalkulation, an order whose work step has the machine M-1 (0,20 EUR/min) and
+		// Produktion > Fertigungsauftrag > Nachkalkulation, an order whose work step has the machine M-1 (0,20 EUR/min) and
 		// the worker AK-1 (0,40 EUR/min), both of ID 1, and a report of 30 min by both: the machine costs 6,00 and the worker
 		// 12,00 (the machine was charged at the worker's rates, 12,00).
 		[Fact]
@@ -97,7 +97,7 @@ namespace Tests
 			}
 		}
 
-		// BE3 Lager > Berichte > Verkaufsstatistik, an article sold this year 7 times for 17,50: "Durchschnittspreis (Lfd. Jahr)"
+		// Lager > Berichte > Verkaufsstatistik, an article sold this year 7 times for 17,50: "Durchschnittspreis (Lfd. Jahr)"
 		// shows 2,50 (it showed 3,00).
 		[Fact]
 		public void VerkaufsstatistikZeigtDenDurchschnittDesJahresAufDenCent()

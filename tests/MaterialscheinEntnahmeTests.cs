@@ -10,7 +10,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 123 BH2, Produktion > Materialscheine: Entnehmen books through the chosen slip, which the mask loads
+	/// Produktion > Materialscheine: Entnehmen books through the chosen slip, which the mask loads
 	/// by its ID alone; a client database of its own, made from the shipped schema.
 	/// </summary>
 	public class MaterialscheinEntnahmeTests : IDisposable
@@ -49,7 +49,7 @@ namespace Tests
 			Assert.Equal(3, Convert.ToInt32(Wert("SELECT COUNT(*) FROM lagerbewegung")));
 		}
 
-		// Issue 128 BK6: after those bookings the 13 withdrawn lie in two stock objects (10 and 3); Rückgabe 13 returns each
+		// After those bookings the 13 withdrawn lie in two stock objects (10 and 3); Rückgabe 13 returns each
 		// its share, two movements of 13 in all. The return's positions shared one list of objects, so each position returned
 		// its quantity for every object seen so far (10, 10, 3, 3: stock 93, an object at -10).
 		[Fact]

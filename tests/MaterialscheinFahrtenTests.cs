@@ -72,7 +72,7 @@ namespace Tests
 				new Parameter("datetimeAbfahrt", Abfahrt), new Parameter("datetimeAnkunft", Abfahrt.AddMinutes(95)));
 		}
 
-		// E2 Produktion > Fertigung > Materialscheine: a slip is made for an order of a routing with material (through
+		// Produktion > Fertigung > Materialscheine: a slip is made for an order of a routing with material (through
 		// Materialentnahmeschein, once); "Entnahmen..." opens the overview of the chosen material position with its
 		// article, nothing planned yet; planning the position proposes its withdrawal, which is then booked.
 		[Fact]
@@ -171,7 +171,7 @@ namespace Tests
 			Assert.Equal(4m, Convert.ToDecimal(Wert("SELECT fpMenge FROM lagereinzelobjekte WHERE VariantenID=@v AND FapID=@p", new Parameter("v", blech), new Parameter("p", material.ID))));
 		}
 
-		// E8 Logistik > Routen: a route entered in the route dialog is saved and listed; opened again, its distance and
+		// Logistik > Routen: a route entered in the route dialog is saved and listed; opened again, its distance and
 		// destination are changed and the same row is updated.
 		[Fact]
 		public void RouteIsEnteredListedAndEdited()
@@ -197,7 +197,7 @@ namespace Tests
 			Assert.Equal(140m, Convert.ToDecimal(Wert("SELECT fpEntfernung FROM fahrzeugroute WHERE aRoute='Werk Nord' AND aNachOrt='Mannheim-Hafen' AND aVonStrasse='Industriestr. 5'")));
 		}
 
-		// E8 Fahrtenbuch > Auswertung: the log-book evaluation keeps the trips of the chosen usages, of the chosen driver
+		// Fahrtenbuch > Auswertung: the log-book evaluation keeps the trips of the chosen usages, of the chosen driver
 		// and with the search text in the chosen field; the list then shows only the vehicle's trips that pass.
 		[Fact]
 		public void EvaluationKeepsTripsOfUsageDriverAndText()
@@ -226,7 +226,7 @@ namespace Tests
 			}
 		}
 
-		// E8 Fahrtenbuch > Auswertung, Steuerbetrachtung confirmed as preselected: the private trips of the whole year are
+		// Fahrtenbuch > Auswertung, Steuerbetrachtung confirmed as preselected: the private trips of the whole year are
 		// listed, from January to December.
 		[Fact]
 		public void TaxEvaluationAsPreselectedCoversTheWholeYear()
@@ -248,7 +248,7 @@ namespace Tests
 			}
 		}
 
-		// E8 Logistik > Reisen: in editing, a log-book trip becomes the journey's next leg (its places, distance and
+		// Logistik > Reisen: in editing, a log-book trip becomes the journey's next leg (its places, distance and
 		// driving time); a leg is dropped again; outside editing nothing is added.
 		[Fact]
 		public void JourneyTakesTripsAsLegsOnlyWhileEdited()

@@ -26,7 +26,7 @@ namespace Tests
 			return (T)Objekt.GetType().GetField(Name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Objekt);
 		}
 
-		// E11 Spezialberichte type 1: the panel loads by name; the report finds the orders finished in the period with
+		// Spezialberichte type 1: the panel loads by name; the report finds the orders finished in the period with
 		// the chosen work step, saves its rows and reads them back into the panel's lists.
 		[Fact]
 		public void WorkStepReportFindsFinishedOrdersAndSavesItsRows()
@@ -90,7 +90,7 @@ namespace Tests
 			}
 		}
 
-		// E11 Werkzeuge: the tool's stock panel loads by name; its stock view stays read-only when the mask goes into edit mode.
+		// Werkzeuge: the tool's stock panel loads by name; its stock view stays read-only when the mask goes into edit mode.
 		[Fact]
 		public void ToolStockPanelLoadsByNameAndKeepsStockReadOnly()
 		{
@@ -123,7 +123,7 @@ namespace Tests
 			return id;
 		}
 
-		// E4 order mask, Übernehmen > Übernahme: the saved production offer becomes a production order, its resource
+		// Order mask, Übernehmen > Übernahme: the saved production offer becomes a production order, its resource
 		// bookings with it; an order stays as it is.
 		[Fact]
 		public void TakeOverMakesTheOfferAnOrder()
@@ -142,7 +142,7 @@ namespace Tests
 			Assert.Equal((int)FertigungsauftragTyp.Auftrag, Convert.ToInt32(db.getScalar("SELECT eFertigungsauftragtyp FROM ressourcenbelegung WHERE FEAUID = " + angebot)));
 		}
 
-		// E4 order mask, Drucken > Sammeldruck: the sub-orders are printed before the order, and each one's print status is saved.
+		// Order mask, Drucken > Sammeldruck: the sub-orders are printed before the order, and each one's print status is saved.
 		[Fact]
 		public void CollectivePrintTakesSubOrdersFirstAndSavesTheirStatus()
 		{

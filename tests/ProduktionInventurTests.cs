@@ -67,7 +67,7 @@ namespace Tests
 			return Convert.ToDecimal(mandant.Db.getScalar(sql, new Parameter("id", id)));
 		}
 
-		// BC1 (issue 114): Produktion > Betriebsdatenerfassung, set-up and run time of 12/30 min on work step 10 and 6/20 min on
+		// Produktion > Betriebsdatenerfassung, set-up and run time of 12/30 min on work step 10 and 6/20 min on
 		// step 20 of a released order: the main position (the BDE tab's "Summe" row) holds their sums, 18 and 50 min.
 		[Fact]
 		public void BookedTimesOfTheWorkStepsAddUpInTheMainPosition()
@@ -118,7 +118,7 @@ namespace Tests
 			Assert.Equal(50m, Wert("SELECT fpIstzeit FROM fertigungsauftragsposition WHERE PositionID=?", haupt));
 		}
 
-		// BC2 (issue 114): Produktion > Fertigung > Ausschussgründe, KRATZ (no text) viewed, then VERS: VERS's text stands on its
+		// Produktion > Fertigung > Ausschussgründe, KRATZ (no text) viewed, then VERS: VERS's text stands on its
 		// language page (the text tab stayed on "+", blank and grey in Bearbeiten); loading and saving VERS keeps its aText.
 		[Fact]
 		public void ReasonShowsAndKeepsItsOwnTextAfterAReasonWithoutText()
@@ -154,7 +154,7 @@ namespace Tests
 			return mt.ID;
 		}
 
-		// BC5 (issue 114): Lager > Inventur, Selektion "Letzte Einlagerung" 15.12.-17.12.2026 selects the article stocked in on
+		// Lager > Inventur, Selektion "Letzte Einlagerung" 15.12.-17.12.2026 selects the article stocked in on
 		// 17.12.2026 at 10:00 (the bis day is included).
 		[Fact]
 		public void LastStockInSelectionIncludesTheBisDay()

@@ -35,7 +35,7 @@ namespace Tests
 			throw new MissingMethodException(Name);
 		}
 
-		// E7 Briefdokumente: a letter to a recipient of type Sonstige is saved with address type and recipient;
+		// Briefdokumente: a letter to a recipient of type Sonstige is saved with address type and recipient;
 		// "Dokument erstellen" (no template: an empty document) files it under the letter's new mail entry.
 		[Fact]
 		public void LetterGetsRecipientAndItsDocument()
@@ -58,7 +58,7 @@ namespace Tests
 				Feld<ZephirTextBox>(form, "tbBetreff").Text = "Angebot";
 				Assert.True((bool)Schritt(form, "SpeichernAusführen"));
 				Schritt(form, "Editiermodus", false);
-				// the right that "Dokument erstellen" asks (issue 134 BO11), given by hand
+				// the right that "Dokument erstellen" asks, given by hand
 				new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("", CallaTia.LizenzTyp.Init, false, form);
 				string datei = (string)Schritt(form, "DokumentErstellen", false);
 				Assert.True(File.Exists(datei.Replace('\\', '/')));
@@ -69,7 +69,7 @@ namespace Tests
 			}
 		}
 
-		// E5 Intrastat: a saved report of this month takes the goods-receipt position of an EU supplier (article with
+		// Intrastat: a saved report of this month takes the goods-receipt position of an EU supplier (article with
 		// commodity code) as its position and marks it reported; a second run finds nothing, a closed report is refused.
 		[Fact]
 		public void IntrastatReportGetsThePeriodsReceipts()
@@ -91,7 +91,7 @@ namespace Tests
 				Feld<System.Windows.Forms.DateTimePicker>(form, "dtBis").Value = DateTime.Today;
 				Assert.True((bool)Schritt(form, "SpeichernAusführen"));
 				Schritt(form, "Editiermodus", false);
-				// the right that "Positionen erzeugen" asks (issue 134 BO9), given by hand
+				// the right that "Positionen erzeugen" asks, given by hand
 				new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("", CallaTia.LizenzTyp.Init, false, form);
 				Schritt(form, "btPositionen_Click", null, EventArgs.Empty);
 				Assert.Single(Feld<System.Windows.Forms.ListView>(form, "lvPositionen").Items);
@@ -105,7 +105,7 @@ namespace Tests
 			}
 		}
 
-		// E6 Sendungen und Verladungen: a new loading is saved with its first shipment, the second gets the next
+		// Sendungen und Verladungen: a new loading is saved with its first shipment, the second gets the next
 		// position; both are listed, and the transfer dialog opens for the chosen shipment.
 		[Fact]
 		public void LoadingMakesListsAndTransfersShipments()
@@ -125,7 +125,7 @@ namespace Tests
 			}
 		}
 
-		// E4 order mask: the Funktionen/Planen/Drucken entries and the BDE correction have their handlers; without a
+		// Order mask: the Funktionen/Planen/Drucken entries and the BDE correction have their handlers; without a
 		// loaded order they open nothing.
 		[Fact]
 		public void OrderMaskMenuEntriesHaveHandlersAndNeedAnOrder()
@@ -148,7 +148,7 @@ namespace Tests
 			}
 		}
 
-		// E2 Materialscheine: booking a withdrawal or return needs a slip, a material position and a quantity above 0;
+		// Materialscheine: booking a withdrawal or return needs a slip, a material position and a quantity above 0;
 		// otherwise nothing is booked and the mask says so.
 		[Fact]
 		public void MaterialSlipBookingNeedsSlipPositionAndQuantity()
@@ -161,7 +161,7 @@ namespace Tests
 			}
 		}
 
-		// Logistik > Einrichtung (issue 77 AB5): the stored Rückgabeart stands chosen in the list of the Transportart's
+		// Logistik > Einrichtung: the stored Rückgabeart stands chosen in the list of the Transportart's
 		// service that the mask fills, and is kept through the next Speichern.
 		[Fact]
 		public void StoredReturnTypeIsKeptThroughTheNextSave()

@@ -61,7 +61,7 @@ namespace Tests
 			return Convert.ToInt64(mandant.Db.getScalar(Sql, Werte));
 		}
 
-		// E12 Arbeitsgänge: the material list's "Neu: Stückliste" is the mask's own entry (miStückliste_Click),
+		// Arbeitsgänge: the material list's "Neu: Stückliste" is the mask's own entry (miStückliste_Click),
 		// once; without a step in edit mode it opens nothing.
 		[Fact]
 		public void WorkStepMaterialMenuImportsThroughTheMask()
@@ -77,7 +77,7 @@ namespace Tests
 			}
 		}
 
-		// E1 Schichtpläne: a model made with Neu, its week filled in the shift list and saved; Kopieren gives a
+		// Schichtpläne: a model made with Neu, its week filled in the shift list and saved; Kopieren gives a
 		// second model with the same shifts; a model without assignments is deleted with its layout.
 		[Fact]
 		public void ShiftModelIsMadeCopiedAndDeletedInTheMask()
@@ -119,7 +119,7 @@ namespace Tests
 			}
 		}
 	
-		// E13 Hilfe > Lizenzdatei: without a key the stand-in gives no C2V and takes no licence file; the screen
+		// Hilfe > Lizenzdatei: without a key the stand-in gives no C2V and takes no licence file; the screen
 		// says so and writes no file.
 		[Fact]
 		public void LicenceFileScreenReportsTheKeyRefusingC2VAndLicenceFile()
@@ -133,7 +133,7 @@ namespace Tests
 			}
 		}
 	
-		// E10 Logistik > Einrichtung: the newer mask; without the VDA licence its VDA tab is gone, and its save
+		// Logistik > Einrichtung: the newer mask; without the VDA licence its VDA tab is gone, and its save
 		// writes the delivery-call archive path the VDA import reads (GetLieferabrufArchivPfad).
 		[Fact]
 		public void LogisticsSetupMaskSavesTheDeliveryCallArchivePath()
@@ -201,7 +201,7 @@ namespace Tests
 			return 0;
 		}
 
-		// E3 Betriebsdatenerfassung: the quick entry finds the released order's work step and books through the
+		// Betriebsdatenerfassung: the quick entry finds the released order's work step and books through the
 		// BDE dialog: 40 reported with 2 scrap and 30 min of the worker reach the position (MengenMelden,
 		// ZeitErfassen) and its history.
 		[Fact]
@@ -261,7 +261,7 @@ namespace Tests
 			Assert.Equal(0, Anzahl("SELECT COUNT(*) FROM arbeitsgangstatus WHERE PositionID=? AND eStatus=?", new Parameter("p", position), new Parameter("s", PPS.Fertigungsaufträge.Enum.ArbeitsgangStatus.Nacharbeit.ID)));
 		}
 	
-		// Issue 130 BK9 Maschinen > Aufträge > Zeitmeldung, "Zeiterfassung abschließen" with the right (its dialog in the edit
+		// Maschinen > Aufträge > Zeitmeldung, "Zeiterfassung abschließen" with the right (its dialog in the edit
 		// mode), a double-click on a time recording: the BDE dialog books it as the BDE menu does, without a box, and closes
 		// (handed no order, it boxed "Object reference not set …" after the commit and stayed open).
 		[Fact]
@@ -322,7 +322,7 @@ namespace Tests
 
 		// Betriebsdatenerfassung with rework 0,5, then BDE-Korrektur of the order: the rework row of the history keeps 0,5
 		// (arbeitsgangstatus.Positionen holds a quantity), so the reported sums match the work step and no automatic
-		// correction is offered ("Bei ein oder mehreren Arbeitsgängen stimmt die Summe …") (issue 79 AD6).
+		// correction is offered ("Bei ein oder mehreren Arbeitsgängen stimmt die Summe …").
 		[Fact]
 		public void ReworkOfHalfAPieceIsKeptAndTheCorrectionFindsTheSumsMatching()
 		{
@@ -367,7 +367,7 @@ namespace Tests
 			}
 		}
 	
-		// E2 Materialentnahme-Korrektur: the correction form lists a released order with material whose withdrawal
+		// Materialentnahme-Korrektur: the correction form lists a released order with material whose withdrawal
 		// was never booked (no requested start, not scheduled); once it has a requested start it is no longer listed.
 		[Fact]
 		public void MaterialCorrectionListsReleasedOrdersWithoutBookedWithdrawal()
@@ -387,7 +387,7 @@ namespace Tests
 			Assert.False(gelistet());
 		}
 	
-		// E9 Logistik > Versand: a parcel saved in the mask to a delivery note takes packer and shipping method of the
+		// Logistik > Versand: a parcel saved in the mask to a delivery note takes packer and shipping method of the
 		// Logistik set-up and the note's delivery address; sent, its shipment carries the method's carrier.
 		[Fact]
 		public void ParcelTakesTheSetupDefaultsAndTheCarrierOnShipping()
@@ -410,14 +410,14 @@ namespace Tests
 				Assert.Equal(1, Anzahl("SELECT COUNT(*) FROM pakete WHERE PaketID=? AND PackerID=42 AND TransportArtID=? AND AnschriftID=?",
 					new Parameter("p", paket.ID), new Parameter("a", art), new Parameter("s", anschrift)));
 				form.GetType().GetMethod("Editiermodus", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(bool) }, null).Invoke(form, new object[] { false });
-				// the right to send given by hand: the mask's licence check taken out (issue 134 BO1)
+				// the right to send given by hand: the mask's licence check taken out
 				typeof(WindowsControlLibrary.ZephirBaseForm).GetField("lizenzTypen", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, new CallaTia.LizenzTyp[0]);
 				form.Versenden();
 				Assert.Equal(dienst, Convert.ToInt32(db.getScalar("SELECT s.TransportdienstID FROM sendung s JOIN pakete p ON p.SendungID=s.SendungID WHERE p.PaketID=?", new Parameter("p", paket.ID))));
 			}
 		}
 	
-		// AV2 Logistik > Versand: a click ticks "nur offene Pakete" and the list shows the open parcels only; in the edit mode
+		// Logistik > Versand: a click ticks "nur offene Pakete" and the list shows the open parcels only; in the edit mode
 		// of a new parcel a click unticks it and the list shows all again.
 		[Fact]
 		public void OpenParcelsFilterIsTickedAndTheListFollows()
@@ -439,7 +439,7 @@ namespace Tests
 			}
 		}
 	
-		// E8 Logistik > Fahrtenbuch: a trip entered on the mask with a route and a journey; the route sets its places
+		// Logistik > Fahrtenbuch: a trip entered on the mask with a route and a journey; the route sets its places
 		// and the end mileage (start plus distance), the trip is saved with both.
 		[Fact]
 		public void TripEnteredWithRouteAndJourneyKeepsBoth()

@@ -216,7 +216,7 @@ namespace Tests
 			}
 		}
 
-		// AQ6 (issue 97): Ausschussgründe, Bearbeiten, "+" > Französisch: "Chute" typed into the new tab marks the record changed
+		// Ausschussgründe, Bearbeiten, "+" > Französisch: "Chute" typed into the new tab marks the record changed
 		// (Speichern lit; it was no change) and is stored; outside the edit mode "+" adds no tab and the language stays shown.
 		[Fact]
 		public void TextDerNeuenSpracheIstEineÄnderung()

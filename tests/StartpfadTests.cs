@@ -247,7 +247,7 @@ namespace Tests
 			}
 		}
 
-		// Issue 165: the start (Program.Main), the login, Produktion > Terminal > Handheld, Enter on "PPS Entnahme" without the
+		// The start (Program.Main), the login, Produktion > Terminal > Handheld, Enter on "PPS Entnahme" without the
 		// Handheld licence: the licence's box, and its error reaches the program's handler (Mono's loop runs a key's action outside
 		// the window procedure's catch: the error left Application.Run and ended the program). The main window runs on: Enter
 		// again gives the box again; Datei > Beenden ends the start.

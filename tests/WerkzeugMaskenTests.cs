@@ -6,7 +6,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 153 BX1: the tool masks without an edit mode (Duplikatsprüfung, Mehrfachkalkulation and its catalogue twin,
+	/// The tool masks without an edit mode (Duplikatsprüfung, Mehrfachkalkulation and its catalogue twin,
 	/// PDF-Export Stücklisten, Export FIBU-Daten and Export Buchungen, the project import) take their input after the
 	/// load, where the base's load protection had locked it; their storing buttons keep their right.
 	/// </summary>
