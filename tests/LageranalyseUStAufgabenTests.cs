@@ -14,7 +14,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 140 (BQ) on the first client without a licence: Datei > Dienste > Lageranalyse, the Umsatzsteuererklärung's Anlage
+	/// On the first client without a licence: Datei > Dienste > Lageranalyse, the Umsatzsteuererklärung's Anlage
 	/// UR, a refused save in Management > Aufgaben, Löschen in QMS > Prüfmittel.
 	/// </summary>
 	public class LageranalyseUStAufgabenTests : IClassFixture<MenueFixture>
@@ -88,9 +88,9 @@ namespace Tests
 			return texte;
 		}
 
-		// BQ1 Datei > Dienste > Lageranalyse: Bestellt/Verfügt-Analyse and Lager-Analyse run on the first client without
+		// Datei > Dienste > Lageranalyse: Bestellt/Verfügt-Analyse and Lager-Analyse run on the first client without
 		// documents and with a customer order (4) and a purchase order (6) of a stock article (10 in store): they boxed "Field
-		// 'RefLagerplanungID' doesn't have a default value", then "Unknown column 'b.fpRetoureEK'". BT1: the analyses read the
+		// 'RefLagerplanungID' doesn't have a default value", then "Unknown column 'b.fpRetoureEK'". The analyses read the
 		// variant's totals that the bookings keep (they read the article's, which nothing writes, and listed the orders and the
 		// stock as inconsistent): after the bookings nothing is listed; a total broken by hand is listed, and the repair (what
 		// "Bestellt/Verfügt reparieren" runs) writes it back. The purchase order's delivery check (run on each save) finds the
@@ -143,7 +143,7 @@ namespace Tests
 			}
 		}
 
-		// BQ2 Rechnungswesen > Einrichtung > Auswertungsaufbau > Umsatzsteuer > Umsatzsteuererklärung, tab "Anlage UR": Neu
+		// Rechnungswesen > Einrichtung > Auswertungsaufbau > Umsatzsteuer > Umsatzsteuererklärung, tab "Anlage UR": Neu
 		// makes a position as on the first tab (it boxed "Object reference not set…" and left an empty row); the account
 		// linked to it is listed and taken out again (the list read UStEID); its name is listed as a name, not as JSON.
 		[Fact]
@@ -180,7 +180,7 @@ namespace Tests
 			}
 		}
 
-		// BQ3 Management > Aufgaben: a task saved without a Bearbeiter (the default's), Speichern again: the refused save
+		// Management > Aufgaben: a task saved without a Bearbeiter (the default's), Speichern again: the refused save
 		// ("Bitte wählen Sie den zuständigen Bearbeiter aus.") leaves the task unlocked.
 		[Fact]
 		public void RefusedTaskSaveLeavesNoLock()
@@ -197,7 +197,7 @@ namespace Tests
 			}
 		}
 
-		// BQ5 QMS > Prüfmittel, a test item chosen, Löschen, Yes: the mask is empty and Bearbeiten and Löschen are grey; F4
+		// QMS > Prüfmittel, a test item chosen, Löschen, Yes: the mask is empty and Bearbeiten and Löschen are grey; F4
 		// boxes nothing (Bearbeiten stayed lit and boxed "Object reference not set…").
 		[Fact]
 		public void DeletedTestItemLeavesTheButtonsOfAnEmptyMask()

@@ -128,7 +128,7 @@ namespace Tests
 			Feld<TextBox>(form, "tbBezeichnung").Text = bezeichnung;
 		}
 
-		// AS2 Rechnungswesen > Einrichtung > Quellensteuerschlüssel: a key saved (the mask out of its edit mode) takes no
+		// Rechnungswesen > Einrichtung > Quellensteuerschlüssel: a key saved (the mask out of its edit mode) takes no
 		// choice in Art, Schlüsselnummer, Steuersatz and Berechnungsbasis; Bearbeiten of the key no one uses frees them.
 		[Fact]
 		public void SchlüssellistenNurImEditiermodusWählbar()
@@ -151,7 +151,7 @@ namespace Tests
 			}
 		}
 
-		// AY2 Rechnungswesen > Einrichtung > Quellensteuerschlüssel: a saved key (Quellensteuer Gewinn), Bearbeiten, Art
+		// Rechnungswesen > Einrichtung > Quellensteuerschlüssel: a saved key (Quellensteuer Gewinn), Bearbeiten, Art
 		// changed to Quellensteuer MwSt, Verwerfen: the stored Art is shown again, and a later Bearbeiten, a new name and
 		// Speichern keep it (eSchluesselart stays Gewinn).
 		[Fact]

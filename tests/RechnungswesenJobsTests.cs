@@ -189,7 +189,7 @@ namespace Tests
 			}
 		}
 
-		// Rechnungswesen > Anlagenbuchhaltung (issue 77 AB4): a new asset saved in the mask shows its values in its own row,
+		// Rechnungswesen > Anlagenbuchhaltung: a new asset saved in the mask shows its values in its own row,
 		// which stays selected (no blank row), and the search's count counts it.
 		[Fact]
 		public void NewAssetIsShownInItsRowAndCounted()
@@ -295,7 +295,7 @@ namespace Tests
 			Assert.Equal(7, Convert.ToInt32(mandant.Db.getScalar("SELECT KategorieNr FROM anlagenkategorien WHERE aKategorieName LIKE '%Betriebsausstattung%'")));
 		}
 
-		// Rechnungswesen > Einrichtung > Anlagekategorien (issue 174): two categories added under the same one both stay
+		// Rechnungswesen > Einrichtung > Anlagekategorien: two categories added under the same one both stay
 		// inside it and side by side; the second took the first one's place in the tree (its stale right bound).
 		[Fact]
 		public void SecondChildCategoryDoesNotOverlapTheFirst()
@@ -307,7 +307,7 @@ namespace Tests
 			Assert.True(wert("lft", 2) < wert("lft", pkw) && wert("rgt", pkw) < wert("lft", lkw) && wert("rgt", lkw) < wert("rgt", 2));
 		}
 
-		// Rechnungswesen > Einrichtung > Anlagekategorien (issue 174): saving a category keeps it in its tree (root);
+		// Rechnungswesen > Einrichtung > Anlagekategorien: saving a category keeps it in its tree (root);
 		// root was never loaded, so a save wrote 0.
 		[Fact]
 		public void SavedCategoryKeepsItsTree()
@@ -331,7 +331,7 @@ namespace Tests
 			using (BuchungModul.KassenblattFormular form = new BuchungModul.KassenblattFormular(mandant.User))
 			{
 				form.Show();
-				// the mask's right given by hand (without its licence it stores nothing, issue 133 BL6)
+				// the mask's right given by hand (without its licence it stores nothing)
 				new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet(form.PermSet.Rolle, CallaTia.LizenzTyp.Init, false, form);
 				form.Kassenbuch = new ReWeModul.Kassenbuch.Kassenbuch(mandant.User, buchID);
 				Aufrufen(form, "Neu");
@@ -512,7 +512,7 @@ namespace Tests
 			Assert.Equal(12000m, jahre.Sum(p => p.Abschreibungsbetrag));
 		}
 
-		// AU4 Rechnungswesen > Anlagenbuchhaltung: a laptop of 1.200,00 over 3 years from December, straight-line, has even
+		// Rechnungswesen > Anlagenbuchhaltung: a laptop of 1.200,00 over 3 years from December, straight-line, has even
 		// full years (33,33 / 400,00 / 400,00 / 366,67); with the Erinnerungswert 1,00 the mask stores (Restwert) it ends at 1,00.
 		[Fact]
 		public void StraightLinePlanHasEvenYearsAndEndsAtTheErinnerungswert()

@@ -9,7 +9,7 @@ using B = Tests.BuchungTests;
 
 namespace Tests
 {
-	/// <summary>Issue 60 section Q: Rechnungswesen and Management.</summary>
+	/// <summary>Rechnungswesen and Management.</summary>
 	public class RechnungswesenManagementTests : IClassFixture<UStAufbauFixture>
 	{
 		private readonly UStAufbauFixture m;
@@ -19,7 +19,7 @@ namespace Tests
 			m = fixture;
 		}
 
-		// Q1 Job: Rechnungswesen > Einrichtung > Auswertungsaufbau > Umsatzsteuer > Umsatzsteuervoranmeldung: a position made by
+		// Rechnungswesen > Einrichtung > Auswertungsaufbau > Umsatzsteuer > Umsatzsteuervoranmeldung: a position made by
 		// hand keeps its typed Kennzahl, Zeile, Spalte and Position while its account is picked (Sachkonten, Neu, OK in the
 		// account picker), and saves (as the tool bar does) under the chosen main position with that account.
 		[Fact]
@@ -68,7 +68,7 @@ namespace Tests
 			Assert.Equal(2, Convert.ToInt32(m.Db.getScalar("SELECT COUNT(*) FROM ustpositionen")));
 		}
 
-		// Q3 Job: Management > Projekte: a project number that is no number is refused with the program's message, the new
+		// Management > Projekte: a project number that is no number is refused with the program's message, the new
 		// project stays in edit, and the corrected number saves.
 		[Fact]
 		public void ProjectNumberThatIsNoNumberIsRefusedAndTheCorrectedOneSaves()

@@ -13,7 +13,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 93 (AO1–AO6): Rechnungswesen and Warenwirtschaft masks on the first client, whose bookkeeping is set up here
+	/// Rechnungswesen and Warenwirtschaft masks on the first client, whose bookkeeping is set up here
 	/// (Rechnungswesen > Einrichtung > Finanzbuchhaltung) where a mask needs it.
 	/// </summary>
 	public class RechnungswesenWaWiTests : IClassFixture<MenueFixture>
@@ -87,7 +87,7 @@ namespace Tests
 			return texte;
 		}
 
-		// AO1 Rechnungswesen > Kassenbuchung: the sheet's Bezeichnung and Kommentar are typed and stored; once the sheet is
+		// Rechnungswesen > Kassenbuchung: the sheet's Bezeichnung and Kommentar are typed and stored; once the sheet is
 		// posted, "auch abgeschlossene Kassenblätter" (clicked) lists it again, Suchbegriffe takes typing. Datei > Export >
 		// DATEV: Berater-Nr., Mandantennummer, DFV-Kennzeichen and Datenart take input, and Neu stores them with the export.
 		[Fact]
@@ -100,7 +100,7 @@ namespace Tests
 			using (BuchungModul.KassenblattFormular form = new BuchungModul.KassenblattFormular(mandant.User))
 			{
 				form.Show();
-				// the mask's right given by hand (without its licence it stores nothing, issue 133 BL6)
+				// the mask's right given by hand (without its licence it stores nothing)
 				new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet(form.PermSet.Rolle, CallaTia.LizenzTyp.Init, false, form);
 				Aufrufen(form, "UpdateButtons");
 				form.Kassenbuch = new ReWeModul.Kassenbuch.Kassenbuch(mandant.User, kassenbuch);
@@ -137,7 +137,7 @@ namespace Tests
 			Assert.True(Convert.ToInt32(Db.getScalar("SELECT COUNT(*) FROM datevstammdaten")) > 0);
 		}
 
-		// AO2 Rechnungswesen > Zahlungsverkehr > Bearbeitung: an open item whose supplier has bank accounts is shown without a
+		// Rechnungswesen > Zahlungsverkehr > Bearbeitung: an open item whose supplier has bank accounts is shown without a
 		// box (nothing is saved outside the edit mode); in the edit mode another account chosen (the supplier is saved, no
 		// box either) is stored with the item by Speichern.
 		[Fact]
@@ -173,7 +173,7 @@ namespace Tests
 			Assert.Equal(zweites, Convert.ToInt32(Db.getScalar("SELECT BankVerbindungID FROM offene_posten WHERE OPID=" + op)));
 		}
 
-		// AO3 Rechnungswesen > Einrichtung > Anlagekategorien, Neu: the Sachkonto picker's search ("...") takes the account
+		// Rechnungswesen > Einrichtung > Anlagekategorien, Neu: the Sachkonto picker's search ("...") takes the account
 		// chosen in its list, as typing its number does.
 		[Fact]
 		public void SachkontoSucheÜbernimmtDasGewählteKonto()
@@ -211,7 +211,7 @@ namespace Tests
 			}
 		}
 
-		// AO4 Rechnungswesen > Einrichtung > Quellensteuer > Quellensteuerschlüssel: Neu, Speichern stores the new key with
+		// Rechnungswesen > Einrichtung > Quellensteuer > Quellensteuerschlüssel: Neu, Speichern stores the new key with
 		// the Maximumbetrag the mask proposes (its field's upper limit); no half-made key row stays.
 		[Fact]
 		public void QuellensteuerschlüsselSpeichertVorgeschlagenenMaximumbetrag()
@@ -232,7 +232,7 @@ namespace Tests
 			Assert.Equal(9999999999999.99m, Convert.ToDecimal(Db.getScalar("SELECT fpMaxBetrag FROM steuerschluessel WHERE aBezeichnung='Quellensteuer Dienstleistung'")));
 		}
 
-		// AS3 Datei > Export > DATEV, Buchungsstapel, Neu: a booking (AR-1, D10000/8400 1.190,00 with 19 %) is one row of the
+		// Datei > Export > DATEV, Buchungsstapel, Neu: a booking (AR-1, D10000/8400 1.190,00 with 19 %) is one row of the
 		// stack (its amount, Soll/Haben, Konto, Gegenkonto and DATEV key), not a row of each of its lines.
 		[Fact]
 		public void DatevBuchungsstapelHatEineZeileJeBuchung()
@@ -251,7 +251,7 @@ namespace Tests
 			Assert.Equal("10000 8400 1190.000000 S 3", Db.gettext("SELECT GROUP_CONCAT(CONCAT(Konto, ' ', Gegenkonto, ' ', fpUmsatz, ' ', SollHabenKennzeichen, ' ', Buchungsschluessel)) FROM datevbewegungsdaten"));
 		}
 
-		// AO5 Verkauf > Einrichtung, Speichern: the Vertreter settlement period is stored and is the set-up's current one
+		// Verkauf > Einrichtung, Speichern: the Vertreter settlement period is stored and is the set-up's current one
 		// (Verkauf > Vertreter > Belege importieren finds it and asks no more); a further Speichern adds no period.
 		[Fact]
 		public void VerkaufEinrichtungVerknüpftAbrechnungsperiode()
@@ -277,7 +277,7 @@ namespace Tests
 			Assert.NotNull(WaWi.Belege.WaWiEinrichtung.WaWiEinrichtung.GetEinrichtung().AktBerechnungPeriode);
 		}
 
-		// AO6 Belegstruktur anzeigen on a line of a Bestellung lists its follow-up documents (Wareneingang, Eingangsrechnung),
+		// Belegstruktur anzeigen on a line of a Bestellung lists its follow-up documents (Wareneingang, Eingangsrechnung),
 		// and on a line of an Auftrag (Lieferschein, Rechnung), as it does on a Wareneingang.
 		[Fact]
 		public void BelegstrukturZeigtFolgebelegeVonBestellungUndAuftrag()

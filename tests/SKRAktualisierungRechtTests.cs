@@ -8,7 +8,7 @@ using static Tests.LizenzMaskenTests;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 149 BV2, Datei > Dienste > Sachkontenrahmen aktualisieren on a client without licence: Bezeichnung, Jahr and
+	/// Datei > Dienste > Sachkontenrahmen aktualisieren on a client without licence: Bezeichnung, Jahr and
 	/// "Aktualisierung durchführen" are grey and nothing is recorded; with the right given by hand the fields take typing and
 	/// the button records the update and lists it.
 	/// </summary>

@@ -131,7 +131,7 @@ namespace Tests
 		}
 	}
 
-	/// <summary>Datei > Dienste > Mehrwertsteuerumstellung: the reduced rate (issue 35 D8).</summary>
+	/// <summary>Datei > Dienste > Mehrwertsteuerumstellung: the reduced rate.</summary>
 	public class MehrwertsteuerumstellungErmäßigtTests
 	{
 		// Job: with the reduced rate switched on, the old reduced keys and their accounts are pre-filled and the new
@@ -176,7 +176,7 @@ namespace Tests
 							&& !f.Name.StartsWith("tbStSchl") && ((WindowsControlLibrary.SpecialControls.IntegerTextBox)f.GetValue(form)).Value == 0)
 							((WindowsControlLibrary.SpecialControls.IntegerTextBox)f.GetValue(form)).Value = ++konto;
 					zahl("tbMwStneuErmäßigt").Value = 1772;
-					// the right that Ausführen asks (issue 134 BO13), given by hand
+					// the right that Ausführen asks, given by hand
 					new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("", CallaTia.LizenzTyp.Init, false, form);
 					form.Ausführen();
 				}

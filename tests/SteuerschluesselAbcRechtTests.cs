@@ -8,7 +8,7 @@ using static Tests.LizenzMaskenTests;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 153 BX2 on the first client, without a licence: Datei > Dienste > Sachkontenrahmen aktualisieren's "Fehlende
+	/// On the first client, without a licence: Datei > Dienste > Sachkontenrahmen aktualisieren's "Fehlende
 	/// Steuerschlüssel" (whose dialog stores its notices on closing) and Lager > Berichte > ABC-Analyse Artikel nach Kosten's
 	/// "Neu laden" (which keeps the limits) store only with the mask's right; the notices' button and the listing stay open.
 	/// </summary>

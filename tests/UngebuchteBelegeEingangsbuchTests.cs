@@ -10,7 +10,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 158 CA3, CA4 on the first client as the README makes it: the Rechnungseingangsbuch's total counts a
+	/// On the first client as the README makes it: the Rechnungseingangsbuch's total counts a
 	/// Lieferantengutschrift against the invoices; "Ungebuchte Belege" of the period and year close counts the closed,
 	/// unposted documents the Belegbuchung books, and the Belegbuchung's list reaches the supplier credit note.
 	/// </summary>
@@ -41,7 +41,7 @@ namespace Tests
 			return Db.InsertValues_ID("kunden", new Parameter("eTyp", Typ), new Parameter("Nummer", Nummer), new Parameter("aFirm1", Firma), new Parameter("AnschriftID", 1));
 		}
 
-		// CA3 Einkauf > Rechnungseingangsbuch: "Umsatz der angezeigten Belege" of ER 100 + ER 200 + LG 50 is 250,00 / 47,50 / 297,50
+		// Einkauf > Rechnungseingangsbuch: "Umsatz der angezeigten Belege" of ER 100 + ER 200 + LG 50 is 250,00 / 47,50 / 297,50
 		// (it added the Lieferantengutschrift: 350,00 / 66,50 / 416,50).
 		[Fact]
 		public void EingangsbuchZiehtDieLieferantengutschriftAb()
@@ -62,7 +62,7 @@ namespace Tests
 			}
 		}
 
-		// CA4 Rechnungswesen > Periodenabschluss and Jahresabschluss: a closed, unposted Rechnung (7001, by the user) and
+		// Rechnungswesen > Periodenabschluss and Jahresabschluss: a closed, unposted Rechnung (7001, by the user) and
 		// Lieferantengutschrift (6003, by another) of January count as "Ungebuchte Belege" (2, of other users 1; they were 0).
 		[Fact]
 		public void UngebuchteBelegeZählenRechnungUndLieferantengutschrift()
@@ -89,7 +89,7 @@ namespace Tests
 			Assert.Equal(2, new BuchungPeriode(mandant.User, januar).BelegeAll);
 		}
 
-		// CA4 Rechnungswesen > Belegbuchung, "alle abgeschlossenen, noch nicht verbuchten Rechnungen, Gutschriften und
+		// Rechnungswesen > Belegbuchung, "alle abgeschlossenen, noch nicht verbuchten Rechnungen, Gutschriften und
 		// Proformarechnungen": the list reaches the Lieferantengutschrift (Eingangsgutschrift) and the Proformarechnung (Proforma).
 		[Fact]
 		public void BelegbuchungListeErreichtLieferantengutschrift()

@@ -162,7 +162,7 @@ namespace Tests
 			return sitzung;
 		}
 
-		// AS1 Zahlungsverkehr > Einrichtung (Weiter), Bearbeitung > Lastschrift of AR-1 (D10000/8400 1.190,00), then Buchung of
+		// Zahlungsverkehr > Einrichtung (Weiter), Bearbeitung > Lastschrift of AR-1 (D10000/8400 1.190,00), then Buchung of
 		// that payment, Sachkonto 1250: the collection is booked Soll 1250 / Haben 10000 and the open item is settled.
 		[Fact]
 		public void LastschriftWirdAlsEinzugGebucht()
