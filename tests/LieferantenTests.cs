@@ -131,8 +131,8 @@ namespace Tests
 			Assert.Contains(ids[2], lieferanten);
 		}
 
-		// Issue 127 BJ Einkauf > Lieferanten, tab Konditionen: the general condition (no customer) stands right below the list's
-		// "Neu" row, or first where the list has none (issue 121 BF2 put it above the row of a protected list).
+		// Einkauf > Lieferanten, tab Konditionen: the general condition (no customer) stands right below the list's
+		// "Neu" row, or first where the list has none (an earlier change put it above the row of a protected list).
 		[Fact]
 		public void GeneralConditionStandsBelowTheNewRow()
 		{
@@ -166,7 +166,7 @@ namespace Tests
 			return neu;
 		}
 
-		// Issue 172 Einkauf > Lieferanten, delete: an open appointment of the default supplier 2 is counted for the question
+		// Einkauf > Lieferanten, delete: an open appointment of the default supplier 2 is counted for the question
 		// before deleting, and it stays the supplier's when the deletion of the default supplier is refused.
 		[Fact]
 		public void SupplierAppointmentsAreCountedAndKeptWhenItsDeleteIsRefused()
@@ -207,7 +207,7 @@ namespace Tests
 			return neu;
 		}
 
-		// Issue 186 Einkauf > Lieferanten, new supplier, tab Zuschüsse: the subsidies entered for a new supplier (saved
+		// Einkauf > Lieferanten, new supplier, tab Zuschüsse: the subsidies entered for a new supplier (saved
 		// before the supplier, as the mask saves them) are read back with it.
 		[Fact]
 		public void NewSupplierKeepsItsSubsidies()
@@ -225,7 +225,7 @@ namespace Tests
 			}
 		}
 
-		// Issue 186 Einkauf > Lieferanten, delete a supplier that has no orders: only its offers and requests go with
+		// Einkauf > Lieferanten, delete a supplier that has no orders: only its offers and requests go with
 		// it, its invoice stays.
 		[Fact]
 		public void DeletedSupplierLeavesItsInvoices()
@@ -248,7 +248,7 @@ namespace Tests
 			}
 		}
 
-		// Issue 186 Einkauf > Berichte > Lieferanten ABC-Analyse (Pareto, 80/15 % of the turnover) over the number range of one
+		// Einkauf > Berichte > Lieferanten ABC-Analyse (Pareto, 80/15 % of the turnover) over the number range of one
 		// supplier: Übernehmen writes the class of that supplier only; the other supplier keeps its class.
 		[Fact]
 		public void AbcTransferWritesOnlyTheChosenNumberRange()

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>The masks' labels stand beside their fields; a dialog opened modeless closes on Abbrechen (issue 32).</summary>
+	/// <summary>The masks' labels stand beside their fields; a dialog opened modeless closes on Abbrechen.</summary>
 	public class MaskenBeschriftungTests : IClassFixture<LieferantenFixture>
 	{
 		public MaskenBeschriftungTests(LieferantenFixture Mandant)
@@ -28,7 +28,7 @@ namespace Tests
 			}
 		}
 
-		// L3 Einkauf > Lieferanten: the search panel shows all its fields (search-field choice, supplier/manufacturer,
+		// Einkauf > Lieferanten: the search panel shows all its fields (search-field choice, supplier/manufacturer,
 		// category, carer, group) once the splitter beside it has moved its border.
 		[Fact]
 		public void PartnerSuchfelderSindErreichbar()

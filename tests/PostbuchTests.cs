@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Post > Postbücher on the first client as the README makes it (issue 59 P3, issue 61 R6).</summary>
+	/// <summary>Post > Postbücher on the first client as the README makes it.</summary>
 	public class PostbuchTests : IClassFixture<MenueFixture>
 	{
 		private readonly MenueFixture mandant;
@@ -44,7 +44,7 @@ namespace Tests
 			throw new MissingFieldException(o.GetType().Name, name);
 		}
 
-		// Post > Postbücher (issue 59 P3): an entry saved in the mask (with a document type as the mask adds one typed in;
+		// Post > Postbücher: an entry saved in the mask (with a document type as the mask adds one typed in;
 		// the question whether it goes into the contacts answered No) is found by the list's search after the screen is
 		// opened again.
 		[Fact]
@@ -81,7 +81,7 @@ namespace Tests
 			}
 		}
 
-		// Post > Postbücher (issue 70 W1): a new entry of Adresstyp Sonstige saves the address typed in with it (its anschrift
+		// Post > Postbücher: a new entry of Adresstyp Sonstige saves the address typed in with it (its anschrift
 		// row) and shows it again when chosen; after Bearbeiten, typing in the address alone turns Speichern on.
 		[Fact]
 		public void NewEntryKeepsTheTypedAddress()
@@ -157,7 +157,7 @@ namespace Tests
 				new Parameter("id", id)));
 		}
 
-		// Post > Postbücher > Weiterleiten (issue 61 R6): the copy that forwarding makes of a saved entry (as Weiterleiten
+		// Post > Postbücher > Weiterleiten: the copy that forwarding makes of a saved entry (as Weiterleiten
 		// makes and saves it for the other book) keeps the firm, subject, references and address of the entry.
 		[Fact]
 		public void ForwardedPostEntryKeepsItsFields()
@@ -214,7 +214,7 @@ namespace Tests
 			return nein;
 		}
 
-		// Post > Postbücher (issue 77 AB3, AB6): a Postausgang entry chosen after a Posteingang entry shows Postausgang
+		// Post > Postbücher: a Postausgang entry chosen after a Posteingang entry shows Postausgang
 		// alone checked and stays Postausgang through Bearbeiten and Speichern; a file added under Anhänge in edit mode
 		// counts as a change of the entry (Verwerfen on).
 		[Fact]
@@ -245,7 +245,7 @@ namespace Tests
 			Assert.Equal(Posttyp.Postausgang.ID, Convert.ToInt32(mandant.User.Datenbankverbindung.getScalar("SELECT ePosttyp FROM posteintraege WHERE PosteintragID=" + ausgang)));
 		}
 
-		// Post > Postbücher (issue 77 AB4): after Speichern of an edited entry, its own row shows the saved values and stays
+		// Post > Postbücher: after Speichern of an edited entry, its own row shows the saved values and stays
 		// selected, though the list orders its rows by date (the later entry listed first); the other row keeps its own.
 		[Fact]
 		public void SavedEntryIsShownInItsOwnRow()
@@ -270,7 +270,7 @@ namespace Tests
 			}
 		}
 
-		// Post > Einrichtung > Postbuch, Zugang (issue 86 AI1): a user added to a book (as the mask's "Neu" row adds one)
+		// Post > Einrichtung > Postbuch, Zugang: a user added to a book (as the mask's "Neu" row adds one)
 		// gets the rights ticked in the boxes for the row chosen, Speichern stores them, and forwarding to that book (its
 		// check of the write right) passes for that user.
 		[Fact]
@@ -295,7 +295,7 @@ namespace Tests
 			Assert.True(Postbuch.PostbuchRechteÜberprüfen(mandant.User, buch, true, true, false));
 		}
 
-		// Post > Postbücher (issue 86 AI2): Verwerfen of a new entry leaves the attachment added before to a saved entry in
+		// Post > Postbücher: Verwerfen of a new entry leaves the attachment added before to a saved entry in
 		// the same window (its postbuchdokumente row).
 		[Fact]
 		public void DiscardedNewEntryLeavesTheSavedEntrysAttachment()

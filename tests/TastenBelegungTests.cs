@@ -9,7 +9,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 121 BF4: a key that no action has starts no action; a document made by a document type's key asks what Neu asks.
+	/// A key that no action has starts no action; a document made by a document type's key asks what Neu asks.
 	/// </summary>
 	public class TastenBelegungTests : IClassFixture<MenueFixture>
 	{
@@ -67,7 +67,7 @@ namespace Tests
 					}
 				};
 				schließer.Start();
-				// the right to pay given by hand (no licence: Bezahlen stays grey, issue 134 BO4)
+				// the right to pay given by hand (no licence: Bezahlen stays grey)
 				new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("", CallaTia.LizenzTyp.Init, false, form);
 				form.Show();
 				WaWiVerbuchen.RechnungsSuchPanel panel = Feld<WaWiVerbuchen.RechnungsSuchPanel>(form, "ucSuchPanel");

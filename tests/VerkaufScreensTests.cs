@@ -493,7 +493,7 @@ namespace Tests
 		}
 
 		// Verkauf > Verkaufsbelege, a document: "Belegstruktur anzeigen" of the lines' right-click menu and of Abschließen
-		// opens the document structure (issue 79 AD1).
+		// opens the document structure.
 		[Fact]
 		public void BelegstrukturÖffnetAusZeilenmenüUndAbschließen()
 		{

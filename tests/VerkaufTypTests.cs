@@ -10,7 +10,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 113 BB3, BB4, BB6 on the first client as the README makes it: the names the first commit gives the sales and
+	/// On the first client as the README makes it: the names the first commit gives the sales and
 	/// purchase documents carry the types the program makes (Verkauf > Verkaufsbelege > Überführen). Documents are made
 	/// through the program's own classes, as tests/BelegLagerRestTests.cs makes them.
 	/// </summary>
@@ -70,7 +70,7 @@ namespace Tests
 			return new Belegüberführung().Komplettüberführung(null, Quelle, Ziel, false, false, Quelle.Belegcontroller, null);
 		}
 
-		// BB3 Verkauf > Verkaufsbelege, an Auftrag of 4 of a stock article (10 in Hauptlager) > Überführen > Lieferschein moves
+		// Verkauf > Verkaufsbelege, an Auftrag of 4 of a stock article (10 in Hauptlager) > Überführen > Lieferschein moves
 		// the 4 to the goods-out store ("ABBRUCH: Ausgangs- und Ziellager ... sind gleich", the Lieferschein without the line),
 		// and the Rechnung made from the Lieferschein books them out there: the stock leaves once (10 -> 6).
 		[Fact]
@@ -91,7 +91,7 @@ namespace Tests
 			Assert.Equal(new[] { 6m, 0m, 6m }, new[] { Lagerplanung.Bestand(artikel.ID, hauptlager), Lagerplanung.Bestand(artikel.ID, warenausgang), Lagerplanung.Bestand(artikel.ID, null) });
 		}
 
-		// BB4 Verkauf > Verkaufsbelege, an Angebot with a reserved line > Überführen > Auftrag: the reservation moves to the
+		// Verkauf > Verkaufsbelege, an Angebot with a reserved line > Überführen > Auftrag: the reservation moves to the
 		// order's line (the first commit's checks under Verkaufangebot/Verkaufbestellung never matched a document the program
 		// makes, so the order's line was not reserved and the offer's stayed so).
 		[Fact]
@@ -110,7 +110,7 @@ namespace Tests
 			Assert.True(reserviert(auftrag));
 		}
 
-		// BB6 Verkauf > Verkaufsbelege, an Angebot without contact person of a customer whose contact person takes orders
+		// Verkauf > Verkaufsbelege, an Angebot without contact person of a customer whose contact person takes orders
 		// (Aufträge ticked) > Überführen > Auftrag: the order names that contact person (AuftragKunde, which chooses him, was
 		// no type the program makes).
 		[Fact]

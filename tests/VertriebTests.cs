@@ -216,7 +216,7 @@ namespace Tests
 				Assert.IsType<PersonalModul.Leiharbeiter.LeiharbeiterPicker>(Feld<BasePicker>(dialog, "ucTeilnehmer"));
 			}
 		}
-		// AU2 Verkauf > Vertreter, a Vertreter with a Kondition (group 5 % of the turnover) and a document of 100,00 assigned
+		// Verkauf > Vertreter, a Vertreter with a Kondition (group 5 % of the turnover) and a document of 100,00 assigned
 		// to it: the Konditionen tab lists the Kondition, Provision berechnen stores the commission 5,00.
 		[Fact]
 		public void VertreterKonditionWirdGelistetUndProvisionBerechnet()

@@ -10,7 +10,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Verwerfen of a new session in the session dialog, and the EDIFACT frame picker after Neu (issue 122 BG1, BG2).
+	/// Verwerfen of a new session in the session dialog, and the EDIFACT frame picker after Neu.
 	/// </summary>
 	public class VerwerfenPickerTests : IClassFixture<MenueFixture>
 	{
@@ -38,7 +38,7 @@ namespace Tests
 			return (bool)typeof(ZephirBaseForm).GetMethod("SchaltflächeDrücken", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Maske, new object[] { Knopf });
 		}
 
-		// BG1 Rechnungswesen > Standardbuchung, the session dialog: Neu, a name, Verwerfen removes the new session without the
+		// Rechnungswesen > Standardbuchung, the session dialog: Neu, a name, Verwerfen removes the new session without the
 		// save question (the discard under way is its answer) and leaves the edit mode; Beenden then closes the dialog
 		[Fact]
 		public void VerwerfenOfANewSessionRemovesItWithoutAQuestion()
@@ -72,7 +72,7 @@ namespace Tests
 			}
 		}
 
-		// BG2 Datei > Export > EDIFACT > Transaktionen: after a transaction on frame A was shown, Neu empties Profil-Rahmen,
+		// Datei > Export > EDIFACT > Transaktionen: after a transaction on frame A was shown, Neu empties Profil-Rahmen,
 		// leaving it (for "..." or Speichern) holds nothing, and frame B chosen by "..." is stored with the new transaction
 		[Fact]
 		public void FramePickerAfterAShownTransactionTakesTheChosenFrame()
@@ -118,7 +118,7 @@ namespace Tests
 			}
 		}
 
-		// Issue 128 BK1: the document form's Stückliste dialog, a chosen number emptied: the picker's own notice stands (the
+		// The document form's Stückliste dialog, a chosen number emptied: the picker's own notice stands (the
 		// empty field's pass above took it, and the dialog's OK threw on the missing Stückliste)
 		[Fact]
 		public void EmptiedStuecklisteKeepsThePickersNotice()
@@ -133,7 +133,7 @@ namespace Tests
 			}
 		}
 
-		// BG1 (OnClosing) Beenden of a mask whose save throws (EDIFACT Transaktionen, Neu, no frame, Beenden, Yes): the program's
+		// Beenden (OnClosing) of a mask whose save throws (EDIFACT Transaktionen, Neu, no frame, Beenden, Yes): the program's
 		// error box, the mask stays open in its edit mode and is closed by the next Beenden, which asks again (No)
 		[Fact]
 		public void BeendenWhoseSaveThrowsKeepsTheMaskOpen()

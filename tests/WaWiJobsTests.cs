@@ -17,7 +17,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// A client database of its own for the sales, purchasing, marketing and stock screens (issue 34): client,
+	/// A client database of its own for the sales, purchasing, marketing and stock screens: client,
 	/// currency, tax year, null and 19 % tax key, store, payment terms, WaWi settings, one customer; the test account
 	/// with all rights as its one user, logged in.
 	/// </summary>
@@ -96,7 +96,7 @@ namespace Tests
 		}
 	}
 
-	/// <summary>Issue 34: the screens of Verkauf, Einkauf, Marketing and Lager that stopped short of their job, and the rules they rest on.</summary>
+	/// <summary>The screens of Verkauf, Einkauf, Marketing and Lager that stopped short of their job, and the rules they rest on.</summary>
 	public class WaWiJobsTests : IClassFixture<WaWiJobsFixture>
 	{
 		private readonly WaWiJobsFixture mandant;
@@ -153,7 +153,7 @@ namespace Tests
 			}
 		}
 
-		// C1 Verkauf > Verkaufsbelege: the sales document form offers the follow-up documents of its type in its
+		// Verkauf > Verkaufsbelege: the sales document form offers the follow-up documents of its type in its
 		// "Überführen" menu: an offer becomes an order, an order a delivery note or an invoice, a delivery note an invoice.
 		[Fact]
 		public void VerkaufsbelegBietetSeineFolgebelegeAn()
@@ -166,7 +166,7 @@ namespace Tests
 			Assert.Equal(new[] { "Rechnung" }, Überführungsziele(Verkaufsbeleg(BelegTyp.Lieferschein)));
 		}
 
-		// C2: the invoice the sales screen makes (Neu > Rechnung: BelegTyp.Ausgangsrechnung) is stored as Rechnung and
+		// The invoice the sales screen makes (Neu > Rechnung: BelegTyp.Ausgangsrechnung) is stored as Rechnung and
 		// found by the invoice filter of the document search.
 		[Fact]
 		public void AusgangsrechnungIstRechnungUndWirdExportiert()
@@ -187,7 +187,7 @@ namespace Tests
 			return id;
 		}
 
-		// C12 Einkauf > Bestellobligoliste: the open value of a partly delivered order is what is still to be delivered or
+		// Einkauf > Bestellobligoliste: the open value of a partly delivered order is what is still to be delivered or
 		// invoiced (10 ordered for 100, 4 delivered and invoiced: 60; 5 for 50 delivered, not invoiced: 50); a
 		// delivered and invoiced order binds nothing and is not listed.
 		[Fact]
@@ -200,7 +200,7 @@ namespace Tests
 			Assert.DoesNotContain(posten, p => p.BelegID == erledigt);
 		}
 
-		// C5 Lager > Stücklisten: the list of the menu offers "Neu" and "Bearbeiten" (the picker does not); both open the
+		// Lager > Stücklisten: the list of the menu offers "Neu" and "Bearbeiten" (the picker does not); both open the
 		// bill-of-materials editor through the list class, whose load check refuses a program without the vendor's signature.
 		[Fact]
 		public void StücklistenÖffnenDenEditorHinterDerLadeprüfung()
@@ -230,7 +230,7 @@ namespace Tests
 			}
 		}
 
-		// C6 Marketing > Kontakte: a contact with a supplier keeps the supplier's type (not turned into a customer contact),
+		// Marketing > Kontakte: a contact with a supplier keeps the supplier's type (not turned into a customer contact),
 		// with its contact person, time, duration and kind; reopened, the mask shows them and searches suppliers.
 		[Fact]
 		public void LieferantenkontaktBehältTypUndAnsprechpartner()
@@ -273,7 +273,7 @@ namespace Tests
 			baum.SelectedNode = baum.Nodes.Cast<TreeNode>().SelectMany(l => new[] { l }.Concat(l.Nodes.Cast<TreeNode>().SelectMany(b => new[] { b }.Concat(b.Nodes.Cast<TreeNode>())))).First(k => passt(k.Tag));
 		}
 
-		// C3 Lager > Lager: a new store, an area in it and a place in that area are created through the mask, the place
+		// Lager > Lager: a new store, an area in it and a place in that area are created through the mask, the place
 		// is renamed, the new store is deleted with its area and place; the standard store cannot be deleted.
 		[Fact]
 		public void LagerBereichUndPlatzWerdenAngelegtUndGelöscht()
@@ -324,7 +324,7 @@ namespace Tests
 			}
 		}
 
-		// C7 Verkauf > Elektronische Rechnung: with UBL set up, an invoice is exported through the UBL export into the
+		// Verkauf > Elektronische Rechnung: with UBL set up, an invoice is exported through the UBL export into the
 		// set-up's export folder (the mask itself opens only with its licence).
 		[Fact]
 		public void ElektronischeRechnungFolgtDerEingerichtetenArt()
@@ -349,7 +349,7 @@ namespace Tests
 			}
 		}
 
-		// C11 Marketing > Verkaufsgebiete: the chosen region shows its customers (those whose region it is) on its "Kunden" page.
+		// Marketing > Verkaufsgebiete: the chosen region shows its customers (those whose region it is) on its "Kunden" page.
 		[Fact]
 		public void VerkaufsgebietZeigtSeineKunden()
 		{
@@ -366,7 +366,7 @@ namespace Tests
 				Assert.Equal(new[] { "Nordlicht AG" }, kunden.Items.Cast<ListViewItem>().Where(i => i.Tag != null).Select(i => i.Text.Trim()).ToArray());
 			}
 		}
-		// Lager > Stücklisten, objects of a position (issue 172): loading the objects of a position with its article keeps
+		// Lager > Stücklisten, objects of a position: loading the objects of a position with its article keeps
 		// their stored purchase price and description on saving, and clearing the objects of one position of the list's
 		// shared table deletes none of another position's.
 		[Fact]

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Issue 34, the rest of section C: Lager > Einrichtung, Disposition, Inventur and Rechnungsautomation.</summary>
+	/// <summary>Lager > Einrichtung, Disposition, Inventur and Rechnungsautomation.</summary>
 	public class WaWiRestJobsTests : IClassFixture<WaWiJobsFixture>
 	{
 		private readonly WaWiJobsFixture mandant;
@@ -41,7 +41,7 @@ namespace Tests
 			throw new MissingMethodException(ziel.GetType().Name, name);
 		}
 
-		// C10 Lager > Einrichtung: the calculation schema, second currency, ABC kind, turnover ABC and a price-list name
+		// Lager > Einrichtung: the calculation schema, second currency, ABC kind, turnover ABC and a price-list name
 		// entered on the screen are saved in lagereinrichtung and preisliste.
 		[Fact]
 		public void StockSettingsScreenSavesSchemasCurrencyAbcAndPriceListNames()
@@ -76,7 +76,7 @@ namespace Tests
 			Assert.Equal("Endkunden", db.gettext("SELECT aBez FROM preisliste WHERE PreisListeID=0"));
 		}
 
-		// C13 Einkauf > Disposition: beside the withdrawals of the last months the article's stock (LagerInfo), the proposed
+		// Einkauf > Disposition: beside the withdrawals of the last months the article's stock (LagerInfo), the proposed
 		// quantity (mean consumption for the months asked, less stock, rounded up) and its unit.
 		[Fact]
 		public void ConsumptionPlanningShowsStockProposalAndUnit()
@@ -105,7 +105,7 @@ namespace Tests
 			Assert.Equal(0m, Disposition.Verbrauchsgesteuert.VerbrauchDispoFormular.Vorschlag(2m, 1, 5m));
 		}
 
-		// C9 Lager > Inventur: the difference list goes to print through Inventurdruck; without the vendor signature the
+		// Lager > Inventur: the difference list goes to print through Inventurdruck; without the vendor signature the
 		// form kernel refuses (the failure InventurFormular.Drucken reports), instead of printing nothing.
 		[Fact]
 		public void StocktakingPrintsDifferenceListThroughInventurdruck()
@@ -114,7 +114,7 @@ namespace Tests
 			Assert.IsType<BadImageFormatException>(fehler.InnerException);
 		}
 
-		// C14 Verkauf > Rechnungsautomation: only delivery notes from the "ab" date count, and a customer whose open
+		// Verkauf > Rechnungsautomation: only delivery notes from the "ab" date count, and a customer whose open
 		// amount stays under the minimum amount is not offered; making the invoices needs the mask's licence and role.
 		[Fact]
 		public void InvoiceAutomationTakesFromDateAndMinimumAmount()
