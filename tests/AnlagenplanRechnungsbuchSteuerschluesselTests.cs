@@ -12,10 +12,10 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 108 (Rechnungswesen and Verkauf): the fixed-asset plan after saving, the sales invoice book's totals under its
+	/// Rechnungswesen and Verkauf: the fixed-asset plan after saving, the sales invoice book's totals under its
 	/// filter, and the tax keys' Löschen and lock question.
 	/// </summary>
-	public class Rechnungswesen108Tests
+	public class AnlagenplanRechnungsbuchSteuerschluesselTests
 	{
 		private static T Feld<T>(object form, string name)
 		{
@@ -51,7 +51,7 @@ namespace Tests
 			return texte;
 		}
 
-		// AY3 Rechnungswesen > Anlagenbuchhaltung: a new asset (1.200,00 over 3 years, Erinnerungswert 1,00) entered with the
+		// Rechnungswesen > Anlagenbuchhaltung: a new asset (1.200,00 over 3 years, Erinnerungswert 1,00) entered with the
 		// tab Abschreibung open and saved there shows the plan of the saved asset: it ends at the Erinnerungswert 1,00.
 		[Fact]
 		public void PlanShownAfterSavingANewAssetIsThatOfTheSavedAsset()
@@ -77,7 +77,7 @@ namespace Tests
 			}
 		}
 
-		// AY4 Verkauf > Rechnungsausgangsbuch: an invoice of 119,00 closed and one of 59,50 not; "Nicht abgeschlossen" ticked:
+		// Verkauf > Rechnungsausgangsbuch: an invoice of 119,00 closed and one of 59,50 not; "Nicht abgeschlossen" ticked:
 		// the totals under "Umsatz der angezeigten Belege" are those of the one listed invoice (59,50, 1 Beleg); unticked, both.
 		[Fact]
 		public void TotalsFollowTheFilterNotClosed()
@@ -104,7 +104,7 @@ namespace Tests
 			}
 		}
 
-		// AY5 Rechnungswesen > Einrichtung > Steuerschlüssel MwSt on the first client: Löschen, Yes, of key 2 "Umsatzsteuer 7 %"
+		// Rechnungswesen > Einrichtung > Steuerschlüssel MwSt on the first client: Löschen, Yes, of key 2 "Umsatzsteuer 7 %"
 		// (account 8300 carries it, a booking line names it) is refused with the program's message, and the key and the
 		// account's key stay; key 1 "Umsatzsteuer 16 %", which nothing uses, is deleted.
 		[Fact]
@@ -136,7 +136,7 @@ namespace Tests
 			}
 		}
 
-		// AY6 Rechnungswesen > Einrichtung > Steuerschlüssel MwSt: Neu, Mehrwertsteuer, Nr. 3, 19 %, Erlöskonto 8400 and MwSt.
+		// Rechnungswesen > Einrichtung > Steuerschlüssel MwSt: Neu, Mehrwertsteuer, Nr. 3, 19 %, Erlöskonto 8400 and MwSt.
 		// Konto 1776 but no MwSt. NF and Skontokonto, Speichern, No to "… Soll die Sperre aktiviert werden?": the mask stays in
 		// its edit mode and the key is not stored.
 		[Fact]
