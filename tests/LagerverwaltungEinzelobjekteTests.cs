@@ -6,15 +6,15 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Cases for the mends of issue 188 in the stock classes (group F), on the client database of the
+	/// Cases for the mends in the stock classes, on the client database of the
 	/// Lagerverwaltung tests; each case uses article numbers of its own.
 	/// </summary>
 	[Collection("Lagerverwaltung")]
-	public class LagerverwaltungMendsFTests
+	public class LagerverwaltungEinzelobjekteTests
 	{
 		private readonly LagerverwaltungFixture mandant;
 
-		public LagerverwaltungMendsFTests(LagerverwaltungFixture Mandant)
+		public LagerverwaltungEinzelobjekteTests(LagerverwaltungFixture Mandant)
 		{
 			mandant = Mandant;
 			mandant.Anmelden();
