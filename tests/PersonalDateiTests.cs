@@ -166,12 +166,12 @@ namespace Tests
 			});
 		}
 
-		// AP1: Personal > Einrichtung > Monatsabschluss 12/<year> (the booking month), then Zeitwirtschaft > Zeitkonto shows
+		// Personal > Einrichtung > Monatsabschluss 12/<year> (the booking month), then Zeitwirtschaft > Zeitkonto shows
 		// the hours carried over from November (the month's account was read as a number from a text column: "Specified cast
 		// is not valid."); on a client made before with that text column the Jahresabschluss fails and lists no year (it
 		// listed the year its dialog had entered); after the README's line the Jahresabschluss closes the employee.
 		[Fact]
-		public void AP1_MonatsabschlussTraegtStundenVorUndJahresabschlussSchliesstAb()
+		public void MonatsabschlussTraegtStundenVorUndJahresabschlussSchliesstAb()
 		{
 			DB_Connection db = mandant.Db;
 			int jahr = db.GetDate().Year;
@@ -199,11 +199,11 @@ namespace Tests
 			Assert.Equal(jahr, new Personal(id).JabJahr);
 		}
 
-		// AP2: with the client in Hamburg, Personal > Einrichtung > Feiertage lists Hamburg's public holidays (the fixed
+		// With the client in Hamburg, Personal > Einrichtung > Feiertage lists Hamburg's public holidays (the fixed
 		// ones and the movable ones free, Fronleichnam blocked), and the time account counts 1.1. as free: January of next
 		// year (1.1. a Friday in 2027) has one working day less than its weekdays.
 		[Fact]
-		public void AP2_FeiertageDesBundeslandesSindFrei()
+		public void FeiertageDesBundeslandesSindFrei()
 		{
 			int jahr = mandant.Db.GetDate().Year;
 			using (PersonalModul.PersonalEinrichtung.PersonalEinrichtungDialog form = new PersonalModul.PersonalEinrichtung.PersonalEinrichtungDialog(mandant.User))
@@ -241,10 +241,10 @@ namespace Tests
 			Assert.Equal(new DateTime(2025, 6, 10), liste.Single(f => f.Bezeichnung == "Pfingstdienstag").Datum);
 		}
 
-		// AP3: Datei > Import > ASCII, Art "Kontaktadressen": the contact is stored linked to its address (it kept
+		// Datei > Import > ASCII, Art "Kontaktadressen": the contact is stored linked to its address (it kept
 		// AnschriftID 0), the address with the file's postcode (taken only with a Postfach), and no address row stands unlinked.
 		[Fact]
-		public void AP3_ImportierteKontaktadresseHatIhreAnschrift()
+		public void ImportierteKontaktadresseHatIhreAnschrift()
 		{
 			DB_Connection db = mandant.Db;
 			long anschriften = Convert.ToInt64(db.getScalar("SELECT COUNT(*) FROM anschrift"));
@@ -265,11 +265,11 @@ namespace Tests
 			Assert.Equal(anschriften + 1, Convert.ToInt64(db.getScalar("SELECT COUNT(*) FROM anschrift")));
 		}
 
-		// AP4: My Avenue > Kalender: a Periodischer Termin (in two days 10:00-11:00, repeated twelve days later) stores
+		// My Avenue > Kalender: a Periodischer Termin (in two days 10:00-11:00, repeated twelve days later) stores
 		// its follow-up with that day's start and end (the end kept the first day), and a new appointment at 10:30 on the
 		// follow-up's day is told of the clash (the check compared the time fields, which keep the day they were filled on).
 		[Fact]
-		public void AP4_FolgeterminHatSeinenTagUndUeberschneidungWirdGefunden()
+		public void FolgeterminHatSeinenTagUndUeberschneidungWirdGefunden()
 		{
 			DateTime erster = mandant.Db.GetDate().Date.AddDays(2), folge = erster.AddDays(12);
 			Termin termin = new Termin(User.Current);
@@ -315,10 +315,10 @@ namespace Tests
 			Assert.Contains(meldungen, m => m.Contains("überschneidet sich mit Termin") && m.Contains("Jour fixe"));
 		}
 
-		// AP5: Datei > Administration > Nummernkreise > Belege lists the sales and purchase ranges of a new client; the
+		// Datei > Administration > Nummernkreise > Belege lists the sales and purchase ranges of a new client; the
 		// first invoice number set there (10000) is the number of the first invoice.
 		[Fact]
-		public void AP5_ErsteRechnungsnummerWirdVorDerErstenRechnungGesetzt()
+		public void ErsteRechnungsnummerWirdVorDerErstenRechnungGesetzt()
 		{
 			using (Fenvito.NummernEinrichtungFormular form = new Fenvito.NummernEinrichtungFormular(mandant.User))
 			{
@@ -336,10 +336,10 @@ namespace Tests
 			Assert.Equal(10000, Belege.BelegErzeugen(BelegTyp.Rechnung).BelegNummer);
 		}
 
-		// AP6: Produktion > Fertigung > Ausschussgründe: a reason chosen in the list shows its name and text read-only
+		// Produktion > Fertigung > Ausschussgründe: a reason chosen in the list shows its name and text read-only
 		// until Bearbeiten (typing went into them, and a later Speichern stored it).
 		[Fact]
-		public void AP6_SprachreiterNehmenNurImBearbeitenText()
+		public void SprachreiterNehmenNurImBearbeitenText()
 		{
 			using (AGFormular form = new AGFormular(mandant.User))
 			{
@@ -365,10 +365,10 @@ namespace Tests
 			}
 		}
 
-		// AV3: Personal > Fremdpersonal, a worker with a shift model, tab Zeiterfassung: the Planung list shows the model
+		// Personal > Fremdpersonal, a worker with a shift model, tab Zeiterfassung: the Planung list shows the model
 		// with its work place in the list's own column ("Index was out of range" and an empty list).
 		[Fact]
-		public void AV3_SchichtmodellDesFremdpersonalsMitArbeitsplatz()
+		public void SchichtmodellDesFremdpersonalsMitArbeitsplatz()
 		{
 			DB_Connection c = mandant.Db;
 			int set = Convert.ToInt32(c.getScalar("SELECT SchichtModellSetID FROM personal WHERE PersID=" + Mitarbeiter("Leih")));
@@ -388,11 +388,11 @@ namespace Tests
 			}
 		}
 
-		// AV4: Personal > Einrichtung, Bearbeiten, tab Feiertage: Neu, which the mask turns on there, stays on; F7 opens the
+		// Personal > Einrichtung, Bearbeiten, tab Feiertage: Neu, which the mask turns on there, stays on; F7 opens the
 		// holiday's dialog, whose OK stores the company holiday, and the tab lists it. The mask runs without licence type
 		// (the licence's check stands before these steps).
 		[Fact]
-		public void AV4_BetriebsfeiertagMitNeuImBearbeiten()
+		public void BetriebsfeiertagMitNeuImBearbeiten()
 		{
 			using (System.Windows.Forms.Timer ok = new System.Windows.Forms.Timer { Interval = 100 })
 			using (PersonalModul.PersonalEinrichtung.PersonalEinrichtungDialog dialog = new PersonalModul.PersonalEinrichtung.PersonalEinrichtungDialog(mandant.User, true))
