@@ -781,7 +781,7 @@ namespace Benutzerimport.Base
                             feldinhalt = "0";
                         // A value that does not parse is stored as 0, because TryParse sets its
                         // output to zero on failure.
-                        row[k.ZielIndex] = dbnull ? (object)Convert.DBNull : (object)dezimalstellen;
+                        row[k.ZielIndex] = dbnull ? Convert.DBNull : dezimalstellen;
                     }
                     else
                     {
@@ -814,7 +814,7 @@ namespace Benutzerimport.Base
                         }
                         else
                             feldinhalt = k.FeldInhalt;
-                        row[k.ZielIndex] = dbnull ? (object)Convert.DBNull : (object)feldinhalt;
+                        row[k.ZielIndex] = dbnull ? Convert.DBNull : feldinhalt;
                     }
                     #endregion
                 }

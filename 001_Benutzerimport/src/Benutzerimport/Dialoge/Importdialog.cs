@@ -172,7 +172,7 @@ namespace Benutzerimport.Dialoge
         /// </summary>
         public Importdialog ( ImportModus modus ) : base ( Benutzerverwaltung.User.Current, CallaTia.LizenzTyp.ImportTask, "18" )
 		{
-			InitializeCustomizing ( (DatabaseLibrary.Dal.Table)Fenvito.Dal.Schema.Tables.Profile );
+			InitializeCustomizing (Fenvito.Dal.Schema.Tables.Profile);
 			InitializeComponent ();
 			if ( Benutzerverwaltung.User.Current == null ) return;
             ucImportSuchPanel.Modus = modus;
@@ -187,7 +187,7 @@ namespace Benutzerimport.Dialoge
         public Importdialog(Benutzerverwaltung.User user, ImportModus modus)
             : base(user, CallaTia.LizenzTyp.ImportTask, "43")
 		{
-            InitializeCustomizing((DatabaseLibrary.Dal.Table)Fenvito.Dal.Schema.Tables.Profile);
+            InitializeCustomizing(Fenvito.Dal.Schema.Tables.Profile);
 			InitializeComponent ();
 			if ( Benutzerverwaltung.User.Current == null ) return;
             ucImportSuchPanel.Modus = modus;

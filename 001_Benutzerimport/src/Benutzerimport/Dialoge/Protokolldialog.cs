@@ -155,7 +155,7 @@ namespace Benutzerimport.Dialoge
 				Drucken log = new Drucken(tbAnzeige.Lines);
 
 				PrintDialog printDialog = new PrintDialog();
-				printDialog.Document = (System.Drawing.Printing.PrintDocument)log;
+				printDialog.Document = log;
 				
 				DialogResult result = printDialog.ShowDialog();
 				
