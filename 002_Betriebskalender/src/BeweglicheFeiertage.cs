@@ -242,7 +242,7 @@ namespace Betriebskalender
 				}
 
 				// Carnival days are added only for Rheinland-Pfalz.
-				if (LandID == ((WindowsControlLibrary.Base.EnumWrapper) Stammdaten.Länder.BundeslandEnum.RheinlandPfalz).ID)
+				if (LandID == Stammdaten.Länder.BundeslandEnum.RheinlandPfalz.ID)
 				{
 
 					if ((Faschingsdienstag.Date.CompareTo(von.Date) >= 0) & (Faschingsdienstag.Date.CompareTo(bis.Date) <= 0))
@@ -251,7 +251,7 @@ namespace Betriebskalender
 					}
 				}
 
-				if (LandID == ((WindowsControlLibrary.Base.EnumWrapper) Stammdaten.Länder.BundeslandEnum.RheinlandPfalz).ID)
+				if (LandID == Stammdaten.Länder.BundeslandEnum.RheinlandPfalz.ID)
 				{
 
 					if ((Rosenmontag.Date.CompareTo(von.Date) >= 0) & (Rosenmontag.Date.CompareTo(bis.Date) <= 0))
@@ -261,7 +261,7 @@ namespace Betriebskalender
 				}
 
 				// Fronleichnam is added only for the seven states listed here.
-				if ((LandID == ((WindowsControlLibrary.Base.EnumWrapper) Stammdaten.Länder.BundeslandEnum.BadenWürttemberg).ID || LandID == ((WindowsControlLibrary.Base.EnumWrapper) Stammdaten.Länder.BundeslandEnum.Bayern).ID || LandID == ((WindowsControlLibrary.Base.EnumWrapper) Stammdaten.Länder.BundeslandEnum.Hessen).ID || LandID == ((WindowsControlLibrary.Base.EnumWrapper) Stammdaten.Länder.BundeslandEnum.NordrheinWestfalen).ID || LandID == ((WindowsControlLibrary.Base.EnumWrapper) Stammdaten.Länder.BundeslandEnum.RheinlandPfalz).ID || LandID == ((WindowsControlLibrary.Base.EnumWrapper) Stammdaten.Länder.BundeslandEnum.Saarland).ID || LandID == ((WindowsControlLibrary.Base.EnumWrapper) Stammdaten.Länder.BundeslandEnum.Sachsen).ID))
+				if ((LandID == Stammdaten.Länder.BundeslandEnum.BadenWürttemberg.ID || LandID == Stammdaten.Länder.BundeslandEnum.Bayern.ID || LandID == Stammdaten.Länder.BundeslandEnum.Hessen.ID || LandID == Stammdaten.Länder.BundeslandEnum.NordrheinWestfalen.ID || LandID == Stammdaten.Länder.BundeslandEnum.RheinlandPfalz.ID || LandID == Stammdaten.Länder.BundeslandEnum.Saarland.ID || LandID == Stammdaten.Länder.BundeslandEnum.Sachsen.ID))
 				{
 					if ((Fronleichnamsfeiertag.Date.CompareTo(von.Date) >= 0) & (Fronleichnamsfeiertag.Date.CompareTo(bis.Date) <= 0))
 					{
@@ -269,7 +269,7 @@ namespace Betriebskalender
 					}
 				}
 
-				if (LandID == ((WindowsControlLibrary.Base.EnumWrapper) Stammdaten.Länder.BundeslandEnum.Sachsen).ID)
+				if (LandID == Stammdaten.Länder.BundeslandEnum.Sachsen.ID)
 				{
 
 					if ((BussBettagBerechnung(b).CompareTo(von.Date) >= 0) && (BussBettagBerechnung(b).CompareTo(bis.Date) <= 0))

@@ -130,7 +130,7 @@ namespace Betriebskalender.Betriebskalendar
 				aBetriebskalendarnummer=lfdnr.Nummer;
 
 				dbConn.InsertValues("Betriebskalender",
-									new Parameter("BetriebskalendarID",(object) betriebskalendarID),
+									new Parameter("BetriebskalendarID", betriebskalendarID),
 									new Parameter("aBetriebskalendarnummer",aBetriebskalendarnummer),
 									new Parameter("Dateerstellt",angelegtAm)
 					);

@@ -2617,8 +2617,8 @@ namespace Betriebskalender.Betriebskalendar
 					WindowsControlLibrary.SpecialControls.TreeViewObject tvo = (WindowsControlLibrary.SpecialControls.TreeViewObject)betriebskalendarSuchPanel1.StrukturenAnzeigeTreeView.SelectedNode.Tag;
 					aktBetriebskalender = new Betriebskalendar(tvo.DatensatzID);
 					kalenderID = tvo.DatensatzID;
-					knotenID = (int)tvo.UnterTypID;
-					parent_knotenID = (int)tvo.RootValue;
+					knotenID = tvo.UnterTypID;
+					parent_knotenID = tvo.RootValue;
 
 					Editiermodus(false);
 				}

@@ -867,7 +867,7 @@ namespace Betriebskalender.EinsatzPlanung
                         tmpEinsatzplanungObj.SchichtModellID = dataReader.GetInt32("SchichtModellID");
                         tmpEinsatzplanungObj.SchichtModellSetID = dataReader.GetInt32("SchichtModellSetID");
                         tmpEinsatzplanungObj.SchichtModellHistorySetID = dataReader.GetInt32("SchichtModellHistorySetID");
-                        tmpEinsatzplanungObj.WoNummer = (int)dataReader.GetInt32("WoNummer");
+                        tmpEinsatzplanungObj.WoNummer = dataReader.GetInt32("WoNummer");
 
                         tmpEinsatzplanungObj.WoAnzahl = dataReader.GetNullsafeInt("WoAnzahl");
 
@@ -1009,7 +1009,7 @@ namespace Betriebskalender.EinsatzPlanung
                         tmpEinsatzplanungObj.SchichtModellID = dataReader.GetInt32("SchichtModellID");
                         tmpEinsatzplanungObj.SchichtModellSetID = dataReader.GetInt32("SchichtModellSetID");
                         tmpEinsatzplanungObj.SchichtModellHistorySetID = dataReader.GetInt32("SchichtModellHistorySetID");
-                        tmpEinsatzplanungObj.WoNummer = (int)dataReader.GetInt32("WoNummer");
+                        tmpEinsatzplanungObj.WoNummer = dataReader.GetInt32("WoNummer");
 
                         tmpEinsatzplanungObj.WoAnzahl = dataReader.GetNullsafeInt("WoAnzahl");
 

@@ -241,7 +241,7 @@ public class BeweglicherFeiertag
         // Holidays with no row in the table get Disabled. With several regions loaded, Locate
         // picks whichever row it finds first.
         foreach (BeweglicherFeiertag beweglicherFeiertag in beweglicherFeiertagList)
-            beweglicherFeiertag.Status = feiertagTabelle.Locate("BeweglFeiertagID", beweglicherFeiertag.ID.ToString()) ? (FeiertagStatus)((DataRecordEx)feiertagTabelle).GetInt32("eStatus") : FeiertagStatus.Disabled;
+            beweglicherFeiertag.Status = feiertagTabelle.Locate("BeweglFeiertagID", beweglicherFeiertag.ID.ToString()) ? (FeiertagStatus)feiertagTabelle.GetInt32("eStatus") : FeiertagStatus.Disabled;
         return beweglicherFeiertagList;
     }
 
