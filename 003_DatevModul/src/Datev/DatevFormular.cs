@@ -405,7 +405,7 @@ namespace Datev
 
                         // The two zero arguments go to CreateBewegung in place of the period
                         // values that AlleBuchungen passes.
-                        datevListe = datev.CreateBewegung((IBeleg)beleg, 0, 0, Leistungsdatum);
+                        datevListe = datev.CreateBewegung(beleg, 0, 0, Leistungsdatum);
 
                         AdvanceBewegung(datevListe, Worker, anz);
 
@@ -661,7 +661,7 @@ namespace Datev
                 {
                     var Threaddaten = new ThreadSteuerelementDaten();
 
-                    if ((DatevSchema)(cobDatenart.SelectedItem as DatevSchema) == DatevSchema.Bewegungsdaten)
+                    if (cobDatenart.SelectedItem as DatevSchema == DatevSchema.Bewegungsdaten)
                     {
                         Threaddaten.datenart = DatevFormular.datenart.Bewegungsdaten;
                         Threaddaten.datenartzahl = (int)DatevSchema.Bewegungsdaten;
@@ -705,7 +705,7 @@ namespace Datev
                     }
                     else
                     {
-                        if ((DatevSchema)(cobDatenart.SelectedItem as DatevSchema) == DatevSchema.StammKonten)
+                        if (cobDatenart.SelectedItem as DatevSchema == DatevSchema.StammKonten)
                         {
                             Threaddaten.datenart = DatevFormular.datenart.StammdatenSachkonten;
                             Threaddaten.datenartzahl = (int)DatevSchema.StammKonten;
@@ -1168,7 +1168,7 @@ namespace Datev
                 (MethodInvoker)delegate ()
                 {
 
-                  if ((DatevSchema)(cobDatenart.SelectedItem as DatevSchema) == DatevSchema.Bewegungsdaten)
+                  if (cobDatenart.SelectedItem as DatevSchema == DatevSchema.Bewegungsdaten)
                   {
                       // schnittstelle entscheindet was ausgelagert wird und wielange es dauert
                       if (fibuParameter.DatevSchnittstelle == DatevSchnittstelle.keineAuslagerung)
@@ -1185,11 +1185,11 @@ namespace Datev
                           AlleBelege(fibuParameter.DatevSchnittstelle, leistungsdatum, Worker);
                       }
                   }
-                  else if ((DatevSchema)(cobDatenart.SelectedItem as DatevSchema) == DatevSchema.StammDebKred)
+                  else if (cobDatenart.SelectedItem as DatevSchema == DatevSchema.StammDebKred)
                   {
                       StammDebitorenKreditoren(Worker, E);
                   }
-                  else if ((DatevSchema)(cobDatenart.SelectedItem as DatevSchema) == DatevSchema.StammKonten)
+                  else if (cobDatenart.SelectedItem as DatevSchema == DatevSchema.StammKonten)
                   {
                       StammKonten(Worker, E);
                   }
@@ -1209,7 +1209,7 @@ namespace Datev
         {
             auslagerungLäuft = false;
 
-            if ((DatevSchema)(cobDatenart.SelectedItem as DatevSchema) == DatevSchema.Bewegungsdaten)
+            if (cobDatenart.SelectedItem as DatevSchema == DatevSchema.Bewegungsdaten)
             {
                 MessageBox.Show(this, Sprachtools.Translate("Es wurden {0} Belege verarbeitet.\r\nEs waren {1} Belege in Fremdwährung.\r\nDas Speichern der temporären Daten ist abgeschlossen.", geprüft, inFremdwährung), Sprachtools.Translate("Bericht"));
             }
