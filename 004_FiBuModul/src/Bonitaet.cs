@@ -42,7 +42,7 @@ namespace FiBuModul
         {
             BoniIndex = "";
             // This is zero with scale 2, i.e. 0.00, the same as KreditAuskunft below.
-            Kapital = new Decimal(0, 0, 0, false, (byte)2);
+            Kapital = new Decimal(0, 0, 0, false, 2);
             // A new customer takes the limit of the record linked to KundenID 1, and a new
             // supplier the one linked to KundenID 2. Any other partner type keeps the decimal
             // default of 0.
@@ -50,7 +50,7 @@ namespace FiBuModul
                 Kreditlimit = Convert.ToDecimal(dbConn.gettext("select b.fpKreditlimit from bonitaet b Join kunden k ON k.BoniID = b.BoniID where k.KundenID = 1"));
             else if (geschäftspartnerTyp == FiBuModul.Base.GeschäftspartnerTyp.Lieferant)
                 Kreditlimit = Convert.ToDecimal(dbConn.gettext("select b.fpKreditlimit from bonitaet b Join kunden k ON k.BoniID = b.BoniID where k.KundenID = 2"));
-            KreditAuskunft = new Decimal(0, 0, 0, false, (byte)2);
+            KreditAuskunft = new Decimal(0, 0, 0, false, 2);
             UmsatzJahr = "";
             HandelsRegNr = "";
             BoniInfo = "";

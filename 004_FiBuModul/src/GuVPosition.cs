@@ -324,7 +324,7 @@ public System.Collections.IList GuVPositionenList = new System.Collections.Array
         /// </summary>
         public static GuVPosition GuVPositionLaden(Benutzerverwaltung.User user, string nummer)
         {
-            string DatentraegerID = (string)user.Datenbankverbindung.gettext("SELECT GuVPositionID " +
+            string DatentraegerID = user.Datenbankverbindung.gettext("SELECT GuVPositionID " +
                                                        "FROM guvpositionen " +
                                                        "WHERE aGuVZeile='" + (nummer ?? string.Empty).Replace("'", "''") + "'");
 

@@ -40,7 +40,7 @@ namespace FiBuModul
 		private SuchergebnisLabel tbSearchResult;
 
 		private int displayMax = 5000;
-		private static readonly System.Drawing.Font fHeaderFont = new Font("Arial", 12.0F,System.Drawing.FontStyle.Bold, GraphicsUnit.Pixel, ((System.Byte)(0)));
+		private static readonly System.Drawing.Font fHeaderFont = new Font("Arial", 12.0F,System.Drawing.FontStyle.Bold, GraphicsUnit.Pixel, 0);
 		private FiBuModul.Base.UStVoranmeldungArt typ ;
 
 

@@ -16,7 +16,7 @@ namespace FiBuModul
 		/// Table and column names are upper-cased so that reading and writing use the same keys in
 		/// the DataSet.
 		/// </summary>
-		public static readonly string TableName = ((Table)Fenvito.Dal.Schema.Tables.Zahlungsbedingungen).TableName.ToUpper();
+		public static readonly string TableName = Fenvito.Dal.Schema.Tables.Zahlungsbedingungen.TableName.ToUpper();
 		public static readonly string ColName_ZBedID = Fenvito.Dal.Schema.Tables.Zahlungsbedingungen.ZBedID.ColumnName.ToUpper();
 		public static readonly string ColName_bHidden = Fenvito.Dal.Schema.Tables.Zahlungsbedingungen.bHidden.ColumnName.ToUpper();
 		public static readonly string ColName_aMatchcode = Fenvito.Dal.Schema.Tables.Zahlungsbedingungen.aMatchcode.ColumnName.ToUpper();

@@ -205,7 +205,7 @@ namespace FiBuModul.Base
         /// </summary>
         protected static string getBezeichung(string Table, string IDrow, string Bezeichnungrow, int? ID, ref SortedList<int,string> Int2string, ref SortedList<string, int> String2int )
         {
-            int id = ID ?? (int)-1;
+            int id = ID ?? -1;
             if (Int2string == null) Init(Table, IDrow, Bezeichnungrow,ref Int2string, ref String2int);
             if (Int2string.ContainsKey(id))
                 return Int2string[id];

@@ -31,9 +31,9 @@ namespace FiBuModul.Base
 		public static IKontoInterface CreateKonto(User User, int KontoNrID, KontoArt KontoKennzeichen)
 		{
 			if(KontoKennzeichen == KontoArt.Sachkonto)
-				return (IKontoInterface)SachKonto.SachKontoLaden(User, KontoNrID);
+				return SachKonto.SachKontoLaden(User, KontoNrID);
 			else
-				return (IKontoInterface)PersonKonto.PersonKontoLaden(User, KontoNrID, KontoKennzeichen);
+				return PersonKonto.PersonKontoLaden(User, KontoNrID, KontoKennzeichen);
 		}
 	}
 }

@@ -259,7 +259,7 @@ namespace FiBuModul.AuswertungsAufbau.BWA {
 					return Bez;
 				} else {//die Bezeichnung der übergeordneten Position wird durch das Trennzeichen vorangestellt
 
-					string Bez1 = (string)dbConn.gettext("SELECT aBezeichnung FROM bwaaufbau " +
+					string Bez1 = dbConn.gettext("SELECT aBezeichnung FROM bwaaufbau " +
 						"WHERE GruppeID1=" + gruppeID1.ToString() +
 						" AND GruppeID2=" + (gruppeID3 == 0 ? 0 : gruppeID2).ToString() +
 						" AND GruppeID3=0" +
@@ -555,7 +555,7 @@ namespace FiBuModul.AuswertungsAufbau.BWA {
 										"SELECT * FROM BWAaufbau " +
 										" ORDER BY " +
 										" gruppeID1, gruppeID2, gruppeID3, gruppeID4, gruppeID5",
-										(ColumnDescriptor[])null,
+										null,
 										new string[] { "BWApositionID" });
 		}
 

@@ -243,7 +243,7 @@ namespace FiBuModul.AuswertungsAufbau.Bilanz
                 TreeNode tn = new TreeNode(Bez);
 
                 this.aktPosition = new Bilanzposition(ParentID, Bez, this.seite);
-                tn.Tag = (int)aktPosition.ID;
+                tn.Tag = aktPosition.ID;
                 tn.Text = aktPosition.Bezeichnung;
 
 

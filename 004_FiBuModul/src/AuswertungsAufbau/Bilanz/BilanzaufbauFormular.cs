@@ -606,7 +606,7 @@ namespace FiBuModul.AuswertungsAufbau.Bilanz {
 					// of the previously selected tree node.
 					oldBezeichnung = aktPosition.Bezeichnung;
 					aktPosition.Bezeichnung = aktPosition.Bezeichnung.Replace(nummerstring, position);
-					aktPosition.Nummer = (int) pos;
+					aktPosition.Nummer = pos;
 					// The level fields hold what MaskenLaden put there: the Kolumbien chart's digits
 					// of GruppeID0 to GruppeID2, otherwise GruppeID1 to GruppeID3.
 					if (FiBuModul.FiBuEinrichtung.FiBuParameter.GetFibuParameter().SKRKolumbienEingestellt) {

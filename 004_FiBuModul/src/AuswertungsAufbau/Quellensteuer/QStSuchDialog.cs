@@ -103,7 +103,7 @@ namespace FiBuModul.AuswertungsAufbau.Quellensteuer
         {
             // The key assigned to the manual action is consumed here and never reaches the base
             // dialog's handling.
-            if (keyData == (Keys)ZephirTastenBelegung.GetKey(ZephirKeyActions.HandBuch))
+            if (keyData == ZephirTastenBelegung.GetKey(ZephirKeyActions.HandBuch))
             {
                 return true;
             }

@@ -82,17 +82,17 @@ namespace FiBuModul.AuswertungsAufbau.Quellensteuer
 			{
 				while (reader.Read())
 				{
-					((ComboBox)cobSuchFelder).Items.Add(reader.GetInt32(0));
+					cobSuchFelder.Items.Add(reader.GetInt32(0));
 				}
 			}
-			if (((ComboBox)cobSuchFelder).Items.Count == 0)
+			if (cobSuchFelder.Items.Count == 0)
 			{
-				((ComboBox)cobSuchFelder).Items.Add(fibuparameter.DateBeginnJahr.Year);
+				cobSuchFelder.Items.Add(fibuparameter.DateBeginnJahr.Year);
 			}
-			((ComboBox)cobSuchFelder).SelectedIndex = ((ComboBox)cobSuchFelder).Items.Count - 1;
+			cobSuchFelder.SelectedIndex = cobSuchFelder.Items.Count - 1;
 		}
 
-		public override ZephirListView ActiveListView => ((TabControl)tabControl1).SelectedTab == tabQSt ? lvQSTListView : null;
+		public override ZephirListView ActiveListView => tabControl1.SelectedTab == tabQSt ? lvQSTListView : null;
 
 		public DB_Connection DataBase
 		{
@@ -198,12 +198,12 @@ namespace FiBuModul.AuswertungsAufbau.Quellensteuer
 					.Append(" AND eSKR =" + fibuparameter.SKR.ID);
 				// An empty search text adds no filter, so every detail line of the position is
 				// listed.
-				if (((Control)tbSuchText).Text != "")
+				if (tbSuchText.Text != "")
 				{
 					// Backslashes are doubled and single quotes doubled before the term is
 					// embedded in the LIKE literals, so a term such as O'Neil stays inside the
 					// quoted pattern.
-					string suchText = ((Control)tbSuchText).Text.Replace("\\", "\\\\").Replace("'", "''");
+					string suchText = tbSuchText.Text.Replace("\\", "\\\\").Replace("'", "''");
 					stringBuilder2.Append(" AND (aBezeichnung LIKE '%").Append(suchText + "%'").Append(" OR UStZeile LIKE '%").Append(suchText + "%'")
 						.Append(" OR UStspalte LIKE '%")
 						.Append(suchText + "%'")
@@ -213,21 +213,21 @@ namespace FiBuModul.AuswertungsAufbau.Quellensteuer
 						.Append(suchText + "%')");
 				}
 				using IDataReaderEx dataReaderEx = dbConn.getResultReaderEx(string.Format(" SELECT u.aDetailliert, UStZeile, UStSpalte, Kennzahl, u.USTID {0} ORDER BY u.UStZeile,u.UStSpalte", stringBuilder2.ToString()));
-				while (((IDataReader)dataReaderEx).Read())
+				while (dataReaderEx.Read())
 				{
 					// The item is sized to the column count so each field can be placed by its
 					// header's Index; if columns are added or reordered in the designer, the
 					// values still land under the right headers.
-					ListViewItem listViewItem2 = new ListViewItem(new string[((ListView)lvQSTListView).Columns.Count]);
-					listViewItem2.SubItems[chQSTID.Index].Text = ((IDataRecordEx)dataReaderEx).GetString("Kennzahl");
-					listViewItem2.SubItems[chQSTZeile.Index].Text = ((IDataRecordEx)dataReaderEx).GetString("UStZeile");
-					listViewItem2.SubItems[chQSTSpalte.Index].Text = ((IDataRecordEx)dataReaderEx).GetString("UStSpalte");
+					ListViewItem listViewItem2 = new ListViewItem(new string[lvQSTListView.Columns.Count]);
+					listViewItem2.SubItems[chQSTID.Index].Text = dataReaderEx.GetString("Kennzahl");
+					listViewItem2.SubItems[chQSTZeile.Index].Text = dataReaderEx.GetString("UStZeile");
+					listViewItem2.SubItems[chQSTSpalte.Index].Text = dataReaderEx.GetString("UStSpalte");
 					// The description is stored as JSON and is resolved to the current user's
 					// language code.
-					listViewItem2.SubItems[chBereich.Index].Text = new ZJson(User.Current.ISO639_2B, ((IDataRecordEx)dataReaderEx).GetString("aDetailliert")).GetString();
+					listViewItem2.SubItems[chBereich.Index].Text = new ZJson(User.Current.ISO639_2B, dataReaderEx.GetString("aDetailliert")).GetString();
 					// Detail rows carry the integer USTID as their Tag, while header rows carry a
 					// UStHauptPosition; code that reads Tag has to tell the two apart.
-					listViewItem2.Tag = ((IDataRecordEx)dataReaderEx).GetInt32("USTID");
+					listViewItem2.Tag = dataReaderEx.GetInt32("USTID");
 					list.Add(listViewItem2);
 				}
 			}
@@ -257,7 +257,7 @@ namespace FiBuModul.AuswertungsAufbau.Quellensteuer
 		private void tabControl1_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			SucheBeginnen_QSt();
-			if (((TabControl)tabControl1).SelectedTab == tabQSt)
+			if (tabControl1.SelectedTab == tabQSt)
 			{
 				lvQSTListView.Focus();
 			}
@@ -266,9 +266,9 @@ namespace FiBuModul.AuswertungsAufbau.Quellensteuer
 		private void tbSuchText_TextChanged(object sender, EventArgs e)
 		{
 			// Clearing the text starts the search at once, so the list shows all positions again.
-			if (((Control)tbSuchText).Text.Length != 0)
+			if (tbSuchText.Text.Length != 0)
 			{
-				((Control)tbSearchResult).Text = "";
+				tbSearchResult.Text = "";
 				// While the timer is running, further keystrokes do not restart it, so the search
 				// fires 500 ms after the first change rather than after the last one.
 				if (!suchVerzögerungsTimer.Enabled)

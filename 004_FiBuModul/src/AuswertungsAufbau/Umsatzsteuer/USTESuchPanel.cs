@@ -188,7 +188,7 @@ namespace FiBuModul.AuswertungsAufbau.Umsatzsteuer
             this.lvUSTDetailliertListView.Items.Clear();
             if (this.oberpunktFont == null)
             {
-                this.oberpunktFont = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Pixel, ((byte) (0)));
+                this.oberpunktFont = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Pixel, 0);
             }
             Font OberpunktFont = this.oberpunktFont;
             string strSKRTyp = "";

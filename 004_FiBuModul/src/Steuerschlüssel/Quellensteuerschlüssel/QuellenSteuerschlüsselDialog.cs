@@ -792,18 +792,18 @@ namespace FiBuModul.Steuerschlüssel.Quellensteuerschlüssel
                     stschluessel.BackColor = System.Drawing.SystemColors.Window;
                     stschluessel.ToolTipText = "";
                 }
-                stschluessel.SubItems[(int)ucSuchPanel.chStSchlID.Index].Text = aktQuellenSteuerschlüssel.StSchlNr.ToString();
-                stschluessel.SubItems[(int)ucSuchPanel.chStSchlBez.Index].Text = aktQuellenSteuerschlüssel.Bezeichnung;
-                stschluessel.SubItems[(int)ucSuchPanel.chSteuersatz.Index].Text = aktQuellenSteuerschlüssel.Steuersatz.ToString() + " %";
-                stschluessel.SubItems[(int)ucSuchPanel.chSteuerart.Index].Text = aktQuellenSteuerschlüssel.Schlüsselart.Bezeichnung;
-                stschluessel.SubItems[(int)ucSuchPanel.chBerechnungsbasis.Index].Text = aktQuellenSteuerschlüssel.Berechnungsbasis.Bezeichnung;
-                stschluessel.SubItems[(int)ucSuchPanel.chMinBetrag.Index].Text = aktQuellenSteuerschlüssel.MinBetrag.ToString();
-                stschluessel.SubItems[(int)ucSuchPanel.chMinFaktor.Index].Text = aktQuellenSteuerschlüssel.MinBetragsFaktor.ToString();
-                stschluessel.SubItems[(int)ucSuchPanel.chMaxFaktor.Index].Text = aktQuellenSteuerschlüssel.MaxBetrag.ToString();
-                stschluessel.SubItems[(int)ucSuchPanel.chVerkaufsKonto.Index].Text = aktQuellenSteuerschlüssel.VerkaufsKonto == null ? "" : aktQuellenSteuerschlüssel.VerkaufsKonto.KontoNr.ToString();
-                stschluessel.SubItems[(int)ucSuchPanel.chEinkaufsKonto.Index].Text = aktQuellenSteuerschlüssel.EinkaufsKonto == null ? "" : aktQuellenSteuerschlüssel.EinkaufsKonto.KontoNr.ToString();
-                stschluessel.SubItems[(int)ucSuchPanel.chBefreiungskonto.Index].Text = aktQuellenSteuerschlüssel.Befreiungskonto == null ? "" : aktQuellenSteuerschlüssel.Befreiungskonto.KontoNr.ToString();
-                stschluessel.SubItems[(int)ucSuchPanel.chGesperrt.Index].Text = aktQuellenSteuerschlüssel.Sperre ? "●" : "";
+                stschluessel.SubItems[ucSuchPanel.chStSchlID.Index].Text = aktQuellenSteuerschlüssel.StSchlNr.ToString();
+                stschluessel.SubItems[ucSuchPanel.chStSchlBez.Index].Text = aktQuellenSteuerschlüssel.Bezeichnung;
+                stschluessel.SubItems[ucSuchPanel.chSteuersatz.Index].Text = aktQuellenSteuerschlüssel.Steuersatz.ToString() + " %";
+                stschluessel.SubItems[ucSuchPanel.chSteuerart.Index].Text = aktQuellenSteuerschlüssel.Schlüsselart.Bezeichnung;
+                stschluessel.SubItems[ucSuchPanel.chBerechnungsbasis.Index].Text = aktQuellenSteuerschlüssel.Berechnungsbasis.Bezeichnung;
+                stschluessel.SubItems[ucSuchPanel.chMinBetrag.Index].Text = aktQuellenSteuerschlüssel.MinBetrag.ToString();
+                stschluessel.SubItems[ucSuchPanel.chMinFaktor.Index].Text = aktQuellenSteuerschlüssel.MinBetragsFaktor.ToString();
+                stschluessel.SubItems[ucSuchPanel.chMaxFaktor.Index].Text = aktQuellenSteuerschlüssel.MaxBetrag.ToString();
+                stschluessel.SubItems[ucSuchPanel.chVerkaufsKonto.Index].Text = aktQuellenSteuerschlüssel.VerkaufsKonto == null ? "" : aktQuellenSteuerschlüssel.VerkaufsKonto.KontoNr.ToString();
+                stschluessel.SubItems[ucSuchPanel.chEinkaufsKonto.Index].Text = aktQuellenSteuerschlüssel.EinkaufsKonto == null ? "" : aktQuellenSteuerschlüssel.EinkaufsKonto.KontoNr.ToString();
+                stschluessel.SubItems[ucSuchPanel.chBefreiungskonto.Index].Text = aktQuellenSteuerschlüssel.Befreiungskonto == null ? "" : aktQuellenSteuerschlüssel.Befreiungskonto.KontoNr.ToString();
+                stschluessel.SubItems[ucSuchPanel.chGesperrt.Index].Text = aktQuellenSteuerschlüssel.Sperre ? "●" : "";
 
             }
         }
@@ -813,15 +813,15 @@ namespace FiBuModul.Steuerschlüssel.Quellensteuerschlüssel
         /// </summary>
         private void UpdateListViewItemQStKategorie(ListViewItem lvi, QuellenSteuerschlüsselKategorie Kategorie)
         {
-            lvi.SubItems[(int)chBezeichnung.Index].Text = Converter.IsRichText(Kategorie.Bezeichnung) ? Converter.ConvertRtfToText(Kategorie.Bezeichnung) : Kategorie.Bezeichnung;
-            lvi.SubItems[(int)chDienstleistung.Index].Text = Kategorie.Dienstleistung ? Sprachtools.S_Ja : Sprachtools.S_Nein;
-            lvi.SubItems[(int)chOrt.Index].Text = Kategorie.Ortsbezeichnung;
+            lvi.SubItems[chBezeichnung.Index].Text = Converter.IsRichText(Kategorie.Bezeichnung) ? Converter.ConvertRtfToText(Kategorie.Bezeichnung) : Kategorie.Bezeichnung;
+            lvi.SubItems[chDienstleistung.Index].Text = Kategorie.Dienstleistung ? Sprachtools.S_Ja : Sprachtools.S_Nein;
+            lvi.SubItems[chOrt.Index].Text = Kategorie.Ortsbezeichnung;
             if (DatensatzToolkit.IsValidID(Kategorie.QStNummer))
             {
-                lvi.SubItems[(int)chQStNummer.Index].Text = Kategorie.QStNummer.ToString();
+                lvi.SubItems[chQStNummer.Index].Text = Kategorie.QStNummer.ToString();
             }
-            lvi.SubItems[(int)chSteuersatz.Index].Text = Kategorie.Steuersatz.ToString() + " %";
-            lvi.SubItems[(int)chNummer.Index].Text = Kategorie.Nummer;
+            lvi.SubItems[chSteuersatz.Index].Text = Kategorie.Steuersatz.ToString() + " %";
+            lvi.SubItems[chNummer.Index].Text = Kategorie.Nummer;
         }
 
         /// <summary>
@@ -830,11 +830,11 @@ namespace FiBuModul.Steuerschlüssel.Quellensteuerschlüssel
         private void UpdateListViewItemSteuerrestriktion(ListViewItem lvi)
         {
             QuellenSteuerschlüsselRestriktion quellenSteuerRestrikt = (QuellenSteuerschlüsselRestriktion)lvi.Tag;
-            lvi.SubItems[(int)chSteuerart.Index].Text = quellenSteuerRestrikt.Schlüsselart.Bezeichnung;
-            lvi.SubItems[(int)chSteuerregelungKunde.Index].Text = quellenSteuerRestrikt.SteuerregelungKunde.Bezeichnung;
-            lvi.SubItems[(int)chSteuerregelungLieferant.Index].Text = quellenSteuerRestrikt.SteuerregelungLieferant.Bezeichnung;
-            lvi.SubItems[(int)chLieferantQStBefreit.Index].Text = quellenSteuerRestrikt.QStBefreitLieferant ? Sprachtools.S_Nein : Sprachtools.S_Ja;
-            lvi.SubItems[(int)chQStSchlüssel.Index].Text = quellenSteuerRestrikt.Qstschlüssel != null ? quellenSteuerRestrikt.Qstschlüssel.Bezeichnung : "";
+            lvi.SubItems[chSteuerart.Index].Text = quellenSteuerRestrikt.Schlüsselart.Bezeichnung;
+            lvi.SubItems[chSteuerregelungKunde.Index].Text = quellenSteuerRestrikt.SteuerregelungKunde.Bezeichnung;
+            lvi.SubItems[chSteuerregelungLieferant.Index].Text = quellenSteuerRestrikt.SteuerregelungLieferant.Bezeichnung;
+            lvi.SubItems[chLieferantQStBefreit.Index].Text = quellenSteuerRestrikt.QStBefreitLieferant ? Sprachtools.S_Nein : Sprachtools.S_Ja;
+            lvi.SubItems[chQStSchlüssel.Index].Text = quellenSteuerRestrikt.Qstschlüssel != null ? quellenSteuerRestrikt.Qstschlüssel.Bezeichnung : "";
         }
 
         /// <summary>

@@ -142,7 +142,7 @@ namespace FiBuModul.Steuerschlüssel.Quellensteuerschlüssel
 			{
 				dbConn.BeginTransaction();
 
-				qStKategorieID = (int)dbConn.InsertValues_ID("quellenkategorien", new Parameter("ePeriodenintervallQSt", QStintervall), new Parameter("bDienstleistung", dienstleistung),
+				qStKategorieID = dbConn.InsertValues_ID("quellenkategorien", new Parameter("ePeriodenintervallQSt", QStintervall), new Parameter("bDienstleistung", dienstleistung),
 																					new Parameter("Nummer", DB_Connection.NullsafeString(nummer)),
 																					new Parameter("fpSteuersatz", steuersatz), new Parameter("QStID", DB_Connection.NullsafeInt(qStID)),
 																					new Parameter("aBezeichnung", bezeichnung), new Parameter("OrtID", ortID));
