@@ -622,7 +622,7 @@ namespace Fenvito
                 // The cast selects the HistoryModul constructor for the null argument. Without it,
                 // a second one-argument constructor taking a reference type would make the call
                 // ambiguous.
-                ÄnderungsübersichtFormular dialog = new ÄnderungsübersichtFormular((HistoryModul)null);
+                ÄnderungsübersichtFormular dialog = new ÄnderungsübersichtFormular(null);
                 MdiHelper.EndAddChild(dialog);
             }
             catch (Exception ex)
