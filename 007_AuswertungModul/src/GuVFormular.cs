@@ -421,7 +421,7 @@ using WindowsControlLibrary.BaseControls;
 			// inside gbÜbersicht and gbWerte is reached.
 			foreach (Control ectrl in c.Controls)
 			{
-				Control ctrl = ectrl as Control;
+				Control ctrl = ectrl;
 
 				if (ctrl != null && ctrl is TextBox)
 				{

@@ -53,7 +53,7 @@ namespace AuswertungModul
 				// constructed instance always carries a loaded record.
 				if (!dr.Read()) 
 					throw(new ApplicationException(
-						Sprachtools.Translate("Der Datensatz \"{0}\" konnte nicht gefunden werden", (object)kzID)));
+						Sprachtools.Translate("Der Datensatz \"{0}\" konnte nicht gefunden werden", kzID)));
 				// Only the first matching row is read; further rows with the same KZID are
 				// ignored.
 				this.KZBezeichnung = dr.GetString("aDetailliert");

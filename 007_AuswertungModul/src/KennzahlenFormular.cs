@@ -209,7 +209,7 @@ namespace AuswertungModul
                 druckParameter.Add(new FormParam("NameY", kennzahlen.KZBezeichnung));
                 
 
-                PreviewForm preview = new PreviewForm(user, 10, 18, 2, 0, druckParameter, ucFormelSuchPanel.DataSet, emh, (ReportDocumentErzeugtHandler)null, new SubreportDataSource[0]);
+                PreviewForm preview = new PreviewForm(user, 10, 18, 2, 0, druckParameter, ucFormelSuchPanel.DataSet, emh, null, new SubreportDataSource[0]);
                 preview.Caption = "Kennzahl: " + kennzahlen.KZBezeichnung;
                 MdiHelper.AddChild(preview, this);
             }

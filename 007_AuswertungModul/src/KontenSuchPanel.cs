@@ -431,9 +431,9 @@ namespace AuswertungModul
 			if (tabControl1.SelectedTab == tpKunden) 
 			{					
 				isLoading = true;
-				ucKontoVon.Konto = (IKontoInterface)PersonKonto.ErstesKonto(KontoArt.Kunde);
+				ucKontoVon.Konto = PersonKonto.ErstesKonto(KontoArt.Kunde);
 				isLoading = false;
-				ucKontoBis.Konto = (IKontoInterface)PersonKonto.LetztesKonto(KontoArt.Kunde);	
+				ucKontoBis.Konto = PersonKonto.LetztesKonto(KontoArt.Kunde);	
 				// Shows the count of whatever the tab's list already holds. The fresh count comes
 				// from the search triggered by KontoBis.
 				DisplayResultStatus(lbDatensätze, lvKundenkontoListView.ItemCount);
@@ -441,17 +441,17 @@ namespace AuswertungModul
 			else if (tabControl1.SelectedTab == tpLieferanten) 
 			{					
 				isLoading = true;
-				ucKontoVon.Konto = (IKontoInterface)PersonKonto.ErstesKonto(KontoArt.Lieferant);
+				ucKontoVon.Konto = PersonKonto.ErstesKonto(KontoArt.Lieferant);
 				isLoading = false;
-				ucKontoBis.Konto = (IKontoInterface)PersonKonto.LetztesKonto(KontoArt.Lieferant);	
+				ucKontoBis.Konto = PersonKonto.LetztesKonto(KontoArt.Lieferant);	
 				DisplayResultStatus(lbDatensätze, lvLieferantenkontoListView.ItemCount);
 			} 
 			else if (tabControl1.SelectedTab == tpKonten) 
 			{
 				isLoading = true;
-				ucKontoVon.Konto = (IKontoInterface)SachKonto.ErstesKonto();
+				ucKontoVon.Konto = SachKonto.ErstesKonto();
 				isLoading = false;
-				ucKontoBis.Konto = (IKontoInterface)SachKonto.LetztesKonto();
+				ucKontoBis.Konto = SachKonto.LetztesKonto();
 				DisplayResultStatus(lbDatensätze, lvSachKontoListView.ItemCount);
 			}
 		}

@@ -167,7 +167,7 @@ namespace AuswertungModul {
                 // The database connection is taken from the user. The pickers are limited to
                 // personal accounts only when a user is set.
                 if (user != null) {
-                    dbConn = (DB_Connection)user.Datenbankverbindung;
+                    dbConn = user.Datenbankverbindung;
                     ucKontoVon.SetKontoArt();
                     ucKontoBis.SetKontoArt();
                     ucKontoVon.NurPersonKonto = true;
@@ -293,11 +293,11 @@ namespace AuswertungModul {
         /// </summary>
         public void tcFormular_SelectedIndexChanged(object sender, EventArgs e) {
             if(this.tcFormular.SelectedTab == tpKunden) {
-                ucKontoVon.Konto = (IKontoInterface)PersonKonto.ErstesKonto(KontoArt.Kunde);
-                ucKontoBis.Konto = (IKontoInterface)PersonKonto.LetztesKonto(KontoArt.Kunde);
+                ucKontoVon.Konto = PersonKonto.ErstesKonto(KontoArt.Kunde);
+                ucKontoBis.Konto = PersonKonto.LetztesKonto(KontoArt.Kunde);
             } else {
-                ucKontoVon.Konto = (IKontoInterface)PersonKonto.ErstesKonto(KontoArt.Lieferant);
-                ucKontoBis.Konto = (IKontoInterface)PersonKonto.LetztesKonto(KontoArt.Lieferant);
+                ucKontoVon.Konto = PersonKonto.ErstesKonto(KontoArt.Lieferant);
+                ucKontoBis.Konto = PersonKonto.LetztesKonto(KontoArt.Lieferant);
             }
         }
 

@@ -831,7 +831,7 @@ namespace AuswertungModul.Bilanz
 					// The non-Colombian comparison passes Spalte2 from zeitraumV as set in
 					// Drucken, and it does not attach a mail message.
 					MdiHelper.AddChild(new PreviewForm(user, ModulNummer.AuswertungsModul, Maske.Auswertung,
-						SubMaske.GuVZweistufig, 0, (List<int>)null, -1, param)
+						SubMaske.GuVZweistufig, 0, null, -1, param)
 					{
 						Caption = Sprachtools.Translate("Gewinn- und Verlustrechnung") + ": " + zeitraum
 					}, this);

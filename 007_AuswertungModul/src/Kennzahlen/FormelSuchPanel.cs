@@ -472,7 +472,7 @@ namespace AuswertungModul
 
             if (zdt.RowCount > 0 && zdt.GetString("fakt") != null)
             {
-                return (decimal)zdt.GetDecimal("fakt");
+                return zdt.GetDecimal("fakt");
             }
             return 0;
         }
