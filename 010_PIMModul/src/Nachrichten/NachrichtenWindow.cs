@@ -572,7 +572,7 @@ namespace PIMModul.Nachrichten
 
 				// Creates a copy of the original appointment owned by the recipient. Its new ID is
 				// stored so the copy can be deleted later.
-				Termin termin = new Termin((Termin)new Termin(User.Current, zt.SendenAn.TerminID));
+				Termin termin = new Termin(new Termin(User.Current, zt.SendenAn.TerminID));
 				termin.User_ID = zt.SendenAn.AnUserID;
 				termin.Save();
 
