@@ -425,7 +425,7 @@ namespace ProjektModul
 			// gets its own data set.
 			PreviewForm frm = new PreviewForm(
 				User.Current, 14, 1,  1,  0, frmParams,
-				string.Empty, dsProjekt, (MailMessage)null, true, false, (ReportDocumentErzeugtHandler)null,
+				string.Empty, dsProjekt, null, true, false, null,
 
 			new SubreportDataSource("ZeitdatenUnterbericht", dsZeit),
 				new SubreportDataSource("KontakteUnterbericht", dsKontakt),
@@ -599,13 +599,13 @@ namespace ProjektModul
 				for(int i=0; i<beteiligte.Count; i++)
 				{
 					row = dt.NewRow();
-					row[cProjektID] = ((ZeitDatenSatz)beteiligte[i]).ProjektID;
-					row[cTyp] = ((ZeitDatenSatz)beteiligte[i]).Typ;
-					row[cPersNummer] = ((ZeitDatenSatz)beteiligte[i]).PersonNummer;
-					row[cVorname] = ((ZeitDatenSatz)beteiligte[i]).VorName;
-					row[cName] = ((ZeitDatenSatz)beteiligte[i]).Name;
-					row[cStunden] = ((ZeitDatenSatz)beteiligte[i]).Stunden.ToString();
-					row[cBezeichnung] = ((ZeitDatenSatz)beteiligte[i]).Bezeichnung;
+					row[cProjektID] = beteiligte[i].ProjektID;
+					row[cTyp] = beteiligte[i].Typ;
+					row[cPersNummer] = beteiligte[i].PersonNummer;
+					row[cVorname] = beteiligte[i].VorName;
+					row[cName] = beteiligte[i].Name;
+					row[cStunden] = beteiligte[i].Stunden.ToString();
+					row[cBezeichnung] = beteiligte[i].Bezeichnung;
 					dt.Rows.Add(row);
 				}
 			}
@@ -875,13 +875,13 @@ namespace ProjektModul
 					for(int j=0; j< beteiligte.Count; j++)
 					{
 						row = dt.NewRow();
-						row[cProjektID] = ((ZeitDatenSatz)beteiligte[j]).ProjektID;
-						row[cTyp] = ((ZeitDatenSatz)beteiligte[j]).Typ;
-						row[cPersNummer] = ((ZeitDatenSatz)beteiligte[j]).PersonNummer;
-						row[cVorname] = ((ZeitDatenSatz)beteiligte[j]).VorName;
-						row[cName] = ((ZeitDatenSatz)beteiligte[j]).Name;
-						row[cStunden] = ((ZeitDatenSatz)beteiligte[j]).Stunden.ToString();
-						row[cBezeichnung] = ((ZeitDatenSatz)beteiligte[j]).Bezeichnung;
+						row[cProjektID] = beteiligte[j].ProjektID;
+						row[cTyp] = beteiligte[j].Typ;
+						row[cPersNummer] = beteiligte[j].PersonNummer;
+						row[cVorname] = beteiligte[j].VorName;
+						row[cName] = beteiligte[j].Name;
+						row[cStunden] = beteiligte[j].Stunden.ToString();
+						row[cBezeichnung] = beteiligte[j].Bezeichnung;
 						dt.Rows.Add(row);
 					}
 					// Clearing after each project and each type keeps the summing of hours within
@@ -895,13 +895,13 @@ namespace ProjektModul
 					for(int j=0; j<beteiligte.Count; j++)
 					{
 						row = dt.NewRow();
-						row[cProjektID] = ((ZeitDatenSatz)beteiligte[j]).ProjektID;
-						row[cTyp] = ((ZeitDatenSatz)beteiligte[j]).Typ;
-						row[cPersNummer] = ((ZeitDatenSatz)beteiligte[j]).PersonNummer;
-						row[cVorname] = ((ZeitDatenSatz)beteiligte[j]).VorName;
-						row[cName] = ((ZeitDatenSatz)beteiligte[j]).Name;
-						row[cStunden] = ((ZeitDatenSatz)beteiligte[j]).Stunden.ToString();
-						row[cBezeichnung] = ((ZeitDatenSatz)beteiligte[j]).Bezeichnung;
+						row[cProjektID] = beteiligte[j].ProjektID;
+						row[cTyp] = beteiligte[j].Typ;
+						row[cPersNummer] = beteiligte[j].PersonNummer;
+						row[cVorname] = beteiligte[j].VorName;
+						row[cName] = beteiligte[j].Name;
+						row[cStunden] = beteiligte[j].Stunden.ToString();
+						row[cBezeichnung] = beteiligte[j].Bezeichnung;
 						dt.Rows.Add(row);
 					}
 					beteiligte.Clear();

@@ -7,7 +7,7 @@ namespace ProjektModul.Aufgaben;
 public class AufgabenHistory : History
 {
 	public AufgabenHistory()
-		: this((Aufgabe)null)
+		: this(null)
 	{
 	}
 
@@ -16,7 +16,7 @@ public class AufgabenHistory : History
 	/// task ID and history ID columns.
 	/// </summary>
 	public AufgabenHistory(Aufgabe Aufgabe)
-		: base((IDatensatz)Aufgabe, ((ZephirDatenklasse)Aufgabe).Entity, Fenvito.Dal.Schema.Tables.Aufgabenhistoryzuordnung.AufgabenID, Fenvito.Dal.Schema.Tables.Aufgabenhistoryzuordnung.HistoryID)
+		: base(Aufgabe, Aufgabe.Entity, Fenvito.Dal.Schema.Tables.Aufgabenhistoryzuordnung.AufgabenID, Fenvito.Dal.Schema.Tables.Aufgabenhistoryzuordnung.HistoryID)
 	{
 	}
 }
