@@ -549,9 +549,9 @@ namespace BelegVerbuchen
 								dict.Add(IstEinkaufsbeleg
 									? steuerschlüssel.Kostenkonto.ID
 									: steuerschlüssel.Erlöskonto.ID,
-									(ILockableDatensatz3)(IstEinkaufsbeleg
+									IstEinkaufsbeleg
 										? steuerschlüssel.Kostenkonto
-										: steuerschlüssel.Erlöskonto));
+										: steuerschlüssel.Erlöskonto);
 							}
 							else
 							{
@@ -566,7 +566,7 @@ namespace BelegVerbuchen
 					// is disabled.
 					mlrBuchKonten.Add(BuchungKonto);
 
-					sachKontenDict.Add(Personkonto.ID, (ILockableDatensatz3)Personkonto);
+					sachKontenDict.Add(Personkonto.ID, Personkonto);
 
 					for (var i = 0; i < 3; i++)
 					{
@@ -599,7 +599,7 @@ namespace BelegVerbuchen
 						{
 							if (!dict.ContainsKey(zuo.FiBuKonto.ID))
 							{
-								dict.Add(zuo.FiBuKonto.ID, (ILockableDatensatz3)zuo.FiBuKonto);
+								dict.Add(zuo.FiBuKonto.ID, zuo.FiBuKonto);
 							}
 							else
 							{
@@ -609,12 +609,12 @@ namespace BelegVerbuchen
 
 						if (!dict.ContainsKey(sammelkonto.ID))
 						{
-							dict.Add(sammelkonto.ID, (ILockableDatensatz3)sammelkonto);
+							dict.Add(sammelkonto.ID, sammelkonto);
 						}
 
 						if (!dict.ContainsKey(skontosteuerschlüssel.SkontoKonto.ID))
 						{
-							dict.Add(skontosteuerschlüssel.SkontoKonto.ID, (ILockableDatensatz3)skontosteuerschlüssel.SkontoKonto);
+							dict.Add(skontosteuerschlüssel.SkontoKonto.ID, skontosteuerschlüssel.SkontoKonto);
 						}
 
 						mrl.Init(sachKontenDict, dict);
@@ -1295,8 +1295,8 @@ namespace BelegVerbuchen
 		{
 			var opbuchung = new ReWeModul.Buchung.Data.Standardbuchung(
 				WindowsControlLibrary.Benutzerverwaltung.User.Current);
-			opbuchung.KontoSoll = aktBeleg.Geschäftspartner is Kunden ? Konto : (IKontoInterface)aktBeleg.Geschäftspartner.PersonKonto;
-			opbuchung.KontoHaben = aktBeleg.Geschäftspartner is Kunden ? aktBeleg.Geschäftspartner.PersonKonto : (IKontoInterface)Konto;
+			opbuchung.KontoSoll = aktBeleg.Geschäftspartner is Kunden ? Konto : aktBeleg.Geschäftspartner.PersonKonto;
+			opbuchung.KontoHaben = aktBeleg.Geschäftspartner is Kunden ? aktBeleg.Geschäftspartner.PersonKonto : Konto;
 			opbuchung.Belegnummer1 = aktOffenerPosten.BelegNr1;
 			opbuchung.Belegnummer2 = aktOffenerPosten.BelegNr2;
 			opbuchung.Belegdatum = WindowsControlLibrary.Benutzerverwaltung.User.Current.Datenbankverbindung.GetDateTime().Date;
@@ -2026,13 +2026,13 @@ namespace BelegVerbuchen
 						{
 							foreach (var konto in buchungsliste)
 							{
-								if ((Artikel.FiBuKonto == null && (DatensatzToolkit.Vergleich((IDatabaseRow)konto.FiBuKonto, (IDatabaseRow)Artikel.Steuerschlüssel.Kostenkonto) ||
-																   DatensatzToolkit.Vergleich((IDatabaseRow)konto.FiBuKonto, (IDatabaseRow)Artikel.Steuerschlüssel.Erlöskonto))) ||
-									DatensatzToolkit.Vergleich((IDatabaseRow)konto.FiBuKonto, (IDatabaseRow)Artikel.FiBuKonto))
+								if ((Artikel.FiBuKonto == null && (DatensatzToolkit.Vergleich(konto.FiBuKonto, Artikel.Steuerschlüssel.Kostenkonto) ||
+																   DatensatzToolkit.Vergleich(konto.FiBuKonto, Artikel.Steuerschlüssel.Erlöskonto))) ||
+									DatensatzToolkit.Vergleich(konto.FiBuKonto, Artikel.FiBuKonto))
 								{
-									if (DatensatzToolkit.Vergleich((IDatabaseRow)konto.Steuerschlüssel, (IDatabaseRow)Artikel.Steuerschlüssel)
-										&& DatensatzToolkit.Vergleich((IDatabaseRow)konto.Kostenstelle, (IDatabaseRow)Artikel.Kostenstelle)
-										&& DatensatzToolkit.Vergleich((IDatabaseRow)konto.Kostenträger, (IDatabaseRow)Artikel.Kostenträger))
+									if (DatensatzToolkit.Vergleich(konto.Steuerschlüssel, Artikel.Steuerschlüssel)
+										&& DatensatzToolkit.Vergleich(konto.Kostenstelle, Artikel.Kostenstelle)
+										&& DatensatzToolkit.Vergleich(konto.Kostenträger, Artikel.Kostenträger))
 									{
 										istgleich = true;
 										listeintrag = konto;
