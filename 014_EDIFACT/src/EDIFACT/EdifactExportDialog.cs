@@ -1118,7 +1118,7 @@ namespace EDIFACT
 			{
 				// For segments, the selection runs up to the next segment terminator; for fields,
 				// it covers the length of the value.
-				zahl = tbEdifactNachricht.Text.IndexOf(EdifactParser.Trennzeichen[(int)tzPos.SEG], startV) - startV;
+				zahl = tbEdifactNachricht.Text.IndexOf(EdifactParser.Trennzeichen[tzPos.SEG], startV) - startV;
 			}
 			tbEdifactNachricht.SelectionStart = startV;
 			tbEdifactNachricht.SelectionLength = zahl;

@@ -258,7 +258,7 @@ namespace EDIFACT
             else
                 qualifierListe = null;
 
-            IDisposable drDisposable = dr as IDisposable;
+            IDisposable drDisposable = dr;
             if (drDisposable != null)
                 drDisposable.Dispose();
         }

@@ -144,7 +144,7 @@ namespace EDIFACT
 				// Remembers this row's prefix so the next row can be compared with it.
 				vergleich = rd.GetString(Fenvito.Dal.Schema.Tables.Schnittstellendefinition.aInternebezeichnung.ColumnName).Substring(0,hervorhebungsEnde);
 			}
-			IDisposable leser = rd as IDisposable;
+			IDisposable leser = rd;
 			if (leser != null)
 			{
 				leser.Dispose();

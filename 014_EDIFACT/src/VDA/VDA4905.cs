@@ -278,18 +278,18 @@ namespace VDA
             long longcmp = 0;
             for (int b = 0; b < l.Count; b++)
             {
-                if (l[b].BelegPos == null || ((IPosition)l[b].BelegPos).Beleg == null)
+                if (l[b].BelegPos == null || l[b].BelegPos.Beleg == null)
                 {
-                    if (pivot.BelegPos == null || ((IPosition)pivot.BelegPos).Beleg == null)
+                    if (pivot.BelegPos == null || pivot.BelegPos.Beleg == null)
                         gleich.Add(l[b]);
                     else
                         mehr.Add(l[b]);
                 }
-                else if (pivot.BelegPos == null || ((IPosition)pivot.BelegPos).Beleg == null)
+                else if (pivot.BelegPos == null || pivot.BelegPos.Beleg == null)
                     weniger.Add(l[b]);
                 else
                 {
-                    longcmp = ((IPosition)l[b].BelegPos).Beleg.BelegNummer - ((IPosition)pivot.BelegPos).Beleg.BelegNummer;
+                    longcmp = l[b].BelegPos.Beleg.BelegNummer - pivot.BelegPos.Beleg.BelegNummer;
                     if (longcmp < 0) weniger.Add(l[b]);
                     else if (longcmp > 0) mehr.Add(l[b]);
                     else gleich.Add(l[b]);
@@ -604,7 +604,7 @@ namespace VDA
                     break;
                 }
                 char[] satznr = new char[2];
-                int lz = sr.Read(satznr, 0, (int)satznr.Length);
+                int lz = sr.Read(satznr, 0, satznr.Length);
                 if (lz == 2)
                 {
                     // The two characters after the '5' give the record type, stored without the

@@ -208,7 +208,7 @@ namespace EDIFACT.Dialoge {
 				lvNachrichten.Items[ProfilIndexStart].Selected = true;
 				// SelectedIndices are positions in the virtual list, so the item is fetched
 				// through Items2 instead of Items.
-				ListViewItem item = ((ZephirVirtualListView)belegeSuchPanel1.BelegeListView).Items2[belegIndex];
+				ListViewItem item = belegeSuchPanel1.BelegeListView.Items2[belegIndex];
 				if (i == 0) {
 					// Falls das Beleg-Item selektiert ist, wird dieses übetragen
 					lvNachrichten.Items[ProfilIndexStart].SubItems[this.colZuordnung.Index].Text = "beleg" + item.SubItems[0].Text + item.Tag.ToString();

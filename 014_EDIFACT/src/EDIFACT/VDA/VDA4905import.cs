@@ -165,7 +165,7 @@ namespace EDIFACT.VDA
             bool Einheitübereinstimmung = false;
             bool LagerZeichenübereinstimmung = false;
 
-            decimal Menge = (decimal)(AD.Menge);
+            decimal Menge = AD.Menge;
             DateTime LieferDatum = AD.LieferBis;
 
             int Übereinstimmungsgrad = -1;
@@ -320,7 +320,7 @@ namespace EDIFACT.VDA
                 if (ArtPos.ArtikelID > 1)
                 {
                     // Preisfindung für den Artikel
-                    RabattCollection Rabatte = RabattCollection.BelegPositionsrabatte(ArtPos, (ArtPos.Artikel.BasisArtikel.FaktorEkZuLagerZurAnzeige > 0 ? 1 / ArtPos.Artikel.BasisArtikel.FaktorEkZuLagerZurBerechnung : 0) * (decimal)AD.Menge, ArtPos.ZugeordneterGeschäftspartner, AD.LieferBis);
+                    RabattCollection Rabatte = RabattCollection.BelegPositionsrabatte(ArtPos, (ArtPos.Artikel.BasisArtikel.FaktorEkZuLagerZurAnzeige > 0 ? 1 / ArtPos.Artikel.BasisArtikel.FaktorEkZuLagerZurBerechnung : 0) * AD.Menge, ArtPos.ZugeordneterGeschäftspartner, AD.LieferBis);
 
                     if (Rabatte.Rabatte.Length != 0)
                     {
