@@ -312,7 +312,7 @@ namespace AnlagenBuchhaltung.AnlagenGüter
 		private string getDate(ZephirDate Value)
 		{
 			// A missing date prints as an empty string.
-			if(Value == (ZephirDate) null)
+			if(Value == null)
 				return "";
 			return Value.Date.ToShortDateString();
 		}

@@ -292,7 +292,7 @@ namespace AnlagenBuchhaltung.AnlagenGüter
 					// the degressive method are included.
 					frompart = frompart + " AND year(a.dateAbschreibung)+(Nutzungsdauer-ROUND(100/fpAfaSatz)+1) = "+
 						dbConn.GetDate().Year.ToString()+" AND a.AbschreibungsmethodeID = "+
-						((int)(EnumWrapper) AbschreibungsMethode.degressiv).ToString();
+						((int)AbschreibungsMethode.degressiv).ToString();
 				}
 			}
 

@@ -1345,18 +1345,18 @@ namespace AnlagenBuchhaltung.AnlagenGüter
 				{
 					switch (at.AkVeränderung.ID)
 					{
-						case (int)AkVeränderung.ZuschreibungID:
-						case (int)AkVeränderung.ZugangID:
-						case (int)AkVeränderung.BestandteilID:
+						case AkVeränderung.ZuschreibungID:
+						case AkVeränderung.ZugangID:
+						case AkVeränderung.BestandteilID:
 							wert = wert + at.Einkaufspreis + at.Anschaffungsnebenkosten - at.Preisnachlass;
 							break;
 
-						case (int)AkVeränderung.AbwertungID:
-						case (int)AkVeränderung.AbgangID:
+						case AkVeränderung.AbwertungID:
+						case AkVeränderung.AbgangID:
 							wert = wert - at.Einkaufspreis - at.Anschaffungsnebenkosten + at.Preisnachlass;
 							break;
 
-						case (int)AkVeränderung.TeilabgangID:
+						case AkVeränderung.TeilabgangID:
 							wert = wert - at.Einkaufspreis + at.Anschaffungsnebenkosten - at.Preisnachlass;
 							break;
                     
