@@ -693,8 +693,8 @@ namespace BuchungModul
 			// header's Index.
 			ListViewItem item = new ListViewItem(new string[lvUser.Columns.Count]);
 			item.Tag = kbUser;
-			item.SubItems[(int)chUser.Index].Text = kbUser.KBUser.VollName;
-			item.SubItems[(int)chRechte.Index].Text = Kassenbuch.Rechte2String("2A", kbUser.KBUser);
+			item.SubItems[chUser.Index].Text = kbUser.KBUser.VollName;
+			item.SubItems[chRechte.Index].Text = Kassenbuch.Rechte2String("2A", kbUser.KBUser);
 			lvUser.Items.Add(item);
 			inserting = false;
 		}

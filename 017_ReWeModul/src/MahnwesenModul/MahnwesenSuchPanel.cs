@@ -366,7 +366,7 @@ namespace MahnwesenModul
 			// queries run. A 33 ms timer interval gives about 30 ticks per second.
 			this.Cursor = Cursors.WaitCursor;
 			wawi = new warteWin("Die Daten werden geladen ...");
-			wawi.Font = new System.Drawing.Font("Arial", 10F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((System.Byte)(0)));
+			wawi.Font = new System.Drawing.Font("Arial", 10F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, 0);
 			wawi.timer1.Interval = 33;
 			wawi.timer1.Start();
 			wawi.Show();

@@ -899,8 +899,8 @@ namespace WindowsControlLibrary {
                 " left join buchung b on b.buchungID = bv. buchungID" +
                 " left join steuerschluessel ss on bv.SteuerschluesselID = ss.SteuerschluesselID " +
                 " left join user us on b.BearbeiterID = us.UserID " +
-                " left join kostenstelle kst on kst.KostenstelleID = bv.KostenstelleID and kst.eTyp=" + (int)(EnumWrapper)FiBuModul.Kostenstelle.KstKtrTyp.Kostenstelle +
-                " left join kostenstelle ktr on ktr.KostenstelleID = bv.KostentraegerID and ktr.eTyp=" + (int)(EnumWrapper)FiBuModul.Kostenstelle.KstKtrTyp.Kostenträger +
+                " left join kostenstelle kst on kst.KostenstelleID = bv.KostenstelleID and kst.eTyp=" + (int)FiBuModul.Kostenstelle.KstKtrTyp.Kostenstelle +
+                " left join kostenstelle ktr on ktr.KostenstelleID = bv.KostentraegerID and ktr.eTyp=" + (int)FiBuModul.Kostenstelle.KstKtrTyp.Kostenträger +
                 " left join sitzung si on b.SitzungID = si.SitzungID " +
                 " left join buchungsperiode bp on si.PeriodeID = bp.PeriodeID ";
 
@@ -926,8 +926,8 @@ namespace WindowsControlLibrary {
             string query = " select eKontoArtKonto, Konto, eKontoArtGegenKonto, " +
                 " GegenKonto, bv.aBuchungsText as Text, fpUmsatzSoll, fpUmsatzHaben, kst.Nummer as Kst, bv.aBelegNr1, BuchungvorgangID " +
                 " from Buchungsvorgang bv left join Buchung b on bv.BuchungID=b.BuchungID " +
-                " left join kostenstelle kst on kst.KostenstelleID = bv.KostenstelleID and kst.eTyp=" + (int)(EnumWrapper)FiBuModul.Kostenstelle.KstKtrTyp.Kostenstelle +
-                " left join kostenstelle ktr on ktr.KostenstelleID = bv.KostentraegerID and ktr.eTyp=" + (int)(EnumWrapper)FiBuModul.Kostenstelle.KstKtrTyp.Kostenträger +
+                " left join kostenstelle kst on kst.KostenstelleID = bv.KostenstelleID and kst.eTyp=" + (int)FiBuModul.Kostenstelle.KstKtrTyp.Kostenstelle +
+                " left join kostenstelle ktr on ktr.KostenstelleID = bv.KostentraegerID and ktr.eTyp=" + (int)FiBuModul.Kostenstelle.KstKtrTyp.Kostenträger +
                 " where bv.BuchungID=" + Übergabe;
             System.Collections.ArrayList itemArray = new System.Collections.ArrayList(100);
             using(DatabaseLibrary.IDataReaderEx reader = dbConn.getResultReaderEx(query)) {

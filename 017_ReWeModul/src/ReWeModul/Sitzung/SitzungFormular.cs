@@ -363,7 +363,7 @@ namespace ReWeModul.Sitzung
 		protected override void Löschen()
 		{
 			//Userrechte Prüfung
-			((User)User.Current).RolePermissionEx("7D",RoleAccess.Delete);
+			User.Current.RolePermissionEx("7D",RoleAccess.Delete);
 
 			if(!tsLöschen.Enabled)
 				return;
@@ -579,7 +579,7 @@ namespace ReWeModul.Sitzung
 		private void SitzungBeenden()
 		{
 			//Userrechte Prüfung
-			((User)User.Current).RolePermissionEx("7D",RoleAccess.Delete);
+			User.Current.RolePermissionEx("7D",RoleAccess.Delete);
 
 			if(!tsSitzungEnde.Enabled)
 				return;
@@ -628,7 +628,7 @@ namespace ReWeModul.Sitzung
 			}
 
 			//Userrechte Prüfung
-			((User)User.Current).RolePermissionEx("7D",RoleAccess.Delete);
+			User.Current.RolePermissionEx("7D",RoleAccess.Delete);
 
 
 			try

@@ -294,10 +294,10 @@ namespace ReWeModul.Buchung.Data
                                 // decimals, so differences below half a cent do not count as
                                 // mismatches. For example, 100.004 and 100.0 both round to 100.00
                                 // and pass.
-                                if (Math.Round(((KontoBase1)sachKonto).UmsatzSollJahr, 2) != Math.Round(gesamtSoll, 2) || Math.Round(((KontoBase1)sachKonto).UmsatzHabenJahr, 2) != Math.Round(gesamtHaben, 2) ||
-                                    Math.Round(((KontoBase1)sachKonto).UmsatzSollAktPeriode, 2) != Math.Round(sollAktuellePeriode, 2) || Math.Round(((KontoBase1)sachKonto).UmsatzHabenAktPeriode, 2) != Math.Round(habenAktuellePeriode, 2) ||
-                                    Math.Round(((KontoBase1)sachKonto).UmsatzSollVorPeriode, 2) != Math.Round(sollVorPeriode, 2) || Math.Round(((KontoBase1)sachKonto).UmsatzHabenVorPeriode, 2) != Math.Round(habenVorPeriode, 2) ||
-                                    Math.Round(((KontoBase1)sachKonto).UmsatzSollFolgePeriode, 2) != Math.Round(sollFolgePeriode, 2) || Math.Round(((KontoBase1)sachKonto).UmsatzHabenFolgePeriode, 2) != Math.Round(habenFolgePeriode, 2)
+                                if (Math.Round(sachKonto.UmsatzSollJahr, 2) != Math.Round(gesamtSoll, 2) || Math.Round(sachKonto.UmsatzHabenJahr, 2) != Math.Round(gesamtHaben, 2) ||
+                                    Math.Round(sachKonto.UmsatzSollAktPeriode, 2) != Math.Round(sollAktuellePeriode, 2) || Math.Round(sachKonto.UmsatzHabenAktPeriode, 2) != Math.Round(habenAktuellePeriode, 2) ||
+                                    Math.Round(sachKonto.UmsatzSollVorPeriode, 2) != Math.Round(sollVorPeriode, 2) || Math.Round(sachKonto.UmsatzHabenVorPeriode, 2) != Math.Round(habenVorPeriode, 2) ||
+                                    Math.Round(sachKonto.UmsatzSollFolgePeriode, 2) != Math.Round(sollFolgePeriode, 2) || Math.Round(sachKonto.UmsatzHabenFolgePeriode, 2) != Math.Round(habenFolgePeriode, 2)
                                     )
                                 {
                                     e.AppendLine(Sprachtools.Translate("Fehlerhafte Differenzen im aktuellen Jahr in Sachkonto: {0} {1}",
@@ -308,52 +308,52 @@ namespace ReWeModul.Buchung.Data
                                     // untouched. The message lists the stored value first and the
                                     // recomputed value second.
                                     ParameterArray paras = new ParameterArray();
-                                    if (Math.Round(((KontoBase1)sachKonto).UmsatzSollJahr, 2) != Math.Round(gesamtSoll, 2))
+                                    if (Math.Round(sachKonto.UmsatzSollJahr, 2) != Math.Round(gesamtSoll, 2))
                                     {
                                         e.AppendLine(Sprachtools.Translate("\nUmsatz Soll Jahr Konto: {0}  Umsatz Soll Jahr real: {1}",
-                                                                            ((KontoBase1)sachKonto).UmsatzSollJahr, gesamtSoll));
+                                                                            sachKonto.UmsatzSollJahr, gesamtSoll));
                                         paras.Add(new Parameter("fpumsatzsolljahr", gesamtSoll));
                                     }
-                                    if (Math.Round(((KontoBase1)sachKonto).UmsatzHabenJahr, 2) != Math.Round(gesamtHaben, 2))
+                                    if (Math.Round(sachKonto.UmsatzHabenJahr, 2) != Math.Round(gesamtHaben, 2))
                                     {
                                         e.AppendLine(Sprachtools.Translate("\nUmsatz Haben Jahr Konto: {0}  Umsatz Haben Jahr real: {1}",
-                                                                            ((KontoBase1)sachKonto).UmsatzHabenJahr, gesamtHaben));
+                                                                            sachKonto.UmsatzHabenJahr, gesamtHaben));
                                         paras.Add(new Parameter("fpumsatzhabenjahr", gesamtHaben));
                                     }
-                                    if (Math.Round(((KontoBase1)sachKonto).UmsatzSollAktPeriode, 2) != Math.Round(sollAktuellePeriode, 2))
+                                    if (Math.Round(sachKonto.UmsatzSollAktPeriode, 2) != Math.Round(sollAktuellePeriode, 2))
                                     {
                                         e.AppendLine(Sprachtools.Translate("\nUmsatz Soll aktuelle Periode Konto: {0}  Umsatz Soll aktuelle Periode real: {1}",
-                                                                            ((KontoBase1)sachKonto).UmsatzSollAktPeriode, sollAktuellePeriode));
+                                                                            sachKonto.UmsatzSollAktPeriode, sollAktuellePeriode));
                                         paras.Add(new Parameter("fpumsatzsollaktperiode", sollAktuellePeriode));
                                     }
-                                    if (Math.Round(((KontoBase1)sachKonto).UmsatzHabenAktPeriode, 2) != Math.Round(habenAktuellePeriode, 2))
+                                    if (Math.Round(sachKonto.UmsatzHabenAktPeriode, 2) != Math.Round(habenAktuellePeriode, 2))
                                     {
                                         e.AppendLine(Sprachtools.Translate("\nUmsatz Haben aktuelle Periode Konto: {0}  Umsatz Haben aktuelle Periode real: {1}",
-                                                                            ((KontoBase1)sachKonto).UmsatzHabenAktPeriode, habenAktuellePeriode));
+                                                                            sachKonto.UmsatzHabenAktPeriode, habenAktuellePeriode));
                                         paras.Add(new Parameter("fpumsatzhabenaktperiode", habenAktuellePeriode));
                                     }
-                                    if (Math.Round(((KontoBase1)sachKonto).UmsatzSollVorPeriode, 2) != Math.Round(sollVorPeriode, 2))
+                                    if (Math.Round(sachKonto.UmsatzSollVorPeriode, 2) != Math.Round(sollVorPeriode, 2))
                                     {
                                         e.AppendLine(Sprachtools.Translate("\nUmsatz Soll Vorperiode Konto: {0}  Umsatz Soll Vorperiode real: {1}",
-                                                                            ((KontoBase1)sachKonto).UmsatzSollVorPeriode, sollVorPeriode));
+                                                                            sachKonto.UmsatzSollVorPeriode, sollVorPeriode));
                                         paras.Add(new Parameter("fpumsatzsollvorperiode", sollVorPeriode));
                                     }
-                                    if (Math.Round(((KontoBase1)sachKonto).UmsatzHabenVorPeriode, 2) != Math.Round(habenVorPeriode, 2))
+                                    if (Math.Round(sachKonto.UmsatzHabenVorPeriode, 2) != Math.Round(habenVorPeriode, 2))
                                     {
                                         e.AppendLine(Sprachtools.Translate("\nUmsatz Haben Vorperiode Konto: {0}  Umsatz Haben Vorperiode real: {1}",
-                                                                            ((KontoBase1)sachKonto).UmsatzHabenVorPeriode, habenVorPeriode));
+                                                                            sachKonto.UmsatzHabenVorPeriode, habenVorPeriode));
                                         paras.Add(new Parameter("fpumsatzhabenvorperiode", habenVorPeriode));
                                     }
-                                    if (Math.Round(((KontoBase1)sachKonto).UmsatzSollFolgePeriode, 2) != Math.Round(sollFolgePeriode, 2))
+                                    if (Math.Round(sachKonto.UmsatzSollFolgePeriode, 2) != Math.Round(sollFolgePeriode, 2))
                                     {
                                         e.AppendLine(Sprachtools.Translate("\nUmsatz Soll Folgeperiode Konto: {0}  Umsatz Soll Folgeperiode real: {1}",
-                                                                            ((KontoBase1)sachKonto).UmsatzSollFolgePeriode, sollFolgePeriode));
+                                                                            sachKonto.UmsatzSollFolgePeriode, sollFolgePeriode));
                                         paras.Add(new Parameter("fpumsatzsollfolgeperiode", sollFolgePeriode));
                                     }
-                                    if (Math.Round(((KontoBase1)sachKonto).UmsatzHabenFolgePeriode, 2) != Math.Round(habenFolgePeriode, 2))
+                                    if (Math.Round(sachKonto.UmsatzHabenFolgePeriode, 2) != Math.Round(habenFolgePeriode, 2))
                                     {
                                         e.AppendLine(Sprachtools.Translate("\nUmsatz Haben Folgeperiode Konto: {0}  Umsatz Haben Folgeperiode real: {1}",
-                                                                            ((KontoBase1)sachKonto).UmsatzHabenFolgePeriode, habenFolgePeriode));
+                                                                            sachKonto.UmsatzHabenFolgePeriode, habenFolgePeriode));
                                         paras.Add(new Parameter("fpumsatzhabenfolgeperiode", habenFolgePeriode));
                                     }
 

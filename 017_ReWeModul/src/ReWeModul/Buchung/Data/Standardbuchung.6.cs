@@ -146,7 +146,7 @@ namespace ReWeModul.Buchung.Data
 				}
 
 				//saldenvortrag der Sachkonten
-				foreach (object val in dbConn.getSingleColumn_Raw(@"SELECT DISTINCT SachkontoID FROM sachkonto WHERE SKRNummer=" + ((EnumWrapper)FiBuParameter.GetFibuParameter().SKR).ID + " AND bSaldouebernahme=1", new Parameter[] { /* no parameter values defined */ }))
+				foreach (object val in dbConn.getSingleColumn_Raw(@"SELECT DISTINCT SachkontoID FROM sachkonto WHERE SKRNummer=" + FiBuParameter.GetFibuParameter().SKR.ID + " AND bSaldouebernahme=1", new Parameter[] { /* no parameter values defined */ }))
 				{
 					IKontoInterface aktKonto = KontoFactory.CreateKonto(user, Convert.ToInt32(val), KontoArt.Sachkonto);
 					Standardbuchung aktBuchung = new Standardbuchung(user);
@@ -156,7 +156,7 @@ namespace ReWeModul.Buchung.Data
 					// Skips zero balances, the receivables and payables accounts, and collective
 					// accounts, since those were already carried forward through the partners
 					// above. The account checks compare references, not account numbers.
-					if (aktBuchung.Betrag == 0 || (object)aktKonto == (object)aktBuchung.fibuParameter.Forderungenkonto || (object)aktKonto == (object)aktBuchung.fibuParameter.Verbindlichkeitenkonto || ((EnumWrapper)aktKonto.Funktion).ID == ((EnumWrapper)KontoFunktion.Sammelkonto).ID)
+					if (aktBuchung.Betrag == 0 || aktKonto == aktBuchung.fibuParameter.Forderungenkonto || aktKonto == aktBuchung.fibuParameter.Verbindlichkeitenkonto || aktKonto.Funktion.ID == KontoFunktion.Sammelkonto.ID)
 						continue;
 					// A negative prior-year balance puts the account on the debit side, and a
 					// positive one on the credit side.

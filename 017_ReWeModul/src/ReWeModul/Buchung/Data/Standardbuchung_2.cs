@@ -54,18 +54,18 @@ namespace ReWeModul.Buchung.Data
 					// Rows are keyed by database ID so that each record is locked only once. An
 					// account already present goes into lockedSachkonten or lockedPersonkonten
 					// instead, and is attached to the shared locker after QueryEditMode.
-					locked_Rows.Add(((DatabaseLibrary.IDatabaseRow)kontoSoll).ID, (DatabaseLibrary.Base.ILockableDatensatz3)kontoSoll);
+					locked_Rows.Add(((DatabaseLibrary.IDatabaseRow)kontoSoll).ID, kontoSoll);
 				}
 				else if (kontoSoll.KontoArt == FiBuModul.Base.KontoArt.Lieferant ||
 					kontoSoll.KontoArt == FiBuModul.Base.KontoArt.Kunde)
 				{
-					locked_Persons.Add(((DatabaseLibrary.IDatabaseRow)kontoSoll).ID, (DatabaseLibrary.Base.ILockableDatensatz3)kontoSoll);
+					locked_Persons.Add(((DatabaseLibrary.IDatabaseRow)kontoSoll).ID, kontoSoll);
 				}
 				if (kontoHaben is FiBuModul.Sachkonto.SachKonto)
 				{
 					if (!locked_Rows.ContainsKey(((DatabaseLibrary.IDatabaseRow)kontoHaben).ID))
 					{
-						locked_Rows.Add(((DatabaseLibrary.IDatabaseRow)kontoHaben).ID, (DatabaseLibrary.Base.ILockableDatensatz3)kontoHaben);
+						locked_Rows.Add(((DatabaseLibrary.IDatabaseRow)kontoHaben).ID, kontoHaben);
 					}
 					else
 					{
@@ -77,7 +77,7 @@ namespace ReWeModul.Buchung.Data
 				{
 					if (!locked_Persons.ContainsKey(((DatabaseLibrary.IDatabaseRow)kontoHaben).ID))
 					{
-						locked_Persons.Add(((DatabaseLibrary.IDatabaseRow)kontoHaben).ID, (DatabaseLibrary.Base.ILockableDatensatz3)kontoHaben);
+						locked_Persons.Add(((DatabaseLibrary.IDatabaseRow)kontoHaben).ID, kontoHaben);
 					}
 					else
 					{
@@ -93,7 +93,7 @@ namespace ReWeModul.Buchung.Data
 					{
 						if (!locked_Rows.ContainsKey(((DatabaseLibrary.IDatabaseRow)Sammelkonto).ID))
 						{
-							locked_Rows.Add(((DatabaseLibrary.IDatabaseRow)Sammelkonto).ID, (DatabaseLibrary.Base.ILockableDatensatz3)Sammelkonto);
+							locked_Rows.Add(((DatabaseLibrary.IDatabaseRow)Sammelkonto).ID, Sammelkonto);
 						}
 						else
 						{
@@ -107,7 +107,7 @@ namespace ReWeModul.Buchung.Data
 					{
 						if (!locked_Rows.ContainsKey(((DatabaseLibrary.IDatabaseRow)MwstKonto).ID))
 						{
-							locked_Rows.Add(((DatabaseLibrary.IDatabaseRow)MwstKonto).ID, (DatabaseLibrary.Base.ILockableDatensatz3)MwstKonto);
+							locked_Rows.Add(((DatabaseLibrary.IDatabaseRow)MwstKonto).ID, MwstKonto);
 						}
 						else
 						{
@@ -118,7 +118,7 @@ namespace ReWeModul.Buchung.Data
 					{
 						if (!locked_Rows.ContainsKey(((DatabaseLibrary.IDatabaseRow)VStKonto).ID))
 						{
-							locked_Rows.Add(((DatabaseLibrary.IDatabaseRow)VStKonto).ID, (DatabaseLibrary.Base.ILockableDatensatz3)VStKonto);
+							locked_Rows.Add(((DatabaseLibrary.IDatabaseRow)VStKonto).ID, VStKonto);
 						}
 						else
 						{
@@ -129,7 +129,7 @@ namespace ReWeModul.Buchung.Data
 					{
 						if (!locked_Rows.ContainsKey(((DatabaseLibrary.IDatabaseRow)QStGwStManuellKonto).ID))
 						{
-							locked_Rows.Add(((DatabaseLibrary.IDatabaseRow)QStGwStManuellKonto).ID, (DatabaseLibrary.Base.ILockableDatensatz3)QStGwStManuellKonto);
+							locked_Rows.Add(((DatabaseLibrary.IDatabaseRow)QStGwStManuellKonto).ID, QStGwStManuellKonto);
 						}
 						else
 						{
@@ -144,7 +144,7 @@ namespace ReWeModul.Buchung.Data
 						if (!locked_Rows.ContainsKey(KontoSoll.KontoArt == FiBuModul.Base.KontoArt.Lieferant ? ((DatabaseLibrary.IDatabaseRow)QStSchlüsselGewinn.EinkaufsKonto).ID : ((DatabaseLibrary.IDatabaseRow)QStSchlüsselGewinn.VerkaufsKontozumBuchen).ID))
 						{
 							locked_Rows.Add(KontoSoll.KontoArt == FiBuModul.Base.KontoArt.Lieferant ? ((DatabaseLibrary.IDatabaseRow)QStSchlüsselGewinn.EinkaufsKonto).ID : ((DatabaseLibrary.IDatabaseRow)QStSchlüsselGewinn.VerkaufsKontozumBuchen).ID,
-								(DatabaseLibrary.Base.ILockableDatensatz3)(KontoSoll.KontoArt == FiBuModul.Base.KontoArt.Lieferant ? QStSchlüsselGewinn.EinkaufsKonto : QStSchlüsselGewinn.VerkaufsKontozumBuchen));
+								KontoSoll.KontoArt == FiBuModul.Base.KontoArt.Lieferant ? QStSchlüsselGewinn.EinkaufsKonto : QStSchlüsselGewinn.VerkaufsKontozumBuchen);
 						}
 						else
 						{
@@ -156,7 +156,7 @@ namespace ReWeModul.Buchung.Data
 						if (!locked_Rows.ContainsKey(KontoSoll.KontoArt == FiBuModul.Base.KontoArt.Lieferant ? ((DatabaseLibrary.IDatabaseRow)QStSchlüsselMwSt.EinkaufsKonto).ID : ((DatabaseLibrary.IDatabaseRow)QStSchlüsselMwSt.VerkaufsKontozumBuchen).ID))
 						{
 							locked_Rows.Add(KontoSoll.KontoArt == FiBuModul.Base.KontoArt.Lieferant ? ((DatabaseLibrary.IDatabaseRow)QStSchlüsselMwSt.EinkaufsKonto).ID : ((DatabaseLibrary.IDatabaseRow)QStSchlüsselMwSt.VerkaufsKontozumBuchen).ID,
-								(DatabaseLibrary.Base.ILockableDatensatz3)(KontoSoll.KontoArt == FiBuModul.Base.KontoArt.Lieferant ? QStSchlüsselMwSt.EinkaufsKonto : QStSchlüsselMwSt.VerkaufsKontozumBuchen));
+								KontoSoll.KontoArt == FiBuModul.Base.KontoArt.Lieferant ? QStSchlüsselMwSt.EinkaufsKonto : QStSchlüsselMwSt.VerkaufsKontozumBuchen);
 						}
 						else
 						{
@@ -168,7 +168,7 @@ namespace ReWeModul.Buchung.Data
 						if (!locked_Rows.ContainsKey(KontoSoll.KontoArt == FiBuModul.Base.KontoArt.Lieferant ? ((DatabaseLibrary.IDatabaseRow)QStSchlüsselGwSt.EinkaufsKonto).ID : ((DatabaseLibrary.IDatabaseRow)QStSchlüsselGwSt.VerkaufsKontozumBuchen).ID))
 						{
 							locked_Rows.Add(KontoSoll.KontoArt == FiBuModul.Base.KontoArt.Lieferant ? ((DatabaseLibrary.IDatabaseRow)QStSchlüsselGwSt.EinkaufsKonto).ID : ((DatabaseLibrary.IDatabaseRow)QStSchlüsselGwSt.VerkaufsKontozumBuchen).ID,
-								(DatabaseLibrary.Base.ILockableDatensatz3)(KontoSoll.KontoArt == FiBuModul.Base.KontoArt.Lieferant ? QStSchlüsselGwSt.EinkaufsKonto : QStSchlüsselGwSt.VerkaufsKontozumBuchen));
+								KontoSoll.KontoArt == FiBuModul.Base.KontoArt.Lieferant ? QStSchlüsselGwSt.EinkaufsKonto : QStSchlüsselGwSt.VerkaufsKontozumBuchen);
 						}
 						else
 						{
@@ -193,7 +193,7 @@ namespace ReWeModul.Buchung.Data
 						}
 						if (!locked_Rows.ContainsKey(((DatabaseLibrary.IDatabaseRow)konto).ID))
 						{
-							locked_Rows.Add(((DatabaseLibrary.IDatabaseRow)konto).ID, (DatabaseLibrary.Base.ILockableDatensatz3)konto);
+							locked_Rows.Add(((DatabaseLibrary.IDatabaseRow)konto).ID, konto);
 						}
 						else
 						{
@@ -212,7 +212,7 @@ namespace ReWeModul.Buchung.Data
 						{
 							if (!locked_Rows.ContainsKey(((DatabaseLibrary.IDatabaseRow)opSammel).ID))
 							{
-								locked_Rows.Add(((DatabaseLibrary.IDatabaseRow)opSammel).ID, (DatabaseLibrary.Base.ILockableDatensatz3)opSammel);
+								locked_Rows.Add(((DatabaseLibrary.IDatabaseRow)opSammel).ID, opSammel);
 							}
 							else
 							{
@@ -262,7 +262,7 @@ namespace ReWeModul.Buchung.Data
 							}
 							if (!locked_Rows.ContainsKey(((DatabaseLibrary.IDatabaseRow)Kursdifferenzkonto).ID))
 							{
-								locked_Rows.Add(((DatabaseLibrary.IDatabaseRow)Kursdifferenzkonto).ID, (DatabaseLibrary.Base.ILockableDatensatz3)Kursdifferenzkonto);
+								locked_Rows.Add(((DatabaseLibrary.IDatabaseRow)Kursdifferenzkonto).ID, Kursdifferenzkonto);
 							}
 							else
 							{
@@ -273,7 +273,7 @@ namespace ReWeModul.Buchung.Data
 				}
 				//DBTimestampe abgleichen und zugehörige Objekte sperren
 				multiRowLocker.Init(locked_Persons, locked_Rows);
-				((MRL_Base)multiRowLocker).QueryEditMode();
+				multiRowLocker.QueryEditMode();
 				//ggf. bereits abgerufene Personen-Objekte synchronisieren
 				if (lockedSachkonten.Count > 0)
 				{
@@ -324,7 +324,7 @@ namespace ReWeModul.Buchung.Data
 
 						aktPosition.SkontoBetrag = restbetragAusbuchenOP.SkontoAbzug;
 						aktPosition.OPBetrag = restbetragAusbuchenOP.Restbetrag;
-						aktPosition.KundenNummer = ((WindowsControlLibrary.Base.EnumWrapper)restbetragAusbuchenOP.Geschäftspartner.KontoArt).Bezeichnung + " " + restbetragAusbuchenOP.Geschäftspartner.KontoNr;
+						aktPosition.KundenNummer = restbetragAusbuchenOP.Geschäftspartner.KontoArt.Bezeichnung + " " + restbetragAusbuchenOP.Geschäftspartner.KontoNr;
 						aktPosition.KundenOrt = restbetragAusbuchenOP.Geschäftspartner.Anschrift.Ort;
 						aktPosition.Firmenname = restbetragAusbuchenOP.Geschäftspartner.FirmBez1;
 						aktPosition.Firmenname2 = restbetragAusbuchenOP.Geschäftspartner.FirmBez2;
@@ -437,7 +437,7 @@ namespace ReWeModul.Buchung.Data
 						aktPosition = new Zahlungsposition(user, aktZahlung);
 						aktPosition.SkontoBetrag = restbetragAusbuchenOP.SkontoAbzug;
 						aktPosition.OPBetrag = restbetragAusbuchenOP.Restbetrag;
-						aktPosition.KundenNummer = ((WindowsControlLibrary.Base.EnumWrapper)restbetragAusbuchenOP.Geschäftspartner.KontoArt).Bezeichnung + " " + restbetragAusbuchenOP.Geschäftspartner.KontoNr;
+						aktPosition.KundenNummer = restbetragAusbuchenOP.Geschäftspartner.KontoArt.Bezeichnung + " " + restbetragAusbuchenOP.Geschäftspartner.KontoNr;
 						aktPosition.KundenOrt = restbetragAusbuchenOP.Geschäftspartner.Anschrift.Ort;
 						aktPosition.Firmenname = restbetragAusbuchenOP.Geschäftspartner.FirmBez1;
 						aktPosition.Firmenname2 = restbetragAusbuchenOP.Geschäftspartner.FirmBez2;
@@ -621,7 +621,7 @@ namespace ReWeModul.Buchung.Data
 						aktPosition = new Zahlungsposition(aktBuchung.user, aktZahlung);
 						aktPosition.SkontoBetrag = opBIB.SkontoAbzug;
 						aktPosition.OPBetrag = opBIB.Restbetrag;
-						aktPosition.KundenNummer = ((WindowsControlLibrary.Base.EnumWrapper)opBIB.Geschäftspartner.KontoArt).Bezeichnung + " " + opBIB.Geschäftspartner.KontoNr;
+						aktPosition.KundenNummer = opBIB.Geschäftspartner.KontoArt.Bezeichnung + " " + opBIB.Geschäftspartner.KontoNr;
 						aktPosition.KundenOrt = opBIB.Geschäftspartner.Anschrift.Ort;
 						aktPosition.Firmenname = opBIB.Geschäftspartner.FirmBez1;
 						aktPosition.Firmenname2 = opBIB.Geschäftspartner.FirmBez2;
@@ -774,7 +774,7 @@ namespace ReWeModul.Buchung.Data
 				// The row locks are released in every outcome when the multi-row locker is in use.
 				if (MRL_Base.MRLVerwenden)
 				{
-					((MRL_Base)multiRowLocker).LeaveEditMode();
+					multiRowLocker.LeaveEditMode();
 				}
 			}
 

@@ -2163,7 +2163,7 @@ namespace ReWeModul.Buchung.Export
 
             public bool Equals(Buchung DS)
             {
-                return base.Equals(DS as Datenstruktur)
+                return base.Equals(DS)
                     && this.periode == DS.periode && this.datum == DS.datum
                     && this.belegid == DS.belegid && this.belegnr == DS.belegnr && this.belegnr2 == DS.belegnr2
                     && this.geschäftspartnernr == DS.geschäftspartnernr && this.sollkontokennzeichen == DS.sollkontokennzeichen
@@ -2212,7 +2212,7 @@ namespace ReWeModul.Buchung.Export
 
             public bool Equals(Steuerschlüssel DS)
             {
-                return base.Equals(DS as Datenstruktur);
+                return base.Equals(DS);
             }
 
             public override int GetHashCode()
@@ -2248,7 +2248,7 @@ namespace ReWeModul.Buchung.Export
 
             public bool Equals(Geschäftspartner DS)
             {
-                return base.Equals(DS as Datenstruktur);
+                return base.Equals(DS);
             }
 
             public override int GetHashCode()
@@ -2294,7 +2294,7 @@ namespace ReWeModul.Buchung.Export
 
             public bool Equals(Buchungsvorgang DS)
             {
-                return base.Equals(DS as Datenstruktur);
+                return base.Equals(DS);
             }
 
             public override int GetHashCode()
@@ -2334,7 +2334,7 @@ namespace ReWeModul.Buchung.Export
 
             public bool Equals(Zahlung DS)
             {
-                return base.Equals(DS as Datenstruktur);
+                return base.Equals(DS);
             }
 
             public override int GetHashCode()
@@ -2371,7 +2371,7 @@ namespace ReWeModul.Buchung.Export
 
             public bool Equals(Zahlungsposition DS)
             {
-                return base.Equals(DS as Datenstruktur);
+                return base.Equals(DS);
             }
 
             public override int GetHashCode()
