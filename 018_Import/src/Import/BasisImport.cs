@@ -1173,12 +1173,12 @@ namespace Import
 
                 if (values == "N")
                 {
-                    int j = (int)(((EnumWrapper)BruttoNetto.Netto).ID);
+                    int j = BruttoNetto.Netto.ID;
                     s = j.ToString();
                 }
                 else if (values == "B")
                 {
-                    s = ((int)(((EnumWrapper)BruttoNetto.Brutto).ID)).ToString();
+                    s = BruttoNetto.Brutto.ID.ToString();
                 }
                 else
                 {
@@ -1190,19 +1190,19 @@ namespace Import
                 if (values == "0")
                 {
                     // Codes 1 and 4 share a payment method, and so do 3 and 5.
-                    s = "'" + ((int)(((EnumWrapper)FiBuModul.Base.ZahlungsArt.Kein).ID)) + "'";
+                    s = "'" + FiBuModul.Base.ZahlungsArt.Kein.ID + "'";
                 }
                 else if (values == "1" || values == "4")
                 {
-                    s = "'" + ((int)(((EnumWrapper)FiBuModul.Base.ZahlungsArt.Lastschrift).ID)) + "'";
+                    s = "'" + FiBuModul.Base.ZahlungsArt.Lastschrift.ID + "'";
                 }
                 else if (values == "2")
                 {
-                    s = "'" + ((int)(((EnumWrapper)FiBuModul.Base.ZahlungsArt.Scheck).ID)) + "'";
+                    s = "'" + FiBuModul.Base.ZahlungsArt.Scheck.ID + "'";
                 }
                 else if (values == "3" || values == "5")
                 {
-                    s = "'" + ((int)(((EnumWrapper)FiBuModul.Base.ZahlungsArt.Überweisung).ID)) + "'";
+                    s = "'" + FiBuModul.Base.ZahlungsArt.Überweisung.ID + "'";
                 }
 
                 else
@@ -1255,13 +1255,13 @@ namespace Import
             string s =null;
             if (nummer == "kunden")
             {
-                s = dbConn.gettext("select count(*) from " + tablename + " where etyp='" + (int)(((EnumWrapper)FiBuModul.Base.GeschäftspartnerTyp.Kunde).ID) + "'");
+                s = dbConn.gettext("select count(*) from " + tablename + " where etyp='" + FiBuModul.Base.GeschäftspartnerTyp.Kunde.ID + "'");
                
                 
             }
             else if (nummer == "lieferanten")
             {
-                s = dbConn.gettext("select count(*) from " + tablename + " where etyp='" + (int)(((EnumWrapper)FiBuModul.Base.GeschäftspartnerTyp.Lieferant).ID) + "'");
+                s = dbConn.gettext("select count(*) from " + tablename + " where etyp='" + FiBuModul.Base.GeschäftspartnerTyp.Lieferant.ID + "'");
                 
             }
             else 
@@ -1771,14 +1771,14 @@ namespace Import
                     {
                         // SortedList.Add throws on a duplicate text, so two rows with the same
                         // salutation or title text abort the rest of the loading.
-                        sl1.Add((string)reader.GetString(1), (int)reader.GetInt32(0));
+                        sl1.Add(reader.GetString(1), reader.GetInt32(0));
                     }
                 }
                 using (DataReaderEx reader2 = conn.getResultReaderEx("SELECT TitelID,aTitel FROM Titel"))
                 {
                     while (reader2.Read())
                     {
-                        sl2.Add((string)reader2.GetString(1), (int)reader2.GetInt32(0));
+                        sl2.Add(reader2.GetString(1), reader2.GetInt32(0));
                     }
                 }
                 

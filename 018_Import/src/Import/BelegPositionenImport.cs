@@ -1070,47 +1070,47 @@ namespace Import
         {
             if (dkz.IndexOf("FF") != -1) 
             {
-                return ((EnumWrapper)WindowsControlLibrary.Belege.FormatPositionsTyp.Seitenumbruch).ID;
+                return WindowsControlLibrary.Belege.FormatPositionsTyp.Seitenumbruch.ID;
             }
             else if (dkz.IndexOf("SZ") != -1)   
             {
-                return ((EnumWrapper)WindowsControlLibrary.Belege.FormatPositionsTyp.Zwischensumme).ID;
+                return WindowsControlLibrary.Belege.FormatPositionsTyp.Zwischensumme.ID;
             }
             else if (dkz.IndexOf("SL") != -1) 
             {
-                return ((EnumWrapper)WindowsControlLibrary.Belege.FormatPositionsTyp.Zwischensumme).ID;
+                return WindowsControlLibrary.Belege.FormatPositionsTyp.Zwischensumme.ID;
             }
             else if (dkz.IndexOf("S1") != -1)
             {
-                return ((EnumWrapper)WindowsControlLibrary.Belege.FormatPositionsTyp.Zwischensumme).ID;
+                return WindowsControlLibrary.Belege.FormatPositionsTyp.Zwischensumme.ID;
             }
             else if (dkz.IndexOf("S2") != -1) 
             {
-                return ((EnumWrapper)WindowsControlLibrary.Belege.FormatPositionsTyp.Zwischensumme).ID;
+                return WindowsControlLibrary.Belege.FormatPositionsTyp.Zwischensumme.ID;
             }
             else if (dkz.IndexOf("S3") != -1)
             {
-                return ((EnumWrapper)WindowsControlLibrary.Belege.FormatPositionsTyp.Zwischensumme).ID;
+                return WindowsControlLibrary.Belege.FormatPositionsTyp.Zwischensumme.ID;
             }
             else if (dkz.IndexOf("S4") != -1)
             {
-                return ((EnumWrapper)WindowsControlLibrary.Belege.FormatPositionsTyp.Zwischensumme).ID;
+                return WindowsControlLibrary.Belege.FormatPositionsTyp.Zwischensumme.ID;
             }
             else if (dkz.IndexOf("S5") != -1)
             {
-                return ((EnumWrapper)WindowsControlLibrary.Belege.FormatPositionsTyp.Zwischensumme).ID;
+                return WindowsControlLibrary.Belege.FormatPositionsTyp.Zwischensumme.ID;
             }
             else if (dkz.IndexOf("S6") != -1)
             {
-                return ((EnumWrapper)WindowsControlLibrary.Belege.FormatPositionsTyp.Zwischensumme).ID;
+                return WindowsControlLibrary.Belege.FormatPositionsTyp.Zwischensumme.ID;
             }
             else if (dkz.IndexOf("S7") != -1)
             {
-                return ((EnumWrapper)WindowsControlLibrary.Belege.FormatPositionsTyp.Zwischensumme).ID;
+                return WindowsControlLibrary.Belege.FormatPositionsTyp.Zwischensumme.ID;
             }
             else if (dkz.IndexOf("S8") != -1)
             {
-                return ((EnumWrapper)WindowsControlLibrary.Belege.FormatPositionsTyp.Zwischensumme).ID;
+                return WindowsControlLibrary.Belege.FormatPositionsTyp.Zwischensumme.ID;
             }
             else
             {

@@ -1218,7 +1218,7 @@ using WindowsControlLibrary.BaseControls;
             string zeilelesen = "";            
             while(zeilelesen != null)
             {
-                zeilelesen = (string)leseconfig.ReadLine();
+                zeilelesen = leseconfig.ReadLine();
                 if(((zeilelesen == null)) || (zeilelesen == ""))
                 {
                     break;
@@ -1240,7 +1240,7 @@ using WindowsControlLibrary.BaseControls;
             System.IO.StreamReader leseconfig = new System.IO.StreamReader(pfadconfig.ToString(), Encoding.GetEncoding(1252));
             while (zeilelesen != null)
             {
-                zeilelesen = (string)leseconfig.ReadLine();
+                zeilelesen = leseconfig.ReadLine();
                 if (zeilelesen == null)
                 {
                     break;

@@ -118,7 +118,7 @@ namespace Import
 								DatenbankqueryKundenpreise.Append(",");
 								DatenbankqueryKundenpreise.Append(kunde.neuID);
 								DatenbankqueryKundenpreise.Append(",");
-								DatenbankqueryKundenpreise.Append((int)1);
+								DatenbankqueryKundenpreise.Append(1);
 								DatenbankqueryKundenpreise.Append(",");
 								if (list[i,13]=="0")	{ DatenbankqueryKundenpreise.Append("'"+1+"'"); }
 								else					{ DatenbankqueryKundenpreise.Append("'"+list[i,13].Replace("'","''")+"'");}
@@ -132,7 +132,7 @@ namespace Import
 								DatenbankqueryKundenpreise.Append(",");
 								DatenbankqueryKundenpreise.Append(PPS_WE_Tage);
 								DatenbankqueryKundenpreise.Append(",");
-								DatenbankqueryKundenpreise.Append(((EnumWrapper)WaWiBereich.Verkauf).ID);
+								DatenbankqueryKundenpreise.Append(WaWiBereich.Verkauf.ID);
 
 								DatenbankqueryKundenpreise = FieldContentsAppend(DatenbankqueryKundenpreise,0,i);
 								

@@ -113,7 +113,7 @@ namespace Import
 				while (reader.Read())
 				{
 					string a;
-					a = (string)reader.GetString("aVorwahl");
+					a = reader.GetString("aVorwahl");
 					vorwahl.Add(a, "1");
 				}
 			}
@@ -153,7 +153,7 @@ namespace Import
 
                                 do
                                 {
-                                    Nummerdb = dbConn.gettext("select kundenid from kunden where nummer='" + ArNrZ + "' and etyp=" + ((EnumWrapper)FiBuModul.Base.GeschäftspartnerTyp.Lieferant).ID);
+                                    Nummerdb = dbConn.gettext("select kundenid from kunden where nummer='" + ArNrZ + "' and etyp=" + FiBuModul.Base.GeschäftspartnerTyp.Lieferant.ID);
                                     if (Nummerdb != null)
                                         ArNrZ++;
                                 } while (Nummerdb != null);
@@ -172,7 +172,7 @@ namespace Import
 						{
 							try
 							{
-								i = (Info)Zuordnung("L", list[num, 1]);
+								i = Zuordnung("L", list[num, 1]);
 								artnrNeu = i.Text;
 							}
 							catch
@@ -313,15 +313,15 @@ namespace Import
 								DatenbankqueryLieferanten.Append("NULL");
 								DatenbankqueryLieferanten.Append(",");
 							}
-							DatenbankqueryLieferanten.Append("'" + ((EnumWrapper)FiBuModul.Base.LieferantenTyp.Lieferant).ID + "'");
+							DatenbankqueryLieferanten.Append("'" + FiBuModul.Base.LieferantenTyp.Lieferant.ID + "'");
 							DatenbankqueryLieferanten.Append(",");
-							DatenbankqueryLieferanten.Append("'" + ((EnumWrapper)FiBuModul.Base.GeschäftspartnerTyp.Lieferant).ID + "'");
+							DatenbankqueryLieferanten.Append("'" + FiBuModul.Base.GeschäftspartnerTyp.Lieferant.ID + "'");
 							DatenbankqueryLieferanten.Append(",");
 
 							artnrNeu = Enum("ZA", list[num, 54]);
 							DatenbankqueryLieferanten.Append(artnrNeu);
 							DatenbankqueryLieferanten.Append(",");
-							i = (Info)Zuordnung("Z", list[num, 2]);
+							i = Zuordnung("Z", list[num, 2]);
 							DatenbankqueryLieferanten.Append(i.neuID);
 							DatenbankqueryLieferanten.Append(",");
 
@@ -379,7 +379,7 @@ namespace Import
 							DatenbankqueryLieferanten.Append(",");
 							if (artnrNeu == "/\r\n")
 								artnrNeu = "";
-							i = (Info)Zuordnung("PO", "#004" + nu + list[num, 1]);
+							i = Zuordnung("PO", "#004" + nu + list[num, 1]);
 							if (i.neuID != "NULL")
 							{
 								artnrNeu = GetZusatztext(i.neuID, false, artnrNeu);
@@ -734,7 +734,7 @@ namespace Import
 				if (landname == null)
 					landid = "-1";
 				else
-					landid = (string)dbConn.gettext("select landid from land where aLandname='" + DatabaseLibrary.DbTools.Escape(landname.ToString()) + "'");
+					landid = dbConn.gettext("select landid from land where aLandname='" + DatabaseLibrary.DbTools.Escape(landname.ToString()) + "'");
 			}
 			else
 				landid = "-1";

@@ -122,7 +122,7 @@ namespace Import
 								DatenbankqueryLieferantenpreise.Append(",");
 								DatenbankqueryLieferantenpreise.Append(PPS_WE_Tage);
 								DatenbankqueryLieferantenpreise.Append(",");
-								DatenbankqueryLieferantenpreise.Append(((EnumWrapper)WaWiBereich.Einkauf).ID);
+								DatenbankqueryLieferantenpreise.Append(WaWiBereich.Einkauf.ID);
 
 								// Artikelstammdatenfelder
 								DatenbankqueryLieferantenpreise = FieldContentsAppend(DatenbankqueryLieferantenpreise,0,i);

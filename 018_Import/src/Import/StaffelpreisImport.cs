@@ -139,7 +139,7 @@ namespace Import
 								DatenbankqueryStaffelpreise.Append(",");
 								DatenbankqueryStaffelpreise.Append(MengeAlsZahl(hilf[0].Trim('\x007F').Replace(',','.')));
 								DatenbankqueryStaffelpreise.Append(",");
-								DatenbankqueryStaffelpreise.Append(((EnumWrapper)WaWiBereich.Verkauf).ID);
+								DatenbankqueryStaffelpreise.Append(WaWiBereich.Verkauf.ID);
 								DatenbankqueryStaffelpreise.Append(",");
 								DatenbankqueryStaffelpreise.Append(PPS_WE_Tage);
 								DatenbankqueryStaffelpreise.Append(",");

@@ -217,7 +217,7 @@ namespace Import
                                 string text1 = null;
                                 do
                                 {
-                                    string a = this.dbConn.gettext("select kundenid from kunden where nummer='" + this.ArNrZ + "' and etyp=" + ((EnumWrapper)GeschäftspartnerTyp.Kunde).ID);
+                                    string a = this.dbConn.gettext("select kundenid from kunden where nummer='" + this.ArNrZ + "' and etyp=" + GeschäftspartnerTyp.Kunde.ID);
                                     if (a != null)
                                         ++this.ArNrZ;
                                     text1 = a;
@@ -404,7 +404,7 @@ namespace Import
                                 DatenbankqueryKunden.Append("NULL");
                                 DatenbankqueryKunden.Append(",");
                             }
-                            DatenbankqueryKunden.Append("'" + ((EnumWrapper)GeschäftspartnerTyp.Kunde).ID + "'");
+                            DatenbankqueryKunden.Append("'" + GeschäftspartnerTyp.Kunde.ID + "'");
                             DatenbankqueryKunden.Append(",");
                             /////////////////Zahlungsbedingung
                             this.i = this.Zuordnung("Z", this.list[index, 23]);
