@@ -299,7 +299,7 @@ namespace Fenvito.Customizing
 		private void SynapsePicker_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
 			// KeyPreview is on, so Escape reaches the form even when the tree has focus.
-			if ( (int)e.KeyChar == 27 )	// ESC
+			if (e.KeyChar == 27 )	// ESC
 				this.bCancel.PerformClick();	
 		}
 		
