@@ -377,7 +377,7 @@ namespace Zahlungsverkehr
 					// With Zahlvorschlag zero only the net due date is compared; otherwise either
 					// discount date within the lead window also qualifies an item, and the net due
 					// date is still checked against the later limit.
-					if ( (int)aktZahlParameter.Zahlvorschlag == 0 ) {
+					if (aktZahlParameter.Zahlvorschlag == 0 ) {
 						fullQuerry += @" and (op.dateFaelligOhneSK <= '" 
 							+ DB_Connection.DateToDBString(datumm30Tag) 
 							+ @"' or op.dateFaelligOhneSK <= '" + DB_Connection.DateToDBString(DatummRuheMonat) + "')";

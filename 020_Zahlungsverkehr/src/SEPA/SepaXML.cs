@@ -432,7 +432,7 @@ namespace Zahlungsverkehr.SEPA
                 // The customer is cast to Geschäftspartner, so a customer of any other type throws
                 // InvalidCastException. The date of the mandate signature is written without its
                 // time.
-                string Mandatsreferenzdatum = XmlConvert.ToString(((Geschäftspartner)zaposition.Kunde).Sepamandat.DatumUnterschrift.Date, "yyyy-MM-dd");
+                string Mandatsreferenzdatum = XmlConvert.ToString(zaposition.Kunde.Sepamandat.DatumUnterschrift.Date, "yyyy-MM-dd");
                 xmlMessage += "<DrctDbtTxInf>" + EscapesequenzErstellen(at + 4)
                            + "<PmtId>" + EscapesequenzErstellen(at + 5)
                                + "<EndToEndId>MsgID" + aktzahlung.MessageID + "ZpID" + count.ToString() + "</EndToEndId>" + EscapesequenzErstellen(at + 4)

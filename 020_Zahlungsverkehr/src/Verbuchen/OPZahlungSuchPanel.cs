@@ -200,7 +200,7 @@ namespace Zahlungsverkehr.Verbuchen
                             myReader.GetDecimal("fpZahlungskurs").ToString("n8");
 
                         // Callers map a selected row back to its open item through this OPID.
-                        lvItem.Tag = (int)myReader.GetInt32("OPID");
+                        lvItem.Tag = myReader.GetInt32("OPID");
 
                         items.Add(lvItem);
                     }
