@@ -235,7 +235,7 @@ namespace BcdScanner
 
                 String reply = Encoding.Default.GetString(ms.ToArray());
 
-                ((ICodeScanner_1D_2D)parent).OnRxDataEvent(reply);
+                parent.OnRxDataEvent(reply);
                 System.Diagnostics.Trace.WriteLine(reply, "<<BINGO>>");
 
                 ms.SetLength(0);

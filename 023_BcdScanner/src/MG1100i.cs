@@ -176,7 +176,7 @@ namespace BcdScanner
                         reply = reply.Substring(2, reply.Length - 1 - 2);
                 }
 
-                ((ICodeScanner_1D_2D)parent).OnRxDataEvent(reply);
+                parent.OnRxDataEvent(reply);
                 System.Diagnostics.Trace.WriteLine(reply, "<<BINGO>>");
 
                 ms.SetLength(0);
