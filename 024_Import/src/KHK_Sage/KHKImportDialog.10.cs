@@ -223,7 +223,7 @@ namespace Import.KHK_Sage
                         // Sets the discount so that the net total stays what it was before the
                         // overdelivery was added. Example: net 100 before, 125 after, so Rabatt =
                         // 100 - 100*100/125 = 20 and the total is 100 again.
-                        position.Rabatt = FMath.Round((decimal)(100M - ((gesamtPreisNetto * 100M) / neuerPreisNetto)), 4);
+                        position.Rabatt = FMath.Round(100M - ((gesamtPreisNetto * 100M) / neuerPreisNetto), 4);
                     }
                     if (position.GesamtPreisNetto != gesamtPreisNetto)
                     {
@@ -257,8 +257,8 @@ namespace Import.KHK_Sage
                     // places. Example: 100 / 3 = 33.3333, and 33.3333 * 3 = 99.9999, which rounds
                     // back to 100.00, so no difference is reported.
                     decimal einzelPreisBrutto = ekBelegPos.GesamtpreisInternBrutto / ekBelegPos.Menge;
-                    folgePosition.EinzelPreis = FMath.Round((decimal)einzelPreisBrutto, 4);
-                    decimal gerundeterPreis = FMath.Round_1c((decimal)(folgePosition.EinzelPreis * folgePosition.Menge));
+                    folgePosition.EinzelPreis = FMath.Round(einzelPreisBrutto, 4);
+                    decimal gerundeterPreis = FMath.Round_1c(folgePosition.EinzelPreis * folgePosition.Menge);
                     if (ekBelegPos.GesamtpreisInternBrutto != gerundeterPreis)
                     {
                         MessageBox.Show(ZephirBaseForm4.MainWindow, Sprachtools.Translate("Wertdifferenz {0} gefunden", new object[] { ekBelegPos.GesamtpreisInternBrutto - gerundeterPreis }), Sprachtools.Translate("Import", new object[0]));

@@ -254,14 +254,14 @@ namespace Import.KHK_Sage
                             BelegBase v = ctrl.Lade_Beleg((int)rVP["ZpAvBelegID"]);
                             if (v != null && v.ArtikelPositionen.Count == 1)
                             {
-                                object l = dbConn.getScalar("SELECT EinkaufArtikelPositionenID FROM einkaufartikelpositionen WHERE VorgaengerPositionID=" + ((IDatabaseRow)v.ArtikelPositionen[0]).ID);
+                                object l = dbConn.getScalar("SELECT EinkaufArtikelPositionenID FROM einkaufartikelpositionen WHERE VorgaengerPositionID=" + v.ArtikelPositionen[0].ID);
                                 if (l != null)
                                     vorPos = ctrl.Lade_FolgebelegArtikelPosition(Convert.ToInt32(l));
                             }
                         }
                         else if (BelegTypen.IstRücknahmeauftrag(vorPos.Beleg.BelegTyp) && VorbelegTyp == "VLR")
                         {
-                            object l = dbConn.getScalar("SELECT EinkaufArtikelPositionenID FROM einkaufartikelpositionen WHERE VorgaengerPositionID=" + ((IDatabaseRow)vorPos).ID);
+                            object l = dbConn.getScalar("SELECT EinkaufArtikelPositionenID FROM einkaufartikelpositionen WHERE VorgaengerPositionID=" + vorPos.ID);
                             if (l != null)
                                 vorPos = ctrl.Lade_FolgebelegArtikelPosition(Convert.ToInt32(l));
                         }

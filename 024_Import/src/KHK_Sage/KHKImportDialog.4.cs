@@ -142,9 +142,9 @@ namespace Import.KHK_Sage
 					dtVarLag.First();
 					while (!dtVarLag.EOF)
 					{
-						string lagID = dbConn.getScalar(@"SELECT LagerplatzID FROM lagervariante WHERE VariantenID=" + ((DatabaseLibrary.DataRecord)(dtVarLag)).GetString(1) + " ORDER BY ABS(fpBestand) DESC").ToString();
-						dbConn.nonquery("UPDATE varianten SET DefaultLagerplatzID=" + lagID + " WHERE VariantenID=" + ((DatabaseLibrary.DataRecord)(dtVarLag)).GetString(1));
-						dbConn.nonquery("DELETE FROM lagervariante WHERE fpBestand=0 AND VariantenID=" + ((DatabaseLibrary.DataRecord)(dtVarLag)).GetString(1) + " AND LagerplatzID<>" + lagID);
+						string lagID = dbConn.getScalar(@"SELECT LagerplatzID FROM lagervariante WHERE VariantenID=" + dtVarLag.GetString(1) + " ORDER BY ABS(fpBestand) DESC").ToString();
+						dbConn.nonquery("UPDATE varianten SET DefaultLagerplatzID=" + lagID + " WHERE VariantenID=" + dtVarLag.GetString(1));
+						dbConn.nonquery("DELETE FROM lagervariante WHERE fpBestand=0 AND VariantenID=" + dtVarLag.GetString(1) + " AND LagerplatzID<>" + lagID);
 						dtVarLag.Next();
 					}
 				}
@@ -457,7 +457,7 @@ bg.Belegkennzeichen,bg1.Belegkennzeichen as VorBelegKnz,bpr.*
 							if (fbel != null && fbel.ArtikelPositionen.Count == 1)
 							{
 								object oo = dbConn.getScalar(@"SELECT EinkaufArtikelPositionenID FROM einkaufartikelpositionen WHERE " +
-									"VorgaengerPositionID=" + ((DatabaseLibrary.IDatabaseRow)(fbel.ArtikelPositionen[0])).ID.ToString());
+									"VorgaengerPositionID=" + fbel.ArtikelPositionen[0].ID.ToString());
 								if (oo != null)
 								{
 									KHKposBase = bcCTRL.Lade_FolgebelegArtikelPosition(Convert.ToInt32(oo));

@@ -43,14 +43,14 @@ namespace Import.KHK_Sage
                     }
                     zdt.Next();
                 }
-                return (short)-1;
+                return -1;
             }
             privoTor.KHKZahlungskonditionenDataTable dataTable = privoTor.KHKZahlungskonditionen;
             kHKZahlungskonditionenTableAdapter.Fill(dataTable);
             // New IDs continue after the current maximum because AutoInc is off. If MAX is 500,
             // the first imported row gets 501.
             int num1 = Convert.ToInt32(dbConn.getScalar("SELECT MAX(ZBedID) FROM zahlungsbedingungen"));
-            ZephirDataTable zdt1 = new ZephirDataTable(dbConn, "zahlungsbedingungen", "SELECT * FROM zahlungsbedingungen", (ColumnDescriptor[])null, new string[1]
+            ZephirDataTable zdt1 = new ZephirDataTable(dbConn, "zahlungsbedingungen", "SELECT * FROM zahlungsbedingungen", null, new string[1]
             {
                     "ZBedID"
             });
@@ -218,7 +218,7 @@ namespace Import.KHK_Sage
             if (!this.dictLagerplatzIDs.TryGetValue(KHKLagerplatzID, out lagerplatzID))
                 return 0;
             int int32 = Convert.ToInt32(scalar);
-            ZephirDataTable zephirDataTable = new ZephirDataTable(this.dbConn, "lagervariante", "SELECT * FROM lagervariante WHERE VariantenID=" + int32.ToString() + " AND LagerplatzID=" + lagerplatzID.ToString(), (ColumnDescriptor[])null, new string[1]
+            ZephirDataTable zephirDataTable = new ZephirDataTable(this.dbConn, "lagervariante", "SELECT * FROM lagervariante WHERE VariantenID=" + int32.ToString() + " AND LagerplatzID=" + lagerplatzID.ToString(), null, new string[1]
             {
                     "LagerVarianteID"
             });
@@ -409,17 +409,17 @@ namespace Import.KHK_Sage
         private Ansprechpartner EJ(string AnsprechpartnerString, string Anrede, Geschäftspartner gp, bool UpdateAP)
         {
             if (AnsprechpartnerString == null)
-                return (Ansprechpartner)null;
-            Ansprechpartner ansprechpartner = (Ansprechpartner)null;
+                return null;
+            Ansprechpartner ansprechpartner = null;
             // The salutation table is loaded once and kept in a static field, so it is shared by
             // every call and every dialog instance.
             if (KHKImportDialog.zdtAnrd == null)
                 KHKImportDialog.zdtAnrd = new ZephirDataTable(this.dbConn, "SELECT * FROM anrede WHERE AnredeID>0");
             string Titel = AnsprechpartnerString.Trim();
             if (Titel.Length == 0 || char.IsDigit(Titel[0]))
-                return (Ansprechpartner)null;
-            string AnSiteTitel = (string)null;
-            string AnSiteAnrede = (string)null;
+                return null;
+            string AnSiteTitel = null;
+            string AnSiteAnrede = null;
             string Vorname = "";
             string Nachname = "";
             // Substring(7) drops "Fahrer" plus one following separator character.
@@ -427,7 +427,7 @@ namespace Import.KHK_Sage
             {
                 Titel = Titel.Substring(Math.Min(7, Titel.Length));
                 if (Titel.Trim().Length == 0)
-                    return (Ansprechpartner)null;
+                    return null;
             }
             if (Titel.Contains("Dr."))
             {

@@ -523,7 +523,7 @@ namespace Import.KHK_Sage
                         // The source price unit is a power-of-ten exponent plus one:
                         // PreiseinheitEK 1 gives a quantity per price of 1, 2 gives 10 and 3 gives
                         // 100, so a price of 25.00 at unit 3 applies to 100 pieces.
-                        lik.MengeProPreis = (decimal)Math.Pow(10, (double)(arel.PreiseinheitEK - 1));
+                        lik.MengeProPreis = (decimal)Math.Pow(10, arel.PreiseinheitEK - 1);
 
                         try
                         {

@@ -684,7 +684,7 @@ namespace Import.KHK_Sage
                          
                         // PosType 1 is an article position; 0, 2 and 3 become text positions;
                         // other types are ignored.
-                        if (dr1.PosType == (byte)1)
+                        if (dr1.PosType == 1)
                         {
                             if (dr1.StuecklistenTyp == 0)
                             {
@@ -697,7 +697,7 @@ namespace Import.KHK_Sage
                                 this.Create_BAP_EK(bb, drBel, dr1);
                             }
                         }
-                        else if ((dr1.PosType == (byte)0) || (dr1.PosType == (byte)2) || (dr1.PosType == (byte)3))
+                        else if ((dr1.PosType == 0) || (dr1.PosType == 2) || (dr1.PosType == 3))
                         {
                             BestellungTextPosition btp = new WaWi.Belege.Base.BestellungTextPosition(bb);
 

@@ -682,10 +682,10 @@ namespace Import.ImportFactorys.FiBu
                     Kost.Bezeichnung = Row.Bezeichnung;
 
                     if (!Row.IsBeschreibungNull()) Kost.Beschreibung = Row.Beschreibung;
-                    if (!Row.IsPlan_gesamtNull()) ((FiBuModul.KontoBase2) Kost).PlanGesamt = Row.Plan_gesamt;
-                    if (!Row.IsPlan_aktuelles_JahrNull()) ((FiBuModul.KontoBase2) Kost).PlanAktJahr = Row.Plan_aktuelles_Jahr;
-                    if (!Row.IsPlan_VorjahrNull()) ((FiBuModul.KontoBase2) Kost).PlanVorjahr = Row.Plan_Vorjahr;
-                    if (!Row.IsEröffnungswertNull()) ((FiBuModul.KontoBase2) Kost).Eröffnungswert = Row.Eröffnungswert;
+                    if (!Row.IsPlan_gesamtNull()) Kost.PlanGesamt = Row.Plan_gesamt;
+                    if (!Row.IsPlan_aktuelles_JahrNull()) Kost.PlanAktJahr = Row.Plan_aktuelles_Jahr;
+                    if (!Row.IsPlan_VorjahrNull()) Kost.PlanVorjahr = Row.Plan_Vorjahr;
+                    if (!Row.IsEröffnungswertNull()) Kost.Eröffnungswert = Row.Eröffnungswert;
                     if (!Row.IsLohnkostenzuschlagssatzNull()) Kost.LohnkostenZuschlagsSatz = Row.Lohnkostenzuschlagssatz;
 
                     Kost.Save();

@@ -328,7 +328,7 @@ namespace Import.ImportFactorys.Personal
                         // entry.
                         if (PersonalRow.Ausweistyp > -1 && PersonalRow.Ausweistyp < 4)
                         {
-                            pers.Dokart = WindowsControlLibrary.Belege.DokArt.GetByID((int)PersonalRow.Ausweistyp);
+                            pers.Dokart = WindowsControlLibrary.Belege.DokArt.GetByID(PersonalRow.Ausweistyp);
                         }
                     }
                     #endregion
@@ -358,7 +358,7 @@ namespace Import.ImportFactorys.Personal
                                         // keep the default.
                                         if (PersonalRow.Kontotyp == 1 || PersonalRow.Kontotyp == 2)
                                         {
-                                            b.Kontotyp = (int)PersonalRow.Kontotyp;
+                                            b.Kontotyp = PersonalRow.Kontotyp;
                                         }
                                     }
                                     // When both are present, the Bankleitzahl is used and SWIFT is

@@ -386,16 +386,16 @@ namespace Import.ImportFactorys.WaWi
                     #region Längenmaße
                     if (!Artikel.IsLängeNull())
                     {
-                        ba.DefaultVariante.Länge = new WertEinheit((decimal)Artikel.Länge, einheitStck);
+                        ba.DefaultVariante.Länge = new WertEinheit(Artikel.Länge, einheitStck);
                     }
 
                     if (!Artikel.IsBreiteNull())
                     {
-                        ba.DefaultVariante.Breite = new WertEinheit((decimal)Artikel.Breite, einheitStck);
+                        ba.DefaultVariante.Breite = new WertEinheit(Artikel.Breite, einheitStck);
                     }
                     if (!Artikel.IsHöheNull())
                     {
-                        ba.DefaultVariante.Höhe = new WertEinheit((decimal)Artikel.Höhe, einheitStck);
+                        ba.DefaultVariante.Höhe = new WertEinheit(Artikel.Höhe, einheitStck);
                     }
                     #endregion
                     // Verkaufspreis
@@ -812,7 +812,7 @@ namespace Import.ImportFactorys.WaWi
             }
             // The cached events are ended only after all rows are done. An exception escaping the
             // loop would skip this call and leave caching on.
-            ZephirEvents.EndCacheEvents((Form)null);
+            ZephirEvents.EndCacheEvents(null);
             #endregion
             form?.CloseDialog(false);
             errorfile.DateiAbschließen();

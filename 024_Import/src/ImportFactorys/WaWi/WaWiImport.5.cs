@@ -43,7 +43,7 @@ namespace Import.ImportFactorys.WaWi
                 VariantenID = 0;
                 VarietenName = "";
 
-                WaWiDataSet.KatalogartikelRow kRow = WawiDS.Katalogartikel[i] as WaWiDataSet.KatalogartikelRow;
+                WaWiDataSet.KatalogartikelRow kRow = WawiDS.Katalogartikel[i];
 
                 tp.SetDetailDescription(Sprachtools.Translate("Katalogartikel erstellen: {0} von {1}", new object[] { i + 1, itotal }));
                 // A failure in the progress display must not stop the import, so it is swallowed.
@@ -250,7 +250,7 @@ namespace Import.ImportFactorys.WaWi
 
                 }
             }
-            ZephirEvents.EndCacheEvents((Form)null);
+            ZephirEvents.EndCacheEvents(null);
             // Close is called again here; after a cancel the dialog was already closed inside the
             // loop.
             tp?.Close();

@@ -58,7 +58,7 @@ namespace Import.ImportFactorys.WaWi
       {
         WaWiDataSet.KundenRow kundenRow = (WaWiDataSet.KundenRow) WawiDS.Kunden.Rows[index];
         // num is incremented only further down, so the first row is shown as "0 of N".
-        timeProgress.SetDetailDescription(Sprachtools.Translate("Kunden erstellen: {0} von {1}", (object) num, (object) count));
+        timeProgress.SetDetailDescription(Sprachtools.Translate("Kunden erstellen: {0} von {1}", num, count));
         try
         {
           // A failure to advance the progress bar is ignored so that it cannot abort the import.
@@ -68,15 +68,15 @@ namespace Import.ImportFactorys.WaWi
         {
         }
         ++num;
-        Kunden kunden = (Kunden) null;
-        Anschrift anschrift = (Anschrift) null;
+        Kunden kunden = null;
+        Anschrift anschrift = null;
         try
         {
           // Each record gets its own transaction. Any exception rolls back that record alone, is
           // logged, and the loop moves on to the next row.
           User.Current.Datenbankverbindung.BeginTransaction();
           kunden = new Kunden();
-          ((Geschäftspartner) kunden).QueryEditmode();
+          kunden.QueryEditmode();
           int num1 = kundenRow.Nummer;
           if (num1 < (int) FiBuModul.FiBuEinrichtung.FiBuParameter.GetFibuParameter().Kontonummern.MinKuNr)
           {
@@ -84,18 +84,18 @@ namespace Import.ImportFactorys.WaWi
             // marked as a prospect. For example, with MinKuNr 10000, number 5 becomes 12005. The
             // shifted value must still pass the MaxKuNr check below.
             num1 += (int) FiBuModul.FiBuEinrichtung.FiBuParameter.GetFibuParameter().Kontonummern.MinKuNr + 2000;
-            ((Geschäftspartner) kunden).Status = GeschäftspartnerStatus.Interessent;
+            kunden.Status = GeschäftspartnerStatus.Interessent;
           }
           if (num1 <= (int) FiBuModul.FiBuEinrichtung.FiBuParameter.GetFibuParameter().Kontonummern.MaxKuNr)
           {
-            ((Geschäftspartner) kunden).Nummer = num1;
+            kunden.Nummer = num1;
             // The duplicate check excludes the customer's own ID, so only another customer holding
             // the same number counts as a clash.
-            if (User.Current.Datenbankverbindung.getResultReader("SELECT kundenid FROM kunden WHERE nummer=" + num1.ToString() + " AND NOT kundenid=" + ((Geschäftspartner) kunden).ID.ToString())?.Read() ?? false)
-              throw new ApplicationException(Sprachtools.Translate("Kundennummer {0} bereits vergeben.", (object) num1));
+            if (User.Current.Datenbankverbindung.getResultReader("SELECT kundenid FROM kunden WHERE nummer=" + num1.ToString() + " AND NOT kundenid=" + kunden.ID.ToString())?.Read() ?? false)
+              throw new ApplicationException(Sprachtools.Translate("Kundennummer {0} bereits vergeben.", num1));
           }
           else
-            throw new ApplicationException(Sprachtools.Translate("Kundennummer {0} außerhalb des gültigen Bereichs.", (object) kundenRow.Nummer));
+            throw new ApplicationException(Sprachtools.Translate("Kundennummer {0} außerhalb des gültigen Bereichs.", kundenRow.Nummer));
           anschrift = new Anschrift(User.Current);
           if (!kundenRow.IsStraßeNull())
             anschrift.Straße = kundenRow.Straße;
@@ -133,106 +133,106 @@ namespace Import.ImportFactorys.WaWi
             fehlerdatei.Hinzufügen(Sprachtools.Translate("Lieferantennummer: {0}|{1} Adresse nicht gespeichert.", kundenRow.Nummer.ToString(), ex.Message));
             anschrift.Landname = "";
           }
-          ((Geschäftspartner) kunden).Anschrift.Übernehmen(anschrift);
+          kunden.Anschrift.Übernehmen(anschrift);
           if (!kundenRow.Is_E_MailNull())
-            ((Geschäftspartner) kunden).Email = kundenRow._E_Mail;
-          ((Geschäftspartner) kunden).FirmBez1 = kundenRow.Firma_1;
+            kunden.Email = kundenRow._E_Mail;
+          kunden.FirmBez1 = kundenRow.Firma_1;
           if (!kundenRow.IsFirma_2Null())
-            ((Geschäftspartner) kunden).FirmBez2 = kundenRow.Firma_2;
+            kunden.FirmBez2 = kundenRow.Firma_2;
           if (!kundenRow.IsFirma_3Null())
-            ((Geschäftspartner) kunden).FirmBez3 = kundenRow.Firma_3;
+            kunden.FirmBez3 = kundenRow.Firma_3;
           // Personnel numbers 0 and 1 are not looked up.
           if (!kundenRow.IsBetreuerpersonalnummerNull() && kundenRow.Betreuerpersonalnummer > 1)
           {
             IDataReader resultReader = User.Current.Datenbankverbindung.getResultReader("SELECT PersID FROM personal WHERE Nummer=" + kundenRow.Betreuerpersonalnummer.ToString());
             if (resultReader != null && resultReader.Read())
-              ((Geschäftspartner) kunden).BetreuerID = resultReader.GetInt32(0);
+              kunden.BetreuerID = resultReader.GetInt32(0);
           }
           // Account manager resolution runs in order: personnel number, then first plus last name,
           // then full name, and finally creating new personnel. Each step runs only while
           // BetreuerID is still 0.
-          if (((Geschäftspartner) kunden).BetreuerID == 0 && !kundenRow.IsBetreuernachnameNull() && !kundenRow.IsBetreuervornameNull() && (kundenRow.Betreuernachname != "" || kundenRow.Betreuervorname != ""))
+          if (kunden.BetreuerID == 0 && !kundenRow.IsBetreuernachnameNull() && !kundenRow.IsBetreuervornameNull() && (kundenRow.Betreuernachname != "" || kundenRow.Betreuervorname != ""))
           {
             // The name is built as "first last" to match CONCAT(avname, ' ', aname). For example,
             // "Anna" and "Berg" give "Anna Berg".
             string str = kundenRow.Betreuervorname + " " + kundenRow.Betreuernachname;
             IDataReader resultReader = User.Current.Datenbankverbindung.getResultReader("SELECT PersID FROM personal WHERE CONCAT(avname, CONCAT(' ',aname))='" + DbTools.Escape(str) + "'");
             if (resultReader != null && resultReader.Read())
-              ((Geschäftspartner) kunden).BetreuerID = resultReader.GetInt32(0);
+              kunden.BetreuerID = resultReader.GetInt32(0);
           }
-          if (((Geschäftspartner) kunden).BetreuerID == 0 && !kundenRow.IsBetreuervollnameNull() && kundenRow.Betreuervollname != "")
+          if (kunden.BetreuerID == 0 && !kundenRow.IsBetreuervollnameNull() && kundenRow.Betreuervollname != "")
           {
             IDataReader resultReader = User.Current.Datenbankverbindung.getResultReader("SELECT PersID FROM personal WHERE CONCAT(avname, CONCAT(' ',aname))='" + DbTools.Escape(kundenRow.Betreuervollname) + "'");
             if (resultReader != null && resultReader.Read())
-              ((Geschäftspartner) kunden).BetreuerID = resultReader.GetInt32(0);
+              kunden.BetreuerID = resultReader.GetInt32(0);
           }
           // New personnel is created only when both name parts are non-empty, which is stricter
           // than the lookup above, where one name part is enough.
-          if (((Geschäftspartner) kunden).BetreuerID == 0 && !kundenRow.IsBetreuernachnameNull() && !kundenRow.IsBetreuervornameNull() && kundenRow.Betreuernachname != "" && kundenRow.Betreuervorname != "")
+          if (kunden.BetreuerID == 0 && !kundenRow.IsBetreuernachnameNull() && !kundenRow.IsBetreuervornameNull() && kundenRow.Betreuernachname != "" && kundenRow.Betreuervorname != "")
           {
             Personal personal = new Personal();
             personal.Name = kundenRow.Betreuernachname;
             personal.Vorname = kundenRow.Betreuervorname;
             personal.Save();
-            ((Geschäftspartner) kunden).BetreuerID = personal.PersID;
+            kunden.BetreuerID = personal.PersID;
           }
-          ((Geschäftspartner) kunden).Notizen = "";
+          kunden.Notizen = "";
           if (!kundenRow.IsTextNull() && kundenRow.Text != "")
-            ((Geschäftspartner) kunden).Notizen = kundenRow.Text;
+            kunden.Notizen = kundenRow.Text;
           if (!kundenRow.IsRabattgruppeNull() && kundenRow.Rabattgruppe != "")
           {
-            if (((Geschäftspartner) kunden).Notizen == "")
-              ((Geschäftspartner) kunden).Notizen = ((Geschäftspartner) kunden).Notizen + Sprachtools.Translate("Rabattgruppe: ") + kundenRow.Rabattgruppe;
+            if (kunden.Notizen == "")
+              kunden.Notizen = kunden.Notizen + Sprachtools.Translate("Rabattgruppe: ") + kundenRow.Rabattgruppe;
             else
-              ((Geschäftspartner) kunden).Notizen = ((Geschäftspartner) kunden).Notizen + Sprachtools.Translate("\r\nRabattgruppe: ") + kundenRow.Rabattgruppe;
+              kunden.Notizen = kunden.Notizen + Sprachtools.Translate("\r\nRabattgruppe: ") + kundenRow.Rabattgruppe;
           }
           if (!kundenRow.IsZusatzinfo_1Null() && kundenRow.Zusatzinfo_1 != "")
           {
-            if (((Geschäftspartner) kunden).Notizen == "")
-              ((Geschäftspartner) kunden).Notizen = ((Geschäftspartner) kunden).Notizen + Sprachtools.Translate("Zusatzinfo 1: ") + kundenRow.Zusatzinfo_1;
+            if (kunden.Notizen == "")
+              kunden.Notizen = kunden.Notizen + Sprachtools.Translate("Zusatzinfo 1: ") + kundenRow.Zusatzinfo_1;
             else
-              ((Geschäftspartner) kunden).Notizen = ((Geschäftspartner) kunden).Notizen + Sprachtools.Translate("\r\nZusatzinfo 1: ") + kundenRow.Zusatzinfo_1;
+              kunden.Notizen = kunden.Notizen + Sprachtools.Translate("\r\nZusatzinfo 1: ") + kundenRow.Zusatzinfo_1;
           }
           if (!kundenRow.IsAnsprechpartner_IDNull() && kundenRow.Ansprechpartner_ID > 0)
           {
-            if (((Geschäftspartner) kunden).Notizen == "")
-              ((Geschäftspartner) kunden).Notizen = ((Geschäftspartner) kunden).Notizen + Sprachtools.Translate("Ansprechpartner-ID: ") + kundenRow.Ansprechpartner_ID.ToString();
+            if (kunden.Notizen == "")
+              kunden.Notizen = kunden.Notizen + Sprachtools.Translate("Ansprechpartner-ID: ") + kundenRow.Ansprechpartner_ID.ToString();
             else
-              ((Geschäftspartner) kunden).Notizen = ((Geschäftspartner) kunden).Notizen + Sprachtools.Translate("\r\nAnsprechpartner-ID: ") + kundenRow.Ansprechpartner_ID.ToString();
+              kunden.Notizen = kunden.Notizen + Sprachtools.Translate("\r\nAnsprechpartner-ID: ") + kundenRow.Ansprechpartner_ID.ToString();
           }
           // The price list is assigned only if that ID exists. Its ID is still recorded in the
           // notes either way.
           if (!kundenRow.IsPreislisteNull())
           {
             if (User.Current.Datenbankverbindung.getResultReader("SELECT PreisListeID FROM Preisliste WHERE PreisListeID=" + kundenRow.Preisliste.ToString())?.Read() ?? false)
-              ((Geschäftspartner) kunden).Preisliste = kundenRow.Preisliste;
+              kunden.Preisliste = kundenRow.Preisliste;
             else
               fehlerdatei.Hinzufügen(Sprachtools.Translate("Kundennummer: {0}|Preisliste existiert nicht", kundenRow.Nummer.ToString()));
-            if (string.IsNullOrEmpty(((Geschäftspartner) kunden).Notizen))
-              ((Geschäftspartner) kunden).Notizen = ((Geschäftspartner) kunden).Notizen + Sprachtools.Translate("Preisliste-ID: ") + kundenRow.Preisliste.ToString();
+            if (string.IsNullOrEmpty(kunden.Notizen))
+              kunden.Notizen = kunden.Notizen + Sprachtools.Translate("Preisliste-ID: ") + kundenRow.Preisliste.ToString();
             else
-              ((Geschäftspartner) kunden).Notizen = ((Geschäftspartner) kunden).Notizen + Sprachtools.Translate("\r\nPreisliste-ID: ") + kundenRow.Preisliste.ToString();
+              kunden.Notizen = kunden.Notizen + Sprachtools.Translate("\r\nPreisliste-ID: ") + kundenRow.Preisliste.ToString();
           }
           if (!kundenRow.IsFaxvorwahlNull())
-            ((Geschäftspartner) kunden).FaxVorw = kundenRow.Faxvorwahl;
+            kunden.FaxVorw = kundenRow.Faxvorwahl;
           if (!kundenRow.IsFaxNull())
-            ((Geschäftspartner) kunden).Fax = kundenRow.Fax;
+            kunden.Fax = kundenRow.Fax;
           if (!kundenRow.IsTelefonvorwahlNull())
-            ((Geschäftspartner) kunden).TelefonVorw = kundenRow.Telefonvorwahl;
+            kunden.TelefonVorw = kundenRow.Telefonvorwahl;
           if (!kundenRow.IsTelefonNull())
-            ((Geschäftspartner) kunden).Telefon = kundenRow.Telefon;
+            kunden.Telefon = kundenRow.Telefon;
           if (!kundenRow.IsMobilNull())
-            ((Geschäftspartner) kunden).Mobil = kundenRow.Mobil;
+            kunden.Mobil = kundenRow.Mobil;
           if (!kundenRow.IsMobil_VorwahlNull())
-            ((Geschäftspartner) kunden).MobilVorw = kundenRow.Mobil_Vorwahl;
+            kunden.MobilVorw = kundenRow.Mobil_Vorwahl;
           if (!kundenRow.IsMatchcodeNull())
-            ((Geschäftspartner) kunden).MatchCode = kundenRow.Matchcode;
+            kunden.MatchCode = kundenRow.Matchcode;
           // The contact person is copied from the customer as it stands now, so the phone, fax,
           // mobile and match code set above are carried over. Fields assigned after this point,
           // such as Web, are not copied.
           if (!kundenRow.IsAnsprechpartner_NachnameNull() && !string.IsNullOrEmpty(kundenRow.Ansprechpartner_Nachname))
           {
-            Ansprechpartner ansprechpartner = DatensatzKopierer.Geschäftspartner2Ansprechpartner((Geschäftspartner) kunden, (Geschäftspartner) kunden, false, false);
+            Ansprechpartner ansprechpartner = DatensatzKopierer.Geschäftspartner2Ansprechpartner(kunden, kunden, false, false);
             ansprechpartner.Nachname = kundenRow.Ansprechpartner_Nachname;
             ansprechpartner.Vorname = !kundenRow.IsAnsprechpartner_VornameNull() ? kundenRow.Ansprechpartner_Vorname : "";
             ansprechpartner.Vorw = !kundenRow.IsAnsprechpartner_TelefonvorwahlNull() ? kundenRow.Ansprechpartner_Telefonvorwahl : "";
@@ -251,18 +251,18 @@ namespace Import.ImportFactorys.WaWi
             ansprechpartner.Save();
           }
           if (!kundenRow.IsWebNull())
-            ((Geschäftspartner) kunden).Web = kundenRow.Web;
+            kunden.Web = kundenRow.Web;
           if (!kundenRow.Is_Eigene_Nr__bei_KundeNull())
-            ((Geschäftspartner) kunden).EigeneNummer = kundenRow._Eigene_Nr__bei_Kunde;
+            kunden.EigeneNummer = kundenRow._Eigene_Nr__bei_Kunde;
           if (!kundenRow.IsKostenstelleNull() && kundenRow.Kostenstelle != "")
-            ((Geschäftspartner) kunden).KostenStelleID = Kostenstelle.LadenOderErstellen(User.Current, kundenRow.Kostenstelle);
+            kunden.KostenStelleID = Kostenstelle.LadenOderErstellen(User.Current, kundenRow.Kostenstelle);
           if (!kundenRow.IsKreditlimitNull())
-            ((Geschäftspartner) kunden).Bonitaet.Kreditlimit = Convert.ToDecimal(kundenRow.Kreditlimit);
+            kunden.Bonitaet.Kreditlimit = Convert.ToDecimal(kundenRow.Kreditlimit);
           sbyte result1;
           // Only type codes 0 to 5 are accepted. Non-numeric or out-of-range values leave UStIDArt
           // unchanged.
-          if (!kundenRow.IsTyp_IdentifikationNull() && sbyte.TryParse(kundenRow.Typ_Identifikation, out result1) && result1 >= (sbyte) 0 && result1 <= (sbyte) 5)
-            ((Geschäftspartner) kunden).UStIDArt = UmsatzsteuerIDArt.GetByID((int) result1);
+          if (!kundenRow.IsTyp_IdentifikationNull() && sbyte.TryParse(kundenRow.Typ_Identifikation, out result1) && result1 >= 0 && result1 <= 5)
+            kunden.UStIDArt = UmsatzsteuerIDArt.GetByID(result1);
           // Spaces are removed from the tax ID. For example, "DE 123 456" becomes "DE123456".
           if (!kundenRow.IsID_InternationalNull())
           {
@@ -279,28 +279,28 @@ namespace Import.ImportFactorys.WaWi
             }
             // This depends on UStIDArt having been set just above, so the two blocks must stay in
             // this order.
-            if ((EnumWrapper) ((Geschäftspartner) kunden).UStIDArt == (EnumWrapper) UmsatzsteuerIDArt.NIT)
+            if (kunden.UStIDArt == UmsatzsteuerIDArt.NIT)
               str1 = NitZusammenstellen(str1);
-            ((Geschäftspartner) kunden).UST = str1;
+            kunden.UST = str1;
           }
           sbyte result2;
           // Only tax number types 0 and 1 are accepted.
-          if (!kundenRow.IsTyp_SteuernummerNull() && sbyte.TryParse(kundenRow.Typ_Steuernummer, out result2) && result2 >= (sbyte) 0 && result2 <= (sbyte) 1)
-            ((Geschäftspartner) kunden).SteuerNrArt = SteuerNrArt.GetByID((int) result2);
+          if (!kundenRow.IsTyp_SteuernummerNull() && sbyte.TryParse(kundenRow.Typ_Steuernummer, out result2) && result2 >= 0 && result2 <= 1)
+            kunden.SteuerNrArt = SteuerNrArt.GetByID(result2);
           if (!kundenRow.IsSteuernummerNull())
-            ((Geschäftspartner) kunden).Steuernummer = kundenRow.Steuernummer;
+            kunden.Steuernummer = kundenRow.Steuernummer;
           if (!kundenRow.IsFakturahinweisNull())
-            ((Geschäftspartner) kunden).FakturaNotizen = kundenRow.Fakturahinweis;
+            kunden.FakturaNotizen = kundenRow.Fakturahinweis;
           // A bank connection is created only when an account number or IBAN is present together
           // with a bank code or BIC.
           if (((!kundenRow.IsKontonummerNull() && kundenRow.Kontonummer.Trim() != "") || (!kundenRow.IsIBANNull() && kundenRow.IBAN != "")) && ((!kundenRow.IsBLZNull() && kundenRow.BLZ.Trim() != "") || (!kundenRow.Is_SWIFT_BICNull() && kundenRow._SWIFT_BIC.Trim() != "")))
           {
-            Bankverbindung bankverbindung = new Bankverbindung(((Geschäftspartner) kunden).Bankverbindungen);
+            Bankverbindung bankverbindung = new Bankverbindung(kunden.Bankverbindungen);
             bankverbindung.Kontonummer = !kundenRow.IsKontonummerNull() ? kundenRow.Kontonummer : "";
             bankverbindung.IBAN = !kundenRow.IsIBANNull() ? kundenRow.IBAN : "";
             // Only account types 1 and 2 are taken over. Other values leave the default.
-            if (!kundenRow.IsKontotypNull() && (kundenRow.Kontotyp == (sbyte) 1 || kundenRow.Kontotyp == (sbyte) 2))
-              bankverbindung.Kontotyp = (int) kundenRow.Kontotyp;
+            if (!kundenRow.IsKontotypNull() && (kundenRow.Kontotyp == 1 || kundenRow.Kontotyp == 2))
+              bankverbindung.Kontotyp = kundenRow.Kontotyp;
             // The bank code takes precedence over the BIC when both are present.
             if (!kundenRow.IsBLZNull())
               bankverbindung.Bank = Bank.LadenOderErstellen(kundenRow.BLZ, null, null, null, null, null, null, null, null);
@@ -312,8 +312,8 @@ namespace Import.ImportFactorys.WaWi
             string s = kundenRow.Zahlungsbedingung.Trim();
             // The payment term is matched by match code with and without a leading zero, and the
             // highest ID wins. For example, "14" matches "14" or "014".
-            IDataReader resultReader = User.Current.Datenbankverbindung.getResultReader("SELECT ZbedID FROM zahlungsbedingungen WHERE aMatchcode=" + DbTools.ValueToDBValue((object) s) + " OR aMatchcode=" + DbTools.ValueToDBValue((object) ("0" + s)) + " ORDER BY ZbedID DESC");
-            Zahlungsbedingung zahlungsbedingung = (Zahlungsbedingung) null;
+            IDataReader resultReader = User.Current.Datenbankverbindung.getResultReader("SELECT ZbedID FROM zahlungsbedingungen WHERE aMatchcode=" + DbTools.ValueToDBValue(s) + " OR aMatchcode=" + DbTools.ValueToDBValue("0" + s) + " ORDER BY ZbedID DESC");
+            Zahlungsbedingung zahlungsbedingung = null;
             if (resultReader != null && resultReader.Read())
             {
               // A term that fails to load falls through to the creation path below.
@@ -343,11 +343,11 @@ namespace Import.ImportFactorys.WaWi
                 kundenRow.Vorkasse = false;
               zahlungsbedingung = Zahlungsbedingung.LadenOderErstellen(User.Current, kundenRow.Zahlungsbedingung, kundenRow.Netto_Tage, kundenRow.Skonto_Satz_1, kundenRow.Skonto_Tage_1, kundenRow.Skonto_Satz_2, kundenRow.Skonto_Tage_2, kundenRow.Vorkasse);
             }
-            ((Geschäftspartner) kunden).Zahlungsbedingung = zahlungsbedingung;
+            kunden.Zahlungsbedingung = zahlungsbedingung;
           }
           if (!kundenRow.IsLieferbedingungNull() && kundenRow.Lieferbedingung != "")
-            ((Geschäftspartner) kunden).Lieferbedingung = Lieferbedingung.LadenOderErstellen(User.Current, kundenRow.Lieferbedingung);
-          ((Geschäftspartner) kunden).SpeichernOhneHistorie();
+            kunden.Lieferbedingung = Lieferbedingung.LadenOderErstellen(User.Current, kundenRow.Lieferbedingung);
+          kunden.SpeichernOhneHistorie();
           User.Current.Datenbankverbindung.Commit();
         }
         catch (Exception ex)
@@ -377,7 +377,7 @@ namespace Import.ImportFactorys.WaWi
         }
       }
       // Cached events are released once, after the whole run, including after a cancel.
-      ZephirEvents.EndCacheEvents((Form) null);
+      ZephirEvents.EndCacheEvents(null);
       timeProgress?.Close();
       // The log is closed, and its name is returned so the caller can open it.
       fehlerdatei.DateiAbschließen();

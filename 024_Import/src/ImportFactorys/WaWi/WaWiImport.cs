@@ -38,7 +38,7 @@ namespace Import.ImportFactorys.WaWi
             Ergebnisliste =
                 User.Current.Datenbankverbindung.getSingleColumn_Raw(
                     "SELECT BasisArtikelID FROM varianten WHERE aArtikelNummer=" +
-                    DbTools.ValueToDBValue((object)ArtikelNummer));
+                    DbTools.ValueToDBValue(ArtikelNummer));
 
             if (Ergebnisliste.Count > 0)
                 return Int32.Parse(Ergebnisliste[0].ToString());
@@ -54,7 +54,7 @@ namespace Import.ImportFactorys.WaWi
             IList Ergebnisliste = null;
             Ergebnisliste =
                 User.Current.Datenbankverbindung.getSingleColumn_Raw(
-                    "Select BelegID from einkaufbeleg where BelegNummer=" + DbTools.ValueToDBValue((object)BelegNummer));
+                    "Select BelegID from einkaufbeleg where BelegNummer=" + DbTools.ValueToDBValue(BelegNummer));
 
             if (Ergebnisliste.Count > 0)
                 return Int32.Parse(Ergebnisliste[0].ToString());
