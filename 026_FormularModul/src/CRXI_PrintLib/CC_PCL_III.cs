@@ -396,11 +396,11 @@ namespace CRXI_PrintLib
 					Exception e = new Exception("ZFormatEngine: Es wurde kein gültiger DruckerCode gefunden #1 ("+Name+")");
 					throw e;
 				}
-				Comment		= ((DataRecordEx)zdt).GetString("tBeschreibung");
-				aBaseCC		= ((DataRecordEx)zdt).GetString("aBaseCC");
-				AsgPrinter	= ((DataRecordEx)zdt).GetString("tDruckerzuordnung");
+				Comment		= zdt.GetString("tBeschreibung");
+				aBaseCC		= zdt.GetString("aBaseCC");
+				AsgPrinter	= zdt.GetString("tDruckerzuordnung");
 				// Any stored code page other than 850 reads as false.
-				CP850		= (((DataRecordEx)zdt).GetInt32("Codepage")==850)?true:false;
+				CP850		= (zdt.GetInt32("Codepage")==850)?true:false;
 			}
 			else
 			{
@@ -525,7 +525,7 @@ namespace CRXI_PrintLib
 		/// </summary>
 		public void LoadConfig(string Name)
 		{
-			MemoryStream str = ((DataRecordEx)zdt).GetStream("tCodes");
+			MemoryStream str = zdt.GetStream("tCodes");
 			// Text is decoded as UTF-8, the encoding SaveConfig writes.
 			StreamReader sr = new StreamReader(str,Encoding.UTF8);
 			while(true)
@@ -738,9 +738,9 @@ namespace CRXI_PrintLib
 			sw.WriteLine("E2 "+Slot2);
 			sw.WriteLine("E3 "+Slot3);
 
-			if( ((DataRecordEx)zdt).GetString("tBeschreibung") != Comment )
+			if(zdt.GetString("tBeschreibung") != Comment )
 				((DataRecord)zdt)["tBeschreibung"]	= Comment;
-			if( ((DataRecordEx)zdt).GetString("tDruckerzuordnung") != AsgPrinter )
+			if(zdt.GetString("tDruckerzuordnung") != AsgPrinter )
 				((DataRecord)zdt)["tDruckerzuordnung"]	= AsgPrinter;
 
 			// Closing the writer flushes its buffer into str; ToArray still works on the closed

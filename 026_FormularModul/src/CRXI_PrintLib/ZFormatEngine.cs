@@ -507,13 +507,13 @@ namespace CRXI_PrintLib
 		/// </summary>
 		private int CalcX(int Twips)
 		{
-			float num = (float)Twips;
+			float num = Twips;
 			return (int)System.Math.Round((double)(num * (float)this.cc.DpiX / 1440f));
 		}
 
 		private int CalcY(int Twips)
 		{
-			float num = (float)Twips;
+			float num = Twips;
 			return (int)System.Math.Round((double)(num * (float)this.cc.DpiY / 1440f));
 		}
 
@@ -663,7 +663,7 @@ namespace CRXI_PrintLib
 					for (int j = 0; j < sortedList2.Count; j++)
 					{
 						cont = (ZFormatEngine.Cont)sortedList2.GetByIndex(j);
-						int num7 = (int)((int)sortedList2.GetKey(j) + num2);
+						int num7 = (int)sortedList2.GetKey(j) + num2;
 						// A scale_idx of 0 or 6 and above leaves ScaleIdx as it is. The chosen
 						// scale therefore carries over to later items and pages.
 						if (cont.scale_idx > 0 && cont.scale_idx < 6 && cont.scale_idx != this.ScaleIdx)
@@ -699,7 +699,7 @@ namespace CRXI_PrintLib
 							{
 								// cont.fontsize is divided by 1440 to get inches, matching
 								// GraphicsUnit.Inch and the inch page unit set above.
-								float emSize = (float)cont.fontsize / 1440f;
+								float emSize = cont.fontsize / 1440f;
 								System.Drawing.FontStyle fontStyle = System.Drawing.FontStyle.Regular;
 								if (cont.bold)
 								{
@@ -743,12 +743,12 @@ namespace CRXI_PrintLib
 							double num10 = (sizeF.Width - num8) * graphics.DpiX;
 							if (cont.alignment == CrystalDecisions.Shared.Alignment.RightAlign)
 							{
-								num10 = (double)cont.width - num10;
+								num10 = cont.width - num10;
 								num7 += (int)System.Math.Round(num10);
 							}
 							else if (cont.alignment == CrystalDecisions.Shared.Alignment.HorizontalCenterAlign)
 							{
-								num10 = ((double)cont.width - num10) / 2.0;
+								num10 = (cont.width - num10) / 2.0;
 								num7 += (int)System.Math.Round(num10);
 							}
 						}
@@ -931,7 +931,7 @@ namespace CRXI_PrintLib
 					stringBuilder2.Append(text2);
 				}
 				binaryWriter.Write(stringBuilder2.ToString().ToCharArray());
-				fileStream.Seek((long)num3, System.IO.SeekOrigin.Begin);
+				fileStream.Seek(num3, System.IO.SeekOrigin.Begin);
 				while ((num4 = fileStream.Read(array, 0, num)) > 0)
 				{
 					fileStream2.Write(array, 0, num4);

@@ -181,11 +181,11 @@ namespace FormularModul
 			this.DatenbankAnmeldung = !komplettesDataset;
 		}
 		internal Formularansicht2(Benutzerverwaltung.User user, int ModulID, int MaskeID, int SubMaskeID, int Variante, ArrayList DocParams) :
-			this(user, ModulID, MaskeID, SubMaskeID, Variante, DocParams, (string)null, (DataSet)null, (MailMessage)null, false, false, null, (SubreportDataSource[])null)
+			this(user, ModulID, MaskeID, SubMaskeID, Variante, DocParams, null, null, null, false, false, null, null)
 		{
 		}
 		internal Formularansicht2(Benutzerverwaltung.User user, int ModulID, int MaskeID, int SubMaskeID, int Variante, ArrayList DocParams, DataSet ds) :
-			this(user, ModulID, MaskeID, SubMaskeID, Variante, DocParams, (string)null, ds, (MailMessage)null, false, false, null, (SubreportDataSource[])null)
+			this(user, ModulID, MaskeID, SubMaskeID, Variante, DocParams, null, ds, null, false, false, null, null)
 		{
 		}
 
@@ -824,7 +824,7 @@ namespace FormularModul
 				this.dbConn.EnableExceptions();
 				if (o == null)
 					dbConn.InsertValues("formular_pref", new Parameter("UserID", Benutzerverwaltung.User.Current.ID),
-						new Parameter("FormularID", this.crToolbar1.Document.FormID), new Parameter("aParamName", string.IsNullOrEmpty(this.parameter) ? (object)DBNull.Value : this.parameter));
+						new Parameter("FormularID", this.crToolbar1.Document.FormID), new Parameter("aParamName", string.IsNullOrEmpty(this.parameter) ? DBNull.Value : this.parameter));
 				else
 					dbConn.UpdateValues("formular_pref", "FormPrefID=" + o.ToString(), new Parameter("FormularID", this.crToolbar1.Document.FormID));
 

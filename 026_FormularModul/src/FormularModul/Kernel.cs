@@ -1457,8 +1457,8 @@ namespace FormularModul {
 							// from the format stream.
 							txto.Text = Encoding.UTF8.GetString(zdt.GetArray("blobDaten"));
 							txto.ApplyFont(new Font(
-								Encoding.Default.GetString(ms.ReadBytes((int)ms.ReadByte())),
-								(float)(ms.ReadInt32() / 1000),
+								Encoding.Default.GetString(ms.ReadBytes(ms.ReadByte())),
+								ms.ReadInt32() / 1000,
 								(FontStyle)ms.ReadByte()
 								));
 							break;
@@ -1471,8 +1471,8 @@ namespace FormularModul {
 								ffd.Text = Encoding.UTF8.GetString(zdt.GetArray("blobDaten"));
 							}
 							fldO.ApplyFont(new Font(
-								Encoding.Default.GetString(ms.ReadBytes((int)ms.ReadByte())),
-								(float)(ms.ReadInt32() / 1000),
+								Encoding.Default.GetString(ms.ReadBytes(ms.ReadByte())),
+								ms.ReadInt32() / 1000,
 								(FontStyle)ms.ReadByte()
 								));
 							break;

@@ -841,7 +841,7 @@ namespace FormularModul
 
 			zdt.First();
 
-			return LoadFormularFromArray((byte[])zdt.GetArray(iBlobDaten), ID);
+			return LoadFormularFromArray(zdt.GetArray(iBlobDaten), ID);
 		}
 
 		private byte[] LoadFormularDataFromDB(int FormID, ref DateTime TimeStamp)
@@ -1237,7 +1237,7 @@ namespace FormularModul
 						// A stored duplex value of zero or below is replaced by 1 so that the cast
 						// always gives a defined Duplex member.
 						pp.Dplx = (System.Drawing.Printing.Duplex)(tmpI>0 ? tmpI : 1);
-						pp.Kopien = (short)r.GetInt16("Kopien");
+						pp.Kopien = r.GetInt16("Kopien");
 						pp.Sortieren = r.GetBoolean("bSortierung");
 						pp.Querformat = r.GetBoolean("bQuerformat");
 						pp.Benutzerdef = r.GetBoolean("bCustomFormat");
@@ -1316,7 +1316,7 @@ namespace FormularModul
 						pp.RandRechts = r.GetInt32("RandRechts");
 						int tmpI = r.GetInt32("eDuplex");
 						pp.Dplx = (System.Drawing.Printing.Duplex)(tmpI>0 ? tmpI : 1);
-						pp.Kopien = (short)r.GetInt16("Kopien");
+						pp.Kopien = r.GetInt16("Kopien");
 						pp.Sortieren = r.GetBoolean("bSortierung");
 						pp.Querformat = r.GetBoolean("bQuerformat");
 						pp.Benutzerdef = r.GetBoolean("bCustomFormat");

@@ -483,7 +483,7 @@ namespace FormularModul
 			}
 			ReportDocument ReportDoc = GetReportDocument(RDH);
 			if(ReportDoc != null)
-				ReportDoc.PrintToPrinter((int)PP.Kopien, PP.Sortieren, PP.SeiteAnfang, PP.SeiteEnde);
+				ReportDoc.PrintToPrinter(PP.Kopien, PP.Sortieren, PP.SeiteAnfang, PP.SeiteEnde);
 		}
 
 		/// <summary>
@@ -1041,7 +1041,7 @@ namespace FormularModul
 										// converted to text. cpValues can still hold a list from
 										// an earlier parameter.
 										if(pfd.EnableAllowMultipleValue && o is ParameterValues)
-											o = (ParameterValues)cpValues;
+											o = cpValues;
 										else
 											o = o.ToString();
 									}

@@ -668,7 +668,7 @@ namespace FormularModul
 			if (str == "tbDrucken")
 			{
 				crToolbar1.Ausgedruckt = kernel.StdPrint(
-						(int)crToolbar1.FormID, Parameter, crToolbar1.Document,
+						crToolbar1.FormID, Parameter, crToolbar1.Document,
 						crToolbar1.Pages, crToolbar1.CurrentPage, docParams, datenbankAnmeldung, komplettesDataset,
 						dataSet, subReportDataSources, false);
 			}// tbDrucken
@@ -719,7 +719,7 @@ namespace FormularModul
 				kernel.DisposeDocument(ref f.RDH);
 			}
 
-			try{User.Current.SetIntValue(typeof(PreviewForm1), "FormularZoom", (int)crToolbar1.Zoom);}
+			try{User.Current.SetIntValue(typeof(PreviewForm1), "FormularZoom", crToolbar1.Zoom);}
 			catch{}
 
 			// Stores the shown variant as the user's preference for this form range and parameter.

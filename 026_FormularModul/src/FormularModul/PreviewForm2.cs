@@ -106,7 +106,7 @@ namespace FormularModul
                           int SubMaskeID,
                           int Variante,
                           ArrayList DocParams)
-      : this(user, ModulID, MaskeID, SubMaskeID, Variante, DocParams, (string)null, (DataSet)null, (Fenvito.Mailing.MailMessage)null, false, false, null, null) { }
+      : this(user, ModulID, MaskeID, SubMaskeID, Variante, DocParams, null, null, null, false, false, null, null) { }
 
     /// <summary>
     /// Konstruktor PreviewForm
@@ -121,7 +121,7 @@ namespace FormularModul
                           int Variante,
                           ArrayList DocParams,
                           DataSet ds)
-      : this(user, ModulID, MaskeID, SubMaskeID, Variante, DocParams, (string)null, ds, (Fenvito.Mailing.MailMessage)null, false, false, null, null) { }
+      : this(user, ModulID, MaskeID, SubMaskeID, Variante, DocParams, null, ds, null, false, false, null, null) { }
 
     /// <summary>
     /// Konstruktor PreviewForm
@@ -142,7 +142,7 @@ namespace FormularModul
                           Fenvito.Mailing.MailMessage EMHeader,
                           ReportDocumentErzeugtHandler reportDocumentErzeugt,
                           params SubreportDataSource[] parms)
-      : this(user, ModulID, MaskeID, SubMaskeID, Variante, DocParams, (string)null, ds, EMHeader, false, false, reportDocumentErzeugt, parms) { }
+      : this(user, ModulID, MaskeID, SubMaskeID, Variante, DocParams, null, ds, EMHeader, false, false, reportDocumentErzeugt, parms) { }
 
     /// <summary>
     /// Konstruktor PreviewForm
@@ -164,7 +164,7 @@ namespace FormularModul
                           Fenvito.Mailing.MailMessage EMHeader,
                           bool komplettesDataset,
                           params SubreportDataSource[] parms)
-      : this(user, ModulID, MaskeID, SubMaskeID, Variante, DocParams, (string)null, ds, EMHeader, komplettesDataset, false, null, parms)
+      : this(user, ModulID, MaskeID, SubMaskeID, Variante, DocParams, null, ds, EMHeader, komplettesDataset, false, null, parms)
     {
       DatenbankAnmeldung = !komplettesDataset;
     }
@@ -995,7 +995,7 @@ namespace FormularModul
 			}
 			try
 			{
-				Benutzerverwaltung.User.Current.SetIntValue(typeof(PreviewForm2), "FormularZoom", (int)crToolbar1.Zoom);
+				Benutzerverwaltung.User.Current.SetIntValue(typeof(PreviewForm2), "FormularZoom", crToolbar1.Zoom);
 			}
 			catch { }
 			try
@@ -1016,7 +1016,7 @@ namespace FormularModul
 					dbConn.InsertValues("formular_pref",
 															new Parameter("UserID", User.Current.ID),
 															new Parameter("FormularID", crToolbar1.Document.FormID),
-															new Parameter("aParamName", string.IsNullOrEmpty(parameter) ? DBNull.Value : (object)parameter)
+															new Parameter("aParamName", string.IsNullOrEmpty(parameter) ? DBNull.Value : parameter)
 						);
 				}
 				else

@@ -100,7 +100,7 @@ namespace FormularModul
                 this.bAdmin = User.Current.IsInRole("45");
                 // An empty result template is loaded; rows are filled later through Resync for a
                 // selected ID or by Neu.
-                this.zdt = new ZephirDataTable(this.dbConn, "DruckerParam", "SELECT * FROM DruckerParam WHERE FALSE", (ColumnDescriptor[]) null, false, new string[] { "DruckerParamID" });
+                this.zdt = new ZephirDataTable(this.dbConn, "DruckerParam", "SELECT * FROM DruckerParam WHERE FALSE", null, false, new string[] { "DruckerParamID" });
             }
         }
 
@@ -342,7 +342,7 @@ namespace FormularModul
             {
                 while (ex.Read())
                 {
-                    this.cbFormTyp.Items.Add(Sprachtools.TranslateVar(((DataRecord) ex).GetString(0)));
+                    this.cbFormTyp.Items.Add(Sprachtools.TranslateVar(ex.GetString(0)));
                 }
             }
             finally
@@ -417,10 +417,10 @@ namespace FormularModul
             this.ckbSortieren.Checked = this.zdt.GetBoolean("bSortierung");
             // Divide by 10 to show tenths of a millimetre as millimetres, for example 100 becomes
             // 10.0 mm.
-            this.dtbOben.Value = ((decimal) this.zdt.GetInt32("RandOben")) / new decimal(10);
-            this.dtbUnten.Value = ((decimal) this.zdt.GetInt32("RandUnten")) / new decimal(10);
-            this.dtbLinks.Value = ((decimal) this.zdt.GetInt32("RandLinks")) / new decimal(10);
-            this.dtbRechts.Value = ((decimal) this.zdt.GetInt32("RandRechts")) / new decimal(10);
+            this.dtbOben.Value = this.zdt.GetInt32("RandOben") / new decimal(10);
+            this.dtbUnten.Value = this.zdt.GetInt32("RandUnten") / new decimal(10);
+            this.dtbLinks.Value = this.zdt.GetInt32("RandLinks") / new decimal(10);
+            this.dtbRechts.Value = this.zdt.GetInt32("RandRechts") / new decimal(10);
         }
 
         protected override void Neu()
@@ -810,7 +810,7 @@ namespace FormularModul
             // ORDER BY UserID DESC puts a row for the current user ahead of the NULL row for
             // everyone, so the user's own setting wins. This relies on NULL sorting last when
             // descending. The result is null when no row exists.
-            using (DataReaderEx ex = dB_Connection.getResultReaderEx("SELECT * FROM druckerparam WHERE FormularID=" + FormID.ToString() + " AND (UserID=" + User.Current.UserID.ToString() + " OR UserID IS NULL) ORDER BY UserID DESC LIMIT 1", (Parameter[]) null))
+            using (DataReaderEx ex = dB_Connection.getResultReaderEx("SELECT * FROM druckerparam WHERE FormularID=" + FormID.ToString() + " AND (UserID=" + User.Current.UserID.ToString() + " OR UserID IS NULL) ORDER BY UserID DESC LIMIT 1", null))
             {
                 if (ex.Read())
                 {
