@@ -193,7 +193,7 @@ namespace Logistik.Transportdienste
                 return;
             } else {
                 // Takes the carrier's first method.
-                Transportart = (Transportart)td.Transportarten[0];
+                Transportart = td.Transportarten[0];
             }
 
         }

@@ -226,7 +226,7 @@ namespace Logistik.Fahrtenbücher
 				if(cbFahrer.Checked)
 				{
 					System.Collections.Generic.List<Logistik.Tools.Fahrerdaten> tmpDaten = (System.Collections.Generic.List<Logistik.Tools.Fahrerdaten>)cobFahrer.Tag;
-					cobFahrer.Tag = (Logistik.Tools.Fahrerdaten)tmpDaten[cobFahrer.SelectedIndex];
+					cobFahrer.Tag = tmpDaten[cobFahrer.SelectedIndex];
 				}
 				else
 				{

@@ -477,7 +477,7 @@ namespace Logistik.Fuhrpark
 
 				// The explicit cast selects the ZephirDate comparison, so an empty picker value is
 				// treated as a missing date.
-				if (erg.Datum == (ZephirDate)null)
+				if (erg.Datum == null)
 				{
 					throw new ArgumentException(Sprachtools.Translate("Es muss ein Datum eingegeben werden."));
 				}

@@ -458,7 +458,7 @@ namespace Logistik.Fuhrpark
 			{
 				// The vehicle ID comes from the Tag of the first selected row in the search list,
 				// so a row must be selected when this runs.
-				string text = " FROM " + ((Table)ergtab).TableName + " fe  join " + ((Table)fztab).TableName + " f on f." + fztab.FahrzeugID.ColumnName + " = fe." + ergtab.FahrzeugID.ColumnName + " where f." + fztab.FahrzeugID.ColumnName + " = " + fahrzeugSuchPanel1.ActiveListView.SelectedItems[0].Tag;
+				string text = " FROM " + ergtab.TableName + " fe  join " + fztab.TableName + " f on f." + fztab.FahrzeugID.ColumnName + " = fe." + ergtab.FahrzeugID.ColumnName + " where f." + fztab.FahrzeugID.ColumnName + " = " + fahrzeugSuchPanel1.ActiveListView.SelectedItems[0].Tag;
 				lvEreigniss.Items.Clear();
 				dbConn = User.Current.Datenbankverbindung;
 				using (IDataReaderEx dataReaderEx = dbConn.getResultReaderEx("SELECT fe.* " + text, new Parameter[0]))
@@ -515,7 +515,7 @@ namespace Logistik.Fuhrpark
 		{
 			if (User.Current != null)
 			{
-				string text = " FROM " + ((Table)eritab).TableName + " fe  join " + ((Table)fztab).TableName + " f on f." + fztab.FahrzeugID.ColumnName + " = fe." + eritab.FahrzeugID.ColumnName + " where f." + fztab.FahrzeugID.ColumnName + " = " + fahrzeugSuchPanel1.ActiveListView.SelectedItems[0].Tag;
+				string text = " FROM " + eritab.TableName + " fe  join " + fztab.TableName + " f on f." + fztab.FahrzeugID.ColumnName + " = fe." + eritab.FahrzeugID.ColumnName + " where f." + fztab.FahrzeugID.ColumnName + " = " + fahrzeugSuchPanel1.ActiveListView.SelectedItems[0].Tag;
 				lvErinnerung.Items.Clear();
 				dbConn = User.Current.Datenbankverbindung;
 				using (IDataReaderEx dataReaderEx = dbConn.getResultReaderEx("SELECT fe.* " + text, new Parameter[0]))
@@ -617,9 +617,9 @@ namespace Logistik.Fuhrpark
 		{
 			// Documents are counted by DokumentenID equal to the vehicle ID. The user must confirm
 			// their removal, otherwise the vehicle is not deleted either.
-			if (dbConn.gettext("select count(*) from " + ((Table)doctab).TableName + " where " + doctab.DokumentenID.ColumnName + " = " + fz.ID, new Parameter[0]) != "0")
+			if (dbConn.gettext("select count(*) from " + doctab.TableName + " where " + doctab.DokumentenID.ColumnName + " = " + fz.ID, new Parameter[0]) != "0")
 			{
-				int num = Convert.ToInt32(dbConn.gettext("select count(*) from " + ((Table)doctab).TableName + " where " + doctab.DokumentenID.ColumnName + " = " + fz.ID, new Parameter[0]));
+				int num = Convert.ToInt32(dbConn.gettext("select count(*) from " + doctab.TableName + " where " + doctab.DokumentenID.ColumnName + " = " + fz.ID, new Parameter[0]));
 				// The count only picks the message text, plural or singular. Both branches remove
 				// the documents the same way.
 				if (num > 1)
@@ -842,9 +842,9 @@ namespace Logistik.Fuhrpark
 			// Only a new, never saved vehicle that already got documents under TempID needs this.
 			// Those documents are removed before discarding. Answering No or Cancel aborts the
 			// discard entirely.
-			if (fz.IsNew && fz.TempID != null && dbConn.gettext("select count(*) from " + ((Table)doctab).TableName + " where " + doctab.DokumentenID.ColumnName + " = " + fz.TempID, new Parameter[0]) != "0")
+			if (fz.IsNew && fz.TempID != null && dbConn.gettext("select count(*) from " + doctab.TableName + " where " + doctab.DokumentenID.ColumnName + " = " + fz.TempID, new Parameter[0]) != "0")
 			{
-				int num = Convert.ToInt32(dbConn.gettext("select count(*) from " + ((Table)doctab).TableName + " where " + doctab.DokumentenID.ColumnName + " = " + fz.TempID, new Parameter[0]));
+				int num = Convert.ToInt32(dbConn.gettext("select count(*) from " + doctab.TableName + " where " + doctab.DokumentenID.ColumnName + " = " + fz.TempID, new Parameter[0]));
 				if (num > 1)
 				{
 					if (MessageBox.Show(this, Sprachtools.Translate("Es sind noch {0} Dokumente vorhanden diese werden gelöscht.\nMöchten Sie fortfahren?", num), Sprachtools.S_Achtung, MessageBoxButtons.YesNoCancel) == DialogResult.Yes)

@@ -206,20 +206,20 @@ namespace Logistik.Intrastat
 			
 			// Each key is looked up by its Intrastat short code, outside the transaction. No match
 			// gives 0 for countries and regions.
-			using (IDataReaderEx rd = (IDataReaderEx)dbConn.getResultReaderEx("SELECT LandID FROM land WHERE aIntrastatKrzZeichen=" + DbTools.ValueToDBValue(VersendungsBestimmungsLand)))
+			using (IDataReaderEx rd = dbConn.getResultReaderEx("SELECT LandID FROM land WHERE aIntrastatKrzZeichen=" + DbTools.ValueToDBValue(VersendungsBestimmungsLand)))
 			{
 				if (rd.Read()) versID = rd.GetNullsafeInt("LandID"); else versID = 0; 
 			}
-			using (IDataReaderEx rd = (IDataReaderEx)dbConn.getResultReaderEx("SELECT LandID FROM land WHERE aIntrastatKrzZeichen=" + DbTools.ValueToDBValue(UrsprungsLand)))
+			using (IDataReaderEx rd = dbConn.getResultReaderEx("SELECT LandID FROM land WHERE aIntrastatKrzZeichen=" + DbTools.ValueToDBValue(UrsprungsLand)))
 			{
 				if (rd.Read()) uprID = rd.GetNullsafeInt("LandID"); else uprID = 0;
 			}
-			using (IDataReaderEx rd = (IDataReaderEx)dbConn.getResultReaderEx("SELECT BundID  FROM bundesland WHERE aIntrastatKuerzel=" + DbTools.ValueToDBValue(BestimmungsUrsprungsRegion)))
+			using (IDataReaderEx rd = dbConn.getResultReaderEx("SELECT BundID  FROM bundesland WHERE aIntrastatKuerzel=" + DbTools.ValueToDBValue(BestimmungsUrsprungsRegion)))
 			{
 				if (rd.Read()) beuprID = rd.GetNullsafeInt("BundID"); else beuprID = 0;
 			}
 		    // A missing business type gives -1, not 0, so it stays distinct from a found ID.
-		    using (IDataReaderEx rd = (IDataReaderEx)dbConn.getResultReaderEx("SELECT IntraGeschArtID FROM intrastatgeschaftsart WHERE GeschArtNr=" + GeschaeftsArt))
+		    using (IDataReaderEx rd = dbConn.getResultReaderEx("SELECT IntraGeschArtID FROM intrastatgeschaftsart WHERE GeschArtNr=" + GeschaeftsArt))
 			{
 				if (rd.Read()) geschaftsID = rd.GetNullsafeInt("IntraGeschArtID"); else geschaftsID = -1; 
 			}

@@ -67,13 +67,13 @@ namespace Logistik.Transportdienste
             if (t1.RowCount == 0)
                 return;
 
-            programmPfad = ((DataRecordEx)t1).GetString("aProgrammPfad");
-            importVerzeichnis = ((DataRecordEx)t1).GetString("aImportVerzeichnis");
-            bezeichnung = ((DataRecordEx)t1).GetString("aBezeichnung");
+            programmPfad = t1.GetString("aProgrammPfad");
+            importVerzeichnis = t1.GetString("aImportVerzeichnis");
+            bezeichnung = t1.GetString("aBezeichnung");
             // The ID is taken from the loaded row, not from the argument, so it is only set when a
             // row was found.
-            softwareId = ((DataRecordEx)t1).GetInt32("TransportSoftwareID");
-            tableName = ((DataRecordEx)t1).GetString("aTableName");
+            softwareId = t1.GetInt32("TransportSoftwareID");
+            tableName = t1.GetString("aTableName");
         }
 
         public override string ToString()
