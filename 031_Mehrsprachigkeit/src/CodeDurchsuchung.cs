@@ -228,12 +228,12 @@ namespace Mehrsprachigkeit
 
                                 while (musterloesch.Read())
                                 {
-                                    int MaxBreite = ((DataRecordEx)musterloesch).GetInt32("MaxPixelBreite");
+                                    int MaxBreite = musterloesch.GetInt32("MaxPixelBreite");
                                     // The stored width is replaced only when the new width is
                                     // smaller than the stored one.
                                     if (Convert.ToInt32(NewSize[i]) < MaxBreite)
                                     {
-                                        var zeichenlesch = new Parameter("MaxPixelBreite", (object)NewSize[i].ToString());
+                                        var zeichenlesch = new Parameter("MaxPixelBreite", NewSize[i].ToString());
                                         User.Current.Datenbankverbindung.UpdateValues("StringKey", "aKey = \"" + sichererKey + "\"", new Parameter[] { zeichenlesch });
 
                                     }
@@ -278,9 +278,9 @@ namespace Mehrsprachigkeit
             for (int i = 0; i < NewKey.Count; i++)
             {
                 var parm = new Parameter[3];
-                parm[0] = new Parameter("aKey", (object)NewKey[i].ToString());
-                parm[1] = new Parameter("MaxPixelBreite", (object)Convert.ToInt32(NewSize[i]));
-                parm[2] = new Parameter("Version", (object)1);
+                parm[0] = new Parameter("aKey", NewKey[i].ToString());
+                parm[1] = new Parameter("MaxPixelBreite", Convert.ToInt32(NewSize[i]));
+                parm[2] = new Parameter("Version", 1);
 
                 User.Current.Datenbankverbindung.InsertValues("StringKey", parm);
             }

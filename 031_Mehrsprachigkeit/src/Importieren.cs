@@ -440,7 +440,7 @@ namespace Mehrsprachigkeit
                                                             // An empty translation is written as NULL, not as an
                                                             // empty string. Database errors here are swallowed
                                                             // so one bad name does not abort the whole import.
-                                                            dbConn.nonquery(key_land + DbTools.ValueToDBValue(val == "" ? DBNull.Value : (object)val) + " WHERE aLandname=" + DbTools.ValueToDBValue(newLangString.aMasterText));
+                                                            dbConn.nonquery(key_land + DbTools.ValueToDBValue(val == "" ? DBNull.Value : val) + " WHERE aLandname=" + DbTools.ValueToDBValue(newLangString.aMasterText));
                                                         }
                                                         catch { }
                                                     }
@@ -453,7 +453,7 @@ namespace Mehrsprachigkeit
                                                         {
                                                             string val = FremdspracheString;
                                                             dbConn.EnableExceptions();
-                                                            dbConn.nonquery(key_bound + DbTools.ValueToDBValue(val == "" ? DBNull.Value : (object)val) + " WHERE aBundname=" + DbTools.ValueToDBValue(newLangString.aMasterText));
+                                                            dbConn.nonquery(key_bound + DbTools.ValueToDBValue(val == "" ? DBNull.Value : val) + " WHERE aBundname=" + DbTools.ValueToDBValue(newLangString.aMasterText));
                                                         }
                                                         catch { }
                                                     }

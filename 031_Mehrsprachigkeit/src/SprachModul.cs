@@ -1166,7 +1166,7 @@ namespace Mehrsprachigkeit
                                                 // aLandnameENG/FRE/SPA, and an empty text stores
                                                 // NULL. The German name is the lookup key itself and
                                                 // must not be empty.
-                                                dbConn.nonquery("UPDATE land SET aLandname" + ISO6392B.ToUpper() + "=" + DbTools.ValueToDBValue(aLandneu == "" ? (object)DBNull.Value : aLandneu) + " WHERE aLandname=" + DbTools.ValueToDBValue(aLandname));
+                                                dbConn.nonquery("UPDATE land SET aLandname" + ISO6392B.ToUpper() + "=" + DbTools.ValueToDBValue(aLandneu == "" ? DBNull.Value : aLandneu) + " WHERE aLandname=" + DbTools.ValueToDBValue(aLandname));
                                             } catch (Exception ex)
                                             {
                                                 MessageBox.Show(this, ex.Message);

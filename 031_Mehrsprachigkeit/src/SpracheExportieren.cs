@@ -31,7 +31,7 @@ namespace Mehrsprachigkeit
             InitializeComponent();
             this.Icon = WindowsControlLibrary.Properties.Resources.ZephirIcon_32_32;
             //---------------------------------------------------------------------
-            if ((object)User.Current == null) return;
+            if (User.Current == null) return;
             using (var reader = User.Current.Datenbankverbindung.getResultReaderEx("SELECT MandantenspracheID,aBezeichnung,SprachID FROM mandantensprache"))
             {
                 while (reader.Read())
