@@ -253,7 +253,7 @@ namespace PeriodenAbschluss
             {
                 // The lock helper reports who holds the lock, and that name is shown in the
                 // translated message.
-                throw new System.ApplicationException(Sprachtools.Translate("Die ElsterEinrichtung kann nicht bearbeitet werden, da sie bereits von {0} bearbeitet wird.", (object)ex.User.VollName));
+                throw new System.ApplicationException(Sprachtools.Translate("Die ElsterEinrichtung kann nicht bearbeitet werden, da sie bereits von {0} bearbeitet wird.", ex.User.VollName));
             }
         }
 

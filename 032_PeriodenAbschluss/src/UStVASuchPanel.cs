@@ -89,12 +89,12 @@ using FiBuModul.Base;
 		{
 			InitializeComponent();
 
-			((ComboBox)cobSuchFelder).Items.Clear();
-			((ComboBox)cobSuchFelder).Items.Add(AlleFelder);
-			((ComboBox)cobSuchFelder).Items.Add(Periode);
-			((ComboBox)cobSuchFelder).Items.Add(Jahr);
-			((ComboBox)cobSuchFelder).Items.Add(Datum);
-			((Control)cobSuchFelder).Text=AlleFelder;
+			cobSuchFelder.Items.Clear();
+			cobSuchFelder.Items.Add(AlleFelder);
+			cobSuchFelder.Items.Add(Periode);
+			cobSuchFelder.Items.Add(Jahr);
+			cobSuchFelder.Items.Add(Datum);
+			cobSuchFelder.Text=AlleFelder;
 
 			// Each array must list one type per column, in the order the designer adds the
 			// columns: 10, 8, 7 and 6 entries. Reordering or adding a column means changing the
@@ -153,7 +153,7 @@ using FiBuModul.Base;
 
 		public override void SuchfeldFokussieren()
 		{
-			((Control)tbSuchText).Focus();
+			tbSuchText.Focus();
 		}
 
 		public override void Listenwechsel()
@@ -162,8 +162,8 @@ using FiBuModul.Base;
 			// first row is then selected so keyboard navigation starts on an item.
 			if (!gbPeriode.Focused) 
 			{
-				((Control)lvUStVAListView).Focus();
-				((Control)lvUStVAListView).Select();
+				lvUStVAListView.Focus();
+				lvUStVAListView.Select();
 				if (lvUStVAListView.Items.Count>0)
 				{
 					lvUStVAListView.Items[0].Selected=true;
@@ -269,19 +269,19 @@ using FiBuModul.Base;
 				{
 					// The item gets one empty subitem per column, so each field can be written by
 					// its column header's Index regardless of order.
-					item=new ListViewItem(new string [((ListView)lvUStVAListView).Columns.Count]);
-					item.SubItems[(int)chUStVAID.Index].Text=daten.GetInt32("UStVAID").ToString();
-					item.SubItems[(int)chBerichtigt.Index].Text=daten.GetBoolean("bBerichtigt") ? "ja" : "";
+					item=new ListViewItem(new string [lvUStVAListView.Columns.Count]);
+					item.SubItems[chUStVAID.Index].Text=daten.GetInt32("UStVAID").ToString();
+					item.SubItems[chBerichtigt.Index].Text=daten.GetBoolean("bBerichtigt") ? "ja" : "";
 					item.SubItems[(int)chZeitraum.Index].Text=((EnumWrapper)UStVoranmeldungArt.GetByID(daten.GetInt32("eTyp"))).Bezeichnung;
-					item.SubItems[(int)chDatumAbschl.Index].Text=daten.GetZephirDate("dateDatum")==null ? "" : daten.GetZephirDate("dateDatum").Date.ToShortDateString();
-					item.SubItems[(int)chJahr.Index].Text=daten.GetString(Jahr);
-					item.SubItems[(int)chWiderruf.Index].Text=daten.GetBoolean("bWiderrufEinzugerm") ? "ja" : "";
-					item.SubItems[(int)chVerrechnung.Index].Text=daten.GetBoolean("bVerrechngErstattgsbetrag") ? "ja" : "";
-					item.SubItems[(int)chPeriode.Index].Text=daten.GetString(Periode);
-					item.SubItems[(int)chZahllast.Index].Text=daten.GetDecimal("fpUSTZahllast").ToString("n2");
+					item.SubItems[chDatumAbschl.Index].Text=daten.GetZephirDate("dateDatum")==null ? "" : daten.GetZephirDate("dateDatum").Date.ToShortDateString();
+					item.SubItems[chJahr.Index].Text=daten.GetString(Jahr);
+					item.SubItems[chWiderruf.Index].Text=daten.GetBoolean("bWiderrufEinzugerm") ? "ja" : "";
+					item.SubItems[chVerrechnung.Index].Text=daten.GetBoolean("bVerrechngErstattgsbetrag") ? "ja" : "";
+					item.SubItems[chPeriode.Index].Text=daten.GetString(Periode);
+					item.SubItems[chZahllast.Index].Text=daten.GetDecimal("fpUSTZahllast").ToString("n2");
 					// A send date of 1 January of year 1 is treated like a missing date and shown
 					// as empty, the same as null.
-					item.SubItems[(int)chDatumGesendet.Index].Text=(daten.GetZephirDate("dateGesendet")==null || daten.GetZephirDate("dateGesendet")!=null && daten.GetZephirDate("dateGesendet").Date==new DateTime(1,1,1)) ? "" : daten.GetZephirDate("dateGesendet").Date.ToShortDateString();
+					item.SubItems[chDatumGesendet.Index].Text=(daten.GetZephirDate("dateGesendet")==null || daten.GetZephirDate("dateGesendet")!=null && daten.GetZephirDate("dateGesendet").Date==new DateTime(1,1,1)) ? "" : daten.GetZephirDate("dateGesendet").Date.ToShortDateString();
 					// Tag carries the return ID for callers that read the selected item.
 					item.Tag=daten.GetInt32("UStVAID");
 					liste.Add(item);
@@ -350,15 +350,15 @@ using FiBuModul.Base;
 					// per row read.
 					if (int.Parse(dbConn.gettext("SELECT count(*) FROM ustva WHERE Jahr = "+daten.GetString(Jahr)+ " AND Periode = "+ daten.GetString("Monat") + " AND eTyp = 0 AND bGemeldet = 1"))==0)
 					{
-						item=new ListViewItem(new string [((ListView)lvPeriodeListView).Columns.Count]);
-						item.SubItems[(int)chDatumAbsch.Index].Text=daten.GetZephirDate("dateAbschluss")==null ? "" : daten.GetZephirDate("dateAbschluss").Date.ToShortDateString();
-						item.SubItems[(int)chGesperrt.Index].Text=daten.GetBoolean("bGesperrt") ? "ja" : "";
+						item=new ListViewItem(new string [lvPeriodeListView.Columns.Count]);
+						item.SubItems[chDatumAbsch.Index].Text=daten.GetZephirDate("dateAbschluss")==null ? "" : daten.GetZephirDate("dateAbschluss").Date.ToShortDateString();
+						item.SubItems[chGesperrt.Index].Text=daten.GetBoolean("bGesperrt") ? "ja" : "";
 						item.SubItems[(int)chJahresabschluss.Index].Text=((Jahresabschluss.GetByID(daten.GetInt32("eJahresabschluss")))as EnumWrapper).Bezeichnung;
-						item.SubItems[(int)chBezeichnung.Index].Text=daten.GetString("aBezeichnung");
-						item.SubItems[(int)chJahrPeriode.Index].Text=daten.GetString(Jahr);
-						item.SubItems[(int)chMonat.Index].Text=daten.GetString("Monat");
-						item.SubItems[(int)chStatus.Index].Text=((BPStatus.GetByID(daten.GetInt32("eStatus"))) as EnumWrapper).Bezeichnung;
-						item.SubItems[(int)chNummer.Index].Text=daten.GetString("Nummer");
+						item.SubItems[chBezeichnung.Index].Text=daten.GetString("aBezeichnung");
+						item.SubItems[chJahrPeriode.Index].Text=daten.GetString(Jahr);
+						item.SubItems[chMonat.Index].Text=daten.GetString("Monat");
+						item.SubItems[chStatus.Index].Text=BPStatus.GetByID(daten.GetInt32("eStatus")).Bezeichnung;
+						item.SubItems[chNummer.Index].Text=daten.GetString("Nummer");
 						// Tag carries the booking period ID.
 						item.Tag=daten.GetInt32("PeriodeID");
 						liste.Add(item);
@@ -429,14 +429,14 @@ using FiBuModul.Base;
 						// subtracting one day gives 30 September as the end.
 						beginn=new DateTime(daten.GetInt32(Jahr),(daten.GetInt32("Quartal")-1)*3+1, 1);
 						ende=beginn.AddMonths(3).AddDays(-1);
-						item=new ListViewItem(new string [((ListView)lvQuartalListView).Columns.Count]);
-						item.SubItems[(int)chDateAbgeschl.Index].Text=daten.GetZephirDate("dateAbschluss")==null ? "" : daten.GetZephirDate("dateAbschluss").Date.ToShortDateString();
+						item=new ListViewItem(new string [lvQuartalListView.Columns.Count]);
+						item.SubItems[chDateAbgeschl.Index].Text=daten.GetZephirDate("dateAbschluss")==null ? "" : daten.GetZephirDate("dateAbschluss").Date.ToShortDateString();
 						item.SubItems[(int)chJahresabschl.Index].Text=((Jahresabschluss.GetByID(daten.GetInt32("eJahresabschluss")))as EnumWrapper).Bezeichnung;
-						item.SubItems[(int)chJahrQ.Index].Text=daten.GetString(Jahr);
-						item.SubItems[(int)chQuartal.Index].Text=daten.GetString("Quartal");
-						item.SubItems[(int)chDateBeginnQ.Index].Text=beginn.ToShortDateString();
-						item.SubItems[(int)chDateEndeQ.Index].Text=ende.ToShortDateString();
-				item.SubItems[(int)chBearbeiter.Index].Text=String.Format("{0} {1}", daten.GetString("aVName"), daten.GetString("aName"));
+						item.SubItems[chJahrQ.Index].Text=daten.GetString(Jahr);
+						item.SubItems[chQuartal.Index].Text=daten.GetString("Quartal");
+						item.SubItems[chDateBeginnQ.Index].Text=beginn.ToShortDateString();
+						item.SubItems[chDateEndeQ.Index].Text=ende.ToShortDateString();
+				item.SubItems[chBearbeiter.Index].Text=String.Format("{0} {1}", daten.GetString("aVName"), daten.GetString("aName"));
 				
 						// Tag carries the PeriodeID of the row that represents the grouped
 						// quarter.

@@ -142,7 +142,7 @@ namespace PeriodenAbschluss.Umsatzsteuer
 					}
 					else if (Art == UStVoranmeldungSteuerart.Quellensteuer)
 					{
-						typ = "= " + ((int) 4).ToString();
+						typ = "= " + 4.ToString();
 					}
 
 					// Ermittle das aktuelle UStVAJahr ≤ Ustva-Jahr.
@@ -248,7 +248,7 @@ namespace PeriodenAbschluss.Umsatzsteuer
          else if (Art == UStVoranmeldungSteuerart.Quellensteuer)
          {
             monat = "qstkontozuordnung";
-            typ = "= " + ((int)4).ToString();
+            typ = "= " + 4.ToString();
          }
 
          #region Verprobung nach § 18 Absatz 3 UStG
@@ -380,7 +380,7 @@ namespace PeriodenAbschluss.Umsatzsteuer
 			else if (Art == UStVoranmeldungSteuerart.Quellensteuer)
 			{
 				monat = "qstkontozuordnung";
-				typ = "= " + ((int)4).ToString();
+				typ = "= " + 4.ToString();
 			}
 
 			#region Verprobung nach § 18 Absatz 3 UStG
@@ -480,7 +480,7 @@ namespace PeriodenAbschluss.Umsatzsteuer
 			else if (Art == UStVoranmeldungSteuerart.Quellensteuer)
 			{
 				monat = "qstkontozuordnung";
-				typ = "= " + ((int)4).ToString();
+				typ = "= " + 4.ToString();
 			}
 
 			#region Verprobung nach § 18 Absatz 3 UStG
