@@ -326,8 +326,8 @@ namespace PersonalModul.Leiharbeiter
 				foreach (ZephirDataRow dr in schichtenTable)
 				{
 					schicht = new Betriebskalendar(true);
-					schicht.BetriebskalenderID = ((DataRecordEx)dr).GetInt32("BetriebskalendarID");
-					schicht.Bezeichnung = ((DataRecordEx)dr).GetString("aBezeichnung");
+					schicht.BetriebskalenderID = dr.GetInt32("BetriebskalendarID");
+					schicht.Bezeichnung = dr.GetString("aBezeichnung");
 					cobSchichtArt.Items.Add(schicht);
 					// The Betriebskalendar items are shown by their Bezeichnung property.
 					cobSchichtArt.DisplayMember = "Bezeichnung";

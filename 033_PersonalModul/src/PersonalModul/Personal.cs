@@ -395,9 +395,9 @@ namespace PersonalModul
 						// timeVon supplies only a time of day; its hour, minute and second are
 						// added onto the date from dateVon. For example, dateVon 2.3. plus timeVon
 						// 09:15:00 gives 2.3. 09:15:00.
-						DateTime von = obj.AbwZeitVon.AddHours((double) zeitVon.Hour);
-						von = von.AddMinutes((double) zeitVon.Minute);
-						obj.AbwZeitVon = von.AddSeconds((double) zeitVon.Second);
+						DateTime von = obj.AbwZeitVon.AddHours(zeitVon.Hour);
+						von = von.AddMinutes(zeitVon.Minute);
+						obj.AbwZeitVon = von.AddSeconds(zeitVon.Second);
 					}
 					// If there is no end date, the absence ends on the start date, which already
 					// includes any start time added above.
@@ -409,9 +409,9 @@ namespace PersonalModul
 					if (!rd.IsDBNull("timebis"))
 					{
 						DateTime zeitBis = rd.GetDateTime("timebis");
-						DateTime bis = obj.AbwZeitBis.AddHours((double) zeitBis.Hour);
-						bis = bis.AddMinutes((double) zeitBis.Minute);
-						obj.AbwZeitBis = bis.AddSeconds((double) zeitBis.Second);
+						DateTime bis = obj.AbwZeitBis.AddHours(zeitBis.Hour);
+						bis = bis.AddMinutes(zeitBis.Minute);
+						obj.AbwZeitBis = bis.AddSeconds(zeitBis.Second);
 					}
 					else
 						obj.AbwZeitBis = obj.AbwZeitBis.AddDays(1);

@@ -512,7 +512,7 @@ MessageBoxButtons.OK);
             if (!editiermodus || Speichern())
             {
                 using (var Formular = (Form)Interfaces.ObjectSupport.ObjectLoader(Interfaces.Dlls.WaWi,
-                "WaWi.DatensatzKopieren.KopierenDialog", this, Datensatz) as Form)
+                "WaWi.DatensatzKopieren.KopierenDialog", this, Datensatz))
                 {
                     Formular.ShowDialog(this);
                 }

@@ -74,7 +74,7 @@ public class QualifikationDialog : ZephirBaseDialog
 		}
 		if (string.IsNullOrEmpty(Quali.QualifikationsArt))
 		{
-			((Control)cobSprache).Visible = false;
+			cobSprache.Visible = false;
 		}
 		cobQualiart.SetContent("qualifikationsart", qualifikation.dbConn, "Qualifikationsart", "QualiArtID", "aArt");
 		cobQualityp.SetContent("qualifikationstyp", qualifikation.dbConn, "Qualifikationstyp", "QualiTypID", "aTyp");
@@ -167,8 +167,8 @@ public class QualifikationDialog : ZephirBaseDialog
 		cobBez.WhereWert = key.ToString();
 		cobAbschluss.WhereWert = key.ToString();
 		cobQualityp.WhereWert = key.ToString();
-		((Control)cobSprache).Visible = key == 1;
-		((Control)cobQualityp).Visible = key != 1;
+		cobSprache.Visible = key == 1;
+		cobQualityp.Visible = key != 1;
 	}
 
 	private void cobQualityp_NeuerEintrag(object sender, NeuerEintragEventArgs e)
@@ -212,7 +212,7 @@ public class QualifikationDialog : ZephirBaseDialog
 		// Catalogue lists and the type list count as missing on index -1 or SelectedID -1.
 		// Language and type are only required while visible, so exactly one of them is checked per
 		// kind.
-		if (cobQualiart.SelectedIndex == -1 || cobBewertung.SelectedIndex == -1 || (cobBez.Enabled && cobBez.SelectedID == -1) || (cobAbschluss.Enabled && cobAbschluss.SelectedID == -1) || (((Control)cobSprache).Visible && cobSprache.SelectedIndex == -1) || (((Control)cobQualityp).Visible && cobQualityp.SelectedIndex == -1))
+		if (cobQualiart.SelectedIndex == -1 || cobBewertung.SelectedIndex == -1 || (cobBez.Enabled && cobBez.SelectedID == -1) || (cobAbschluss.Enabled && cobAbschluss.SelectedID == -1) || (cobSprache.Visible && cobSprache.SelectedIndex == -1) || (cobQualityp.Visible && cobQualityp.SelectedIndex == -1))
 		{
 			ZephirEvents.Notification(Sprachtools.Translate("Füllen Sie bitte alle Eingabefelder aus."));
 			e.Cancel = true;

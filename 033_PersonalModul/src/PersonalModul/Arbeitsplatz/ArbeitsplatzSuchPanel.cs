@@ -385,10 +385,10 @@ namespace PersonalModul.Arbeitsplatz
             // Only columns whose stored visibility flag is false are hidden. Each of the four
             // columns is then marked protected (1) so it stays controlled by this panel.
             bool[] colVis = lvArbeitsplatz.GetColumnVisibilities();
-            if (!colVis[(int)chBereich.Index]) lvArbeitsplatz.HideColumn(chBereich);
-            if (!colVis[(int)chStatus.Index]) lvArbeitsplatz.HideColumn(chStatus);
-            if (!colVis[(int)chMehrfach.Index]) lvArbeitsplatz.HideColumn(chMehrfach);
-            if (!colVis[(int)chBelegung.Index]) lvArbeitsplatz.HideColumn(chBelegung);
+            if (!colVis[chBereich.Index]) lvArbeitsplatz.HideColumn(chBereich);
+            if (!colVis[chStatus.Index]) lvArbeitsplatz.HideColumn(chStatus);
+            if (!colVis[chMehrfach.Index]) lvArbeitsplatz.HideColumn(chMehrfach);
+            if (!colVis[chBelegung.Index]) lvArbeitsplatz.HideColumn(chBelegung);
 
             lvArbeitsplatz.SpaltenGeschützt[chBereich.Index] = 1;
             lvArbeitsplatz.SpaltenGeschützt[chStatus.Index] = 1;
@@ -404,10 +404,10 @@ namespace PersonalModul.Arbeitsplatz
 			// This mirrors SpaltenAusblenden: columns whose flag is true are shown, and the
 			// protection marks are cleared to 0.
 			bool[] colVis = lvArbeitsplatz.GetColumnVisibilities();
-            if (colVis[(int)chBereich.Index]) lvArbeitsplatz.ShowColumn(chBereich);
-            if (colVis[(int)chStatus.Index]) lvArbeitsplatz.ShowColumn(chStatus);
-            if (colVis[(int)chMehrfach.Index]) lvArbeitsplatz.ShowColumn(chMehrfach);
-            if (colVis[(int)chBelegung.Index]) lvArbeitsplatz.ShowColumn(chBelegung);
+            if (colVis[chBereich.Index]) lvArbeitsplatz.ShowColumn(chBereich);
+            if (colVis[chStatus.Index]) lvArbeitsplatz.ShowColumn(chStatus);
+            if (colVis[chMehrfach.Index]) lvArbeitsplatz.ShowColumn(chMehrfach);
+            if (colVis[chBelegung.Index]) lvArbeitsplatz.ShowColumn(chBelegung);
 
             lvArbeitsplatz.SpaltenGeschützt[chBereich.Index] = 0;
             lvArbeitsplatz.SpaltenGeschützt[chStatus.Index] = 0;
@@ -426,13 +426,13 @@ namespace PersonalModul.Arbeitsplatz
             // is evaluated independently and can show them again.
             if (User.Current.RolePermission("B0", RoleAccess.none) || !User.Current.IsInRole("B0"))
             {
-                if (!colVis[(int)chBereich.Index]) lvArbeitsplatz.HideColumn(chBereich);
-                if (!colVis[(int)chBezeichnung.Index]) lvArbeitsplatz.HideColumn(chBezeichnung);
-                if (!colVis[(int)chMatch.Index]) lvArbeitsplatz.HideColumn(chMatch);
-                if (!colVis[(int)chMehrfach.Index]) lvArbeitsplatz.HideColumn(chMehrfach);
-                if (!colVis[(int)chNr.Index]) lvArbeitsplatz.HideColumn(chNr);
-                if (!colVis[(int)chStatus.Index]) lvArbeitsplatz.HideColumn(chStatus);
-                if (!colVis[(int)chBelegung.Index]) lvArbeitsplatz.HideColumn(chBelegung);
+                if (!colVis[chBereich.Index]) lvArbeitsplatz.HideColumn(chBereich);
+                if (!colVis[chBezeichnung.Index]) lvArbeitsplatz.HideColumn(chBezeichnung);
+                if (!colVis[chMatch.Index]) lvArbeitsplatz.HideColumn(chMatch);
+                if (!colVis[chMehrfach.Index]) lvArbeitsplatz.HideColumn(chMehrfach);
+                if (!colVis[chNr.Index]) lvArbeitsplatz.HideColumn(chNr);
+                if (!colVis[chStatus.Index]) lvArbeitsplatz.HideColumn(chStatus);
+                if (!colVis[chBelegung.Index]) lvArbeitsplatz.HideColumn(chBelegung);
 
                 lvArbeitsplatz.SpaltenGeschützt[chBereich.Index] = 1;
                 lvArbeitsplatz.SpaltenGeschützt[chBezeichnung.Index] = 1;
@@ -447,13 +447,13 @@ namespace PersonalModul.Arbeitsplatz
             // and unprotects them all.
             if (User.Current.RolePermission("B0", RoleAccess.read) && User.Current.IsInRole("B0"))
             {
-                if (colVis[(int)chBereich.Index]) lvArbeitsplatz.ShowColumn(chBereich);
-                if (colVis[(int)chBezeichnung.Index]) lvArbeitsplatz.ShowColumn(chBezeichnung);
-                if (colVis[(int)chMatch.Index]) lvArbeitsplatz.ShowColumn(chMatch);
-                if (colVis[(int)chMehrfach.Index]) lvArbeitsplatz.ShowColumn(chMehrfach);
-                if (colVis[(int)chNr.Index]) lvArbeitsplatz.ShowColumn(chNr);
-                if (colVis[(int)chStatus.Index]) lvArbeitsplatz.ShowColumn(chStatus);
-                if (colVis[(int)chBelegung.Index]) lvArbeitsplatz.ShowColumn(chBelegung);
+                if (colVis[chBereich.Index]) lvArbeitsplatz.ShowColumn(chBereich);
+                if (colVis[chBezeichnung.Index]) lvArbeitsplatz.ShowColumn(chBezeichnung);
+                if (colVis[chMatch.Index]) lvArbeitsplatz.ShowColumn(chMatch);
+                if (colVis[chMehrfach.Index]) lvArbeitsplatz.ShowColumn(chMehrfach);
+                if (colVis[chNr.Index]) lvArbeitsplatz.ShowColumn(chNr);
+                if (colVis[chStatus.Index]) lvArbeitsplatz.ShowColumn(chStatus);
+                if (colVis[chBelegung.Index]) lvArbeitsplatz.ShowColumn(chBelegung);
 
                 lvArbeitsplatz.SpaltenGeschützt[chBereich.Index] = 0;
                 lvArbeitsplatz.SpaltenGeschützt[chBezeichnung.Index] = 0;

@@ -89,7 +89,7 @@ namespace PersonalModul.Arbeitszeiterfassung
 				// when either end of the period is missing.
 				if (DatumVon == null || DatumBis == null)
 					return decimal.Zero;
-				return (decimal) Betriebskalendar.AnzahlArbeitstageImZeitraum(DatumVon.Date, DatumBis.Date, PersID);
+				return Betriebskalendar.AnzahlArbeitstageImZeitraum(DatumVon.Date, DatumBis.Date, PersID);
 			}
 		}
 

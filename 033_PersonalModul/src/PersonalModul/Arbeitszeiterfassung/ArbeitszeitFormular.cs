@@ -393,7 +393,7 @@ namespace PersonalModul.Arbeitszeiterfassung
                     // Sick days are turned into hours at a flat 8 hours per day, not from the
                     // personal calendar. For example, a sick note covering 3 counted days yields
                     // 24 hours.
-                    decimal durationDayKrank = (decimal)(krank.KrankenTage(krank.KrankVon.Date, krank.KrankBis.Date) * 8);
+                    decimal durationDayKrank = krank.KrankenTage(krank.KrankVon.Date, krank.KrankBis.Date) * 8;
                     summeAbsenzen += durationDayKrank; 
                     dr[dataColumn0] = temp.Nummer;
                     dr[dataColumn1] = temp.VollName;

@@ -32,7 +32,7 @@ namespace PersonalModul.Arbeitszeiterfassung
             }
             // The null cast picks the overload that takes a Krankmeldung reference, so loading
             // runs in list mode.
-            foreach (Krankmeldung K in Krankmeldung.KrankmeldungenLaden(Pers, (Krankmeldung)null, IDs, "ORDER BY datekrankVon DESC"))
+            foreach (Krankmeldung K in Krankmeldung.KrankmeldungenLaden(Pers, null, IDs, "ORDER BY datekrankVon DESC"))
             {
                 KListe.Add(K);
             }
@@ -50,7 +50,7 @@ namespace PersonalModul.Arbeitszeiterfassung
             {
                 return;
             }
-            foreach (Krankmeldung K in Krankmeldung.KrankmeldungenLaden(Pers, (Krankmeldung)null, IDs, "ORDER BY datekrankVon DESC"))
+            foreach (Krankmeldung K in Krankmeldung.KrankmeldungenLaden(Pers, null, IDs, "ORDER BY datekrankVon DESC"))
             {
                 KListe.Add(K);
             }
@@ -68,7 +68,7 @@ namespace PersonalModul.Arbeitszeiterfassung
             {
                 return;
             }
-            foreach (Krankmeldung K in Krankmeldung.KrankmeldungenLaden(Pers, (Krankmeldung)null, IDs, ""))
+            foreach (Krankmeldung K in Krankmeldung.KrankmeldungenLaden(Pers, null, IDs, ""))
             {
                 KListe.Add(K);
             }
@@ -100,7 +100,7 @@ namespace PersonalModul.Arbeitszeiterfassung
             {
                 return;
             }
-            foreach (Krankmeldung K in Krankmeldung.KrankmeldungenLaden(Pers, (Krankmeldung)null, IDs, "ORDER BY dateKrankVon"))
+            foreach (Krankmeldung K in Krankmeldung.KrankmeldungenLaden(Pers, null, IDs, "ORDER BY dateKrankVon"))
             {
                 KListe.Add(K);
             }

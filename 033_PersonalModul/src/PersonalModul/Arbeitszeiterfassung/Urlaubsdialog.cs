@@ -67,7 +67,7 @@ namespace PersonalModul.Arbeitszeiterfassung
             this.alteGebuchteUrlaubslänge = urlaub.gebucht ? urlaub.Urlaubslänge : 0;
             this.cobUrlaubsart.Items.Clear();
             foreach (Urlaubsart alle in Urlaubsart.AlleLaden())
-                this.cobUrlaubsart.Items.Add((object)alle.uArt);
+                this.cobUrlaubsart.Items.Add(alle.uArt);
             if (this.urlaub == null)
                 this.cobUrlaubsart.SelectedIndex = 0;
             this.ucAnschrift.User = this.urlaub.user;
@@ -148,14 +148,14 @@ namespace PersonalModul.Arbeitszeiterfassung
                     }
                     // Attendance on the day only leads to a prompt, because the hours already
                     // worked would count as overtime. Answering No aborts the save.
-                    if (AnwesenheitListe.AnwesenheitVorhanden(dateTime, this.personal).Count != 0 && MessageBox.Show((IWin32Window)this, Sprachtools.Translate("Am {0} existiert bereits eine Anwesenheit.\nDer Eintrag dieses Urlaubes führt dazu dass diese bereits geleisteten Stunden als Überstunden gerechnet werden.\nMöchten Sie fortfahren?", (object)dateTime.ToShortDateString()), Sprachtools.S_Achtung, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.No)
+                    if (AnwesenheitListe.AnwesenheitVorhanden(dateTime, this.personal).Count != 0 && MessageBox.Show(this, Sprachtools.Translate("Am {0} existiert bereits eine Anwesenheit.\nDer Eintrag dieses Urlaubes führt dazu dass diese bereits geleisteten Stunden als Überstunden gerechnet werden.\nMöchten Sie fortfahren?", dateTime.ToShortDateString()), Sprachtools.S_Achtung, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.No)
                         throw new ApplicationException(Sprachtools.Translate("Bitte korrigieren Sie ihre Eingaben."));
                     TimeSpan timeSpan3 = timeSpan2 + this.personal.HalberArbeitstag(dateTime);
                     if (!(timeSpan3 > this.personal.Arbeitsstunden(dateTime, true)))
                         continue;
-                    throw new ApplicationException(Sprachtools.Translate("Bitte korrigieren Sie ihre Eingabe.\nDer Eintrag des neuen Urlaubes würde die maximal erlaubte Stundenanzahl am {0} überschreiten.", (object)dateTime.ToShortDateString()));
+                    throw new ApplicationException(Sprachtools.Translate("Bitte korrigieren Sie ihre Eingabe.\nDer Eintrag des neuen Urlaubes würde die maximal erlaubte Stundenanzahl am {0} überschreiten.", dateTime.ToShortDateString()));
                 }
-                if (AnwesenheitListe.AnwesenheitVorhanden(dateTime, this.personal).Count != 0 && MessageBox.Show((IWin32Window)this, Sprachtools.Translate("Am {0} existiert bereits eine Anwesenheit.\nDer Eintrag dieses Urlaubes führt dazu dass diese bereits geleisteten Stunden als Überstunden gerechnet werden.\nMöchten Sie fortfahren?", (object)dateTime.ToShortDateString()), Sprachtools.S_Achtung, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.No)
+                if (AnwesenheitListe.AnwesenheitVorhanden(dateTime, this.personal).Count != 0 && MessageBox.Show(this, Sprachtools.Translate("Am {0} existiert bereits eine Anwesenheit.\nDer Eintrag dieses Urlaubes führt dazu dass diese bereits geleisteten Stunden als Überstunden gerechnet werden.\nMöchten Sie fortfahren?", dateTime.ToShortDateString()), Sprachtools.S_Achtung, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.No)
                     throw new ApplicationException(Sprachtools.Translate("Bitte korrigieren Sie ihre Eingaben."));
                 AbwesenheitenListe abwesenheitenListe1 = new AbwesenheitenListe(this.personal, dateTime);
                 if (abwesenheitenListe1.AbwListe.Count != 0)
@@ -400,7 +400,7 @@ namespace PersonalModul.Arbeitszeiterfassung
                         this.urlaub.gebucht = this.urlaub.Urlaubsjahr <= this.personal.AktAbschlussJahr;
                         this.CheckaufSchicht();
                         this.CheckÜberschneidung();
-                        if (!this.urlaub.uArt.bezahlt && MessageBox.Show((IWin32Window)this, Sprachtools.Translate("Dieser Urlaub wird nicht bezahlt. Möchten Sie ihn wirklich anlegen?"), Sprachtools.S_Achtung, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.No)
+                        if (!this.urlaub.uArt.bezahlt && MessageBox.Show(this, Sprachtools.Translate("Dieser Urlaub wird nicht bezahlt. Möchten Sie ihn wirklich anlegen?"), Sprachtools.S_Achtung, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.No)
                             throw new ApplicationException(Sprachtools.Translate("Bitte wählen Sie eine andere Urlaubsart."));
                         // A leave spanning two calendar years is split: a second entry covers 1
                         // January of the following year to the original end date and is saved
@@ -452,7 +452,7 @@ namespace PersonalModul.Arbeitszeiterfassung
                                     urlaub.Delete();
                                     throw new ApplicationException(Sprachtools.Translate("Die Anzahl der Urlaubstage für das vergangene Jahr ist überschritten."));
                                 }
-                                if (MessageBox.Show((IWin32Window)this, Sprachtools.Translate("Die Anzahl der Urlaubstage für das aktuelle Buchungsjahr ist überschritten.\nMöchten Sie einen Urlaubsvorschuss gewähren?"), Sprachtools.S_Achtung, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.No)
+                                if (MessageBox.Show(this, Sprachtools.Translate("Die Anzahl der Urlaubstage für das aktuelle Buchungsjahr ist überschritten.\nMöchten Sie einen Urlaubsvorschuss gewähren?"), Sprachtools.S_Achtung, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.No)
                                 {
                                     urlaub.Delete();
                                     throw new ApplicationException(Sprachtools.Translate("Bitte ändern Sie das Datum."));
@@ -478,14 +478,14 @@ namespace PersonalModul.Arbeitszeiterfassung
                             {
                                 if (this.urlaub.gebucht)
                                 {
-                                    if (MessageBox.Show((IWin32Window)this, Sprachtools.Translate("Die Anzahl der Urlaubstage für das gebuchte Jahr ist überschritten.\nMöchten Sie einen Urlaubsvorschuss aus dem aktuellen Jahr gewähren?"), Sprachtools.S_Achtung, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.No)
+                                    if (MessageBox.Show(this, Sprachtools.Translate("Die Anzahl der Urlaubstage für das gebuchte Jahr ist überschritten.\nMöchten Sie einen Urlaubsvorschuss aus dem aktuellen Jahr gewähren?"), Sprachtools.S_Achtung, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.No)
                                         throw new ApplicationException(Sprachtools.Translate("Bitte ändern Sie das Datum."));
                                     if (this.urlaub.Urlaubslänge - uListe.ResttageOhneAkt(this.urlaub.urlaubID) > uListe.ResttageFolgejahr)
                                         throw new ApplicationException(Sprachtools.Translate("Der Urlaubsvorschuss überschreitet die verfügbaren Urlaubstage des Folgejahres."));
                                 }
                                 else
                                 {
-                                    if (MessageBox.Show((IWin32Window)this, Sprachtools.Translate("Die Anzahl der Urlaubstage für das aktuelle Buchungsjahr ist überschritten.\nMöchten Sie einen Urlaubsvorschuss gewähren?"), Sprachtools.S_Achtung, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.No)
+                                    if (MessageBox.Show(this, Sprachtools.Translate("Die Anzahl der Urlaubstage für das aktuelle Buchungsjahr ist überschritten.\nMöchten Sie einen Urlaubsvorschuss gewähren?"), Sprachtools.S_Achtung, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.No)
                                         throw new ApplicationException(Sprachtools.Translate("Bitte ändern Sie das Datum."));
                                     if (this.urlaub.Urlaubslänge - uListe.ResttageOhneAkt(this.urlaub.urlaubID) > uListe.ResttageFolgejahr)
                                         throw new ApplicationException(Sprachtools.Translate("Der Urlaubsvorschuss überschreitet die verfügbaren Urlaubstage des Folgejahres."));
@@ -521,7 +521,7 @@ namespace PersonalModul.Arbeitszeiterfassung
                     }
                     catch (ApplicationException ex)
                     {
-                        ZephirEvents.Notification((Exception)ex, Sprachtools.Translate("Eingabefehler"));
+                        ZephirEvents.Notification(ex, Sprachtools.Translate("Eingabefehler"));
                         // On any rejection the entry is restored to the values loaded in
                         // MaskenLaden, because the change handlers write into the shared Urlaub
                         // object while the user is typing. Cancelling the close keeps the dialog

@@ -523,7 +523,7 @@ public class Zeitkonto
 		int num = Betriebskalendar.KapazitaetZeitraum(datumVon, datumBis, pers.ID, true, false, false)[0];
 		int num2 = num % 60;
 		int num3 = Math.Abs(num / 60);
-		return Convert.ToDecimal(num2) * 0.01m + (decimal)num3;
+		return Convert.ToDecimal(num2) * 0.01m + num3;
 	}
 
 	public static decimal Sollstunden(Leiharbeiter.Leiharbeiter leih, DateTime datumVon, DateTime datumBis)
@@ -531,7 +531,7 @@ public class Zeitkonto
 		int num = Betriebskalendar.KapazitaetZeitraum(datumVon, datumBis, leih.ID, false, false, false)[0];
 		int num2 = num % 60;
 		int num3 = Math.Abs(num / 60);
-		return Convert.ToDecimal(num2) * 0.01m + (decimal)num3;
+		return Convert.ToDecimal(num2) * 0.01m + num3;
 	}
 
 	/// <summary>
@@ -558,37 +558,37 @@ public class Zeitkonto
 			if (item.UhrzeitVon > item.UhrzeitBis)
 			{
 				TimeSpan timeSpan = item.UhrzeitBis - Convert.ToDateTime("00:00");
-				num += (float)timeSpan.Hours;
+				num += timeSpan.Hours;
 				// Minutes are kept below 60 by carrying one hour into num before the minutes are
 				// added.
-				if (num2 + (float)timeSpan.Minutes >= 60f)
+				if (num2 + timeSpan.Minutes >= 60f)
 				{
 					num += 1f;
 					num2 -= 60f;
 				}
-				num2 += (float)timeSpan.Minutes;
+				num2 += timeSpan.Minutes;
 				TimeSpan timeSpan2 = item.UhrzeitVon - Convert.ToDateTime("00:00");
-				num += (float)(24 - timeSpan2.Hours);
-				if (num2 + (float)timeSpan.Minutes >= 60f)
+				num += 24 - timeSpan2.Hours;
+				if (num2 + timeSpan.Minutes >= 60f)
 				{
 					num += 1f;
 					num2 -= 60f;
 				}
-				num2 += (float)timeSpan2.Minutes;
+				num2 += timeSpan2.Minutes;
 				continue;
 			}
 			TimeSpan timeSpan3 = item.UhrzeitBis - item.UhrzeitVon;
-			num += (float)timeSpan3.Hours;
-			if (num2 + (float)timeSpan3.Minutes >= 60f)
+			num += timeSpan3.Hours;
+			if (num2 + timeSpan3.Minutes >= 60f)
 			{
 				num += 1f;
 				num2 -= 60f;
 			}
-			num2 += (float)timeSpan3.Minutes;
+			num2 += timeSpan3.Minutes;
 		}
 		int num4 = num3 % 60;
 		int num5 = Math.Abs(num3 / 60);
-		decimal d = decimal.Round(Convert.ToDecimal(num4) * 0.01m + (decimal)num5, 2);
+		decimal d = decimal.Round(Convert.ToDecimal(num4) * 0.01m + num5, 2);
 		// The minute total is added as hundredths to match the hours.minutes form. It is converted
 		// from float before Differenz is applied.
 		return (float)Differenz((decimal)(num + num2 / 100f), d);
@@ -622,35 +622,35 @@ public class Zeitkonto
 			if (anwesenheit.UhrzeitVon > anwesenheit.UhrzeitBis)
 			{
 				TimeSpan timeSpan = anwesenheit.UhrzeitBis - Convert.ToDateTime("00:00");
-				num += (float)timeSpan.Hours;
-				if (num2 + (float)timeSpan.Minutes >= 60f)
+				num += timeSpan.Hours;
+				if (num2 + timeSpan.Minutes >= 60f)
 				{
 					num += 1f;
 					num2 -= 60f;
 				}
-				num2 += (float)timeSpan.Minutes;
+				num2 += timeSpan.Minutes;
 				TimeSpan timeSpan2 = anwesenheit.UhrzeitVon - Convert.ToDateTime("00:00");
-				num += (float)(24 - timeSpan2.Hours);
-				if (num2 + (float)timeSpan.Minutes >= 60f)
+				num += 24 - timeSpan2.Hours;
+				if (num2 + timeSpan.Minutes >= 60f)
 				{
 					num += 1f;
 					num2 -= 60f;
 				}
-				num2 += (float)timeSpan2.Minutes;
+				num2 += timeSpan2.Minutes;
 				continue;
 			}
 			TimeSpan timeSpan3 = anwesenheit.UhrzeitBis - anwesenheit.UhrzeitVon;
-			num += (float)timeSpan3.Hours;
-			if (num2 + (float)timeSpan3.Minutes >= 60f)
+			num += timeSpan3.Hours;
+			if (num2 + timeSpan3.Minutes >= 60f)
 			{
 				num += 1f;
 				num2 -= 60f;
 			}
-			num2 += (float)timeSpan3.Minutes;
+			num2 += timeSpan3.Minutes;
 		}
 		int num4 = num3 % 60;
 		int num5 = Math.Abs(num3 / 60);
-		decimal d = decimal.Round(Convert.ToDecimal(num4) * 0.01m + (decimal)num5, 2);
+		decimal d = decimal.Round(Convert.ToDecimal(num4) * 0.01m + num5, 2);
 		return (float)Differenz((decimal)(num + num2 / 100f), d);
 	}
 
@@ -685,32 +685,32 @@ public class Zeitkonto
 					if (item.UhrzeitVon > item.UhrzeitBis)
 					{
 						TimeSpan timeSpan = item.UhrzeitBis.Date - Convert.ToDateTime("00:00");
-						num += (float)timeSpan.Hours;
-						if (num2 + (float)timeSpan.Minutes >= 60f)
+						num += timeSpan.Hours;
+						if (num2 + timeSpan.Minutes >= 60f)
 						{
 							num += 1f;
 							num2 -= 60f;
 						}
-						num2 += (float)timeSpan.Minutes;
+						num2 += timeSpan.Minutes;
 						TimeSpan timeSpan2 = item.UhrzeitVon.Date - Convert.ToDateTime("00:00");
-						num += (float)(24 - timeSpan2.Hours);
-						if (num2 + (float)timeSpan.Minutes >= 60f)
+						num += 24 - timeSpan2.Hours;
+						if (num2 + timeSpan.Minutes >= 60f)
 						{
 							num += 1f;
 							num2 -= 60f;
 						}
-						num2 += (float)timeSpan2.Minutes;
+						num2 += timeSpan2.Minutes;
 					}
 					else
 					{
 						TimeSpan timeSpan3 = item.UhrzeitBis.Date - item.UhrzeitVon.Date;
-						num += (float)timeSpan3.Hours;
-						if (num2 + (float)timeSpan3.Minutes >= 60f)
+						num += timeSpan3.Hours;
+						if (num2 + timeSpan3.Minutes >= 60f)
 						{
 							num += 1f;
 							num2 -= 60f;
 						}
-						num2 += (float)timeSpan3.Minutes;
+						num2 += timeSpan3.Minutes;
 					}
 				}
 				if (item.DateBis != null && item.FArt.Name == "Stundenabbau")
@@ -725,32 +725,32 @@ public class Zeitkonto
 					if (item.UhrzeitVon > item.UhrzeitBis)
 					{
 						TimeSpan timeSpan4 = item.UhrzeitBis.Date - Convert.ToDateTime("00:00");
-						num += (float)timeSpan4.Hours;
-						if (num2 + (float)timeSpan4.Minutes >= 60f)
+						num += timeSpan4.Hours;
+						if (num2 + timeSpan4.Minutes >= 60f)
 						{
 							num += 1f;
 							num2 -= 60f;
 						}
-						num2 += (float)timeSpan4.Minutes;
+						num2 += timeSpan4.Minutes;
 						TimeSpan timeSpan5 = item.UhrzeitVon.Date - Convert.ToDateTime("00:00");
-						num += (float)(24 - timeSpan5.Hours);
-						if (num2 + (float)timeSpan4.Minutes >= 60f)
+						num += 24 - timeSpan5.Hours;
+						if (num2 + timeSpan4.Minutes >= 60f)
 						{
 							num += 1f;
 							num2 -= 60f;
 						}
-						num2 += (float)timeSpan5.Minutes;
+						num2 += timeSpan5.Minutes;
 					}
 					else
 					{
 						TimeSpan timeSpan6 = item.UhrzeitBis.Date - item.UhrzeitVon.Date;
-						num += (float)timeSpan6.Hours;
-						if (num2 + (float)timeSpan6.Minutes >= 60f)
+						num += timeSpan6.Hours;
+						if (num2 + timeSpan6.Minutes >= 60f)
 						{
 							num += 1f;
 							num2 -= 60f;
 						}
-						num2 += (float)timeSpan6.Minutes;
+						num2 += timeSpan6.Minutes;
 					}
 				}
 				if (item.DateBis != null && item.FArt.Entschuldigt)
@@ -797,7 +797,7 @@ public class Zeitkonto
 		float num4 = num3;
 		int num5 = (int)num4 % 60;
 		int num6 = Math.Abs((int)num4 / 60);
-		float num7 = (float)num5 * 0.01f + (float)num6;
+		float num7 = num5 * 0.01f + num6;
 		return num + num2 / 100f + num7;
 	}
 
@@ -875,7 +875,7 @@ public class Zeitkonto
 		{
 			num12 *= -1;
 		}
-		return Convert.ToDecimal(num11) * 0.01m + (decimal)num12;
+		return Convert.ToDecimal(num11) * 0.01m + num12;
 	}
 
 	/// <summary>
@@ -919,7 +919,7 @@ public class Zeitkonto
 		{
 			num12 *= -1;
 		}
-		return Convert.ToDecimal(num11) * 0.01m + (decimal)num12;
+		return Convert.ToDecimal(num11) * 0.01m + num12;
 	}
 
 	/// <summary>

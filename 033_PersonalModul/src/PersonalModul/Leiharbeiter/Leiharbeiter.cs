@@ -690,7 +690,7 @@ namespace PersonalModul.Leiharbeiter
 				else if (KostenPro.ID == 60 && Kostensatz == KostensatzVal)
 				{
 					num = 1;
-					Kostensatz *= (decimal)KostenPro.ID;
+					Kostensatz *= KostenPro.ID;
 				}
 				// The department is resolved from its displayed name. A name with no matching row
 				// gives AbtID 0.

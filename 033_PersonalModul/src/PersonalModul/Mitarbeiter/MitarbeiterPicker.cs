@@ -36,11 +36,11 @@ namespace PersonalModul.Mitarbeiter
                 // selection.
                 if(cobMitarbeiterTyp.SelectedItem as MitarbeiterTyp == MitarbeiterTyp.Personal)
                 {
-                    return ucPersonal.Mitarbeiter as IMitarbeiter;
+                    return ucPersonal.Mitarbeiter;
                 }
                 else if(cobMitarbeiterTyp.SelectedItem as MitarbeiterTyp == MitarbeiterTyp.Fremdpersonal)
                 {
-                    return ucFremdPersonal.Leiharbeiter as IMitarbeiter;
+                    return ucFremdPersonal.Leiharbeiter;
                 }
                 else
                 {

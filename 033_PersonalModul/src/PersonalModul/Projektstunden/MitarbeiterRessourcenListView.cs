@@ -67,7 +67,7 @@ namespace PersonalModul.Projektstunden
             {
                 if (lvRessourcen.SelectedItems.Count != 0)
                     return (Ressource) lvRessourcen.SelectedItems[0].Tag;
-                return (Ressource) null;
+                return null;
             }
         }
 
@@ -96,7 +96,7 @@ namespace PersonalModul.Projektstunden
                 // The item is pre-filled with one empty string per column, so every SubItems index
                 // used by UpdateRessourcenItem exists.
                 ListViewItem Lvi = new ListViewItem(new string[this.lvRessourcen.Columns.Count]);
-                Lvi.Tag = (object) ressourcen;
+                Lvi.Tag = ressourcen;
                 this.UpdateRessourcenItem(Lvi);
                 this.lvRessourcen.Items.Add(Lvi);
             }
@@ -107,7 +107,7 @@ namespace PersonalModul.Projektstunden
         {
             if (this.Änderung == null)
                 return;
-            this.Änderung((object) this, EventArgs.Empty);
+            this.Änderung(this, EventArgs.Empty);
         }
 
         /// <summary>
@@ -126,7 +126,7 @@ namespace PersonalModul.Projektstunden
                 if (gewählteRessource == null || gewählteRessource.ID == stunden.Ressource.ID)
                 {
                     ListViewItem Lvi = new ListViewItem(new string[this.lvProjektstunden.Columns.Count]);
-                    Lvi.Tag = (object) stunden;
+                    Lvi.Tag = stunden;
                     this.UpdateProjektstundenItem(Lvi);
                     this.lvProjektstunden.Items.Add(Lvi);
                 }
@@ -148,9 +148,9 @@ namespace PersonalModul.Projektstunden
             if (this.lvRessourcen.SelectedItems.Count == 0 || this.lvRessourcen.SelectedItems[0].Tag == null)
                 return;
             // Edit mode: an existing assignment, not new, with no person or worker passed.
-            using (RessourcenDialog ressourcenDialog = new RessourcenDialog((Ressource) this.lvRessourcen.SelectedItems[0].Tag, false, (Personal) null, (Leiharbeiter.Leiharbeiter) null))
+            using (RessourcenDialog ressourcenDialog = new RessourcenDialog((Ressource) this.lvRessourcen.SelectedItems[0].Tag, false, null, null))
             {
-                if (ressourcenDialog.ShowDialog((IWin32Window) this) != DialogResult.OK)
+                if (ressourcenDialog.ShowDialog(this) != DialogResult.OK)
                     return;
                 this.UpdateRessourcenItem(this.lvRessourcen.SelectedItems[0]);
                 this.OnÄnderung();
@@ -159,16 +159,16 @@ namespace PersonalModul.Projektstunden
 
         private void RessourcenHinzufügen()
         {
-            Personal Pers = (Personal) null;
-            Leiharbeiter.Leiharbeiter leiharbeiter = (Leiharbeiter.Leiharbeiter) null;
+            Personal Pers = null;
+            Leiharbeiter.Leiharbeiter leiharbeiter = null;
             // A valid person ID takes precedence; the worker is used only when there is no person.
             if (DatensatzToolkit.IsValidID(this.persID))
                 Pers = new Personal(this.persID);
             else if (DatensatzToolkit.IsValidID(this.leihArbID))
                 leiharbeiter = new Leiharbeiter.Leiharbeiter(this.leihArbID);
-            using (RessourcenDialog ressourcenDialog = new RessourcenDialog((Ressource) null, true, Pers, leiharbeiter))
+            using (RessourcenDialog ressourcenDialog = new RessourcenDialog(null, true, Pers, leiharbeiter))
             {
-                if (DialogResult.OK != ressourcenDialog.ShowDialog((IWin32Window) this))
+                if (DialogResult.OK != ressourcenDialog.ShowDialog(this))
                     return;
                 this.ressourcen.Add(ressourcenDialog.Ressource);
                 // A full rebuild adds the row but drops the selection, so the hours list then
@@ -190,7 +190,7 @@ namespace PersonalModul.Projektstunden
                 // unchanged and the catch reports the error.
                 tag.Delete();
                 this.ressourcen.Remove(tag);
-                this.lvRessourcen.DeleteItem((object) tag);
+                this.lvRessourcen.DeleteItem(tag);
                 foreach (Projektstunde stunde in new System.Collections.ArrayList(this.stunden))
                     if (stunde.Ressource.ID == tag.ID)
                         this.stunden.Remove(stunde);
@@ -265,7 +265,7 @@ namespace PersonalModul.Projektstunden
                 return;
             using (ProjektstundenDialog projektstundenDialog = new ProjektstundenDialog((Projektstunde) this.lvProjektstunden.SelectedItems[0].Tag))
             {
-                if (projektstundenDialog.ShowDialog((IWin32Window) this) != DialogResult.OK)
+                if (projektstundenDialog.ShowDialog(this) != DialogResult.OK)
                     return;
                 this.UpdateProjektstundenItem(this.lvProjektstunden.SelectedItems[0]);
                 // The assignment rows are refreshed because the edited hours feed their Ist
@@ -282,7 +282,7 @@ namespace PersonalModul.Projektstunden
             this.stunden.Add(projektstunde);
             using (ProjektstundenDialog projektstundenDialog = new ProjektstundenDialog(projektstunde))
             {
-                if (projektstundenDialog.ShowDialog((IWin32Window) this) != DialogResult.OK)
+                if (projektstundenDialog.ShowDialog(this) != DialogResult.OK)
                 {
                     this.stunden.Remove(projektstunde);
                     return;
@@ -302,13 +302,13 @@ namespace PersonalModul.Projektstunden
             try
             {
                 Projektstunde tag = (Projektstunde) this.lvProjektstunden.SelectedItems[0].Tag;
-                if (MessageBox.Show((IWin32Window) this, Sprachtools.Translate("Möchten Sie diese Projektstundenzuordnung wirklich löschen?"), Sprachtools.S_Achtung, MessageBoxButtons.YesNo) != DialogResult.Yes)
+                if (MessageBox.Show(this, Sprachtools.Translate("Möchten Sie diese Projektstundenzuordnung wirklich löschen?"), Sprachtools.S_Achtung, MessageBoxButtons.YesNo) != DialogResult.Yes)
                     return;
                 // Deleting from the database comes first; on failure the entry stays listed and
                 // the error is reported.
                 tag.Delete();
                 this.stunden.Remove(tag);
-                this.lvProjektstunden.DeleteItem((object) tag);
+                this.lvProjektstunden.DeleteItem(tag);
                 this.RessourcenAktualisieren();
                 this.OnÄnderung();
             }

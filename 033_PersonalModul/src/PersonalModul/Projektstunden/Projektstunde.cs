@@ -16,7 +16,7 @@ namespace PersonalModul.Projektstunden
     /// </summary>
     public class Projektstunde : ZephirDatenklasse
     {
-        private Ressource ressource = (Ressource) null;
+        private Ressource ressource = null;
         private ProjektstundenTable t = Tables.Projektstunden;
         /// <summary>
         /// The default date is the database server's current date, which requires a logged-in user
@@ -28,7 +28,7 @@ namespace PersonalModul.Projektstunden
         private string bemerkungen = "";
 
         public Projektstunde(Ressource Ressource)
-            : base((IDatensatz) null)
+            : base(null)
         {
             // Every entry must belong to an assignment; the hours list filters on Ressource.ID.
             if (Ressource == null)
@@ -41,7 +41,7 @@ namespace PersonalModul.Projektstunden
         /// ProjektstundenID.
         /// </summary>
         internal Projektstunde(Ressource Ressource, IDataReaderEx RD)
-            : base((IDatensatz) null, RD, RD.GetInt32("ProjektstundenID"))
+            : base(null, RD, RD.GetInt32("ProjektstundenID"))
         {
             if (Ressource == null)
                 throw new ArgumentNullException("ressource");
@@ -132,7 +132,7 @@ namespace PersonalModul.Projektstunden
                 new Parameter(this.t.dateDatum, (object) this.Datum),
                 new Parameter(this.t.fpStunden, (object) this.Stunden),
                 new Parameter(this.t.ProjektRessourcenID, (object) this.ressource.ID),
-                new Parameter("bBerechnet", (object) (this.berechnet ? 1 : 0))
+                new Parameter("bBerechnet",  this.berechnet ? 1 : 0)
             };
         }
 
@@ -143,7 +143,7 @@ namespace PersonalModul.Projektstunden
             // The field is set directly, bypassing the positive-hours check of the setter.
             this.stunden = RD.GetDecimal(this.t.fpStunden.ColumnName);
             // Only a stored value of exactly 1 counts as billed.
-            this.berechnet = RD.GetInt16("bBerechnet") == (short) 1;
+            this.berechnet = RD.GetInt16("bBerechnet") == 1;
         }
 
         protected override void ValidateBeforeSave()

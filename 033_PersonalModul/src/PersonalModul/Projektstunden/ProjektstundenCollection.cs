@@ -21,13 +21,13 @@ namespace PersonalModul.Projektstunden
             }
             set
             {
-                this.BaseList[Index] = (object)value;
+                this.BaseList[Index] = value;
             }
         }
 
         public void Add(Projektstunde An)
         {
-            this.BaseList.Add((object)An);
+            this.BaseList.Add(An);
         }
 
         /// <summary>
@@ -36,7 +36,7 @@ namespace PersonalModul.Projektstunden
         /// </summary>
         public new void Remove(Projektstunde An)
         {
-            this.BaseList.Remove((object)An);
+            this.BaseList.Remove(An);
         }
 
         public new void Clear()
@@ -46,12 +46,12 @@ namespace PersonalModul.Projektstunden
 
         public new bool Contains(Projektstunde An)
         {
-            return this.BaseList.Contains((object)An);
+            return this.BaseList.Contains(An);
         }
 
         public new int IndexOf(Projektstunde An)
         {
-            return this.BaseList.IndexOf((object)An);
+            return this.BaseList.IndexOf(An);
         }
     }
 }
