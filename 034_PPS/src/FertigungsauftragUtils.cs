@@ -18,7 +18,7 @@ namespace PPS
                         // is returned.
                         if (item.MatZuOrdnungID == fap.TechPosMatZuordnungID)
                         {
-                            return item as PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung.MatZuordnungBase;
+                            return item;
                         }
                     }
                 }
@@ -30,7 +30,7 @@ namespace PPS
                         // variant. The first match is returned.
                         if (item.VariantenID == fap.WaWiArtikel.VariantenID)
                         {
-                            return item as PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung.MatZuordnungBase;
+                            return item;
                         }
                     }
                 }

@@ -911,7 +911,7 @@ namespace PPS
 			{
 				BerechneMengenRückwärtsOhneSpeichern(
 					node_index,
-					(decimal)technologiedurchlaufe,
+					technologiedurchlaufe,
 					0,
 					bAusschuss,
 					bAusschussNachProduktionsmenge,
@@ -1130,7 +1130,7 @@ namespace PPS
 					fixeAusschussMenge.Wert = 0;
 			}
 
-			WertEinheit mengeTech = (decimal)technologie_durchläufe * bearbeitungsmenge; // Ausbringmenge * Ausschuss
+			WertEinheit mengeTech = technologie_durchläufe * bearbeitungsmenge; // Ausbringmenge * Ausschuss
 			if(node_index == Leaf)
 			{
 				WertEinheit abzgl = ((1 - ausschussquote / 100) * mengeTech);
@@ -1551,11 +1551,11 @@ namespace PPS
 				// Time in the unit with ID 11: setup + runs × processing time + waiting +
 				// transport; machine time wins over labour time when it is set. Fractional values
 				// are truncated by the uint casts.
-				durchlaufzeit = (uint)
-					(rüstzeit +
+				durchlaufzeit =
+					rüstzeit +
 					(uint)kn.MengeAGSoll * bearbeitungszeit +
 					wartezeit +
-					transportzeit);
+					transportzeit;
 			} else {
 				WertEinheit we = new WertEinheit(0, EinheitenTabelle.GetEinheitByID(11));
 				durchlaufzeit = (uint)we.Wert;
@@ -1564,7 +1564,7 @@ namespace PPS
 			// Guarantees each successor ends at least one processing time after the predecessor's
 			// remaining time.
 			if (durchlaufzeit <= prev_durchlaufzeit) {
-				durchlaufzeit = (uint)(prev_durchlaufzeit + bearbeitungszeit);
+				durchlaufzeit = prev_durchlaufzeit + bearbeitungszeit;
 			}
 			if (kn.Typ == PositionsTyp.Technologie) {
 				if (kn.TechPosition != null) {
@@ -1583,7 +1583,7 @@ namespace PPS
 					}
 				}
 			}
-			uint result = (uint)durchlaufzeit;
+			uint result = durchlaufzeit;
 			int[] nextNodes = this.nextNodes(node_index);
 			for (int i = 0; i < nextNodes.Length; i++) {
 				uint andereDurchlaufzeit = 0;
@@ -1598,9 +1598,9 @@ namespace PPS
 					// before the successor starts; a result of 0 falls back to one full run.
 					decimal soll = Math.Floor(kn2.MengeAGSoll * kante / 100.0m);
 					if (soll > 0) {
-						andereDurchlaufzeit = (uint)(rüstzeit + (uint)soll * bearbeitungszeit + wartezeit + transportzeit);
+						andereDurchlaufzeit = rüstzeit + (uint)soll * bearbeitungszeit + wartezeit + transportzeit;
 					} else {
-						andereDurchlaufzeit = (uint)(rüstzeit + bearbeitungszeit + wartezeit + transportzeit);
+						andereDurchlaufzeit = rüstzeit + bearbeitungszeit + wartezeit + transportzeit;
 					}
 				}
 				// tmpStart is passed down but only carried along, not added to the result.

@@ -51,7 +51,7 @@ namespace PPS
     /// 0.5.
     /// </summary>
     public double Duration
-		{ get { return (double) (stopTime - startTime) / (double) freq;	} }
+		{ get { return (stopTime - startTime) / (double) freq;	} }
 
     public void WriteDebugDurationMessage(string message)
     {

@@ -92,10 +92,10 @@ namespace PPS
 					{
 						// Stock counts only normal, supplier consignment and goods receipt
 						// storage; other storage types are left out of the sum.
-						if( lv.LagerBereich.LagerTyp == (EnumWrapper) LagerTyp.Normal ||
-							lv.LagerBereich.LagerTyp == (EnumWrapper) LagerTyp.Lieferantenkonsignationslager ||
-							lv.LagerBereich.LagerTyp == (EnumWrapper) LagerTyp.Lieferantenkonsignationslager ||
-							lv.LagerBereich.LagerTyp == (EnumWrapper) LagerTyp.Wareneingangslager)
+						if( lv.LagerBereich.LagerTyp == LagerTyp.Normal ||
+							lv.LagerBereich.LagerTyp == LagerTyp.Lieferantenkonsignationslager ||
+							lv.LagerBereich.LagerTyp == LagerTyp.Lieferantenkonsignationslager ||
+							lv.LagerBereich.LagerTyp == LagerTyp.Wareneingangslager)
 						{
 							bestand += lv.Bestand;
 						}

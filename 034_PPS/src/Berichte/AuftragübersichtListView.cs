@@ -250,7 +250,7 @@ namespace PPS.Berichte
                 lvi.SubItems[chLiefertermin.Index].Text = auftrag.Liefertermin.Date.ToShortDateString();
                 // The cell colour comes from the date and the configured time span, so rows close
                 // to or past their date stand out.
-                lvi.SubItems[chLiefertermin.Index].BackColor = BerichtAuftrag.anzeigeFarbe(auftrag.Liefertermin.Date, (int)zeitspanne);
+                lvi.SubItems[chLiefertermin.Index].BackColor = BerichtAuftrag.anzeigeFarbe(auftrag.Liefertermin.Date, zeitspanne);
             }
             lvi.SubItems[chVersand.Index].Text = (auftrag.VersandArt != null) ? auftrag.VersandArt : "";
             lvi.SubItems[chVersandInfo.Index].Text = (auftrag.VersandInfo != null) ? auftrag.VersandInfo : "";
@@ -262,7 +262,7 @@ namespace PPS.Berichte
             if (auftrag.fa.WunschFertig != null)
             {
                 lvi.SubItems[chFertig.Index].Text = auftrag.fa.WunschFertig.Date.ToShortDateString();
-                lvi.SubItems[chFertig.Index].BackColor = BerichtAuftrag.anzeigeFarbe(auftrag.fa.WunschFertig.Date, (int)zeitspanne);
+                lvi.SubItems[chFertig.Index].BackColor = BerichtAuftrag.anzeigeFarbe(auftrag.fa.WunschFertig.Date, zeitspanne);
             }
             lvi.SubItems[chBegonnen.Index].Text = (auftrag.begonnen) ? "X" : "";
             // Unstarted orders are always coloured red, not just left blank, so they stand out in

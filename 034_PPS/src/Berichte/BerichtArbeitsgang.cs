@@ -220,7 +220,7 @@ namespace PPS.Berichte
                         // order details.
                         if (str.IndexOf("\n") > -1)
                         {
-                            sz1 = str.Substring((int)0, str.IndexOf("\n"));
+                            sz1 = str.Substring(0, str.IndexOf("\n"));
                             sz2 = str.Substring(str.IndexOf("\n") + 1, str.Length - (str.IndexOf("\n") + 1));
                         }
                         else

@@ -1006,7 +1006,7 @@ namespace PPS.Berichte
 			{
 				if ((lvi.Tag as MaschinenWrapper) != null && (lvi.Tag as MaschinenWrapper).Maschine.RessourcenHeaderID == masch.RessourcenHeaderID)
 				{
-					tlviPosition = lvi as TreeListViewItem;
+					tlviPosition = lvi;
 					break;
 				}
 			}

@@ -589,7 +589,7 @@ namespace PPS.Berichte
         {
             decimal sollzeit;
 
-            sollzeit = (decimal)0;
+            sollzeit = 0;
             foreach (PPS.Fertigungsaufträge.FertigungsauftragPosition fpg in fa.GetDirekteAGPositionen())
             {
                 PPS.Planung.Arbeitsgänge.Arbeitsgang arbeitsgang = fpg.TechPosition.Arbeitsgang;
@@ -619,7 +619,7 @@ namespace PPS.Berichte
         {
             decimal abweichungistMenge;
 
-            abweichungistMenge = (decimal)0;
+            abweichungistMenge = 0;
             foreach (PPS.Fertigungsaufträge.FertigungsauftragPosition fpg in fa.GetDirekteAGPositionen())
             {
                 PPS.Planung.Arbeitsgänge.Arbeitsgang arbeitsgang = fpg.TechPosition.Arbeitsgang;

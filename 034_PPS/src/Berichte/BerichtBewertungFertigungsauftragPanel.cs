@@ -546,7 +546,7 @@ num.dateEintrag "+
 		{
 			this.von = dateVon.ZephirValue;
 			this.bis = dateBis.ZephirValue;
-			this.fertigungsauftrag = ucFertigungsauftrag.Fertigungsauftrag as Fertigungsauftrag;
+			this.fertigungsauftrag = ucFertigungsauftrag.Fertigungsauftrag;
 			this.mitarbeiter = (Arbeitskraft)ucMitarbeiter.Ressource;
 
 			bool fehler = false;

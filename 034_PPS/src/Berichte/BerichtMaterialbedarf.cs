@@ -546,7 +546,7 @@ namespace PPS.Berichte
         {
             get
             {
-                decimal bestand = WaWi.Artikel.Lagerverwaltung.Lagerverwaltung.Bestand(this.artikel, (WaWi.Artikel.Lagerverwaltung.Lager)null);
+                decimal bestand = WaWi.Artikel.Lagerverwaltung.Lagerverwaltung.Bestand(this.artikel, null);
                 return new WertEinheit(this.artikel.BasisArtikel.VkEinheitZuPpsEinheit(bestand), this.artikel.BasisArtikel.PPSEinheit);
             }
         }

@@ -285,7 +285,7 @@ namespace PPS.Fertigungsaufträge
                     lvI.UseItemStyleForSubItems = false;
                     // "HB" and "FB" are stripped from the document type name before it is
                     // translated.
-                    lvI.SubItems[chBelegNr.Index].Text = Sprachtools.Translate("{0} {1}", Sprachtools.Translate(WindowsControlLibrary.Belege.BelegTypen.TypName(bz.BelegTyp).Replace("HB", "").Replace("FB", "")), (object)bz.BelegNummer);
+                    lvI.SubItems[chBelegNr.Index].Text = Sprachtools.Translate("{0} {1}", Sprachtools.Translate(WindowsControlLibrary.Belege.BelegTypen.TypName(bz.BelegTyp).Replace("HB", "").Replace("FB", "")), bz.BelegNummer);
                     if (bz.Menge != null)
                     {
                         lvI.SubItems[chMenge.Index].Text = bz.Menge.ToString(strF);

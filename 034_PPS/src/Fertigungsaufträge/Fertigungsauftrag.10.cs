@@ -199,7 +199,7 @@ namespace PPS.Fertigungsaufträge
 			{
 				if(reader.Read())
 				{
-					BgPosTechID = ((IDataRecordEx)reader).GetNullsafeInt("TechnologieID");
+					BgPosTechID = reader.GetNullsafeInt("TechnologieID");
 				}
 				else
 				{
@@ -217,7 +217,7 @@ namespace PPS.Fertigungsaufträge
 				{
 					if(reader.Read())
 					{
-						Typ = ((IDataRecordEx)reader).GetInt32("bFertigungsauftragTyp");
+						Typ = reader.GetInt32("bFertigungsauftragTyp");
 					}
 					else
 					{
@@ -396,7 +396,7 @@ namespace PPS.Fertigungsaufträge
 					while(reader.Read())
 					{
 						//hier werden auch Artikel mit einem anderen dim ausgeschlossen!
-						if(!((IDataRecordEx)reader).IsDBNull("fpMenge"))
+						if(!reader.IsDBNull("fpMenge"))
 						{
 							WertEinheit temp = WE.GetWertEinheit(reader, "fpMenge");
 
@@ -465,9 +465,9 @@ namespace PPS.Fertigungsaufträge
 				while(reader.Read())
 				{
 					FeAuftragAnzeige Fea = new FeAuftragAnzeige();
-					Fea.Art = FertigungsauftragArt.GetByID(((IDataRecordEx)reader).GetInt32("Art"));
-					Fea.AuftragID = ((IDataRecordEx)reader).GetInt32("AuftragID");
-					Fea.AuftragNr = ((IDataRecordEx)reader).GetString("aAuftragnummer");
+					Fea.Art = FertigungsauftragArt.GetByID(reader.GetInt32("Art"));
+					Fea.AuftragID = reader.GetInt32("AuftragID");
+					Fea.AuftragNr = reader.GetString("aAuftragnummer");
 					Fea.Sollmenge = WE.GetWertEinheit(reader, "fpSollmenge");
 					Fea.ZusatzMenge = WE.GetWertEinheit(reader, "fpZusatzmenge");
 					
@@ -493,7 +493,7 @@ namespace PPS.Fertigungsaufträge
 				{
 					// The full number is the type's short code, a space, then the order number. An
 					// unknown ID gives an empty string.
-					volleNummer = FertigungsauftragArt.GetByID(((IDataRecordEx)reader).GetInt32("eArt")).Kürzel + " " + ((IDataRecordEx)reader).GetString("aAuftragNummer");
+					volleNummer = FertigungsauftragArt.GetByID(reader.GetInt32("eArt")).Kürzel + " " + reader.GetString("aAuftragNummer");
 				}			
 			}
 
@@ -514,7 +514,7 @@ namespace PPS.Fertigungsaufträge
 			{				
 				if(reader.Read())
 				{
-					return ((IDataRecordEx)reader).GetInt32("AuftragID");
+					return reader.GetInt32("AuftragID");
 				}			
 			}
 

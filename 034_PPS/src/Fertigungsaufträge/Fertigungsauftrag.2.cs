@@ -45,29 +45,29 @@ namespace PPS.Fertigungsaufträge
                 // BottomUp and TopDown each switch between the Simple and Absolute variants while
                 // keeping that variant; setting true when already in the target direction changes
                 // nothing.
-                return AusschussStrategie == (EnumWrapper)Planung.AusschussStrategie.SimpleBottomUp
-                    || AusschussStrategie == (EnumWrapper)Planung.AusschussStrategie.AbsoluteBottomUp;
+                return AusschussStrategie == Planung.AusschussStrategie.SimpleBottomUp
+                    || AusschussStrategie == Planung.AusschussStrategie.AbsoluteBottomUp;
             }
             set
             {
                 if (value)
                 {
-                    if (AusschussStrategie == (EnumWrapper)Planung.AusschussStrategie.SimpleTopDown)
+                    if (AusschussStrategie == Planung.AusschussStrategie.SimpleTopDown)
                     {
                         AusschussStrategie = Planung.AusschussStrategie.SimpleBottomUp;
                     }
-                    else if (AusschussStrategie == (EnumWrapper)Planung.AusschussStrategie.AbsoluteTopDown)
+                    else if (AusschussStrategie == Planung.AusschussStrategie.AbsoluteTopDown)
                     {
                         AusschussStrategie = Planung.AusschussStrategie.AbsoluteBottomUp;
                     }
                 }
                 else
                 {
-                    if (AusschussStrategie == (EnumWrapper)Planung.AusschussStrategie.SimpleBottomUp)
+                    if (AusschussStrategie == Planung.AusschussStrategie.SimpleBottomUp)
                     {
                         AusschussStrategie = Planung.AusschussStrategie.SimpleTopDown;
                     }
-                    else if (AusschussStrategie == (EnumWrapper)Planung.AusschussStrategie.AbsoluteBottomUp)
+                    else if (AusschussStrategie == Planung.AusschussStrategie.AbsoluteBottomUp)
                     {
                         AusschussStrategie = Planung.AusschussStrategie.AbsoluteTopDown;
                     }
@@ -500,29 +500,29 @@ namespace PPS.Fertigungsaufträge
         {
             get
             {
-                return AusschussStrategie == (EnumWrapper)Planung.AusschussStrategie.SimpleTopDown
-                    || AusschussStrategie == (EnumWrapper)Planung.AusschussStrategie.AbsoluteTopDown;
+                return AusschussStrategie == Planung.AusschussStrategie.SimpleTopDown
+                    || AusschussStrategie == Planung.AusschussStrategie.AbsoluteTopDown;
             }
             set
             {
                 if (value)
                 {
-                    if (AusschussStrategie == (EnumWrapper)Planung.AusschussStrategie.SimpleBottomUp)
+                    if (AusschussStrategie == Planung.AusschussStrategie.SimpleBottomUp)
                     {
                         AusschussStrategie = Planung.AusschussStrategie.SimpleTopDown;
                     }
-                    else if (AusschussStrategie == (EnumWrapper)Planung.AusschussStrategie.AbsoluteBottomUp)
+                    else if (AusschussStrategie == Planung.AusschussStrategie.AbsoluteBottomUp)
                     {
                         AusschussStrategie = Planung.AusschussStrategie.AbsoluteTopDown;
                     }
                 }
                 else
                 {
-                    if (AusschussStrategie == (EnumWrapper)Planung.AusschussStrategie.SimpleTopDown)
+                    if (AusschussStrategie == Planung.AusschussStrategie.SimpleTopDown)
                     {
                         AusschussStrategie = Planung.AusschussStrategie.SimpleBottomUp;
                     }
-                    else if (AusschussStrategie == (EnumWrapper)Planung.AusschussStrategie.AbsoluteTopDown)
+                    else if (AusschussStrategie == Planung.AusschussStrategie.AbsoluteTopDown)
                     {
                         AusschussStrategie = Planung.AusschussStrategie.AbsoluteBottomUp;
                     }

@@ -661,7 +661,7 @@ namespace PPS.Fertigungsaufträge
                 // On any error the whole deletion, including deleted sub-orders, is rolled back,
                 // and the error is rethrown with a translated message.
                 dbConn.Rollback();
-                throw new ApplicationException(Sprachtools.Translate("Fehler beim Löschen des Auftrages: {0}", (object)ex.Message));
+                throw new ApplicationException(Sprachtools.Translate("Fehler beim Löschen des Auftrages: {0}", ex.Message));
             }
         }
     }

@@ -55,7 +55,7 @@ namespace PPS.Fertigungsaufträge
 									lagerPlatz = LagerManager.GetLagerPlatz(baugruppenPosition.LagerplatzID);
 									fertigungsauftragPosition.Lagerplatz = lagerPlatz;
 								}
-								else if (fertigungsauftragPosition.WaWiArtikel.DefaultLager != (LagerPlatz)null)
+								else if (fertigungsauftragPosition.WaWiArtikel.DefaultLager != null)
 								{
 									lagerPlatz = fertigungsauftragPosition.WaWiArtikel.DefaultLager;
 								}
@@ -407,7 +407,7 @@ namespace PPS.Fertigungsaufträge
 				this.AusschussNachProduktionsmenge = BAusschussNachProduktionsmenge;
 				// A missing target quantity is replaced by an empty value so later code can read
 				// Sollmenge without a null check.
-				if (WeSollMenge == (WertEinheit)null)
+				if (WeSollMenge == null)
 				{
 					WeSollMenge = new WertEinheit();
 				}
@@ -419,12 +419,12 @@ namespace PPS.Fertigungsaufträge
 				}
 				#region Zusatzmenge setzen
 				// Setzen der Zusätzlichen Menge.
-				if (WeZusatzMenge != (WertEinheit)null)
+				if (WeZusatzMenge != null)
 				{
 					this.Zusatzmenge = WeZusatzMenge;
 				}
 				// Das wäre eigentlich nicht nötig, wird aber dennoch von der Form nicht richtig gesetzt.
-				else if (this.Zusatzmenge == (WertEinheit)null)
+				else if (this.Zusatzmenge == null)
 				{
 					this.Zusatzmenge = new WertEinheit(0m, this.Sollmenge.AktEinheit);
 				}

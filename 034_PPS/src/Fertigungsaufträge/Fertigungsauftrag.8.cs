@@ -41,7 +41,7 @@ namespace PPS.Fertigungsaufträge
                 return false;}
             // Only orders in Erstellt or Ausgesteuert may lose positions; any other status throws
             // instead of returning false.
-            if ((FertigungsauftragStatus)Status != FertigungsauftragStatus.Erstellt && (FertigungsauftragStatus)Status != FertigungsauftragStatus.Ausgesteuert)
+            if (Status != FertigungsauftragStatus.Erstellt && Status != FertigungsauftragStatus.Ausgesteuert)
             {
                 throw new ApplicationException(Sprachtools.Translate("Es können nur Positionen von einem Auftrag mit dem Status 'Erstellt' oder 'Ausgesteuert' gelöscht werden!"));
             }
@@ -159,15 +159,15 @@ namespace PPS.Fertigungsaufträge
 
             // A Fremdleistung article node cannot be deleted; the user is sent to edit the parent
             // position instead, so the node's parent must hold a FertigungsauftragPosition.
-            if (((ListViewItem)tlvi).Tag is FremdleistungTechPos)
+            if (tlvi.Tag is FremdleistungTechPos)
             {
                 MessageBox.Show(ZephirBaseForm4.MainWindow, Sprachtools.Translate("Ein Fremdleistungsarbeitsgang benötigt einen Artikel. Deshalb darf dieser Artikel nicht gelöscht werden."),
                                 Sprachtools.S_Achtung, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                FertigungsauftragPosition oberPosition = (FertigungsauftragPosition)((ListViewItem)tlvi.Parent).Tag;
+                FertigungsauftragPosition oberPosition = (FertigungsauftragPosition)tlvi.Parent.Tag;
                 PositionBearbeiten(oberPosition, FAPositionsTyp.Fremdleistung);
                 return false;
             }
-            var fap = (FertigungsauftragPosition)((ListViewItem)tlvi).Tag;
+            var fap = (FertigungsauftragPosition)tlvi.Tag;
             var tp = fap.TechPosition;
             // In the batch overloads problems are collected in meldungen instead of shown, and the
             // first position with a goods receipt stops processing with false.
@@ -257,15 +257,15 @@ namespace PPS.Fertigungsaufträge
         {
             if (tlvi == null) return false;
 
-            if (((ListViewItem)tlvi).Tag is FremdleistungTechPos)
+            if (tlvi.Tag is FremdleistungTechPos)
             {
                 MessageBox.Show(ZephirBaseForm4.MainWindow, Sprachtools.Translate("Ein Fremdleistungsarbeitsgang benötigt einen Artikel. Deshalb darf dieser Artikel nicht gelöscht werden."),
                                 Sprachtools.S_Achtung, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                FertigungsauftragPosition oberPosition = (FertigungsauftragPosition)((ListViewItem)tlvi.Parent).Tag;
+                FertigungsauftragPosition oberPosition = (FertigungsauftragPosition)tlvi.Parent.Tag;
                 PositionBearbeiten(oberPosition, FAPositionsTyp.Fremdleistung);
                 return false;
             }
-            var fap = (FertigungsauftragPosition)((ListViewItem)tlvi).Tag;
+            var fap = (FertigungsauftragPosition)tlvi.Tag;
             var tp = fap.TechPosition;
             if (fap.IstMenge != null && fap.IstMenge.Wert > 0M && tp.CanFremdleistung && tp.FLTechPos != null)
             {

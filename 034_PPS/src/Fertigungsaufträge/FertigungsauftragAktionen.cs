@@ -805,7 +805,7 @@ namespace PPS.Fertigungsaufträge
 
                 Auftrag.QueryEditmode();
 
-                if( Auftrag.LetztePosition.IstFremdfertigung && (int)PPSEinrichtung.GetEinrichtung().PPSEinrichtungFertigstellenStrategie != 0 )
+                if( Auftrag.LetztePosition.IstFremdfertigung && PPSEinrichtung.GetEinrichtung().PPSEinrichtungFertigstellenStrategie != 0 )
                 {
                     MessageBox.Show( ZephirBaseForm4.MainWindow, Sprachtools.Translate( "Der Fertigungsauftrag {0} hat den letzten Arbeitsgang als Fremdleistung, somit kann er nicht automatisch abgeschlossen werden."+
                                                                         "\nBitte schließen Sie ihn nach dem Wareneingang manuell ab.", Auftrag.VolleNummer), Sprachtools.S_Information, MessageBoxButtons.OK, MessageBoxIcon.Information);

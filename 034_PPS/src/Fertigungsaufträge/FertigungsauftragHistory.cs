@@ -361,17 +361,17 @@ namespace PPS.Fertigungsaufträge
 			{
 				// Display order: booked and extra work first, then scrap, rework, time entry and
 				// setup. Other statuses come after these, ordered by their ID plus 100.
-				if ((EnumWrapper)Status == (EnumWrapper)ArbeitsgangStatus.Zurückgemeldet)
+				if (Status == ArbeitsgangStatus.Zurückgemeldet)
 					return 0;
-				else if ((EnumWrapper)Status == (EnumWrapper)ArbeitsgangStatus.Mehrarbeit)
+				else if (Status == ArbeitsgangStatus.Mehrarbeit)
 					return 0;
-				else if ((EnumWrapper)Status == (EnumWrapper)ArbeitsgangStatus.Ausschuss)
+				else if (Status == ArbeitsgangStatus.Ausschuss)
 					return 1;
-				else if ((EnumWrapper)Status == (EnumWrapper)ArbeitsgangStatus.Nacharbeit)
+				else if (Status == ArbeitsgangStatus.Nacharbeit)
 					return 2;
-				else if ((EnumWrapper)Status == (EnumWrapper)ArbeitsgangStatus.Zeiterfassung)
+				else if (Status == ArbeitsgangStatus.Zeiterfassung)
 					return 3;
-				else if ((EnumWrapper)Status == (EnumWrapper)ArbeitsgangStatus.Rüstzeit)
+				else if (Status == ArbeitsgangStatus.Rüstzeit)
 					return 4;
 				else
 					return Status.ID + 100;
@@ -688,19 +688,19 @@ namespace PPS.Fertigungsaufträge
 					for (int i = 0; i < currentAktEntrys.Count; i++)
 					{
 						FertigungsauftragHistory currentAktEntry = currentAktEntrys[i];
-						if ((EnumWrapper)currentAktEntry.Status == (EnumWrapper)ArbeitsgangStatus.Mehrarbeit || (EnumWrapper)currentAktEntry.Status == (EnumWrapper)ArbeitsgangStatus.Zurückgemeldet ||
-							 (EnumWrapper)currentAktEntry.Status == (EnumWrapper)ArbeitsgangStatus.Ausschuss || (EnumWrapper)currentAktEntry.Status == (EnumWrapper)ArbeitsgangStatus.Nacharbeit)
+						if (currentAktEntry.Status == ArbeitsgangStatus.Mehrarbeit || currentAktEntry.Status == ArbeitsgangStatus.Zurückgemeldet ||
+							 currentAktEntry.Status == ArbeitsgangStatus.Ausschuss || currentAktEntry.Status == ArbeitsgangStatus.Nacharbeit)
 						{
 							try
 							{
 								WertEinheit addvalue = null;
-								if ((EnumWrapper)currentAktEntry.Status == (EnumWrapper)ArbeitsgangStatus.Mehrarbeit)
+								if (currentAktEntry.Status == ArbeitsgangStatus.Mehrarbeit)
 									addvalue = new WertEinheit(currentAktEntry.Wert);
-								if ((EnumWrapper)currentAktEntry.Status == (EnumWrapper)ArbeitsgangStatus.Zurückgemeldet)
+								if (currentAktEntry.Status == ArbeitsgangStatus.Zurückgemeldet)
 									addvalue = new WertEinheit(currentAktEntry.Wert);
-								if ((EnumWrapper)currentAktEntry.Status == (EnumWrapper)ArbeitsgangStatus.Ausschuss)
+								if (currentAktEntry.Status == ArbeitsgangStatus.Ausschuss)
 									addvalue = new WertEinheit(0 - currentAktEntry.Wert.Wert, currentAktEntry.Wert.AktEinheit);
-								if ((EnumWrapper)currentAktEntry.Status == (EnumWrapper)ArbeitsgangStatus.Nacharbeit)
+								if (currentAktEntry.Status == ArbeitsgangStatus.Nacharbeit)
 									addvalue = new WertEinheit(0, currentAktEntry.Wert.AktEinheit);
 
 								if (menge == null)
@@ -736,7 +736,7 @@ namespace PPS.Fertigungsaufträge
 							{
 							}
 						}
-						else if ((EnumWrapper)currentAktEntry.Status == (EnumWrapper)ArbeitsgangStatus.Rüstzeit)
+						else if (currentAktEntry.Status == ArbeitsgangStatus.Rüstzeit)
 						{
 							try
 							{
@@ -759,7 +759,7 @@ namespace PPS.Fertigungsaufträge
 							{
 							}
 						}
-						else if ((EnumWrapper)currentAktEntry.Status == (EnumWrapper)ArbeitsgangStatus.Zeiterfassung)
+						else if (currentAktEntry.Status == ArbeitsgangStatus.Zeiterfassung)
 						{
 							//Sollte es eine Maschinenzeitmeldung sein dann steht die ArK-ID im null und vice verca
 							try

@@ -1130,8 +1130,8 @@ namespace PPS.Fertigungsaufträge
                 // unchanged otherwise.
                 if (mp.Artikel.BasisArtikel.Lieferant != null)
                 {
-                    lieferantenID = ((WaWi.Geschäftspartner.Geschäftspartner)mp.Artikel.BasisArtikel.Lieferant).ID;
-                    lieferant = ((WaWi.Geschäftspartner.Geschäftspartner)mp.Artikel.BasisArtikel.Lieferant).Firmenname;
+                    lieferantenID = mp.Artikel.BasisArtikel.Lieferant.ID;
+                    lieferant = mp.Artikel.BasisArtikel.Lieferant.Firmenname;
                 }
             }
             else

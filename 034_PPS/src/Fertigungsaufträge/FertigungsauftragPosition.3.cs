@@ -26,15 +26,15 @@ namespace PPS.Fertigungsaufträge
 		{
 			if (Typ == FAPositionsTyp.Arbeitskraftgruppe)
 			{
-				return (decimal)ArbeitskraftGruppe.GetAnzahlSubRessourcen(komponentenID);
+				return ArbeitskraftGruppe.GetAnzahlSubRessourcen(komponentenID);
 			}
 			if (Typ == FAPositionsTyp.LohnPool)
 			{
-				return (decimal)Lohnpool.GetAnzahlSubRessourcen(komponentenID);
+				return Lohnpool.GetAnzahlSubRessourcen(komponentenID);
 			}
 			if (Typ == FAPositionsTyp.MaschPool)
 			{
-				return (decimal)Maschinenpool.GetAnzahlSubRessourcen(komponentenID);
+				return Maschinenpool.GetAnzahlSubRessourcen(komponentenID);
 			}
 			return 1m;
 		}

@@ -169,9 +169,9 @@ namespace PPS.Fertigungsaufträge
                             // && binds tighter than ||, so staff and machine types are archived
                             // only when RessourcenArchivieren is set, while Material, Technologie
                             // and Arbeitsgang are always archived.
-                            if (((EnumWrapper)Typ == (EnumWrapper)FAPositionsTyp.Arbeitskraftgruppe || (EnumWrapper)Typ == (EnumWrapper)FAPositionsTyp.LohnPool || (EnumWrapper)Typ == (EnumWrapper)FAPositionsTyp.Mitarbeiter ||
-                                (EnumWrapper)Typ == (EnumWrapper)FAPositionsTyp.Maschine || (EnumWrapper)Typ == (EnumWrapper)FAPositionsTyp.MaschPool) && RessourcenArchivieren ||
-                                (EnumWrapper)Typ == (EnumWrapper)FAPositionsTyp.Material || (EnumWrapper)Typ == (EnumWrapper)FAPositionsTyp.Technologie || (EnumWrapper)Typ == (EnumWrapper)FAPositionsTyp.Arbeitsgang)
+                            if ((Typ == FAPositionsTyp.Arbeitskraftgruppe || Typ == FAPositionsTyp.LohnPool || Typ == FAPositionsTyp.Mitarbeiter ||
+                                Typ == FAPositionsTyp.Maschine || Typ == FAPositionsTyp.MaschPool) && RessourcenArchivieren ||
+                                Typ == FAPositionsTyp.Material || Typ == FAPositionsTyp.Technologie || Typ == FAPositionsTyp.Arbeitsgang)
                             {
                                 // Forces the update below, so the row is rewritten with its new
                                 // number and the deleted-data link.
@@ -185,13 +185,13 @@ namespace PPS.Fertigungsaufträge
                                 PositionsNummerFürGelöschtePosition();
                                 // Material and Technologie rows lose their sub-rows in the
                                 // database; an Arbeitsgang archives each sub-position instead.
-                                if ((EnumWrapper)Typ != (EnumWrapper)FAPositionsTyp.Arbeitsgang)
+                                if (Typ != FAPositionsTyp.Arbeitsgang)
                                 {
                                     //beim Verschieben, wenn Material verändert wird, wird die Zuordnung verloren
                                     dbConn.DeleteMultipleRows("FertigungsauftragsPosition", "OberPositionID=" + ID.ToString());
                                     // Protokolleintrag bei Lager-Pflege
-                                    if ((EnumWrapper)typ == (EnumWrapper)FAPositionsTyp.Material 
-                                        || (EnumWrapper)typ == (EnumWrapper)FAPositionsTyp.Technologie)
+                                    if (typ == FAPositionsTyp.Material
+                                        || typ == FAPositionsTyp.Technologie)
                                     {
                                         LagerentnahmeArchivieren();
                                     }
@@ -218,7 +218,7 @@ namespace PPS.Fertigungsaufträge
                                 dbConn.DeleteRow("FertigungsauftragsPosition", "PositionID=" + ID.ToString());
                             }
 
-                            if ((EnumWrapper)Typ == (EnumWrapper)FAPositionsTyp.Arbeitsgang && delTechMember)
+                            if (Typ == FAPositionsTyp.Arbeitsgang && delTechMember)
                             {
                                 // Assumes each Delete removes the entry from fremdleistungen;
                                 // otherwise the loop would not end.
@@ -237,7 +237,7 @@ namespace PPS.Fertigungsaufträge
                                 TechnologiePosition op = OberPosition.TechPosition;
                                 if (op != null)
                                 {
-                                    if ((EnumWrapper)Typ == (EnumWrapper)FAPositionsTyp.Technologie)
+                                    if (Typ == FAPositionsTyp.Technologie)
                                     {
                                         dbConn.DeleteMultipleRows("FertigungsauftragsPosition", "OberPositionID=" + ID.ToString());
 
@@ -253,7 +253,7 @@ namespace PPS.Fertigungsaufträge
                                     }
                                     else
                                     {
-                                        if ((EnumWrapper)Typ == (EnumWrapper)FAPositionsTyp.Material)
+                                        if (Typ == FAPositionsTyp.Material)
                                         {
                                             // Direct items are matched by assignment ID, all
                                             // others by variant ID.
@@ -279,9 +279,9 @@ namespace PPS.Fertigungsaufträge
                                         }
                                         else
                                         {
-                                            if ((EnumWrapper)Typ == (EnumWrapper)FAPositionsTyp.Maschine || (EnumWrapper)Typ == (EnumWrapper)FAPositionsTyp.MaschPool ||
-                                                (EnumWrapper)Typ == (EnumWrapper)FAPositionsTyp.Werkzeuge || (EnumWrapper)Typ == (EnumWrapper)FAPositionsTyp.Mitarbeiter ||
-                                                (EnumWrapper)Typ == (EnumWrapper)FAPositionsTyp.LohnPool || (EnumWrapper)Typ == (EnumWrapper)FAPositionsTyp.Arbeitskraftgruppe)
+                                            if (Typ == FAPositionsTyp.Maschine || Typ == FAPositionsTyp.MaschPool ||
+                                                Typ == FAPositionsTyp.Werkzeuge || Typ == FAPositionsTyp.Mitarbeiter ||
+                                                Typ == FAPositionsTyp.LohnPool || Typ == FAPositionsTyp.Arbeitskraftgruppe)
                                             {
                                                 foreach (EigenleistungRessourcen er in op.Arbeitsgang.Eigenleistung.Ressourcen)
                                                     if (er.Ressource.ID == KomponentenID)

@@ -240,16 +240,16 @@ WHERE fa.AuftragID = {root}";
                     // Soll plus Zusatz is compared against Gut. Example: Soll 100, Zusatz 5 and
                     // Gut 105 colors the row, while Gut 104 does not. If Soll or Gut is NULL, the
                     // row is never colored. If only Zusatz is NULL, Soll alone is compared.
-                    if (istMengeMEWert != (WertEinheit) null && zusatzMengeMEWert != (WertEinheit) null)
+                    if (istMengeMEWert != null && zusatzMengeMEWert != null)
                         istMengeMEWert += zusatzMengeMEWert;
-                    if (istMengeMEWert != (WertEinheit) null && gutMengeMEWert != (WertEinheit) null &&
+                    if (istMengeMEWert != null && gutMengeMEWert != null &&
                         istMengeMEWert <= gutMengeMEWert)
                         treeListViewItem.SetListViewItemColor(this.ppsEinrichtung.FarbeEntnommenesMaterial);
                     // Marks the row of the order that is selected in the search results, wherever
                     // it sits in the tree.
                     if (dataReader.GetInt32("AuftragID") == (int) this.vlvSearchResults.SelectedItems[0].Tag)
                         treeListViewItem.ImageIndex = 0;
-                    treeListViewItem.Tag = (object) dataReader.GetInt32("AuftragID");
+                    treeListViewItem.Tag = dataReader.GetInt32("AuftragID");
 
                     // The top-level row is added only when the selection is a sub-order. When the
                     // selected order is itself the root, its own row is omitted and its children
@@ -271,7 +271,7 @@ WHERE fa.root = {dataReader.GetInt32("AuftragID")}";
                     if (root == auftragID)
                         this.AppendUnterAufträge(sql, (object) this.lvUnterauftraege);
                     else
-                        this.AppendUnterAufträge(sql, (object) treeListViewItem);
+                        this.AppendUnterAufträge(sql, treeListViewItem);
                 }
             }
 
@@ -424,7 +424,7 @@ INNER JOIN Technologie t ON fa.TechnologieID = t.TechnologieID
 INNER JOIN varianten v ON v.aartikelnummer=t.atechnologienummer 
 INNER JOIN FertigungsauftragsPosition fap ON fap.AuftragID = fa.AuftragID AND fap.OberPositionID is Null 
 WHERE fa.root = {rsUAufträgeAlt.GetInt32("AuftragID")}";
-                    this.AppendUnterAufträge(sql, (object) lviUAuftragAlt);
+                    this.AppendUnterAufträge(sql, lviUAuftragAlt);
                 }
             }
         }

@@ -489,7 +489,7 @@ namespace PPS.Fertigungsaufträge
                 if (!((cbAbgeschlossen.Checked)) && !((cbArchiviert.Checked)))
                 {
                     query.AppendQueryLineMitTabs(2, "AND f.eStatus != ")
-                    .Append(((WindowsControlLibrary.Base.EnumWrapper)WindowsControlLibrary.Interfaces.FertigungsauftragStatus.Abgeschlossen).ID);
+                    .Append(WindowsControlLibrary.Interfaces.FertigungsauftragStatus.Abgeschlossen.ID);
                 }
 
                 // With archive checked but Abgeschlossen unchecked, a completed order still
@@ -497,7 +497,7 @@ namespace PPS.Fertigungsaufträge
                 if (!((cbAbgeschlossen.Checked)) && (cbArchiviert.Checked))
                 {
                     query.AppendQueryLineMitTabs(2, "AND (f.eStatus != ")
-                        .Append(((WindowsControlLibrary.Base.EnumWrapper)WindowsControlLibrary.Interfaces.FertigungsauftragStatus.Abgeschlossen).ID)
+                        .Append(WindowsControlLibrary.Interfaces.FertigungsauftragStatus.Abgeschlossen.ID)
                         .AppendQueryLineMitTabs(3, "OR f.bArchiv= ").Append((DbTools.ValueToDBValue((true)))).Append(")");
                 }
 
@@ -520,27 +520,27 @@ namespace PPS.Fertigungsaufträge
                 if (!((cbErstellt.Checked)))
                 {
                     query.AppendQueryLineMitTabs(2, "AND f.eStatus != ")
-                        .Append(((WindowsControlLibrary.Base.EnumWrapper)WindowsControlLibrary.Interfaces.FertigungsauftragStatus.Erstellt).ID);
+                        .Append(WindowsControlLibrary.Interfaces.FertigungsauftragStatus.Erstellt.ID);
                 }
                 if (!((cbDisponiert.Checked)))
                 {
                     query.AppendQueryLineMitTabs(2, "AND f.eStatus != ")
-                        .Append(((WindowsControlLibrary.Base.EnumWrapper)WindowsControlLibrary.Interfaces.FertigungsauftragStatus.Disponiert).ID);
+                        .Append(WindowsControlLibrary.Interfaces.FertigungsauftragStatus.Disponiert.ID);
                 }
                 if (!((cbTerminiert.Checked)))
                 {
                     query.AppendQueryLineMitTabs(2, "AND f.eStatus != ")
-                        .Append(((WindowsControlLibrary.Base.EnumWrapper)WindowsControlLibrary.Interfaces.FertigungsauftragStatus.Terminiert).ID);
+                        .Append(WindowsControlLibrary.Interfaces.FertigungsauftragStatus.Terminiert.ID);
                 }
                 if (!((cbEingesteuert.Checked)))
                 {
                     query.AppendQueryLineMitTabs(2, "AND f.eStatus != ")
-                        .Append(((WindowsControlLibrary.Base.EnumWrapper)WindowsControlLibrary.Interfaces.FertigungsauftragStatus.Eingesteuert).ID);
+                        .Append(WindowsControlLibrary.Interfaces.FertigungsauftragStatus.Eingesteuert.ID);
                 }
                 if (!((cbAusgesteuert.Checked)))
                 {
                     query.AppendQueryLineMitTabs(2, "AND f.eStatus != ")
-                        .Append(((WindowsControlLibrary.Base.EnumWrapper)WindowsControlLibrary.Interfaces.FertigungsauftragStatus.Ausgesteuert).ID);
+                        .Append(WindowsControlLibrary.Interfaces.FertigungsauftragStatus.Ausgesteuert.ID);
                 }
                 if (ucEinzusteuern.ZephirValue != null)
                 {

@@ -210,10 +210,10 @@ public class GelöschteFAPDaten
 			// Each ratio is stored as an integer scaled by 1,000,000, so a stored 750000 loads
 			// back as 0.75. Save multiplies by 1,000,000 and rounds, which keeps six decimal
 			// places.
-			gfap.elTSMaschNettoRatioWerktag = (decimal)resH.GetInt32("tsmaschNettoRatioWerktag") * 0.000001m;
-			gfap.elTSMaschNettoRatioSamstag = (decimal)resH.GetInt32("tsmaschNettoRatioSamstag") * 0.000001m;
-			gfap.elTSMaschNettoRatioSonntag = (decimal)resH.GetInt32("tsmaschNettoRatioSonntag") * 0.000001m;
-			gfap.elTSMaschNettoRatioFeiertag = (decimal)resH.GetInt32("tsmaschNettoRatioFeiertag") * 0.000001m;
+			gfap.elTSMaschNettoRatioWerktag = resH.GetInt32("tsmaschNettoRatioWerktag") * 0.000001m;
+			gfap.elTSMaschNettoRatioSamstag = resH.GetInt32("tsmaschNettoRatioSamstag") * 0.000001m;
+			gfap.elTSMaschNettoRatioSonntag = resH.GetInt32("tsmaschNettoRatioSonntag") * 0.000001m;
+			gfap.elTSMaschNettoRatioFeiertag = resH.GetInt32("tsmaschNettoRatioFeiertag") * 0.000001m;
 			gfap.elTW_InSekunden = resH.GetDecimal("EigenleistungTWinSekunden");
 			gfap.elTT_InSekunden = resH.GetDecimal("EigenleistungTTinSekunden");
 			gfap.res_PoolFaktor = resH.GetDecimal("ResPoolFaktor");

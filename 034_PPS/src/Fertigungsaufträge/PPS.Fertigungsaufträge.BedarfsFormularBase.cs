@@ -61,7 +61,7 @@ namespace PPS.Fertigungsaufträge
 
 			buRefresh.Visible = true;
 
-			wawiEinrichtung = (WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung)WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung.GetEinrichtung();
+			wawiEinrichtung = WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung.GetEinrichtung();
 
 			// Stays true for the whole setup below and is only reset once the column types have
 			// been assigned.

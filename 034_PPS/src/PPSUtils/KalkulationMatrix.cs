@@ -834,7 +834,7 @@ namespace PPS.PPSUtils
 				if (this[i] != null) { this[i].StartZeit = 0; this[i].EndeZeit = 0; }
 			foreach (int index in this.Roots)
 			{
-				UInt32 temp = BerechneDurchlaufzeit(index, (uint)0, (uint)0, nurFL);
+				UInt32 temp = BerechneDurchlaufzeit(index, 0, 0, nurFL);
 				if (temp > durchlaufzeit) durchlaufzeit = temp;
 			}
 
@@ -856,7 +856,7 @@ namespace PPS.PPSUtils
 				durchlaufzeit += BerechneDurchlaufzeitNetto(index);
 			}
 
-			return (UInt32)durchlaufzeit;
+			return durchlaufzeit;
 		}//BerechneDurchlaufzeitNetto
 
 		private UInt32 BerechneDurchlaufzeitNetto(int node_index)
@@ -946,7 +946,7 @@ namespace PPS.PPSUtils
 			// If this step would finish no later than the offset handed down by its predecessor,
 			// it is stretched to that offset plus one unit time, so a successor never ends before
 			// the step feeding it.
-			if (zeit <= (decimal)prev_durchlaufzeit) zeit = prev_durchlaufzeit + TP;
+			if (zeit <= prev_durchlaufzeit) zeit = prev_durchlaufzeit + TP;
 		
 			if (start >= node.StartZeit)
 			{
@@ -956,7 +956,7 @@ namespace PPS.PPSUtils
 
             // Steps locked for costing contribute no time of their own, but their successors are
             // still walked.
-            uint temp = (!node.TechPos.Kalkulationssperre) ? (UInt32)zeit : (uint)0;
+            uint temp = (!node.TechPos.Kalkulationssperre) ? (UInt32)zeit : 0;
 			UInt32 kind_start;
 			uint kind_prev;
 			UInt32 kind_temp;
@@ -978,7 +978,7 @@ namespace PPS.PPSUtils
 					// The edge value minus 1 gives the percent-done threshold: a "percent done"
 					// edge stores percent + 1, so 101 (plain sequence) yields 100 and a
 					// simultaneous edge (1) yields 0.
-					decimal algo = (decimal)(this[node_index, nextnodes[i]] - GLEICHZEITIG);
+					decimal algo = this[node_index, nextnodes[i]] - GLEICHZEITIG;
 					if (node.Typ == KalkNode.ProduktionsTyp.Fremdfertigung)
 					{
 						// A successor of an outsourced step always waits for the full delivery

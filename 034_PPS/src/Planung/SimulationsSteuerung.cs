@@ -663,7 +663,7 @@ namespace PPS.Planung
 
             // A type value of 0 is treated like a weekday. Any other value that is not listed
             // gives 0.
-            if (tag == LeitstandEinzelfertigung.LEFzeitmodellTyp.WOCHENTAG || (int)tag == 0) return this.tsMaschNettoRatioWerktag;
+            if (tag == LeitstandEinzelfertigung.LEFzeitmodellTyp.WOCHENTAG || tag == 0) return this.tsMaschNettoRatioWerktag;
             else if (tag == LeitstandEinzelfertigung.LEFzeitmodellTyp.SAMSTAG) return this.tsMaschNettoRatioSamstag;
             else if (tag == LeitstandEinzelfertigung.LEFzeitmodellTyp.SONNTAG) return this.tsMaschNettoRatioSonntag;
             else if (tag == LeitstandEinzelfertigung.LEFzeitmodellTyp.FEIERTAG) return this.tsMaschNettoRatioFeiertag;

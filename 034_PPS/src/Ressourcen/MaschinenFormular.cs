@@ -2038,10 +2038,10 @@ namespace PPS.Ressourcen
             this.ucFlächenbedarf.MaxNachkommaStellen = this.aktEinrichtung.MengenAngabenNKS_PPS;
             // Zero with one decimal place as the lower bound; negative times and areas are not
             // allowed.
-            this.ucBenutzungZeitJahr.MinValue = new decimal(0, 0, 0, false, (byte)1);
-            this.ucRüstzeitProTag.MinValue = new decimal(0, 0, 0, false, (byte)1);
-            this.ucBearbeitungszeitProTag.MinValue = new decimal(0, 0, 0, false, (byte)1);
-            this.ucFlächenbedarf.MinValue = new decimal(0, 0, 0, false, (byte)1);
+            this.ucBenutzungZeitJahr.MinValue = new decimal(0, 0, 0, false, 1);
+            this.ucRüstzeitProTag.MinValue = new decimal(0, 0, 0, false, 1);
+            this.ucBearbeitungszeitProTag.MinValue = new decimal(0, 0, 0, false, 1);
+            this.ucFlächenbedarf.MinValue = new decimal(0, 0, 0, false, 1);
             this.dtbStromverbrauchRüsten.Format = "n" + this.aktEinrichtung.MengenAngabenNKS_PPS;
             this.dtbStromverbrauchRüsten.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             this.dtbStromverbrauchBearbeiten.Format = "n" + this.aktEinrichtung.MengenAngabenNKS_PPS;

@@ -175,7 +175,7 @@ namespace PPS.Fertigungsaufträge.BDE
 			this.rtbAllgemeinMsg.AcceptsTab = true;
 			this.rtbAllgemeinMsg.BilderNichtMöglich = false;
 			this.rtbAllgemeinMsg.Location = new System.Drawing.Point(7, 17);
-			this.rtbAllgemeinMsg.Maxspeicherplatz = ((int)(0));
+			this.rtbAllgemeinMsg.Maxspeicherplatz = 0;
 			this.rtbAllgemeinMsg.Name = "rtbAllgemeinMsg";
 			this.rtbAllgemeinMsg.Palette = null;
 			this.rtbAllgemeinMsg.Protected = false;

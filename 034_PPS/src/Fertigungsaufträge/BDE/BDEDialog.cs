@@ -1262,7 +1262,7 @@ namespace PPS.Fertigungsaufträge.BDE
 				{
 					if (pos.Typ == FAPositionsTyp.Material)
 					{
-                        if (pos.OberPosition?.StatusProzent == (decimal)finishEvent)
+                        if (pos.OberPosition?.StatusProzent == finishEvent)
 						{
                             foreach (Lagerplanung lp in
 								Lagerplanung.GetLagerPlanung(

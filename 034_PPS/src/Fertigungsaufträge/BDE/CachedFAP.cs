@@ -1170,9 +1170,9 @@ namespace PPS.Fertigungsaufträge.BDE
 						foreach(Arbeitskraft ak in membList)
 						{
 							if(er.Bearbeiter) ZeitErfassen(NullsafeWerteinheitZeit(arbeitsgang.Eigenleistung.Zeitobjekt.TPLohn) * fap.MengeAGSoll 
-								* zeitenMengeVerhältnis / (decimal)membList.Count, ak, null, false, membList.Count, false);
+								* zeitenMengeVerhältnis / membList.Count, ak, null, false, membList.Count, false);
 							if(er.Einrichter) ZeitErfassen(NullsafeWerteinheitZeit(arbeitsgang.Eigenleistung.Zeitobjekt.TS)
-								* zeitenMengeVerhältnis / (decimal)membList.Count, ak, null, true, membList.Count, false);
+								* zeitenMengeVerhältnis / membList.Count, ak, null, true, membList.Count, false);
 						}
 					}
 				}
@@ -1211,9 +1211,9 @@ namespace PPS.Fertigungsaufträge.BDE
 						foreach(Maschine ak in membList)
 						{
 							if(er.Bearbeiter) ZeitErfassen(NullsafeWerteinheitZeit( arbeitsgang.Eigenleistung.Zeitobjekt.TPMasch) * fap.MengeAGSoll 
-								* zeitenMengeVerhältnis / (decimal)membList.Count , null, ak, false, membList.Count, false);
+								* zeitenMengeVerhältnis / membList.Count, null, ak, false, membList.Count, false);
 							if(er.Einrichter) ZeitErfassen(NullsafeWerteinheitZeit(arbeitsgang.Eigenleistung.Zeitobjekt.TS) 
-								* zeitenMengeVerhältnis / (decimal)membList.Count, null, ak, true, membList.Count, false);
+								* zeitenMengeVerhältnis / membList.Count, null, ak, true, membList.Count, false);
 						}
 					}
 				}

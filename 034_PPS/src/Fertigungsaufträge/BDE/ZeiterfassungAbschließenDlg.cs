@@ -210,7 +210,7 @@ namespace PPS.Fertigungsaufträge.BDE
 				this.htMitarbeiter.Add(akID, r);
 				return r;
 			}
-			return this.htMitarbeiter[akID] as Ressourcen.Mitarbeiter.Arbeitskraft;
+			return this.htMitarbeiter[akID];
 		}
 
 		/// <summary>
@@ -227,7 +227,7 @@ namespace PPS.Fertigungsaufträge.BDE
 				this.htMaschinen.Add(maschID, m);
 				return m;
 			}
-			return this.htMaschinen[maschID] as Ressourcen.Maschinen.Maschine;
+			return this.htMaschinen[maschID];
 		}
 
 		/// <summary>

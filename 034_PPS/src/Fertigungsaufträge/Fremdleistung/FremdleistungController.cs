@@ -63,7 +63,7 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
                     // several inquiries.
                     Array.Sort(rabatte, new RabattLieferantComparer());
                     BelegBase beleg = Belege.BelegErzeugen(BelegTyp.AnfrageOK);
-                    beleg.Geschäftspartner = (Geschäftspartner)rabatte[0].Lieferant;
+                    beleg.Geschäftspartner = rabatte[0].Lieferant;
                     if (beleg.Geschäftspartner == null)
                     {
                         throw new ApplicationException(Sprachtools.Translate("Es wurde kein Lieferant gefunden."));
@@ -184,7 +184,7 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
                         // This is the last scale of the current supplier, either because the array
                         // ends or the next scale belongs to another supplier. The inquiry built so
                         // far is saved and closed here.
-                        if (i + 1 == rabatte.Length || ((Geschäftspartner)r.Lieferant).ID != ((Geschäftspartner)rabatte[i + 1].Lieferant).ID)
+                        if (i + 1 == rabatte.Length || r.Lieferant.ID != rabatte[i + 1].Lieferant.ID)
                         {
                             // Belegzustand erzeugen und speichern
                             beleg.Save();
@@ -192,10 +192,10 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
                             // A new inquiry is started only when another supplier follows. After
                             // the last scale no empty document is created.
                             if (i + 1 != rabatte.Length
-                                && ((Geschäftspartner)r.Lieferant).ID != ((Geschäftspartner)rabatte[i + 1].Lieferant).ID)
+                                && r.Lieferant.ID != rabatte[i + 1].Lieferant.ID)
                             {
                                 beleg = Belege.BelegErzeugen(BelegTyp.AnfrageOK);
-                                beleg.Geschäftspartner = (Geschäftspartner)rabatte[i + 1].Lieferant;
+                                beleg.Geschäftspartner = rabatte[i + 1].Lieferant;
                                 beleg.Ansprechpartner = Belege.AnspVorauswahl(beleg.BelegTyp,
                                                          beleg.Geschäftspartner, false);
                                 Preisanfragen++;
@@ -262,7 +262,7 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
                         // After the sort, this keeps only the last scale per supplier, which is
                         // the one with the highest quantity. That gives one entry per supplier and
                         // one inquiry each.
-                        if (i + 1 == rabatte.Length || ((Geschäftspartner)rabatte[i].Lieferant).ID != ((Geschäftspartner)rabatte[i + 1].Lieferant).ID)
+                        if (i + 1 == rabatte.Length || rabatte[i].Lieferant.ID != rabatte[i + 1].Lieferant.ID)
                             RabattTeiler.Add(rabatte[i]);
                     }
 
@@ -287,7 +287,7 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
                     {
                         // Anfrage für die einzelnen Lieferanten erstellen
                         BelegBase beleg = Belege.BelegErzeugen(BelegTyp.AnfrageOK);
-                        beleg.Geschäftspartner = (Geschäftspartner)r.Lieferant;
+                        beleg.Geschäftspartner = r.Lieferant;
                         beleg.Ansprechpartner = Belege.AnspVorauswahl(beleg.BelegTyp,
                                                  beleg.Geschäftspartner, false);
 
@@ -622,7 +622,7 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
                 if (erzeugeBeleg)
                 {
                     Beleg = Belege.BelegErzeugen(BelegTyp.BestellungEg);
-                    Beleg.Geschäftspartner = (Geschäftspartner)Rabatt.Lieferant;
+                    Beleg.Geschäftspartner = Rabatt.Lieferant;
                     Beleg.Ansprechpartner = Belege.AnspVorauswahl(Beleg.BelegTyp, Beleg.Geschäftspartner, false);
                     Beleg.BelegNummer2 = Rabatt.AngebotNr;
                 }
@@ -1037,9 +1037,9 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
                     throw new ApplicationException("Einer Staffel wurde kein Lieferant hinterlegt.".Translate());
                 }
 
-                if (((Geschäftspartner)rX.Lieferant).ID < ((Geschäftspartner)rY.Lieferant).ID)
+                if (rX.Lieferant.ID < rY.Lieferant.ID)
                     return -1;
-                if (((Geschäftspartner)rX.Lieferant).ID > ((Geschäftspartner)rY.Lieferant).ID)
+                if (rX.Lieferant.ID > rY.Lieferant.ID)
                     return 1;
                 if (rX.Menge < rY.Menge)
                     return -1;

@@ -23,7 +23,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
         throw new ZephirIllegalOperationException("EntnahmeMengeObjekt: Ungültiges Entnahmeobjekt wurde übergeben.");
       // Menge and Einheit dereference the article only for stock items, but it is required for
       // every source.
-      if ((object)artikel == null)
+      if (artikel == null)
         throw new ZephirIllegalOperationException("EntnahmeMengeObjekt: Kein Artikelobjekt wurde übergeben.");
 
       this.entnahmeobjekt = entnahmeobjekt;

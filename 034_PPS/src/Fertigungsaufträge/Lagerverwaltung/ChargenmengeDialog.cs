@@ -103,7 +103,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
                 lvLeos.BeginUpdate();
                 // Each item gets one empty sub-item per column so that indexing by column Index is
                 // always valid.
-                ListViewItem lvi = new ListViewItem(new string[((ListView)lvLeos).Columns.Count]);
+                ListViewItem lvi = new ListViewItem(new string[lvLeos.Columns.Count]);
                 // Choosing this row means no existing stock object receives the return, and
                 // EinlagerLEO is null.
                 lvi.SubItems[this.chReststücknummer.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Neu");
@@ -113,7 +113,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
                 // Lieber alle auffüllen, wenn es welche gibt.
                 foreach (WaWi.Artikel.Lagerverwaltung.LagerEinzelobjekt lagerEinzelobjekt in WaWi.Artikel.Lagerverwaltung.LagerEinzelobjekt.GetVerwandteLagereinzelobjekte(leo, WaWi.Artikel.Lagerverwaltung.LEOTyp.Charge, true))
                 {
-                    ListViewItem item = new ListViewItem(new string[((ListView)lvLeos).Columns.Count]);
+                    ListViewItem item = new ListViewItem(new string[lvLeos.Columns.Count]);
                     item.Tag = lagerEinzelobjekt;
                     item.SubItems[this.chBezeichnung.Index].Text = lagerEinzelobjekt.Bezeichnung;
                     item.SubItems[this.chMenge.Index].Text = WindowsControlLibrary.Misc.Format.NKSMinAnzeige(lagerEinzelobjekt.Menge) + " " + artikel.BasisArtikel.VKEinheit;

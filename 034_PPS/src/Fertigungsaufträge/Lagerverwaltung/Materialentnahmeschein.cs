@@ -562,13 +562,13 @@ public class Materialentnahmeschein : IDatensatz, IDatabaseRow, ILockableDatensa
             sb.AppendLine(Sprachtools.Translate(" • Lagerplatz: {0} - {1}", ZUO.LagerPlatzNummerKomplett, ZUO.LagerPlatzBezeichnungKomplett));
         }
         if (ZUO.Hersteller != null) {
-            sb.AppendLine(Sprachtools.Translate(" • Hersteller: {0}", ((Geschäftspartner)ZUO.Hersteller).Firmenname));
+            sb.AppendLine(Sprachtools.Translate(" • Hersteller: {0}", ZUO.Hersteller.Firmenname));
         }
         if (ZUO.HerstellungsDatum != null) {
             sb.AppendLine(Sprachtools.Translate(" • Herstellungsdatum: {0}", ZUO.HerstellungsDatum.Date.ToShortDateString()));
         }
         if (ZUO.Lieferant != null) {
-            sb.AppendLine(Sprachtools.Translate(" • Lieferant: {0}", ((Geschäftspartner)ZUO.Lieferant).Firmenname));
+            sb.AppendLine(Sprachtools.Translate(" • Lieferant: {0}", ZUO.Lieferant.Firmenname));
         }
         if (ZUO.EinkaufsDatum != null) {
             sb.AppendLine(Sprachtools.Translate(" • Einkaufsdatum: {0}", ZUO.EinkaufsDatum.Date.ToShortDateString()));
@@ -880,7 +880,7 @@ public class Materialentnahmeschein : IDatensatz, IDatabaseRow, ILockableDatensa
             LEO.Save();
             // Withdrawals from the supplier consignment store also record a consumption entry.
             if (NeuesLEOH.LagerplatzID == KonsignationsLager.ID) {
-                new Verbrauchsobjekte(NeuesLEOH, (Bewegungsobjekt)null, false, false);
+                new Verbrauchsobjekte(NeuesLEOH, null, false, false);
             }
             EntnommenesMenge = new WertEinheit(ZUO.Menge.Wert, ZUO.Auftragsposition.WaWiArtikel.BasisArtikel.PPSEinheit);
             ZUO.Auftragsposition.Lagerentnahme(EntnommenesMenge, NeuesLEOH, LEO, this, ZUO.EntnahmeVorschlagID, LEOTyp.EntnahmeFürFA);
@@ -889,7 +889,7 @@ public class Materialentnahmeschein : IDatensatz, IDatabaseRow, ILockableDatensa
             LEO.FertigungsauftragpositionID = ZUO.Auftragsposition.ID;
             LEO.Save();
             if (LEO.LagerplatzID == KonsignationsLager.ID) {
-                new Verbrauchsobjekte(LEO, (Bewegungsobjekt)null, false, false);
+                new Verbrauchsobjekte(LEO, null, false, false);
             }
             EntnommenesMenge = new WertEinheit(ZUO.Auftragsposition.WaWiArtikel.BasisArtikel.VkEinheitZuPpsEinheit(LEO.Menge), ZUO.Auftragsposition.WaWiArtikel.BasisArtikel.PPSEinheit);
             ZUO.Auftragsposition.Lagerentnahme(EntnommenesMenge, LEO, null, this, ZUO.EntnahmeVorschlagID, LEOTyp.EntnahmeFürFA);

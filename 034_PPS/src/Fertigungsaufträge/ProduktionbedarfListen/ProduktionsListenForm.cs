@@ -552,7 +552,7 @@ namespace PPS.Fertigungsaufträge.ProduktionbedarfListen
                     // 16 with call-off purchase orders, 32 show documents and customers for
                     // material and assemblies. The refresh calls in Produzieren and Bearbeiten
                     // pass the same bits except 4.
-                    result = finder.VerfügteMengenFindenFürPPS(alg, (WaWi.Geschäftspartner.Geschäftspartner)ucKunde.Kunde,
+                    result = finder.VerfügteMengenFindenFürPPS(alg, ucKunde.Kunde,
                                                                  ucMaterial.Artikel, ucProduktionsartikel.Artikel, dateVon.ZephirValue,
                                                                     dateBis.ZephirValue, lieferVon.ZephirValue, lieferBis.ZephirValue,
                                                                     (tabControl.SelectedTab == tabPageAngebote ? 1 : 0) |
@@ -1200,7 +1200,7 @@ namespace PPS.Fertigungsaufträge.ProduktionbedarfListen
             lvi.SubItems[chProduktion.Index].Text = Misc.Format.Menge(produktionsVorschlag.InProduktion.Wert);
             // The unit is taken from the in-production quantity, so all quantity cells are read in
             // that unit.
-            lvi.SubItems[chEinheit.Index].Text = ((object)produktionsVorschlag.InProduktion.AktEinheit).ToString();
+            lvi.SubItems[chEinheit.Index].Text = produktionsVorschlag.InProduktion.AktEinheit.ToString();
             lvi.SubItems[chVerfügt.Index].Text = Misc.Format.Menge(produktionsVorschlag.Verfügt);
             ZephirDate lieferFristFrühestens = null;
             ZephirDate belegDatumFrühestens = null;

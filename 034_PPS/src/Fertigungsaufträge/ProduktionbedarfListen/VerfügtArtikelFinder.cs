@@ -476,7 +476,7 @@ namespace PPS.Fertigungsaufträge.ProduktionbedarfListen
 					// add order lines to it.
 					if (DatabaseLibrary.Base.DatensatzToolkit.IsValidID(artikelID) && htPPSVorschläge.ContainsKey(artikelID))
 					{
-						lvVorschlag = (ProduktionsvorschlagPPS)htPPSVorschläge[artikelID];
+						lvVorschlag = htPPSVorschläge[artikelID];
 					}
 					else
 					{
@@ -882,7 +882,7 @@ namespace PPS.Fertigungsaufträge.ProduktionbedarfListen
 							}
 							else
 							{
-								lvVorschlag = (ProduktionsvorschlagPPS)htPPSVorschläge[artikelID];
+								lvVorschlag = htPPSVorschläge[artikelID];
 							}
 						}
 					}
@@ -904,7 +904,7 @@ namespace PPS.Fertigungsaufträge.ProduktionbedarfListen
 
 				if (pv.LagerInfo != null)
 				{
-					li = (LagerInfo)pv.LagerInfo;
+					li = pv.LagerInfo;
 				}
 
 				if (li != null)
@@ -995,7 +995,7 @@ namespace PPS.Fertigungsaufträge.ProduktionbedarfListen
 
 			foreach (int i in htPPSVorschläge.Keys)
 			{
-				ProduktionsvorschlagPPS lvVorschlag = (ProduktionsvorschlagPPS)htPPSVorschläge[i];
+				ProduktionsvorschlagPPS lvVorschlag = htPPSVorschläge[i];
 
 				fertig.Add(lvVorschlag);
 			}
@@ -1004,7 +1004,7 @@ namespace PPS.Fertigungsaufträge.ProduktionbedarfListen
 
 			for (int i = fertig.Count -1 ; i >= 0; i--)
 			{
-				ProduktionsvorschlagPPS pv = (ProduktionsvorschlagPPS)fertig[i];
+				ProduktionsvorschlagPPS pv = fertig[i];
 
 				if (pv.InProduktion == null)
 				{

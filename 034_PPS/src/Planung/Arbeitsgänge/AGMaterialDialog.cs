@@ -96,7 +96,7 @@ namespace PPS.Planung.Arbeitsgänge
             buErweitern.ImageIndex = 3;
             lieferantenPicker1.User = User.Current;
 
-			cobKategorie.Items.AddRange((object[])EinheitKategorie.GetValues());
+			cobKategorie.Items.AddRange(EinheitKategorie.GetValues());
             ucMengeF.MaxNachkommaStellen = aktEinrichtung.MengenAngabenNKS_PPS;
             ucMengeF.MinValue = 0.0M;
             ucMengeV.MaxNachkommaStellen = aktEinrichtung.MengenAngabenNKS_PPS;

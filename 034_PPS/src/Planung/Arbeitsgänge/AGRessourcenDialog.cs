@@ -351,7 +351,7 @@ namespace PPS.Planung.Arbeitsgänge
 							{
 								using (RessourcenFADialog Ufb = new RessourcenFADialog())
 								{
-									Ufb.ShowDialog((IWin32Window)(base.FindForm() ??  ZephirBaseForm4.MainWindow));
+									Ufb.ShowDialog(base.FindForm() ?? ZephirBaseForm4.MainWindow);
 									// Result 0 clears the selection and reopens the search, 2
 									// clears it only, any other result keeps the resource.
 									switch (Ufb.ergebnis)
@@ -387,7 +387,7 @@ namespace PPS.Planung.Arbeitsgänge
 								{
 									using (RessourcenFADialog Ufb = new RessourcenFADialog())
 									{
-										Ufb.ShowDialog((IWin32Window)(base.FindForm() ??  ZephirBaseForm4.MainWindow));
+										Ufb.ShowDialog(base.FindForm() ?? ZephirBaseForm4.MainWindow);
 										switch (Ufb.ergebnis)
 										{
 											case 0:
@@ -418,7 +418,7 @@ namespace PPS.Planung.Arbeitsgänge
 								{
 									using (RessourcenFADialog Ufb = new RessourcenFADialog())
 									{
-										Ufb.ShowDialog((IWin32Window)(base.FindForm() ??  ZephirBaseForm4.MainWindow));
+										Ufb.ShowDialog(base.FindForm() ?? ZephirBaseForm4.MainWindow);
 										switch (Ufb.ergebnis)
 										{
 											case 0:
@@ -476,7 +476,7 @@ namespace PPS.Planung.Arbeitsgänge
 								{
 									using (RessourcenFADialog Ufb = new RessourcenFADialog())
 									{
-										Ufb.ShowDialog((IWin32Window)(base.FindForm() ??  ZephirBaseForm4.MainWindow));
+										Ufb.ShowDialog(base.FindForm() ?? ZephirBaseForm4.MainWindow);
 										switch (Ufb.ergebnis)
 										{
 											case 0:
@@ -617,7 +617,7 @@ namespace PPS.Planung.Arbeitsgänge
 					if ((elr_new || zweitchanged) && elr.Verwendungsart != Verwendungsart.Ohne)
 					{
 						arbeitsgang.QueryEditmode();
-						arbeitsgang.Bearbeitungsmenge.Wert = (Decimal)tbAnzahlMember.Value;
+						arbeitsgang.Bearbeitungsmenge.Wert = tbAnzahlMember.Value;
 						// Konzept auf Restriktiv (Fachzahl) bzw Flexibel (Gestellzahl)
 						if (cobVerwendungsart.SelectedIndex == (int)Verwendungsart.Fachzahl)
 							arbeitsgang.Fertigungskonzept = Fertigungskonzept.Restriktiv;

@@ -34,7 +34,7 @@ namespace PPS.Planung.Arbeitsgänge
             {
                 using (AGStücklistenDialog agStücklistenDialog = new AGStücklistenDialog(this.arbeitsgang, false))
                 {
-                    dialogResult = agStücklistenDialog.ShowDialog((IWin32Window)this);
+                    dialogResult = agStücklistenDialog.ShowDialog(this);
                     if (dialogResult == DialogResult.OK || dialogResult == DialogResult.Yes)
                     {
                         // An empty result is not an error: the import still runs, commits nothing
@@ -50,7 +50,7 @@ namespace PPS.Planung.Arbeitsgänge
                             int num2 = 0;
                             foreach (ArtikelMenge artikelMenge in artikelMengeList)
                             {
-                                EigenleistungMaterial line = (EigenleistungMaterial)null;
+                                EigenleistungMaterial line = null;
                                 // Lines whose variable plus fixed quantity is zero are only
                                 // reported, never created or merged.
                                 if (artikelMenge.MengeVarVKE + artikelMenge.MengeFixVKE == Decimal.Zero)
@@ -97,9 +97,9 @@ namespace PPS.Planung.Arbeitsgänge
                                             // converted by the dialog's reference and output
                                             // quantity, not the raw figure from the list.
                                             if (artikelMenge.MengeVarVKE > Decimal.Zero)
-                                                message1 = message1 + artikelMenge.Meldungspräfix + Sprachtools.Translate("Var. Menge {0} hinzugefügt.", (object)line.MengeVar.ToString(this.anzahlNachkomma)) + "\r\n";
+                                                message1 = message1 + artikelMenge.Meldungspräfix + Sprachtools.Translate("Var. Menge {0} hinzugefügt.", line.MengeVar.ToString(this.anzahlNachkomma)) + "\r\n";
                                             if (artikelMenge.MengeFixVKE > Decimal.Zero)
-                                                message1 = message1 + artikelMenge.Meldungspräfix + Sprachtools.Translate("Fixe Menge {0} hinzugefügt.", (object)line.MengeFix.ToString(this.anzahlNachkomma)) + "\r\n";
+                                                message1 = message1 + artikelMenge.Meldungspräfix + Sprachtools.Translate("Fixe Menge {0} hinzugefügt.", line.MengeFix.ToString(this.anzahlNachkomma)) + "\r\n";
                                         }
                                     }
                                     else if (line.AddiereArtikelMenge(artikelMenge, agStücklistenDialog.Bezug, agStücklistenDialog.AusbringmengeAG, agStücklistenDialog.IstOptional, out message2))
@@ -124,9 +124,9 @@ namespace PPS.Planung.Arbeitsgänge
                                         // by the new total, e.g. "by 2 to 5" when 3 were already
                                         // present.
                                         if (artikelMenge.MengeVarVKE > Decimal.Zero)
-                                            message1 = message1 + artikelMenge.Meldungspräfix + Sprachtools.Translate("Var. Menge um {0} auf {1} erhöht", (object)artikelMenge.MengeVarPPS.ToString(this.anzahlNachkomma), (object)line.MengeVar.ToString(this.anzahlNachkomma)) + "\r\n";
+                                            message1 = message1 + artikelMenge.Meldungspräfix + Sprachtools.Translate("Var. Menge um {0} auf {1} erhöht", artikelMenge.MengeVarPPS.ToString(this.anzahlNachkomma), line.MengeVar.ToString(this.anzahlNachkomma)) + "\r\n";
                                         if (artikelMenge.MengeFixVKE > Decimal.Zero)
-                                            message1 = message1 + artikelMenge.Meldungspräfix + Sprachtools.Translate("Fixe Menge um {0} auf {1} erhöht", (object)artikelMenge.MengeFixPPS.ToString(this.anzahlNachkomma), (object)line.MengeFix.ToString(this.anzahlNachkomma)) + "\r\n";
+                                            message1 = message1 + artikelMenge.Meldungspräfix + Sprachtools.Translate("Fixe Menge um {0} auf {1} erhöht", artikelMenge.MengeFixPPS.ToString(this.anzahlNachkomma), line.MengeFix.ToString(this.anzahlNachkomma)) + "\r\n";
                                     }
                                     // Any message from AddiereArtikelMenge is appended whether the
                                     // add worked or not.
@@ -137,16 +137,16 @@ namespace PPS.Planung.Arbeitsgänge
                             // leaves the view as it was.
                             dbConn.Commit();
                             this.FillMaterialListView();
-                            message1 = message1 + "\r\n" + Sprachtools.Translate("{0} Materialpositionen neu angelegt", (object)num1.ToString()) + "\r\n" + Sprachtools.Translate("{0} Materialpositionen verändert", (object)num2.ToString());
-                            using (EventLogWindow eventLogWindow = new EventLogWindow(message1, Sprachtools.Translate("Import von Stückliste {0}", (object)agStücklistenDialog.Stückliste.SL_Nummer)))
-                                eventLogWindow.ShowDialog((IWin32Window)this);
+                            message1 = message1 + "\r\n" + Sprachtools.Translate("{0} Materialpositionen neu angelegt", num1.ToString()) + "\r\n" + Sprachtools.Translate("{0} Materialpositionen verändert", num2.ToString());
+                            using (EventLogWindow eventLogWindow = new EventLogWindow(message1, Sprachtools.Translate("Import von Stückliste {0}", agStücklistenDialog.Stückliste.SL_Nummer)))
+                                eventLogWindow.ShowDialog(this);
                         }
                         catch (Exception ex)
                         {
                             // After rollback, lines already added to the in-memory own-work part
                             // stay there; only the database writes are undone.
                             dbConn.Rollback();
-                            MessageBox.Show((IWin32Window)this, ex.Message, Sprachtools.Translate("Fehler beim Import von Stückliste {0}", (object)agStücklistenDialog.Stückliste.SL_Nummer), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                            MessageBox.Show(this, ex.Message, Sprachtools.Translate("Fehler beim Import von Stückliste {0}", agStücklistenDialog.Stückliste.SL_Nummer), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
                     }
                 }
@@ -198,7 +198,7 @@ namespace PPS.Planung.Arbeitsgänge
             }
             if (keyData == ZephirTastenBelegung.GetKey(ZephirKeyActions.NeuErstellen))
             {
-                this.miKategorieSynch_Click((object)null, (EventArgs)null);
+                this.miKategorieSynch_Click(null, null);
                 return true;
             }
             return base.ProcessCmdKey(ref msg, keyData);
@@ -269,7 +269,7 @@ namespace PPS.Planung.Arbeitsgänge
             // The output quantity needs a unit; without one, validation is cancelled and focus
             // stays here.
             if (this.ucBearbeitungsmenge.Einheit != null)
-                this.ucBearbeitungsmenge.SetErrorprovider((string)null);
+                this.ucBearbeitungsmenge.SetErrorprovider(null);
             else
             {
                 ucBearbeitungsmenge.SetErrorprovider(Sprachtools.Translate("Bitte Ausbringmenge eingeben"));
@@ -305,16 +305,16 @@ namespace PPS.Planung.Arbeitsgänge
                 {
                     using (PPSAlternativArtikelDlg alternativArtikelDlg = new PPSAlternativArtikelDlg(this.ucFremdleistungArtikel.Artikel))
                     {
-                        if (alternativArtikelDlg.ShowDialog((IWin32Window)this) == DialogResult.OK)
+                        if (alternativArtikelDlg.ShowDialog(this) == DialogResult.OK)
                             this.ucFremdleistungArtikel.DatensatzID = alternativArtikelDlg.ausgewählerArtikel.FolgeArtikel.VariantenID;
                         else
-                            this.ucFremdleistungArtikel.Artikel = (Artikel)null;
+                            this.ucFremdleistungArtikel.Artikel = null;
                     }
                 }
                 else
                 {
-                    this.ucFremdleistungArtikel.Artikel = (Artikel)null;
-                    MessageBox.Show((IWin32Window)this, Sprachtools.Translate("Der ausgewählte Artikel ist gesperrt und kann deshalb dem Arbeitsgang nicht zugewiesen werden."), Sprachtools.S_Hinweis, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    this.ucFremdleistungArtikel.Artikel = null;
+                    MessageBox.Show(this, Sprachtools.Translate("Der ausgewählte Artikel ist gesperrt und kann deshalb dem Arbeitsgang nicht zugewiesen werden."), Sprachtools.S_Hinweis, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 }
             }
             // The supplier list always follows the current article, including a cleared one.

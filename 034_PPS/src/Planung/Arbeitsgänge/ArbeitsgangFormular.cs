@@ -632,7 +632,7 @@ namespace PPS.Planung.Arbeitsgänge
 			this.gbTechnologien.Text = Sprachtools.Translate("Technologien, die Arbeitsgang '{0}' verwenden", arbeitsgang.ArbeitsgangNummer);
 			lvTechnologien.SortBy();
 
-			((Control)lvTechnologien).Tag = arbeitsgang.ID;
+			lvTechnologien.Tag = arbeitsgang.ID;
 		}
 		public Arbeitsgang GewaehlterArbeitsgang()
 		{

@@ -373,7 +373,7 @@ namespace PPS.Planung.Arbeitsgänge
                                   new EinheitParameter("fpLieferzeitWE", Lieferzeit),
                                   new Parameter("fpEKP", EKP),
                                   new Parameter("bKundenbeistellung", isKundenbeistellung?1:0),
-                                  (this.lagerplatzID == 0) ? new Parameter("lagerplatzid", (object)null) : new Parameter("lagerplatzid", this.lagerplatzID),
+                                  (this.lagerplatzID == 0) ? new Parameter("lagerplatzid", null) : new Parameter("lagerplatzid", this.lagerplatzID),
                                   new Parameter("fpMaterialfaktor", MaterialFaktor)
                               };
 
@@ -552,7 +552,7 @@ namespace PPS.Planung.Arbeitsgänge
                                   new EinheitParameter("fpLieferzeitWE", Lieferzeit),
                                   new Parameter("fpEKP", EKP),
                                   new Parameter("bKundenbeistellung", isKundenbeistellung?1:0),
-                                  (this.lagerplatzID == 0) ? new Parameter("lagerplatzid", (object)null) : new Parameter("lagerplatzid", this.lagerplatzID),
+                                  (this.lagerplatzID == 0) ? new Parameter("lagerplatzid", null) : new Parameter("lagerplatzid", this.lagerplatzID),
                                   new Parameter("fpMaterialfaktor", MaterialFaktor)
                               };
 

@@ -2358,7 +2358,7 @@ namespace PPS.Planung.Arbeitsgänge
 				"LEFT JOIN Fertigungsauftrag f ON f.technologieid = t.technologieid " +
 				"WHERE ag.aarbeitsgangnummer = '" + DatabaseLibrary.DbTools.Escape(this.agnummer) + "' " +
 				"ORDER BY t.technologieid";
-			using(DatabaseLibrary.IDataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(strStatement, (Parameter[])null))
+			using(DatabaseLibrary.IDataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(strStatement, null))
 			{
 				while(rd.Read())
 				{

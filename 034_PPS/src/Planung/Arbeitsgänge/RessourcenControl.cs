@@ -322,7 +322,7 @@ namespace PPS.Planung.Arbeitsgänge
                     tlvRessourcen.CollapseAll();
                     using (AGRessourcenDialog dialog = new AGRessourcenDialog(elr, arbeitsgang, false, this.herkunft))
                     {
-                        if (dialog.ShowDialog((Form)this.FindForm()) == DialogResult.OK)
+                        if (dialog.ShowDialog(this.FindForm()) == DialogResult.OK)
                         {
                             isModified = true;
                             FillRessourcenView();

@@ -24,7 +24,7 @@ namespace PPS.Planung.Kapazitätsplanung
 			grob.Delete();
 			if (grob.Ende != DateTime.MinValue)
 			{
-				return ((GrobplanungDK)grob).Ende;
+				return grob.Ende;
 			}
 			else return startdatum;
 		}
@@ -40,7 +40,7 @@ namespace PPS.Planung.Kapazitätsplanung
 			grob.Delete();
 			if (grob.Start != DateTime.MaxValue)
 			{
-				return ((GrobplanungDK)grob).Start;
+				return grob.Start;
 			}
 			else return enddatum;
 		}

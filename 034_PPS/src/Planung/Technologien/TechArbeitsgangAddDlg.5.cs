@@ -428,7 +428,7 @@ namespace PPS.Planung.Technologien
             // auf den letzten Eintrag bewegen, da man ihn dann an den
             // letzten Platz verschoben hat
             if (itemNeuerPlatz == null)
-                itemNeuerPlatz = (TreeListViewItem)this.lvTechnologieZuordnung.Items[this.lvTechnologieZuordnung.Items.Count - 1];
+                itemNeuerPlatz = this.lvTechnologieZuordnung.Items[this.lvTechnologieZuordnung.Items.Count - 1];
             // Subpositions cannot be moved on their own; drop target and dragged item are both
             // raised to their top-level parent.
             while (itemNeuerPlatz.Parent != null)
@@ -439,7 +439,7 @@ namespace PPS.Planung.Technologien
                 if (this.lvTechnologieZuordnung.Items.Count == 1)
                     return;
                 // Dropping onto the new-entry row means the first real row at index 1.
-                itemNeuerPlatz = (TreeListViewItem)this.lvTechnologieZuordnung.Items[1];
+                itemNeuerPlatz = this.lvTechnologieZuordnung.Items[1];
             }
 
             if (itemVerschiebender == null)

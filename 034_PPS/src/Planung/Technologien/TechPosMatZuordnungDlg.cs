@@ -357,7 +357,7 @@ namespace PPS.Planung.Technologien
                                 mengeFix.AktEinheit = mengeVar.AktEinheit;
                             else
                             {
-                                WertEinheit wertSumme = (WertEinheit)(mengeVar + mengeFix);
+                                WertEinheit wertSumme = mengeVar + mengeFix;
                                 mengeVar.ConvertTo(wertSumme.AktEinheit); mengeFix.ConvertTo(wertSumme.AktEinheit);
                             }
 

@@ -244,7 +244,7 @@ namespace PPS.Planung.Technologien
             {
                 BedingungPosition bp = Positioncollection.BedingungIDsTable[item];
                 int positionsID = item.PositionID;
-                object posid = Positioncollection.PositionByID(positionsID) != null ? (object)positionsID : (Positioncollection.TechPosIDCopyTable.ContainsKey(item.PositionID) ? (object)Positioncollection.TechPosIDCopyTable[item.PositionID] : null);
+                object posid = Positioncollection.PositionByID(positionsID) != null ? positionsID : (Positioncollection.TechPosIDCopyTable.ContainsKey(item.PositionID) ? Positioncollection.TechPosIDCopyTable[item.PositionID] : null);
                 if (posid == null)
                     falseKeys.Add(bp);
                 else
@@ -1484,12 +1484,12 @@ namespace PPS.Planung.Technologien
         {
             // Counts masters and copies alike, so the number counts as taken if any routing row
             // uses it.
-            return ((string)User.Current.Datenbankverbindung.getSingleColumn("SELECT COUNT(technologieid) FROM technologie WHERE atechnologienummer = '" + DbTools.Escape(techNummer) + "'")[0]) != "0";
+            return User.Current.Datenbankverbindung.getSingleColumn("SELECT COUNT(technologieid) FROM technologie WHERE atechnologienummer = '" + DbTools.Escape(techNummer) + "'")[0] != "0";
         }
         
         public static bool ExistsBasisAertikelNummer(string techNummer)
         {
-            return ((string)User.Current.Datenbankverbindung.getSingleColumn("SELECT COUNT(variantenid) FROM varianten WHERE aartikelnummer = '" + DbTools.Escape(techNummer) + "'")[0]) != "0";
+            return User.Current.Datenbankverbindung.getSingleColumn("SELECT COUNT(variantenid) FROM varianten WHERE aartikelnummer = '" + DbTools.Escape(techNummer) + "'")[0] != "0";
         }
 
         #endregion
@@ -1884,7 +1884,7 @@ namespace PPS.Planung.Technologien
         private int GetNextKopieNummer()
         {
             string SqlString = "SELECT COALESCE(MAX(KopieNummer)+1, 0) FROM Technologie WHERE aTechnologienummer='" + DbTools.Escape(this.TechnologieNummer) + "'";
-            return Int32.Parse((string)User.Current.Datenbankverbindung.getSingleColumn(SqlString, false)[0]);
+            return Int32.Parse(User.Current.Datenbankverbindung.getSingleColumn(SqlString, false)[0]);
         }
 
         #region properties

@@ -127,7 +127,7 @@ namespace PPS.Planung.Technologien
 				// Example: the second operation of a sub-assembly under "20-30" becomes
 				// "20-30-20".
 				tr.PositionsNummer = positionString + (++iLfdNr * 10).ToString();
-				tr.Typ = ((EnumWrapper)FAPositionsTyp.Arbeitsgang).Bezeichnung;
+				tr.Typ = FAPositionsTyp.Arbeitsgang.Bezeichnung;
 				tr.Nummer = p.Arbeitsgang.Nummer;
 				tr.Bezeichnung = p.Arbeitsgang.Bezeichnung;
 				tr.Beschreibung = p.ToString();
@@ -173,7 +173,7 @@ namespace PPS.Planung.Technologien
 					{
 						TechnologieDataSet.TechnologiePositionRow trRes = techDS.TechnologiePosition.NewTechnologiePositionRow();
 						trRes.PositionsNummer = tr.PositionsNummer + "-" + (++iUnterPos * 10).ToString();
-						trRes.Typ = ((EnumWrapper)FAPositionsTyp.Material).Bezeichnung;
+						trRes.Typ = FAPositionsTyp.Material.Bezeichnung;
 						trRes.Nummer = mp.Nummer;
 						trRes.Bezeichnung = mp.Bezeichnung;
 						trRes.Beschreibung = mp.ToString();
@@ -190,7 +190,7 @@ namespace PPS.Planung.Technologien
 					{
 						TechnologieDataSet.TechnologiePositionRow trRes = techDS.TechnologiePosition.NewTechnologiePositionRow();
 						trRes.PositionsNummer = tr.PositionsNummer + "-" + (++iUnterPos * 10).ToString();
-						trRes.Typ = ((EnumWrapper)FAPositionsTyp.Technologie).Bezeichnung;
+						trRes.Typ = FAPositionsTyp.Technologie.Bezeichnung;
 						trRes.Nummer = bp.Nummer;
 						trRes.Bezeichnung = bp.Bezeichnung;
 						trRes.Beschreibung = bp.ToString();
@@ -294,10 +294,10 @@ namespace PPS.Planung.Technologien
 					kr.KostenLohnMitZuschlag = kms.GesamtKostenLohnMitZuschlag;
 					kr.KostenMaterialOhneZuschlag = kms.GesamtKostenMaterial;
 					kr.KostenMaterialMitZuschlag = kms.GesamtKostenMaterialMitZuschlag;
-					kr.ZuschlagFL = (decimal)kalk.FaktorFremdleistung;
-					kr.ZuschlagMasch = (decimal)kalk.FaktorRessourcen;
-					kr.ZuschlagLohn = (decimal)kalk.FaktorPersonal;
-					kr.ZuschlagMaterial = (decimal)kalk.FaktorMaterial;
+					kr.ZuschlagFL = kalk.FaktorFremdleistung;
+					kr.ZuschlagMasch = kalk.FaktorRessourcen;
+					kr.ZuschlagLohn = kalk.FaktorPersonal;
+					kr.ZuschlagMaterial = kalk.FaktorMaterial;
 					
 					if (kalk.AktuelleTechnologie != null)
 					{
@@ -411,7 +411,7 @@ namespace PPS.Planung.Technologien
 					kpr.KalkStaffelID = kms.ID;
 					kpr.Nummer = k.Nummer;
 					kpr.Bezeichnung = k.Bezeichnung;
-					kpr.Typ = ((EnumWrapper)FAPositionsTyp.Arbeitsgang).Bezeichnung;
+					kpr.Typ = FAPositionsTyp.Arbeitsgang.Bezeichnung;
 					WertEinheit dauer;
 					
 
@@ -459,7 +459,7 @@ namespace PPS.Planung.Technologien
 						kpr.KalkStaffelID = kms.ID;
 						kpr.Nummer = k.Nummer;
 						kpr.Bezeichnung = k.Bezeichnung;
-						kpr.Typ = ((EnumWrapper)FAPositionsTyp.Arbeitsgang).Bezeichnung;
+						kpr.Typ = FAPositionsTyp.Arbeitsgang.Bezeichnung;
 						kpr.Beschreibung = k.ToString();
 						kpr.Summenkosten = k.Kosten;
 						kpr.Einzelkosten = (decimal)(-1.0);
@@ -494,7 +494,7 @@ namespace PPS.Planung.Technologien
 						kpr2.Bezeichnung = k.KalkFremdleistung.ArtikelBezeichnung;
 						kpr2.Typ = "Fremdleistung";
 						kpr2.Summenkosten = (decimal)(-1.0);
-						kpr2.Einzelkosten = (decimal)k.KalkFremdleistung.Kosten;
+						kpr2.Einzelkosten = k.KalkFremdleistung.Kosten;
 						kpr2.Beschreibung = k.KalkFremdleistung.ToString(k.MengeAGSoll);
 						kpr2.Position = kpr.Position + "-" + (++iLfdNrUnterPos * 10).ToString();
 						kalkDS.KalkPositionen.AddKalkPositionenRow(kpr2);
@@ -577,7 +577,7 @@ namespace PPS.Planung.Technologien
 								kpr5.Nummer = krg.Nummer;
 								kpr5.Bezeichnung = krg.Bezeichnung;
 
-								kpr5.Typ = ((EnumWrapper)FAPositionsTyp.Material).Bezeichnung;
+								kpr5.Typ = FAPositionsTyp.Material.Bezeichnung;
 
 								kpr5.Einzelkosten = krg.Kosten;
 								kpr5.Summenkosten = (decimal)(-1.0);
@@ -635,7 +635,7 @@ namespace PPS.Planung.Technologien
 
 								kpr5.Nummer = krg.Nummer;
 								kpr5.Bezeichnung = krg.Bezeichnung;
-								kpr5.Typ = ((EnumWrapper)FAPositionsTyp.Technologie).Bezeichnung;
+								kpr5.Typ = FAPositionsTyp.Technologie.Bezeichnung;
 
 								kpr5.Beschreibung = krg.ToString(losgröße, oberMenge, k.MengeAGSoll);
 								kpr5.Position = kpr.Position + "-" + (++iLfdNrUnterPos * 10).ToString();

@@ -440,7 +440,7 @@ namespace PPS.Planung.Technologien
                 TechnologiePosition tp = getTechPosItem(Tlvi).Tag as TechnologiePosition;
                 Technologie technologie = Tlvi.Tag as Technologie;
                 // Assumes at least one item is selected; an empty selection throws here.
-                int selectedIndex = ((ListViewItem)(tlvArbeitsgänge.SelectedItems[0])).Index;
+                int selectedIndex = tlvArbeitsgänge.SelectedItems[0].Index;
 
                 // A sub-assembly already in edit mode is skipped so it is not opened twice.
                 if(technologie == null || technologie.Editiermodus)
@@ -613,7 +613,7 @@ namespace PPS.Planung.Technologien
 
             // Unlike ItemPositionBearbeiten, the index is taken after selecting, so it refers to
             // the newly selected item; it throws if SetSelected selected nothing.
-            int selectedIndex = ((ListViewItem)(tlvArbeitsgänge.SelectedItems[0])).Index;
+            int selectedIndex = tlvArbeitsgänge.SelectedItems[0].Index;
             tlvArbeitsgänge.EnsureVisible(selectedIndex);
 
             Speicherabfrage();

@@ -319,7 +319,7 @@ namespace PPS.Planung.Technologien
 						if ((cobStatus.SelectedItem as TechnologieStatus) != aktTechnologie.Status)
 						{
 							Logging.History.SaveLogInfo(Sprachtools.Translate("Technologiestatus von \"{0}\" in \"{1}\" geändert", aktTechnologie.Status.Bezeichnung, cobStatus.SelectedItem.ToString()),
-								(IDatensatz)aktTechnologie, Logging.HistoryTables.Technologie);
+								aktTechnologie, Logging.HistoryTables.Technologie);
 						}
 
 						speichert = true;
@@ -661,7 +661,7 @@ namespace PPS.Planung.Technologien
 				aktTechnologie.KurzBeschreibung.Save();
 				aktTechnologie.LangBeschreibung.Save();
 
-				Logging.History.SaveLogInfo("Synchronisation mit Stammtechnologie", (IDatensatz)aktTechnologie, Logging.HistoryTables.Technologie);
+				Logging.History.SaveLogInfo("Synchronisation mit Stammtechnologie", aktTechnologie, Logging.HistoryTables.Technologie);
 				dbConn.Commit();
 				TreeViewLoad(false);
 			}

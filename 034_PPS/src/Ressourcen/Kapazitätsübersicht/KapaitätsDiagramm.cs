@@ -321,10 +321,10 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 							foreach (string s in lstBezeichnungen) { Bez += s + ","; }
 							newAuszeit.Bezeichnung = Bez.TrimEnd(','); 
 							TimeSpan myDurations = new TimeSpan();
-							foreach (Auszeit a in lstResultList) { myDurations = myDurations.Add((DateTime)a.Ende - a.Start); }
+							foreach (Auszeit a in lstResultList) { myDurations = myDurations.Add(a.Ende - a.Start); }
 							// The list cannot be empty here, because a key is only created
 							// together with its first entry.
-							Auszeit myFirst = (Auszeit)lstResultList[0];
+							Auszeit myFirst = lstResultList[0];
 							newAuszeit.Start = myFirst.Start.Date;
 							newAuszeit.Dauer = myDurations;
 							int aktTag = (int)newAuszeit.Start.DayOfWeek - 1;
@@ -624,10 +624,10 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 			int balkenhöhe = 0;
 			// Scales minutes to pixels over 300 px, with a minimum height of 1. Example: 120
 			// minutes of 500 gives 72 px, and 1 minute of 500 gives 1 px.
-			if (Convert.ToInt32(Math.Round((double)TeilKapa * 300.0 / (double)(HöchsteWoKapa))) < 1)
+			if (Convert.ToInt32(Math.Round(TeilKapa * 300.0 / HöchsteWoKapa)) < 1)
 				balkenhöhe = 1;
 			else
-				balkenhöhe = Convert.ToInt32(Math.Round((double)TeilKapa * 300.0 / (double)(HöchsteWoKapa)));
+				balkenhöhe = Convert.ToInt32(Math.Round(TeilKapa * 300.0 / HöchsteWoKapa));
 			return balkenhöhe;
 		}
 

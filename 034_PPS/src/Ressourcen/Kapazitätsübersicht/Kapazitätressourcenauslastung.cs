@@ -171,7 +171,7 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
                     {
                         // Maps to a 1..7 scale with Monday as 1 and Sunday as 7, matching WoTag.
                         // For example, Wednesday (3) stays 3 and Sunday (0) becomes 7.
-                        int WochenTag = (int)((tmpdate.DayOfWeek == System.DayOfWeek.Sunday) ? 7 : (int)tmpdate.DayOfWeek);
+                        int WochenTag = (tmpdate.DayOfWeek == System.DayOfWeek.Sunday) ? 7 : (int)tmpdate.DayOfWeek;
                         WoNr = zeitmodell.AktWoNummer(zeitmodell.AbstandWochen(tmpdate, zeitmodell.Beginn));
                         if (objekt.WoTag == WochenTag)
                         {
@@ -371,7 +371,7 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
         /// </summary>
         public double PauseBerechnen(IRessourcenInterface ressourcenInterface, string von, string bis)
         {
-            int WochenTag = (int)((tmpdate.DayOfWeek == System.DayOfWeek.Sunday) ? 7 : (int)tmpdate.DayOfWeek);
+            int WochenTag = (tmpdate.DayOfWeek == System.DayOfWeek.Sunday) ? 7 : (int)tmpdate.DayOfWeek;
             foreach (PPS.Planung.Technologien.Zeitplanung.Zeitmodell zeitmodell in ressourcenInterface.ZeitPlanungObjekt.ZeitmodellCollection)
             {
                 if (zeitmodell.IsAktuell(tmpdate))

@@ -133,7 +133,7 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 
                                 DataRow newRowKapa = dtWoTagesWerte.NewRow();
                                 newRowKapa["KWdesTag"] = tmpKW;
-                                newRowKapa["SollTagesKapa"] = (int)(aktKapaWert.TagesKapa + aktKapaWert.ExtraKapa);
+                                newRowKapa["SollTagesKapa"] = aktKapaWert.TagesKapa + aktKapaWert.ExtraKapa;
                                 newRowKapa["IstTagesKapa"] = aktKapaWert.GesamtKapa;
                                 newRowKapa["GenutzteTagesKapa"] = GenutzteTagesKapa(tmpWochenWerte, tmpDatetag);
 
@@ -195,7 +195,7 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
             {
                 if (tmpListe[i].Schichtbeginn.Date == aktDatum)
                 {
-                    tmpMaxTagesKap = tmpMaxTagesKap - (int)tmpListe[i].TeilTagesAuslastungsMinuten;
+                    tmpMaxTagesKap = tmpMaxTagesKap - tmpListe[i].TeilTagesAuslastungsMinuten;
                 }
             }
             return tmpMaxTagesKap;

@@ -87,7 +87,7 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 			ZephirDate datumtmpbis;
 
 			//Sonntag Spezialfall
-			if ((int)tmpdatum.DayOfWeek == 0 )
+			if (tmpdatum.DayOfWeek == 0 )
 			{
 				//Datum Berechnung Woche
 				datumtmpvon  = new ZephirDate(tmpdatum.AddDays(-6));

@@ -322,7 +322,7 @@ namespace PPS.Ressourcen.Meldungen
       this.lvMeldungen.Empty();
       // The end of the filter period is pushed to 23:59:59 of its day, so reports starting later
       // on that day are still listed.
-      if (zephirValue2 != (ZephirDate) null)
+      if (zephirValue2 != null)
         zephirValue2 = new ZephirDate(new DateTime(zephirValue2.Date.Year, zephirValue2.Date.Month, zephirValue2.Date.Day, 23, 59, 59));
       // The "alle Meldungen" entry is a string, not a MeldungsTyp, so selecting it passes null as
       // the type.
@@ -334,12 +334,12 @@ namespace PPS.Ressourcen.Meldungen
         string str1 = meldung.DatetimeVon.Date.ToString();
         strArray[index1] = str1;
         int index2 = 2;
-        string str2 = !(meldung.DatetimeBis != (ZephirDate) null) ? Sprachtools.Translate("leer") : meldung.DatetimeBis.Date.ToString();
+        string str2 = !(meldung.DatetimeBis != null) ? Sprachtools.Translate("leer") : meldung.DatetimeBis.Date.ToString();
         strArray[index2] = str2;
         strArray[3] = meldung.Bearbeiter;
         strArray[4] = meldung.Bemerkung;
         ListViewItem listViewItem = new ListViewItem(strArray);
-        listViewItem.Tag = (object) meldung;
+        listViewItem.Tag = meldung;
         this.lvMeldungen.Items.Add(listViewItem);
       }
     }
@@ -352,26 +352,26 @@ namespace PPS.Ressourcen.Meldungen
       Meldung lastMeldung3 = Meldung.GetLastMeldung(MeldungsTyp.Prüflauf, ressID);
       // Stored dates only move forward. A report replaces them when no last date is set or the
       // report starts later. An older report never overwrites a newer saved date.
-      if (lastMeldung2 != null && (this.dateWartung.ZephirValue == (ZephirDate) null || this.dateWartung.ZephirValue < lastMeldung2.DatetimeVon))
+      if (lastMeldung2 != null && (this.dateWartung.ZephirValue == null || this.dateWartung.ZephirValue < lastMeldung2.DatetimeVon))
       {
         this.dateWartung.ZephirValue = lastMeldung2.DatetimeVon;
         this.dateWartBis.ZephirValue = lastMeldung2.DatetimeBis;
       }
-      if (lastMeldung1 != null && (this.dateInspektion.ZephirValue == (ZephirDate) null || this.dateInspektion.ZephirValue < lastMeldung1.DatetimeVon))
+      if (lastMeldung1 != null && (this.dateInspektion.ZephirValue == null || this.dateInspektion.ZephirValue < lastMeldung1.DatetimeVon))
       {
         this.dateInspektion.ZephirValue = lastMeldung1.DatetimeVon;
         this.dateinspektBis.ZephirValue = lastMeldung1.DatetimeBis;
       }
-      if (lastMeldung3 != null && (this.datePrüflauf.ZephirValue == (ZephirDate) null || this.datePrüflauf.ZephirValue < lastMeldung3.DatetimeVon))
+      if (lastMeldung3 != null && (this.datePrüflauf.ZephirValue == null || this.datePrüflauf.ZephirValue < lastMeldung3.DatetimeVon))
       {
         this.datePrüflauf.ZephirValue = lastMeldung3.DatetimeVon;
         this.datePrüflaufBis.ZephirValue = lastMeldung3.DatetimeBis;
       }
       // The next due dates are recomputed only after the last dates above are final, because they
       // are derived from the Bis dates.
-      this.dateNächsteInspekt_Update((object) this, new EventArgs());
-      this.dateNächsteWartung_Update((object) this, new EventArgs());
-      this.dateNächsterPrüflauf_Update((object) this, new EventArgs());
+      this.dateNächsteInspekt_Update(this, new EventArgs());
+      this.dateNächsteWartung_Update(this, new EventArgs());
+      this.dateNächsterPrüflauf_Update(this, new EventArgs());
     }
 
     private void cobMeldTyp_SelectedIndexChanged(object sender, EventArgs e)
@@ -391,8 +391,8 @@ namespace PPS.Ressourcen.Meldungen
       // Detach the handler first, so that writing the computed date does not fire
       // dateNächsteWartung_ContentChanged and reset the week count to 0. It is reattached below,
       // so a manual edit of the date still clears the weeks.
-      if (this.dateWartBis.ZephirValue != (ZephirDate) null && this.tbWartungWoche.Value >= 1)
-        this.dateNächsteWartung.ZephirValue = new ZephirDate(this.dateWartBis.ZephirValue.Date.AddDays((double) (this.tbWartungWoche.Value * 7)));
+      if (this.dateWartBis.ZephirValue != null && this.tbWartungWoche.Value >= 1)
+        this.dateNächsteWartung.ZephirValue = new ZephirDate(this.dateWartBis.ZephirValue.Date.AddDays(this.tbWartungWoche.Value * 7));
       this.dateNächsteWartung.ContentChanged += new EventHandler(this.dateNächsteWartung_ContentChanged);
     }
 
@@ -401,8 +401,8 @@ namespace PPS.Ressourcen.Meldungen
       this.dateNächsteInspekt.ContentChanged -= new EventHandler(this.dateNächsteInspekt_ContentChanged);
       // Same guard as in dateNächsteWartung_Update: the end of the last inspection plus the weeks
       // times 7 days. A count of 0 keeps the current date.
-      if (this.dateinspektBis.ZephirValue != (ZephirDate) null && this.tbInspektWochen.Value >= 1)
-        this.dateNächsteInspekt.ZephirValue = new ZephirDate(this.dateinspektBis.ZephirValue.Date.AddDays((double) (this.tbInspektWochen.Value * 7)));
+      if (this.dateinspektBis.ZephirValue != null && this.tbInspektWochen.Value >= 1)
+        this.dateNächsteInspekt.ZephirValue = new ZephirDate(this.dateinspektBis.ZephirValue.Date.AddDays(this.tbInspektWochen.Value * 7));
       this.dateNächsteInspekt.ContentChanged += new EventHandler(this.dateNächsteInspekt_ContentChanged);
     }
 
@@ -411,8 +411,8 @@ namespace PPS.Ressourcen.Meldungen
       this.dateNächsterPrüf.ContentChanged -= new EventHandler(this.dateNächsterPrüf_ContentChanged);
       // Same rule for the test run. With no end date or 0 weeks, the shown next date is not
       // touched.
-      if (this.datePrüflaufBis.ZephirValue != (ZephirDate) null && this.tbPrüfNachWochen.Value >= 1)
-        this.dateNächsterPrüf.ZephirValue = new ZephirDate(this.datePrüflaufBis.ZephirValue.Date.AddDays((double) (this.tbPrüfNachWochen.Value * 7)));
+      if (this.datePrüflaufBis.ZephirValue != null && this.tbPrüfNachWochen.Value >= 1)
+        this.dateNächsterPrüf.ZephirValue = new ZephirDate(this.datePrüflaufBis.ZephirValue.Date.AddDays(this.tbPrüfNachWochen.Value * 7));
       this.dateNächsterPrüf.ContentChanged += new EventHandler(this.dateNächsterPrüf_ContentChanged);
     }
 

@@ -289,7 +289,7 @@ namespace PPS.Ressourcen.Mitarbeiter
         {
             get
             {
-                return (IDatensatz)aktArbeitskraft;
+                return aktArbeitskraft;
             }
         }
 
@@ -348,8 +348,8 @@ namespace PPS.Ressourcen.Mitarbeiter
 
                 // The same entered value is written to both cost fields, so KostenTPLohn and
                 // KostenTS always match after saving from this form.
-                aktArbeitskraft.Kostenobjekt.KostenTPLohn = (decimal)tbLohnkosten.Value;
-                aktArbeitskraft.Kostenobjekt.KostenTS = (decimal)tbLohnkosten.Value;
+                aktArbeitskraft.Kostenobjekt.KostenTPLohn = tbLohnkosten.Value;
+                aktArbeitskraft.Kostenobjekt.KostenTS = tbLohnkosten.Value;
 
                 aktArbeitskraft.KST = ucKSTPicker.Kostenstelle;
 
@@ -1401,7 +1401,7 @@ namespace PPS.Ressourcen.Mitarbeiter
                         // The worker number is derived from the chosen person with a prefix: L for
                         // temporary workers, E for external workers from suppliers, P for own
                         // staff, for example staff number 17 gives P17.
-                        tbAKNummer.Text = "L" + ((PersonalModul.PersoBaseClass)(((PersonalModul.Leiharbeiter.LeiharbeiterPicker)sender).Leiharbeiter)).Nummer.ToString();
+                        tbAKNummer.Text = "L" + ((PersonalModul.Leiharbeiter.LeiharbeiterPicker)sender).Leiharbeiter.Nummer.ToString();
 
                         if (((PersonalModul.Leiharbeiter.LeiharbeiterPicker)sender).Leiharbeiter.KostenPro == PersonalModul.Leiharbeiter.Kostensatzeinheit.Minute)
                         {
@@ -1502,8 +1502,8 @@ namespace PPS.Ressourcen.Mitarbeiter
         {
             if (aktArbeitskraft != null)
             {
-                aktArbeitskraft.Kostenobjekt.KostenTPLohn = (decimal)tbLohnkosten.Value;
-                aktArbeitskraft.Kostenobjekt.KostenTS = (decimal)tbLohnkosten.Value;
+                aktArbeitskraft.Kostenobjekt.KostenTPLohn = tbLohnkosten.Value;
+                aktArbeitskraft.Kostenobjekt.KostenTS = tbLohnkosten.Value;
             }
         }
 

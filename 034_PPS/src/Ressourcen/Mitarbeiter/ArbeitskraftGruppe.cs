@@ -406,10 +406,10 @@ namespace PPS.Ressourcen.Mitarbeiter
                 while(dbReader.Read())
                 {
                     //Austrittsdatum enthält null wenn keines existiert, es gilt das Schichtmodell zum aktuellen Datum
-                    if(aktDatum >= dbReader.GetZephirDate("Eintrittsdatum") && dbReader.GetZephirDate("Austrittsdatum") != (ZephirDate)null 
+                    if(aktDatum >= dbReader.GetZephirDate("Eintrittsdatum") && dbReader.GetZephirDate("Austrittsdatum") != null
                         && aktDatum <= dbReader.GetZephirDate("Austrittsdatum")
                         || aktDatum >= dbReader.GetZephirDate("Eintrittsdatum") 
-                        && dbReader.GetZephirDate("Austrittsdatum") == (ZephirDate)null)
+                        && dbReader.GetZephirDate("Austrittsdatum") == null)
                     {
                         modellObj = new EinsatzplanungObj();
                         modellObj.SchichtModellID     = dbReader.GetInt32("SchichtModellID");

@@ -95,7 +95,7 @@ namespace PPS.Ressourcen.Pool
                 }
                 // The number is resolved to an id first, so building the typed instance always
                 // goes through the id-based lookup.
-                return CreatePool((int)id);
+                return CreatePool(id);
         }
 
         /// <summary>

@@ -135,7 +135,7 @@ namespace PPS.Ressourcen.Pool
             : base(LizenzTyp.procPool, "51")
         {
             this.user = User.Current;
-            this.InitForm(false, (string)null, pt);
+            this.InitForm(false, null, pt);
             this.InitAuftrag();
         }
 
@@ -189,11 +189,11 @@ namespace PPS.Ressourcen.Pool
             this.SetProtected((Control)this.gbInfo);
             this.cobBerechnung.DropDownStyle = ComboBoxStyle.DropDownList;
             this.cobBerechnung.Items.Clear();
-            this.cobBerechnung.Items.AddRange((object[])PoolKostenBerechnung.GetValues());
+            this.cobBerechnung.Items.AddRange(PoolKostenBerechnung.GetValues());
             this.cobBerechnung.SelectedIndexChanged += new EventHandler(this.cobBerechnung_SelectedIndexChanged);
             this.cobEinplanen.DropDownStyle = ComboBoxStyle.DropDownList;
             this.cobEinplanen.Items.Clear();
-            this.cobEinplanen.Items.AddRange((object[])Planungsmethode.GetValues());
+            this.cobEinplanen.Items.AddRange(Planungsmethode.GetValues());
             this.cobEinplanen.SelectedIndexChanged += new EventHandler(this.cobEinplanen_SelectedIndexChanged);
             // inserting stays true while handlers are installed, so events raised during setup do
             // not act on a record.
@@ -248,14 +248,14 @@ namespace PPS.Ressourcen.Pool
         private void KeinPoolAusgewaehlt()
         {
             this.BearbeitenVerlassen(true);
-            this.baseDatensatz = (PoolBase)null;
+            this.baseDatensatz = null;
             if (!this.pageflag)
-                this.LeereMaskeLaden((Control)this);
+                this.LeereMaskeLaden(this);
             this.bearbeiten = false;
             // Clearing the selection also clears the member detail list and detaches order
             // tracking, so nothing from the previous pool stays visible.
             this.resPoolSuchPanel1.DetailListview.Items.Clear();
-            this.ucAuftragsverfolgung.Ressource = (PoolBase)null;
+            this.ucAuftragsverfolgung.Ressource = null;
             this.UpdateButtons();
         }
 
@@ -404,17 +404,17 @@ namespace PPS.Ressourcen.Pool
                     // Only labour and machine pools can be created. Any other pool type throws,
                     // and the catch below leaves edit mode.
                     if (pt == PoolTyp.LohnPool)
-                        this.baseDatensatz = (PoolBase)new Lohnpool();
+                        this.baseDatensatz = new Lohnpool();
                     else if (this.pt == PoolTyp.MaschinenPool)
-                        this.baseDatensatz = (PoolBase)new Maschinenpool();
+                        this.baseDatensatz = new Maschinenpool();
                     else
                         throw new ApplicationException(Sprachtools.Translate("Dieses Formular kann nur Lohnpools bzw. Maschinenpools verarbeiten."));
                     this.tbKostenAktMethTA.Protected = true;
                     this.tbKostenAktMethTS.Protected = true;
                     this.tbKostenDurchTA.Protected = true;
                     this.tbKostenDurchTS.Protected = true;
-                    this.cobBerechnung.SelectedItem = (object)PoolKostenBerechnung.Durchschnitt;
-                    this.cobEinplanen.SelectedItem = (object)Planungsmethode.schnellst;
+                    this.cobBerechnung.SelectedItem = PoolKostenBerechnung.Durchschnitt;
+                    this.cobEinplanen.SelectedItem = Planungsmethode.schnellst;
                     this.tbNummer.Focus();
                     this.tbNummer.Text = this.baseDatensatz.Nummer;
                     this.inserting = true;
@@ -461,7 +461,7 @@ namespace PPS.Ressourcen.Pool
             }
             catch (ApplicationException ex)
             {
-                ZephirEvents.Notification((Exception)ex);
+                ZephirEvents.Notification(ex);
                 this.inserting = false;
             }
             this.UpdateButtons();
@@ -491,7 +491,7 @@ namespace PPS.Ressourcen.Pool
             }
             catch (ApplicationException ex)
             {
-                ZephirEvents.Notification((Exception)ex);
+                ZephirEvents.Notification(ex);
                 return false;
             }
         }
@@ -502,7 +502,7 @@ namespace PPS.Ressourcen.Pool
             // The else branch removes one member and needs edit mode with the detail list active.
             if (!this.editiermodus && this.tsLöschen.Enabled && this.baseDatensatz != null && this.resPoolSuchPanel1.ActiveListView == this.resPoolSuchPanel1.PoolStammListView && this.resPoolSuchPanel1.PoolStammListView.SelectedItems.Count > 0)
             {
-                if (MessageBox.Show((IWin32Window)this, Sprachtools.Translate("Diesen Pool wirklich löschen?"), Sprachtools.S_Achtung, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) != DialogResult.Yes)
+                if (MessageBox.Show(this, Sprachtools.Translate("Diesen Pool wirklich löschen?"), Sprachtools.S_Achtung, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) != DialogResult.Yes)
                     return;
                 try
                 {
@@ -510,17 +510,17 @@ namespace PPS.Ressourcen.Pool
                     // The list row is removed only after Delete succeeds, so a failed delete keeps
                     // the row.
                     this.resPoolSuchPanel1.PoolStammListView.DeleteItem(this.resPoolSuchPanel1.PoolStammListView.SelectedItems[0].Tag);
-                    this.baseDatensatz = (PoolBase)null;
+                    this.baseDatensatz = null;
                     this.UpdateButtons();
                 }
                 catch (ApplicationException ex)
                 {
-                    ZephirEvents.Notification((Exception)ex);
+                    ZephirEvents.Notification(ex);
                 }
             }
             else
             {
-                if (!this.editiermodus || !this.tsLöschen.Enabled || (this.baseDatensatz == null || this.resPoolSuchPanel1.ActiveListView != this.resPoolSuchPanel1.DetailListview) || (this.resPoolSuchPanel1.DetailListview.SelectedItems.Count <= 0 || MessageBox.Show((IWin32Window)this, Sprachtools.Translate("Wollen Sie diese Ressource wirklich löschen?"), Sprachtools.S_Achtung, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) != DialogResult.Yes))
+                if (!this.editiermodus || !this.tsLöschen.Enabled || (this.baseDatensatz == null || this.resPoolSuchPanel1.ActiveListView != this.resPoolSuchPanel1.DetailListview) || (this.resPoolSuchPanel1.DetailListview.SelectedItems.Count <= 0 || MessageBox.Show(this, Sprachtools.Translate("Wollen Sie diese Ressource wirklich löschen?"), Sprachtools.S_Achtung, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) != DialogResult.Yes))
                     return;
                 try
                 {
@@ -529,7 +529,7 @@ namespace PPS.Ressourcen.Pool
                 }
                 catch (ApplicationException ex)
                 {
-                    ZephirEvents.Notification((Exception)ex);
+                    ZephirEvents.Notification(ex);
                 }
             }
         }
@@ -586,7 +586,7 @@ namespace PPS.Ressourcen.Pool
                 return;
             using (PPSHistoryAnzeigeDialog historyDialog = new PPSHistoryAnzeigeDialog(this.ht, this.baseDatensatz.ID, ""))
             {
-                historyDialog.ShowDialog((IWin32Window)this);
+                historyDialog.ShowDialog(this);
             }
         }
 
@@ -594,7 +594,7 @@ namespace PPS.Ressourcen.Pool
         {
             using (PPSÄnderungsübersichtFormular übersichtFormular = new PPSÄnderungsübersichtFormular(this.ht))
             {
-                übersichtFormular.ShowDialog((IWin32Window)this);
+                übersichtFormular.ShowDialog(this);
             }
         }
 
@@ -606,7 +606,7 @@ namespace PPS.Ressourcen.Pool
                 {
                     using (PoolRessAddDlg poolRessAddDlg = new PoolRessAddDlg(this.pt))
                     {
-                        int num = (int)poolRessAddDlg.ShowDialog((IWin32Window)this);
+                        int num = (int)poolRessAddDlg.ShowDialog(this);
                         // A member is added only when the dialog returns OK with a resource
                         // chosen. The lists are refreshed even after an error.
                         if (poolRessAddDlg.DialogResult == DialogResult.OK && poolRessAddDlg.GewählteRessource != null)
@@ -615,7 +615,7 @@ namespace PPS.Ressourcen.Pool
                 }
                 catch (ApplicationException ex)
                 {
-                    ZephirEvents.Notification((Exception)ex);
+                    ZephirEvents.Notification(ex);
                 }
                 this.UpdateListViews();
             }
@@ -696,8 +696,8 @@ namespace PPS.Ressourcen.Pool
                 else
                     listViewItem2.SubItems[3].Text = Format.NKSMinAnzeige(ressourcenInterface.Kostenobjekt.KostenTPMasch);
                 listViewItem2.SubItems[5].Text = ressourcenInterface.StatusRessource.Bezeichnung;
-                listViewItem1.Tag = (object)ressourcenInterface;
-                listViewItem2.Tag = (object)ressourcenInterface;
+                listViewItem1.Tag = ressourcenInterface;
+                listViewItem2.Tag = ressourcenInterface;
                 this.resPoolSuchPanel1.DetailListview.Items.Add(listViewItem2);
                 this.lvResPoolMember.Items.Add(listViewItem1);
             }
@@ -775,7 +775,7 @@ namespace PPS.Ressourcen.Pool
             if (!this.editiermodus && !this.tsBearbeiten.Enabled) return;
             if (this.lvResPoolMember.SelectedItems.Count <= 0)
                 return;
-            if (MessageBox.Show((IWin32Window)this, this.lvResPoolMember.SelectedItems.Count == 1 ? Sprachtools.Translate("Soll dieses Poolmitglied wirklich aus diesem Pool entfernt werden?") : Sprachtools.Translate("Sollen diese Poolmitglieder wirklich aus diesem Pool entfernt werden?"), Sprachtools.Translate("Löschen"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.No)
+            if (MessageBox.Show(this, this.lvResPoolMember.SelectedItems.Count == 1 ? Sprachtools.Translate("Soll dieses Poolmitglied wirklich aus diesem Pool entfernt werden?") : Sprachtools.Translate("Sollen diese Poolmitglieder wirklich aus diesem Pool entfernt werden?"), Sprachtools.Translate("Löschen"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.No)
                 return;
             // The selected members are copied into a list first, so the removal loop does not walk
             // the selection collection while members are being removed.
@@ -800,7 +800,7 @@ namespace PPS.Ressourcen.Pool
             this.InformationAnzeigen();
             // A change of planning method is either saved at once or rolled back. On rollback,
             // MaskenLaden restores the previous selection in the combo box.
-            if (MessageBox.Show((IWin32Window)this, Sprachtools.Translate("Die Planungsmethode wurde geändert!\nSpeichern?"), Sprachtools.Translate("Speichern?"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
+            if (MessageBox.Show(this, Sprachtools.Translate("Die Planungsmethode wurde geändert!\nSpeichern?"), Sprachtools.Translate("Speichern?"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
             {
                 this.baseDatensatz.Save();
                 this.UpdateButtons();
@@ -821,7 +821,7 @@ namespace PPS.Ressourcen.Pool
             this.InformationAnzeigen();
             // Answering No here leaves the new calculation method on the record as a pending
             // change, to be saved or discarded later.
-            if (MessageBox.Show((IWin32Window)this, Sprachtools.Translate("Die Berechnungsmethode wurde geändert!\nSpeichern?"), Sprachtools.Translate("Speichern?"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) != DialogResult.Yes)
+            if (MessageBox.Show(this, Sprachtools.Translate("Die Berechnungsmethode wurde geändert!\nSpeichern?"), Sprachtools.Translate("Speichern?"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) != DialogResult.Yes)
                 return;
             this.baseDatensatz.Save();
             this.UpdateButtons();
@@ -894,7 +894,7 @@ namespace PPS.Ressourcen.Pool
             // Shows where the selected pool is used, looked up through its resource header ID.
             using (RessourcenVerwendungsDlg verwendungsDlg = new RessourcenVerwendungsDlg(this.GewaehlterPool.RessourcenHeaderID))
             {
-                int num = (int)verwendungsDlg.ShowDialog((IWin32Window)this);
+                int num = (int)verwendungsDlg.ShowDialog(this);
             }
         }
 

@@ -91,7 +91,7 @@ namespace PPS.Ressourcen.Ressourcenstundensatzrechnung
 			}
 			// nutzungszeit is not checked here; callers must pass the non-zero result of
 			// GetNutzungszeit.
-			decimal num = (wiederbeschaffungskosten - schrottwert) / (decimal)nutzungsdauerKalkulatorisch / nutzungszeit;
+			decimal num = (wiederbeschaffungskosten - schrottwert) / nutzungsdauerKalkulatorisch / nutzungszeit;
 			return num;
 		}
 

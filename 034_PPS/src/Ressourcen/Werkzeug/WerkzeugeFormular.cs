@@ -666,7 +666,7 @@ public partial class WerkzeugeFormular : ZephirBaseForm3
                     ucUntertyp!.Tag = null;
                 }
 
-                ucWerkbereich!.Organisationseinheit = (IOrganisationseinheitInterface)aktWerkzeug.Werkbereich!;
+                ucWerkbereich!.Organisationseinheit = aktWerkzeug.Werkbereich!;
                 ucLagerort!.Lagerplatz = aktWerkzeug.Lagerplatz;
 
                 ucWerkzeugbild!.ImageData = aktWerkzeug.ImageData;
@@ -826,7 +826,7 @@ public partial class WerkzeugeFormular : ZephirBaseForm3
         aktWerkzeug.Version = tbVersion!.Value;
         aktWerkzeug.BeschreibungRTF = rtbBeschrbeibung!.Rtf;
         aktWerkzeug.BeschreibungHistoryRTF = rtbBeschrbeibungHistory!.Rtf;
-        aktWerkzeug.UnterTyp = (Struktur)ucUntertyp!.Struktur!;
+        aktWerkzeug.UnterTyp = ucUntertyp!.Struktur!;
 
         aktWerkzeug.Fachzahl = tbAusbringmenge!.Value;
 

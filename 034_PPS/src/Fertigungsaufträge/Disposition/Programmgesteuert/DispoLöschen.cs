@@ -59,7 +59,7 @@ public class DispoLöschen
 				List<Entnahmevorschlag> list2 = new List<Entnahmevorschlag>();
 				for (ZephirDataTable table = new ZephirDataTable(db, text); !table.EOF; table.Next())
 				{
-					list2.Add(new Entnahmevorschlag(((DataRecordEx)table).GetInt32("EntnahmevorschlagID")));
+					list2.Add(new Entnahmevorschlag(table.GetInt32("EntnahmevorschlagID")));
 				}
 				foreach (Entnahmevorschlag item2 in list2)
 				{
@@ -71,19 +71,19 @@ public class DispoLöschen
 						new Lagerplanung(item2.ReservID).Delete(LagerplanungsTyp.Reserviert);
 					}
 				}
-				foreach (Lagerplanung lagerPlanung in Lagerplanung.GetLagerPlanung(auftrag.ID, (Artikel)null, -1))
+				foreach (Lagerplanung lagerPlanung in Lagerplanung.GetLagerPlanung(auftrag.ID, null, -1))
 				{
 					lagerPlanung.Delete(LagerplanungsTyp.Reserviert);
 				}
 			}
 			// Produced stock plans are removed even when no allocation IDs were found.
-			foreach (Lagerplanung lagerPlanung2 in Lagerplanung.GetLagerPlanung(auftrag.ID, (Artikel)null, -1))
+			foreach (Lagerplanung lagerPlanung2 in Lagerplanung.GetLagerPlanung(auftrag.ID, null, -1))
 			{
 				lagerPlanung2.Delete(LagerplanungsTyp.Produziert);
 			}
 			// Orders being deleted, or still in Ausgesteuert or Erstellt, keep their status; all
 			// others go back from allocated to scheduled.
-			if (!auftragLöschen && auftrag.Status != (EnumWrapper)FertigungsauftragStatus.Ausgesteuert && auftrag.Status != (EnumWrapper)FertigungsauftragStatus.Erstellt)
+			if (!auftragLöschen && auftrag.Status != FertigungsauftragStatus.Ausgesteuert && auftrag.Status != FertigungsauftragStatus.Erstellt)
 			{
 				FAStatiChanger.Disponiert2Terminiert(auftrag);
 			}
@@ -93,7 +93,7 @@ public class DispoLöschen
 			ZephirDataTable nachkomissionierungen = new ZephirDataTable(db, "SELECT PositionID,AuftragID,LagerplatzID,ROUND(-SUM(fpMenge),4) AS fpMenge,fpMengeWE FROM entnahmeeinlagerungzuo WHERE AuftragID=" + auftrag.ID + " AND bDurchgefuehrt IN (1,3) AND bEntnahme=1 GROUP BY PositionID,LagerplatzID HAVING fpMenge<>0");
 			for (; !nachkomissionierungen.EOF; nachkomissionierungen.Next())
 			{
-				db.InsertValues("entnahmeeinlagerungzuo", new Parameter("PositionID", (object)((DataRecordEx)nachkomissionierungen).GetInt32("PositionID")), new Parameter("AuftragID", (object)((DataRecordEx)nachkomissionierungen).GetInt32("AuftragID")), new Parameter("LagerplatzID", (object)((DataRecordEx)nachkomissionierungen).GetInt32("LagerplatzID")), new Parameter("fpMenge", (object)((DataRecordEx)nachkomissionierungen).GetDecimal("fpMenge")), new Parameter("fpMengeWE", (object)((DataRecordEx)nachkomissionierungen).GetInt32("fpMengeWE")), new Parameter("aBearbeiter", (object)User.Current.VollName), new Parameter("bDurchgefuehrt", (object)3), new Parameter("bEntnahme", (object)1), new Parameter("dateEintrag", (object)db.Functions.DateAndTime.ExpressionString));
+				db.InsertValues("entnahmeeinlagerungzuo", new Parameter("PositionID", nachkomissionierungen.GetInt32("PositionID")), new Parameter("AuftragID", nachkomissionierungen.GetInt32("AuftragID")), new Parameter("LagerplatzID", nachkomissionierungen.GetInt32("LagerplatzID")), new Parameter("fpMenge", nachkomissionierungen.GetDecimal("fpMenge")), new Parameter("fpMengeWE", nachkomissionierungen.GetInt32("fpMengeWE")), new Parameter("aBearbeiter", User.Current.VollName), new Parameter("bDurchgefuehrt", 3), new Parameter("bEntnahme", 1), new Parameter("dateEintrag", db.Functions.DateAndTime.ExpressionString));
 			}
 			db.Commit();
 		}

@@ -230,7 +230,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
                                                                                   + " AND eBearbeitungstyp = " + ((int)Bearbeitungstyp.Durchlauf).ToString() // Bearbeitungstyp Durchlauf
                                                                                   ;
                 IList result;
-                if ((result = (IList)User.Current.Datenbankverbindung.getSingleRow_Raw(statement)) != null)
+                if ((result = User.Current.Datenbankverbindung.getSingleRow_Raw(statement)) != null)
                 {
                     DateTime vonDate = Convert.ToDateTime(result[1]);
                     DateTime bisDate = Convert.ToDateTime(result[0]);
@@ -262,7 +262,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
                                                                                               + " AND eBearbeitungstyp = " + ((int)Bearbeitungstyp.Satzfertigung).ToString() // Bearbeitungstyp Satzfertigung
                                                                                               ;
                 IList result;
-                if ((result = (IList)User.Current.Datenbankverbindung.getSingleRow_Raw(statement)) != null)
+                if ((result = User.Current.Datenbankverbindung.getSingleRow_Raw(statement)) != null)
                 {
                     DateTime bisDate = Convert.ToDateTime(result[0]);
                     start = Convert.ToDateTime(result[1]);
@@ -281,7 +281,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
                                 this.redoObjekte.Add(new RessourcenBelegungLöschenUndoRedo(tmpRB, this.aktAuftrag.Status, this.aktAuftrag.Status, false));
                                 // The setup row is read again because its end changed during the
                                 // nested detection.
-                                result = (IList)User.Current.Datenbankverbindung.getSingleRow_Raw(statement);
+                                result = User.Current.Datenbankverbindung.getSingleRow_Raw(statement);
                                 if (result != null)
                                 {
                                     globalStart = Convert.ToDateTime(result[0]);

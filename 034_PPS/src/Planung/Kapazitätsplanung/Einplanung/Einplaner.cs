@@ -666,7 +666,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
                                     // Backwards, the part of the run after the condition
                                     // threshold: 200 minutes at 25 % gives 200 × 75 / 100 = 150
                                     // minutes.
-                                    _bedDauer = (int)((decimal)laufzeit * (100M - bedPos.BedWertProzent) / 100M);
+                                    _bedDauer = (int)(laufzeit * (100M - bedPos.BedWertProzent) / 100M);
                                 }
 
                                 ArrayList involvedRessourcen = GetRessourcen(techPos, dt, _bedDauer, Planungstyp.rückwärts, Datenklassen.Bearbeitungstyp.Durchlauf);
@@ -1353,7 +1353,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
             {
                 if (bgp.CanEigenleistung == true)
                 {
-                    Fertigungsauftrag ufa = (Fertigungsauftrag)this.auftrag.GetUnterAuftrag(bgp.MatZuOrdnungID);
+                    Fertigungsauftrag ufa = this.auftrag.GetUnterAuftrag(bgp.MatZuOrdnungID);
                     if (ufa != null)
                     {
                         // Forwards, a sub-order starts at the parent's start. Backwards, it must
@@ -2166,8 +2166,8 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
                 tmp += Sprachtools.Translate("Rüsten für") + " ";
             tmp += techPos.Arbeitsgang.Bezeichnung + "\n";
             tmp += Sprachtools.Translate("Auftragsmenge") + ": " + auftrag.MengeGesamt.ToString() + "\n";
-            tmp += Sprachtools.Translate("Artikelbezeichnung") + ": " + ((Technologie)auftrag.Technologie).Bezeichnung + "\n";
-            tmp += Sprachtools.Translate("Artikelnummer") + ": " + ((Technologie)auftrag.Technologie).Nummer + "\n";
+            tmp += Sprachtools.Translate("Artikelbezeichnung") + ": " + auftrag.Technologie.Bezeichnung + "\n";
+            tmp += Sprachtools.Translate("Artikelnummer") + ": " + auftrag.Technologie.Nummer + "\n";
             if (auftrag.Art == FertigungsauftragArt.Kundenauftrag)
             {
                 tmp += "\n";
@@ -2802,7 +2802,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
                             // share of the run is done. For example, 200 minutes at 25 % gives 50
                             // minutes. Gleichzeitig gives 0, so the dependent position may start
                             // at once.
-                            laufzeit =  (int)((decimal)dauerInMin * bp.BedWertProzent / 100M);
+                            laufzeit =  (int)(dauerInMin * bp.BedWertProzent / 100M);
                         }
                         besondereZeitbedingungen.Add(
                             new Bedingungszuordnung (

@@ -152,7 +152,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung {
         // Changing resources needs all of the following: an own-work operation, a status other
         // than Eingesteuert, and a known start that is still in the future by database time.
         // Operations that already started cannot be changed.
-        return chVon.Index > -1 && fapz.CanEigen && (EnumWrapper)fapz.Status != (EnumWrapper)FertigungsauftragStatus.Eingesteuert && lvArbeitsgänge.SelectedItems[0].SubItems[chVon.Index].Tag != null && (DateTime)lvArbeitsgänge.SelectedItems[0].SubItems[chVon.Index].Tag > User.Current.Datenbankverbindung.GetDateTime();
+        return chVon.Index > -1 && fapz.CanEigen && fapz.Status != FertigungsauftragStatus.Eingesteuert && lvArbeitsgänge.SelectedItems[0].SubItems[chVon.Index].Tag != null && (DateTime)lvArbeitsgänge.SelectedItems[0].SubItems[chVon.Index].Tag > User.Current.Datenbankverbindung.GetDateTime();
       }
     }
 

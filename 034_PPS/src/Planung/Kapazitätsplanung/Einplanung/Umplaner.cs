@@ -219,9 +219,9 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
       if (anzeigeModus == Anzeigemodus.Art.Stunde)
       {
         // All views draw 80 pixels per unit. Hour view: x = 200 gives 2.5 h, which is 2 h 30 min.
-        float pivot = (float)x / (float)80;
+        float pivot = x / (float)80;
         int pivotStd = (int)pivot;
-        int pivotMin = (int)(((float)pivot - (float)pivotStd) * (float)60);
+        int pivotMin = (int)(((float)pivot - pivotStd) * 60);
         zeitablauf = new TimeSpan(0, pivotStd, pivotMin, 0);
 
 
@@ -230,20 +230,20 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
       {
         // Day view: x = 100 gives 1.25 days, which is 1 day 6 h 0 min. Float truncation can lose a
         // minute.
-        float pivotday = (float)x / (float)80;
+        float pivotday = x / (float)80;
         int pivotDay = (int)pivotday;
 
-        float pivothr = ((float)pivotday - (float)pivotDay);
-        int pivotHr = (int)(pivothr * (float)24);
+        float pivothr = ((float)pivotday - pivotDay);
+        int pivotHr = (int)(pivothr * 24);
 
-        int pivotMin = (int)((pivothr - (float)pivotHr / (float)24) * 24 * 60);
+        int pivotMin = (int)((pivothr - pivotHr / (float)24) * 24 * 60);
         zeitablauf = new TimeSpan(pivotDay, pivotHr, pivotMin, 0);
       }
       else if (anzeigeModus == Anzeigemodus.Art.Woche)
       {
         // Week view counts whole days: x = 100 gives 1.25 weeks, which is 8.75 days. That makes
         // pivotWk 8 days (not weeks), then 18 h from the remaining 0.75 day.
-        float pivotwk = (float)x / (float)80;
+        float pivotwk = x / (float)80;
         int pivotWk = (int)(pivotwk * 7);
 
         float pivothr = ((float)pivotwk - (float)pivotWk / 7);

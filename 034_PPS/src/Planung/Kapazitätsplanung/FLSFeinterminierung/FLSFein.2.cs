@@ -441,7 +441,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung
                     FLSZeitErfassung.LadeEinträgeSortiert(zeichnenPanel.AnzeigeVonLokal, zeichnenPanel.AnzeigeBisLokal),
                     FLSUnterbrechungObjekt.LadeUnterbrechungen(zeichnenPanel.AnzeigeVonLokal, zeichnenPanel.AnzeigeBisLokal, zeichnenPanel.Objekte),
                     FLSAbwesenheitObjekt.LadeAbwesenheiten(zeichnenPanel.AnzeigeVonLokal, zeichnenPanel.AnzeigeBisLokal, zeichnenPanel.Objekte),
-                    (IList<int>)null,
+                    null,
                     userSettings);
 
                 zeichnenPanel.SetGezeigteZeit(aktDatum, false);

@@ -411,12 +411,12 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung
 
                 ListViewItem LVaddNew = new ListViewItem(new string[lvMeldungen.Columns.Count]);                
                 LVaddNew.ImageIndex = 0;
-                LVaddNew.SubItems[chSymbol.Index].Tag = (int)0;
+                LVaddNew.SubItems[chSymbol.Index].Tag = 0;
 
                 // Image 0 is the default and is used for critical messages; info uses 2 and
                 // warning uses 1. The Tag repeats the index so the symbol column can be sorted.
-                if (aktM.Priorität == FLSfehlermeldungenPriorität.INFO) { LVaddNew.ImageIndex = 2; LVaddNew.SubItems[chSymbol.Index].Tag = (int)2; }
-                if (aktM.Priorität == FLSfehlermeldungenPriorität.WARNUNG) { LVaddNew.ImageIndex = 1; LVaddNew.SubItems[chSymbol.Index].Tag = (int)1; }
+                if (aktM.Priorität == FLSfehlermeldungenPriorität.INFO) { LVaddNew.ImageIndex = 2; LVaddNew.SubItems[chSymbol.Index].Tag = 2; }
+                if (aktM.Priorität == FLSfehlermeldungenPriorität.WARNUNG) { LVaddNew.ImageIndex = 1; LVaddNew.SubItems[chSymbol.Index].Tag = 1; }
 
                 if (aktM.Fehlertyp == FLSfehlermeldungenTyp.TERMINE_LIEFERDATUM) LVaddNew.SubItems[chArt.Index].Text = Sprachtools.Translate("Termine") + " • " + Sprachtools.Translate("Lieferdatum in Gefahr");
                 if (aktM.Fehlertyp == FLSfehlermeldungenTyp.TERMINE_VERSPÄTET) LVaddNew.SubItems[chArt.Index].Text = Sprachtools.Translate("Termine") + " • " + Sprachtools.Translate("AG verspätet");

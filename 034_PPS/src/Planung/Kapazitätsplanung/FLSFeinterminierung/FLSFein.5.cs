@@ -564,12 +564,12 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung
 
             WaWi.Belege.Interfaces.IBeleg beleg = ucBeleg.Beleg;
             int belegID = 0;
-            if ((object)beleg != null)
+            if (beleg != null)
                 belegID = ((IDatabaseRow)beleg).ID;
 
             WaWi.Geschäftspartner.Kunden k = ucKunde.Kunde;
             int kundeID = 0;
-            if ((object)k != null)
+            if (k != null)
                 kundeID = ucKunde.KundenID;
 
             var m = ucMaschine.Ressource;

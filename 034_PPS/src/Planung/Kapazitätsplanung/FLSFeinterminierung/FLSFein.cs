@@ -19,7 +19,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung
         /// <summary>
         /// Zero means no current order has been chosen yet.
         /// </summary>
-        private int aktAuftragID = (int) 0;
+        private int aktAuftragID = 0;
 
 		private FSLeitstand LeitstandGlobal= null;
         /// <summary>

@@ -89,13 +89,13 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung
         {
             // Weights G:R:B are 4:2:1, giving a maximum of 1785. Grey 128 sums to exactly 896 and
             // is not dark; grey 127 sums to 889 and is dark.
-            return (int)color.G * 4 + (int)color.R * 2 + color.B < 896;
+            return color.G * 4 + color.R * 2 + color.B < 896;
         }
 
         public static bool IstRötlich(Color color)
         {
             // Example (200,80,80): 400 > 240, so reddish.
-            return (int)color.R * 2 > (int)color.G * 2 + color.B;
+            return color.R * 2 > color.G * 2 + color.B;
         }
     }
 }

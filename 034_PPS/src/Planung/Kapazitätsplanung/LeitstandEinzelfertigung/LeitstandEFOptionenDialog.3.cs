@@ -173,7 +173,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                 // The shift model and timer values are global settings, separate from the per-user
                 // editing settings and the read-only settings saved below.
                 LeitstandEFGlobaleEinstellungen.GetGlobaleEinstellungen().SchichtmodelleLaden = cbSchichtmodelle.Checked;
-                LeitstandEFGlobaleEinstellungen.GetGlobaleEinstellungen().TimerInterval = (int)tbTimer.Value;
+                LeitstandEFGlobaleEinstellungen.GetGlobaleEinstellungen().TimerInterval = tbTimer.Value;
                 LeitstandEFGlobaleEinstellungen.GetGlobaleEinstellungen().Save();
 
                 userSettings.KostenAusRessourcen = cbMaschMonatKosten.Checked;

@@ -205,9 +205,9 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
         if (aktualisiereListViewItems)
           ZE2LVI(ze, lvi, datumJetzt);
         if (ze.Bearbeitungstyp == Bearbeitungstyp.Rüst)
-          wertRüstung += new WertEinheit((decimal)ze.SekundenVor(datumJetzt, true), sekunde);
+          wertRüstung += new WertEinheit(ze.SekundenVor(datumJetzt, true), sekunde);
         else
-          wertBearbeitung += new WertEinheit((decimal)ze.SekundenVor(datumJetzt, true), sekunde);
+          wertBearbeitung += new WertEinheit(ze.SekundenVor(datumJetzt, true), sekunde);
         if (minStart > ze.StartZeitUTC)
           minStart = ze.StartZeitUTC;
         if (maxEnde < ze.EndeZeitUTC)
@@ -310,9 +310,9 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
         lvi.Tag = lefo.Key;
         lvi.SubItems[chMonat.Index].Text = Monat2String(lefo.Key);
         lvi.SubItems[chMonat.Index].Tag = lefo.Key;
-        lvi.SubItems[chBrutto.Index].Text = WertEinheit.Time2String((decimal)lefo.Value.IstBruttoSekBearb, 14);
+        lvi.SubItems[chBrutto.Index].Text = WertEinheit.Time2String(lefo.Value.IstBruttoSekBearb, 14);
         lvi.SubItems[chBrutto.Index].Tag = lefo.Value.IstBruttoSekBearb;
-        lvi.SubItems[chNetto.Index].Text = WertEinheit.Time2String((decimal)lefo.Value.IstNettoSekBearb, 14);
+        lvi.SubItems[chNetto.Index].Text = WertEinheit.Time2String(lefo.Value.IstNettoSekBearb, 14);
         lvi.SubItems[chNetto.Index].Tag = lefo.Value.IstNettoSekBearb;
         lvi.SubItems[chManuell.Index].Text = lefo.Value.FesteIstNettoZeitBearb ? Sprachtools.Translate("manuell") : Sprachtools.Translate("geschätzt");
         lvi.SubItems[chManuell.Index].Tag = lefo.Value.FesteIstNettoZeitBearb;
@@ -324,9 +324,9 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
         lvi.Tag = lefo.Key;
         lvi.SubItems[chMonat.Index].Text = Monat2String(lefo.Key);
         lvi.SubItems[chMonat.Index].Tag = lefo.Key;
-        lvi.SubItems[chBrutto.Index].Text = WertEinheit.Time2String((decimal)lefo.Value.IstBruttoSekRüst, 14);
+        lvi.SubItems[chBrutto.Index].Text = WertEinheit.Time2String(lefo.Value.IstBruttoSekRüst, 14);
         lvi.SubItems[chBrutto.Index].Tag = lefo.Value.IstBruttoSekRüst;
-        lvi.SubItems[chNetto.Index].Text = WertEinheit.Time2String((decimal)lefo.Value.IstNettoSekRüst, 14);
+        lvi.SubItems[chNetto.Index].Text = WertEinheit.Time2String(lefo.Value.IstNettoSekRüst, 14);
         lvi.SubItems[chNetto.Index].Tag = lefo.Value.IstNettoSekRüst;
         lvi.SubItems[chManuell.Index].Text = lefo.Value.FesteIstNettoZeitRüst ? Sprachtools.Translate("manuell") : Sprachtools.Translate("geschätzt");
         lvi.SubItems[chManuell.Index].Tag = lefo.Value.FesteIstNettoZeitRüst;
@@ -433,13 +433,13 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
         // For a running entry the duration is measured up to the given current time.
         if (ze.Läuft)
         {
-          intervall.Wert = (decimal)ze.SekundenVor(nowUTC, true);
+          intervall.Wert = ze.SekundenVor(nowUTC, true);
           lvi.SubItems[chEnde.Index].Text = Sprachtools.Translate("läuft");
           lvi.SubItems[chDauer.Index].Text = WertEinheit.Time2String(intervall, false, 14);
         }
         else
         {
-          intervall.Wert = (decimal)ze.SekundenVor(ze.EndeZeitUTC, true);
+          intervall.Wert = ze.SekundenVor(ze.EndeZeitUTC, true);
           lvi.SubItems[chEnde.Index].Text = ze.EndeZeitUTC.ToLocalTime().ToString();
           lvi.SubItems[chDauer.Index].Text = WertEinheit.Time2String(intervall, false, 14);
         }
@@ -559,7 +559,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
         rbNettoEingeben.Protected = false;
 
         WertEinheit nettoZh = new WertEinheit((uint)lvNettoZeit.SelectedItems[0].SubItems[chNetto.Index].Tag, sekunde);
-        tbNettoZeit.Text = (string)lvNettoZeit.SelectedItems[0].SubItems[chNetto.Index].Text;
+        tbNettoZeit.Text = lvNettoZeit.SelectedItems[0].SubItems[chNetto.Index].Text;
 
         // Chooses a display unit by size, with the value in seconds: 1,728,000 s (480 × 60 × 60)
         // and above uses unit 14, from 2880 s unit 13, from 120 s unit 12, otherwise seconds. A
@@ -592,7 +592,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
           if (neuerBrutto > new WertEinheit(730, EinheitenTabelle.GetEinheitByID(14)))
             neuerBrutto = new WertEinheit(730, EinheitenTabelle.GetEinheitByID(14));
 
-          tbNettoZeit.Text = (string)lvNettoZeit.SelectedItems[0].SubItems[chNetto.Index].Text;
+          tbNettoZeit.Text = lvNettoZeit.SelectedItems[0].SubItems[chNetto.Index].Text;
 
           // Same unit choice as in lvNettoZeit_SelectedIndexChanged; the value is compared in
           // whatever unit the control currently holds.

@@ -83,7 +83,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 			// The enum value of a zoom level is its pixel count per 120 minutes, since
 			// Stunde_klein's step width is 120. Example: 60 minutes at Tag_groß (36) gives
 			// round(60 * 36 / 120) = 18 pixels.
-			return (int)Math.Round(minuten * (int)art / (double)Schrittweite(Art.Stunde_klein));
+			return (int)Math.Round(minuten * (int)art / Schrittweite(Art.Stunde_klein));
 		}
 	}
 
@@ -266,7 +266,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 				{
 					// Anzeigeoptionen
 
-					int anzeigeoptionen = (int)dr.GetInt32("anzeigeoptionen");
+					int anzeigeoptionen = dr.GetInt32("anzeigeoptionen");
 
 					// Stored bits mean "option switched off", so a clear bit (value 0) leaves the
 					// option on; Save must set the same bit when the flag is false.
@@ -289,7 +289,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 
 					//Warnmeldungen
 
-					int warnmeldungen = (int)dr.GetInt32("warnmeldungen");
+					int warnmeldungen = dr.GetInt32("warnmeldungen");
 
 					this.MeldungKritisch = (warnmeldungen & 1) != 1;
 					this.MeldungWarnung = (warnmeldungen & 2) != 2;
@@ -307,7 +307,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 
 					//Scrolleinstellungen
 
-					this.scrollSpeed = (int)dr.GetInt32("scroll");
+					this.scrollSpeed = dr.GetInt32("scroll");
 				}
 				else
 				{
@@ -475,12 +475,12 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 			    {
 				    if (dr.Read())
 				    {
-					    int optionen = (int)dr.GetInt32("optionen");
+					    int optionen = dr.GetInt32("optionen");
 
 					    LeitstandEFGlobaleEinstellungen.e.SchichtmodelleLaden = (optionen & 1) == 1;
                         // The stored value is taken without the 1..120 clamp that the
                         // TimerInterval setter applies.
-                        LeitstandEFGlobaleEinstellungen.e.timerInterval = (int)dr.GetInt32("timer");
+                        LeitstandEFGlobaleEinstellungen.e.timerInterval = dr.GetInt32("timer");
                     }
 				    else
 				    {

@@ -1124,7 +1124,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                     // the bar turns orange rather than red.
                     if (bruttoMinutenVor > 0)
                     {
-                        double quote = (double)gesamtEinrichtenMinutenVor / (double)bruttoMinutenVor;
+                        double quote = gesamtEinrichtenMinutenVor / (double)bruttoMinutenVor;
                         double progEinr = DauerInSekundenIst * quote;
                         prognoseDifferenz = gesamtEinrichtenMinuten - progEinr;
 
@@ -1155,7 +1155,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                     }
                     else if (bruttoMinutenGesamt > 0)
                     {
-                        double quote = (double)gesamtEinrichtenMinuten / (double)bruttoMinutenGesamt;
+                        double quote = gesamtEinrichtenMinuten / (double)bruttoMinutenGesamt;
                         double progEinr = DauerInSekundenIst * quote;
                         prognoseDifferenz = nettoMinutenLautAG - progEinr;
                     }

@@ -781,7 +781,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung {
 					}
 					LEFdragMode ldm = LEFdragMode.NORESIZE;
 					if (e.Button == MouseButtons.Right) {
-						ldm = (LEFdragMode)dragdropLEFzuordnung.GetDragMode(offsetX + dragStartPoint.X);
+						ldm = dragdropLEFzuordnung.GetDragMode(offsetX + dragStartPoint.X);
 					}
 					ParentForm.LEFdragDropItem = new LeitstandEFdragDropItem(zo, null, selectedLefZuordnungen, ParentForm, e.Button == MouseButtons.Right, ldm, e.X, e.Y);
 					dragdropLEFzuordnung.StartDrag(offsetX + dragStartPoint.X, offsetY + dragStartPoint.Y, ldm, this.anzeigeModus);
@@ -962,7 +962,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung {
 				} else {
 					//Bei Start/Ende von Auftrag verändern
 					ZeichenObjekt zo = null;
-					listeZeichenobjekte.GetLEFzuordnung((LEFzuordnung)ldddi.LEFzuordnungen[0], out zo);
+					listeZeichenobjekte.GetLEFzuordnung(ldddi.LEFzuordnungen[0], out zo);
 					if (zo != null) {
 						DateTime loslast = this.Offset2UTC(offsetX + e.X);
 						try {

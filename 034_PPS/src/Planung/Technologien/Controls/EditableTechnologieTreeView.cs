@@ -77,8 +77,8 @@ namespace PPS.Planung.Technologien.Controls
                         num1 += 10;
                         TechnologieTreeListViewItem lvi = this.PositionAnfügen(baugruppenPosition);
                         lvi.PositionsString = num1.ToString();
-                        ((ListViewItem)lvi).SubItems[this.chPosition.Index].Text = num1.ToString();
-                        this.Items.Add((TreeListViewItem)lvi);
+                        lvi.SubItems[this.chPosition.Index].Text = num1.ToString();
+                        this.Items.Add(lvi);
                     }
                 }
             }
@@ -97,8 +97,8 @@ namespace PPS.Planung.Technologien.Controls
                 num += 10;
                 TechnologieTreeListViewItem lvi = this.PositionAnfügen(eigenleistungBaugruppe);
                 lvi.PositionsString = num.ToString();
-                ((ListViewItem)lvi).SubItems[this.chPosition.Index].Text = num.ToString();
-                this.Items.Add((TreeListViewItem)lvi);
+                lvi.SubItems[this.chPosition.Index].Text = num.ToString();
+                this.Items.Add(lvi);
             }
             this.SortBy(this.chPosition.Index, true);
         }

@@ -34,8 +34,8 @@ public partial class MengenAuswertControl : ZephirUserControl, IProtectableContr
 		{
 			foreach (PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung.MaterialPosition material in position.MaterialCollection)
 			{
-				TreeListViewItem treeListViewItem = new TreeListViewItem(new string[((ListView)tlvLager).Columns.Count], false);
-				((ListViewItem)treeListViewItem).Tag = material;
+				TreeListViewItem treeListViewItem = new TreeListViewItem(new string[tlvLager.Columns.Count], false);
+				treeListViewItem.Tag = material;
 				string beschreibung = "";
 				try
 				{
@@ -47,10 +47,10 @@ public partial class MengenAuswertControl : ZephirUserControl, IProtectableContr
 				catch
 				{
 				}
-				((ListViewItem)treeListViewItem).SubItems[chLagerBez.Index].Text = material.PrintBezeichnung;
-				((ListViewItem)treeListViewItem).SubItems[chLagerBez2.Index].Text = beschreibung;
-				((ListViewItem)treeListViewItem).SubItems[chLagerNummer.Index].Text = material.PrintNummer;
-				((ListViewItem)treeListViewItem).SubItems[chLagerTyp.Index].Text = FAPositionsTyp.Material.Bezeichnung;
+				treeListViewItem.SubItems[chLagerBez.Index].Text = material.PrintBezeichnung;
+				treeListViewItem.SubItems[chLagerBez2.Index].Text = beschreibung;
+				treeListViewItem.SubItems[chLagerNummer.Index].Text = material.PrintNummer;
+				treeListViewItem.SubItems[chLagerTyp.Index].Text = FAPositionsTyp.Material.Bezeichnung;
 				// The required quantity is the variable quantity for the parent base plus the
 				// fixed quantity; the withdrawn amount is then subtracted and the result is
 				// clamped at zero. Example: variable 10 plus fixed 2 gives 12; after withdrawing
@@ -63,7 +63,7 @@ public partial class MengenAuswertControl : ZephirUserControl, IProtectableContr
 				{
 					material.MengeKummuliert -= entnommeneMenge;
 				}
-				((ListViewItem)treeListViewItem).SubItems[chLagerEntnommen.Index].Text = ((entnommeneMenge != null) ? Format.NKSMinAnzeigeWE(entnommeneMenge) : Format.NKSMinAnzeigeWE(new WertEinheit(0.0m, material.MengeKummuliert.AktEinheit)));
+				treeListViewItem.SubItems[chLagerEntnommen.Index].Text = ((entnommeneMenge != null) ? Format.NKSMinAnzeigeWE(entnommeneMenge) : Format.NKSMinAnzeigeWE(new WertEinheit(0.0m, material.MengeKummuliert.AktEinheit)));
 				if (material.MengeKummuliert.Wert < 0m)
 				{
 					material.MengeKummuliert.Wert = 0.0m;
@@ -87,25 +87,25 @@ public partial class MengenAuswertControl : ZephirUserControl, IProtectableContr
 					lagerInfoGesamt = (material.IsKundenbeistellung ? lagerInfoLager : GetLagerInfo(material.Artikel.ID, null, LGInfoList, false, 0));
 				}
 				CreateAnzeige(treeListViewItem, material, lagerInfoLager, lagerInfoGesamt, lagerBereich, wertEinheit, null, default(DateTime), null);
-				((ListViewItem)treeListViewItem).SubItems[chLagerBenötigt.Index].Text = Format.NKSMinAnzeigeWE(material.MengeKummuliert);
+				treeListViewItem.SubItems[chLagerBenötigt.Index].Text = Format.NKSMinAnzeigeWE(material.MengeKummuliert);
 				TLviParent.Items.Add(treeListViewItem);
 			}
 			foreach (PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung.BaugruppenPosition baugruppe in position.BaugruppenCollection)
 			{
-				TreeListViewItem treeListViewItem = new TreeListViewItem(new string[((ListView)tlvLager).Columns.Count], false);
-				((ListViewItem)treeListViewItem).Tag = baugruppe;
+				TreeListViewItem treeListViewItem = new TreeListViewItem(new string[tlvLager.Columns.Count], false);
+				treeListViewItem.Tag = baugruppe;
 				baugruppe.MengeKummuliert = AddMengen(baugruppe.GetMengeVar(position, OberMenge.Wert), baugruppe.MengeFix, baugruppe.Bezeichnung);
-				((ListViewItem)treeListViewItem).SubItems[chLagerBez.Index].Text = baugruppe.Bezeichnung;
-				((ListViewItem)treeListViewItem).SubItems[chLagerBez2.Index].Text = baugruppe.Bezeichnung2;
-				((ListViewItem)treeListViewItem).SubItems[chLagerNummer.Index].Text = baugruppe.Nummer;
-				((ListViewItem)treeListViewItem).SubItems[chLagerTyp.Index].Text = FAPositionsTyp.Technologie.Bezeichnung;
-				((ListViewItem)treeListViewItem).ImageIndex = 0;
+				treeListViewItem.SubItems[chLagerBez.Index].Text = baugruppe.Bezeichnung;
+				treeListViewItem.SubItems[chLagerBez2.Index].Text = baugruppe.Bezeichnung2;
+				treeListViewItem.SubItems[chLagerNummer.Index].Text = baugruppe.Nummer;
+				treeListViewItem.SubItems[chLagerTyp.Index].Text = FAPositionsTyp.Technologie.Bezeichnung;
+				treeListViewItem.ImageIndex = 0;
 				WertEinheit entnommeneMengeBaugruppe = EntnahmeEinlagerungZuo.GetEntnommeneMenge(aktFertigungsauftrag, baugruppe);
 				if (ValidWertEinheiten(entnommeneMengeBaugruppe, baugruppe.MengeKummuliert))
 				{
 					baugruppe.MengeKummuliert -= entnommeneMengeBaugruppe;
 				}
-				((ListViewItem)treeListViewItem).SubItems[chLagerEntnommen.Index].Text = ((entnommeneMengeBaugruppe != null) ? Format.NKSMinAnzeigeWE(entnommeneMengeBaugruppe) : Format.NKSMinAnzeigeWE(new WertEinheit(0.0m, baugruppe.MengeKummuliert.AktEinheit)));
+				treeListViewItem.SubItems[chLagerEntnommen.Index].Text = ((entnommeneMengeBaugruppe != null) ? Format.NKSMinAnzeigeWE(entnommeneMengeBaugruppe) : Format.NKSMinAnzeigeWE(new WertEinheit(0.0m, baugruppe.MengeKummuliert.AktEinheit)));
 				if (baugruppe.MengeKummuliert.Wert < 0m)
 				{
 					baugruppe.MengeKummuliert.Wert = 0.0m;
@@ -124,7 +124,7 @@ public partial class MengenAuswertControl : ZephirUserControl, IProtectableContr
 					lagerInfoLagerBaugruppe = GetLagerInfo(baugruppe.Technologie.BasisArtikel.DefaultVariante.ID, lagerBereichBaugruppe.Lager, LGInfoList, false, 0);
 					lagerInfoGesamtBaugruppe = GetLagerInfo(baugruppe.Technologie.BasisArtikel.DefaultVariante.ID, null, LGInfoList, false, 0);
 				}
-				((ListViewItem)treeListViewItem).SubItems[chLagerBenötigt.Index].Text = Format.NKSMinAnzeigeWE(baugruppe.MengeKummuliert);
+				treeListViewItem.SubItems[chLagerBenötigt.Index].Text = Format.NKSMinAnzeigeWE(baugruppe.MengeKummuliert);
 				CreateAnzeige(treeListViewItem, baugruppe, lagerInfoLagerBaugruppe, lagerInfoGesamtBaugruppe, lagerBereichBaugruppe, wertEinheit, null, default(DateTime), null);
 				TLviParent.Items.Add(treeListViewItem);
 			}
@@ -213,24 +213,24 @@ public partial class MengenAuswertControl : ZephirUserControl, IProtectableContr
 			decimal ausschussQuote = position.Arbeitsgang.Eigenleistung.AusschussObjekt.AusschussQuote;
 			foreach (PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung.MaterialPosition material in position.MaterialCollection)
 			{
-				TreeListViewItem treeListViewItem = new TreeListViewItem(new string[((ListView)tlvAnsicht).Columns.Count], false);
-				((ListViewItem)treeListViewItem).Tag = null;
-				((ListViewItem)treeListViewItem).SubItems[chAusschuss.Index].Text = "";
+				TreeListViewItem treeListViewItem = new TreeListViewItem(new string[tlvAnsicht.Columns.Count], false);
+				treeListViewItem.Tag = null;
+				treeListViewItem.SubItems[chAusschuss.Index].Text = "";
 				// A rate only shows when above zero. With both parts set the text reads like "5 %
 				// und 2 Stk fix".
 				if (ausschussQuote > 0m)
 				{
-					((ListViewItem)treeListViewItem).SubItems[chAusschuss.Index].Text = Format.NKSMinAnzeige(ausschussQuote) + " %";
+					treeListViewItem.SubItems[chAusschuss.Index].Text = Format.NKSMinAnzeige(ausschussQuote) + " %";
 				}
 				// The fixed scrap is appended only when present and positive, joined with " und "
 				// if a rate was already written.
 				if (wertEinheit != null && wertEinheit.Wert > 0m)
 				{
-					if (((ListViewItem)treeListViewItem).SubItems[chAusschuss.Index].Text.Length > 0)
+					if (treeListViewItem.SubItems[chAusschuss.Index].Text.Length > 0)
 					{
-						((ListViewItem)treeListViewItem).SubItems[chAusschuss.Index].Text += Sprachtools.Translate(" und ").ToString();
+						treeListViewItem.SubItems[chAusschuss.Index].Text += Sprachtools.Translate(" und ").ToString();
 					}
-					((ListViewItem)treeListViewItem).SubItems[chAusschuss.Index].Text = ((ListViewItem)treeListViewItem).SubItems[chAusschuss.Index].Text + wertEinheit.ToString() + Sprachtools.Translate(" fix").ToString();
+					treeListViewItem.SubItems[chAusschuss.Index].Text = treeListViewItem.SubItems[chAusschuss.Index].Text + wertEinheit.ToString() + Sprachtools.Translate(" fix").ToString();
 				}
 				string beschreibung = "";
 				string artikelnummer2 = "";
@@ -244,55 +244,55 @@ public partial class MengenAuswertControl : ZephirUserControl, IProtectableContr
 						beschreibung = material.Artikel.Beschreibung;
 						if (material.Artikel.BasisArtikel != null)
 						{
-							((ListViewItem)treeListViewItem).SubItems[chZeichnNr.Index].Text = material.Artikel.BasisArtikel.Zeichnungsnummer;
+							treeListViewItem.SubItems[chZeichnNr.Index].Text = material.Artikel.BasisArtikel.Zeichnungsnummer;
 						}
 					}
 				}
 				catch
 				{
 				}
-				((ListViewItem)treeListViewItem).SubItems[chBezeichnung2.Index].Text = beschreibung;
-				((ListViewItem)treeListViewItem).SubItems[chBezeichnung.Index].Text = material.PrintBezeichnung;
-				((ListViewItem)treeListViewItem).SubItems[chNummer.Index].Text = material.PrintNummer;
-				((ListViewItem)treeListViewItem).SubItems[chNummer2.Index].Text = artikelnummer2;
+				treeListViewItem.SubItems[chBezeichnung2.Index].Text = beschreibung;
+				treeListViewItem.SubItems[chBezeichnung.Index].Text = material.PrintBezeichnung;
+				treeListViewItem.SubItems[chNummer.Index].Text = material.PrintNummer;
+				treeListViewItem.SubItems[chNummer2.Index].Text = artikelnummer2;
 				if (material.IsKundenbeistellung)
 				{
-					((ListViewItem)treeListViewItem).SubItems[chTyp.Index].Text = FAPositionsTyp.Material.Bezeichnung + " (" + Sprachtools.Translate("KB") + ")";
+					treeListViewItem.SubItems[chTyp.Index].Text = FAPositionsTyp.Material.Bezeichnung + " (" + Sprachtools.Translate("KB") + ")";
 				}
 				else
 				{
-					((ListViewItem)treeListViewItem).SubItems[chTyp.Index].Text = FAPositionsTyp.Material.Bezeichnung;
+					treeListViewItem.SubItems[chTyp.Index].Text = FAPositionsTyp.Material.Bezeichnung;
 				}
 				// The parameterless call only tests for a variable quantity; the shown value is
 				// the one computed for this position and parent quantity.
 				if (material.GetMengeVar() != null)
 				{
-					((ListViewItem)treeListViewItem).SubItems[chMengeVar.Index].Text = Format.NKSMinAnzeigeWE(material.GetMengeVar(position, OberMenge.Wert));
+					treeListViewItem.SubItems[chMengeVar.Index].Text = Format.NKSMinAnzeigeWE(material.GetMengeVar(position, OberMenge.Wert));
 				}
 				if (material.MengeFix != null)
 				{
-					((ListViewItem)treeListViewItem).SubItems[chMengeFix.Index].Text = Format.NKSMinAnzeigeWE(material.MengeFix);
+					treeListViewItem.SubItems[chMengeFix.Index].Text = Format.NKSMinAnzeigeWE(material.MengeFix);
 				}
-				((ListViewItem)treeListViewItem).SubItems[chMengeKumuliert.Index].Text = "-";
-				((ListViewItem)treeListViewItem).ImageIndex = 1;
+				treeListViewItem.SubItems[chMengeKumuliert.Index].Text = "-";
+				treeListViewItem.ImageIndex = 1;
 				TLviParent.Items.Add(treeListViewItem);
 			}
 			foreach (PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung.BaugruppenPosition baugruppe in position.BaugruppenCollection)
 			{
-				TreeListViewItem treeListViewItem = new TreeListViewItem(new string[((ListView)tlvAnsicht).Columns.Count], false);
-				((ListViewItem)treeListViewItem).Tag = null;
-				((ListViewItem)treeListViewItem).SubItems[chAusschuss.Index].Text = "";
+				TreeListViewItem treeListViewItem = new TreeListViewItem(new string[tlvAnsicht.Columns.Count], false);
+				treeListViewItem.Tag = null;
+				treeListViewItem.SubItems[chAusschuss.Index].Text = "";
 				if (ausschussQuote > 0m)
 				{
-					((ListViewItem)treeListViewItem).SubItems[chAusschuss.Index].Text = Format.NKSMinAnzeige(ausschussQuote) + " %";
+					treeListViewItem.SubItems[chAusschuss.Index].Text = Format.NKSMinAnzeige(ausschussQuote) + " %";
 				}
 				if (wertEinheit != null && wertEinheit.Wert > 0m)
 				{
-					if (((ListViewItem)treeListViewItem).SubItems[chAusschuss.Index].Text.Length > 0)
+					if (treeListViewItem.SubItems[chAusschuss.Index].Text.Length > 0)
 					{
-						((ListViewItem)treeListViewItem).SubItems[chAusschuss.Index].Text += Sprachtools.Translate(" und ").ToString();
+						treeListViewItem.SubItems[chAusschuss.Index].Text += Sprachtools.Translate(" und ").ToString();
 					}
-					((ListViewItem)treeListViewItem).SubItems[chAusschuss.Index].Text = ((ListViewItem)treeListViewItem).SubItems[chAusschuss.Index].Text + wertEinheit.ToString() + Sprachtools.Translate(" fix").ToString();
+					treeListViewItem.SubItems[chAusschuss.Index].Text = treeListViewItem.SubItems[chAusschuss.Index].Text + wertEinheit.ToString() + Sprachtools.Translate(" fix").ToString();
 				}
 				string beschreibungBaugruppe = "";
 				string artikelnummer2Baugruppe = "";
@@ -301,27 +301,27 @@ public partial class MengenAuswertControl : ZephirUserControl, IProtectableContr
 				try
 				{
 					artikelnummer2Baugruppe = baugruppe.Artikel.Artikelnummer2;
-					((ListViewItem)treeListViewItem).SubItems[chZeichnNr.Index].Text = baugruppe.Technologie.BasisArtikel.Zeichnungsnummer;
+					treeListViewItem.SubItems[chZeichnNr.Index].Text = baugruppe.Technologie.BasisArtikel.Zeichnungsnummer;
 					beschreibungBaugruppe = baugruppe.Technologie.BasisArtikel.DefaultVariante.Beschreibung;
 				}
 				catch
 				{
 				}
-				((ListViewItem)treeListViewItem).SubItems[chBezeichnung2.Index].Text = beschreibungBaugruppe;
-				((ListViewItem)treeListViewItem).SubItems[chBezeichnung.Index].Text = baugruppe.Bezeichnung;
-				((ListViewItem)treeListViewItem).SubItems[chNummer.Index].Text = baugruppe.Nummer;
-				((ListViewItem)treeListViewItem).SubItems[chNummer2.Index].Text = artikelnummer2Baugruppe;
-				((ListViewItem)treeListViewItem).SubItems[chTyp.Index].Text = FAPositionsTyp.Technologie.Bezeichnung;
+				treeListViewItem.SubItems[chBezeichnung2.Index].Text = beschreibungBaugruppe;
+				treeListViewItem.SubItems[chBezeichnung.Index].Text = baugruppe.Bezeichnung;
+				treeListViewItem.SubItems[chNummer.Index].Text = baugruppe.Nummer;
+				treeListViewItem.SubItems[chNummer2.Index].Text = artikelnummer2Baugruppe;
+				treeListViewItem.SubItems[chTyp.Index].Text = FAPositionsTyp.Technologie.Bezeichnung;
 				if (baugruppe.GetMengeVar() != null)
 				{
-					((ListViewItem)treeListViewItem).SubItems[chMengeVar.Index].Text = Format.NKSMinAnzeigeWE(baugruppe.GetMengeVar(position, OberMenge.Wert));
+					treeListViewItem.SubItems[chMengeVar.Index].Text = Format.NKSMinAnzeigeWE(baugruppe.GetMengeVar(position, OberMenge.Wert));
 				}
 				if (baugruppe.MengeFix != null)
 				{
-					((ListViewItem)treeListViewItem).SubItems[chMengeFix.Index].Text = Format.NKSMinAnzeigeWE(baugruppe.MengeFix);
+					treeListViewItem.SubItems[chMengeFix.Index].Text = Format.NKSMinAnzeigeWE(baugruppe.MengeFix);
 				}
-				((ListViewItem)treeListViewItem).SubItems[chMengeKumuliert.Index].Text = "-";
-				((ListViewItem)treeListViewItem).ImageIndex = 0;
+				treeListViewItem.SubItems[chMengeKumuliert.Index].Text = "-";
+				treeListViewItem.ImageIndex = 0;
 				TLviParent.Items.Add(treeListViewItem);
 				// The cumulated quantity is computed only after the row is added and is passed on
 				// as the base quantity for the sub-assembly's own technology, so nested rows scale

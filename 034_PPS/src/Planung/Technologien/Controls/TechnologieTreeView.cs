@@ -70,7 +70,7 @@ namespace PPS.Planung.Technologien.Controls
 		private ColumnHeader chBezeichnung2;
 		private ColumnHeader chVersion;
 		private ColumnHeader chWerkbereich;
-		private readonly System.Drawing.Font optionalFont = new System.Drawing.Font("Arial", (float)8, System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Italic);
+		private readonly System.Drawing.Font optionalFont = new System.Drawing.Font("Arial", 8, System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Italic);
 
         #region Events
 
@@ -524,7 +524,7 @@ namespace PPS.Planung.Technologien.Controls
 		private void OnExpandAll3(object sender, EventArgs e)
 		{
 			if (this.SelectedItems.Count == 0) return;
-			TreeListViewItem tlvi = (TreeListViewItem)this.SelectedItems[0];
+			TreeListViewItem tlvi = this.SelectedItems[0];
 
 			this.Visible = false;
 			for (int i = 0; i < this.Items.Count; i++)
@@ -542,7 +542,7 @@ namespace PPS.Planung.Technologien.Controls
 		{
 			if (ItemLöschen != null)
 			{
-				ListViewEditEventArgs args = new ListViewEditEventArgs((ListViewItem)this.SelectedItems[0]);
+				ListViewEditEventArgs args = new ListViewEditEventArgs(this.SelectedItems[0]);
 				ItemLöschen(this, args);
 				this.NeuNummerieren();
 				this.CollapseAll();
@@ -554,7 +554,7 @@ namespace PPS.Planung.Technologien.Controls
 			if (ItemBearbeiten != null)
 			{
 				if (this.SelectedItems.Count == 0) return;
-				ListViewEditEventArgs args = new ListViewEditEventArgs((ListViewItem)this.SelectedItems[0]);
+				ListViewEditEventArgs args = new ListViewEditEventArgs(this.SelectedItems[0]);
 				ItemBearbeiten(this, args);
 			}
 		}
@@ -564,7 +564,7 @@ namespace PPS.Planung.Technologien.Controls
 			if (ItemPosBearbeitenStamm != null)
 			{
 				if (this.SelectedItems.Count == 0) return;
-				ListViewEditEventArgs args = new ListViewEditEventArgs((ListViewItem)this.SelectedItems[0]);
+				ListViewEditEventArgs args = new ListViewEditEventArgs(this.SelectedItems[0]);
 				// Stammtechnologie bearbeiten aufrufen
 				ItemPosBearbeitenStamm(this, args);
 			}
@@ -575,7 +575,7 @@ namespace PPS.Planung.Technologien.Controls
 			if (ItemPosBaugruppeSynchronisieren != null)
 			{
 				if (this.SelectedItems.Count == 0) return;
-				ListViewEditEventArgs args = new ListViewEditEventArgs((ListViewItem)this.SelectedItems[0]);
+				ListViewEditEventArgs args = new ListViewEditEventArgs(this.SelectedItems[0]);
 				// Baugruppe mit Stammtechnologie synchronisieren aufrufen
 				ItemPosBaugruppeSynchronisieren(this, args);
 			}
@@ -586,7 +586,7 @@ namespace PPS.Planung.Technologien.Controls
 			if (ItemPosBearbeiten != null)
 			{
 				if (this.SelectedItems.Count == 0) return;
-				ListViewEditEventArgs args = new ListViewEditEventArgs((ListViewItem)this.SelectedItems[0]);
+				ListViewEditEventArgs args = new ListViewEditEventArgs(this.SelectedItems[0]);
 				ItemPosBearbeiten(this, args);
 			}
 		}
@@ -596,7 +596,7 @@ namespace PPS.Planung.Technologien.Controls
 			if (ItemPosKopieren != null)
 			{
 				if (this.SelectedItems.Count == 0) return;
-				ListViewEditEventArgs args = new ListViewEditEventArgs((ListViewItem)this.SelectedItems[0]);
+				ListViewEditEventArgs args = new ListViewEditEventArgs(this.SelectedItems[0]);
 				ItemPosKopieren(this, args);
 			}
 		}
@@ -1870,7 +1870,7 @@ namespace PPS.Planung.Technologien.Controls
 		{
 			TechnologieTreeListViewItem tlvi = new TechnologieTreeListViewItem(new String[this.Columns.Count]);
 			tlvi.AktuelleTechPosition = techPos;
-			tlvi.SubItems[this.chTyp.Index].Text = ((object)FAPositionsTyp.Fremdleistung).ToString() + (techPos.Arbeitsgang.IsLohnbearbeitung ? Sprachtools.Translate(" mit Beistellungen") : "");
+			tlvi.SubItems[this.chTyp.Index].Text = FAPositionsTyp.Fremdleistung.ToString() + (techPos.Arbeitsgang.IsLohnbearbeitung ? Sprachtools.Translate(" mit Beistellungen") : "");
             tlvi.SubItems[this.chNummer.Index].Text = techPos.FLTechPos.ArtikelNummer;
             tlvi.SubItems[this.chBezeichnung.Index].Text = techPos.FLTechPos.ArtikelBezeichnung;
 			tlvi.SubItems[this.chBezeichnung2.Index].Text = techPos.FLTechPos.ArtikelBezeichnung2;

@@ -671,8 +671,8 @@ Wollen Sie die Kalkulation ohne die Baugruppe durchführen?",
                     // Price entries whose supplier has an order block, or that are themselves
                     // blocked for calculation, are left out before the count decides whether a
                     // dialog is shown.
-                    if (!((Rabatt)RC.Rabatte[i]).Lieferant.Auftragssperre &&
-                        !((Rabatt)RC.Rabatte[i]).KalkulationSperre) {
+                    if (!RC.Rabatte[i].Lieferant.Auftragssperre &&
+                        !RC.Rabatte[i].KalkulationSperre) {
                         FLR.Add(RC.Rabatte[i]);
                     }
                 }

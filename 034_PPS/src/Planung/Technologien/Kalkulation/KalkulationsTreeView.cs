@@ -160,7 +160,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 					//Material zählen, wenn vorhanden
 					for(int i = 0;i < ag.MaterialCollectionProAG.Count;i++)
 					{
-						agKosten += ((PPS.Planung.Technologien.Kalkulation2.Collections.MaterialDaten)ag.MaterialCollectionProAG[i]).DecBetrag;
+						agKosten += ag.MaterialCollectionProAG[i].DecBetrag;
 					}
 				}
 
@@ -236,7 +236,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 						//Alle Fertigungsdaten anhängen
 						for(int f = 0;f < ag.FertigungsCollectionProAG.Count;f++)
 						{
-							PPS.Planung.Technologien.Kalkulation2.Collections.FertigungsDaten fertigungsDaten = (PPS.Planung.Technologien.Kalkulation2.Collections.FertigungsDaten)ag.FertigungsCollectionProAG[f];
+							PPS.Planung.Technologien.Kalkulation2.Collections.FertigungsDaten fertigungsDaten = ag.FertigungsCollectionProAG[f];
 							// Direct wages per work step are the sum of Lohn.Wert over employees
 							// and wage pools. Example: 150.00 + 90.00 gives 240.00 on the step
 							// row.
@@ -253,7 +253,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 						//Alle Lohnpooldaten anhängen
 						for(int f = 0;f < ag.LohnPoolCollectionProAG.Count;f++)
 						{
-							PPS.Planung.Technologien.Kalkulation2.Collections.LohnPoolDaten lohnpoolDaten = (PPS.Planung.Technologien.Kalkulation2.Collections.LohnPoolDaten)ag.LohnPoolCollectionProAG[f];
+							PPS.Planung.Technologien.Kalkulation2.Collections.LohnPoolDaten lohnpoolDaten = ag.LohnPoolCollectionProAG[f];
 							agKostenFer += lohnpoolDaten.Lohn.Wert;
 
 							WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem fertigungsposNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
@@ -540,7 +540,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 					// an overhead of 0.00.
 					for(int j = 0;j < ag.MaterialCollectionProAG.Count;j++)
 					{
-						PPS.Planung.Technologien.Kalkulation2.Collections.MaterialDaten material = (PPS.Planung.Technologien.Kalkulation2.Collections.MaterialDaten)ag.MaterialCollectionProAG[j];
+						PPS.Planung.Technologien.Kalkulation2.Collections.MaterialDaten material = ag.MaterialCollectionProAG[j];
 							
 						WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem matNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);//Knoten anlegen
 						matNode.Items.Sortable = false;
@@ -588,7 +588,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 					decimal fertigungsKostenAG = 0;
 					for(int f = 0;f < ag.FertigungsCollectionProAG.Count;f++)
 					{
-						PPS.Planung.Technologien.Kalkulation2.Collections.FertigungsDaten fertigungsDaten = (PPS.Planung.Technologien.Kalkulation2.Collections.FertigungsDaten)ag.FertigungsCollectionProAG[f];
+						PPS.Planung.Technologien.Kalkulation2.Collections.FertigungsDaten fertigungsDaten = ag.FertigungsCollectionProAG[f];
 						WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem fertigungsposNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 						fertigungsposNode.Items.Sortable = false;
 						fertigungsposNode.SubItems[chKalkulationsposition.Index].Text = fertigungsDaten.StrMitarbeiterName;
@@ -600,7 +600,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 					//Zuschläge nach Arbeitsgang ermitteln
 					for(int f = 0;f < ag.LohnPoolCollectionProAG.Count;f++)
 					{
-						PPS.Planung.Technologien.Kalkulation2.Collections.LohnPoolDaten lohnpoolDaten = (PPS.Planung.Technologien.Kalkulation2.Collections.LohnPoolDaten)ag.LohnPoolCollectionProAG[f];
+						PPS.Planung.Technologien.Kalkulation2.Collections.LohnPoolDaten lohnpoolDaten = ag.LohnPoolCollectionProAG[f];
 						WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem fertigungsposNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 						fertigungsposNode.Items.Sortable = false;
 						fertigungsposNode.SubItems[chKalkulationsposition.Index].Text = lohnpoolDaten.StrLohnPoolName;

@@ -106,7 +106,7 @@ namespace PPS.Planung.Technologien.Kalkulation
 		/// </summary>
 		private bool KalkulationsMengeSchonVorhanden()
 		{
-			foreach(KalkMengenStaffel kalkStaffel in kalkulation.KalkulationCollection as KalkulationCollection)
+			foreach(KalkMengenStaffel kalkStaffel in kalkulation.KalkulationCollection)
 			{
 				if(kalkStaffel.MengeAb == this.ucMenge.WertEinheit && (staffel == null || kalkStaffel.ID != staffel.ID))
 				{
@@ -124,7 +124,7 @@ namespace PPS.Planung.Technologien.Kalkulation
 		{
 			if(kalkeinstellungen == null || kalkeinstellungen.KalkulationCollection == null)
 				return false;
-			foreach(KalkMengenStaffel kalkStaffel in kalkeinstellungen.KalkulationCollection as KalkulationCollection)
+			foreach(KalkMengenStaffel kalkStaffel in kalkeinstellungen.KalkulationCollection)
 			{
 				if(kalkStaffel.MengeAb == this.ucMenge.WertEinheit && (spezifischeStaffel == null || kalkStaffel.ID != spezifischeStaffel.ID))
 				{

@@ -442,7 +442,7 @@ namespace PPS.Planung.Technologien.PositionenUndCollections
                 table.Update(true);
 
                 //History
-                string bezMenge = ((EnumWrapper)FAPositionsTyp.Arbeitsgang).Bezeichnung;
+                string bezMenge = FAPositionsTyp.Arbeitsgang.Bezeichnung;
 
                 if (tPos.Arbeitsgang != null)
                 {

@@ -88,7 +88,7 @@ public class TechVerantwortungsBereichAddDialog : ZephirDialog
 		{
 			// An existing area without status is shown as not done, so the combo always has a
 			// selection.
-			if (verantwortBereich.Status == (EnumWrapper)null)
+			if (verantwortBereich.Status == null)
 			{
 				cobStatus.SelectedItem = StatusVerantwortungsBereich.Unfertig;
 			}

@@ -223,9 +223,9 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
 			// A date before the next full hour is shown in red. This only marks it and does not
 			// prevent it.
 			if ((zdtVorwärts.ZephirValue != null) && (DateTime.Compare(zdtVorwärts.ZephirValue.Date, now) < 0))
-				(zdtVorwärts as Control).ForeColor = Color.Red;
+				zdtVorwärts.ForeColor = Color.Red;
 			else
-				(zdtVorwärts as Control).ForeColor = Color.Black;
+				zdtVorwärts.ForeColor = Color.Black;
 		}
 
 		private void zdtRückwärts_ContentChanged(object sender, EventArgs e)
@@ -234,9 +234,9 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
 			now = now.Date.AddHours(now.Hour);
 
 			if ((zdtRückwärts.ZephirValue != null) && (DateTime.Compare(zdtRückwärts.ZephirValue.Date, now) < 0))
-				(zdtRückwärts as Control).ForeColor = Color.Red;
+				zdtRückwärts.ForeColor = Color.Red;
 			else
-				(zdtRückwärts as Control).ForeColor = Color.Black;
+				zdtRückwärts.ForeColor = Color.Black;
 		}
 
 		#region Code von Component Designer generiert

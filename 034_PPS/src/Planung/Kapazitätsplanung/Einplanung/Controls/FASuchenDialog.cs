@@ -130,9 +130,9 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
             // tab.
             this.suchstatus = new int[4];
             this.suchstatus[0] = 256;
-            this.suchstatus[1] = (int)FertigungsauftragStatus.Disponiert.ID;
-            this.suchstatus[2] = (int)FertigungsauftragStatus.Eingesteuert.ID;
-            this.suchstatus[3] = (int)FertigungsauftragStatus.Terminiert.ID;
+            this.suchstatus[1] = FertigungsauftragStatus.Disponiert.ID;
+            this.suchstatus[2] = FertigungsauftragStatus.Eingesteuert.ID;
+            this.suchstatus[3] = FertigungsauftragStatus.Terminiert.ID;
             this.ucFA.SuchStatus = this.suchstatus;
 
             this.sucheAktiv = true;

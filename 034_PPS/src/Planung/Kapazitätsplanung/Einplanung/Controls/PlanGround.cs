@@ -1117,7 +1117,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
                 // on screen, is hit first.
                 for (int i = balkenObjekte.Count - 1; i >= 0; i--)
                 {
-                    selectedObject = (BalkenObjekt) balkenObjekte[i];
+                    selectedObject = balkenObjekte[i];
 
                     if (selectedObject.HitTest(new Point(e.X + offsetX, e.Y + offsetY)))
                     {
@@ -1156,7 +1156,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
                 // more than once.
                 for (int i = balkenObjekte.Count - 1; i >= 0; i--)
                 {
-                    selectedObject = (BalkenObjekt) balkenObjekte[i];
+                    selectedObject = balkenObjekte[i];
                     if (selectedObject.HitTest(new Point(e.X + offsetX, e.Y + offsetY)))
                     {
                         toolTip.SetToolTip(this.panelDraw, "");
@@ -1667,7 +1667,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
             {
                 for (int i = balkenObjekte.Count - 1; i >= 0; i--)
                 {
-                    BalkenObjekt balObj = (BalkenObjekt) balkenObjekte[i];
+                    BalkenObjekt balObj = balkenObjekte[i];
 
                     if (pos == balObj.YRessourcenObjekt &&
                         balObj.HitTest(mausposition2))
@@ -1851,7 +1851,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
             // stacked bars is drawn on top.
             for (int i = balkenObjekte.Count - 1; i >= 0; i--)
             {
-                BalkenObjekt selectObjekt = (BalkenObjekt) balkenObjekte[i];
+                BalkenObjekt selectObjekt = balkenObjekte[i];
 
                 if (selectObjekt.HitTest(p))
                 {

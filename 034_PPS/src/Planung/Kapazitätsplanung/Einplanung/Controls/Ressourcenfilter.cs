@@ -46,7 +46,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
         public Ressourcenfilter(System.Collections.ArrayList res)
         {
             InitializeComponent();
-            WindowsControlLibrary.Globalization.Sprachtools.ControlÜbersetzen((System.Windows.Forms.Control)this);
+            WindowsControlLibrary.Globalization.Sprachtools.ControlÜbersetzen(this);
 
             cbAK.Checked = false;
             cbMa.Checked = false;

@@ -185,7 +185,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Datenklassen
             foreach (var t in kra.TmpArrayList)
             {
 
-                PPS.Ressourcen.Kapazitätsübersicht.Kapazitätswerte kap = (PPS.Ressourcen.Kapazitätsübersicht.Kapazitätswerte)t;
+                PPS.Ressourcen.Kapazitätsübersicht.Kapazitätswerte kap = t;
 
                 sollZeitSek += kap.TagesKapa;
             }
@@ -205,34 +205,34 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Datenklassen
             }
             // Run and setup minutes are reported together as one plan time; the split is kept only
             // in the cost calculation.
-            planZeitNetto = new WertEinheit((decimal)(planZeitNettoSek + planZeitNettoSekIntern), minute);
-            planZeitBrutto = new WertEinheit((decimal)(planZeitBruttoSek + planZeitBruttoSekIntern), minute);
+            planZeitNetto = new WertEinheit(planZeitNettoSek + planZeitNettoSekIntern, minute);
+            planZeitBrutto = new WertEinheit(planZeitBruttoSek + planZeitBruttoSekIntern, minute);
 
 
             planZeitNettoAngebot = new WertEinheit(planZeitNettoSekAngebot, minute);
             planZeitBruttoAngebot =  new WertEinheit(planZeitBruttoSekAngebot, minute);
 
-            istZeitNetto = new WertEinheit((decimal)istZeitBruttoSek + (decimal)istZeitNettoSek, minute);
-            istZeitBrutto = new WertEinheit((decimal)istZeitBruttoSek + (decimal)istZeitNettoSek, minute);
+            istZeitNetto = new WertEinheit(istZeitBruttoSek + (decimal)istZeitNettoSek, minute);
+            istZeitBrutto = new WertEinheit(istZeitBruttoSek + (decimal)istZeitNettoSek, minute);
 
-            sollZeit =  new WertEinheit((decimal)sollZeitSek, minute);
+            sollZeit =  new WertEinheit(sollZeitSek, minute);
 
 
             // Cost rates are applied per minute of net time, because the counters hold minutes
             // despite their "Sek" names. With a rate of 2 and 90 planned run minutes, plankosten
             // is 180.
-            plankosten = (ressource.IsHumanRessource ? ressource.Kostenobjekt.KostenTPLohn : ressource.Kostenobjekt.KostenTPMasch) * (decimal)planZeitNettoSek;
+            plankosten = (ressource.IsHumanRessource ? ressource.Kostenobjekt.KostenTPLohn : ressource.Kostenobjekt.KostenTPMasch) * planZeitNettoSek;
             // Setup minutes are priced with KostenTS, while run minutes use the labour or machine
             // rate depending on IsHumanRessource.
-            plankostenMaschine = ressource.Kostenobjekt.KostenTS * (decimal)planZeitNettoSekIntern;
+            plankostenMaschine = ressource.Kostenobjekt.KostenTS * planZeitNettoSekIntern;
 
             sollkosten = plankosten + plankostenMaschine;
 
 
             // Actual costs follow the same split as plan costs: run minutes at the labour or
             // machine rate, setup minutes at KostenTS.
-            istkosten = (ressource.IsHumanRessource ? ressource.Kostenobjekt.KostenTPLohn : ressource.Kostenobjekt.KostenTPMasch) * (decimal)istZeitBruttoSek;
-            decimal istkostenMaschine = ressource.Kostenobjekt.KostenTS * (decimal)istZeitNettoSek;
+            istkosten = (ressource.IsHumanRessource ? ressource.Kostenobjekt.KostenTPLohn : ressource.Kostenobjekt.KostenTPMasch) * istZeitBruttoSek;
+            decimal istkostenMaschine = ressource.Kostenobjekt.KostenTS * istZeitNettoSek;
 
             istKosten = istkosten + istkostenMaschine;
 

@@ -207,7 +207,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Datenklassen
             if (techPos.CanEigenleistung && techPos.Arbeitsgang.Eigenleistung.Zeitobjekt.TS != null && techPos.Arbeitsgang.Eigenleistung.Zeitobjekt.TS.Wert != decimal.Zero)
             {
                 int rüstzeit = (int)techPos.Arbeitsgang.Eigenleistung.Zeitobjekt.TS.Convert(EinheitenTabelle.GetEinheitByID(12)).Wert;
-                ArrayList ressourcen = Feineinplaner.GetRessourcen((TechPosBelegungZuordnung)null, techPos, start, rüstzeit, Planungstyp.vorwärts, Bearbeitungstyp.Rüst);
+                ArrayList ressourcen = Feineinplaner.GetRessourcen(null, techPos, start, rüstzeit, Planungstyp.vorwärts, Bearbeitungstyp.Rüst);
                 if (ressourcen.Count > 0)
                 {
                     builder = new SchichtKapazitätBuilder(ressourcen);
@@ -243,7 +243,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Datenklassen
                 // Production time is the per-unit time times the quantity truncated to int, the
                 // product then truncated to whole minutes, e.g. 3 min × 40 units = 120 minutes.
                 int durchlaufzeit = (int)(techPos.Arbeitsgang.Eigenleistung.Zeitobjekt.TPMax.Convert(EinheitenTabelle.GetEinheitByID(12)).Wert * (int)Feineinplaner.MengeBestimmen(techPos.PosID, job.auftrag));
-                ArrayList ressourcen = Feineinplaner.GetRessourcen((TechPosBelegungZuordnung)null, techPos, start, durchlaufzeit, Planungstyp.vorwärts, Bearbeitungstyp.Durchlauf);
+                ArrayList ressourcen = Feineinplaner.GetRessourcen(null, techPos, start, durchlaufzeit, Planungstyp.vorwärts, Bearbeitungstyp.Durchlauf);
                 if (ressourcen.Count > 0)
                 {
                     builder = new SchichtKapazitätBuilder(ressourcen);

@@ -116,7 +116,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Datenklassen
             }
             else
             {
-                resHeaders = (List<int>)ht[fz.Ressourcenbelegung.FapAgID];
+                resHeaders = ht[fz.Ressourcenbelegung.FapAgID];
             }
 
             if (!resHeaders.Contains(fz.RessourcenheaderID))

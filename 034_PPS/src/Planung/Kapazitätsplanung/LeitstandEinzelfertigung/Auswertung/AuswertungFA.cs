@@ -11,7 +11,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Auswertung
 
         public string FAnummer => lwfa != null ? lwfa.VolleNummer : "";
 
-        public string FAstatus => lwfa != null ? ((WindowsControlLibrary.Base.EnumWrapper)lwfa.Status).Bezeichnung_Translate : "";
+        public string FAstatus => lwfa != null ? lwfa.Status.Bezeichnung_Translate : "";
 
         public string FAzn => lwfa != null ? lwfa.Zeichnungsnummer : "";
 

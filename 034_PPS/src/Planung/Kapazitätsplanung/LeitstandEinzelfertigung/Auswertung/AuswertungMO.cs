@@ -110,7 +110,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Auswertung
                 BeginnIstUTC = ze.StartZeitUTC;
             if (EndeIstUTC < ze.EndeZeitUTC)
                 EndeIstUTC = ze.EndeZeitUTC;
-            istBruttoSekunden += (decimal)ze.SekundenVonBis(beginnMonatUTC, endeMonatUTC, true);
+            istBruttoSekunden += ze.SekundenVonBis(beginnMonatUTC, endeMonatUTC, true);
             // The month counts as running as soon as any one of its time records is running.
             ZeiterfassungLäuft |= ze.Läuft;
         }
@@ -133,7 +133,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Auswertung
                 foreach (LEFnettoIstZeit iz in lefMaschinenMonat.NettoIstZeitListe)
                     if (iz.FapAgID == AuswertungAG.FapAGid && iz.Bearbeitungstyp == AuswertungAG.BearbTyp)
                     {
-                        IstNettoSekunden = (decimal)iz.IstNettoZeitSekunden;
+                        IstNettoSekunden = iz.IstNettoZeitSekunden;
                         gefunden = true;
                         break;
                     }

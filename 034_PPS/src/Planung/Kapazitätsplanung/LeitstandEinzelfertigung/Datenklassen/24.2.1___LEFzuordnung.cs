@@ -167,7 +167,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
                                     // The tax divisor is applied only when ebruttonetto is present
                                     // and equals 0. A missing tax rate counts as 0 %, which gives
                                     // a divisor of 1.
-                                    if (!dr.IsDBNull("ebruttonetto") && dr.GetInt16("ebruttonetto") == (short)0)
+                                    if (!dr.IsDBNull("ebruttonetto") && dr.GetInt16("ebruttonetto") == 0)
                                     {
                                         decimal mwstInc = 1M + 0.01M * dr.GetNullsafeDecimal("fpsteuersatz");
                                         if (mwstInc != 0)

@@ -483,12 +483,12 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
                             if (nettoIstZeitListe[j].Bearbeitungstyp == Bearbeitungstyp.Durchlauf)
                             {
                                 netto_istDurchlauf = true;
-                                minutenIstNettoDurchlauf = (double)nettoIstZeitListe[j].IstNettoZeitSekunden / 60.0;
+                                minutenIstNettoDurchlauf = nettoIstZeitListe[j].IstNettoZeitSekunden / 60.0;
                             }
                             else
                             {
                                 netto_istRüst = true;
-                                minutenIstNettoRüst = (double)nettoIstZeitListe[j].IstNettoZeitSekunden / 60.0;
+                                minutenIstNettoRüst = nettoIstZeitListe[j].IstNettoZeitSekunden / 60.0;
                             }
                             // Each FapAgID is expected to have at most two net entries, one for
                             // Durchlauf and one for the other type.
@@ -497,12 +497,12 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
                                 if (nettoIstZeitListe[j + 1].Bearbeitungstyp == Bearbeitungstyp.Durchlauf)
                                 {
                                     netto_istDurchlauf = true;
-                                    minutenIstNettoDurchlauf = (double)nettoIstZeitListe[j + 1].IstNettoZeitSekunden / 60.0;
+                                    minutenIstNettoDurchlauf = nettoIstZeitListe[j + 1].IstNettoZeitSekunden / 60.0;
                                 }
                                 else
                                 {
                                     netto_istRüst = true;
-                                    minutenIstNettoRüst = (double)nettoIstZeitListe[j + 1].IstNettoZeitSekunden / 60.0;
+                                    minutenIstNettoRüst = nettoIstZeitListe[j + 1].IstNettoZeitSekunden / 60.0;
                                 }
                             }
                         }
@@ -549,11 +549,11 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
 
             // The int and double totals are stored as minutes, so the rates below divide by
             // minutes.
-            this.planMinutenNetto = new WertEinheit((decimal)planMinutenNetto, minute);
-            this.planMinutenNettoRest = new WertEinheit((decimal)planMinutenNettoRest, minute);
-            this.planMinutenBrutto = new WertEinheit((decimal)planMinutenBrutto, minute);
-            this.planMinutenNettoAngebot = new WertEinheit((decimal)planMinutenNettoAngebot, minute);
-            this.planMinutenBruttoAngebot = new WertEinheit((decimal)planMinutenBruttoAngebot, minute);
+            this.planMinutenNetto = new WertEinheit(planMinutenNetto, minute);
+            this.planMinutenNettoRest = new WertEinheit(planMinutenNettoRest, minute);
+            this.planMinutenBrutto = new WertEinheit(planMinutenBrutto, minute);
+            this.planMinutenNettoAngebot = new WertEinheit(planMinutenNettoAngebot, minute);
+            this.planMinutenBruttoAngebot = new WertEinheit(planMinutenBruttoAngebot, minute);
             this.istMinutenNetto = new WertEinheit((decimal)istMinutenNetto, minute);
             this.istMinutenBrutto = new WertEinheit((decimal)istMinutenBrutto, minute);
             BerechneKostenProStunde();

@@ -214,30 +214,30 @@ public class LEFzeitenObjektSortedList : SortedList<DateTime, LEFzeitenObjekt>
 		{
 			if (zeitenObjekt.SollBruttoSekBearb > 0)
 			{
-				zeitenObjekt.VerhältnisBearbSoll = (double)zeitenObjekt.SollNettoSekBearb / (double)zeitenObjekt.SollBruttoSekBearb;
+				zeitenObjekt.VerhältnisBearbSoll = zeitenObjekt.SollNettoSekBearb / (double)zeitenObjekt.SollBruttoSekBearb;
 			}
 			if (zeitenObjekt.SollBruttoSekBearbBisJetzt > 0)
 			{
-				zeitenObjekt.VerhältnisBearbSollBisJetzt = (double)zeitenObjekt.SollNettoSekBearbBisJetzt / (double)zeitenObjekt.SollBruttoSekBearbBisJetzt;
+				zeitenObjekt.VerhältnisBearbSollBisJetzt = zeitenObjekt.SollNettoSekBearbBisJetzt / (double)zeitenObjekt.SollBruttoSekBearbBisJetzt;
 			}
 			if (!zeitenObjekt.FesteIstNettoZeitBearb)
 			{
 				// The net actual time is derived from recorded gross time and the planned
 				// net-to-gross ratio so far; for example 3600 s gross at a ratio of 0.75 gives
 				// 2700 s net.
-				zeitenObjekt.IstNettoSekBearb = (uint)((double)zeitenObjekt.IstBruttoSekBearb * zeitenObjekt.VerhältnisBearbSollBisJetzt);
+				zeitenObjekt.IstNettoSekBearb = (uint)(zeitenObjekt.IstBruttoSekBearb * zeitenObjekt.VerhältnisBearbSollBisJetzt);
 			}
 			if (zeitenObjekt.SollBruttoSekRüst > 0)
 			{
-				zeitenObjekt.VerhältnisRüstSoll = (double)zeitenObjekt.SollNettoSekRüst / (double)zeitenObjekt.SollBruttoSekRüst;
+				zeitenObjekt.VerhältnisRüstSoll = zeitenObjekt.SollNettoSekRüst / (double)zeitenObjekt.SollBruttoSekRüst;
 			}
 			if (zeitenObjekt.SollBruttoSekRüstBisJetzt > 0)
 			{
-				zeitenObjekt.VerhältnisRüstSollBisJetzt = (double)zeitenObjekt.SollNettoSekRüstBisJetzt / (double)zeitenObjekt.SollBruttoSekRüstBisJetzt;
+				zeitenObjekt.VerhältnisRüstSollBisJetzt = zeitenObjekt.SollNettoSekRüstBisJetzt / (double)zeitenObjekt.SollBruttoSekRüstBisJetzt;
 			}
 			if (!zeitenObjekt.FesteIstNettoZeitRüst)
 			{
-				zeitenObjekt.IstNettoSekRüst = (uint)((double)zeitenObjekt.IstBruttoSekRüst * zeitenObjekt.VerhältnisRüstSollBisJetzt);
+				zeitenObjekt.IstNettoSekRüst = (uint)(zeitenObjekt.IstBruttoSekRüst * zeitenObjekt.VerhältnisRüstSollBisJetzt);
 			}
 		}
 	}

@@ -738,7 +738,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
                 // All rates are scaled by the same factor, then clamped to 0–1. Workdays keep at
                 // least 0.01. Example: 400 net at current rates, 300 needed → factor 0.75, so a
                 // workday rate of 0.8 becomes 0.6.
-                double fak = ((double)nettoResMin) / ges;
+                double fak = nettoResMin / ges;
                 tsMaschNettoRatioFeiertag = Math.Max(0.0, Math.Min(1.0, fak * tsMaschNettoRatioFeiertag));
                 tsMaschNettoRatioSonntag = Math.Max(0.0, Math.Min(1.0, fak * tsMaschNettoRatioSonntag));
                 tsMaschNettoRatioSamstag = Math.Max(0.0, Math.Min(1.0, fak * tsMaschNettoRatioSamstag));
@@ -758,7 +758,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
                     }
                     else
                     {
-                        tsMaschNettoRatioWerktag = ((double)nettoResMin) / bWerk;
+                        tsMaschNettoRatioWerktag = nettoResMin / bWerk;
                         nettoResMin = 0;
                     }
                 }
@@ -771,7 +771,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
                     }
                     else
                     {
-                        tsMaschNettoRatioSamstag = ((double)nettoResMin) / bSamstag;
+                        tsMaschNettoRatioSamstag = nettoResMin / bSamstag;
                         nettoResMin = 0;
                     }
                 }
@@ -784,7 +784,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
                     }
                     else
                     {
-                        tsMaschNettoRatioSonntag = ((double)nettoResMin) / bSonntag;
+                        tsMaschNettoRatioSonntag = nettoResMin / bSonntag;
                         nettoResMin = 0;
                     }
                 }
@@ -797,7 +797,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
                     }
                     else
                     {
-                        tsMaschNettoRatioFeiertag = ((double)nettoResMin) / bFeiertag;
+                        tsMaschNettoRatioFeiertag = nettoResMin / bFeiertag;
                         nettoResMin = 0;
                     }
                 }

@@ -172,12 +172,12 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
 			if (mode == LEFdragMode.DRAGEND)
 			{
 				double laenge = (this.FrühestesEndeUTCausNettoMinuten() - startZeitUTC).TotalMinutes;
-				dragDropDaten.LimitX = DrawCoordLeft + (int)Anzeigemodus.MinutenZuPixel(laenge, anzeigeModus);
+				dragDropDaten.LimitX = DrawCoordLeft + Anzeigemodus.MinutenZuPixel(laenge, anzeigeModus);
 			}
 			else if (mode == LEFdragMode.DRAGSTART)
 			{
 				double laenge = (endeZeitUTC - SpätesterStartUTCausNettoMinuten()).TotalMinutes;
-				dragDropDaten.LimitX = DrawCoordRight - (int)Anzeigemodus.MinutenZuPixel(laenge, anzeigeModus);
+				dragDropDaten.LimitX = DrawCoordRight - Anzeigemodus.MinutenZuPixel(laenge, anzeigeModus);
 			}
 			else dragDropDaten.LimitX = 0;
 		}

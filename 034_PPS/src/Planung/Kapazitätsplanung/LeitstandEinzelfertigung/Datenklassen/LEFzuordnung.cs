@@ -259,7 +259,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
                 // DateTime.MaxValue marks "not yet looked up". The target date is read once and
                 // then cached, and a missing date is cached as MinValue.
                 if (faEnde == DateTime.MaxValue && Fertigungsauftrag != null)
-                    faEnde = fertigungsauftrag.WunschFertig == (ZephirDate)null ? DateTime.MinValue : fertigungsauftrag.WunschFertig.Date;
+                    faEnde = fertigungsauftrag.WunschFertig == null ? DateTime.MinValue : fertigungsauftrag.WunschFertig.Date;
 
                 return faEnde;
             }

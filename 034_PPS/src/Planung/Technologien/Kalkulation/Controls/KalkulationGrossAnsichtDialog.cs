@@ -95,7 +95,7 @@ namespace PPS.Planung.Technologien.Kalkulation.Controls
 			}
 
 			// Each list item's Tag holds its KalkMengenStaffel.
-			KalkMengenStaffel kms = (KalkMengenStaffel)(((ListViewItem)(ucKalkStaffelErgebnis.ActiveListView).SelectedItems[0]).Tag);
+			KalkMengenStaffel kms = (KalkMengenStaffel)((ucKalkStaffelErgebnis.ActiveListView).SelectedItems[0].Tag);
 			if(kms != null)
 			{
 				// The detail view is rebuilt only when the tier ID changes. Reselecting the same

@@ -147,7 +147,7 @@ namespace PPS.Planung.Technologien.Kalkulation.Controls
 					// The outsourcing share of the lead time is not split across the quantity;
 					// only the remainder is. Example: total 100, outsourcing share 20, quantity 4
 					// gives (100 - 20) / 4 + 20 = 40 per unit.
-					we1.Wert = (we1.Wert - (decimal)staffel.DurchlaufzeitAnteilFL) / staffel.MengeAb.Wert + (decimal)staffel.DurchlaufzeitAnteilFL;
+					we1.Wert = (we1.Wert - staffel.DurchlaufzeitAnteilFL) / staffel.MengeAb.Wert + staffel.DurchlaufzeitAnteilFL;
 					item.SubItems[this.chStückzeit.Index].Text = WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit.Time2String(we1, PPS.Einrichtung.PPSEinrichtung.GetEinrichtung().MaxZeitEinheit);
 				}
 				else

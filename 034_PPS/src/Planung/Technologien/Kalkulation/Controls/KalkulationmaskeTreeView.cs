@@ -36,7 +36,7 @@ namespace PPS.Planung.Technologien.Kalkulation.Controls
 			set
 			{	
 				kalkulationStatus = value; 
-				this.ImageIndex = (int)(EnumWrapper)value;
+				this.ImageIndex = (int)value;
 			}
 		}
 		#endregion

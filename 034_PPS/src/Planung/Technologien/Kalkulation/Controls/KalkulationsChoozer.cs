@@ -351,7 +351,7 @@ namespace PPS.Planung.Technologien.Kalkulation.Controls
 						htLagerbestand.Add(matPos.VariantenID, lagerMenge);
 					}
 					else
-						lagerMenge = (LagerMenge)htLagerbestand[matPos.VariantenID];
+						lagerMenge = htLagerbestand[matPos.VariantenID];
 					
 					ktlvi.SubItems[this.chMengeLager.Index].Text		= lagerMenge.Bestand.ToString("n" + ZephirEinrichtung.GetEinrichtung().MengenAngabenNKS_PPS.ToString()) + " " + lagerMenge.Einheit;
 					ktlvi.SubItems[this.chMengeKBS.Index].Text			= lagerMenge.KBS.ToString("n" + ZephirEinrichtung.GetEinrichtung().MengenAngabenNKS_PPS.ToString()) + " " + lagerMenge.Einheit;
@@ -440,7 +440,7 @@ namespace PPS.Planung.Technologien.Kalkulation.Controls
 						htLagerbestand.Add(bgPos.VariantenID, lagerMenge);
 					}
 					else
-						lagerMenge = (LagerMenge)htLagerbestand[bgPos.VariantenID];
+						lagerMenge = htLagerbestand[bgPos.VariantenID];
 					
 					ktlvi.SubItems[this.chMengeLager.Index].Text		= lagerMenge.Bestand.ToString("n" + ZephirEinrichtung.GetEinrichtung().MengenAngabenNKS_PPS.ToString()) + " " + lagerMenge.Einheit;
 					ktlvi.SubItems[this.chMengeKBS.Index].Text			= lagerMenge.KBS.ToString("n" + ZephirEinrichtung.GetEinrichtung().MengenAngabenNKS_PPS.ToString()) + " " + lagerMenge.Einheit;

@@ -390,11 +390,11 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
             foreach (Rabatt einkaufsrabatt in rabatte)
 			{
 				vorhandenerLieferant = false;
-                if (einkaufsrabatt.Lieferant != null && !((Geschäftspartner)einkaufsrabatt.Lieferant).Auftragssperre)
+                if (einkaufsrabatt.Lieferant != null && !einkaufsrabatt.Lieferant.Auftragssperre)
 				{
 					foreach (ListViewItem li in this.rlvLieferanten.Items)
 					{
-                        if (((Lieferant)li.Tag).ID == ((Geschäftspartner)einkaufsrabatt.Lieferant).ID)
+                        if (((Lieferant)li.Tag).ID == einkaufsrabatt.Lieferant.ID)
 						{
 							vorhandenerLieferant = true;
 							break;
@@ -406,10 +406,10 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 					if (!vorhandenerLieferant)
 					{						
                         lastEinkaufsLI = new ListViewItem(new string[this.rlvRabatte.Columns.Count]);
-                        lastEinkaufsLI.SubItems[this.chrLieferant.Index].Text = ((Geschäftspartner)einkaufsrabatt.Lieferant).FirmBez1;
+                        lastEinkaufsLI.SubItems[this.chrLieferant.Index].Text = einkaufsrabatt.Lieferant.FirmBez1;
                         lastEinkaufsLI.SubItems[this.chrBemerkung.Index].Text = Sprachtools.Translate("Staffel automatisch wählen");
                         lastEinkaufsLI.SubItems[this.chrMenge.Index].Text = Sprachtools.Translate("automatisch");
-                        lastEinkaufsLI.Tag = new LieferantenZuordnung(((Geschäftspartner)einkaufsrabatt.Lieferant).ID, 0, 0);
+                        lastEinkaufsLI.Tag = new LieferantenZuordnung(einkaufsrabatt.Lieferant.ID, 0, 0);
                         lastEinkaufsLI.ImageIndex = 0;
                         lastEinkaufsLI.BackColor = FenvitoColors.ProtectedBackColor;
                         this.rlvRabatte.Items.Add(lastEinkaufsLI);
@@ -421,7 +421,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
                     string curEinkauf = info.WährungKat.WKZ;
 
                     ListViewItem li2 = new ListViewItem(new string[this.rlvRabatte.Columns.Count]);
-                    li2.SubItems[this.chrLieferant.Index].Text = ((Geschäftspartner)einkaufsrabatt.Lieferant).FirmBez1;
+                    li2.SubItems[this.chrLieferant.Index].Text = einkaufsrabatt.Lieferant.FirmBez1;
                     li2.SubItems[this.chrBezeichnung.Index].Text = info.NummerUndBezeichnung;
                     li2.SubItems[this.chrPreis.Index].Text = einkaufsrabatt.Preisliste[0].ToString(this.curnks) + " " + curEinkauf;
                     // Converts the first tier price to the mandant currency per planning unit.
@@ -444,10 +444,10 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
                         li2.BackColor = Color.Yellow;
                         // Flagged tiers keep no type and threshold, so choosing one carries only
                         // supplier and tier IDs.
-                        li2.Tag = new LieferantenZuordnung(((Geschäftspartner)einkaufsrabatt.Lieferant).ID, 0, einkaufsrabatt.ID);
+                        li2.Tag = new LieferantenZuordnung(einkaufsrabatt.Lieferant.ID, 0, einkaufsrabatt.ID);
                     }
                     else
-                        li2.Tag = new LieferantenZuordnung(((Geschäftspartner)einkaufsrabatt.Lieferant).ID, 0, einkaufsrabatt.ID, einkaufsrabatt.RabattTypMengeAb, einkaufsrabatt.Menge);
+                        li2.Tag = new LieferantenZuordnung(einkaufsrabatt.Lieferant.ID, 0, einkaufsrabatt.ID, einkaufsrabatt.RabattTypMengeAb, einkaufsrabatt.Menge);
                     // Year 1 stands for an unset date; only real dates are shown and checked. A
                     // validity window that has not started or has already ended turns the row red,
                     // which overrides the yellow quantity flag.
@@ -473,7 +473,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
                         li.Tag = einkaufsrabatt.Lieferant;
                         // Only the first matching supplier row gets the default mark, so at most
                         // one row in each list is marked by default.
-                        if (((Geschäftspartner)einkaufsrabatt.Lieferant).ID == this.defaultLieferant && !defaultZugewiesen)
+                        if (einkaufsrabatt.Lieferant.ID == this.defaultLieferant && !defaultZugewiesen)
                         {
                             li.ImageIndex = 1;
                             // lastEinkaufsLI here is always the automatic row created earlier in

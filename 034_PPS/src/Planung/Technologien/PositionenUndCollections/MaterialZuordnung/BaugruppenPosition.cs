@@ -529,7 +529,7 @@ namespace PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung
 				}
 			}
 
-			return (ArrayList)result.SortUsingPigeonhole();
+			return result.SortUsingPigeonhole();
 		}		
 
 		/// <summary>
@@ -633,7 +633,7 @@ namespace PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung
 					temp[y] = (int)itemsToSave[y];
 				}
 
-                return (ArrayList)new ArrayList(temp).SortUsingPigeonhole();
+                return new ArrayList(temp).SortUsingPigeonhole();
 			}
 			//Nur Stammtechnologien können von Baugruppenpositionen konfiguriert werden:
 			string sql2 = "SELECT TechnologieID FROM Technologie WHERE TechnologieID in (" + itemsToSave[0];
@@ -658,7 +658,7 @@ namespace PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung
 				temp2[y] = (int)itemsToSave[y];
 			}
 
-            return (ArrayList)new ArrayList(temp2).SortUsingPigeonhole();
+            return new ArrayList(temp2).SortUsingPigeonhole();
 		}
 
 		public override void Update()

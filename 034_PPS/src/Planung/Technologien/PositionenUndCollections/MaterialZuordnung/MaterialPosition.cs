@@ -342,7 +342,7 @@ namespace PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung
 			// Optional positions start as OptionalAndSelected (value 1); non-optional ones use
 			// value 0.
 			OptionalSelected = (elm.IsOptional) ? OptionalSelected.OptionalAndNonSelected : 0;
-			MaterialBaugruppenBezug = (MatBgBezug)elm.MaterialBaugruppenBezug;
+			MaterialBaugruppenBezug = elm.MaterialBaugruppenBezug;
 
 			// Null remarks are stored as empty string; UpdateMaterialPosition passes the remark
 			// through unchanged.
@@ -388,7 +388,7 @@ namespace PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung
 			zdr["fpMaterialFaktor"] = elm.MaterialFaktor;
 
 			OptionalSelected = (elm.IsOptional) ? OptionalSelected.OptionalAndNonSelected : 0;
-			MaterialBaugruppenBezug = (MatBgBezug)elm.MaterialBaugruppenBezug;
+			MaterialBaugruppenBezug = elm.MaterialBaugruppenBezug;
 
 			Bemerkung = elm.Bemerkung;
 

@@ -89,13 +89,13 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Controls.ZeichenObj
             // Bookings, breaks and absences are given coordinates after the line count is known,
             // because their initial top and bottom use zeilen.
             foreach (FLSZeitErfassung zeiterfassung in zeiterfassungen)
-                SetInitialDrawLevel(zeiterfassung as IZeichnenObjekt);
+                SetInitialDrawLevel(zeiterfassung);
 
             foreach (FLSUnterbrechungObjekt unterbrechung in unterbrechungen)
-                SetInitialDrawLevel(unterbrechung as IZeichnenObjekt);
+                SetInitialDrawLevel(unterbrechung);
 
             foreach (FLSAbwesenheitObjekt abwesenheit in abwesenheiten)
-                SetInitialDrawLevel(abwesenheit as IZeichnenObjekt);
+                SetInitialDrawLevel(abwesenheit);
         }
 
         #endregion Konstruktor
@@ -719,7 +719,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Controls.ZeichenObj
                     foreach (FLSZeitErfassung zeiterf in zeiterfassungen)
                         if (zeiterf != null)
                         {
-                            FLSZeitErfassung izf = zeiterf as FLSZeitErfassung;
+                            FLSZeitErfassung izf = zeiterf;
                             iNowIst += izf.SekundenVor(nowUTC, true);
 
                             if (izf.Läuft)
@@ -758,7 +758,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Controls.ZeichenObj
                     {
                         // Each absence overwrites the tooltip, so only the last absence in the
                         // list is shown.
-                        ToolTip = ((EnumWrapper)abw.Typ).Bezeichnung +
+                        ToolTip = abw.Typ.Bezeichnung +
                             Sprachtools.Translate(" von: ") + abw.StartZeit.ToString() + Sprachtools.Translate(" bis ") +
                             abw.EndeZeit.ToString();
                     }
