@@ -722,8 +722,8 @@ namespace Terminal.Steuerelemente
 		public ucÜbersicht()
 		{
 			InitializeComponent();
-			ucMaschine.Font = new System.Drawing.Font("Arial", 14.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
-			ucMitarbeiter.Font = new System.Drawing.Font("Arial", 14.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+			ucMaschine.Font = new System.Drawing.Font("Arial", 14.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
+			ucMitarbeiter.Font = new System.Drawing.Font("Arial", 14.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 
 			ucMaschine.TextBoxBezeichnungVisible = false;
 			ucMitarbeiter.TextBoxBezeichnungVisible = false;
@@ -884,7 +884,7 @@ namespace Terminal.Steuerelemente
 				// Looks up an existing time record for this operation, worker and machine; a
 				// machine ID of 0 stands for no machine. Only a found record starts the timer,
 				// because a freshly created one has nothing running yet.
-				int zeitid = Zeiterfassung.GetID( (int)fap.ID, (int)(ucMitarbeiter.Ressource).ID, (DatabaseLibrary.IDatabaseRow)ucMaschine.Ressource == null ? 0 : ucMaschine.Ressource.ID );
+				int zeitid = Zeiterfassung.GetID(fap.ID, (ucMitarbeiter.Ressource).ID, ucMaschine.Ressource == null ? 0 : ucMaschine.Ressource.ID );
 				if(zeitid != 0)
 				{
 					zeit = new Zeiterfassung(zeitid);
@@ -893,7 +893,7 @@ namespace Terminal.Steuerelemente
 				else
 				{
 					zeit = new Zeiterfassung(fap, (int)(ucMitarbeiter.Ressource).ID, 
-						(DatabaseLibrary.IDatabaseRow)ucMaschine.Ressource == null ? 0 : ucMaschine.Ressource.ID );
+						ucMaschine.Ressource == null ? 0 : ucMaschine.Ressource.ID );
 				}
 				cbTA.Checked = zeit.TARunning;
 				cbTSL.Checked = zeit.TSLohnRunning;
