@@ -182,13 +182,13 @@ namespace WaWi.Artikel
 			// A missing measure is written as value 0 and unit 0, so "no measure" and "0 in unit
 			// 0" look the same when read back. The unit column becomes 0 even when only the unit
 			// is missing.
-			dr[ dcfpGewicht ] = ( variante.Gewicht == null ) ? (decimal)0 : variante.Gewicht.Wert;
+			dr[ dcfpGewicht ] = ( variante.Gewicht == null ) ? 0 : variante.Gewicht.Wert;
 			dr[ dcfpGewichtWE ] = ( variante.Gewicht == null || variante.Gewicht.AktEinheit == null ) ? 0 : variante.Gewicht.AktEinheit.ID;
-			dr[ dcfpLaenge ] = ( variante.Länge == null ) ? (decimal)0 : variante.Länge.Wert;
+			dr[ dcfpLaenge ] = ( variante.Länge == null ) ? 0 : variante.Länge.Wert;
 			dr[ dcfpLaengeWE ] = ( variante.Länge == null || variante.Länge.AktEinheit == null ) ? 0 : variante.Länge.AktEinheit.ID;
-			dr[ dcfpBreite ] = ( variante.Breite == null ) ? (decimal)0 : variante.Breite.Wert;
+			dr[ dcfpBreite ] = ( variante.Breite == null ) ? 0 : variante.Breite.Wert;
 			dr[ dcfpBreiteWE ] = ( variante.Breite == null || variante.Breite.AktEinheit == null ) ? 0 : variante.Breite.AktEinheit.ID;
-			dr[ dcfpHoehe ] = ( variante.Höhe == null ) ? (decimal)0 : variante.Höhe.Wert;
+			dr[ dcfpHoehe ] = ( variante.Höhe == null ) ? 0 : variante.Höhe.Wert;
 			dr[ dcfpHoeheWE ] = ( variante.Höhe == null || variante.Höhe.AktEinheit == null ) ? 0 : variante.Höhe.AktEinheit.ID;
 			dr[ dcTechnologieID ] = variante.TechnologieID;
 			dr[ dcbGebinde ] = variante.Gebindeverwaltung ? 1 : 0;

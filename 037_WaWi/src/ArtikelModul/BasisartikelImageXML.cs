@@ -25,7 +25,7 @@ namespace WaWi.Artikel
 		/// <summary>
 		/// Names are upper-cased so that the lookups by name in reader and writer match.
 		/// </summary>
-		public static readonly string TableName           = ((DatabaseLibrary.Dal.Table)Schema.Tables.BasisartikelBilder).TableName.ToUpper();
+		public static readonly string TableName           = Schema.Tables.BasisartikelBilder.TableName.ToUpper();
 		public static readonly string ColName_BasisArtikelID = Schema.Tables.BasisartikelBilder.BasisArtikelID.ColumnName.ToUpper();
 		public static readonly string ColName_bLobbild      = Schema.Tables.BasisartikelBilder.bLobbild.ColumnName.ToUpper();	
 

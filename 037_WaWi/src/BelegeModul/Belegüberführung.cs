@@ -285,7 +285,7 @@ namespace WaWi.Belege.Base
             if (QuellPos is IArtikelPosition && menge != 0)
             {
                 IArtikelPosition quellPos = ((IArtikelPosition)QuellPos);
-                IBeleg quellBeleg = ((IPosition)quellPos).Beleg;
+                IBeleg quellBeleg = quellPos.Beleg;
                 belegTypQuelle = quellBeleg.BelegTyp;
                 belegTypZiel = zielBeleg.BelegTyp;
 
@@ -1030,7 +1030,7 @@ namespace WaWi.Belege.Base
                 }
 
                 string logText;
-                logText = "Es können nicht alle Positionen komplett in " + ((BelegTypenEnum)BelegTypenEnum.GetByID(zielBeleg.BelegTyp)).EinString + " " + ((BelegTypenEnum)BelegTypenEnum.GetByID(zielBeleg.BelegTyp)).Bezeichnung + " übernommen werden. Weitere Informationen siehe Details.\nSoll der Beleg trotzdem erstellt werden?";
+                logText = "Es können nicht alle Positionen komplett in " + BelegTypenEnum.GetByID(zielBeleg.BelegTyp).EinString + " " + BelegTypenEnum.GetByID(zielBeleg.BelegTyp).Bezeichnung + " übernommen werden. Weitere Informationen siehe Details.\nSoll der Beleg trotzdem erstellt werden?";
                 ÜberführungLogDlg überführungsLogDlg = new ÜberführungLogDlg(logText, ZephirEvents.Messages);
 
                 if (überführungsLogDlg.ShowDialog() != DialogResult.OK)
@@ -1214,7 +1214,7 @@ namespace WaWi.Belege.Base
                     if (überführungsTyp == ÜberführungsTyp.Komplettüberführung)
                     {
                         ZephirEvents.BeginCacheEvents();
-                        ZephirEvents.SetKontext(((BelegTypenEnum)BelegTypenEnum.GetByID(zielBeleg.BelegTyp)).Bezeichnung + " #" + zielBeleg.BelegNummer);
+                        ZephirEvents.SetKontext(BelegTypenEnum.GetByID(zielBeleg.BelegTyp).Bezeichnung + " #" + zielBeleg.BelegNummer);
 
                         // The full transfer preselects the maximum quantities before the stock
                         // check, because KomplettlieferungsTest evaluates what
@@ -1433,7 +1433,7 @@ namespace WaWi.Belege.Base
                                         }
                                     }
                                     if (!gefunden)
-                                        ((IBeleg)überführungsBelege[i].HauptBelege[hauptbelegID]).LeaveEditmode(false, überführungsBelege[i]);
+                                        überführungsBelege[i].HauptBelege[hauptbelegID].LeaveEditmode(false, überführungsBelege[i]);
                                 }
 
                                 // Empty intermediates are removed only when the whole transfer

@@ -290,7 +290,7 @@ namespace WaWi.Belege.BaseGUI
 						if (pos.Lieferanschrift == lieferAnschrift)
 						{
 							pos.FälligkeitsDatum = dateLieferfrist.ZephirValue;
-							((IPosition)pos).Save();
+							pos.Save();
 						}
 					}
 

@@ -934,7 +934,7 @@ namespace WaWi.Geschäftspartner.Ansprechpartner
                 this.Briefanrede = idataReaderEx.GetString("ANaBriefAnrede");
                 this.Vorname = (string)((System.Data.IDataRecord)idataReaderEx)["aVName"];
                 this.Nachname = (string)((System.Data.IDataRecord)idataReaderEx)["aName"];
-                this.Geburtstag = ((DatabaseLibrary.IDataRecordEx)idataReaderEx).GetZephirDate("dateGeburtstag");
+                this.Geburtstag = idataReaderEx.GetZephirDate("dateGeburtstag");
                 this.Handy = (string)((System.Data.IDataRecord)idataReaderEx)["aHandy"];
                 this.HandyVorw = (string)((System.Data.IDataRecord)idataReaderEx)["aHandyVorw"];
                 this.Vorw = (string)((System.Data.IDataRecord)idataReaderEx)["aVorw"];
@@ -990,7 +990,7 @@ namespace WaWi.Geschäftspartner.Ansprechpartner
         /// </summary>
         public static bool ConfirmInDB(int id)
         {
-            using (DataReaderEx dbDataReader = Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx("SELECT anspID FROM ansprechpartner WHERE anspID=" + (object)id, new Parameter[0]))
+            using (DataReaderEx dbDataReader = Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx("SELECT anspID FROM ansprechpartner WHERE anspID=" + id, new Parameter[0]))
                 return ((System.Data.IDataReader)dbDataReader).Read();
         }
 

@@ -306,7 +306,7 @@ namespace WaWi.Geschäftspartner
                 if (this.firma != null && this.firma.ID == 1)
                 {
                     e.Cancel = true;
-                    MessageBox.Show(Sprachtools.Translate("Der Standard-{0} darf nicht verwendet werden", ((object)geschäftspartnerTyp).ToString()));
+                    MessageBox.Show(Sprachtools.Translate("Der Standard-{0} darf nicht verwendet werden", geschäftspartnerTyp.ToString()));
                 }
             }
             finally

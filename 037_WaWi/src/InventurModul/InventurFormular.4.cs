@@ -163,7 +163,7 @@ namespace InventurModul
 					dro[dcArtbez] = dr.GetString("aBez");
 					// A missing stock sum counts as zero; fractional stock is truncated toward
 					// zero by the int cast.
-					bestand = (dr.IsDBNull("Bestand")) ? (int)(0) : (int)dr.GetDecimal("Bestand");
+					bestand = (dr.IsDBNull("Bestand")) ? 0 : (int)dr.GetDecimal("Bestand");
 					dro[dcBestand] = bestand.ToString();
 					dro[dcEinheit] = dr.GetString("aVKEinheit");
 					decimal wert = dr.GetDecimal("fpInventurWert");

@@ -202,7 +202,7 @@ namespace InventurModul
 				while(reader.Read())
 				{
 					// Target quantity summed over all grouped rows of the Inventurvariante table.
-					decimal sollwert = (decimal)reader.GetDecimal("sumSollMenge");
+					decimal sollwert = reader.GetDecimal("sumSollMenge");
 					decimal artwert = reader.GetDecimal("sumSollWert");
 
 					DataRow newrow= ztable.NewRow();
@@ -247,7 +247,7 @@ namespace InventurModul
 			param.Add(new FormularModul.FormParam("zähllistennummer",zl.Nummer));
 			// With no counter assigned (ID 0 or below) the editor field stays empty.
 			param.Add(new FormularModul.FormParam("bearbeiter",(( zl.ZählerID > 0 )?new PersonalModul.Personal(zl.ZählerID).VollName:string.Empty)));
-			param.Add(new FormularModul.FormParam("positionen",(int) ztable.Rows.Count));
+			param.Add(new FormularModul.FormParam("positionen", ztable.Rows.Count));
 			// The date falls back to the database server's current time when no count date is set.
 			param.Add(new FormularModul.FormParam("datum",zl.Zähldatum == null ? user.Datenbankverbindung.GetDateTime() : zl.Zähldatum.Date));
 			param.Add(new FormularModul.FormParam("sollwertdruck",Sollwertdruck));
@@ -369,7 +369,7 @@ namespace InventurModul
 			{
 				while(reader.Read())
 				{
-					decimal sollwert = (decimal)reader.GetDecimal("sumSollMenge");
+					decimal sollwert = reader.GetDecimal("sumSollMenge");
 					decimal artwert = reader.GetDecimal("sumSollWert");
 
 					DataRow newrow= ztable.NewRow();
@@ -395,7 +395,7 @@ namespace InventurModul
 			ArrayList param = new ArrayList();
 			param.Add(new FormularModul.FormParam("zähllistennummer",zl.Nummer));
 			param.Add(new FormularModul.FormParam("bearbeiter",( zl.ZählerID > 0 )?new PersonalModul.Personal(zl.ZählerID).VollName:string.Empty));
-			param.Add(new FormularModul.FormParam("positionen",(int) ztable.Rows.Count));
+			param.Add(new FormularModul.FormParam("positionen", ztable.Rows.Count));
 			param.Add(new FormularModul.FormParam("datum",zl.Zähldatum == null ? user.Datenbankverbindung.GetDateTime() : zl.Zähldatum.Date));
 			
 			FormularModul.PreviewForm Vorschau;

@@ -216,7 +216,7 @@ namespace InventurModul
             editiermodus = editable;
             foreach (TabPage _tp in tcFormular.TabPages)
             {
-                SetEditable((Control)_tp, editable);
+                SetEditable(_tp, editable);
             }
             if (editiermodus)
             {

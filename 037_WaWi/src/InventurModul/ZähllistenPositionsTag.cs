@@ -124,7 +124,7 @@ namespace InventurModul
 
         public int VariantenID
         {
-            get { return (int)listIV[0].VariantenID; }
+            get { return listIV[0].VariantenID; }
         }
 
         public int LagerbereichID

@@ -176,7 +176,7 @@ namespace WaWi.Artikel.Lagerverwaltung
 
 			// The settings live in exactly one row, the one with ID 1, matching the ID property; a
 			// missing row is treated as a broken installation.
-			using (IDataReaderEx dr = dbConn.getResultReaderEx("select * from LagerEinrichtung where LagerEinrichtungID=" + (int)1))
+			using (IDataReaderEx dr = dbConn.getResultReaderEx("select * from LagerEinrichtung where LagerEinrichtungID=" + 1))
 			{
 				if((!dr.Read()))
 				{

@@ -2758,7 +2758,7 @@ LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
                     }
                     else
                     {
-                        leo = new LagerEinzelobjekt(Artikel, LagerPlatzZ, Menge, LagerObjekt.EKP, (Geschäftspartner)LagerObjekt.Lieferant);
+                        leo = new LagerEinzelobjekt(Artikel, LagerPlatzZ, Menge, LagerObjekt.EKP, LagerObjekt.Lieferant);
                     }
 
                     if (leo.BeistellKunde == null && Geschäftspartner != null

@@ -673,12 +673,12 @@ using FiBuModul.Base;
 					// The object casts make this a reference comparison against the
 					// GeschäftspartnerTyp instances. Any other type still refreshes the displayed
 					// columns below but writes nothing.
-					if ((object)ansPartner.Firma.Typ == (object)GeschäftspartnerTyp.Kunde)
+					if (ansPartner.Firma.Typ == (object)GeschäftspartnerTyp.Kunde)
 					{
 						Parameter p3 = new Parameter("eTeilnehmerTyp", 1);
 						this.dbConn.UpdateValues("kontakte", "KONTAKTID=" + rd.GetString("KONTAKTID"), p1, p2, p3);
 					}
-					else if ((object)ansPartner.Firma.Typ == (object)GeschäftspartnerTyp.Lieferant)
+					else if (ansPartner.Firma.Typ == (object)GeschäftspartnerTyp.Lieferant)
 					{
 						Parameter p3 = new Parameter("eTeilnehmerTyp", 2);
 						this.dbConn.UpdateValues("kontakte", "KONTAKTID=" + rd.GetString("KONTAKTID"), p1, p2, p3);

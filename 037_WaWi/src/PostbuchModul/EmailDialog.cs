@@ -33,7 +33,7 @@ namespace PostbuchModul
             this.user = user;
 
             // Teilnehmertypen laden
-            cobTeilnehmer.Items.AddRange((object[])TeilnehmerTyp.GetValues());
+            cobTeilnehmer.Items.AddRange(TeilnehmerTyp.GetValues());
 
             // Must run after the AddRange above. Setting SelectedIndex on an empty combo box
             // throws ArgumentOutOfRangeException.
@@ -112,7 +112,7 @@ namespace PostbuchModul
                     FormularModul.EMail.EmailDialogKontaktOption = 1; // Ohne Kontakt
 
                 // The mail always goes to exactly one recipient.
-                Post.SendMail(new System.Collections.Generic.List<IKontaktObjekt>(1) { (IKontaktObjekt)adrObjekt },tbBetreff.Text,"","",null,null);
+                Post.SendMail(new System.Collections.Generic.List<IKontaktObjekt>(1) { adrObjekt },tbBetreff.Text,"","",null,null);
 
               
                 Close();

@@ -166,22 +166,22 @@ namespace WaWi.Stückliste
             // Einzelpreis, Rabatt, Gesamtpreis and Lohnmin. are Float. This list must change
             // together with the columns.
             this.SetColumnTypes(
-                (ZephirColumnTypes)ZephirColumnTypes.Int,
-                (ZephirColumnTypes)ZephirColumnTypes.String,
-                (ZephirColumnTypes)ZephirColumnTypes.String,
-                (ZephirColumnTypes)ZephirColumnTypes.String,
-                (ZephirColumnTypes)ZephirColumnTypes.String,
-                (ZephirColumnTypes)ZephirColumnTypes.String,
-                (ZephirColumnTypes)ZephirColumnTypes.String,
-                (ZephirColumnTypes)ZephirColumnTypes.String,
-                (ZephirColumnTypes)ZephirColumnTypes.String,
-                (ZephirColumnTypes)ZephirColumnTypes.String,
-                (ZephirColumnTypes)ZephirColumnTypes.Float,
-                (ZephirColumnTypes)ZephirColumnTypes.String,
-                (ZephirColumnTypes)ZephirColumnTypes.Float,
-                (ZephirColumnTypes)ZephirColumnTypes.Float,
-                (ZephirColumnTypes)ZephirColumnTypes.Float,
-                (ZephirColumnTypes)ZephirColumnTypes.Float
+                ZephirColumnTypes.Int,
+                ZephirColumnTypes.String,
+                ZephirColumnTypes.String,
+                ZephirColumnTypes.String,
+                ZephirColumnTypes.String,
+                ZephirColumnTypes.String,
+                ZephirColumnTypes.String,
+                ZephirColumnTypes.String,
+                ZephirColumnTypes.String,
+                ZephirColumnTypes.String,
+                ZephirColumnTypes.Float,
+                ZephirColumnTypes.String,
+                ZephirColumnTypes.Float,
+                ZephirColumnTypes.Float,
+                ZephirColumnTypes.Float,
+                ZephirColumnTypes.Float
                 );
 
         }
@@ -277,7 +277,7 @@ namespace WaWi.Stückliste
 									// Sel colour only when this DSZ bit is set; otherwise the
 									// colour is left as set elsewhere.
 									int sel=0x0040000;
-									BitVector32 bv32=new BitVector32(((DatabaseLibrary.DataRecordEx)st1.zdr).GetInt32("DSZ"));
+									BitVector32 bv32=new BitVector32(st1.zdr.GetInt32("DSZ"));
 									if(bv32[sel])
 									{
 										l.BackColor=SL_Color.Sel;

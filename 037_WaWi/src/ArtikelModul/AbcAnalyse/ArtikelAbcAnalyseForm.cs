@@ -152,7 +152,7 @@ namespace ArtikelModul.AbcAnalyse
 		{
 			InitializeComponent();
 			buRefresh.Visible = true;
-			InitZephirBaseClass((SuchPanel)null, tabControl, false);
+			InitZephirBaseClass(null, tabControl, false);
 			InitWaWiBereich(wawiBereich);
 			buÜbernehmen = new ToolBarButton("Einfügen");
 			buÜbernehmen.ToolTipText = Sprachtools.Translate("Übernimmt Kennzahlen in die Geschäftspartner");

@@ -148,7 +148,7 @@ namespace ArtikelModul.Auswertung
 			{
 				// Subtracts one unit of the smallest currency step, so B ends just below A. With
 				// two decimal places and kzahlA 100, this gives 99.99.
-				return kzahlA - (decimal)(1 / Math.Pow(10, (double)WindowsControlLibrary.FenvitoEinrichtung.FenvitoEinrichtung.GetEinrichtung().WährungsangabenNKS));
+				return kzahlA - (decimal)(1 / Math.Pow(10, WindowsControlLibrary.FenvitoEinrichtung.FenvitoEinrichtung.GetEinrichtung().WährungsangabenNKS));
 			}
 		}
 
@@ -163,7 +163,7 @@ namespace ArtikelModul.Auswertung
 			{
 				// Adds one smallest currency unit, so B starts just above C. With two decimal
 				// places and kzahlC 10, this gives 10.01.
-				return kzahlC + (decimal)(1 / Math.Pow(10, (double)WindowsControlLibrary.FenvitoEinrichtung.FenvitoEinrichtung.GetEinrichtung().WährungsangabenNKS));
+				return kzahlC + (decimal)(1 / Math.Pow(10, WindowsControlLibrary.FenvitoEinrichtung.FenvitoEinrichtung.GetEinrichtung().WährungsangabenNKS));
 			}
 		}
 

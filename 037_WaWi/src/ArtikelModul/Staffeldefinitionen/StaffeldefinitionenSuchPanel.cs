@@ -152,7 +152,7 @@ namespace ArtikelModul.Staffeldefinitionen
 			}
 			finally
 			{
-				if (reader != null) ((IDisposable)reader).Dispose();
+				if (reader != null) reader.Dispose();
 			}
 		}
 

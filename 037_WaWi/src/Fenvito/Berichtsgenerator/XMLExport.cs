@@ -163,8 +163,8 @@ namespace Fenvito.Berichtsgenerator
                 // import turns it back into an empty string.
                 string wert2 = conditions.GetString(fct.aWert2.ColumnName);
                 dtConditions.Rows.Add(new object[] { conditions[fct.TableID.ColumnName],  conditions[fct.FieldID.ColumnName], conditions[fct.eConditionType.ColumnName],
-                    conditions[fct.aWert1.ColumnName], conditions[fct.aAnzeigeWert1.ColumnName],  wert2 == "" ? DBNull.Value : (object)conditions[fct.aWert2.ColumnName],
-                    wert2 == "" ? DBNull.Value : (object)conditions[fct.aAnzeigeWert2.ColumnName] });
+                    conditions[fct.aWert1.ColumnName], conditions[fct.aAnzeigeWert1.ColumnName],  wert2 == "" ? DBNull.Value : conditions[fct.aWert2.ColumnName],
+                    wert2 == "" ? DBNull.Value : conditions[fct.aAnzeigeWert2.ColumnName] });
                 conditions.Next();
             }
             try

@@ -242,7 +242,7 @@ namespace GeschäftspartnerModul.AbcAnalyse
 				join kategorien kat on kat.lft>=" + Kategorie.Left + " and kat.rgt<=" + Kategorie.Right + " and kat.root=" + Kategorie.Root + " join KundenKategorienzuordnung agz on agz.KategorienID=kat.KategorienID and k.KundenID=agz.KundenID ";
 
             // A number of 0 is passed as null so BetweenTest treats it as an open bound.
-            query += " where 1=1 " + BetweenTest("k.nummer", (NummerVon == 0 ? null : (object)NummerVon), (NummerBis == 0 ? null : (object)NummerBis));
+            query += " where 1=1 " + BetweenTest("k.nummer", (NummerVon == 0 ? null : NummerVon), (NummerBis == 0 ? null : NummerBis));
             // This inner having drops partners whose invoice count minus credit-note count is
             // zero. The outer having for nurGeänderte then works on the finished newABC.
             query += " having anzahlBelege!=0)as kk";
@@ -373,7 +373,7 @@ namespace GeschäftspartnerModul.AbcAnalyse
 
             // The Pareto table is built over all partners, so the number and category filters are
             // applied here when reading a class.
-            sqlQuery += " where  k.kundenID=kaz.kundenID and newabc='" + abc + "'" + BetweenTest("k.nummer", (NummerVon == 0 ? null : (object)NummerVon), (NummerBis == 0 ? null : (object)NummerBis));
+            sqlQuery += " where  k.kundenID=kaz.kundenID and newabc='" + abc + "'" + BetweenTest("k.nummer", (NummerVon == 0 ? null : NummerVon), (NummerBis == 0 ? null : NummerBis));
 
             if (nurGeänderte)
                 sqlQuery += " and oldABC!=newAbc";
@@ -393,7 +393,7 @@ namespace GeschäftspartnerModul.AbcAnalyse
 				set k.aABC = kaz.newABC 
 				where kaz.kundenID=k.kundenID ";
 
-            sqlQuery += BetweenTest("k.nummer", (NummerVon == 0 ? null : (object)NummerVon), (NummerBis == 0 ? null : (object)NummerBis));
+            sqlQuery += BetweenTest("k.nummer", (NummerVon == 0 ? null : NummerVon), (NummerBis == 0 ? null : NummerBis));
 
             if (Kategorie != null)
                 sqlQuery += " and exists (select 1 from kategorien kat join KundenKategorienzuordnung agz on agz.KategorienID=kat.KategorienID where kat.lft>=" + Kategorie.Left + " and kat.rgt<=" + Kategorie.Right + " and kat.root=" + Kategorie.Root + " and agz.KundenID=k.KundenID) ";

@@ -174,7 +174,7 @@ namespace LagerModul.Konsistenzcheck
 											new Parameter("aBelegnummer",fert_auftragsnummer==null?Format_Belegnummer(zdt):fert_auftragsnummer),
 											new Parameter("dateErstellt",d1),
 											new Parameter("dateTermin",d2),
-											new Parameter("FertigungsAuftragID",zdt.IsDBNull("FertigungsAuftragID")?null:(object)zdt.GetInt32("FertigungsAuftragID")),
+											new Parameter("FertigungsAuftragID",zdt.IsDBNull("FertigungsAuftragID")?null:zdt.GetInt32("FertigungsAuftragID")),
 											new Parameter("ePlanungstyp",3),
 											new Parameter("ePrioritaet",0),
 											new Parameter("CheckTag2",3)

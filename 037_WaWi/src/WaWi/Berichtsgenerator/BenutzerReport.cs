@@ -337,7 +337,7 @@ public class BenutzerReport : ZephirLockableDatenklasse
 
     protected override void CreateEntityParameter(EntityParams Parms)
     {
-        Parms.Tabelle = (DatabaseLibrary.Dal.Table)Tables.Benutzerreport;
+        Parms.Tabelle = Tables.Benutzerreport;
         Parms.EntityBezeichnung = "Benutzerreport";
         Parms.EntityGeschlecht = Geschlecht.Kein;
     }

@@ -46,7 +46,7 @@ namespace WaWi.Berichtsgenerator
       }
       set
       {
-        this.cobObjektTyp.SelectedItem = (object) value;
+        this.cobObjektTyp.SelectedItem = value;
       }
     }
 

@@ -95,7 +95,7 @@ public class SuchVoreinstellungenSuchPanel : WindowsControlLibrary.SuchPanel
         InitializeComponent();
         // The combo box entry and the column types are only set up when a user is logged in;
         // otherwise the panel stays empty.
-        if ((object)WindowsControlLibrary.Benutzerverwaltung.User.Current != null)
+        if (WindowsControlLibrary.Benutzerverwaltung.User.Current != null)
         {
             user = WindowsControlLibrary.Benutzerverwaltung.User.Current;
             cobSuchFelder.Items.Add(AlleFelder);
@@ -126,7 +126,7 @@ public class SuchVoreinstellungenSuchPanel : WindowsControlLibrary.SuchPanel
 
     private void SucheBeginnen(string search, int searchLocationIdx)
     {
-        if ((object)dbConn == null)
+        if (dbConn == null)
         {
             return;
         }
@@ -159,13 +159,13 @@ public class SuchVoreinstellungenSuchPanel : WindowsControlLibrary.SuchPanel
         List<ListViewItem> list = new List<ListViewItem>(100);
         using (IDataReaderEx dataReaderEx = dbConn.getResultReaderEx(select + from + " ORDER BY sv.BenutzerReportID ASC", Array.Empty<Parameter>()))
         {
-            while (((IDataReader)dataReaderEx).Read())
+            while (dataReaderEx.Read())
             {
-                int reportID = ((IDataRecordEx)dataReaderEx).GetInt32("BenutzerReportID");
+                int reportID = dataReaderEx.GetInt32("BenutzerReportID");
                 ListViewItem item = new ListViewItem(new string[lvBenutzerlistenListView.Columns.Count]);
-                item.SubItems[chNummer.Index].Text = ((IDataRecordEx)dataReaderEx).GetString("BenutzerReportID");
-                string rtfText = ((IDataRecordEx)dataReaderEx).GetNullsafeString("aText");
-                string bezeichnung = ((IDataRecordEx)dataReaderEx).GetString("aBezeichnung");
+                item.SubItems[chNummer.Index].Text = dataReaderEx.GetString("BenutzerReportID");
+                string rtfText = dataReaderEx.GetNullsafeString("aText");
+                string bezeichnung = dataReaderEx.GetString("aBezeichnung");
                 // When the report has RTF text whose plain-text form is not empty, that text
                 // replaces the description in the second column.
                 if (!string.IsNullOrEmpty(rtfText))
@@ -203,8 +203,8 @@ public class SuchVoreinstellungenSuchPanel : WindowsControlLibrary.SuchPanel
     public void UpdateListViewItem(ListViewItem lvi, BenutzerReport voreinstellungen)
     {
         lvi.SubItems[chBemerkungen.Index].Text = voreinstellungen.BezeichnungÜbersetzt;
-        lvi.SubItems[chNummer.Index].Text = ((ZephirDatenklasse)voreinstellungen).ID.ToString();
-        lvi.Tag = ((ZephirDatenklasse)voreinstellungen).ID;
+        lvi.SubItems[chNummer.Index].Text = voreinstellungen.ID.ToString();
+        lvi.Tag = voreinstellungen.ID;
     }
 
     public void VorauswahlSetzen(string nummer)

@@ -82,7 +82,7 @@ public class TableJoin : WindowsControlLibrary.Base.ZephirDatenklasse
         {
             // The joined table is found lazily by its stored ID among the report's joins, because
             // when loading it may not be built yet.
-            if ((object)joinTable == null && joinTableID != 0)
+            if (joinTable == null && joinTableID != 0)
             {
                 foreach (TableJoin tableJoin in suchvoreinstellungen.TableJoins)
                 {
@@ -99,14 +99,14 @@ public class TableJoin : WindowsControlLibrary.Base.ZephirDatenklasse
         {
             // Only the same instance is refused; another join on the same table under a different
             // alias is allowed.
-            if ((object)value == (object)this)
+            if (value == this)
             {
                 throw new ArgumentException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Tabelle darf nicht mit sich selbst mit gleichem Alias verjoint werden"));
             }
             joinTable = value;
             // The ID is kept alongside the reference so it can be saved and resolved again; for
             // null, GetNullSafeID gives the ID to store.
-            joinTableID = DatabaseLibrary.Base.DatensatzToolkit.GetNullSafeID((IDatabaseRow)value);
+            joinTableID = DatabaseLibrary.Base.DatensatzToolkit.GetNullSafeID(value);
         }
     }
 
@@ -128,7 +128,7 @@ public class TableJoin : WindowsControlLibrary.Base.ZephirDatenklasse
                 }
                 // The second search is skipped when both joins use the same base table, because it
                 // would find the same fields.
-                if ((object)JoinTabelle != null && Tabelle.ID != JoinTabelle.Tabelle.ID)
+                if (JoinTabelle != null && Tabelle.ID != JoinTabelle.Tabelle.ID)
                 {
                     foreach (BoundBenutzerlistenFeld boundBenutzerlistenFeld in BenutzerlistenFeld.ListBoundFields(JoinTabelle))
                     {
@@ -145,18 +145,18 @@ public class TableJoin : WindowsControlLibrary.Base.ZephirDatenklasse
         set
         {
             joinColumn = value;
-            joinColumnID = DatabaseLibrary.Base.DatensatzToolkit.GetNullSafeID((IDatabaseRow)value);
+            joinColumnID = DatabaseLibrary.Base.DatensatzToolkit.GetNullSafeID(value);
         }
     }
 
     public TableJoin(BenutzerReport Suchvoreinstellungen)
-        : base((IDatensatz)Suchvoreinstellungen)
+        : base(Suchvoreinstellungen)
     {
         suchvoreinstellungen = Suchvoreinstellungen;
     }
 
     public TableJoin(BenutzerReport Suchvoreinstellungen, IDataReaderEx RD, int ID)
-        : base((IDatensatz)Suchvoreinstellungen, RD, ID)
+        : base(Suchvoreinstellungen, RD, ID)
     {
         suchvoreinstellungen = Suchvoreinstellungen;
     }
@@ -188,12 +188,12 @@ public class TableJoin : WindowsControlLibrary.Base.ZephirDatenklasse
     {
         return new DatabaseLibrary.Parameter[6]
         {
-            new DatabaseLibrary.Parameter(table.aAlias, (object)tabelle.Table.Alias),
-            new DatabaseLibrary.Parameter(table.TabelleID, (object)tabelle.ID),
+            new DatabaseLibrary.Parameter(table.aAlias, tabelle.Table.Alias),
+            new DatabaseLibrary.Parameter(table.TabelleID, tabelle.ID),
             new DatabaseLibrary.Parameter(table.eJoinType, (object)this.JoinType),
-            new DatabaseLibrary.Parameter(table.JoinColumnID, (object)JoinColumn),
-            new DatabaseLibrary.Parameter(table.JoinTableID, (object)JoinTabelle),
-            new DatabaseLibrary.Parameter(table.BenutzerReportID, (object)suchvoreinstellungen)
+            new DatabaseLibrary.Parameter(table.JoinColumnID, JoinColumn),
+            new DatabaseLibrary.Parameter(table.JoinTableID, JoinTabelle),
+            new DatabaseLibrary.Parameter(table.BenutzerReportID, suchvoreinstellungen)
         };
     }
 
@@ -204,24 +204,24 @@ public class TableJoin : WindowsControlLibrary.Base.ZephirDatenklasse
             // The table name is read from the database by ID and mapped by reflection to a schema
             // field, underscores removed, case ignored, taking the field from TmpTables for names
             // starting with "tmp_".
-            int tabelleID = ((IDataRecordEx)RD).GetInt32(table.TabelleID.ColumnName);
-            string alias = ((IDataRecordEx)RD).GetString(table.aAlias.ColumnName);
+            int tabelleID = RD.GetInt32(table.TabelleID.ColumnName);
+            string alias = RD.GetString(table.aAlias.ColumnName);
             TabelleTable tabelleTable = Fenvito.Dal.Schema.Tables.Tabelle;
             WindowsControlLibrary.Dal.SelectQuery query = new WindowsControlLibrary.Dal.SelectQuery();
             query.Select(new DatabaseLibrary.Dal.TableColumn[1] { tabelleTable.aTabellenName });
             query.SQL_Cache();
             query.From(new DatabaseLibrary.Dal.Table[1] { tabelleTable });
-            query.Where((DatabaseLibrary.Dal.Expression)tabelleTable.TabelleID == (object)tabelleID);
+            query.Where(tabelleTable.TabelleID == tabelleID);
             string tabellenName = WindowsControlLibrary.Benutzerverwaltung.User.Current.Datenbankverbindung.gettext(query.QueryString, Array.Empty<DatabaseLibrary.Parameter>());
             FieldInfo field = (tabellenName.StartsWith("tmp_") ? typeof(TmpTables).GetField(tabellenName.Replace("_", ""), BindingFlags.Static | BindingFlags.Public | BindingFlags.DeclaredOnly | BindingFlags.IgnoreCase) : typeof(Fenvito.Dal.Schema.Tables).GetField(tabellenName.Replace("_", ""), BindingFlags.Static | BindingFlags.Public | BindingFlags.DeclaredOnly | BindingFlags.IgnoreCase));
             // The schema table is wrapped again under the saved alias, so several joins can use
             // one table.
             tabelle = BenutzerlistenTabelle.GetBenutzerlistenTabelle(field.GetValue(null) as DatabaseLibrary.Dal.Table).CreateAlias(alias);
-            joinType = WaWi.Berichtsgenerator.JoinType.GetByID(((IDataRecordEx)RD).GetInt32(table.eJoinType.ColumnName));
+            joinType = WaWi.Berichtsgenerator.JoinType.GetByID(RD.GetInt32(table.eJoinType.ColumnName));
             // The join IDs are only stored here; JoinColumn and JoinTabelle resolve them on first
             // access.
-            joinColumnID = ((IDataRecordEx)RD).GetNullsafeInt(table.JoinColumnID.ColumnName);
-            joinTableID = ((IDataRecordEx)RD).GetNullsafeInt(table.JoinTableID.ColumnName);
+            joinColumnID = RD.GetNullsafeInt(table.JoinColumnID.ColumnName);
+            joinTableID = RD.GetNullsafeInt(table.JoinTableID.ColumnName);
         }
         catch (Exception ex)
         {
@@ -238,7 +238,7 @@ public class TableJoin : WindowsControlLibrary.Base.ZephirDatenklasse
     {
         // A join that is not Disjoint must have both a join field and a joined table, and a
         // Disjoint one must have neither; any other combination is rejected.
-        if ((JoinColumn == null) != (this.JoinType == WaWi.Berichtsgenerator.JoinType.Disjoint) || ((object)JoinTabelle == null) != (this.JoinType == WaWi.Berichtsgenerator.JoinType.Disjoint))
+        if ((JoinColumn == null) != (this.JoinType == WaWi.Berichtsgenerator.JoinType.Disjoint) || (JoinTabelle == null) != (this.JoinType == WaWi.Berichtsgenerator.JoinType.Disjoint))
         {
             throw new ZephirIllegalOperationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Wenn eine Verknüpfung angeben wurde, müssen Sie Tabelle und Feld für die Verknüpfung auswählen."));
         }
@@ -251,16 +251,16 @@ public class TableJoin : WindowsControlLibrary.Base.ZephirDatenklasse
             List<TableJoin> erg = new List<TableJoin>();
             TablejoinTable tablejoin = Fenvito.Dal.Schema.Tables.Tablejoin;
             WindowsControlLibrary.Dal.SelectQuery query = new WindowsControlLibrary.Dal.SelectQuery();
-            query.Select(new DatabaseLibrary.Dal.Expression[1] { ((DatabaseLibrary.Dal.Table)tablejoin).All });
+            query.Select(new DatabaseLibrary.Dal.Expression[1] { tablejoin.All });
             query.From(new DatabaseLibrary.Dal.Table[1] { tablejoin });
-            query.Where((DatabaseLibrary.Dal.Expression)tablejoin.BenutzerReportID == (object)((ZephirDatenklasse)Bericht).ID);
+            query.Where(tablejoin.BenutzerReportID == Bericht.ID);
             using (IDataReaderEx RD = WindowsControlLibrary.Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx(query.QueryString, Array.Empty<DatabaseLibrary.Parameter>()))
             {
-                while (((IDataReader)RD).Read())
+                while (RD.Read())
                 {
                     // The join ID is read before the object is built, because the loading
                     // constructor needs it.
-                    int id = ((IDataRecordEx)RD).GetInt32(Fenvito.Dal.Schema.Tables.Tablejoin.TableJoinID.ColumnName);
+                    int id = RD.GetInt32(Fenvito.Dal.Schema.Tables.Tablejoin.TableJoinID.ColumnName);
                     TableJoin item = new TableJoin(Bericht, RD, id);
                     erg.Add(item);
                 }

@@ -459,7 +459,7 @@ namespace WaWi.Berichtsgenerator
 		{
 			BenutzerReport benutzerReport = new BenutzerReport(modul);
 			StandardJoins.StandardJoinsEinfügen(benutzerReport, true);
-			((ZephirDatenklasse)benutzerReport).Save();
+			benutzerReport.Save();
 			// Failures while adding the default filter are only traced. The report is already
 			// saved and is still returned.
 			try
@@ -1528,7 +1528,7 @@ namespace WaWi.Berichtsgenerator
 						using (WindowsControlLibrary.BugReporterDialoge.ErrorDialog errorDialog = new WindowsControlLibrary.BugReporterDialoge.ErrorDialog(new ApplicationException(Sprachtools.Translate("Tabellenspalte 'b_belegID' nicht gefunden.\r\nDefinition der Table-Joins prüfen."))))
 						{
 							errorDialog.ExitOnButtonClick = false;
-							((Form)errorDialog).ShowDialog(this);
+							errorDialog.ShowDialog(this);
 						}
 					}
 					else

@@ -169,7 +169,7 @@ namespace WaWi.Geschäftspartner
         {
         }
 
-        protected Geschäftspartner(int ID) : this(ID, (FiBuModul.Base.GeschäftspartnerTyp)null)
+        protected Geschäftspartner(int ID) : this(ID, null)
         {
         }
 

@@ -398,10 +398,10 @@ namespace WaWi.Geschäftspartner
             tbKreditlimit.Value = kunde.Bonitaet.Kreditlimit;
             // Customers carry open items with the opposite sign to suppliers, so for customers the
             // value is negated to show a positive balance owed.
-            tbOP.Value = (GeschäftspartnerTyp)kunde.Typ == GeschäftspartnerTyp.Kunde ? -kunde.OffenePosten : kunde.OffenePosten;
+            tbOP.Value = kunde.Typ == GeschäftspartnerTyp.Kunde ? -kunde.OffenePosten : kunde.OffenePosten;
             // The unbooked invoice remainder is only loaded for customers; suppliers and prospects
             // use 0, so their remaining limit depends on limit and open items alone.
-            this.rechnungsrestNichtgebuchtCached = (GeschäftspartnerTyp)geschäftspartnerTyp == GeschäftspartnerTyp.Kunde ? kunde.LoadRechnungsrestNichtgebucht() : 0;
+            this.rechnungsrestNichtgebuchtCached = geschäftspartnerTyp == GeschäftspartnerTyp.Kunde ? kunde.LoadRechnungsrestNichtgebucht() : 0;
             // Remaining limit is credit limit minus open items minus invoiced but unbooked
             // remainder. Example: limit 10000, open items 3000, unbooked 500 gives 6500.
             tbRestlimit.Value = tbKreditlimit.Value - tbOP.Value - rechnungsrestNichtgebuchtCached;

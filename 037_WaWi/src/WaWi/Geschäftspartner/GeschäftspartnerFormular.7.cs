@@ -237,12 +237,12 @@ namespace WaWi.Geschäftspartner
 				// A partner that is still at status Standard and already has orders cannot be
 				// moved to another status. The combo is reset to Standard and validation is
 				// cancelled, which keeps the focus here.
-				if ((EnumWrapper)AusgewählterGeschäftspartner.Status == (EnumWrapper)FiBuModul.Base.GeschäftspartnerStatus.Standard
-					&& (EnumWrapper)(cobStatus.SelectedItem as FiBuModul.Base.GeschäftspartnerStatus) != (EnumWrapper)FiBuModul.Base.GeschäftspartnerStatus.Standard
+				if (AusgewählterGeschäftspartner.Status == FiBuModul.Base.GeschäftspartnerStatus.Standard
+					&& cobStatus.SelectedItem as FiBuModul.Base.GeschäftspartnerStatus != FiBuModul.Base.GeschäftspartnerStatus.Standard
 					&& AusgewählterGeschäftspartner.HatAufträge())
 				{
 					ZephirEvents.Notification(Sprachtools.Translate("Der ausgewählte {0} besitzt warenwirtschaftlich relevante Belege!\nEr kann deshalb nicht in einen niedrigeren Status gewandelt werden!",
-						((EnumWrapper)AusgewählterGeschäftspartner.Typ).Bezeichnung));
+						AusgewählterGeschäftspartner.Typ.Bezeichnung));
 					cobStatus.SelectedItem = FiBuModul.Base.GeschäftspartnerStatus.Standard;
 					e.Cancel = true;
 				}
@@ -280,7 +280,7 @@ namespace WaWi.Geschäftspartner
 		{
 			if (editiermodus && LabelSteuernummerArt.SelektiertesItem != null)
 			{
-				LabelSteuernummerArtAnzeige.ItemSelektieren(((EnumWrapper)((WindowsControlLibrary.Belege.SteuerNrArt)LabelSteuernummerArt.SelektiertesItem)).ID);
+				LabelSteuernummerArtAnzeige.ItemSelektieren(((WindowsControlLibrary.Belege.SteuerNrArt)LabelSteuernummerArt.SelektiertesItem).ID);
 
 			}
 		}
@@ -289,13 +289,13 @@ namespace WaWi.Geschäftspartner
 		{
 			if (editiermodus && LabelUStIDArt.SelektiertesItem != null)
 			{
-				LabelUStIDArtAnzeige.ItemSelektieren(((EnumWrapper)((WindowsControlLibrary.Belege.UmsatzsteuerIDArt)LabelUStIDArt.SelektiertesItem)).ID);
+				LabelUStIDArtAnzeige.ItemSelektieren(((WindowsControlLibrary.Belege.UmsatzsteuerIDArt)LabelUStIDArt.SelektiertesItem).ID);
 
 			}
 
 			// NIT mode is set regardless of edit mode, so the tax-ID box always matches the
 			// selected ID type.
-			tbUST.Nitmodus = LabelUStIDArt.SelektiertesItem != null && (EnumWrapper)((WindowsControlLibrary.Belege.UmsatzsteuerIDArt)LabelUStIDArt.SelektiertesItem) == (EnumWrapper)WindowsControlLibrary.Belege.UmsatzsteuerIDArt.NIT;
+			tbUST.Nitmodus = LabelUStIDArt.SelektiertesItem != null && (WindowsControlLibrary.Belege.UmsatzsteuerIDArt)LabelUStIDArt.SelektiertesItem == WindowsControlLibrary.Belege.UmsatzsteuerIDArt.NIT;
 		}
 
 		private void lvAnsp_ItemActivate(object sender, EventArgs e)
@@ -491,7 +491,7 @@ namespace WaWi.Geschäftspartner
 
 		private void tbKreditlimit_Validated(object sender, EventArgs e)
 		{
-			if ((EnumWrapper)geschäftspartnerTyp == (EnumWrapper)FiBuModul.Base.GeschäftspartnerTyp.Kunde && kunde != null)
+			if (geschäftspartnerTyp == FiBuModul.Base.GeschäftspartnerTyp.Kunde && kunde != null)
 			{
 				// For customers the remaining limit also subtracts the unbooked invoice remainder.
 				// For example, a limit of 10000 with open items of 3000 and an unbooked remainder
@@ -518,7 +518,7 @@ namespace WaWi.Geschäftspartner
 
                         // Customers are checked against the customer number range and every other
                         // type against the supplier range; both limits are inclusive.
-                        if ((EnumWrapper)kunde.Typ == (EnumWrapper)FiBuModul.Base.GeschäftspartnerTyp.Kunde)
+                        if (kunde.Typ == FiBuModul.Base.GeschäftspartnerTyp.Kunde)
                         {
                             // Prüfung gegen Kundennummernbereich
                             if (tbKuNr.Value > parameter.Kontonummern.MaxKuNr || tbKuNr.Value < parameter.Kontonummern.MinKuNr)

@@ -211,8 +211,8 @@ namespace WaWi.Geschäftspartner
                     else
                         Kondition.Lieferant = ucGeschäftspartner.Geschäftspartner == null ? null : ucGeschäftspartner.Geschäftspartner as Lieferant;
                     
-                    Kondition.EKRabatt = (decimal)tbEKRabatt.Value;
-                    Kondition.VKRabatt = (decimal)tbVKRabatt.Value;
+                    Kondition.EKRabatt = tbEKRabatt.Value;
+                    Kondition.VKRabatt = tbVKRabatt.Value;
 
                     Kondition.Preisliste = cobPreisliste.SelectedIndex;
 

@@ -345,7 +345,7 @@ namespace WaWi.Postbuch
 				LVI.SubItems[chFirma.Index].Text =  RD.GetString("firma");
 
 			// The row stores briefdokumentID, which is also the key column passed to Init.
-			LVI.Tag = (int)RD.GetInt32("briefdokumentID");
+			LVI.Tag = RD.GetInt32("briefdokumentID");
 			// A row whose number equals the search text, ignoring case, is selected so that a
 			// search by exact number highlights its hit.
 			if (String.Compare(LVI.SubItems[chNummer.Index].Text, this.tbSuchText.Text, true) == 0)

@@ -157,7 +157,7 @@ public abstract partial class Post
 		{
 			foreach (IPerson per in tmp_empfänger)
 			{
-				IPerson person = per as IPerson;
+				IPerson person = per;
 				if (pdse.IProgressDialog.Aborted)
 				{
 					pdse.IProgressDialog.CloseDialog(false);

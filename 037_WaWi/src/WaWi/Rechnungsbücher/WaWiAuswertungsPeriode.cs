@@ -319,7 +319,7 @@ namespace WaWi.Rechnungsbücher
 				if (isNew) {
 					// A new row only gets its locker once the generated ID is known. The edit lock
 					// is then taken, which reloads the values that were just written.
-					id = ( int ) dbConn.InsertValues_ID ("WaWiAuswertungsPeriode", databpara);
+					id = dbConn.InsertValues_ID("WaWiAuswertungsPeriode", databpara);
 					rowVersionInfo = CreateDataRowLocker ();
 					QueryEditmode ();
 				} else {

@@ -141,8 +141,8 @@ namespace WaWi.Stückliste
 
 			posObjCtrl.cobChargenVorgabe.SelectedIndex = (int)s2.SL_ChargenVorgabe;
 			posObjCtrl.cobSerialVorgabe.SelectedIndex = (int)s2.SL_SerialVorgabe;
-			posObjCtrl.tbChargeAddonStellen.Value = (decimal)s2.SL_ChargenAddon;
-			posObjCtrl.tbSerialAddonStellen.Value = (decimal)s2.SL_SerialAddon;
+			posObjCtrl.tbChargeAddonStellen.Value = s2.SL_ChargenAddon;
+			posObjCtrl.tbSerialAddonStellen.Value = s2.SL_SerialAddon;
 
 			Update_LbEPMenge(false);
 			Update_LbNegRohertrag();

@@ -182,11 +182,11 @@ namespace WaWi.Stückliste
         // before the import dialog runs.
         if (this.ztbNummer.Text == "")
         {
-          MessageBox.Show((IWin32Window) this, Sprachtools.Translate("Bitte vergeben Sie zunächst eine Stücklistennummer."), Sprachtools.Translate(" Import."), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+          MessageBox.Show(this, Sprachtools.Translate("Bitte vergeben Sie zunächst eine Stücklistennummer."), Sprachtools.Translate(" Import."), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
         }
         else
         {
-          if (this.stklst.DataTable.RowCount != 0 && MessageBox.Show((IWin32Window) this, Sprachtools.Translate("Die Stückliste enthält bereits Positionen. Möchten Sie dennoch weitere importieren?"), Sprachtools.Translate("Import"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+          if (this.stklst.DataTable.RowCount != 0 && MessageBox.Show(this, Sprachtools.Translate("Die Stückliste enthält bereits Positionen. Möchten Sie dennoch weitere importieren?"), Sprachtools.Translate("Import"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
             return;
           if (this.stklst.Modified)
           {
@@ -200,7 +200,7 @@ namespace WaWi.Stückliste
             }
             else
             {
-              DialogResult dialogResult = MessageBox.Show((IWin32Window) this, Sprachtools.Translate("Möchten Sie die Änderungen an der Stückliste vor dem Import speichern?"), Sprachtools.Translate("Stückliste wurde verändert"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Exclamation);
+              DialogResult dialogResult = MessageBox.Show(this, Sprachtools.Translate("Möchten Sie die Änderungen an der Stückliste vor dem Import speichern?"), Sprachtools.Translate("Stückliste wurde verändert"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Exclamation);
               if (dialogResult == DialogResult.Yes)
               {
                 if (!this.Speichern())
@@ -216,7 +216,7 @@ namespace WaWi.Stückliste
           using (IImportDialog importDialog = (IImportDialog) ObjectSupport.ObjectLoader(Dlls.AsciiImport, "AsciiImport.Dialoge.Importdialog", new object[] { ImportModus.Stückliste }))
           {
             importDialog.Stückliste = (object) this.stklst;
-            importDialog.ShowDialog((IWin32Window) this);
+            importDialog.ShowDialog(this);
           }
           // The import writes into the data, so the list is reloaded, edit mode is requested
           // again, and the view is rebuilt from scratch before purchase prices are recalculated.
@@ -459,8 +459,8 @@ namespace WaWi.Stückliste
             // Cancelling the dialog in that case removes the freshly added row instead of keeping
             // an empty position.
             if (e is CancelEventArgs)
-              richTextDialog.ActiveControl = (Control) richTextDialog.ucRtf;
-            if (richTextDialog.ShowDialog((IWin32Window) this) == DialogResult.OK)
+              richTextDialog.ActiveControl = richTextDialog.ucRtf;
+            if (richTextDialog.ShowDialog(this) == DialogResult.OK)
             {
               int num = 0;
               StücklistenPosition current = this.stklst.Current;
@@ -469,7 +469,7 @@ namespace WaWi.Stückliste
               {
                 // A text whose plain preview is empty is stored as null, so an emptied rich text
                 // leaves no formatting-only RTF behind.
-                current.RichText = text == "" ? (string) null : richTextDialog.Rtf;
+                current.RichText = text == "" ? null : richTextDialog.Rtf;
                 num = 1;
               }
               if (current.Bezeichnung != text)
@@ -514,12 +514,12 @@ namespace WaWi.Stückliste
           }))
           {
             if (this.stklst.DataTable["Objekte"] != null)
-              ((SingleObjects) (object) this.stklst.DataTable["Objekte"]).zdt.Clone();
+              ((SingleObjects)this.stklst.DataTable["Objekte"]).zdt.Clone();
             // Records whether the item currently has a serial or batch number label row below it
             // (scn is Next). After editing, that label row is removed if no serial/batch type or
             // objects remain, or inserted if they now exist.
             bool flag = tag.scn == SCNr.Next;
-            if (edit_Katalogartikel.ShowDialog((IWin32Window) this) == DialogResult.OK)
+            if (edit_Katalogartikel.ShowDialog(this) == DialogResult.OK)
             {
               int num1 = 1;
               if (flag)
@@ -529,7 +529,7 @@ namespace WaWi.Stückliste
                   // The label row is dropped and the item's tag is reset, so the list stays
                   // consistent with a position that no longer tracks serial numbers.
                   tag.scn = SCNr.None;
-                  selectedItems.Tag = (object) tag;
+                  selectedItems.Tag = tag;
                   this.stücklisteEditLV.DeleteItem(this.stücklisteEditLV.Items[selectedItems.Index + 1].Tag);
                   num1 = 0;
                 }
@@ -537,7 +537,7 @@ namespace WaWi.Stückliste
               else if (this.stklstpos.SerialChargenType != 0 || this.stklstpos.Objekte != null && this.stklstpos.Objekte.Count != 0)
               {
                 int index = selectedItems.Index;
-                this.stücklisteEditLV.DeleteItem((object) tag);
+                this.stücklisteEditLV.DeleteItem(tag);
                 this.stklst.DataTable.MoveTo(tag.cursor);
                 // Deleting and reinserting the item row at the same index makes the list create
                 // the item together with its new label row.
@@ -587,7 +587,7 @@ namespace WaWi.Stückliste
             bool flag1 = this.stklstpos.ArtikelID == 0;
             _ = this.stklst.DataTable["Objekte"];
             bool flag2 = tag.scn == SCNr.Next;
-            if (edit_Artikel.ShowDialog((IWin32Window) this) == DialogResult.OK)
+            if (edit_Artikel.ShowDialog(this) == DialogResult.OK)
             {
               bool flag3 = true;
               if (flag2)
@@ -595,7 +595,7 @@ namespace WaWi.Stückliste
                 if (this.stklstpos.SerialChargenType == 0 && this.stklstpos.Objekte != null && this.stklstpos.Objekte.Count == 0)
                 {
                   tag.scn = SCNr.None;
-                  selectedItems.Tag = (object) tag;
+                  selectedItems.Tag = tag;
                   this.stücklisteEditLV.DeleteItem(this.stücklisteEditLV.Items[selectedItems.Index + 1].Tag);
                   flag3 = false;
                 }
@@ -603,7 +603,7 @@ namespace WaWi.Stückliste
               else if (this.stklstpos.SerialChargenType != 0 || this.stklstpos.Objekte != null && this.stklstpos.Objekte.Count != 0)
               {
                 int index = selectedItems.Index;
-                this.stücklisteEditLV.DeleteItem((object) tag);
+                this.stücklisteEditLV.DeleteItem(tag);
                 this.stklst.DataTable.MoveTo(tag.cursor);
                 this.stücklisteEditLV.InsertItem(true, index);
                 flag3 = false;
@@ -640,7 +640,7 @@ namespace WaWi.Stückliste
         case PositionsTyp.Stückliste:
           using (Edit_Stückliste edit_Stückliste = new Edit_Stückliste(this.user, this.stklstpos))
           {
-            if (edit_Stückliste.ShowDialog((IWin32Window) this) == DialogResult.OK)
+            if (edit_Stückliste.ShowDialog(this) == DialogResult.OK)
             {
               if (edit_Stückliste.bEditiert)
               {

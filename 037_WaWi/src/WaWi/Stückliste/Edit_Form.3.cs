@@ -171,8 +171,8 @@ namespace WaWi.Stückliste
             // list must match the enum values.
             posObjCtrl.cobChargenVorgabe.SelectedIndex = (int)stlst.SL_ChargenVorgabe;
             posObjCtrl.cobSerialVorgabe.SelectedIndex = (int)stlst.SL_SerialVorgabe;
-            posObjCtrl.tbChargeAddonStellen.Value = (decimal)stlst.SL_ChargenAddon;
-            posObjCtrl.tbSerialAddonStellen.Value = (decimal)stlst.SL_SerialAddon;
+            posObjCtrl.tbChargeAddonStellen.Value = stlst.SL_ChargenAddon;
+            posObjCtrl.tbSerialAddonStellen.Value = stlst.SL_SerialAddon;
            
             this.Update_LbEPMenge(true);
             this.Update_LbNegRohertrag();

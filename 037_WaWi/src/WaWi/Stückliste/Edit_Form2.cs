@@ -709,7 +709,7 @@ namespace WaWi.Stückliste
 			{
 				// The click toggles the box by hand. F11 calls this handler directly and then
 				// relies on this toggle.
-				CheckBox cb = (CheckBox)cbCalcLock; cb.Checked = !cb.Checked;
+				CheckBox cb = cbCalcLock; cb.Checked = !cb.Checked;
 				stklst.Current.KalkulationsSperre = cbCalcLock.Checked;
 				ListViewItem lvi = stücklisteEditLV.SelectedItems[0];
 				if (((ST1)lvi.Tag).scn == SCNr.Nr)
@@ -725,7 +725,7 @@ namespace WaWi.Stückliste
 		{
 			if (stklst.DataTable.Cursor != -1)
 			{
-				CheckBox cb = (CheckBox)cbSelect; cb.Checked = !cb.Checked;
+				CheckBox cb = cbSelect; cb.Checked = !cb.Checked;
 				stklst.Current.Markiert = cbSelect.Checked;
 				ListViewItem lvi = stücklisteEditLV.SelectedItems[0];
 				if (((ST1)lvi.Tag).scn == SCNr.Nr)
@@ -788,7 +788,7 @@ namespace WaWi.Stückliste
 
 		private void cmRechteMaustaste_Popup(object sender, EventArgs e)
 		{
-			if (((ColorListView)stücklisteEditLV).Protected)
+			if (stücklisteEditLV.Protected)
 			{
 				cmiArtikel.Enabled = false;
 				cmiKatalogartikel.Enabled = false;
@@ -802,7 +802,7 @@ namespace WaWi.Stückliste
 				cmiStückliste.Enabled = true;
 				cmiText.Enabled = true;
 			}
-			if (stücklisteEditLV.SelectedIndices.Count == 0 || ((ColorListView)stücklisteEditLV).Protected)
+			if (stücklisteEditLV.SelectedIndices.Count == 0 || stücklisteEditLV.Protected)
 			{
 				cmiPositionLöschen.Enabled = false;
 				cmiPositionBearbeiten.Enabled = false;
@@ -916,7 +916,7 @@ namespace WaWi.Stückliste
 					// calculation lock.
 					if (checkBox31.Enabled)
 					{
-						CheckBox cb = (CheckBox)checkBox31; cb.Checked = !cb.Checked;
+						CheckBox cb = checkBox31; cb.Checked = !cb.Checked;
 						checkBox36_Click(checkBox31, null);
 					}
 					else

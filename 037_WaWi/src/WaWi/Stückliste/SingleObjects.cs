@@ -206,7 +206,7 @@ namespace WaWi.Stückliste
 		{
 			get	{	return  zdr.GetNullsafeInt("HerstellerID");	}
 			set
-			{	zdr["HerstellerID"] = DatabaseLibrary.Base.DatensatzToolkit.IsValidID(value) ? (object)value : null;	}
+			{	zdr["HerstellerID"] = DatabaseLibrary.Base.DatensatzToolkit.IsValidID(value) ? value : null;	}
 		}
 
 		public int	LagerplatzID
@@ -226,7 +226,7 @@ namespace WaWi.Stückliste
 			// Read as "lieferantID" but written as "LieferantID"; both refer to one column only if
 			// the row looks names up case-insensitively.
 			get	{	return zdr.GetNullsafeInt("lieferantID");	}
-			set	{	zdr["LieferantID"] = DatabaseLibrary.Base.DatensatzToolkit.IsValidID(value) ? (object)value : null;	}
+			set	{	zdr["LieferantID"] = DatabaseLibrary.Base.DatensatzToolkit.IsValidID(value) ? value : null;	}
 		}
 		public	int		VerkaufskonsignationskundeID
 		{
@@ -520,7 +520,7 @@ namespace WaWi.Stückliste
 
 		public	IEnumerator	GetEnumerator()
 		{
-			return (IEnumerator)al_so.GetEnumerator();
+			return al_so.GetEnumerator();
 		}
 
 		public SingleObject	LastObject()

@@ -238,9 +238,9 @@ namespace KundenModul.ProvisionsgruppenModul.VertreterControls
 			{
 				ListViewItem item = new ListViewItem(new string[lvVertreter.Columns.Count]);
 
-				item.Tag = ((DataRecordEx)zdt).GetInt32("vertreterID");
+				item.Tag = zdt.GetInt32("vertreterID");
 				
-				item.SubItems[chName.Index].Text = ((DataRecordEx)zdt).GetString("aName");
+				item.SubItems[chName.Index].Text = zdt.GetString("aName");
 				lvVertreter.Items.Add(item);
 
 				zdt.Next();
@@ -255,9 +255,9 @@ namespace KundenModul.ProvisionsgruppenModul.VertreterControls
 			while (!zdtvertreter.EOF)
 			{
 				ListViewItem item2 = new ListViewItem(new string[lvVertreter2.Columns.Count]);
-				item2.Tag = ((DataRecordEx)zdtvertreter).GetInt32("vertreterID");				
-				item2.SubItems[chName1.Index].Text = ((DataRecordEx)zdtvertreter).GetString("aName");
-				item2.SubItems[chProvisionsgruppe.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate( "{0} {1}", ((DataRecordEx)zdt).GetString("Nummer"), ((DataRecordEx)zdt).GetString("aBezeichnung"));
+				item2.Tag = zdtvertreter.GetInt32("vertreterID");				
+				item2.SubItems[chName1.Index].Text = zdtvertreter.GetString("aName");
+				item2.SubItems[chProvisionsgruppe.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate( "{0} {1}", zdt.GetString("Nummer"), zdt.GetString("aBezeichnung"));
 				lvVertreter2.Items.Add(item2);
 
 				zdtvertreter.Next();

@@ -452,8 +452,8 @@ namespace WaWi.Artikel.Artikelstamm
 					f.MySuchPanel.Size = new Size(234,268);
 
 					ArtikelSuchPanel panel = f.MySuchPanel as ArtikelSuchPanel;
-					((Splitter)panel.splBasisartikelUndVarianten).MinExtra = 10;
-					((Splitter)panel.splBasisartikelUndVarianten).MinSize = 10;
+					panel.splBasisartikelUndVarianten.MinExtra = 10;
+					panel.splBasisartikelUndVarianten.MinSize = 10;
 
 					f.buErweitern.Visible = false;
 					f.StandardButtonsYSpace = 24;

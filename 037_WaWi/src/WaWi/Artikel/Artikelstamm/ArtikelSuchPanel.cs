@@ -835,7 +835,7 @@ namespace WaWi.Artikel.Artikelstamm
                 return;
             }
 
-            ListViewItem liv = lvArtikel.Items2[index] as ListViewItem;
+            ListViewItem liv = lvArtikel.Items2[index];
             string strTT = "";
 
             if (liv != null)

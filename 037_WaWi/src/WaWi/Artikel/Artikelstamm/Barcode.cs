@@ -390,7 +390,7 @@ namespace WaWi.Artikel.Artikelstamm
 			parameter.Add(new Parameter("Code", this.barcodeTyp== BarcodeTyp.Unknown ? (object)DB_Connection.NullsafeString(code) : null));
 			parameter.Add(new Parameter("Code_Unique", this.barcodeTyp == BarcodeTyp.Unknown ? null : (object)DB_Connection.NullsafeString(code_unique)));
 			parameter.Add(new Parameter("HerstellerID",DB_Connection.NullsafeInt(herstellerID)));
-			parameter.Add(new Parameter("bMandant",this.hestellerMandant == 0 ? (object)0 : (object)DB_Connection.NullsafeInt(hestellerMandant)));
+			parameter.Add(new Parameter("bMandant",this.hestellerMandant == 0 ? 0 : DB_Connection.NullsafeInt(hestellerMandant)));
 
 			if (isNew)
 			{

@@ -54,7 +54,7 @@ namespace WaWi.Artikel.Artikelstamm {
                 // Der Multiplikator bezieht sich auf den Zoom-Wert von 100%.
 
                 // Zoom-Factor [100%]
-                double zFactor = ((double)Zoom / 100.0);
+                double zFactor = (Zoom / 100.0);
 
                 // Grafikauflösung in dpi
                 float dpi = 600.0f;
@@ -192,7 +192,7 @@ namespace WaWi.Artikel.Artikelstamm {
                 // Image-Anpassungen 
                 GraphicsUnit tmp = GraphicsUnit.Point;
                 // Converts to a 1-bit image so the bars stay pure black and white.
-                Bitmap barcode2 = barcode.Clone((RectangleF)barcode.GetBounds(ref tmp),
+                Bitmap barcode2 = barcode.Clone(barcode.GetBounds(ref tmp),
                                                  PixelFormat.Format1bppIndexed);
 
                 // dpi-Auflösung auf das neue Image übertragen

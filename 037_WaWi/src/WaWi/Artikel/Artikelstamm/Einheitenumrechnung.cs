@@ -73,7 +73,7 @@ namespace WaWi.Artikel.Artikelstamm
 			{
 				if(bFaktorLagerZuEk)
 				{
-					return (decimal)1 / faktorEkZuLager;
+					return 1 / faktorEkZuLager;
 				}
 				else
 				{

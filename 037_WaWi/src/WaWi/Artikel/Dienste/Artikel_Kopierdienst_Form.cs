@@ -171,7 +171,7 @@ namespace WaWi.Artikel.Dienste
 				FenvitoDataTable t1 = new FenvitoDataTable(dbConn, "t1", "SELECT * FROM t1", null, new string[] { "PIdx" });
 				for (t1.First(); !t1.EOF; t1.Next())
 				{
-					string s = ((DataRecordEx)t1).GetString("aArtikelNummer");
+					string s = t1.GetString("aArtikelNummer");
 					string s2 = "";
 
 					char cPrev = '\0';
@@ -244,12 +244,12 @@ namespace WaWi.Artikel.Dienste
 			while (!t3.EOF)
 			{
 				ListViewItem item = new ListViewItem(new string[6]);
-				item.SubItems[0].Text = ((DataRecordEx)t3).GetString("aArtikelNummer");
-				item.SubItems[1].Text = ((DataRecordEx)t3).GetString("aArtikelNummer2");
-				item.SubItems[2].Text = ((DataRecordEx)t3).GetString("aBez");
-				item.SubItems[3].Text = ((DataRecordEx)t3).GetString("aBeschr");
-				item.SubItems[4].Text = ((DataRecordEx)t3).GetString("Anzahl");
-				item.SubItems[5].Text = ((DataRecordEx)t3).GetString("Schluessel");
+				item.SubItems[0].Text = t3.GetString("aArtikelNummer");
+				item.SubItems[1].Text = t3.GetString("aArtikelNummer2");
+				item.SubItems[2].Text = t3.GetString("aBez");
+				item.SubItems[3].Text = t3.GetString("aBeschr");
+				item.SubItems[4].Text = t3.GetString("Anzahl");
+				item.SubItems[5].Text = t3.GetString("Schluessel");
 				this.lvArtikel.Items.AddOptimiert(item);
 
 				t3.Next();

@@ -136,7 +136,7 @@ namespace WaWi.Artikel.Gebindeverwaltung
 
                                 // Quantity converted from purchase to stock unit, e.g. Menge 10
                                 // with factor 0.5 adds 5 in the purchase unit.
-                                geb.Menge = geb.Menge + new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit((decimal)(leoartic.Menge * (decimal)leoartic.Einkaufsfaktor.FaktorEkZuLagerZurBerechnung), leoartic.Einkaufsfaktor.EkEinheit);
+                                geb.Menge = geb.Menge + new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(leoartic.Menge * leoartic.Einkaufsfaktor.FaktorEkZuLagerZurBerechnung, leoartic.Einkaufsfaktor.EkEinheit);
                                 geb.Save();
 
                                 leoartic.GebindeID = geb.ID;

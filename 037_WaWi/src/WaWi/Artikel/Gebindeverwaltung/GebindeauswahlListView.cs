@@ -92,7 +92,7 @@ namespace WaWi.Artikel.Gebindeverwaltung
             // Only articles managed as LagerPlusVerkauf count as serial-numbered. This flag
             // decides between checkbox selection and typed amounts, and whether the clipboard menu
             // entries are created.
-            seriennummer = aktArtikel != null && ((Artikelstamm.SerienNrVerw)aktArtikel.BasisArtikel.SerienNrVerw == Artikelstamm.SerienNrVerw.LagerPlusVerkauf) ? true : false;
+            seriennummer = aktArtikel != null && (aktArtikel.BasisArtikel.SerienNrVerw == Artikelstamm.SerienNrVerw.LagerPlusVerkauf) ? true : false;
             // Checkboxes and the amount text box exclude each other: serial items are chosen by
             // ticking, all others by typing an amount. When selectable is false, neither is
             // available.

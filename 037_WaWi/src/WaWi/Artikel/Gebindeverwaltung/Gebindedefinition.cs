@@ -183,7 +183,7 @@ namespace WaWi.Artikel.Gebindeverwaltung
                 this.dbConn.BeginTransaction();
                 // The new key is taken inside the transaction so the insert below uses the id it
                 // was reserved under.
-                this.gebindedefinitionID = (int) this.dbConn.NextAvailableID("gebindedefinition", "GebindedefinitionID");
+                this.gebindedefinitionID = this.dbConn.NextAvailableID("gebindedefinition", "GebindedefinitionID");
            
                 // The packaging unit is written here as a single object, while Speichern writes
                 // EinheitGebindeID and eEinheitGebindeModus. Speichern runs its update right after

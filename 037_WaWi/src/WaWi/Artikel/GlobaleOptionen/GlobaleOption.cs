@@ -440,7 +440,7 @@ namespace WaWi.Artikel.GlobaleOptionen
 				new Parameter("aBez", this.Bezeichnung),
 				new Parameter("aBemerkung", this.Bemerkung),
 				new Parameter("WarengruppeID", (this.WarengruppeID == (int)KategorienTyp.ArtikelKategorien ? 
-										(object)0 : warengruppeID)),
+										0 : warengruppeID)),
 				new Parameter("HerstellerID", (this.Hersteller == null) ? null : (object)this.Hersteller.ID),
 				new Parameter("FolgeOptionenID", this.folgeOptionID),
 				new Parameter("aNummer", this.Nummer),

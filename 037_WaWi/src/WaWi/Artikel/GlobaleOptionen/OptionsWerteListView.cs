@@ -99,7 +99,7 @@ namespace WaWi.Artikel.GlobaleOptionen
                 // picture in the rows; the list stays with the components and is disposed with
                 // them.
                 SmallImageList = new ImageList(components);
-                ((ImageList)SmallImageList).ImageSize = new Size(1, 1);
+                SmallImageList.ImageSize = new Size(1, 1);
                 SmallImageList = null;
             }
 

@@ -12,7 +12,7 @@ namespace WaWi.Artikel.Inventur
     public class InventurHistory : History
     {
         public InventurHistory(Inventur Stklst)
-            : base((IDatensatz)Stklst, EntityParams, Tables.Inventurhistoryzuordnung.InventurID, Tables.Inventurhistoryzuordnung.HistoryID)
+            : base(Stklst, EntityParams, Tables.Inventurhistoryzuordnung.InventurID, Tables.Inventurhistoryzuordnung.HistoryID)
         {
         }
 

@@ -95,7 +95,7 @@ namespace WaWi.Artikel.Inventur
                 MessageBox.Show(
                     ZephirBaseForm4.MainWindow,
                     Sprachtools.Translate("Der Artikel '{0}' ist bereits in anderen Inventuren vorhanden.", 
-                        (this.lagerbuchungsselektionsliste != null && this.lagerbuchungsselektionsliste.Count > 0 ? (((ZuordnungLagerbuchungselektion)this.lagerbuchungsselektionsliste[this.lagerbuchungsselektionsliste.Count - 1]).artikelNummer + "-" + ((ZuordnungLagerbuchungselektion)this.lagerbuchungsselektionsliste[this.lagerbuchungsselektionsliste.Count - 1]).artikelBez) : "")),
+                        (this.lagerbuchungsselektionsliste != null && this.lagerbuchungsselektionsliste.Count > 0 ? (this.lagerbuchungsselektionsliste[this.lagerbuchungsselektionsliste.Count - 1].artikelNummer + "-" + this.lagerbuchungsselektionsliste[this.lagerbuchungsselektionsliste.Count - 1].artikelBez) : "")),
                     Sprachtools.S_Hinweis,
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Information);
@@ -147,11 +147,11 @@ namespace WaWi.Artikel.Inventur
 
                     if (dictVariantenIDDict[varianteID].ContainsKey(artikelID))
                     {
-                        lagerplatzIDDict = (Dictionary<int, decimal>)((Dictionary<int, Dictionary<int, decimal>>)dictVariantenIDDict[varianteID])[artikelID];
+                        lagerplatzIDDict = dictVariantenIDDict[varianteID][artikelID];
 
                         if (lagerplatzIDDict.ContainsKey(zielLOPlatzID))
                         {
-                            tempMenge = (decimal)lagerplatzIDDict[zielLOPlatzID];
+                            tempMenge = lagerplatzIDDict[zielLOPlatzID];
                             lagerplatzIDDict[zielLOPlatzID] = tempMenge + umlagerungsmenge;  // bucht dann auf den bereits angegebenen Lagerplatz nach
                         }
                         else
@@ -164,7 +164,7 @@ namespace WaWi.Artikel.Inventur
                     {
                         lagerplatzIDDict = new Dictionary<int, decimal>();
                         lagerplatzIDDict.Add(zielLOPlatzID, umlagerungsmenge);
-                        ((Dictionary<int, Dictionary<int, decimal>>)dictVariantenIDDict[varianteID]).Add(artikelID, lagerplatzIDDict);
+                        dictVariantenIDDict[varianteID].Add(artikelID, lagerplatzIDDict);
                     }
                 }
                 else

@@ -157,7 +157,7 @@ public class KalkulationsSchemenForm : FenvitoDialog
         if (lvKalkulationsschemen.SelectedItems.Count != 0)
         {
             using KalkulationsschemaDlg kalkulationsschemaDlg = new KalkulationsschemaDlg((Kalkulationsschema)lvKalkulationsschemen.SelectedItems[0].Tag);
-            if (((Form)kalkulationsschemaDlg).ShowDialog(this) == DialogResult.OK)
+            if (kalkulationsschemaDlg.ShowDialog(this) == DialogResult.OK)
             {
                 // The edit dialog changes the scheme object itself, so the row is refreshed from
                 // it before saving and the preview is computed again.
@@ -200,7 +200,7 @@ public class KalkulationsSchemenForm : FenvitoDialog
         // has to be deleted again or it would stay.
         Kalkulationsschema kalkulationsschema = new Kalkulationsschema(schemen);
         using KalkulationsschemaDlg kalkulationsschemaDlg = new KalkulationsschemaDlg(kalkulationsschema);
-        if (((Form)kalkulationsschemaDlg).ShowDialog(this) == DialogResult.OK)
+        if (kalkulationsschemaDlg.ShowDialog(this) == DialogResult.OK)
         {
             InsertListViewItem(kalkulationsschema);
             schemen.Save();

@@ -56,7 +56,7 @@ public class KalkulationsschemenPicker : BasePicker
         // the current value.
         using (KalkulationsSchemenForm form = new KalkulationsSchemenForm(null))
         {
-            if (((Form)form).ShowDialog(this) == DialogResult.OK)
+            if (form.ShowDialog(this) == DialogResult.OK)
             {
                 Kalkulationsschema = form.Kalkulationsschema;
                 AktualisiereCombobox();
@@ -126,13 +126,13 @@ public class KalkulationsschemenPicker : BasePicker
             // against the same order the combo box shows.
             schemen = new KalkulationsschemenCollection();
             combo.Items.Clear();
-            combo.Items.Add((object)"");
+            combo.Items.Add("");
             // Stays 0, the blank entry, when no scheme is set or its ID is not found.
             int num = 0;
             int num2 = 1;
             foreach (Kalkulationsschema item in schemen)
             {
-                combo.Items.Add((object)item.Bezeichnung);
+                combo.Items.Add(item.Bezeichnung);
                 if (Kalkulationsschema != null && item.ID == Kalkulationsschema.ID)
                 {
                     num = num2;

@@ -458,7 +458,7 @@ namespace WaWi.Artikel.Lagerverwaltung
             pA.AddRange(WertEinheitParameter.ParameterArray("fpLaenge", länge));
             pA.AddRange(WertEinheitParameter.ParameterArray("fpBreite", breite));
             pA.AddRange(WertEinheitParameter.ParameterArray("fpTragkraft", tragkraft));
-            pA.Add(new Parameter("VariantenID", artikel == null ? null : (object)artikel.VariantenID));
+            pA.Add(new Parameter("VariantenID", artikel == null ? null : artikel.VariantenID));
             pA.Add(new Parameter("bArchiv", this.Archiviert));
 			pA.Add(new Parameter("bLagerplatzSperre", LagerplatzSperre));
 
@@ -548,7 +548,7 @@ namespace WaWi.Artikel.Lagerverwaltung
 					new EinheitParameter("fpLaengeWE", LP.länge),
 					new EinheitParameter("fpBreiteWE", LP.breite),
 					new EinheitParameter("fpTragkraftWE", LP.tragkraft),
-                    new Parameter("VariantenID", LP.artikel == null ? null : (object)LP.artikel.VariantenID)
+                    new Parameter("VariantenID", LP.artikel == null ? null : LP.artikel.VariantenID)
 				);
 
 				trans.Commit();

@@ -426,7 +426,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
                 Dateiname df = (Dateiname)(lvDateinamen.SelectedItems[0].Tag);
                 // Only the first character of the text is used. Any further characters are
                 // ignored.
-                df.Trennzeichen = (char)(cobTrennzeichen.Text[0]);
+                df.Trennzeichen = cobTrennzeichen.Text[0];
                 BD.Update_Datei(df.ID, cobTrennzeichen.Text[0]);
                 lvDateinamen.SelectedItems[0].Tag = df;
             }

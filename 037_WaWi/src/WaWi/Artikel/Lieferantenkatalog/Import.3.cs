@@ -245,7 +245,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
             switch (DN.Währung)
             {
                 case "EUR":
-                    tbUmrechnungsfaktor.Value = (decimal)1;
+                    tbUmrechnungsfaktor.Value = 1;
                     cobWährung.SelectedID = 8;
                     cbPreisUmrechnen.Checked = true;
                     break;
@@ -467,7 +467,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
             switch (DN.Währung)
             {
                 case "EUR":
-                    tbUmrechnungsfaktor.Value = (decimal)1;
+                    tbUmrechnungsfaktor.Value = 1;
                     cobWährung.SelectedID = 8;
                     cbPreisUmrechnen.Checked = true;
                     break;

@@ -48,7 +48,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
                     Rabatt CRABATT = new Rabatt
                     {
                         isNew = true,
-                        ArtikelID = (int)VariantenID,
+                        ArtikelID = VariantenID,
                         lieferantenartikelID = Convert.ToInt32(LieferantenArtikelstammID),
                         LieferantID = Lieferant.ID,
                         Menge = 1,
@@ -505,11 +505,11 @@ namespace WaWi.Artikel.Lieferantenkatalog
                 uint AnzahlArtikel;
                 if (AnzArtikelstämme == 0)
                 {
-                    AnzahlArtikel = (uint)DN.AnzahlArtikel;
+                    AnzahlArtikel = DN.AnzahlArtikel;
                 }
                 else
                 {
-                    AnzahlArtikel = (uint)AnzArtikelstämme;
+                    AnzahlArtikel = AnzArtikelstämme;
                 }
                 string text = (AllesCheck) ? Sprachtools.Translate("Selektiere...") : Sprachtools.Translate("Selektion aufheben...");
                 progressbar = progress(text, AnzahlArtikel);
@@ -601,11 +601,11 @@ namespace WaWi.Artikel.Lieferantenkatalog
                         dateiname.Name = str;
                         BD.Update_Datei(dateiname.ID, str);
 
-                        lvDateinamen.SelectedItems[0].Tag = (Dateiname)dateiname;
+                        lvDateinamen.SelectedItems[0].Tag = dateiname;
                         lvDateinamen.SelectedItems[0].Text = str;
                         buHinzufügenDateiname.Enabled = true;
                         buHinzufügenDateiname.Text = Sprachtools.Translate("Löschen");
-                        buHinzufügenDateiname.Tag = (int)2;
+                        buHinzufügenDateiname.Tag = 2;
 
                         break;
                     }
@@ -720,7 +720,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
 
                         buHinzufügenSatzdefinition.Enabled = true;
                         buHinzufügenSatzdefinition.Text = Sprachtools.Translate("Löschen");
-                        buHinzufügenSatzdefinition.Tag = (int)2;
+                        buHinzufügenSatzdefinition.Tag = 2;
                         break;
                     }
                 case 2:

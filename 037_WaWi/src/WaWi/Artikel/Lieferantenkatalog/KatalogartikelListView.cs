@@ -86,7 +86,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
                 // This returns the first selected entry, or null when nothing is selected.
                 if (this.vlvKatalogartikel.SelectedItems.Count != 0)
                     return this.vlvKatalogartikel.SelectedItems[0].Tag as Lieferantenkatalog;
-                return (Lieferantenkatalog)null;
+                return null;
             }
         }
 
@@ -138,13 +138,13 @@ namespace WaWi.Artikel.Lieferantenkatalog
                 listViewItem.SubItems[this.chEKP.Index].Text = Format.NKSMinAnzeige(LA.Listenpreis / LA.MengeProPreis * (1M - LA.Rabattgruppe / 100M));
                 listViewItem.SubItems[this.chWährung.Index].Text = LA.Währung.Bezeichnung;
                 // An unset date is shown as an empty cell instead of a formatted date.
-                listViewItem.SubItems[this.chPreisGültigBis.Index].Text = !(LA.PreisGültigBis == (ZephirDate)null) ? LA.PreisGültigBis.Date.ToShortDateString() : "";
-                listViewItem.SubItems[this.chPreisVom.Index].Text = !(LA.PreisVom == (ZephirDate)null) ? LA.PreisVom.Date.ToShortDateString() : "";
+                listViewItem.SubItems[this.chPreisGültigBis.Index].Text = !(LA.PreisGültigBis == null) ? LA.PreisGültigBis.Date.ToShortDateString() : "";
+                listViewItem.SubItems[this.chPreisVom.Index].Text = !(LA.PreisVom == null) ? LA.PreisVom.Date.ToShortDateString() : "";
                 listViewItem.SubItems[this.chLieferfrist.Index].Text = LA.Lieferzeit.ToString();
                 listViewItem.SubItems[this.chEinheit.Index].Text = LA.WaWiEinheit.Bezeichnung;
                 // An "x" marks entries whose price is suggested, and the cell is empty otherwise.
                 listViewItem.SubItems[this.chVorschlagspreis.Index].Text = LA.Preisvorschlagen ? "x" : "";
-                listViewItem.Tag = (object)LA;
+                listViewItem.Tag = LA;
                 this.vlvKatalogartikel.Items.Add(listViewItem);
             }
             catch (Exception ex)
@@ -183,7 +183,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
                 // ArchivStatus 2 adds no archive filter. Any other value is clamped to 0 or 1, so
                 // 5 filters on bArchiv=1 and -3 filters on bArchiv=0.
                 string str = ArchivStatus == 2 ? "" : " AND bArchiv=" + FMath.Clamp<int>(ArchivStatus, 0, 1).ToString();
-                IList idListe = WindowsControlLibrary.Benutzerverwaltung.User.Current.Datenbankverbindung.getSingleColumn_Raw("SELECT LieferantenArtikelstammID FROM lieferantenartikelstamm WHERE LieferantID=" + Lieferant.ID.ToString() + str) as IList;
+                IList idListe = WindowsControlLibrary.Benutzerverwaltung.User.Current.Datenbankverbindung.getSingleColumn_Raw("SELECT LieferantenArtikelstammID FROM lieferantenartikelstamm WHERE LieferantID=" + Lieferant.ID.ToString() + str);
                 // With no matching IDs, Init is not called and the list stays emptied. Sorting and
                 // EndUpdate still run, so the BeginUpdate above is always balanced.
                 if (idListe.Count > 0)
@@ -221,9 +221,9 @@ namespace WaWi.Artikel.Lieferantenkatalog
             Lieferantenkatalog tag = (Lieferantenkatalog)this.vlvKatalogartikel.SelectedItems[0].Tag;
             using (LieferantenkatalogFormular lieferantenkatalogFormular = new LieferantenkatalogFormular(WindowsControlLibrary.Benutzerverwaltung.User.Current, tag))
             {
-                ((Form)lieferantenkatalogFormular).Closed += new EventHandler(this.form_Closed);
-                ((Form)lieferantenkatalogFormular).ShowDialog((IWin32Window)this);
-                ((Form)lieferantenkatalogFormular).Closed -= new EventHandler(this.form_Closed);
+                lieferantenkatalogFormular.Closed += new EventHandler(this.form_Closed);
+                lieferantenkatalogFormular.ShowDialog(this);
+                lieferantenkatalogFormular.Closed -= new EventHandler(this.form_Closed);
             }
         }
 
@@ -246,9 +246,9 @@ namespace WaWi.Artikel.Lieferantenkatalog
             }
             using (lieferantenkatalogFormular)
             {
-                ((Form)lieferantenkatalogFormular).Closed += new EventHandler(this.form_Closed);
-                ((Form)lieferantenkatalogFormular).ShowDialog((IWin32Window)this);
-                ((Form)lieferantenkatalogFormular).Closed -= new EventHandler(this.form_Closed);
+                lieferantenkatalogFormular.Closed += new EventHandler(this.form_Closed);
+                lieferantenkatalogFormular.ShowDialog(this);
+                lieferantenkatalogFormular.Closed -= new EventHandler(this.form_Closed);
             }
         }
 
@@ -257,7 +257,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
           VirtualListViewEditEventArgs e)
         {
             // Nothing happens without a selection or without a Yes in the confirmation box.
-            if (this.vlvKatalogartikel.SelectedItems.Count > 0 && MessageBox.Show((IWin32Window)this, Sprachtools.Translate("Sind Sie sicher dass Sie diesen Katalogartikel löschen wollen?"), Sprachtools.Translate("Löschen"), MessageBoxButtons.YesNo) == DialogResult.Yes)
+            if (this.vlvKatalogartikel.SelectedItems.Count > 0 && MessageBox.Show(this, Sprachtools.Translate("Sind Sie sicher dass Sie diesen Katalogartikel löschen wollen?"), Sprachtools.Translate("Löschen"), MessageBoxButtons.YesNo) == DialogResult.Yes)
             {
                 try
                 {
@@ -273,7 +273,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
                 }
                 catch (ApplicationException ex)
                 {
-                    ZephirEvents.Notification((Exception)ex);
+                    ZephirEvents.Notification(ex);
                 }
             }
         }
@@ -293,7 +293,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
             if (e.Item.ForeColor == Color.Red && this.AuftragssperreBeachten)
                 e.SetToolTip(e.Item.ToolTipText);
             else
-                e.SetToolTip((string)null);
+                e.SetToolTip(null);
             // Oldtext is reset so that the same text is shown again when the cursor returns to the
             // row.
             e.Oldtext = "";
@@ -337,7 +337,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
         {
             // A record without fields cannot form a catalogue entry, so building the item stops
             // with an exception.
-            if (((DataRecord)RD).FieldCount <= 0)
+            if (RD.FieldCount <= 0)
                 throw new ArgumentException(Sprachtools.Translate("Der Lieferantenkatalogartikel konnte nicht aufgebaut werden."));
             // Values are added in the same column order as the SELECT in Laden(Lieferant, int),
             // and Load gets them by position. Inserting, removing or reordering a line here shifts
@@ -386,7 +386,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
             objList.Add(RD.GetValue("dateLtzVerkauf"));
             objList.Add(RD.GetValue("eEkEinheitModus"));
             WaWi.Artikel.Lieferantenkatalog.Lieferantenkatalog lieferantenkatalog = new WaWi.Artikel.Lieferantenkatalog.Lieferantenkatalog();
-            lieferantenkatalog.Load((IList)objList);
+            lieferantenkatalog.Load(objList);
             LVI.SubItems[this.chArtikel.Index].Text = lieferantenkatalog.ArtikelBezeichnung;
             LVI.SubItems[this.chLieferantenartikelnummer.Index].Text = lieferantenkatalog.Bestellnummer;
             LVI.SubItems[this.chBezeichnung.Index].Text = lieferantenkatalog.Bezeichnung1;
@@ -399,12 +399,12 @@ namespace WaWi.Artikel.Lieferantenkatalog
             // paths show the same EK-Preis. Example: 120 / 10 * 0.75 = 9.
             LVI.SubItems[this.chEKP.Index].Text = Format.NKSMinAnzeige(lieferantenkatalog.Listenpreis / lieferantenkatalog.MengeProPreis * (1M - lieferantenkatalog.Rabattgruppe / 100M));
             LVI.SubItems[this.chWährung.Index].Text = lieferantenkatalog.Währung.Bezeichnung;
-            LVI.SubItems[this.chPreisGültigBis.Index].Text = !(lieferantenkatalog.PreisGültigBis == (ZephirDate)null) ? lieferantenkatalog.PreisGültigBis.Date.ToShortDateString() : "";
-            LVI.SubItems[this.chPreisVom.Index].Text = !(lieferantenkatalog.PreisVom == (ZephirDate)null) ? lieferantenkatalog.PreisVom.Date.ToShortDateString() : "";
+            LVI.SubItems[this.chPreisGültigBis.Index].Text = !(lieferantenkatalog.PreisGültigBis == null) ? lieferantenkatalog.PreisGültigBis.Date.ToShortDateString() : "";
+            LVI.SubItems[this.chPreisVom.Index].Text = !(lieferantenkatalog.PreisVom == null) ? lieferantenkatalog.PreisVom.Date.ToShortDateString() : "";
             LVI.SubItems[this.chLieferfrist.Index].Text = lieferantenkatalog.Lieferzeit.ToString();
             LVI.SubItems[this.chEinheit.Index].Text = lieferantenkatalog.WaWiEinheit.Bezeichnung;
             LVI.SubItems[this.chVorschlagspreis.Index].Text = lieferantenkatalog.Preisvorschlagen ? "x" : "";
-            LVI.Tag = (object)lieferantenkatalog;
+            LVI.Tag = lieferantenkatalog;
         }
 
         protected override void Dispose(bool disposing)

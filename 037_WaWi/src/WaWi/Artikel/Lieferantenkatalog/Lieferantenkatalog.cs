@@ -208,7 +208,7 @@ namespace WaWi.Artikel.Lieferantenkatalog {
 		/// </summary>
 		public WaWi.Geschäftspartner.Lieferant Lieferant {
 			// Loaded lazily and only for a valid supplier ID; otherwise null.
-			get { return lieferant ?? (DatensatzToolkit.IsValidID(lieferantenID) ? (lieferant = new WaWi.Geschäftspartner.Lieferant((int)lieferantenID)) : null); }
+			get { return lieferant ?? (DatensatzToolkit.IsValidID(lieferantenID) ? (lieferant = new WaWi.Geschäftspartner.Lieferant(lieferantenID)) : null); }
 			set {
 				LieferantenID = DatensatzToolkit.GetNullSafeID(value);
 				lieferant = value;
@@ -434,7 +434,7 @@ namespace WaWi.Artikel.Lieferantenkatalog {
 				if (artikel != null)
 					return artikel.Bezeichnung;
 				if (DatensatzToolkit.IsValidID(variantenID))
-					return (string)dbConn.gettext("SELECT aBez FROM varianten WHERE VariantenID=" + variantenID);
+					return dbConn.gettext("SELECT aBez FROM varianten WHERE VariantenID=" + variantenID);
 				return "";
 			}
 		}
@@ -852,7 +852,7 @@ namespace WaWi.Artikel.Lieferantenkatalog {
 				// Only a new record without a valid ID is inserted. Every other case updates the
 				// existing row.
 				if (isnew && !DatensatzToolkit.IsValidID(this.lieferantenkatalogID)) {
-					this.lieferantenkatalogID = (int)dbConn.InsertValues_ID("lieferantenartikelstamm", param);
+					this.lieferantenkatalogID = dbConn.InsertValues_ID("lieferantenartikelstamm", param);
 					// The record only has an ID after the insert, so the locker is created now and
 					// edit mode is taken, which also reloads the row. The image is not in the row,
 					// so the one set before is kept.

@@ -879,7 +879,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
             if (this.tbListenpreis.Value > this.tbEinkaufsPreis.Value && this.tbRabatt.Value == 0)
             {
               // Example: list 200, purchase 150 gives 100 * (1 - 150/200) = 25 %.
-              decimal rabatt = 100 * ((decimal)1 - (this.tbEinkaufsPreis.Value / this.tbListenpreis.Value));
+              decimal rabatt = 100 * (1 - (this.tbEinkaufsPreis.Value / this.tbListenpreis.Value));
               // A result outside ±100 % is rejected and the purchase price falls back to the list
               // price; tbRabatt also only allows -100 to 100.
               if (rabatt < -100 || rabatt > 100)
@@ -922,7 +922,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
           }
           else
           {
-            decimal rabatt = 100 * ((decimal)1 - (this.tbEinkaufsPreis.Value / this.tbListenpreis.Value));
+            decimal rabatt = 100 * (1 - (this.tbEinkaufsPreis.Value / this.tbListenpreis.Value));
             // Out-of-range discount: reset it to 0 and make the list price equal to the purchase
             // price instead.
             if (rabatt < -100 || rabatt > 100)
@@ -1574,7 +1574,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
       if(this.ucArtikel.Artikel != null)
       {
         decimal menge;
-        menge = WaWi.Artikel.Lagerverwaltung.Lagerverwaltung.GetLagerInfo(this.ucArtikel.Artikel, (WaWi.Artikel.Lagerverwaltung.Lager)null).Bestellt;
+        menge = WaWi.Artikel.Lagerverwaltung.Lagerverwaltung.GetLagerInfo(this.ucArtikel.Artikel, null).Bestellt;
         if (menge != 0)
         {
           WindowsControlLibrary.Misc.ZephirEvents.Notification(WindowsControlLibrary.Globalization.Sprachtools.Translate("Achtung! Ändern des Einheitenumrechnungsfaktors kann unbeabsichtigte Folgen haben, da sich zu diesem Artikel noch offene Bestellungen in Ihrem System befinden.\r\nBitte prüfen Sie diese gegebenenfalls."));

@@ -516,7 +516,7 @@ namespace WaWi.Artikel.Rabatte
 					decimal Lieferzeit = addKat.GetDecimal("fpLieferzeit");
 					int lieferzeitwe = addKat.GetInt32("fpLieferzeitWE");
 					int katalogid = addKat.GetInt32("LieferantenartikelstammID");
-					Parameter waehrungid = new Parameter("WaehrungID", addKat.IsDBNull("WaehrungID") ? null : (object)addKat.GetInt32("WaehrungID"));
+					Parameter waehrungid = new Parameter("WaehrungID", addKat.IsDBNull("WaehrungID") ? null : addKat.GetInt32("WaehrungID"));
 					User.Current.Datenbankverbindung.InsertValues_ID("rabatte", new Parameter("VariantenID", Artikelid), new Parameter("LieferantID", lieferant), new Parameter("fpPL1", fpPreis), new Parameter("fpPL2", fpPreis), new Parameter("fpPL3", fpPreis), new Parameter("fpPL4", fpPreis), new Parameter("fpPL5", fpPreis), new Parameter("fpPL6", fpPreis), new Parameter("fpAbMenge", 1M), new Parameter("eWaWiBereich", 1), new Parameter("eRabattTyp", 4), new Parameter("lieferzeit", Lieferzeit), new Parameter("LieferzeitWE", lieferzeitwe), new Parameter("TechPosID", null), new Parameter("MatEigenleistungID", Neweigenleistungid), new Parameter("BelegNr", -1), new Parameter("BelegTyp", 0), new Parameter("LieferantenartikelID", katalogid), new Parameter("dateVon", heutigesDatum), new Parameter("dateBis", null), waehrungid);
 				}
 			}
@@ -573,7 +573,7 @@ namespace WaWi.Artikel.Rabatte
 					decimal Lieferzeit = addKat.GetDecimal("fpLieferzeit");
 					int lieferzeitwe = addKat.GetInt32("fpLieferzeitWE");
 					int katalogid = addKat.GetInt32("LieferantenartikelstammID");
-					Parameter waehrungid = new Parameter("WaehrungID", addKat.IsDBNull("WaehrungID") ? null : (object)addKat.GetInt32("WaehrungID"));
+					Parameter waehrungid = new Parameter("WaehrungID", addKat.IsDBNull("WaehrungID") ? null : addKat.GetInt32("WaehrungID"));
 					User.Current.Datenbankverbindung.InsertValues_ID("rabatte", new Parameter("LieferantID", lieferant), new Parameter("VariantenID", OriginalArtikelID), new Parameter("fpPL1", fpPreis), new Parameter("fpPL2", fpPreis), new Parameter("fpPL3", fpPreis), new Parameter("fpPL4", fpPreis), new Parameter("fpPL5", fpPreis), new Parameter("fpPL6", fpPreis), new Parameter("fpAbMenge", 1M), new Parameter("eWaWiBereich", 1), new Parameter("eRabattTyp", 4), new Parameter("lieferzeit", Lieferzeit), new Parameter("LieferzeitWE", lieferzeitwe), new Parameter("TechPosID", NewTechposID), new Parameter("BelegNr", -1), new Parameter("BelegTyp", 0), new Parameter("LieferantenartikelID", katalogid), new Parameter("dateVon", heutigesDatum), new Parameter("dateBis", null), waehrungid);
 				}
 			}

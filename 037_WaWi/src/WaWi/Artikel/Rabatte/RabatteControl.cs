@@ -122,7 +122,7 @@ namespace WaWi.Artikel.Rabatte
         // The new-entry row has no tier in its tag and is therefore excluded.
         if (this.lvStaffelpreise.SelectedItems.Count != 0 && this.lvStaffelpreise.SelectedItems[0] != this.lvStaffelpreise.NeuItem)
           return this.lvStaffelpreise.SelectedItems[0].Tag as Rabatt;
-        return (Rabatt) null;
+        return null;
       }
     }
 
@@ -195,7 +195,7 @@ namespace WaWi.Artikel.Rabatte
         else
         {
           this.lvStaffelpreise.ItemHinzufügen -= this.editHandler;
-          this.editHandler = (ListViewEditEventHandler) null;
+          this.editHandler = null;
         }
       }
     }
@@ -399,7 +399,7 @@ namespace WaWi.Artikel.Rabatte
     {
       ListViewItem LVI = new ListViewItem(new string[this.lvStaffelpreise.Columns.Count]);
       LVI.UseItemStyleForSubItems = false;
-      LVI.Tag = (object) R;
+      LVI.Tag = R;
       this.UpdateItem(LVI);
       return LVI;
     }
@@ -409,13 +409,13 @@ namespace WaWi.Artikel.Rabatte
     /// </summary>
     public void Empty()
     {
-      this.rabatte = (RabattCollection) null;
+      this.rabatte = null;
       this.Maskenladen();
     }
 
     protected virtual RabattDialogBase GetRabattDialog(Rabatt Rabatt)
     {
-      return (RabattDialogBase) null;
+      return null;
     }
 
     public WindowsControlLibrary.FenvitoColumnTypes[] GetFenvitoColumnTypes()
@@ -466,7 +466,7 @@ namespace WaWi.Artikel.Rabatte
     {
       // Once any status colour is applied, the list view's own colouring is switched off. It is
       // not switched back on here.
-      if (this.lvStaffelpreise.EnableColorListView && (BackColor.Equals((object) Color.Red) || BackColor.Equals((object) Color.LightGray) || BackColor.Equals((object) Color.LightGreen)))
+      if (this.lvStaffelpreise.EnableColorListView && (BackColor.Equals(Color.Red) || BackColor.Equals(Color.LightGray) || BackColor.Equals(Color.LightGreen)))
         this.lvStaffelpreise.EnableColorListView = false;
       foreach (ListViewItem.ListViewSubItem subItem in LVI.SubItems)
         subItem.BackColor = BackColor;
@@ -507,11 +507,11 @@ namespace WaWi.Artikel.Rabatte
             // yet valid keep the normal colour. Only current, unlocked entries from a quote or
             // request of this document turn green.
             Color backColor;
-            if (rabatt.DateBis != (DatabaseLibrary.FenvitoDate) null && rabatt.DateBis.Date < this.date)
+            if (rabatt.DateBis != null && rabatt.DateBis.Date < this.date)
               backColor = Color.Red;
             else if (rabatt.KalkulationSperre)
               backColor = Color.LightGray;
-            else if (rabatt.DateVon != (DatabaseLibrary.FenvitoDate) null && rabatt.DateVon.Date > this.date)
+            else if (rabatt.DateVon != null && rabatt.DateVon.Date > this.date)
             {
               backColor = this.Protected ? WindowsControlLibrary.Misc.FenvitoColors.ProtectedBackColor : WindowsControlLibrary.Misc.FenvitoColors.DefaultBackColor;
             }
@@ -544,7 +544,7 @@ namespace WaWi.Artikel.Rabatte
       {
         Währung.CacheDataFromDB_Währung = cacheDataFromDbCurrency;
         // The cache is dropped after loading, so later single-item updates read fresh data.
-        this.mengeEinheitDbCache = (SortedList<int, MengeEinheitDbCache>) null;
+        this.mengeEinheitDbCache = null;
       }
     }
 
@@ -562,13 +562,13 @@ namespace WaWi.Artikel.Rabatte
 
     protected virtual void UpdateItem(ListViewItem LVI)
     {
-      MengeEinheitDbCache menge_einheit_db_cache = (MengeEinheitDbCache) null;
+      MengeEinheitDbCache menge_einheit_db_cache = null;
       Rabatt tag = LVI.Tag as Rabatt;
       // The quantity is also kept as the decimal tag, so the column sorts numerically rather than
       // as text.
       LVI.SubItems[this.chMenge.Index].Text = Rabatt.MengeFormat(tag.Menge, tag.RabattTyp);
-      LVI.SubItems[this.chMenge.Index].Tag = (object) tag.Menge;
-      LVI.SubItems[this.chDateBis.Index].Text = tag.DateBis == (DatabaseLibrary.FenvitoDate) null ? (string) null : tag.DateBis.Date.ToShortDateString();
+      LVI.SubItems[this.chMenge.Index].Tag = tag.Menge;
+      LVI.SubItems[this.chDateBis.Index].Text = tag.DateBis == null ? null : tag.DateBis.Date.ToShortDateString();
       LVI.SubItems[this.chBemerkungen.Index].Text = tag.Bemerkung != null ? tag.Bemerkung : "";
       LVI.SubItems[this.chPreisQuelle.Index].Text = tag.PreisQuelle.ToString();
       LVI.SubItems[this.chAngebot.Index].Text = tag.AngebotNr;
@@ -576,7 +576,7 @@ namespace WaWi.Artikel.Rabatte
       if (this.pos != null && this.pos.Beleg != null)
         belegNummer = this.pos.Beleg.BelegNummer;
       Color backColor;
-      if (tag.DateBis != (DatabaseLibrary.FenvitoDate) null && tag.DateBis.Date < this.date)
+      if (tag.DateBis != null && tag.DateBis.Date < this.date)
       {
         backColor = Color.Red;
       }
@@ -584,7 +584,7 @@ namespace WaWi.Artikel.Rabatte
       {
         backColor = Color.LightGray;
       }
-      else if (tag.DateVon != (DatabaseLibrary.FenvitoDate) null && tag.DateVon.Date > this.date)
+      else if (tag.DateVon != null && tag.DateVon.Date > this.date)
       {
         backColor = this.Protected ? WindowsControlLibrary.Misc.FenvitoColors.ProtectedBackColor : WindowsControlLibrary.Misc.FenvitoColors.DefaultBackColor;
       }
@@ -728,9 +728,9 @@ namespace WaWi.Artikel.Rabatte
         LVI.SubItems[this.chPreisProVK.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Zuschlag");
       // The tag holds the cache entry used for this row. It is null when no database lookup
       // applied.
-      LVI.SubItems[this.chPreisProVK.Index].Tag = (object) menge_einheit_db_cache;
-      LVI.SubItems[this.chDateVon.Index].Text = tag.DateVon == (DatabaseLibrary.FenvitoDate) null ? "" : tag.DateVon.Date.ToShortDateString();
-      LVI.SubItems[this.chDateBis.Index].Text = tag.DateBis == (DatabaseLibrary.FenvitoDate) null ? "" : tag.DateBis.Date.ToShortDateString();
+      LVI.SubItems[this.chPreisProVK.Index].Tag = menge_einheit_db_cache;
+      LVI.SubItems[this.chDateVon.Index].Text = tag.DateVon == null ? "" : tag.DateVon.Date.ToShortDateString();
+      LVI.SubItems[this.chDateBis.Index].Text = tag.DateBis == null ? "" : tag.DateBis.Date.ToShortDateString();
       LVI.SubItems[this.chBemerkungen.Index].Text = tag.Bemerkung;
       // Protected columns are left untouched.
       if (this.lvStaffelpreise.SpaltenGeschützt[this.chPreisQuelle.Index] == 0)
@@ -785,7 +785,7 @@ namespace WaWi.Artikel.Rabatte
       {
         if (this.lvStaffelpreise.SelectedItems.Count == 0)
           return;
-        Rabatt id = (Rabatt) null;
+        Rabatt id = null;
         ListViewItem listViewItem = this.lvStaffelpreise.SelectedItems[0];
         // With an event tag, the row gets a copy of the given tier instead of the one it carried.
         if (e.Tag == null)
@@ -795,9 +795,9 @@ namespace WaWi.Artikel.Rabatte
         else
         {
           id = new Rabatt(e.Tag as Rabatt);
-          listViewItem.Tag = (object) id;
+          listViewItem.Tag = id;
         }
-        Artikelstamm.Artikel artikel = (Artikelstamm.Artikel) null;
+        Artikelstamm.Artikel artikel = null;
         try
         {
           artikel = ((Artikel.Rabatte.Ansichten.FremdleistungsArtikelStaffelpreiseControl) this).FLArtikel;
@@ -816,7 +816,7 @@ namespace WaWi.Artikel.Rabatte
             ((RabattDialog) rabattDialog).SetGültigVon(id.DateVon);
             ((RabattDialog) rabattDialog).SetAngebotNummer(id.AngebotNr);
           }
-          dialogResult = rabattDialog.ShowDialog((IWin32Window) this);
+          dialogResult = rabattDialog.ShowDialog(this);
           if (dialogResult == DialogResult.OK)
           {
             id.Save();
@@ -844,7 +844,7 @@ namespace WaWi.Artikel.Rabatte
     private void lvStaffelpreise_ItemHinzufügen(object sender, ListViewEditEventArgs e)
     {
       this.CheckParam();
-      Rabatt id = (Rabatt) null;
+      Rabatt id = null;
       DialogResult dialogResult;
       do
       {
@@ -857,10 +857,10 @@ namespace WaWi.Artikel.Rabatte
         // Outside purchasing and catalogue-article views, a supplier is cleared unless the
         // template carried one.
         if ((id == null || id.Lieferant == null) && (!(this is Artikel.Rabatte.Ansichten.EinkaufKatalogartikelStaffelpreiseControl) && Rabatt.WaWiBereich != FiBuModul.Base.WaWiBereich.Einkauf))
-          Rabatt.Lieferant = (Lieferant) null;
+          Rabatt.Lieferant = null;
         if (Rabatt.Wert == 0M)
           Rabatt.Wert = this.EmpfohlenerWert;
-        Artikelstamm.Artikel artikel = (Artikelstamm.Artikel) null;
+        Artikelstamm.Artikel artikel = null;
         try
         {
           artikel = ((Artikel.Rabatte.Ansichten.FremdleistungsArtikelStaffelpreiseControl) this).FLArtikel;
@@ -894,7 +894,7 @@ namespace WaWi.Artikel.Rabatte
             if (staffelpreiseDialog != null && RabattDialog.StaffelnOhneAblaufdatum && BelegTypen.IsVerkaufbeleg(RabattDialog.BelegTyp))
               staffelpreiseDialog.SetGültigBis(null);
             RabattDialog.Erweitert = this.erweitert;
-            dialogResult = RabattDialog.ShowDialog((IWin32Window) this);
+            dialogResult = RabattDialog.ShowDialog(this);
             // The source document and type are taken from the dialog even on cancel, but the tier
             // is saved only on OK.
             Rabatt.PreisQuelle = RabattDialog.BelegNummer;
@@ -911,7 +911,7 @@ namespace WaWi.Artikel.Rabatte
         }
         catch (System.Exception ex)
         {
-          MessageBox.Show((IWin32Window) this, ex.Message, Sprachtools.Translate("Fehler"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+          MessageBox.Show(this, ex.Message, Sprachtools.Translate("Fehler"), MessageBoxButtons.OK, MessageBoxIcon.Error);
           dialogResult = DialogResult.Cancel;
         }
       }
@@ -923,7 +923,7 @@ namespace WaWi.Artikel.Rabatte
       this.CheckParam();
       if (this.lvStaffelpreise.SelectedItems.Count > 1)
       {
-        if (MessageBox.Show((IWin32Window) this, Sprachtools.Translate("Sind Sie sicher, dass Sie diese Rabatte wirklich löschen möchten?"), Sprachtools.Translate("Rabatte Löschen"), MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation) == DialogResult.OK)
+        if (MessageBox.Show(this, Sprachtools.Translate("Sind Sie sicher, dass Sie diese Rabatte wirklich löschen möchten?"), Sprachtools.Translate("Rabatte Löschen"), MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation) == DialogResult.OK)
         {
           // The selection is copied first, because deleting items changes the selected collection
           // during the loop.
@@ -931,7 +931,7 @@ namespace WaWi.Artikel.Rabatte
           {
             Rabatt tag = (Rabatt) selectedItem.Tag;
             tag.Delete();
-            this.lvStaffelpreise.DeleteItem((object) tag);
+            this.lvStaffelpreise.DeleteItem(tag);
           }
         }
         // Marks the multi-delete as handled, whether or not the user confirmed.
@@ -940,10 +940,10 @@ namespace WaWi.Artikel.Rabatte
       else
       {
         Rabatt tag = (Rabatt) e.Item.Tag;
-        if (MessageBox.Show((IWin32Window) this, Sprachtools.Translate("Sind Sie sicher, dass Sie diesen Rabatt wirklich löschen möchten?"), Sprachtools.Translate("Rabatt Löschen"), MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation) != DialogResult.OK)
+        if (MessageBox.Show(this, Sprachtools.Translate("Sind Sie sicher, dass Sie diesen Rabatt wirklich löschen möchten?"), Sprachtools.Translate("Rabatt Löschen"), MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation) != DialogResult.OK)
           return;
         tag.Delete();
-        this.lvStaffelpreise.DeleteItem((object) tag);
+        this.lvStaffelpreise.DeleteItem(tag);
       }
     }
 
@@ -954,7 +954,7 @@ namespace WaWi.Artikel.Rabatte
         return;
       Rabatt tag = (Rabatt) item.Tag;
       // The tooltip appears only for tiers whose valid-until date lies before the database date.
-      if (tag == null || !(tag.DateBis != (DatabaseLibrary.FenvitoDate) null) || !(tag.DateBis.Date < this.date))
+      if (tag == null || !(tag.DateBis != null) || !(tag.DateBis.Date < this.date))
         return;
       e.SetToolTip(Sprachtools.Translate("Dieser Rabatt ist abgelaufen."));
     }
@@ -962,7 +962,7 @@ namespace WaWi.Artikel.Rabatte
     private void lvStaffelpreise_SelectedIndexChanged(object sender, EventArgs e)
     {
       if (this.SelectedIndexChanged != null)
-        this.SelectedIndexChanged((object) this, EventArgs.Empty);
+        this.SelectedIndexChanged(this, EventArgs.Empty);
     }
 
     private void lvStaffelpreise_UserSettingsLoading(object sender, EventArgs e)
@@ -979,7 +979,7 @@ namespace WaWi.Artikel.Rabatte
         return;
       using (Staffeldefinitionen.StaffeldefinitionenFormular staffeldefinitionenFormular = new Staffeldefinitionen.StaffeldefinitionenFormular(WindowsControlLibrary.Benutzerverwaltung.User.Current, true, ""))
       {
-        if (staffeldefinitionenFormular.ShowDialog((IWin32Window) this) != DialogResult.OK)
+        if (staffeldefinitionenFormular.ShowDialog(this) != DialogResult.OK)
         {
           // Cancelling the selection still reloads the list.
           this.Maskenladen();
@@ -1014,7 +1014,7 @@ namespace WaWi.Artikel.Rabatte
                 {
                   using (global::ArtikelModul.StaffelpreiseImportMsgBox importMsgBox = new global::ArtikelModul.StaffelpreiseImportMsgBox(definitionenEintrag.Menge))
                   {
-                    flag2 = importMsgBox.ShowDialog((IWin32Window) this) == DialogResult.Yes;
+                    flag2 = importMsgBox.ShowDialog(this) == DialogResult.Yes;
                     if (importMsgBox.NichtMehrFragen)
                       flag1 = true;
                   }
@@ -1057,7 +1057,7 @@ namespace WaWi.Artikel.Rabatte
       WindowsControlLibrary.Benutzerverwaltung.User.Current.SetBoolValue(typeof (PreisfindungsControl), "WaWi/Artikel/Ungueltige Preise ausblenden", this.hideInvRabatt);
       if (this.RabattSichtbarkeit == null)
         return;
-      this.RabattSichtbarkeit((object) this, (EventArgs) null);
+      this.RabattSichtbarkeit(this, null);
     }
 
     protected override void Dispose(bool disposing)

@@ -89,7 +89,7 @@ namespace WaWi.Artikel.Reststückverwaltung
                 }
 
                 this.id = dbconn.InsertValues_ID("reststuecke", 
-                    new DatabaseLibrary.Parameter("aReststuecknummer", string.IsNullOrEmpty(reststücknummer) ? (object)DBNull.Value : reststücknummer),
+                    new DatabaseLibrary.Parameter("aReststuecknummer", string.IsNullOrEmpty(reststücknummer) ? DBNull.Value : reststücknummer),
                     new DatabaseLibrary.Parameter("VariantenID", this.artikel.VariantenID),
                     new DatabaseLibrary.Parameter("LagerObjektID", leo != null ? DatabaseLibrary.DB_Connection.NullsafeInt(leo.ID) : DatabaseLibrary.DB_Connection.NullsafeInt(0)));
                 dbconn.Commit();
@@ -376,7 +376,7 @@ namespace WaWi.Artikel.Reststückverwaltung
                 ArrayList liste = new ArrayList();
 
                 DatabaseLibrary.Parameter[] InsertParams =
-                    { new DatabaseLibrary.Parameter("aReststuecknummer", string.IsNullOrEmpty(reststücknummer) ? (object)DBNull.Value : reststücknummer),
+                    { new DatabaseLibrary.Parameter("aReststuecknummer", string.IsNullOrEmpty(reststücknummer) ? DBNull.Value : reststücknummer),
                       new DatabaseLibrary.Parameter("aBezeichnung", string.IsNullOrEmpty(bezeichnung) ? artikel.Bezeichnung : bezeichnung),
                       new DatabaseLibrary.Parameter("aBeschreibung", this.Beschreibung),
                       new WertParameter("fpLaenge", this.Länge),

@@ -446,7 +446,7 @@ namespace WaWi.Artikel.Serials
             {
                 LagerEinzelobjekt einzelobjekt = new LagerEinzelobjekt((SuchObjekt as LagerObjekt).LagerObjektID);
                 ZephirDate verfallsDatum = einzelobjekt.VerfallsDatum;
-                if (verfallsDatum != (ZephirDate)null)
+                if (verfallsDatum != null)
                     MHD = verfallsDatum.Date;
                 else
                     MHD = DateTime.MinValue;

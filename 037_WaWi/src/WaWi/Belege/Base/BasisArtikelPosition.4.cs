@@ -42,7 +42,7 @@ namespace WaWi.Belege.Base
                     sammelkontoVKID = sammelkontoVK.ID;
                 }
 
-                return (IKontoInterface)sammelkontoVK;
+                return sammelkontoVK;
             }
 			set
 			{

@@ -168,7 +168,7 @@ namespace WaWi.Belege.Base
 
             id = dbConn.InsertValues_ID("bestellungartikelpositionen", new Parameter("BestellungID", beleg.ID),
                 new Parameter("LieferanschriftID", Lieferanschrift), new Parameter("ePositionsTyp", positionsTyp), new Parameter("EKFaktorID", ekf.ID),
-                new Parameter("LagerPlatzID", zielLager != null ? (object)zielLager.ID : null),
+                new Parameter("LagerPlatzID", zielLager != null ? zielLager.ID : null),
                 new Parameter("LagerbelegeErzeugen", (rüstscheinErzeugen ? 1 : 0) + (einlagerungErzeugen ? 2 : 0))
                 );
             IArtikelPosition vg = VorgängerPosition;

@@ -384,8 +384,8 @@ public partial class BasisArtikelPosition : IArtikelPosition, IPosition, IDataba
                 new Parameter("VertreterID1", DB_Connection.NullsafeInt(vertreterID1)),
                 new Parameter("VertreterID2", DB_Connection.NullsafeInt(vertreterID2)),
                 new Parameter("ProzentFuerVertreter2", prozentFürVertreter2),
-                new Parameter("AusgangslagerplatzID", ausgangslager == null ? null : (object)ausgangslager.ID),
-                new Parameter("LagerPlatzID", zielLager == null ? null : (object)zielLager.ID),
+                new Parameter("AusgangslagerplatzID", ausgangslager == null ? null : ausgangslager.ID),
+                new Parameter("LagerPlatzID", zielLager == null ? null : zielLager.ID),
                 new Parameter("dateLieferfrist", lieferfrist),
                 new Parameter("datefaellig2", fälligkeitsDatum),
                 new Parameter("LieferanschriftID", DB_Connection.NullsafeInt(lieferanschriftID)),
@@ -411,7 +411,7 @@ public partial class BasisArtikelPosition : IArtikelPosition, IPosition, IDataba
                 new Parameter("aBelegPositionsNummerAlternativ", belegPositionsNummerAlternativ),
                 new Parameter("aKundenPositionsNummer", KundenPositionsNummer + "\n" +
                                                         ZeichenKunde + '\n' + LagerKunde + '\n' +
-                                                        (int)(WindowsControlLibrary.Base.EnumWrapper)vdaVerwSchl + '\n' +
+                                                        (int)vdaVerwSchl + '\n' +
                                                         quellBelegIdOhneQuellbeleg),
                 new Parameter("aLieferantenNummer", bestellnummer),
                 new Parameter("fpRohertrag", rohertrag),
@@ -430,7 +430,7 @@ public partial class BasisArtikelPosition : IArtikelPosition, IPosition, IDataba
                 new Parameter("VorgaengerFolgeVerarbeitungsID",
                     DB_Connection.NullsafeInt(vorgaengerFolgeVerarbeitungsID)),
                 new Parameter("eFolgeverarbeitungsTyp",
-                    DB_Connection.NullsafeInt((int)(WindowsControlLibrary.Base.EnumWrapper)FolgeverarbeitungsTyp)),
+                    DB_Connection.NullsafeInt((int)FolgeverarbeitungsTyp)),
                 new Parameter("bEinkauf", einkaufbedarfsliste),
                 new Parameter("VerknuepfteBestellungArtikelPositionID",
                     DB_Connection.NullsafeInt(verknuepfteBasisArtikelPositionID))

@@ -295,7 +295,7 @@ public partial class BasisArtikelPosition : IArtikelPosition, IPosition, IDataba
     public static decimal LoadStammartikelMenge(int BasisArtikelPositionID)
     {
         using IDataReaderEx tmp = User.Current.Datenbankverbindung.getResultReaderEx("SELECT p.fpMenge,ekf.fpFaktorEkZuVk,IFNULL(ekf.bFaktorVkZuEk,0) AS bFaktorVkZuEk FROM bestellungartikelpositionen p LEFT JOIN lieferantenartikelstamm las ON las.LieferantenartikelstammID=p.LieferantenartikelstammID LEFT JOIN einkauffaktor ekf ON ekf.EkFaktorID=las.EkFaktorID WHERE p.BestellungartikelpositionenID=" + BasisArtikelPositionID);
-        if (((IDataReader)tmp).Read())
+        if (tmp.Read())
         {
             decimal faktorEkZuVk = tmp.GetNullsafeDecimal("fpfaktorekzuvk");
             if (faktorEkZuVk <= 0m)

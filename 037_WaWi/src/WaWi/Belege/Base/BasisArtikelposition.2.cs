@@ -250,7 +250,7 @@ namespace WaWi.Belege.Base
         }
         if (fibuParameter.Quellensteuermöglich)
         {
-          IBasisArtikel basisArtikel = this.Artikel == null || this.Artikel.BasisArtikel == null ? (IBasisArtikel) null : (IBasisArtikel) this.Artikel.BasisArtikel;
+          IBasisArtikel basisArtikel = this.Artikel == null || this.Artikel.BasisArtikel == null ? null : (IBasisArtikel) this.Artikel.BasisArtikel;
           // The withholding keys are chosen for the target's business partner. The trade-tax key
           // additionally depends on the document's city and the branch city of the person handling
           // it, and it supplies the city ID.
@@ -277,7 +277,7 @@ namespace WaWi.Belege.Base
         }
         if (fibuParameter.Quellensteuermöglich)
         {
-          IBasisArtikel basisArtikel = this.Artikel == null || this.Artikel.BasisArtikel == null ? (IBasisArtikel) null : (IBasisArtikel) this.Artikel.BasisArtikel;
+          IBasisArtikel basisArtikel = this.Artikel == null || this.Artikel.BasisArtikel == null ? null : (IBasisArtikel) this.Artikel.BasisArtikel;
           this.qStSchlüsselGewinn = QuellenSteuerschlüsselRestriktion.QuellensteuerschlüsselAusgabe(SchlüsselArt.QuellensteuerGewinn, beleg.Geschäftspartner, basisArtikel, true, this.fibuParameter, "", "", "");
           this.qStSchlüsselMwSt = QuellenSteuerschlüsselRestriktion.QuellensteuerschlüsselAusgabe(SchlüsselArt.QuellensteuerMwSt, beleg.Geschäftspartner, basisArtikel, true, this.fibuParameter, "", "", "");
           this.qStSchlüsselGwSt = QuellenSteuerschlüsselRestriktion.QuellensteuerschlüsselAusgabe(SchlüsselArt.QuellensteuerGwSt, beleg.Geschäftspartner, basisArtikel, true, this.fibuParameter, this.Lieferanschrift.Anschrift.Ort, this.beleg.Bearbeiter.Niederlassunganschrift.Ort, "");
@@ -312,7 +312,7 @@ namespace WaWi.Belege.Base
       if ((BelegTyp == BelegTyp.Verkaufangebot && beleg.BelegTyp == BelegTyp.Verkaufbestellung) ||
           (BelegTyp == BelegTyp.Verkaufsauftrag && beleg.BelegTyp == BelegTyp.Verkaufrechnung)) 
       {
-        if (QuellPos.FälligkeitsDatum2 != (ZephirDate) null)
+        if (QuellPos.FälligkeitsDatum2 != null)
           this.FälligkeitsDatum = (ZephirDate) (beleg.BelegDatum.Date + (QuellPos.FälligkeitsDatum2.Date - QuellPos.Beleg.BelegDatum.Date));
       }
       else if (BelegTyp == BelegTyp.Verkaufrechnung && beleg.BelegTyp == BelegTyp.Verkaufrechnung)
@@ -322,9 +322,9 @@ namespace WaWi.Belege.Base
         FälligkeitsDatum = QuellPos.FälligkeitsDatum;
       // Any path that left no due date falls back to the document's own due date, so a position
       // never stays without one.
-      if (FälligkeitsDatum == (ZephirDate) null)
+      if (FälligkeitsDatum == null)
         FälligkeitsDatum = beleg.FälligkeitsDatum;
-      if (MappedLieferfrist == (ZephirDate) null)
+      if (MappedLieferfrist == null)
         MappedLieferfrist = LieferfristVoreinstellung();
       // These pairings link the new position to the source as its predecessor, for tracking along
       // the sales chain.
@@ -449,7 +449,7 @@ namespace WaWi.Belege.Base
         // marked modified only when a row was actually updated, so an unsaved source (0 rows) is
         // not flagged.
         if (dbConn.UpdateValues("bestellungartikelpositionen", string.Format("BestellungArtikelPositionenID={0}", QuellPos.ID), new Parameter("bPositionReservieren", false)) > 0)
-          ((IDatensatzExt) QuellPos.Beleg).SetModifiedExt();
+          QuellPos.Beleg.SetModifiedExt();
       }
       if ((BelegTyp == BelegTyp.Verkaufangebot || BelegTyp == BelegTyp.Verkaufsauftrag) 
           && (beleg.BelegTyp == BelegTyp.Verkaufangebot || beleg.BelegTyp == BelegTyp.Verkaufsauftrag)) 
@@ -475,8 +475,8 @@ namespace WaWi.Belege.Base
       // documents even after being copied above.
       if (BelegTypen.IsEinkaufbeleg(NeuerBelegTyp))
       {
-        this.vertreter1 = (Vertreter) null;
-        this.vertreter2 = (Vertreter) null;
+        this.vertreter1 = null;
+        this.vertreter2 = null;
         this.vertreterID1 = 0;
         this.vertreterID2 = 0;
       }
@@ -512,7 +512,7 @@ namespace WaWi.Belege.Base
         lieferanschrift = value;
         // The ID is kept in step with the object. For a null value, the ID comes from
         // GetNullSafeID.
-        lieferanschriftID = DatensatzToolkit.GetNullSafeID((IDatabaseRow) value);
+        lieferanschriftID = DatensatzToolkit.GetNullSafeID(value);
       }
     }
 

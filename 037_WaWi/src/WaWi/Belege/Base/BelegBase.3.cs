@@ -180,7 +180,7 @@ namespace WaWi.Belege.Base
 						else
 						{
 							LagerplanungsTyp planungstyp = LagerplanungsTyp.GetPlanungstyp(belegTyp, artikelPosition3);
-							foreach (Lagerplanung lagerplanung in ((ILagerplanung)artikelPosition3).Lagerplanungen)
+							foreach (Lagerplanung lagerplanung in artikelPosition3.Lagerplanungen)
 							{
 								if (lagerplanung != null)
 								{
@@ -341,7 +341,7 @@ namespace WaWi.Belege.Base
 		{
 			get
 			{
-				return isnew || ((DataRowLocker)rowLocker).Editiermodus;
+				return isnew || rowLocker.Editiermodus;
 			}
 		}
 
@@ -508,7 +508,7 @@ namespace WaWi.Belege.Base
 		{
 			get
 			{
-				return ((DataRowLocker)rowLocker).RealEditiermodus;
+				return rowLocker.RealEditiermodus;
 			}
 		}
 
@@ -541,7 +541,7 @@ namespace WaWi.Belege.Base
 		{
 			get
 			{
-				return ((DataRowLocker)rowLocker).VersionChanged;
+				return rowLocker.VersionChanged;
 			}
 		}
 
@@ -549,7 +549,7 @@ namespace WaWi.Belege.Base
 		{
 			get
 			{
-				return ((DataRowLocker)rowLocker).TempEditiermodus;
+				return rowLocker.TempEditiermodus;
 			}
 		}
 
@@ -1258,7 +1258,7 @@ namespace WaWi.Belege.Base
 		{
 			get
 			{
-				return ((DataRowLocker)rowLocker).Version;
+				return rowLocker.Version;
 			}
 		}
 

@@ -475,7 +475,7 @@ namespace WaWi.Belege.Base
                 throw new ZephirIllegalOperationException(Sprachtools.Translate("Der Beleg ist unvollständig. Geben sie einen {0} an.", GeschäftspartnerBez));
             }
 
-            if ((object)Zahlungsbedingung == null)
+            if (Zahlungsbedingung == null)
             {
                 throw new ZephirIllegalOperationException(Sprachtools.Translate("Der Beleg ist unvollständig. Geben sie eine Zahlungsbedingung ein."));
             }
@@ -629,7 +629,7 @@ namespace WaWi.Belege.Base
 
             if (BelegTypen.IsRechnungsbeleg(this.belegTyp))
             {
-                LfKatIDs.TryAddRange((List<int>)Lieferantenkatalog.PrepareEKVK_Timestamp(this, BsArtIDs));
+                LfKatIDs.TryAddRange(Lieferantenkatalog.PrepareEKVK_Timestamp(this, BsArtIDs));
             }
 
             // Trans starts as DummyTransaction.Instance, so the catch blocks can always call
@@ -788,7 +788,7 @@ namespace WaWi.Belege.Base
                     // A number goes back to the reuse pool only if it is not pooled yet and no
                     // other document of the same type still uses it. If either count query returns
                     // null, nothing is pooled.
-                    if (Vorh != null && (int)Vorh[0] < 1 && Vorh2 != null && (int)Vorh2[0] < 1)
+                    if (Vorh != null && Vorh[0] < 1 && Vorh2 != null && Vorh2[0] < 1)
                     {
                         if (this.belegTyp == BelegTyp.RechnungsKunde || this.belegTyp == BelegTyp.RechnungsLieferant ||
                           this.belegTyp == BelegTyp.GutschriftKunde || this.belegTyp == BelegTyp.GutschriftLieferant)

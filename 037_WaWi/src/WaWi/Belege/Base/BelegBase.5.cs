@@ -507,7 +507,7 @@ namespace WaWi.Belege.Base
 			Int32 blubb = 0; // awful counter
 			while (--front >= 0)
 			{
-				if (PositionsToolkit.PositionsnummerAnzeigen((Positionen[front] as IPosition)))
+				if (PositionsToolkit.PositionsnummerAnzeigen(Positionen[front]))
 				{
 					success = true;
 					blubb++;
@@ -518,7 +518,7 @@ namespace WaWi.Belege.Base
 			success = false;
 			for (; back < Positionen.Count; back++) // Positionen.Count ist größer als Count_min_1
 			{
-				if (PositionsToolkit.PositionsnummerAnzeigen(Positionen[back] as IPosition))
+				if (PositionsToolkit.PositionsnummerAnzeigen(Positionen[back]))
 				{
 					success = true;
 					blubb--;
@@ -541,7 +541,7 @@ namespace WaWi.Belege.Base
 					IArtikelPosition aktposvon = Positionen[index] as IArtikelPosition;
 					// An empty number is replaced by Positionen.Count times the step width. A
 					// non-numeric number causes the exception below.
-					fontPos = (aktposvon.BelegPositionsNummer == "") ? (Int32)aktposvon.Beleg.Positionen.Count * PositionsnummernSchrittweite : int.Parse(aktposvon.BelegPositionsNummer);
+					fontPos = (aktposvon.BelegPositionsNummer == "") ? aktposvon.Beleg.Positionen.Count * PositionsnummernSchrittweite : int.Parse(aktposvon.BelegPositionsNummer);
 				}
 				if (back > Positionen.Count || back < 0)
 				{
@@ -558,7 +558,7 @@ namespace WaWi.Belege.Base
 					{
 						success = false;
 						if (blubb < 0) blubb = 0;
-						bpos = (Int32)gefundenUntenNextArtikel.Beleg.Positionen.Count * PositionsnummernSchrittweite;
+						bpos = gefundenUntenNextArtikel.Beleg.Positionen.Count * PositionsnummernSchrittweite;
 					}
 					else
 					{

@@ -243,13 +243,13 @@ namespace WaWi.Belege.Base
                     else if (Geschäftspartner != null && Geschäftspartner.ZahlungAn != null)
                     {
                         RechnungGeschäftspartner = Geschäftspartner.ZahlungAn;
-                        RechnungAnsp = AP_für_Belegtyp_ermitteln((BelegTyp)(BelegTypen.IsEinkaufbeleg(belegTyp) ? BelegTyp.Eingangsrechnung : BelegTyp.Rechnung), RechnungGeschäftspartner);
+                        RechnungAnsp = AP_für_Belegtyp_ermitteln(BelegTypen.IsEinkaufbeleg(belegTyp) ? BelegTyp.Eingangsrechnung : BelegTyp.Rechnung, RechnungGeschäftspartner);
                         RechnungAnspBezeichnung = rechnungansp != null ? rechnungansp.VollName : lieferantenAnsp;
                     }
                     else
                     {
                         RechnungGeschäftspartner = Geschäftspartner;
-                        RechnungAnsp = AP_für_Belegtyp_ermitteln((BelegTyp)(BelegTypen.IsEinkaufbeleg(belegTyp) ? BelegTyp.Eingangsrechnung : BelegTyp.Rechnung), RechnungGeschäftspartner);
+                        RechnungAnsp = AP_für_Belegtyp_ermitteln(BelegTypen.IsEinkaufbeleg(belegTyp) ? BelegTyp.Eingangsrechnung : BelegTyp.Rechnung, RechnungGeschäftspartner);
                         RechnungAnspBezeichnung = rechnungansp != null ? rechnungansp.VollName : lieferantenAnsp;
                     }
                 }
@@ -305,8 +305,8 @@ namespace WaWi.Belege.Base
             {
                 foreach (IArtikelPosition aqp in QuellBeleg.ArtikelPositionen)
                 {
-                    if (((IPosition)aqp).PositionsTyp != PositionsTyp.AbrufartikelPosition
-                        && ((IPosition)aqp).PositionsTyp != PositionsTyp.RücknahmeartikelPosition)
+                    if (aqp.PositionsTyp != PositionsTyp.AbrufartikelPosition
+                        && aqp.PositionsTyp != PositionsTyp.RücknahmeartikelPosition)
                     {
                         if (aqp.InRechnung != 0 || aqp.AbgerufeneMenge != 0 || aqp.VerkaufKonsignation || aqp.EinkaufKonsignation)
                             throw new ZephirIllegalOperationException(Sprachtools.Translate("Proformarechnungen können nur von Belegen ohne Folgepositionen erstellt werden."));

@@ -228,19 +228,19 @@ namespace WaWi.Belege.Base
 
 		public bool QueryEditmode()
 		{
-			HauptbelegeHelper hauptbelegeHelper = new HauptbelegeHelper((ReadOnlyCollection<int>)null, this);
+			HauptbelegeHelper hauptbelegeHelper = new HauptbelegeHelper(null, this);
 			return this.QueryEditmode(true, this.rowLocker.Token, ref hauptbelegeHelper);
 		}
 
 		public bool QueryEditmode(bool HauptbelegeSperren)
 		{
-			HauptbelegeHelper hauptbelegeHelper = new HauptbelegeHelper((ReadOnlyCollection<int>)null, this);
+			HauptbelegeHelper hauptbelegeHelper = new HauptbelegeHelper(null, this);
 			return this.QueryEditmode(HauptbelegeSperren, this.rowLocker.Token, ref hauptbelegeHelper);
 		}
 
 		public bool QueryEditmode(bool HauptbelegeSperren, WindowsControlLibrary.Base.Helper.Token Token)
 		{
-			HauptbelegeHelper hauptbelegeHelper = new HauptbelegeHelper((ReadOnlyCollection<int>)null, this);
+			HauptbelegeHelper hauptbelegeHelper = new HauptbelegeHelper(null, this);
 			return this.QueryEditmode(HauptbelegeSperren, Token, ref hauptbelegeHelper);
 		}
 

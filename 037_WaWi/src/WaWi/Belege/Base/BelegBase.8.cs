@@ -38,7 +38,7 @@ namespace WaWi.Belege.Base
 
 		public void SetTempEditiermodus(IArtikelPosition ReferenzPosition, int Version)
 		{
-			SetTempEditiermodus((ReferenzPosition is BasisArtikelPosition) ? ((IPosition)ReferenzPosition).Beleg : ReferenzPosition.BestellungsPosition.Beleg, Version);
+			SetTempEditiermodus((ReferenzPosition is BasisArtikelPosition) ? ReferenzPosition.Beleg : ReferenzPosition.BestellungsPosition.Beleg, Version);
 		}
 
 		public void SetTempEditiermodus(IBeleg Hauptbeleg, bool NurFürKomplettPrüfung)
@@ -444,7 +444,7 @@ namespace WaWi.Belege.Base
 
 			if (ausgangsposition != null)
 			{
-				IArtikelPosition position = ausgangsposition as IArtikelPosition;
+				IArtikelPosition position = ausgangsposition;
 				if (position.VerknuepftePosition == null)
 				{
 					// A packaging-carrier position stores no link itself; the link is found

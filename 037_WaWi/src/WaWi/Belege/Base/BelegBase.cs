@@ -763,7 +763,7 @@ namespace WaWi.Belege.Base
 		}
 
 		protected BelegBase(int BelegID)
-			: this(BelegID, null as BelegController)
+			: this(BelegID, null)
 		{
 		}
 

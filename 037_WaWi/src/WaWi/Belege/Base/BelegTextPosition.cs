@@ -121,7 +121,7 @@ namespace WaWi.Belege.Base {
         wirdGelöscht = true;
         dbConn.nonquery("DELETE FROM einkauftextpositionen WHERE EinkaufTextPositionenID=" + ID);
         beleg.Positionen.Remove(this);
-        ((IDatensatzExt)beleg).SetModifiedExt();
+        beleg.SetModifiedExt();
       } catch (ZephirConstraintException) {
         throw new ApplicationException(Sprachtools.Translate("Die Position konnte nicht gelöscht werden da sie bereits in einem Folgebeleg verwendet wird."));
       } finally {
@@ -173,7 +173,7 @@ namespace WaWi.Belege.Base {
 
       bool isLine = formatPositionsTyp == FormatPositionsTyp.Linie;
       if(dbConn.UpdateValues("einkauftextpositionen", "EinkaufTextPositionenID=" + id, new Parameter("aText", newPosText), new Parameter("aBezeichnung", bezeichnung), new Parameter("eFormatPositionsTyp", formatPositionsTyp), new Parameter("eFormatLiniePositionsTyp", isLine ? formatLiniePositionsTyp : null), new Parameter("xDruckansicht", artikelDruckAnsicht), new Parameter("BelegPosition", belegPosition)) > 0)
-        ((IDatensatzExt)beleg).SetModifiedExt();
+        beleg.SetModifiedExt();
       isnew = false;
     }
 
@@ -185,7 +185,7 @@ namespace WaWi.Belege.Base {
       // The non-short-circuit & always runs the update. The document is marked changed only if a
       // row changed and BelegversionErhöhen is true.
       if(dbConn.UpdateValues("einkauftextpositionen", "EinkaufTextPositionenID=" + ID, new Parameter("BelegPosition", belegPosition)) > 0 & BelegversionErhöhen)
-        ((IDatensatzExt)beleg).SetModifiedExt();
+        beleg.SetModifiedExt();
     }
 
     public void Sync_mit_BelegController(IDataReaderEx rd){

@@ -87,7 +87,7 @@ namespace WaWi.Belege.Base
             {
                 for (int i = 0; i < tempBeleg.ArtikelPositionen.Count; i++)
                 {
-                    IArtikelPosition Apos = (IArtikelPosition)tempBeleg.ArtikelPositionen[i];
+                    IArtikelPosition Apos = tempBeleg.ArtikelPositionen[i];
                     if (Apos.BestellungsPosition.Beleg != null)
                     {
                         //Wenn das Beleg einer ArtikelPosition nicht NULL ist
@@ -351,9 +351,9 @@ namespace WaWi.Belege.Base
         {
             // Verwenden wir eine Artikelpositionsbestätigung, steht da "Anliefertermin: "
             if (Apos != null)
-                if (((ILagerplanung)Apos).Positionstyp == PositionsTyp.Korrektur)
+                if (Apos.Positionstyp == PositionsTyp.Korrektur)
                     return Sprachtools.Translate("Anliefertermin: ");
-                else if (((ILagerplanung)Apos).Positionstyp == PositionsTyp.Lieferung)
+                else if (Apos.Positionstyp == PositionsTyp.Lieferung)
                     return Sprachtools.Translate("Erwarteter Eingang: ");
 
             switch (BelegTyp)
@@ -467,7 +467,7 @@ namespace WaWi.Belege.Base
                 // eTypSchluessel 3 is counted as an installment invoice, every other value as a
                 // partial final invoice. Each kind has its own running number, e.g. "1.
                 // Abschlagsrechnung 4711 vom …".
-                dt["Bez"] = (((int)dt.GetInt32("eTypSchluessel") == 3) ?
+                dt["Bez"] = ((dt.GetInt32("eTypSchluessel") == 3) ?
                              Sprachtools.Translate("{0}. Abschlagsrechnung ", ++ABRcount) :
                              Sprachtools.Translate("{0}. Teilschlussrechnung ", ++TSRcount)
                              ) + Sprachtools.Translate("{0} vom {1}", dt.GetString("Belegnummer"),
@@ -483,7 +483,7 @@ namespace WaWi.Belege.Base
             while (!dt.BOF)
             {
                 if ((dt.GetInt32("BelegID") != Beleg.ID) &&
-                    ((int)dt.GetInt32("eTypSchluessel") == 1))
+                    (dt.GetInt32("eTypSchluessel") == 1))
                 {
                     nhn = dt.Cursor;
                     for (int i = 0; i <= nhn; i++)

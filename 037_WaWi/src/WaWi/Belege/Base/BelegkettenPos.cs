@@ -135,7 +135,7 @@ namespace WaWi.Belege.Base
 							// never below 0.
 							apos.InRechnung = FMath.Clamp(apos.InRechnung + Menge, decimal.Zero, apos.Menge);
 
-							BelegBase currentBeleg = (BelegBase) ((IPosition) apos).Beleg;
+							BelegBase currentBeleg = (BelegBase)apos.Beleg;
 							// The caller's token is handed to the affected document before it is
 							// marked modified.
 							currentBeleg.SetRowLockerToken_ISNULL(this.beleg.RowLockerToken);
@@ -154,7 +154,7 @@ namespace WaWi.Belege.Base
 							// Line items with quantity 0 are excluded from the update, although
 							// the in-memory value was already changed.
 							this.dbConn.nonquery("UPDATE bestellungartikelpositionen SET fpInRechnung=" + DbTools.ValueToDBValue(apos.InRechnung) + 
-								string.Format(" WHERE fpMenge<>0 AND BestellungArtikelPositionenID={0}", (object) num), new Parameter[0]);
+								string.Format(" WHERE fpMenge<>0 AND BestellungArtikelPositionenID={0}", num), new Parameter[0]);
 						}
 					}
 				}

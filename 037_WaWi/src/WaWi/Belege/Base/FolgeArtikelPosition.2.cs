@@ -663,7 +663,7 @@ namespace WaWi.Belege.Base
 				if (!DatensatzToolkit.Vergleich(besPos.Kostenstelle, value))
 				{
 					besPos.Kostenstelle = value;
-					Setze_BestellungsPosition(hauptBelegTable.KostenstelleID, value is null ? null : (object)value.ID);
+					Setze_BestellungsPosition(hauptBelegTable.KostenstelleID, value is null ? null : value.ID);
 				}
 			}
 		}
@@ -677,7 +677,7 @@ namespace WaWi.Belege.Base
 				if (!DatensatzToolkit.Vergleich(besPos.Kostenträger, value))
 				{
 					besPos.Kostenträger = value;
-					Setze_BestellungsPosition(hauptBelegTable.KostentraegerID, value is null ? null : (object)value.ID);
+					Setze_BestellungsPosition(hauptBelegTable.KostentraegerID, value is null ? null : value.ID);
 				}
 			}
 		}
@@ -691,7 +691,7 @@ namespace WaWi.Belege.Base
 				if (!DatensatzToolkit.Vergleich(besPos.ZugeordneterGeschäftspartner, value))
 				{
 					besPos.ZugeordneterGeschäftspartner = value;
-					Setze_BestellungsPosition(hauptBelegTable.ZugeordneterGeschaeftspartnerID, value == null ? null : (object)value.ID);
+					Setze_BestellungsPosition(hauptBelegTable.ZugeordneterGeschaeftspartnerID, value == null ? null : value.ID);
 				}
 			}
 		}
@@ -753,7 +753,7 @@ namespace WaWi.Belege.Base
 					beleg.History.LogItemGeändert(Translate("Artikelpositionskonto"), value.ToString());
 				}
 				fibukonto = value;
-				kostenkontoID = DatensatzToolkit.GetNullSafeID(value as IDatabaseRow);
+				kostenkontoID = DatensatzToolkit.GetNullSafeID(value);
 			}
 		}
 

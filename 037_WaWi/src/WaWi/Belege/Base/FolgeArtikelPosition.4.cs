@@ -166,7 +166,7 @@ namespace WaWi.Belege.Base
         {
             // The deletion flag of this position is copied onto the movement object that the
             // document supplies.
-            Bewegungsobjekt bewegungsobjekt = ((ILagerbewegung)beleg).GetBewegungsObjekt(null);
+            Bewegungsobjekt bewegungsobjekt = beleg.GetBewegungsObjekt(null);
             bewegungsobjekt.WirdGelöscht = wirdGelöscht;
 
             return bewegungsobjekt;

@@ -338,7 +338,7 @@ public partial class FolgeArtikelPosition : IArtikelPosition, ILagerplanung
 							if (dbConn.UpdateValues("bestellungartikelpositionen", $"BestellungID={vorgängerPosition.BelegID}" + $" AND FolgeVerarbeitungsParentID={bestellungsPositionID}" + 
 								$" AND BelegPosition={vorgängerPosition.BestellungsPosition.BelegPosition + positionsOffset}", parameter) > 0)
 							{
-								((IBeleg)vorgängerPosition.Beleg).SetModifiedExt();
+								vorgängerPosition.Beleg.SetModifiedExt();
 							}
 							positionsOffset++;
 						}
@@ -425,7 +425,7 @@ public partial class FolgeArtikelPosition : IArtikelPosition, ILagerplanung
 			lagerbebucht = Lagerbebucht.Value;
 			if (dbConn.UpdateValues("einkaufartikelpositionen", "EinkaufArtikelPositionenID=" + ID, new Parameter("bLagerBebucht", lagerbebucht)) > 0)
 			{
-				((IBeleg)beleg).SetModifiedExt();
+				beleg.SetModifiedExt();
 			}
 		}
 		if (AbgerufeneMenge.HasValue)
@@ -434,7 +434,7 @@ public partial class FolgeArtikelPosition : IArtikelPosition, ILagerplanung
 			abgerufeneMenge = FMath.Clamp(neueMenge, decimal.Zero, menge);
 			if (dbConn.UpdateValues("einkaufartikelpositionen", "EinkaufArtikelPositionenID=" + ID, new Parameter("fpAbgerufeneMenge", abgerufeneMenge)) > 0)
 			{
-				((IBeleg)beleg).SetModifiedExt();
+				beleg.SetModifiedExt();
 			}
 		}
 		if (Routoure.HasValue)
@@ -443,7 +443,7 @@ public partial class FolgeArtikelPosition : IArtikelPosition, ILagerplanung
 			retoureMenge = FMath.Clamp(neueRetoureMenge, decimal.Zero, menge);
 			if (dbConn.UpdateValues("einkaufartikelpositionen", $"EinkaufArtikelPositionenID={ID}", new Parameter("fpRetoureMenge", retoureMenge)) > 0)
 			{
-				((IBeleg)beleg).SetModifiedExt();
+				beleg.SetModifiedExt();
 			}
 		}
 	}
@@ -454,7 +454,7 @@ public partial class FolgeArtikelPosition : IArtikelPosition, ILagerplanung
 		// Positions not yet stored (id 0 or below) are changed only in memory.
 		if (id > 0 && user.Datenbankverbindung.UpdateValues("einkaufartikelpositionen", $"EinkaufartikelPositionenID={ID}", new Parameter("bLagerbebucht", lagerbebucht)) > 0)
 		{
-			((IBeleg)beleg).SetModifiedExt();
+			beleg.SetModifiedExt();
 		}
 	}
 
@@ -529,7 +529,7 @@ public partial class FolgeArtikelPosition : IArtikelPosition, ILagerplanung
 			{
 				dbConn.UpdateValues("einkaufartikelpositionen", $"EinkaufArtikelPositionenID={id}", parameterArray.ToArray());
 			}
-			((IBeleg)beleg).SetModified();
+			beleg.SetModified();
 			dbTransaction.Commit();
 			beleg.ResetModified();
 		}

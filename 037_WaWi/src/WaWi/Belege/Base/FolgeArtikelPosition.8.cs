@@ -64,7 +64,7 @@ namespace WaWi.Belege.Base
                     BelegHistoryHelper.ItemGeändert(beleg, this);
                 }
                 EinzelObjekte.Save();
-                if (beleg != null) ((IDatensatz)beleg).SetModified();
+                if (beleg != null) beleg.SetModified();
                 dbConn.UpdateValues("einkaufartikelpositionen", "EinkaufArtikelPositionenID=" + ID.ToString(),
                     new Parameter("BelegPosition", belegPosition),
                     new Parameter("fpMenge", menge),
@@ -78,8 +78,8 @@ namespace WaWi.Belege.Base
                     new Parameter("kostenkontoID", DB_Connection.NullsafeInt(kostenkontoID)),
                     new Parameter("SammelkontoEK", DbTools.NullSafeID(SammelkontoEK.ID)),
                     new Parameter("SammelkontoVK", DbTools.NullSafeID(SammelkontoVK.ID)),
-                    new Parameter("AusgangslagerplatzID", ausgangslager == null ? null : (object)ausgangslager.ID),
-                    new Parameter("LagerPlatzID", zielLager == null ? null : (object)zielLager.ID),
+                    new Parameter("AusgangslagerplatzID", ausgangslager == null ? null : ausgangslager.ID),
+                    new Parameter("LagerPlatzID", zielLager == null ? null : zielLager.ID),
                     new Parameter("fpEKRabatt", lieferantenrabatt),
                     new Parameter("fpVKPreis", VKpreis),
                     new Parameter("fpEkp", ekp),
@@ -114,7 +114,7 @@ namespace WaWi.Belege.Base
                         string.Format("{0}={1}", hauptBelegTable.BestellungArtikelPositionenID.ColumnName, bestellungsPositionID),
                         (Parameter[])param) > 0)
                     {
-                        ((IDatensatzExt)BestellungsPosition.Beleg).SetModifiedExt();
+                        BestellungsPosition.Beleg.SetModifiedExt();
                     }
                     dictBestellungsPosition.Clear();
                 }
@@ -161,7 +161,7 @@ namespace WaWi.Belege.Base
                 if (NurParameter) return p;
                 if (dbConn.UpdateValues("einkaufartikelpositionen", string.Format("EinkaufArtikelPositionenID={0}", ID), p) > 0)
                 {
-                    ((IDatensatzExt)beleg).SetModifiedExt();
+                    beleg.SetModifiedExt();
                 }
             }
             return null;
@@ -184,7 +184,7 @@ namespace WaWi.Belege.Base
                 if (NurParameter) return p;
                 if (dbConn.UpdateValues("einkaufartikelpositionen", string.Format("EinkaufArtikelPositionenID={0}", ID), p) > 0)
                 {
-                    ((IDatensatzExt)beleg).SetModifiedExt();
+                    beleg.SetModifiedExt();
                 }
             }
             return null;
@@ -215,7 +215,7 @@ namespace WaWi.Belege.Base
                 if (NurParameter) return p;
                 if (dbConn.UpdateValues("einkaufartikelpositionen", string.Format("EinkaufArtikelPositionenID={0}", ID), p) > 0)
                 {
-                    ((IDatensatzExt)beleg).SetModifiedExt();
+                    beleg.SetModifiedExt();
                 }
             }
             return null;
@@ -238,7 +238,7 @@ namespace WaWi.Belege.Base
                 if (NurParameter) return p;
                 if (dbConn.UpdateValues("einkaufartikelpositionen", string.Format("EinkaufArtikelPositionenID={0}", ID), p) > 0)
                 {
-                    ((IDatensatzExt)beleg).SetModifiedExt();
+                    beleg.SetModifiedExt();
                 }
             }
             return null;
@@ -282,7 +282,7 @@ namespace WaWi.Belege.Base
                 // false; the flag only decides whether the document version is raised.
                 if (dbConn.UpdateValues("einkaufartikelpositionen", string.Format("EinkaufArtikelPositionenID={0}", ID), (Parameter[])pars) > 0 & BelegVersionErhöhen)
                 {
-                    ((IDatensatzExt)beleg).SetModifiedExt();
+                    beleg.SetModifiedExt();
                 }
             }
             if (ex != null) throw ex;
@@ -327,7 +327,7 @@ namespace WaWi.Belege.Base
                 new Parameter("bLagerbebucht", lagerbebucht)
                 ) > 0)
             {
-                ((IDatensatzExt)beleg).SetModifiedExt();
+                beleg.SetModifiedExt();
             }
         }
 
@@ -344,7 +344,7 @@ namespace WaWi.Belege.Base
                 new Parameter("BelegPosition", belegPosition),
                 new Parameter("aBelegPositionsNummer", belegPositionsNummer)) > 0 & BelegversionErhöhen)
             {
-                ((IDatensatzExt)beleg).SetModifiedExt();
+                beleg.SetModifiedExt();
             }
         }
 

@@ -141,7 +141,7 @@ namespace WaWi.Belege.Base
 				if (sreID == -1) {
 					zdt.First();
 					while (!zdt.EOF) {
-						if ((int)zdt.GetInt32(i_eTypSchluessel) == (int)TypSchlüssel.Schlußrechnung) {
+						if (zdt.GetInt32(i_eTypSchluessel) == (int)TypSchlüssel.Schlußrechnung) {
 							sreID = zdt.GetInt32(i_BelegID);
 							break;
 						}
@@ -205,7 +205,7 @@ namespace WaWi.Belege.Base
 				while (!zdt.EOF) {
 					// Matching is an OR: a row counts if either its document type or its type key
 					// matches.
-					if ((int)zdt.GetInt32(i_BelegTyp) == (int)BlgTyp || (int)zdt.GetInt32(i_eTypSchluessel) == (int)Typ)
+					if (zdt.GetInt32(i_BelegTyp) == (int)BlgTyp || zdt.GetInt32(i_eTypSchluessel) == (int)Typ)
 						lid.Add(zdt.GetInt32(i_BelegID));
 					zdt.Next();
 				}

@@ -350,9 +350,9 @@ namespace WaWi.Belege.Base
       if (ID == 0)
         return artikelpositionenID0.Count > 0 ? artikelpositionenID0[0] : null;
       else if (IstBasisArtikelPosition)
-        return dictArtPositionen_B[ID] as IArtikelPosition;
+        return dictArtPositionen_B[ID];
       else 
-        return dictArtPositionen_F[ID] as IArtikelPosition;
+        return dictArtPositionen_F[ID];
     }
     public int IndexOf(IArtikelPosition Item)
     {

@@ -191,8 +191,8 @@ namespace WaWi.Belege.BaseGUI
                     cobLagerplatz.Text = pos.ZielLager.ToString();
                 }
             }
-            ucArtikelDruckParameter.Flags = (int)((IPosition)pos).ArtikelDruckAnsicht;
-            ucTeilsummenzugehörigkeit.Flags = (int)pos.TeilsummenZugehörigkeit;
+            ucArtikelDruckParameter.Flags = (int)pos.ArtikelDruckAnsicht;
+            ucTeilsummenzugehörigkeit.Flags = pos.TeilsummenZugehörigkeit;
             cobAlternativ.SelectedItem = pos.AlternativPosition;
 
             cbEinkauf.Checked = pos.Einkaufbedarfsliste;
@@ -274,7 +274,7 @@ namespace WaWi.Belege.BaseGUI
             return  Artikel != null && 
                     Artikel.BasisArtikel != null && 
                     Artikel.BasisArtikel.KalkulationsSchema != null && 
-                    (EnumWrapper) Artikel.BasisArtikel.KalkulationsSchema.KalkulationsArt == (EnumWrapper) KalkulationsArt.PosRabattAufVK1;
+                    Artikel.BasisArtikel.KalkulationsSchema.KalkulationsArt == KalkulationsArt.PosRabattAufVK1;
         }
 
 		protected virtual void PreisProAktualisieren()

@@ -103,7 +103,7 @@ namespace WaWi.Belege.BaseGUI
                 decimal num1 = 1M;
                 decimal num2 = 1M;
                 bool flag3 = false;
-                if (((ZephirDialog) preisfindungsDialog).ShowDialog(ParentForm) == DialogResult.OK)
+                if (preisfindungsDialog.ShowDialog(ParentForm) == DialogResult.OK)
                 {
                   decimal num3 = 1M;
                   if (preisfindungsDialog.PreisListview.SelectedItems.Count != 0 && beleg.Währung.ID != preisfindungsDialog.Währung.ID)
@@ -204,7 +204,7 @@ namespace WaWi.Belege.BaseGUI
                   katalogartikel = preisfindungsDialog.KatalogArtikel;
                   // The text box shows the price per sales unit when that unit is selected, so the
                   // stored price is divided by the unit factor and the quantity per price.
-                  tbEinzelpreis.Value = beleg.WertAnzeigen(pos.bVerkaufseinheitAusgewählt ? pos.EinzelPreis / pos.EinheitUmrechnungsFaktorZurBerechnung / pos.MengeProPreis : pos.EinzelPreis, beleg.NksPreise, (Währung) null);
+                  tbEinzelpreis.Value = beleg.WertAnzeigen(pos.bVerkaufseinheitAusgewählt ? pos.EinzelPreis / pos.EinheitUmrechnungsFaktorZurBerechnung / pos.MengeProPreis : pos.EinzelPreis, beleg.NksPreise, null);
                   // A factor of 0.9 from the dialog shows as a 10 percent discount.
                   tbRabatt.Value = (1M - preisfindungsDialog.ZuUndAbschlagsfaktor) * 100M;
                   if (preisfindungsDialog.PreisListview.SelectedItems.Count > 0 && ((Rabatt) preisfindungsDialog.PreisListview.SelectedItems[0].Tag).QuellBelegTyp == BelegTyp.Lieferantenpreisanfrage)

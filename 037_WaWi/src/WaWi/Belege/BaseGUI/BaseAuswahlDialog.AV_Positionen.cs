@@ -492,7 +492,7 @@ namespace WaWi.Belege.BaseGUI
 					// Bei Abrufbelegen spielen die EinzelSteuersätze natürlich keine Rolle
 					if (!BelegTypen.IsAbrufbeleg(beleg.BelegTyp) &&
 						// für Gutschrift bzw. Rückgabe nicht mehr Steuersatz kontrollieren bei Teilmengen 
-						(decimal)tbMenge.Value > pos.InRechnung &&
+						tbMenge.Value > pos.InRechnung &&
 						ucSachkonto.Konto != null
 						&& cobSteuerSchlüssel.SelectedItem != null
 						&& ucSachkonto.Konto.Steuerschlüssel != null

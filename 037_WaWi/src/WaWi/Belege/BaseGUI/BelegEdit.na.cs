@@ -269,20 +269,20 @@ namespace WaWi.Belege.BaseGUI
             decimal MwStAnteile = beleg.WertAnzeigen(beleg.SteuerschlüsselSteuerBetrag[0], wnks);
             decimal VermStAnteile = beleg.WertAnzeigen(beleg.SteuerschlüsselSteuerBetrag[1], wnks);
             decimal VerpStAnteile = beleg.WertAnzeigen(beleg.SteuerschlüsselSteuerBetrag[2], wnks);
-            tbSteuerschlüsselbetrag1.Value = (decimal)MwStAnteile;
-            tbSteuerschlüsselbetrag2.Value = (decimal)VermStAnteile;
-            tbSteuerschlüsselbetrag3.Value = (decimal)VerpStAnteile;
-            tbSteuer.Value = (decimal)(MwStAnteile + VermStAnteile + VerpStAnteile);
+            tbSteuerschlüsselbetrag1.Value = MwStAnteile;
+            tbSteuerschlüsselbetrag2.Value = VermStAnteile;
+            tbSteuerschlüsselbetrag3.Value = VerpStAnteile;
+            tbSteuer.Value = MwStAnteile + VermStAnteile + VerpStAnteile;
 
             decimal StschlSumme1 = beleg.WertAnzeigen(beleg.SteuerschlüsselGesamtWertNetto[0], wnks);
             decimal StschlSumme2 = beleg.WertAnzeigen(beleg.SteuerschlüsselGesamtWertNetto[1], wnks);
             decimal StschlSumme3 = beleg.WertAnzeigen(beleg.SteuerschlüsselGesamtWertNetto[2], wnks);
 
-            tbStSchlGesamtwertNetto1.Value = (decimal)StschlSumme1;
-            tbStSchlGesamtwertNetto2.Value = (decimal)StschlSumme2;
-            tbStSchlGesamtwertNetto3.Value = (decimal)StschlSumme3;
+            tbStSchlGesamtwertNetto1.Value = StschlSumme1;
+            tbStSchlGesamtwertNetto2.Value = StschlSumme2;
+            tbStSchlGesamtwertNetto3.Value = StschlSumme3;
 
-            tbNettoGesamtwert.Value = (decimal)StschlSumme1 + (decimal)StschlSumme2 + (decimal)StschlSumme3;
+            tbNettoGesamtwert.Value = StschlSumme1 + StschlSumme2 + StschlSumme3;
 
             // The net sums become gross from here on. tbNettoGesamtwert must therefore be set
             // before these additions.

@@ -129,7 +129,7 @@ namespace WaWi.Belege.BaseGUI {
                         // prices are divided by the document rate. With rate 1.2, 120 becomes 100.
                         // Documents in the client currency, or with no currency, keep a divisor of
                         // 1.
-                        decimal num = (((IPosition) pos).Beleg.Währung == null) || (((IPosition) pos).Beleg.Währung.ID == User.Current.Mandant.WährungID) ? ((decimal) 1M) : ((IPosition) pos).Beleg.Kurs;
+                        decimal num = (pos.Beleg.Währung == null) || (pos.Beleg.Währung.ID == User.Current.Mandant.WährungID) ? 1M : pos.Beleg.Kurs;
                         pos.EinzelPreis = position2.Einzelpreis / num;
                         pos.EKP = position2.EkPreis / num;
                         pos.Bezeichnung1 = position2.Bezeichnung;
@@ -143,7 +143,7 @@ namespace WaWi.Belege.BaseGUI {
                         pos.Steuerschlüssel = this.beleg.TrySteuerschlüsselHinzufügen(position2.StSchl_VK, position2.ArtikelID);
                         if (pos.Steuerschlüssel != null)
                         {
-                            pos.FiBuKonto = BelegTypen.IsEinkaufbeleg(((IPosition) pos).Beleg.BelegTyp) ? pos.Steuerschlüssel.Kostenkonto : pos.Steuerschlüssel.Erlöskonto;
+                            pos.FiBuKonto = BelegTypen.IsEinkaufbeleg(pos.Beleg.BelegTyp) ? pos.Steuerschlüssel.Kostenkonto : pos.Steuerschlüssel.Erlöskonto;
                         }
                         if (this.fibuParam.SKRKolumbienEingestellt)
                         {
@@ -157,7 +157,7 @@ namespace WaWi.Belege.BaseGUI {
                         pos.Projekt = Pos.Projekt;
                         if ((position2.Objekte != null) && (position2.Objekte.Count > 0))
                         {
-                            ((IPosition) pos).Save();
+                            pos.Save();
                             foreach (SingleObject obj2 in position2.Objekte)
                             {
                                 new PositionsEinzelObjekt(pos) { 
@@ -239,8 +239,8 @@ namespace WaWi.Belege.BaseGUI {
                             pos.Bezeichnung1 = position2.Bezeichnung;
                             pos.Bezeichnung2 = position2.Beschreibung;
                         }
-                        decimal num3 = (((IPosition) pos).Beleg.Währung == null) || (((IPosition) pos).Beleg.Währung.ID == User.Current.Mandant.WährungID) ? ((decimal) 1M) : ((IPosition) pos).Beleg.Kurs;
-                        if (BelegTypen.IsEinkaufbeleg(((IPosition) pos).Beleg.BelegTyp))
+                        decimal num3 = (pos.Beleg.Währung == null) || (pos.Beleg.Währung.ID == User.Current.Mandant.WährungID) ? 1M : pos.Beleg.Kurs;
+                        if (BelegTypen.IsEinkaufbeleg(pos.Beleg.BelegTyp))
                         {
                             pos.MengeProPreis = position2.MengeProPreis;
                             // Purchase prices are kept per MengeProPreis units, so the catalog
@@ -269,7 +269,7 @@ namespace WaWi.Belege.BaseGUI {
                         pos.Steuerschlüssel = this.beleg.TrySteuerschlüsselHinzufügen(position2.StSchl_VK, (lieferantenkatalog != null) ? lieferantenkatalog.VariantenID : 0);
                         if (pos.Steuerschlüssel != null)
                         {
-                            pos.FiBuKonto = BelegTypen.IsEinkaufbeleg(((IPosition) pos).Beleg.BelegTyp) ? pos.Steuerschlüssel.Kostenkonto : pos.Steuerschlüssel.Erlöskonto;
+                            pos.FiBuKonto = BelegTypen.IsEinkaufbeleg(pos.Beleg.BelegTyp) ? pos.Steuerschlüssel.Kostenkonto : pos.Steuerschlüssel.Erlöskonto;
                         }
                         if (this.fibuParam.SKRKolumbienEingestellt)
                         {
@@ -285,7 +285,7 @@ namespace WaWi.Belege.BaseGUI {
                         pos.Version = position2.ZeichnungsVersion;
                         if ((position2.Objekte != null) && (position2.Objekte.Count > 0))
                         {
-                            ((IPosition) pos).Save();
+                            pos.Save();
                             foreach (SingleObject obj3 in position2.Objekte)
                             {
                                 new PositionsEinzelObjekt(pos) { 
@@ -345,7 +345,7 @@ namespace WaWi.Belege.BaseGUI {
                     Menge = 1M,
                     EinzelPreis = Stückliste.SL_GsLohnkosten,
                     Bezeichnung1 = Sprachtools.Translate("Lohnkosten für Stückliste: ") + Stückliste.SL_Bezeichnung,
-                    Bezeichnung2 = Sprachtools.Translate("Lohnkostensatz: {0:N2} {1}/h, Lohnminutensumme: {2:N1} min", new object[] { Stückliste.SL_Lohnkostensatz, (user.Mandant.Währung.WKZ == "") ? user.Mandant.Währung.Kurzbez : user.Mandant.Währung.WKZ, ((decimal) Stückliste.SL_LohnminutenSumme) / 10M })
+                    Bezeichnung2 = Sprachtools.Translate("Lohnkostensatz: {0:N2} {1}/h, Lohnminutensumme: {2:N1} min", new object[] { Stückliste.SL_Lohnkostensatz, (user.Mandant.Währung.WKZ == "") ? user.Mandant.Währung.Kurzbez : user.Mandant.Währung.WKZ, Stückliste.SL_LohnminutenSumme / 10M })
                 };
                 pos = pos11;
                 this.InsertBelegPosition(pos, true, null);
@@ -446,7 +446,7 @@ namespace WaWi.Belege.BaseGUI {
                     {
                         Form mdiParent = base.MdiParent;
                         Control parent = base.Parent;
-                        BelegEditFormularBase base2 = (this is EinkaufsBelegEditFormular) ? ((BelegEditFormularBase) new EinkaufsBelegEditFormular(newBeleg, this.belegeFormular, true)) : ((BelegEditFormularBase) new VerkaufsBelegEditFormular(newBeleg, this.belegeFormular, true));
+                        BelegEditFormularBase base2 = (this is EinkaufsBelegEditFormular) ? new EinkaufsBelegEditFormular(newBeleg, this.belegeFormular, true) : new VerkaufsBelegEditFormular(newBeleg, this.belegeFormular, true);
                         base2.UpdateNachSchließen = true;
                         base2.OverrideBelegController(this.belegController);
                         // The row locks move to the new editor's controller before this form

@@ -170,7 +170,7 @@ namespace WaWi.Belege.BaseGUI
 
                 miGebinde.Enabled = PermSet.Edit
                     && AusgewählteArtikelPosition != null
-                    && ((ILagerplanung)AusgewählteArtikelPosition).Positionstyp != PositionsTyp.Materialzugabe
+                    && AusgewählteArtikelPosition.Positionstyp != PositionsTyp.Materialzugabe
                     && AusgewählteArtikelPosition.VerknuepftePositionID <= 0 && Gebindeträger?.Count > 0;
 
 
@@ -596,7 +596,7 @@ namespace WaWi.Belege.BaseGUI
             }
             else
             {
-                (Beleg as BelegBase).PositionenSortieren_GAEB();
+                Beleg.PositionenSortieren_GAEB();
             }
             // The document is marked as modified here so that Save and Discard become available
             // after renumbering.

@@ -327,7 +327,7 @@ namespace WaWi.Belege.BaseGUI
 
 										LA.Delete();
 										this.beleg.Lieferanschriften.Remove(LA);
-										this.lvLieferanschriften.DeleteItem((object)LA);
+										this.lvLieferanschriften.DeleteItem(LA);
 										// The positions are reloaded because the update above
 										// bypasses the position objects held in memory.
 										this.beleg.LadePositionen();
@@ -345,7 +345,7 @@ namespace WaWi.Belege.BaseGUI
 					{
 						LA.Delete();
 						this.beleg.Lieferanschriften.Remove(LA);
-						this.lvLieferanschriften.DeleteItem((object)LA);
+						this.lvLieferanschriften.DeleteItem(LA);
 					}
 
 					#endregion

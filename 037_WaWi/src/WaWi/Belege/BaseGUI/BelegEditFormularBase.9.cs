@@ -565,7 +565,7 @@ namespace WaWi.Belege.BaseGUI
                 }
                 finally
                 {
-                    if (dlg != null) ((IDisposable)dlg).Dispose();
+                    if (dlg != null) dlg.Dispose();
                 }
             }
         }

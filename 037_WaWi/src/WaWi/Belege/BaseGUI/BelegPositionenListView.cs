@@ -1568,7 +1568,7 @@ namespace WaWi.Belege.BaseGUI {
   protected override void OnMouseMove(MouseEventArgs e) {
    try {
     // The hovered row is worked out from the scroll offset and the item height.
-    int item = (int)(ScrollBarOffsetY() + (e.Y - HeaderHeight) / ItemHeight);
+    int item = ScrollBarOffsetY() + (e.Y - HeaderHeight) / ItemHeight;
     if ((item < 0) || (item >= Items.Count) || this.beleg == null) {
      toolTip.SetToolTip(this, null);
      toolTip.ShowAlways = false;

@@ -356,11 +356,11 @@ namespace WaWi.Belege.BaseGUI {
                     || (Beleg.TypSchlüssel == TypSchlüssel.BelegTypKassenrechnung)) {
                     Druck.Kassenbondruck = true;
                 }
-                Druck.Drucken(ZephirBaseForm4.MainWindow, (IBeleg)Beleg, ZephirBaseForm4.Schnelldruck);
+                Druck.Drucken(ZephirBaseForm4.MainWindow, Beleg, ZephirBaseForm4.Schnelldruck);
 
                 if (Beleg.TypSchlüssel == TypSchlüssel.BelegTypKassenrechnung) {
                     Druck = new Belegdruck();
-                    Druck.Drucken(ZephirBaseForm4.MainWindow, (IBeleg)Beleg, ZephirBaseForm4.Schnelldruck);
+                    Druck.Drucken(ZephirBaseForm4.MainWindow, Beleg, ZephirBaseForm4.Schnelldruck);
                 }
                 try {
                     // Errors while setting the export or closed status are swallowed here, so that
@@ -1067,7 +1067,7 @@ namespace WaWi.Belege.BaseGUI {
         }
         public void Vorauswahl(string Nummer, WindowsControlLibrary.Belege.BelegTyp Typ) {
             // A type of 0 means no preselection, so the search text is left unchanged as well.
-            if((int)Typ != 0) {
+            if(Typ != 0) {
                 this.tbSuche.Text = Nummer;
                 SetBelegTyp(BelegTypenEnum.GetByID((int)Typ));
             }

@@ -349,7 +349,7 @@ namespace WaWi.Belege.BaseGUI
                         else if (cobLagerplatz.SelectedItem != null)
                         {
                             LagerPlatz platz = cobLagerplatz.SelectedItem as LagerPlatz;
-                            if (platz == (LagerPlatz)null)
+                            if (platz == null)
                             {
                                 errorProvider.SetError(cobLagerplatz, "Ungültiger Lagerplatz".Translate());
                                 return false;

@@ -516,15 +516,15 @@ namespace WaWi.Belege.BaseGUI
                         {
                             if (objDlg.ShowDialog(this.FindForm()) == DialogResult.OK)
                             {
-                                ((IPosition)pos).TempÜberführungsMenge = ((IArtikelPosition)pos).bEkVkEinheitenUnterschiedlich && !((IArtikelPosition)pos).bVerkaufseinheitAusgewählt ? FMath.Round(((IArtikelPosition)pos).ZuÜberführendeSeriennummern / ((IArtikelPosition)pos).FaktorEkZuLagerZurBerechnung, einrichtung.MengenAngabenMaxNKS) : ((IArtikelPosition)pos).ZuÜberführendeSeriennummern;
+                                pos.TempÜberführungsMenge = ((IArtikelPosition)pos).bEkVkEinheitenUnterschiedlich && !((IArtikelPosition)pos).bVerkaufseinheitAusgewählt ? FMath.Round(((IArtikelPosition)pos).ZuÜberführendeSeriennummern / ((IArtikelPosition)pos).FaktorEkZuLagerZurBerechnung, einrichtung.MengenAngabenMaxNKS) : ((IArtikelPosition)pos).ZuÜberführendeSeriennummern;
                                 // Outside return documents the quantity is held between zero and
                                 // quantity minus already called-off quantity.
                                 if (!BelegTypen.IsRetourebeleg(currZielBeleg))
                                 {
-                                    ((IPosition)pos).TempÜberführungsMenge = FMath.Clamp<decimal>(((IPosition)pos).TempÜberführungsMenge, decimal.Zero, ((IArtikelPosition)pos).Menge - ((IArtikelPosition)pos).AbgerufeneMenge);
+                                    pos.TempÜberführungsMenge = FMath.Clamp<decimal>(pos.TempÜberführungsMenge, decimal.Zero, ((IArtikelPosition)pos).Menge - ((IArtikelPosition)pos).AbgerufeneMenge);
                                 }
                                 ((IArtikelPosition)pos).EinzelObjekte.Save();
-                                this.Items[this.SelectedIndices[0]].SubItems[this.chÜberführungsmenge.Index].Text = ((IPosition)pos).TempÜberführungsMenge > decimal.Zero ? ((IPosition)pos).TempÜberführungsMenge.ToString("n" + einrichtung.MengenangabenNKS) : "";
+                                this.Items[this.SelectedIndices[0]].SubItems[this.chÜberführungsmenge.Index].Text = pos.TempÜberführungsMenge > decimal.Zero ? pos.TempÜberführungsMenge.ToString("n" + einrichtung.MengenangabenNKS) : "";
                                 this.Refresh();
                             }
                             if (((IArtikelPosition)pos).SerienNrVerwOhneArtikelLaden == SerienNrVerw.LagerPlusVerkauf

@@ -107,13 +107,13 @@ namespace WaWi.Belege.Bedarfsliste
 					lvBedarf.MultiSelect = true;
 					lvBedarf.Load_CustomSortColumn(user.Datenbankverbindung, false);
 					SetupMenu();
-					((ComboBox)cobAuswertungsart).Items.AddRange(ArtikelBedarfsAlgorithmus.GetValues());
+					cobAuswertungsart.Items.AddRange(ArtikelBedarfsAlgorithmus.GetValues());
 					((ComboBox)cobAuswertungsart).SelectedItem = ArtikelBedarfsAlgorithmus.MinBestand;
-					((ComboBox)cobAuswertungsart).DropDownStyle = ComboBoxStyle.DropDownList;
+					cobAuswertungsart.DropDownStyle = ComboBoxStyle.DropDownList;
 					ucArtikelkategorie.KategorienTyp = KategorienTyp.ArtikelKategorien;
 					UpdateButtons();
 					RegisterListView(lvBedarf);
-					ZephirColumnTypes[] array = new ZephirColumnTypes[((ListView)lvBedarf).Columns.Count];
+					ZephirColumnTypes[] array = new ZephirColumnTypes[lvBedarf.Columns.Count];
 					array[chArtikelnummer.Index] = ZephirColumnTypes.AlphaNumeric;
 					array[chBestand.Index] = ZephirColumnTypes.Number;
 					array[chBestellmenge.Index] = ZephirColumnTypes.Money;
@@ -138,9 +138,9 @@ namespace WaWi.Belege.Bedarfsliste
 					array[chEinheitEK.Index] = ZephirColumnTypes.AlphaNumeric;
 					array[chABC.Index] = ZephirColumnTypes.AlphaNumeric;
 					lvBedarf.SetColumnTypes(array);
-					if (auswertungsart >= 0 && auswertungsart < ((ComboBox)cobAuswertungsart).Items.Count)
+					if (auswertungsart >= 0 && auswertungsart < cobAuswertungsart.Items.Count)
 					{
-						((ListControl)cobAuswertungsart).SelectedIndex = auswertungsart;
+						cobAuswertungsart.SelectedIndex = auswertungsart;
 					}
 					cbDelegierteAusblenden.Protected = !PPSLizenz;
 					((Control)cbDelegierteAusblenden).Visible = PPSLizenz;
@@ -195,7 +195,7 @@ namespace WaWi.Belege.Bedarfsliste
 			}
 			if (EinkaufVorschlag.ArtikelID > 0)
 			{
-				ICollection collection = new Bestellvorschläge().BestellvorschlägeLaden((ArtikelBedarfsAlgorithmus)((ComboBox)cobAuswertungsart).SelectedItem, ((CheckBox)cbMitAbrufaufträgen).Checked, ((CheckBox)cbMitAbrufbestellungen).Checked, true, ((CheckBox)cbDirektartikelAnzeigen).Checked, ((CheckBox)cbAuchOhneLagerpflege).Checked, ((CheckBox)cbProduktionsartikelAnzeigen).Checked, ((CheckBox)cbLBSAnzeigen).Checked, false, ((CheckBox)cbMitBestandslimit).Checked, ((CheckBox)cbNurCARtikel).Checked, ucArtikelkategorie.Kategorie, ((CheckBox)cbNurArtikelBisDatum).Checked ? ((DateTimePicker)dateBenötigtBis).Value.Subtract(dbConn.GetDate()).Days : (-1), EinkaufVorschlag.ArtikelID, EinkaufVorschlag.postyp == PositionsTyp.Lagerbestellung, EinkaufVorschlag.lagerplanungid, "", ((CheckBox)cbLagersplitten).Checked);
+				ICollection collection = new Bestellvorschläge().BestellvorschlägeLaden((ArtikelBedarfsAlgorithmus)((ComboBox)cobAuswertungsart).SelectedItem, cbMitAbrufaufträgen.Checked, cbMitAbrufbestellungen.Checked, true, cbDirektartikelAnzeigen.Checked, cbAuchOhneLagerpflege.Checked, cbProduktionsartikelAnzeigen.Checked, cbLBSAnzeigen.Checked, false, cbMitBestandslimit.Checked, cbNurCARtikel.Checked, ucArtikelkategorie.Kategorie, cbNurArtikelBisDatum.Checked ? dateBenötigtBis.Value.Subtract(dbConn.GetDate()).Days : (-1), EinkaufVorschlag.ArtikelID, EinkaufVorschlag.postyp == PositionsTyp.Lagerbestellung, EinkaufVorschlag.lagerplanungid, "", cbLagersplitten.Checked);
 				if (collection.Count == 0)
 				{
 					lvBedarf.Items.Remove(LVI);
@@ -216,7 +216,7 @@ namespace WaWi.Belege.Bedarfsliste
 					{
 						continue;
 					}
-					if (((CheckBox)cbLagersplitten).Checked)
+					if (cbLagersplitten.Checked)
 					{
 						if (item.Lager == null && EinkaufVorschlag.Lager != null)
 						{
@@ -345,7 +345,7 @@ namespace WaWi.Belege.Bedarfsliste
 
 		private bool AuftragFilterTest(Einkaufsvorschlag EinkaufVorschlag)
 		{
-			if (!(((Control)tbAuftrag).Tag is List<ArtikelBestandsbedingung> list))
+			if (!(tbAuftrag.Tag is List<ArtikelBestandsbedingung> list))
 			{
 				return true;
 			}
@@ -396,7 +396,7 @@ namespace WaWi.Belege.Bedarfsliste
 
 		private void Auftragsfiltervorbereiten()
 		{
-			if (((Control)tbAuftrag).Tag is List<ArtikelBestandsbedingung> list && list?.Count > 0)
+			if (tbAuftrag.Tag is List<ArtikelBestandsbedingung> list && list?.Count > 0)
 			{
 				int belegID = list[0].BelegID;
 				for (int i = 1; i < list.Count; i++)
@@ -436,7 +436,7 @@ namespace WaWi.Belege.Bedarfsliste
 				}
 				using (BestellvorschlagDialog bestellvorschlagDialog = new BestellvorschlagDialog(einkaufsvorschlag))
 				{
-					if (((ZephirBaseDialog)bestellvorschlagDialog).ShowDialog(this) == DialogResult.OK)
+					if (bestellvorschlagDialog.ShowDialog(this) == DialogResult.OK)
 					{
 						try
 						{
@@ -513,7 +513,7 @@ namespace WaWi.Belege.Bedarfsliste
 						{
 							zephirNichtMehrAnzeigenDlg.CheckBoxVisible = false;
 							zephirNichtMehrAnzeigenDlg.SetButtonCaption(DialogResult.Cancel, Sprachtools.Translate("alle überspringen"));
-							((Form)zephirNichtMehrAnzeigenDlg).ShowDialog(this);
+							zephirNichtMehrAnzeigenDlg.ShowDialog(this);
 							if (((Form)zephirNichtMehrAnzeigenDlg).DialogResult == DialogResult.Yes)
 							{
 								using (LieferantenFormular lieferantenFormular = new LieferantenFormular(LieferantenTyp.Lieferant, true, ""))
@@ -546,7 +546,7 @@ namespace WaWi.Belege.Bedarfsliste
 			}
 			if (zDictionary.Count > 0)
 			{
-				EinkaufslisteBelegFactory.BelegErzeugen(this, zDictionary, BelegTyp, ((CheckBox)cbBestellungAuftrag).Checked);
+				EinkaufslisteBelegFactory.BelegErzeugen(this, zDictionary, BelegTyp, cbBestellungAuftrag.Checked);
 			}
 			foreach (ListViewItem item in list)
 			{
@@ -561,47 +561,47 @@ namespace WaWi.Belege.Bedarfsliste
 		protected override void BenutzereinstellungenLaden()
 		{
 			base.BenutzereinstellungenLaden();
-			((CheckBox)cbDirektartikelAnzeigen).Checked = User.Current.GetBoolValue(GetType(), "direktartikelanzeigen", true);
-			((CheckBox)cbMitBestandslimit).Checked = User.Current.GetBoolValue(GetType(), "cbMitBestandslimit", false);
+			cbDirektartikelAnzeigen.Checked = User.Current.GetBoolValue(GetType(), "direktartikelanzeigen", true);
+			cbMitBestandslimit.Checked = User.Current.GetBoolValue(GetType(), "cbMitBestandslimit", false);
 			((CheckBox)cbDelegierteAusblenden).Checked = Lizenzen.GetLicenseCount(LizenzTyp.PPS) > 0 && User.Current.GetBoolValue(GetType(), "delegierteProduktionsartikelAusblenden", true);
 			sucheBeimStart = User.Current.GetBoolValue(GetType(), "beimStartBedarfSuchen", false);
 			autoSuche = User.Current.GetBoolValue(GetType(), "autoBedarfSuchen", false);
-			((CheckBox)cbMitAbrufaufträgen).Checked = User.Current.GetBoolValue(GetType(), "cbMitAbrufaufträgen", false);
-			((CheckBox)cbMitAbrufbestellungen).Checked = User.Current.GetBoolValue(GetType(), "cbMitAbrufbestellungen", false);
-			((CheckBox)cbProduktionsartikelAnzeigen).Checked = User.Current.GetBoolValue(GetType(), "ProduktionsartikelAnzeigen", false);
-			((CheckBox)cbLBSAnzeigen).Checked = User.Current.GetBoolValue(GetType(), "LBAnzeigen", false);
-			((CheckBox)cbBestellungAuftrag).Checked = User.Current.GetBoolValue(GetType(), "BestellungAuftrag", true);
-			((CheckBox)cbAuchOhneLagerpflege).Checked = User.Current.GetBoolValue(GetType(), "artikelohnelageranzeigen", true);
+			cbMitAbrufaufträgen.Checked = User.Current.GetBoolValue(GetType(), "cbMitAbrufaufträgen", false);
+			cbMitAbrufbestellungen.Checked = User.Current.GetBoolValue(GetType(), "cbMitAbrufbestellungen", false);
+			cbProduktionsartikelAnzeigen.Checked = User.Current.GetBoolValue(GetType(), "ProduktionsartikelAnzeigen", false);
+			cbLBSAnzeigen.Checked = User.Current.GetBoolValue(GetType(), "LBAnzeigen", false);
+			cbBestellungAuftrag.Checked = User.Current.GetBoolValue(GetType(), "BestellungAuftrag", true);
+			cbAuchOhneLagerpflege.Checked = User.Current.GetBoolValue(GetType(), "artikelohnelageranzeigen", true);
 			auswertungsart = User.Current.GetIntValue(GetType(), "Auswertungsart", 0);
-			((DateTimePicker)dateBenötigtBis).Value = Util.AddDays(dbConn.GetDate(), (double)User.Current.GetIntValue(GetType(), "AnzahlTageVorVorlaufAnzeigen", 0));
-			if (((DateTimePicker)dateBenötigtBis).Value < dbConn.GetDate())
+			dateBenötigtBis.Value = Util.AddDays(dbConn.GetDate(), User.Current.GetIntValue(GetType(), "AnzahlTageVorVorlaufAnzeigen", 0));
+			if (dateBenötigtBis.Value < dbConn.GetDate())
 			{
-				((DateTimePicker)dateBenötigtBis).Value = dbConn.GetDate();
+				dateBenötigtBis.Value = dbConn.GetDate();
 			}
-			((CheckBox)cbNurArtikelBisDatum).Checked = User.Current.GetBoolValue(GetType(), "bTageVorVorlaufAnzeigen", ((CheckBox)cbNurArtikelBisDatum).Checked);
-			((CheckBox)cbNurCARtikel).Checked = User.Current.GetBoolValue(GetType(), "cbNurCARtikel", ((CheckBox)cbNurCARtikel).Checked);
-			((CheckBox)cbLagersplitten).Checked = User.Current.GetBoolValue(GetType(), "cbLagersplitten", ((CheckBox)cbLagersplitten).Checked);
+			cbNurArtikelBisDatum.Checked = User.Current.GetBoolValue(GetType(), "bTageVorVorlaufAnzeigen", cbNurArtikelBisDatum.Checked);
+			cbNurCARtikel.Checked = User.Current.GetBoolValue(GetType(), "cbNurCARtikel", cbNurCARtikel.Checked);
+			cbLagersplitten.Checked = User.Current.GetBoolValue(GetType(), "cbLagersplitten", cbLagersplitten.Checked);
 		}
 
 		protected override void BenutzereinstellungenSpeichern()
 		{
 			base.BenutzereinstellungenSpeichern();
-			User.Current.SetIntValue(GetType(), "Auswertungsart", ((ListControl)cobAuswertungsart).SelectedIndex);
-			User.Current.SetIntValue(GetType(), "AnzahlTageVorVorlaufAnzeigen", ((DateTimePicker)dateBenötigtBis).Value.Subtract(dbConn.GetDate()).Days);
-			User.Current.SetBoolValue(GetType(), "direktartikelanzeigen", ((CheckBox)cbDirektartikelAnzeigen).Checked);
-			User.Current.SetBoolValue(GetType(), "delegierteProduktionsartikelAusblenden", ((CheckBox)cbDelegierteAusblenden).Checked);
+			User.Current.SetIntValue(GetType(), "Auswertungsart", cobAuswertungsart.SelectedIndex);
+			User.Current.SetIntValue(GetType(), "AnzahlTageVorVorlaufAnzeigen", dateBenötigtBis.Value.Subtract(dbConn.GetDate()).Days);
+			User.Current.SetBoolValue(GetType(), "direktartikelanzeigen", cbDirektartikelAnzeigen.Checked);
+			User.Current.SetBoolValue(GetType(), "delegierteProduktionsartikelAusblenden", cbDelegierteAusblenden.Checked);
 			User.Current.SetBoolValue(GetType(), "beimStartBedarfSuchen", sucheBeimStart);
 			User.Current.SetBoolValue(GetType(), "autoBedarfSuchen", autoSuche);
-			User.Current.SetBoolValue(GetType(), "ProduktionsartikelAnzeigen", ((CheckBox)cbProduktionsartikelAnzeigen).Checked);
-			User.Current.SetBoolValue(GetType(), "LBAnzeigen", ((CheckBox)cbLBSAnzeigen).Checked);
-			User.Current.SetBoolValue(GetType(), "BestellungAuftrag", ((CheckBox)cbBestellungAuftrag).Checked);
-			User.Current.SetBoolValue(GetType(), "artikelohnelageranzeigen", ((CheckBox)cbAuchOhneLagerpflege).Checked);
-			User.Current.SetBoolValue(GetType(), "bTageVorVorlaufAnzeigen", ((CheckBox)cbNurArtikelBisDatum).Checked);
-			User.Current.SetBoolValue(GetType(), "cbMitBestandslimit", ((CheckBox)cbMitBestandslimit).Checked);
-			User.Current.SetBoolValue(GetType(), "cbNurCARtikel", ((CheckBox)cbNurCARtikel).Checked);
-			User.Current.SetBoolValue(GetType(), "cbMitAbrufaufträgen", ((CheckBox)cbMitAbrufaufträgen).Checked);
-			User.Current.SetBoolValue(GetType(), "cbMitAbrufbestellungen", ((CheckBox)cbMitAbrufbestellungen).Checked);
-			User.Current.SetBoolValue(GetType(), "cbLagersplitten", ((CheckBox)cbLagersplitten).Checked);
+			User.Current.SetBoolValue(GetType(), "ProduktionsartikelAnzeigen", cbProduktionsartikelAnzeigen.Checked);
+			User.Current.SetBoolValue(GetType(), "LBAnzeigen", cbLBSAnzeigen.Checked);
+			User.Current.SetBoolValue(GetType(), "BestellungAuftrag", cbBestellungAuftrag.Checked);
+			User.Current.SetBoolValue(GetType(), "artikelohnelageranzeigen", cbAuchOhneLagerpflege.Checked);
+			User.Current.SetBoolValue(GetType(), "bTageVorVorlaufAnzeigen", cbNurArtikelBisDatum.Checked);
+			User.Current.SetBoolValue(GetType(), "cbMitBestandslimit", cbMitBestandslimit.Checked);
+			User.Current.SetBoolValue(GetType(), "cbNurCARtikel", cbNurCARtikel.Checked);
+			User.Current.SetBoolValue(GetType(), "cbMitAbrufaufträgen", cbMitAbrufaufträgen.Checked);
+			User.Current.SetBoolValue(GetType(), "cbMitAbrufbestellungen", cbMitAbrufbestellungen.Checked);
+			User.Current.SetBoolValue(GetType(), "cbLagersplitten", cbLagersplitten.Checked);
 		}
 
 		private void Bestellen(bool mitNullSchranke)
@@ -657,7 +657,7 @@ namespace WaWi.Belege.Bedarfsliste
 			{
 				return null;
 			}
-			ListViewItem lvi = new ListViewItem(new string[((ListView)lvBedarf).Columns.Count]);
+			ListViewItem lvi = new ListViewItem(new string[lvBedarf.Columns.Count]);
 			lvi.Tag = EinkaufVorschlag;
 			UpdateListViewItem(lvi, EinkaufVorschlag);
 			tempItemsList?.Add(lvi);
@@ -737,7 +737,7 @@ namespace WaWi.Belege.Bedarfsliste
 					row[colBestellt] = vorschlag.Bestellt;
 					row[colVerfuegt] = vorschlag.Verfügt;
 					row[colBestellmenge] = vorschlag.MengeVK;
-					row[colLieferfrist] = ((vorschlag.Lieferfrist != null) ? ((object)vorschlag.Lieferfrist.Date) : DBNull.Value);
+					row[colLieferfrist] = ((vorschlag.Lieferfrist != null) ? vorschlag.Lieferfrist.Date : DBNull.Value);
 					int lieferantenNummer = 0;
 					row[colPreis1] = vorschlag.EKP;
 					if (vorschlag.Lieferant != null)
@@ -794,11 +794,11 @@ namespace WaWi.Belege.Bedarfsliste
 				DataTable sortierteTabelle = view.ToTable("Bedarfsliste");
 				dataSet.Tables.RemoveAt(0);
 				dataSet.Tables.Add(sortierteTabelle);
-				MdiHelper.AddChild(new PreviewForm(User.Current, (int)ModulNummer.WaWiBelegeModul, (int)Formular.Maske.Einkaufsliste, (int)Formular.SubMaske.BedarfEinkaufsliste, 0, (ArrayList)null, dataSet), this);
+				MdiHelper.AddChild(new PreviewForm(User.Current, (int)ModulNummer.WaWiBelegeModul, (int)Formular.Maske.Einkaufsliste, (int)Formular.SubMaske.BedarfEinkaufsliste, 0, null, dataSet), this);
 			}
 			catch (ApplicationException ex)
 			{
-				ZephirEvents.Notification((Exception)ex);
+				ZephirEvents.Notification(ex);
 			}
 		}
 
@@ -827,9 +827,9 @@ namespace WaWi.Belege.Bedarfsliste
 			{
 				lieferantenIDs.Add(EinkaufVorschlag.LieferantID);
 			}
-			if (((Control)tbLieferant).Tag != null)
+			if (tbLieferant.Tag != null)
 			{
-				return DatensatzToolkit.Vergleich((IDatabaseRow)(((Control)tbLieferant).Tag as Lieferant), (IDatabaseRow)EinkaufVorschlag.Lieferant);
+				return DatensatzToolkit.Vergleich(tbLieferant.Tag as Lieferant, EinkaufVorschlag.Lieferant);
 			}
 			return true;
 		}
@@ -866,10 +866,10 @@ namespace WaWi.Belege.Bedarfsliste
 
 		protected override void Neu()
 		{
-			Einkaufsvorschlag einkaufsvorschlag = new Einkaufsvorschlag(true, ((CheckBox)cbLagersplitten).Checked);
+			Einkaufsvorschlag einkaufsvorschlag = new Einkaufsvorschlag(true, cbLagersplitten.Checked);
 			using (BestellvorschlagDialog bestellvorschlagDialog = new BestellvorschlagDialog(einkaufsvorschlag))
 			{
-				if (((ZephirBaseDialog)bestellvorschlagDialog).ShowDialog(this) == DialogResult.OK)
+				if (bestellvorschlagDialog.ShowDialog(this) == DialogResult.OK)
 				{
 					einkaufsvorschlag.Save();
 					Auftragsfiltervorbereiten();
@@ -1195,28 +1195,28 @@ namespace WaWi.Belege.Bedarfsliste
 		{
 			if (lvBedarf.SelectedItems.Count == 0)
 			{
-				((Control)laPositionen).Text = Sprachtools.Translate("Gefundene Datensätze: {0}", new object[1] { lvBedarf.Items.Count });
+				laPositionen.Text = Sprachtools.Translate("Gefundene Datensätze: {0}", new object[1] { lvBedarf.Items.Count });
 				return;
 			}
-			((Control)laPositionen).Text = Sprachtools.Translate("Markierte Einträge: {0}", new object[1] { lvBedarf.SelectedItems.Count });
+			laPositionen.Text = Sprachtools.Translate("Markierte Einträge: {0}", new object[1] { lvBedarf.SelectedItems.Count });
 		}
 
 		private void VerfügteArtikelFinden()
 		{
 			Bestellvorschläge bestellvorschläge = new Bestellvorschläge();
 			ArtikelBedarfsAlgorithmus algorithmus = (ArtikelBedarfsAlgorithmus)((ComboBox)cobAuswertungsart).SelectedItem;
-			bool mitAbrufaufträgen = ((CheckBox)cbMitAbrufaufträgen).Checked;
-			bool mitAbrufbestellungen = ((CheckBox)cbMitAbrufbestellungen).Checked;
+			bool mitAbrufaufträgen = cbMitAbrufaufträgen.Checked;
+			bool mitAbrufbestellungen = cbMitAbrufbestellungen.Checked;
 			bool usePPSLicence = true;
-			bool direktartikelAnzeigen = ((CheckBox)cbDirektartikelAnzeigen).Checked;
-			bool artikelOhneLagerführungAnzeigen = ((CheckBox)cbAuchOhneLagerpflege).Checked;
-			bool produktionsartikelAnzeigen = ((CheckBox)cbProduktionsartikelAnzeigen).Checked;
-			bool lbsAnzeigen = ((CheckBox)cbLBSAnzeigen).Checked;
-			bool showDelegatedArticles = ((CheckBox)cbDelegierteAusblenden).Checked;
-			bool bestandslimit = ((CheckBox)cbMitBestandslimit).Checked;
-			bool nurCArtikelAnzeigen = ((CheckBox)cbNurCARtikel).Checked;
+			bool direktartikelAnzeigen = cbDirektartikelAnzeigen.Checked;
+			bool artikelOhneLagerführungAnzeigen = cbAuchOhneLagerpflege.Checked;
+			bool produktionsartikelAnzeigen = cbProduktionsartikelAnzeigen.Checked;
+			bool lbsAnzeigen = cbLBSAnzeigen.Checked;
+			bool showDelegatedArticles = cbDelegierteAusblenden.Checked;
+			bool bestandslimit = cbMitBestandslimit.Checked;
+			bool nurCArtikelAnzeigen = cbNurCARtikel.Checked;
 			Kategorie artikelkategorie = ucArtikelkategorie.Kategorie;
-			int tageVorDatum = ((CheckBox)cbNurArtikelBisDatum).Checked ? ((DateTimePicker)dateBenötigtBis).Value.Subtract(dbConn.GetDate()).Days : (-1);
+			int tageVorDatum = cbNurArtikelBisDatum.Checked ? dateBenötigtBis.Value.Subtract(dbConn.GetDate()).Days : (-1);
 			ICollection list = bestellvorschläge.BestellvorschlägeLaden(algorithmus, mitAbrufaufträgen, mitAbrufbestellungen, usePPSLicence, direktartikelAnzeigen, artikelOhneLagerführungAnzeigen, produktionsartikelAnzeigen, lbsAnzeigen, showDelegatedArticles, bestandslimit, nurCArtikelAnzeigen, artikelkategorie, tageVorDatum, 0, false, 0, ((Control)tbSuche).Text, ((CheckBox)cbLagersplitten).Checked);
 			dictLieferanten.Clear();
 			lieferantenIDs.Clear();
@@ -1267,8 +1267,8 @@ namespace WaWi.Belege.Bedarfsliste
 				}
 				if (auftragSuchListeDlg.ShowDialog(this) == DialogResult.OK)
 				{
-					((Control)tbAuftrag).Tag = auftragSuchListeDlg.Auftrag;
-					((Control)tbAuftrag).Text = ((auftragSuchListeDlg.Auftrag == null || auftragSuchListeDlg.Auftrag.Count == 0) ? "" : (auftragSuchListeDlg.Auftragsnummer + " " + auftragSuchListeDlg.Geschäftspartner));
+					tbAuftrag.Tag = auftragSuchListeDlg.Auftrag;
+					tbAuftrag.Text = ((auftragSuchListeDlg.Auftrag == null || auftragSuchListeDlg.Auftrag.Count == 0) ? "" : (auftragSuchListeDlg.Auftragsnummer + " " + auftragSuchListeDlg.Geschäftspartner));
 					Neuladen();
 				}
 			}
@@ -1280,7 +1280,7 @@ namespace WaWi.Belege.Bedarfsliste
 			{
 				formErweiterteEinstellungenDialog.SucheBeimStart = sucheBeimStart;
 				formErweiterteEinstellungenDialog.AutomatischeSuche = autoSuche;
-				((ZephirBaseDialog)formErweiterteEinstellungenDialog).ShowDialog(this);
+				formErweiterteEinstellungenDialog.ShowDialog(this);
 				sucheBeimStart = formErweiterteEinstellungenDialog.SucheBeimStart;
 				autoSuche = formErweiterteEinstellungenDialog.AutomatischeSuche;
 			}
@@ -1296,8 +1296,8 @@ namespace WaWi.Belege.Bedarfsliste
 					{
 						if (lieferantenFormular.ShowDialog(this) == DialogResult.OK && lieferantenFormular.AusgewählterLieferant != null)
 						{
-							((Control)tbLieferant).Tag = lieferantenFormular.AusgewählterLieferant;
-							((Control)tbLieferant).Text = lieferantenFormular.AusgewählterLieferant.Firmenname;
+							tbLieferant.Tag = lieferantenFormular.AusgewählterLieferant;
+							tbLieferant.Text = lieferantenFormular.AusgewählterLieferant.Firmenname;
 							Anzeigen();
 						}
 					}
@@ -1336,8 +1336,8 @@ namespace WaWi.Belege.Bedarfsliste
 				}
 				if (lieferantenSuchListeDlg.ShowDialog(this) == DialogResult.OK)
 				{
-					((Control)tbLieferant).Tag = lieferantenSuchListeDlg.Lieferant;
-					((Control)tbLieferant).Text = ((lieferantenSuchListeDlg.Lieferant == null) ? "" : (lieferantenSuchListeDlg.Lieferant.Nummer + " " + lieferantenSuchListeDlg.Lieferant.Firmenname));
+					tbLieferant.Tag = lieferantenSuchListeDlg.Lieferant;
+					tbLieferant.Text = ((lieferantenSuchListeDlg.Lieferant == null) ? "" : (lieferantenSuchListeDlg.Lieferant.Nummer + " " + lieferantenSuchListeDlg.Lieferant.Firmenname));
 					Anzeigen();
 				}
 			}
@@ -1377,7 +1377,7 @@ namespace WaWi.Belege.Bedarfsliste
 
 		private void cbLagersplitten_CheckedChanged(object sender, EventArgs e)
 		{
-			chLager.Text = ((CheckBox)cbLagersplitten).Checked ? Sprachtools.Translate("Lager") : Sprachtools.Translate("Standardlager");
+			chLager.Text = cbLagersplitten.Checked ? Sprachtools.Translate("Lager") : Sprachtools.Translate("Standardlager");
 			if (autoSuche)
 			{
 				Anzeigen();
@@ -1482,9 +1482,9 @@ namespace WaWi.Belege.Bedarfsliste
 
 		private void dateBenötigtBis_Leave(object sender, EventArgs e)
 		{
-			if (((DateTimePicker)dateBenötigtBis).Value < dbConn.GetDate())
+			if (dateBenötigtBis.Value < dbConn.GetDate())
 			{
-				((DateTimePicker)dateBenötigtBis).Value = dbConn.GetDate();
+				dateBenötigtBis.Value = dbConn.GetDate();
 			}
 		}
 
@@ -1569,7 +1569,7 @@ namespace WaWi.Belege.Bedarfsliste
 				}
 				using (katalogFormular)
 				{
-					((Form)katalogFormular).Owner = this;
+					katalogFormular.Owner = this;
 					katalogFormular.ShowDialog(this);
 					UpdateListViewItem(lvi, einkaufsvorschlag);
 				}
@@ -1603,7 +1603,7 @@ namespace WaWi.Belege.Bedarfsliste
 					Aktualisiere(einkaufsvorschlag, lvi, Warnen: true);
 					if (einkaufsvorschlag.ArtikelID > 1)
 					{
-						using (ArtikelFormular artikelFormular = new ArtikelFormular(false, einkaufsvorschlag.Artikel.Artikelnummer, "", false, true, einkaufsvorschlag.Artikel.BasisArtikel.ID, (ArtikelTyp)null))
+						using (ArtikelFormular artikelFormular = new ArtikelFormular(false, einkaufsvorschlag.Artikel.Artikelnummer, "", false, true, einkaufsvorschlag.Artikel.BasisArtikel.ID, null))
 						{
 							artikelFormular.ShowDialog(this);
 							Aktualisiere(einkaufsvorschlag, lvi, Warnen: true);
@@ -1635,7 +1635,7 @@ namespace WaWi.Belege.Bedarfsliste
 
 		protected override void OnContextMenuAnpassen(ZephirListView lv)
 		{
-			if ((object)lv != null)
+			if (lv != null)
 			{
 				miKatalogartikel.Enabled = tsPreisvergleich.Enabled;
 				miStammartikelBearbeiten.Enabled = tsPreisvergleich.Enabled;
@@ -1644,19 +1644,19 @@ namespace WaWi.Belege.Bedarfsliste
 
 		protected override void OnToolstripItemClick(ToolStripItemClickedEventArgs e)
 		{
-			if ((object)e.ClickedItem == tsPreisanfrage)
+			if (e.ClickedItem == tsPreisanfrage)
 			{
 				Preisanfrage(MitNullSchranke: false);
 			}
-			else if ((object)e.ClickedItem == tsBestellen)
+			else if (e.ClickedItem == tsBestellen)
 			{
 				Bestellen(mitNullSchranke: false);
 			}
-			else if ((object)e.ClickedItem == tsPreisvergleich)
+			else if (e.ClickedItem == tsPreisvergleich)
 			{
 				Preisvergleich();
 			}
-			else if ((object)e.ClickedItem == tsDelegieren)
+			else if (e.ClickedItem == tsDelegieren)
 			{
 				Delegieren();
 			}
@@ -1670,13 +1670,13 @@ namespace WaWi.Belege.Bedarfsliste
 		{
 			if (keyData == ZephirTastenBelegung.GetKey(ZephirKeyActions.FokusÄndern))
 			{
-				if (((Control)lvBedarf).Focused)
+				if (lvBedarf.Focused)
 				{
-					((Control)cobAuswertungsart).Focus();
+					cobAuswertungsart.Focus();
 				}
 				else
 				{
-					((Control)lvBedarf).Focus();
+					lvBedarf.Focus();
 				}
 				return true;
 			}

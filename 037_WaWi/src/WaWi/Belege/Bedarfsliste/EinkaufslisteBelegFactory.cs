@@ -175,12 +175,12 @@ namespace WaWi.Belege.Bedarfsliste
                 if (BelegTypen.IsEinkaufbeleg(NeuePos.Beleg.BelegTyp))
                 {
                     if (schlüssel == null || schlüssel.ID == 0)
-                        schlüssel = Steuerschlüssel.GetStandardSchlüsselEK((User)User.Current);
+                        schlüssel = Steuerschlüssel.GetStandardSchlüsselEK(User.Current);
                 }
                 else
                 {
                     if (schlüssel == null || schlüssel.ID == 0)
-                        schlüssel = Steuerschlüssel.GetStandardSchlüsselVK((User)User.Current);
+                        schlüssel = Steuerschlüssel.GetStandardSchlüsselVK(User.Current);
                 }
                 try
                 {

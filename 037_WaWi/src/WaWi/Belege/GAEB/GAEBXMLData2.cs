@@ -440,7 +440,7 @@ namespace WaWi.Belege.GAEB
                     {
                         var x = (GAEBXMLData2)serializer.Deserialize(fs);
                         x.Beleg = vBeleg;
-                        data = (IGAEBImport)x;                        
+                        data = x;                        
                     }
                     break;
                 default:

@@ -36,7 +36,7 @@ namespace WaWi.Belege.ImportExport
 		/// Table and column names are upper-cased so the reader and the writer always agree on the
 		/// same names, whatever case the schema uses.
 		/// </summary>
-		public static readonly string TableName = (String)Schema.Tables.Bestellungtextpositionen.TableName.ToUpper();
+		public static readonly string TableName = Schema.Tables.Bestellungtextpositionen.TableName.ToUpper();
 
 		public static readonly string ColName_BestellungTextPositionenID = Schema.Tables.Bestellungtextpositionen.BestellungTextPositionenID.ColumnName.ToUpper();
 		public static readonly string ColName_BestellungID = Schema.Tables.Bestellungtextpositionen.BestellungID.ColumnName.ToUpper();

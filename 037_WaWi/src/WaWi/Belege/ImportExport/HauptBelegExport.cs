@@ -21,7 +21,7 @@ namespace WaWi.Belege.ImportExport
             this.ds = new System.Data.DataSet();
             // With no business partner, an empty string is passed in place of the partner's own
             // number.
-            WindowsControlLibrary.Mandanten.MandantXML.AddMandant(this.ds, WindowsControlLibrary.Benutzerverwaltung.User.Current.Mandant, (beleg.Geschäftspartner == null) ? "" : beleg.Geschäftspartner.EigeneNummer, ((WindowsControlLibrary.Base.EnumWrapper)FiBuModul.FiBuEinrichtung.FiBuParameter.GetFibuParameter().SKR).ID);
+            WindowsControlLibrary.Mandanten.MandantXML.AddMandant(this.ds, WindowsControlLibrary.Benutzerverwaltung.User.Current.Mandant, (beleg.Geschäftspartner == null) ? "" : beleg.Geschäftspartner.EigeneNummer, FiBuModul.FiBuEinrichtung.FiBuParameter.GetFibuParameter().SKR.ID);
             // The company address is added first and the document address second, so both land in
             // the same address table in that order.
             WindowsControlLibrary.AnschriftControls.AnschriftXML.AddAnschrift(this.ds, WindowsControlLibrary.Benutzerverwaltung.User.Current.Mandant.Anschrift);

@@ -44,7 +44,7 @@ namespace WaWi.Belege.ImportExport
 
         #endregion
 
-        public static readonly string TableName = (String)Schema.Tables.Bestellungartikelobjekt.TableName.ToUpper();
+        public static readonly string TableName = Schema.Tables.Bestellungartikelobjekt.TableName.ToUpper();
 
 		public static readonly string ColName_BestellungArtikelObjektID = Schema.Tables.Bestellungartikelobjekt.BestellungArtikelObjektID.ColumnName.ToUpper();
 		public static readonly string ColName_BestellungArtikelPositionenID = Schema.Tables.Bestellungartikelobjekt.BestellungArtikelPositionenID.ColumnName.ToUpper();

@@ -1303,11 +1303,11 @@ namespace WaWi.Belege.Kommissionierlisten
 				verkbel.Bearbeiter		= User.Current;
 
 				//Kreditlimitprüfung
-				Belege.KreditlimitTest(verkbel, Kunde as Geschäftspartner, Zusatzwert, false);
+				Belege.KreditlimitTest(verkbel, Kunde, Zusatzwert, false);
 
-				verkbel.Geschäftspartner	= (Kunden) Kunde;
-				verkbel.Ansprechpartner		= Belege.AnspVorauswahl(verkbel.BelegTyp, Kunde as Geschäftspartner);
-				verkbel.Steuerschlüssel[0]	= (FiBuModul.Steuerschlüssel.Steuerschlüssel) FiBuModul.Steuerschlüssel.Steuerschlüssel.GetStandardSchlüsselVK(verkbel.Bearbeiter);
+				verkbel.Geschäftspartner	= Kunde;
+				verkbel.Ansprechpartner		= Belege.AnspVorauswahl(verkbel.BelegTyp, Kunde);
+				verkbel.Steuerschlüssel[0]	= FiBuModul.Steuerschlüssel.Steuerschlüssel.GetStandardSchlüsselVK(verkbel.Bearbeiter);
 
 				verkbel.FälligkeitsDatumBerechnen();
 

@@ -444,7 +444,7 @@ namespace WaWi.Belege.Konsignation
                     // four predecessor steps.
                     if (bo.ArtPos.EinkaufKonsignation && bo.ArtPos.VerkaufKonsignation)
                     {
-                        if (((IPosition)bo.ArtPos.VorgängerPosition.VorgängerPosition.VorgängerPosition).Beleg.BelegTyp == BelegTyp.Bestellung)
+                        if (bo.ArtPos.VorgängerPosition.VorgängerPosition.VorgängerPosition.Beleg.BelegTyp == BelegTyp.Bestellung)
                         {
                             if (bo.ArtPos.EinlagerungErzeugen && bo.ArtPos.RüstscheinErzeugen)
                             {
@@ -486,7 +486,7 @@ namespace WaWi.Belege.Konsignation
                     // when the position two steps back belongs to an order.
                     if (bo.ArtPos.RüstscheinErzeugen)
                     {
-                        if (((IPosition)bo.ArtPos.VorgängerPosition.VorgängerPosition).Beleg.BelegTyp == BelegTyp.Bestellung)
+                        if (bo.ArtPos.VorgängerPosition.VorgängerPosition.Beleg.BelegTyp == BelegTyp.Bestellung)
                         {
                             verkaufsBelegID = bo.ArtPos.VorgängerPosition.VorgängerPosition.VorgängerPosition.VorgängerBelegID;
                             verkaufpositionID = bo.ArtPos.VorgängerPosition.VorgängerPosition.VorgängerPosition.VorgängerPositionID;
@@ -497,7 +497,7 @@ namespace WaWi.Belege.Konsignation
                             verkaufpositionID = bo.ArtPos.VorgängerPosition.VorgängerPosition.VorgängerPositionID;
                         }
                     }
-                    else if (((IPosition)bo.ArtPos.VorgängerPosition.VorgängerPosition).Beleg.BelegTyp == BelegTyp.Bestellung)
+                    else if (bo.ArtPos.VorgängerPosition.VorgängerPosition.Beleg.BelegTyp == BelegTyp.Bestellung)
                     {
                         verkaufsBelegID = bo.ArtPos.VorgängerPosition.VorgängerPosition.VorgängerPosition.BelegID;
                         verkaufpositionID = bo.ArtPos.VorgängerPosition.VorgängerPosition.VorgängerPosition.ID;

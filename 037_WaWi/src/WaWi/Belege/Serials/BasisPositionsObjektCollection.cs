@@ -69,7 +69,7 @@ namespace WaWi.Belege.Serials
         new PositionsEinzelObjekt((IArtikelPosition) this.pos, zephirDataRow);
     }
 
-    public IEnumerator GetEnumerator() => (IEnumerator) new ZephirEnumerator(this.zdt);
+    public IEnumerator GetEnumerator() => new ZephirEnumerator(this.zdt);
 
     public void Save()
     {

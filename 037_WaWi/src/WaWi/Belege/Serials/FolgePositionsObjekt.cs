@@ -91,7 +91,7 @@ public class FolgePositionsObjekt : IPositionsEinzelObjekt_Ex, IPositionsEinzelO
         }
         set {
             // A null place or one with ID 0 is stored as a database null, never as 0.
-            this.zdr["LagerplatzID"] = (((value != null) && (value.ID != 0)) ? (object)value.ID : null);
+            this.zdr["LagerplatzID"] = (((value != null) && (value.ID != 0)) ? value.ID : null);
         }
     }
 

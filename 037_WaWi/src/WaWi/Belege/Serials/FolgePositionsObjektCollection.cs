@@ -77,7 +77,7 @@ namespace WaWi.Belege.Serials
                 new FolgePositionsObjekt((WaWi.Belege.Base.FolgeArtikelPosition)this.pos, zephirDataRow);
         }
 
-        public IEnumerator GetEnumerator() => (IEnumerator)new ZephirEnumerator(this.zdt);
+        public IEnumerator GetEnumerator() => new ZephirEnumerator(this.zdt);
 
         public void Save()
         {

@@ -78,7 +78,7 @@ public class ObjekteListView : EditableListView
         // The unit price column starts hidden and protected. UpdateListViewItem reveals it only
         // for objects with a purchase factor.
         this.HideColumn(this.chEinzelpreis, true);
-        this.SpaltenGeschützt[this.chEinzelpreis.Index] = (byte) 1;
+        this.SpaltenGeschützt[this.chEinzelpreis.Index] = 1;
         this.zephireinrichtung = ZephirEinrichtung.GetEinrichtung();
         this.währung = User.Current.Mandant.Währung;
         // The type array is indexed by column Index. It therefore needs the 19 columns from
@@ -122,7 +122,7 @@ public class ObjekteListView : EditableListView
                     return;
                 this.miInsertFromClipboard.Click -= new EventHandler(this.miInsertFromClipboard_Click);
                 this.ContextMenu.MenuItems.Remove((MenuItem) this.miInsertFromClipboard);
-                this.miInsertFromClipboard = (MenuItem) null;
+                this.miInsertFromClipboard = null;
             }
             else
             {
@@ -149,7 +149,7 @@ public class ObjekteListView : EditableListView
         // The sub-items are preallocated for every column, so later assignments by column index do
         // not go out of range.
         ListViewItem LVI = new ListViewItem(new string[this.Columns.Count]);
-        LVI.Tag = (object) Obj;
+        LVI.Tag = Obj;
         // The item is added before it is filled, so ItemAdded handlers receive a row that is
         // already in the list and fully populated.
         this.Items.Add(LVI);
@@ -157,7 +157,7 @@ public class ObjekteListView : EditableListView
         if (this.ItemAdded != null)
         {
             ListViewEditEventArgs e = new ListViewEditEventArgs(LVI);
-            this.ItemAdded((object) this, e);
+            this.ItemAdded(this, e);
         }
         return LVI;
     }
@@ -165,13 +165,13 @@ public class ObjekteListView : EditableListView
     public ListViewItem InsertItemOptimiert(ILagerObjekt Obj, WaWi.Artikel.Artikelstamm.Artikel Stammartikel)
     {
         ListViewItem LVI = new ListViewItem(new string[this.Columns.Count]);
-        LVI.Tag = (object) Obj;
+        LVI.Tag = Obj;
         this.Items.AddOptimiert(LVI);
         this.UpdateListViewItem(LVI, Obj, Stammartikel);
         if (this.ItemAdded != null)
         {
             ListViewEditEventArgs e = new ListViewEditEventArgs(LVI);
-            this.ItemAdded((object) this, e);
+            this.ItemAdded(this, e);
         }
         return LVI;
     }
@@ -185,13 +185,13 @@ public class ObjekteListView : EditableListView
         // then read quantities through IPositionsEinzelObjekt.
         this.kommipos = Kommipos;
         ListViewItem LVI = new ListViewItem(new string[this.Columns.Count]);
-        LVI.Tag = (object) Obj;
+        LVI.Tag = Obj;
         this.Items.AddOptimiert(LVI);
         this.UpdateListViewItem(LVI, Obj, Stammartikel);
         if (this.ItemAdded != null)
         {
             ListViewEditEventArgs e = new ListViewEditEventArgs(LVI);
-            this.ItemAdded((object) this, e);
+            this.ItemAdded(this, e);
         }
         return LVI;
     }
@@ -205,13 +205,13 @@ public class ObjekteListView : EditableListView
         // all later rows.
         this.konsignationspos = Konsigpos;
         ListViewItem LVI = new ListViewItem(new string[this.Columns.Count]);
-        LVI.Tag = (object) Obj;
+        LVI.Tag = Obj;
         this.Items.AddOptimiert(LVI);
         this.UpdateListViewItem(LVI, Obj, Stammartikel);
         if (this.ItemAdded != null)
         {
             ListViewEditEventArgs e = new ListViewEditEventArgs(LVI);
-            this.ItemAdded((object) this, e);
+            this.ItemAdded(this, e);
         }
         return LVI;
     }
@@ -237,34 +237,34 @@ public class ObjekteListView : EditableListView
         {
             this.HideColumn(this.chZeichnungsnummer);
             this.HideColumn(this.chVersion);
-            this.SpaltenGeschützt[this.chZeichnungsnummer.Index] = (byte) 1;
-            this.SpaltenGeschützt[this.chVersion.Index] = (byte) 1;
+            this.SpaltenGeschützt[this.chZeichnungsnummer.Index] = 1;
+            this.SpaltenGeschützt[this.chVersion.Index] = 1;
         }
         if (Pos.SerialBehandlung == SerialBehandlung.Keine)
         {
             this.HideColumn(this.chSerial);
-            this.SpaltenGeschützt[this.chSerial.Index] = (byte) 1;
+            this.SpaltenGeschützt[this.chSerial.Index] = 1;
         }
         if (Pos.ChargenBehandlung == ChargenBehandlung.Keine)
         {
             this.HideColumn(this.chCharge);
             this.HideColumn(this.chEtikettenProCharge);
-            this.SpaltenGeschützt[this.chCharge.Index] = (byte) 1;
-            this.SpaltenGeschützt[this.chEtikettenProCharge.Index] = (byte) 1;
+            this.SpaltenGeschützt[this.chCharge.Index] = 1;
+            this.SpaltenGeschützt[this.chEtikettenProCharge.Index] = 1;
         }
         if (!WaWi.Belege.Base.PositionsToolkit.ObjektMengeAnzeigen(Pos))
         {
             this.HideColumn(this.chMenge);
-            this.SpaltenGeschützt[this.chMenge.Index] = (byte) 1;
+            this.SpaltenGeschützt[this.chMenge.Index] = 1;
         }
         // When the transfer quantity column is in use, the quantity column is relabelled to tell
         // the two quantities apart.
         if (this.überführungsMengespalte)
             this.chMenge.Text = Sprachtools.Translate("Gs.Menge");
-        else if (this.SpaltenGeschützt[this.chÜbfMenge.Index] == (byte) 0)
+        else if (this.SpaltenGeschützt[this.chÜbfMenge.Index] == 0)
         {
             this.HideColumn(this.chÜbfMenge);
-            this.SpaltenGeschützt[this.chÜbfMenge.Index] = (byte) 1;
+            this.SpaltenGeschützt[this.chÜbfMenge.Index] = 1;
         }
         this.SetDefaultColumns();
         this.OnColumnOrderChanged();
@@ -274,7 +274,7 @@ public class ObjekteListView : EditableListView
     {
         // This always hides and protects the transfer quantity column; the parameter is not read.
         this.HideColumn(this.chÜbfMenge);
-        this.SpaltenGeschützt[this.chÜbfMenge.Index] = (byte) 1;
+        this.SpaltenGeschützt[this.chÜbfMenge.Index] = 1;
     }
 
     public void SpaltenEinUndAusblenden(WaWi.Artikel.Artikelstamm.Artikel Stammartikel)
@@ -295,35 +295,35 @@ public class ObjekteListView : EditableListView
         if ((EnumWrapper) this.artikel.BasisArtikel.SerienNrVerw == (EnumWrapper) SerienNrVerw.Keine)
         {
             this.HideColumn(this.chSerial);
-            this.SpaltenGeschützt[this.chSerial.Index] = (byte) 1;
+            this.SpaltenGeschützt[this.chSerial.Index] = 1;
         }
         if ((EnumWrapper) this.artikel.BasisArtikel.ChargenNrVerw == (EnumWrapper) ChargenNrVerw.Keine)
         {
             this.HideColumn(this.chCharge);
             this.HideColumn(this.chEtikettenProCharge);
-            this.SpaltenGeschützt[this.chCharge.Index] = (byte) 1;
-            this.SpaltenGeschützt[this.chEtikettenProCharge.Index] = (byte) 1;
+            this.SpaltenGeschützt[this.chCharge.Index] = 1;
+            this.SpaltenGeschützt[this.chEtikettenProCharge.Index] = 1;
         }
         if ((EnumWrapper) this.artikel.BasisArtikel.ZeichnungsNrVerw == (EnumWrapper) ZeichnungsNrVerw.Keine)
         {
             this.HideColumn(this.chZeichnungsnummer);
             this.HideColumn(this.chVersion);
-            this.SpaltenGeschützt[this.chZeichnungsnummer.Index] = (byte) 1;
-            this.SpaltenGeschützt[this.chVersion.Index] = (byte) 1;
+            this.SpaltenGeschützt[this.chZeichnungsnummer.Index] = 1;
+            this.SpaltenGeschützt[this.chVersion.Index] = 1;
         }
         // The quantity column is hidden when the item tracks nothing at all, and also whenever it
         // tracks serial numbers.
         if ((EnumWrapper) this.artikel.BasisArtikel.SerienNrVerw == (EnumWrapper) SerienNrVerw.Keine && (EnumWrapper) this.artikel.BasisArtikel.ChargenNrVerw == (EnumWrapper) ChargenNrVerw.Keine && (EnumWrapper) this.artikel.BasisArtikel.ZeichnungsNrVerw == (EnumWrapper) ZeichnungsNrVerw.Keine || (EnumWrapper) this.artikel.BasisArtikel.SerienNrVerw != (EnumWrapper) SerienNrVerw.Keine)
         {
             this.HideColumn(this.chMenge);
-            this.SpaltenGeschützt[this.chMenge.Index] = (byte) 1;
+            this.SpaltenGeschützt[this.chMenge.Index] = 1;
         }
         if (this.überführungsMengespalte)
             this.chMenge.Text = Sprachtools.Translate("Gs.Menge");
         else
         {
             this.HideColumn(this.chÜbfMenge);
-            this.SpaltenGeschützt[this.chÜbfMenge.Index] = (byte) 1;
+            this.SpaltenGeschützt[this.chÜbfMenge.Index] = 1;
         }
         this.SetDefaultColumns();
         this.OnColumnOrderChanged();
@@ -332,25 +332,25 @@ public class ObjekteListView : EditableListView
     public void UpdateListViewItem(ListViewItem LVI, ILagerObjekt Obj, WaWi.Artikel.Artikelstamm.Artikel Stammartikel)
     {
         // Protected columns are left untouched, so hidden columns keep empty sub-item text.
-        if (this.SpaltenGeschützt[this.chSerial.Index] == (byte) 0)
+        if (this.SpaltenGeschützt[this.chSerial.Index] == 0)
             LVI.SubItems[this.chSerial.Index].Text = Obj.Serial;
-        if (this.SpaltenGeschützt[this.chCharge.Index] == (byte) 0)
+        if (this.SpaltenGeschützt[this.chCharge.Index] == 0)
         {
             LVI.SubItems[this.chCharge.Index].Text = Obj.Charge;
             // A label count of 0 is shown as "1".
             LVI.SubItems[this.chEtikettenProCharge.Index].Text = Obj.EtikettenProCharge == 0 ? "1" : Obj.EtikettenProCharge.ToString();
         }
-        if (this.SpaltenGeschützt[this.chZeichnungsnummer.Index] == (byte) 0)
+        if (this.SpaltenGeschützt[this.chZeichnungsnummer.Index] == 0)
             LVI.SubItems[this.chZeichnungsnummer.Index].Text = Obj.Zeichnungsnummer;
-        if (this.SpaltenGeschützt[this.chVersion.Index] == (byte) 0)
+        if (this.SpaltenGeschützt[this.chVersion.Index] == 0)
             LVI.SubItems[this.chVersion.Index].Text = Obj.Version;
         // The quantity source depends on the list's state. With a picking or consignment position
         // stored, Obj is read through IPositionsEinzelObjekt. If Obj is not one, the `as` cast
         // yields null and this line throws. With a master item set, Obj is cast directly to
         // LagerEinzelobjekt, and any other type throws InvalidCastException.
-        if (this.SpaltenGeschützt[this.chMenge.Index] == (byte) 0)
+        if (this.SpaltenGeschützt[this.chMenge.Index] == 0)
             LVI.SubItems[this.chMenge.Index].Text = this.konsignationspos == null && this.kommipos == null ? Format.NKSMinAnzeige(this.artikel != null ? ((LagerEinzelobjekt) Obj).Menge : Obj.Menge) : Format.NKSMinAnzeige((Obj as IPositionsEinzelObjekt).Menge);
-        if (this.SpaltenGeschützt[this.chÜbfMenge.Index] == (byte) 0)
+        if (this.SpaltenGeschützt[this.chÜbfMenge.Index] == 0)
         {
             Decimal Menge;
             if (Obj is LagerEinzelobjekt)
@@ -362,9 +362,9 @@ public class ObjekteListView : EditableListView
             LVI.SubItems[this.chÜbfMenge.Index].Text = Format.NKSMinAnzeige(Menge);
         }
         LVI.SubItems[this.chBemerkungen.Index].Text = Obj.Bemerkungen;
-        LVI.SubItems[this.chHerstellung.Index].Text = Obj.HerstellungsDatum == (ZephirDate) null ? "" : Obj.HerstellungsDatum.Date.ToShortDateString();
-        LVI.SubItems[this.chEinkauf.Index].Text = Obj.EinkaufsDatum == (ZephirDate) null ? "" : Obj.EinkaufsDatum.Date.ToShortDateString();
-        LVI.SubItems[this.chVerfall.Index].Text = Obj.VerfallsDatum == (ZephirDate) null ? "" : Obj.VerfallsDatum.Date.ToShortDateString();
+        LVI.SubItems[this.chHerstellung.Index].Text = Obj.HerstellungsDatum == null ? "" : Obj.HerstellungsDatum.Date.ToShortDateString();
+        LVI.SubItems[this.chEinkauf.Index].Text = Obj.EinkaufsDatum == null ? "" : Obj.EinkaufsDatum.Date.ToShortDateString();
+        LVI.SubItems[this.chVerfall.Index].Text = Obj.VerfallsDatum == null ? "" : Obj.VerfallsDatum.Date.ToShortDateString();
         // For LagerEinzelobjekt this text is replaced further down by the price with its purchase
         // unit.
         LVI.SubItems[this.chEKP.Index].Text = Format.Währung(Obj.EKP) + this.währung.WKZ;
@@ -381,7 +381,7 @@ public class ObjekteListView : EditableListView
             if (this.chEinzelpreis.Width == 0 && lagerEinzelobjekt.EKFaktorID > 0)
             {
                 this.ShowColumn(this.chEinzelpreis);
-                this.SpaltenGeschützt[this.chEinzelpreis.Index] = (byte) 0;
+                this.SpaltenGeschützt[this.chEinzelpreis.Index] = 0;
             }
             string ekEinheit = "";
             Decimal num;
@@ -427,8 +427,8 @@ public class ObjekteListView : EditableListView
             LVI.SubItems[this.chKunde.Index].Text = positionsEinzelObjekt.VerkaufskonsignationKundenBezeichnung;
             // The KB marker is set when the supplier is also a customer.
             LVI.SubItems[this.chKBS.Index].Text = WaWi.Geschäftspartner.Geschäftspartner.IstKunde(positionsEinzelObjekt.LieferantID) ? "●" : "";
-            LVI.SubItems[this.chLagerNummer.Index].Text = positionsEinzelObjekt.Lagerplatz == (LagerPlatz) null ? "" : positionsEinzelObjekt.Lagerplatz.FullNumber;
-            LVI.SubItems[this.chLagerBezeichnung.Index].Text = positionsEinzelObjekt.Lagerplatz == (LagerPlatz) null ? "" : positionsEinzelObjekt.Lagerplatz.FullName;
+            LVI.SubItems[this.chLagerNummer.Index].Text = positionsEinzelObjekt.Lagerplatz == null ? "" : positionsEinzelObjekt.Lagerplatz.FullNumber;
+            LVI.SubItems[this.chLagerBezeichnung.Index].Text = positionsEinzelObjekt.Lagerplatz == null ? "" : positionsEinzelObjekt.Lagerplatz.FullName;
         }
         else if (Obj is FolgePositionsObjekt)
         {
@@ -437,8 +437,8 @@ public class ObjekteListView : EditableListView
             LVI.SubItems[this.chLieferant.Index].Text = WaWi.Geschäftspartner.Geschäftspartner.FirmenBezeichnung(folgePositionsObjekt.LieferantID);
             LVI.SubItems[this.chKunde.Index].Text = WaWi.Geschäftspartner.Geschäftspartner.FirmenBezeichnung(folgePositionsObjekt.VerkaufskonsignationskundeID);
             LVI.SubItems[this.chKBS.Index].Text = WaWi.Geschäftspartner.Geschäftspartner.IstKunde(folgePositionsObjekt.LieferantID) ? "●" : "";
-            LVI.SubItems[this.chLagerNummer.Index].Text = folgePositionsObjekt.Lagerplatz == (LagerPlatz) null ? "" : folgePositionsObjekt.Lagerplatz.FullNumber;
-            LVI.SubItems[this.chLagerBezeichnung.Index].Text = folgePositionsObjekt.Lagerplatz == (LagerPlatz) null ? "" : folgePositionsObjekt.Lagerplatz.FullName;
+            LVI.SubItems[this.chLagerNummer.Index].Text = folgePositionsObjekt.Lagerplatz == null ? "" : folgePositionsObjekt.Lagerplatz.FullNumber;
+            LVI.SubItems[this.chLagerBezeichnung.Index].Text = folgePositionsObjekt.Lagerplatz == null ? "" : folgePositionsObjekt.Lagerplatz.FullName;
         }
         else if (Obj is SingleObject)
         {
@@ -447,8 +447,8 @@ public class ObjekteListView : EditableListView
             LVI.SubItems[this.chLieferant.Index].Text = "";
             LVI.SubItems[this.chKunde.Index].Text = "";
             LVI.SubItems[this.chKBS.Index].Text = "";
-            LVI.SubItems[this.chLagerNummer.Index].Text = singleObject.Lagerplatz == (LagerPlatz) null ? "" : singleObject.Lagerplatz.FullNumber;
-            LVI.SubItems[this.chLagerBezeichnung.Index].Text = singleObject.Lagerplatz == (LagerPlatz) null ? "" : singleObject.Lagerplatz.FullName;
+            LVI.SubItems[this.chLagerNummer.Index].Text = singleObject.Lagerplatz == null ? "" : singleObject.Lagerplatz.FullNumber;
+            LVI.SubItems[this.chLagerBezeichnung.Index].Text = singleObject.Lagerplatz == null ? "" : singleObject.Lagerplatz.FullName;
         }
         else
         {

@@ -29,11 +29,11 @@ namespace WaWi.Belege.Serials
             else
             {
                 retval = (CallaTia.Lizenzen.CheckExtendedFeature(1)
-                   && (Artikelstamm.SerienNrVerw) (Obj2.Position.BasisArtikel.SerienNrVerw) == Artikelstamm.SerienNrVerw.Keine
+                   && Obj2.Position.BasisArtikel.SerienNrVerw == Artikelstamm.SerienNrVerw.Keine
                    && Einrichtung.ChargenNrVorschlag
                    && Einrichtung.ChaotischeLagerführung
-                   && (IstEinkauf || WindowsControlLibrary.Belege.BelegTypen.IsEinkaufbeleg((WindowsControlLibrary.Belege.BelegTyp)((IPosition)Obj2.Position).Beleg.BelegTyp))
-                   && ((IPosition)Obj2.Position).Beleg.BelegTyp != WindowsControlLibrary.Belege.BelegTyp.Lagerbewegung_Buchung); //Einkaufsbeleg oder das Chargen-BuchungsFenster
+                   && (IstEinkauf || WindowsControlLibrary.Belege.BelegTypen.IsEinkaufbeleg(Obj2.Position.Beleg.BelegTyp))
+                   && Obj2.Position.Beleg.BelegTyp != WindowsControlLibrary.Belege.BelegTyp.Lagerbewegung_Buchung); //Einkaufsbeleg oder das Chargen-BuchungsFenster
             }
 
             return retval;
@@ -204,7 +204,7 @@ namespace WaWi.Belege.Serials
                     }
                     else
                     {
-                        Buchung = new PositionsEinzelObjekt((IArtikelPosition)Obj2.Position.BestellungsPosition)
+                        Buchung = new PositionsEinzelObjekt(Obj2.Position.BestellungsPosition)
                         {
                             Bemerkungen = Obj2.Bemerkungen,
                             Bezeichnung = Obj2.Bezeichnung,

@@ -364,7 +364,7 @@ namespace WaWi.Belege.Serials
 			set
 			{
 				// Invalid IDs are stored as database NULL. The getter reads NULL back as 0.
-				zdr["HerstellerID"] = (value.IsValidID() ? (object)value : null);
+				zdr["HerstellerID"] = (value.IsValidID() ? value : null);
 				hersteller = null;
 			}
 		}
@@ -396,7 +396,7 @@ namespace WaWi.Belege.Serials
 			}
 			set
 			{
-				zdr["LieferantID"] = (value.IsValidID() ? (object)value : null);
+				zdr["LieferantID"] = (value.IsValidID() ? value : null);
 				lieferant = null;
 			}
 		}
@@ -738,15 +738,15 @@ namespace WaWi.Belege.Serials
 			// Reference types compare by reference, so two separately loaded instances of the same
 			// article or partner do not match.
 			return Charge == vergleichsobjekt.Charge
-				&& (object?)Artikel == vergleichsobjekt.Artikel
+				&& Artikel == vergleichsobjekt.Artikel
 				&& EinkaufsDatum == vergleichsobjekt.EinkaufsDatum
 				&& EKP == vergleichsobjekt.EKP
-				&& (object?)Geschäftspartner == vergleichsobjekt.Geschäftspartner
-				&& (object?)Hersteller == vergleichsobjekt.Hersteller
+				&& Geschäftspartner == vergleichsobjekt.Geschäftspartner
+				&& Hersteller == vergleichsobjekt.Hersteller
 				&& HerstellungsDatum == vergleichsobjekt.HerstellungsDatum
 				&& Lagerplatz == vergleichsobjekt.Lagerplatz
-				&& (object?)Lieferant == vergleichsobjekt.Lieferant
-				&& (object)Position == vergleichsobjekt.Position
+				&& Lieferant == vergleichsobjekt.Lieferant
+				&& Position == vergleichsobjekt.Position
 				&& Serial == vergleichsobjekt.Serial
 				&& VerfallsDatum == vergleichsobjekt.VerfallsDatum
 				&& Version == vergleichsobjekt.Version

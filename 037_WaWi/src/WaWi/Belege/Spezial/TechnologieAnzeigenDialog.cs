@@ -53,7 +53,7 @@ namespace WaWi.Belege.Spezial
                     // Data is loaded only for production articles; other article types leave the
                     // control empty.
                     ucTechnologie.LadenDaten(Basisartikel);
-                    ((IProtectableControl)ucTechnologie).Protected = true;
+                    ucTechnologie.Protected = true;
                 }
             }
         }

@@ -363,7 +363,7 @@ namespace WaWi.Belege.Verkauf
 
 								// Stammdatenbeleg archivieren
 								this.Beleg.Archiv = true;
-								((CheckBox)cbArchiv).Checked = true;
+								cbArchiv.Checked = true;
 								this.beleg.QuickSave(QuickSaveEnumBeleg.ArchivFlag);
 								this.beleg.LeaveEditmode();
 								return;
@@ -438,7 +438,7 @@ namespace WaWi.Belege.Verkauf
 
 								// Stammdatenbeleg archivieren
 								this.Beleg.Archiv = true;
-								((CheckBox)cbArchiv).Checked = true;
+								cbArchiv.Checked = true;
 								this.beleg.QuickSave(QuickSaveEnumBeleg.ArchivFlag);
 								this.beleg.LeaveEditmode();
 							}
@@ -449,14 +449,14 @@ namespace WaWi.Belege.Verkauf
 
 							// Stammdatenbeleg archivieren
 							this.Beleg.Archiv = true;
-							((CheckBox)cbArchiv).Checked = true;
+							cbArchiv.Checked = true;
 							this.beleg.QuickSave(QuickSaveEnumBeleg.ArchivFlag);
 							this.beleg.LeaveEditmode();
 						}
 						else
 						{
 							this.Beleg.Archiv = false;
-							((CheckBox)cbArchiv).Checked = false;
+							cbArchiv.Checked = false;
 						}
 					}
 					catch (ApplicationException aex)
@@ -480,7 +480,7 @@ namespace WaWi.Belege.Verkauf
 
 						// Archivierung des Stammdatenbelegs aufheben
 						this.Beleg.Archiv = false;
-						((CheckBox)cbArchiv).Checked = false;
+						cbArchiv.Checked = false;
 						this.beleg.QuickSave(QuickSaveEnumBeleg.ArchivFlag);
 						this.beleg.LeaveEditmode();
 					}
@@ -852,7 +852,7 @@ namespace WaWi.Belege.Verkauf
 		/// <param name="e">Ereignisargumente.</param>
 		private void HandleUcSuchPanelBelegChangedEvent(object sender, EventArgs e)
 		{
-			((WindowsControlLibrary.BaseControls.ListViewControl.ColorListView)lvPositionen).Protected = false;
+			lvPositionen.Protected = false;
 
 			buMengeGleichRestmenge.Enabled = true;
 

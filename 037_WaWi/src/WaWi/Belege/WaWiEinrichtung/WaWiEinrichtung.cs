@@ -1366,7 +1366,7 @@ namespace WaWi.Belege.WaWiEinrichtung
 						new Parameter("AktPeriodeID", DB_Connection.NullsafeInt(aktPeriodeID)),
 						new Parameter("BelegeArchivierenAb", BelegeArchivierenAb),
 						new Parameter("AngebotePreisanfragenArchivierenAb", AngebotePreisanfragenArchivierenAb),
-						new Parameter("WaWiAuswertungsPeriodeID", aktAuswertungsPeriode == null ? null : (object) aktAuswertungsPeriode.ID),
+						new Parameter("WaWiAuswertungsPeriodeID", aktAuswertungsPeriode == null ? null :  aktAuswertungsPeriode.ID),
 						new Parameter("PositionsnummernSchrittweite", PositionsnummernSchrittweite),
 						new Parameter("bProduktReservieren", produktReservieren ? 1 : 0),
 						new Parameter("fpEnergieZuschlag", EnergieZuschlag),

@@ -96,10 +96,10 @@ namespace WaWi.Belege.WaWiEinrichtung
 		private void ElektronischeRechnungControlsEnableSetzen()
 		{
 			// Supplier, shipping and web service groups are editable only for UBL XML.
-			this.SetEditable(gbSoftwareLieferant, cobElektronischeRechnung.SelectedIndex == (((WindowsControlLibrary.Belege.ElektronischeRechnungArt)ElektronischeRechnungArt.UBLXML).ID));
-			this.SetEditable(gbVersandArt, cobElektronischeRechnung.SelectedIndex == (((WindowsControlLibrary.Belege.ElektronischeRechnungArt)ElektronischeRechnungArt.UBLXML).ID));
-            this.SetEditable(gbWebservice, cobElektronischeRechnung.SelectedIndex == (((WindowsControlLibrary.Belege.ElektronischeRechnungArt)ElektronischeRechnungArt.UBLXML).ID));
-            if (cobElektronischeRechnung.SelectedIndex != (((WindowsControlLibrary.Belege.ElektronischeRechnungArt)ElektronischeRechnungArt.UBLXML).ID))
+			this.SetEditable(gbSoftwareLieferant, cobElektronischeRechnung.SelectedIndex == (ElektronischeRechnungArt.UBLXML.ID));
+			this.SetEditable(gbVersandArt, cobElektronischeRechnung.SelectedIndex == (ElektronischeRechnungArt.UBLXML.ID));
+            this.SetEditable(gbWebservice, cobElektronischeRechnung.SelectedIndex == (ElektronischeRechnungArt.UBLXML.ID));
+            if (cobElektronischeRechnung.SelectedIndex != (ElektronischeRechnungArt.UBLXML.ID))
             {
                 // For every other type the form selection is editable but its name field stays
                 // protected.
@@ -110,7 +110,7 @@ namespace WaWi.Belege.WaWiEinrichtung
                 SetEditable(ucERechnungFormular, false);
             // ZUGFeRD forces file output; the path field is always read-only and only the browse
             // button follows the file option.
-            if (cobElektronischeRechnung.SelectedIndex == (((WindowsControlLibrary.Belege.ElektronischeRechnungArt)ElektronischeRechnungArt.Zugferd).ID))
+            if (cobElektronischeRechnung.SelectedIndex == (ElektronischeRechnungArt.Zugferd.ID))
                 raDatei.Checked = true;
             tbPfad.Protected = true;
             buPfadSuchen.Protected = !raDatei.Checked;
@@ -275,7 +275,7 @@ namespace WaWi.Belege.WaWiEinrichtung
             // previous contents.
             if (xmlmöglich)
             {
-                cobElektronischeRechnung.SelectedIndex = (int)einrichtung.ElektronischeRechnungArt.ID;
+                cobElektronischeRechnung.SelectedIndex = einrichtung.ElektronischeRechnungArt.ID;
                 tbLieferantennummer.Text = einrichtung.LieferantenNummer;
                 tbLieferantennummerAuthorisiert.Text = einrichtung.LieferantenNummerAuthorisiert;
                 tbPräfix.Text = einrichtung.PräfixRechungsnummer;
@@ -287,7 +287,7 @@ namespace WaWi.Belege.WaWiEinrichtung
                 ucERechnungFormular.FormularID = einrichtung.ERechnungFormularID;
                 tbPfad.Text = einrichtung.DokPfadERechnungExport;
                 // Shipping mode 0 means file output; any other value selects the web service.
-                if ((int)einrichtung.VersandArt == 0)
+                if (einrichtung.VersandArt == 0)
                     raDatei.Checked = true;
                 else
                     raWebService.Checked = true;

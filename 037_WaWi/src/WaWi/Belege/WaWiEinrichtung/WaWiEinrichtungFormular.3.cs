@@ -394,7 +394,7 @@ namespace WaWi.Belege.WaWiEinrichtung
 
         private void buBenutzerPW_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            this.tbBenutzerPW.PasswordChar = (char)'*';
+            this.tbBenutzerPW.PasswordChar = '*';
         }
 
         private void buPfadSuchen_Click(object sender, System.EventArgs e)
@@ -451,7 +451,7 @@ namespace WaWi.Belege.WaWiEinrichtung
 
         private void buSoftwarePW_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            this.tbSoftwarePin.PasswordChar = (char)'*';
+            this.tbSoftwarePin.PasswordChar = '*';
         }
 
         /// <summary>

@@ -219,7 +219,7 @@ namespace WaWi.Belege.WaWiEinrichtung
                 isLoading = false;
                 return;
             }
-            loBelegTyp = (BelegTyp)(belegTypen[lbBelege.SelectedIndex]);
+            loBelegTyp = belegTypen[lbBelege.SelectedIndex];
             loBelegtypDruckparameter = einrichtung.GetBelegtypDruckparameter(loBelegTyp);
 
             loArtikelDruckAnsicht = loBelegtypDruckparameter.ArtikelDruckAnsicht;

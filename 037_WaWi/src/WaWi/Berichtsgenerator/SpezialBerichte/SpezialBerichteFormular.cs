@@ -76,7 +76,7 @@ namespace WaWi.Berichtsgenerator.SpezialBerichte
         {
             // The base class gets no search panel and no tab control; both lists come from
             // ppsBerichteSuchPanel instead.
-            InitZephirBaseClass((SuchPanel)null, (TabControl)null, false);
+            InitZephirBaseClass(null, null, false);
             InitializeComponent();
 
             // Für den DesignTime Datensatzinitialisationsladen nicht ausführen

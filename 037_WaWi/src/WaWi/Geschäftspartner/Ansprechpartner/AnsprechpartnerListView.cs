@@ -204,17 +204,17 @@ namespace WaWi.Geschäftspartner.Ansprechpartner
                     ShowColumn(chVDAcode);
                     // 0 leaves the column open to the user, while 1 keeps it protected while
                     // hidden.
-                    SpaltenGeschützt[chVDAcode.Index] = (UInt16)0;
+                    SpaltenGeschützt[chVDAcode.Index] = 0;
                 }
                 else
                 {
                     HideColumn(chVDAcode);
-                    SpaltenGeschützt[chVDAcode.Index] = (UInt16)1;
+                    SpaltenGeschützt[chVDAcode.Index] = 1;
                 }
             else
             {
                 HideColumn(chVDAcode);
-                SpaltenGeschützt[chVDAcode.Index] = (UInt16)1;
+                SpaltenGeschützt[chVDAcode.Index] = 1;
             }
         }
 
@@ -228,7 +228,7 @@ namespace WaWi.Geschäftspartner.Ansprechpartner
             {
                 if (this.SortierreihenfolgeAusDB && this.AllowSorting && this.GetType().Equals(typeof(AnsprechpartnerListView)))
                 {
-                    DataReaderEx reader = this.dbConn.getResultReaderEx("SELECT s.SortColumnIdx,s.bAsc FROM listviews l,listviewcolumnsort s WHERE l.aName='" + this.ListViewName((ListView)this) + "' AND l.ListViewID=s.ListViewID AND s.ProfileID=" + this.user.Profile.ID.ToString());
+                    DataReaderEx reader = this.dbConn.getResultReaderEx("SELECT s.SortColumnIdx,s.bAsc FROM listviews l,listviewcolumnsort s WHERE l.aName='" + this.ListViewName(this) + "' AND l.ListViewID=s.ListViewID AND s.ProfileID=" + this.user.Profile.ID.ToString());
                     try
                     {
                         if (reader.Read())

@@ -364,7 +364,7 @@ namespace WaWi.Geschäftspartner.MarketingModul
 						// Net documents show the total as it is. All others get the tax added and
 						// are stored as a formatted string, which the decimal column converts
 						// back.
-						if ((EnumWrapper)BruttoNetto.GetByID(dataReaderEx.GetInt32("eBruttoNetto")) == (EnumWrapper)BruttoNetto.Netto)
+						if (BruttoNetto.GetByID(dataReaderEx.GetInt32("eBruttoNetto")) == BruttoNetto.Netto)
 						{
 							dataRow[column8] = @decimal;
 						}
@@ -734,18 +734,18 @@ namespace WaWi.Geschäftspartner.MarketingModul
 			// The scale factor fits the picture inside Width by Height and keeps its aspect ratio.
 			// For example, a 600x300 source into a 150x200 box gives factors 0.25 and 0.667, so
 			// 0.25 is used and the picture is drawn at 150x75.
-			double num = (double)Width / (double)Source.Width;
+			double num = Width / (double)Source.Width;
 			// A MaxFactor of -1 turns off the upscaling cap. When the cap is active and the fit
 			// factor exceeds it, the target box shrinks to the capped size.
 			if (num > MaxFactorX & (MaxFactorX > -1.0))
 			{
-				Width = (int)((double)Source.Width * MaxFactorX);
+				Width = (int)(Source.Width * MaxFactorX);
 				num = MaxFactorX;
 			}
-			double num2 = (double)Height / (double)Source.Height;
+			double num2 = Height / (double)Source.Height;
 			if (num2 > MaxFactorY & (MaxFactorY > -1.0))
 			{
-				Height = (int)((double)Source.Height * MaxFactorY);
+				Height = (int)(Source.Height * MaxFactorY);
 				num2 = MaxFactorY;
 			}
 			double num3;
@@ -757,8 +757,8 @@ namespace WaWi.Geschäftspartner.MarketingModul
 			{
 				num3 = num2;
 			}
-			int num4 = (int)((double)Source.Width * num3);
-			int num5 = (int)((double)Source.Height * num3);
+			int num4 = (int)(Source.Width * num3);
+			int num5 = (int)(Source.Height * num3);
 			Bitmap bitmap;
 			int x;
 			int y;

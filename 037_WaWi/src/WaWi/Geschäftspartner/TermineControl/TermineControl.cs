@@ -199,7 +199,7 @@ public partial class TermineControl : FenvitoUserControl, IProtectableControl, I
             // with offset 1 gives -6, so the week runs Monday to Sunday; Thursday gives -(4 - 1) =
             // -3.
             if ((int)heute.DayOfWeek != offset)
-                offsetHeute = (int)heute.DayOfWeek == 0 ? -(7 - offset) : -((int)heute.DayOfWeek - offset);
+                offsetHeute = heute.DayOfWeek == 0 ? -(7 - offset) : -((int)heute.DayOfWeek - offset);
 
             startDatum = heute.AddDays(offsetHeute);
             endDatum = heute.AddDays(offsetHeute + 6);
@@ -266,9 +266,9 @@ public partial class TermineControl : FenvitoUserControl, IProtectableControl, I
                 // Only high and medium priority get an icon; any other priority leaves ImageIndex
                 // at its default. Hoch uses index 0 (the field is never assigned) and Mittel index
                 // 1.
-                if ((Priorität)Priorität.GetByID(reader.GetInt32("ePrioritaet")) == Priorität.Hoch)
+                if (Priorität.GetByID(reader.GetInt32("ePrioritaet")) == Priorität.Hoch)
                     item.ImageIndex = prioritätHochImageIndex;
-                else if ((Priorität)Priorität.GetByID(reader.GetInt32("ePrioritaet")) ==
+                else if (Priorität.GetByID(reader.GetInt32("ePrioritaet")) ==
                          Priorität.Mittel) item.ImageIndex = prioritätMittelImageIndex;
 
                 // The appointment ID in Tag is what the edit, delete, complete and send handlers

@@ -116,11 +116,11 @@ namespace WaWi.Artikel.Artikelstamm.Folgeverarbeitung
                 num = selectedItem.ProKilogramm;
                 string proKilogramm = num.ToString("n" + this.einrichtung.MengenangabenNKS.ToString());
                 string waehrung = this.user.Mandant.Währung.WKZ != "" ? this.user.Mandant.Währung.WKZ : this.user.Mandant.Währung.Kurzbez;
-                string text = string.Format(str, (object)wert, (object)proKilogramm, (object)waehrung);
+                string text = string.Format(str, wert, proKilogramm, waehrung);
                 // The purchase-cost markup is appended only when it is non-zero, for example " (+
                 // Bezugskosten 3.50%)".
                 if (selectedItem.Aufschlag != Decimal.Zero)
-                    text += string.Format(" (+ {0} {1:N2}%)", (object)Sprachtools.Translate("Bezugskosten"), (object)selectedItem.Aufschlag);
+                    text += string.Format(" (+ {0} {1:N2}%)", Sprachtools.Translate("Bezugskosten"), selectedItem.Aufschlag);
                 this.laAktuellerPreis.Text = text;
                 // Uses the raw text of the weight factor field, so the label follows typing. It
                 // reads rohstoff.ParentArtikel, so a selection must only exist after Laden has
@@ -131,14 +131,14 @@ namespace WaWi.Artikel.Artikelstamm.Folgeverarbeitung
                 num = selectedItem.ProKilogramm;
                 string einzelpreis = num.ToString("n" + this.einrichtung.EinzelpreiseNKS.ToString());
                 string wkz = this.user.Mandant.Währung.WKZ;
-                zephirLabel.Text = string.Format(format, (object)einzelpreis, (object)(wkz != "" ? wkz : this.user.Mandant.Währung.Kurzbez));
+                zephirLabel.Text = string.Format(format, einzelpreis, wkz != "" ? wkz : this.user.Mandant.Währung.Kurzbez);
                 this.laEinheit.Text = this.rohstoff.ParentArtikel.BasisArtikel.VKEinheit;
             }
             else
             {
-                this.laAktuellerPreis.Text = string.Format("0 {0}/1kg", (object)(this.user.Mandant.Währung.WKZ != "" ? this.user.Mandant.Währung.WKZ : this.user.Mandant.Währung.Kurzbez));
+                this.laAktuellerPreis.Text = string.Format("0 {0}/1kg", this.user.Mandant.Währung.WKZ != "" ? this.user.Mandant.Währung.WKZ : this.user.Mandant.Währung.Kurzbez);
                 this.laKgJeEinheit.Text = "kg/" + Sprachtools.Translate("Stück");
-                this.laEuroJeKg.Text = string.Format("{0}/1kg", (object)(this.user.Mandant.Währung.WKZ != "" ? this.user.Mandant.Währung.WKZ : this.user.Mandant.Währung.Kurzbez));
+                this.laEuroJeKg.Text = string.Format("{0}/1kg", this.user.Mandant.Währung.WKZ != "" ? this.user.Mandant.Währung.WKZ : this.user.Mandant.Währung.Kurzbez);
                 this.laEinheit.Text = Sprachtools.Translate("Stück");
             }
         }

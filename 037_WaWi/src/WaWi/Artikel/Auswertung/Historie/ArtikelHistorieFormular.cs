@@ -40,7 +40,7 @@ namespace WaWi.Artikel.Auswertung.Historie
 			InitializeComponent();
 			// The cast to object forces a reference comparison, so any overloaded == on the user
 			// type is bypassed.
-			if((object)WindowsControlLibrary.Benutzerverwaltung.User.Current == null)
+			if(WindowsControlLibrary.Benutzerverwaltung.User.Current == null)
 				return;
 			Suchen();
 		}

@@ -26,7 +26,7 @@ namespace WaWi.Artikel.Auswertung.Historie
         /// screen stays empty, because the masks are never loaded.
         /// </summary>
         public StücklistenHistorieFormular()
-            : base(User.Current, (Artikel.Artikelstamm.Artikel)null, (Stückliste.Stückliste)null, false)
+            : base(User.Current, null, null, false)
         {
             InitializeComponent();
 
@@ -41,7 +41,7 @@ namespace WaWi.Artikel.Auswertung.Historie
         /// after building the controls when there is no current user.
         /// </summary>
         public StücklistenHistorieFormular(Stückliste.Stückliste Stklst)
-            : base(User.Current, (Artikel.Artikelstamm.Artikel)null, Stklst, false)
+            : base(User.Current, null, Stklst, false)
         {
             InitializeComponent();
 
@@ -168,7 +168,7 @@ namespace WaWi.Artikel.Auswertung.Historie
                 FormularModul.Formular.SubMaske.Historie, 
                 0, 
                 true, 
-                (List<int>)null, 
+                null, 
                 -1,
                 xsDataSet))
             {

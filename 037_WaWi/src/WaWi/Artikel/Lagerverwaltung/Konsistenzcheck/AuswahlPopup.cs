@@ -441,7 +441,7 @@ namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
 						// of its own, and adding a column there shifts all three. Rows marked for
 						// deletion pass the string "True"; every other row passes its quantity
 						// text.
-						opt.Add(!(bool)dtr.ItemArray[0] ? (object)(dtr.ItemArray[6].ToString()) : (object)(true.ToString()));
+						opt.Add(!(bool)dtr.ItemArray[0] ? dtr.ItemArray[6].ToString() : true.ToString());
 						leos.Add((LagerEinzelobjekt)dtr.ItemArray[15]);
 						RepInd++;
 					}

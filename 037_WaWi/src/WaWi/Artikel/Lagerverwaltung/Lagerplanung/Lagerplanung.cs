@@ -751,7 +751,7 @@ namespace WaWi.Artikel.Lagerverwaltung.Lagerplanung
 							}
 
 							bool first = true;
-							foreach (WaWi.Artikel.Lagerverwaltung.Lagerplanung.Lagerplanung Lpl in ((ILagerplanung)ArtPos).Lagerplanungen)
+							foreach (WaWi.Artikel.Lagerverwaltung.Lagerplanung.Lagerplanung Lpl in ArtPos.Lagerplanungen)
 							{
 								if (Lpl.lagerPlatz != NeuerLagerplatz && Lpl.LagerplanungsTyp == LagerplanungsTyp.GetPlanungstyp(Beleg.BelegTyp, ArtPos))
 								{

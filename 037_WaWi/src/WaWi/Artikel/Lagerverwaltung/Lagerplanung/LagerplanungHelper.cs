@@ -257,7 +257,7 @@ namespace WaWi.Artikel.Lagerverwaltung.Lagerplanung
                 }
                 lp.Artikel = ArtikelObjekt.Artikel;
                 // bei einer Variablen-Stücklistenposition gibt es eine Planungsreferenz
-                lp.StklstPosID = (int)(ArtikelObjekt.LagerplanungsObjekt is WaWi.Stückliste.StücklistenPosition ? (ArtikelObjekt.LagerplanungsObjekt as WaWi.Stückliste.StücklistenPosition).ID : 0);
+                lp.StklstPosID = ArtikelObjekt.LagerplanungsObjekt is WaWi.Stückliste.StücklistenPosition ? (ArtikelObjekt.LagerplanungsObjekt as WaWi.Stückliste.StücklistenPosition).ID : 0;
                 if (Option == Option.Planen)
                 {
                     // DateTime is a value type, so the null check never holds; only
