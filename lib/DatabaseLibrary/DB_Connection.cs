@@ -1263,7 +1263,7 @@ namespace DatabaseLibrary
 		/// </summary>
 		public static object NullsafeInt(int Value)
 		{
-			return Value > 0 ? (object)Value : DBNull.Value;
+			return Value > 0 ? Value : DBNull.Value;
 		}
 
 		public static object NullsafeInt(int? Value)
@@ -1281,7 +1281,7 @@ namespace DatabaseLibrary
 
 		public static object IntToDB(int? Value)
 		{
-			return Value.HasValue ? (object)Value.Value : DBNull.Value;
+			return Value.HasValue ? Value.Value : DBNull.Value;
 		}
 
 		/// <summary>

@@ -265,7 +265,7 @@ namespace DatabaseLibrary
 		public int? GetNullableInt(string Name)
 		{
 			int i = this.GetOrdinal(Name);
-			return this.IsDBNull(i) ? (int?)null : this.GetInt32(i);
+			return this.IsDBNull(i) ? null : this.GetInt32(i);
 		}
 
 		/// <summary>

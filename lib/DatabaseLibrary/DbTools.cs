@@ -162,7 +162,7 @@ namespace DatabaseLibrary
 		/// </summary>
 		public static object NullSafeID(this int ID)
 		{
-			return ID > 0 ? (object)ID : DBNull.Value;
+			return ID > 0 ? ID : DBNull.Value;
 		}
 
 		public static object NullSafeID(this int? ID)
@@ -175,7 +175,7 @@ namespace DatabaseLibrary
 		/// </summary>
 		public static object NullSafeDecimal(decimal? Value)
 		{
-			return Value.HasValue ? (object)Value.Value : DBNull.Value;
+			return Value.HasValue ? Value.Value : DBNull.Value;
 		}
 
 		/// <summary>

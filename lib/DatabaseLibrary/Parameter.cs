@@ -169,7 +169,7 @@ namespace DatabaseLibrary
 					return DBNull.Value;
 				// a ZephirDate keeps the time it was made from: a time column (time…, datetime…, …zeit…, e.g. dateErinnerungUhrzeit, or a moment's) takes it, a date column its date
 				if (v is ZephirDate zd)
-					v = zd.IsNull ? (object)DBNull.Value : Zeitspalte ? zd.Date : zd.Date.Date;
+					v = zd.IsNull ? DBNull.Value : Zeitspalte ? zd.Date : zd.Date.Date;
 				else if (v is Enum)
 					v = Convert.ToInt32(v);
 				else if (v is WindowsControlLibrary.Base.EnumWrapper ew)

@@ -183,12 +183,12 @@ namespace ProjektModul
 				new Parameter(table.aBezeichnung, bezeichnung),
 				new Parameter(table.aBeschreibung, beschreibung),
 				new Parameter(table.aText, text),
-				new Parameter(table.dateStart, start == null ? null : (object)start.Date),
-				new Parameter(table.dateAbschluss, abschluss == null ? null : (object)abschluss.Date),
+				new Parameter(table.dateStart, start == null ? null : start.Date),
+				new Parameter(table.dateAbschluss, abschluss == null ? null : abschluss.Date),
 				new Parameter(table.fpSollstunden, sollstunden),
 				new Parameter(table.bSperre, gesperrt),
 				new Parameter(table.eStatus, status.ID),
-				new Parameter(table.BearbeiterID, bearbeiterID == 0 ? null : (object)bearbeiterID) };
+				new Parameter(table.BearbeiterID, bearbeiterID == 0 ? null : bearbeiterID) };
 		}
 
 		/// <summary>

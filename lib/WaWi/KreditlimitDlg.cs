@@ -68,7 +68,7 @@ namespace WaWi
 		public static int KreditlimitSetzen(DB_Connection dbConn, GeschäftspartnerTyp Typ, decimal Kreditlimit)
 		{
 			return dbConn.nonquery("UPDATE bonitaet b JOIN kunden k ON k.BoniID=b.BoniID SET b.fpKreditLimit=@limit WHERE k.eTyp=@typ",
-				new Parameter("limit", Kreditlimit), new Parameter("typ", (int)(EnumWrapper)Typ));
+				new Parameter("limit", Kreditlimit), new Parameter("typ", (int)Typ));
 		}
 	}
 }

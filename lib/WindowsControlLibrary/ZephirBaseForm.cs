@@ -162,7 +162,7 @@ namespace WindowsControlLibrary
 			this.tcBasis = Formular;
 			this.mitSuche = Suche;
 			this.SuchmodusEinrichten(Suche);
-			this.ChangedHandlerInstallieren(Formular != null ? (Control)Formular : this);
+			this.ChangedHandlerInstallieren(Formular != null ? Formular : this);
 			if (!this.einstellungenGeladen)
 			{
 				this.einstellungenGeladen = true;

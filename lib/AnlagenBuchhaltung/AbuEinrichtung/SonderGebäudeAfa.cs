@@ -178,8 +178,8 @@ namespace AnlagenBuchhaltung.AbuEinrichtung
 			Parameter[] felder = new Parameter[] {
 				new Parameter("aAfaArt", afaArt),
 				new Parameter("aZusatzangaben", zusatzangaben),
-				new Parameter("dateGueltigVon", dateGültigVon == null ? null : (object)dateGültigVon.Date),
-				new Parameter("dateGueltigBis", dateGültigBis == null ? null : (object)dateGültigBis.Date),
+				new Parameter("dateGueltigVon", dateGültigVon == null ? null : dateGültigVon.Date),
+				new Parameter("dateGueltigBis", dateGültigBis == null ? null : dateGültigBis.Date),
 				new Parameter("bSonderAfa", sonderAfa) };
 			if (IsNew)
 			{

@@ -6,6 +6,6 @@ namespace ArtikelModul.Auswertung
 	/// </summary>
 	public enum BelegTypIndex
 	{
-		Eingang = (int)WindowsControlLibrary.Belege.BelegTyp.Eingangsrechnung
+		Eingang = WindowsControlLibrary.Belege.BelegTyp.Eingangsrechnung
 	}
 }

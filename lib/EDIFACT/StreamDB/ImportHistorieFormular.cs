@@ -77,7 +77,7 @@ namespace EDIFACT.StreamDB
 
 		private static DateTime? Datum(object wert)
 		{
-			return wert == null || wert is DBNull ? (DateTime?)null : Convert.ToDateTime(wert);
+			return wert == null || wert is DBNull ? null : Convert.ToDateTime(wert);
 		}
 	}
 

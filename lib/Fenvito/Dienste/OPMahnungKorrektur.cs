@@ -68,7 +68,7 @@ namespace Fenvito.Dienste
 						MahnStufe = rd.GetNullsafeInt("MahnStufe"),
 						MahnStufeMahnungen = Convert.ToInt32(rd["Stufe"]),
 						AnzahlMahnungen = Convert.ToInt32(rd["Anzahl"]),
-						LetzteMahnung = rd.IsDBNull(rd.GetOrdinal("dateLtzMahn")) ? (DateTime?)null : rd.GetDateTime("dateLtzMahn"),
+						LetzteMahnung = rd.IsDBNull(rd.GetOrdinal("dateLtzMahn")) ? null : rd.GetDateTime("dateLtzMahn"),
 					});
 				}
 			}

@@ -71,7 +71,7 @@ namespace FiBuModul.Zahlungsbedingungen
 
 		protected override IDatensatz Datensatz
 		{
-			get { return aktBedingung as IDatensatz; }
+			get { return aktBedingung; }
 		}
 
 		/// <summary>

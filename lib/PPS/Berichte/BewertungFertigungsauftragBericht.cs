@@ -116,8 +116,8 @@ namespace PPS.Berichte
 			dbConn.InsertValues("fertigungsauftragbewertungbericht", new Parameter("BerichtID", id),
 				new Parameter("FertigungsauftragID", fertigungsauftrag != null ? fertigungsauftrag.ID : 0),
 				new Parameter("MitarbeiterID", Mitarbeiter != null ? Mitarbeiter.ID : 0),
-				new Parameter("DateVon", VonDatum != null ? (object)VonDatum.Date : DBNull.Value),
-				new Parameter("DateBis", BisDatum != null ? (object)BisDatum.Date : DBNull.Value));
+				new Parameter("DateVon", VonDatum != null ? VonDatum.Date : DBNull.Value),
+				new Parameter("DateBis", BisDatum != null ? BisDatum.Date : DBNull.Value));
 		}
 
 		protected override void DeleteReport()

@@ -218,7 +218,7 @@ namespace PPS.Fertigungsaufträge
 
 				for(int i = OldEnd; i < count-1; i++)
 				{
-					FertigungsauftragHistory looper = ArrayToSort[i] as FertigungsauftragHistory;
+					FertigungsauftragHistory looper = ArrayToSort[i];
 					if((looper.Status == ArbeitsgangStatus.Rüstzeit)||(looper.Status == ArbeitsgangStatus.Zeiterfassung)) 
 					{
 						// ZeiterfassungEnd is the index of a set-up or time-tracking entry, and
@@ -233,7 +233,7 @@ namespace PPS.Fertigungsaufträge
 
 					for(int j = ZeiterfassungEnd; j < count-1; j++)
 					{
-						FertigungsauftragHistory looper2 = ArrayToSort[j] as FertigungsauftragHistory;
+						FertigungsauftragHistory looper2 = ArrayToSort[j];
 						if(!((looper2.Status == ArbeitsgangStatus.Rüstzeit)||(looper2.Status == ArbeitsgangStatus.Zeiterfassung)))
 						{
 							RetValue = j-1;
@@ -259,7 +259,7 @@ namespace PPS.Fertigungsaufträge
 					{
 						if(!(ArrayToSort[ZeiterfassungEnd].Status == ArbeitsgangStatus.Rüstzeit ))
 						{
-							FertigungsauftragHistory Temp1 = (FertigungsauftragHistory) ArrayToSort[RetValue];
+							FertigungsauftragHistory Temp1 = ArrayToSort[RetValue];
 							FertigungsauftragHistory Temp2 = (FertigungsauftragHistory) ArrayToSort[ZeiterfassungEnd+1];
 							for (int j = RetValue-1; j >= ZeiterfassungEnd; j--)
 							{

@@ -86,8 +86,8 @@ namespace WaWi.Bestellobligoliste
 					p.LieferantID = rd.GetNullsafeInt("GeschaeftspartnerID");
 					p.LieferantNummer = rd.IsDBNull("Nummer") ? "" : Convert.ToString(rd.GetValue("Nummer"));
 					p.Lieferant = rd.GetNullsafeString("aFirm1");
-					p.Erstellt = rd.IsDBNull("dateErstellung") ? (DateTime?)null : rd.GetDateTime("dateErstellung");
-					p.Fällig = rd.IsDBNull("dateFaellig") ? (DateTime?)null : rd.GetDateTime("dateFaellig");
+					p.Erstellt = rd.IsDBNull("dateErstellung") ? null : rd.GetDateTime("dateErstellung");
+					p.Fällig = rd.IsDBNull("dateFaellig") ? null : rd.GetDateTime("dateFaellig");
 					p.Wert = rd.GetDecimal("fpOffen");
 					liste.Add(p);
 				}

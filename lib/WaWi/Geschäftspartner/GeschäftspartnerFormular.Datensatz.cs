@@ -15,7 +15,7 @@ namespace WaWi.Geschäftspartner
 		/// </summary>
 		protected virtual Geschäftspartner GeschäftspartnerErzeugen()
 		{
-			return geschäftspartnerTyp == GeschäftspartnerTyp.Lieferant ? (Geschäftspartner)new Lieferant() : new Kunden();
+			return geschäftspartnerTyp == GeschäftspartnerTyp.Lieferant ? new Lieferant() : new Kunden();
 		}
 
 		/// <summary>

@@ -215,7 +215,7 @@ namespace WaWi.MehrwertsteuerUmstellung
 		{
 			Parameter[] werte = new Parameter[] {
 				new Parameter("fpSteuersatzAlt", AlterSteuersatz), new Parameter("fpSteuersatzNeu", NeuerSteuersatz),
-				new Parameter("dateUmstellung", Umstellungsdatum == null ? null : (object)Umstellungsdatum.Date),
+				new Parameter("dateUmstellung", Umstellungsdatum == null ? null : Umstellungsdatum.Date),
 				new Parameter("fpSteuersatzAltBeleg", ReferenzAlterSteuersatz), new Parameter("fpSteuersatzNeuBeleg", ReferenzNeuerSteuersatz) };
 			if (gespeichert)
 			{

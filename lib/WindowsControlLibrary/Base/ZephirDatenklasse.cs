@@ -23,7 +23,7 @@ namespace WindowsControlLibrary.Base
 		private bool deleted;
 
 		protected ZephirDatenklasse()
-			: this((IDatensatz)null)
+			: this(null)
 		{
 		}
 

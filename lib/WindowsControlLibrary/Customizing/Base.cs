@@ -85,7 +85,7 @@ namespace WindowsControlLibrary.Customizing
 				throw new ArgumentException("columnName");
 			ZephirDate datum = value as ZephirDate;
 			if (datum != null)
-				value = datum.IsNull ? null : (object)datum.Date;
+				value = datum.IsNull ? null : datum.Date;
 			werte[columnName] = value ?? DBNull.Value;
 		}
 

@@ -670,7 +670,7 @@ namespace WindowsControlLibrary.SpecialControls
 			parameter.Add(new Parameter("@ID", id));
 			// eine Zahl, wie der Benutzer sie schreibt ("0,966"), geht als Zahl in eine Zahlenspalte (als Text nahm der Server 0)
 			decimal zahl;
-			parameter.Add(new Parameter("@Text", zahlenSpalte && decimal.TryParse(text, NumberStyles.Number, CultureInfo.CurrentCulture, out zahl) ? (object)zahl : text));
+			parameter.Add(new Parameter("@Text", zahlenSpalte && decimal.TryParse(text, NumberStyles.Number, CultureInfo.CurrentCulture, out zahl) ? zahl : text));
 			string spalten = idSpalte + ", " + textSpalte;
 			string werte = "@ID, @Text";
 			if (!string.IsNullOrEmpty(whereSpalte) && whereWert != null)

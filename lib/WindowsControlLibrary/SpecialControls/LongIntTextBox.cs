@@ -33,7 +33,7 @@ namespace WindowsControlLibrary.SpecialControls
 			{
 				long wert;
 				if (ZahlenEingabe.TryParseLong(Text, out wert) && wert >= long.MinValue && wert <= long.MaxValue)
-					return (long)wert;
+					return wert;
 				return 0;
 			}
 			set

@@ -92,9 +92,9 @@ namespace WindowsControlLibrary.ZephirEinrichtung
 			fernsteuerungsExecutable = row[4] == null || row[4] is DBNull ? "" : Convert.ToString(row[4]);
 			umrechnungsfaktorMengeNKS = ToInt(row[5], umrechnungsfaktorMengeNKS);
 			etikettenDruckerDPI = ToInt(row[6], etikettenDruckerDPI);
-			mengenangabenNKS_PPS = row[7] == null || row[7] is DBNull ? (int?)null : Convert.ToInt32(row[7]);
-			einzelpreiseNKS_PPS = row[8] == null || row[8] is DBNull ? (int?)null : Convert.ToInt32(row[8]);
-			einzelpreiseNKS_VK = row[9] == null || row[9] is DBNull ? (int?)null : Convert.ToInt32(row[9]);
+			mengenangabenNKS_PPS = row[7] == null || row[7] is DBNull ? null : Convert.ToInt32(row[7]);
+			einzelpreiseNKS_PPS = row[8] == null || row[8] is DBNull ? null : Convert.ToInt32(row[8]);
+			einzelpreiseNKS_VK = row[9] == null || row[9] is DBNull ? null : Convert.ToInt32(row[9]);
 			zeitangabenNKS = ToInt(row[10], 2);
 		}
 

@@ -93,7 +93,7 @@ namespace WindowsControlLibrary.Änderungsverfolgung
 		{
 			get
 			{
-				IDatabaseRow row = datensatz as IDatabaseRow;
+				IDatabaseRow row = datensatz;
 				return row == null ? 0 : row.ID;
 			}
 		}

@@ -433,7 +433,7 @@ namespace WaWi.Artikel.Artikelstamm
 
 		private static object MaßEinheit(WertEinheit maß)
 		{
-			return maß == null || maß.AktEinheit == null || maß.AktEinheit.ID <= 0 ? DBNull.Value : (object)maß.AktEinheit.ID;
+			return maß == null || maß.AktEinheit == null || maß.AktEinheit.ID <= 0 ? DBNull.Value : maß.AktEinheit.ID;
 		}
 
 		/// <summary>

@@ -10,7 +10,7 @@ namespace WaWi.Artikel.Artikelstamm
 	/// </summary>
 	public enum EinkaufBelegTyp
 	{
-		Abrufbestellung = (int)BelegTyp.AbrufAuftragVerkauf,
-		Abrufreservierung = (int)BelegTyp.AbrufBestellung
+		Abrufbestellung = BelegTyp.AbrufAuftragVerkauf,
+		Abrufreservierung = BelegTyp.AbrufBestellung
 	}
 }

@@ -147,7 +147,7 @@ namespace WaWi.Artikel.Serials
 		{
 			List<SuchergebnisObjekt> liste = new List<SuchergebnisObjekt>();
 			IEnumerable<ListViewItem> zeilen = lv is WindowsControlLibrary.SpecialControls.ZephirVirtualListView
-				? ((WindowsControlLibrary.SpecialControls.ZephirVirtualListView)lv).SelectedItems : (IEnumerable<ListViewItem>)new List<ListViewItem>(System.Linq.Enumerable.Cast<ListViewItem>(lv.SelectedItems));
+				? ((WindowsControlLibrary.SpecialControls.ZephirVirtualListView)lv).SelectedItems : new List<ListViewItem>(System.Linq.Enumerable.Cast<ListViewItem>(lv.SelectedItems));
 			foreach (ListViewItem lvi in zeilen)
 			{
 				LagerEinzelobjekt leo = lvi.Tag as LagerEinzelobjekt;

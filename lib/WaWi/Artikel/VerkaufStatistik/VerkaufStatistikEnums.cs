@@ -15,7 +15,7 @@ namespace WaWi.Artikel.VerkaufStatistik
 	/// </summary>
 	public enum EBelegtyp
 	{
-		Eingangsrechnung = (int)WindowsControlLibrary.Belege.BelegTyp.Rechnung
+		Eingangsrechnung = WindowsControlLibrary.Belege.BelegTyp.Rechnung
 	}
 
 	/// <summary>

@@ -480,7 +480,7 @@ namespace WaWi.Belege.Base
 						druckRow[Teilsumme_druck] = pos.TeilsummenZugehörigkeit;
 						// A serial sub-report is made only if the view asks for it, the position
 						// has single objects, and at least one kind of number is kept.
-						bool mitSNEKD = (da & ArtikelDruckAnsicht.Seriennummern) != 0 && pos.EinzelObjekte.Count > 0 && ((int)pos.ChargenBehandlung != 0 || (int)pos.SerialBehandlung != 0 || (da & ArtikelDruckAnsicht.Zeichnungsnummer) != 0);
+						bool mitSNEKD = (da & ArtikelDruckAnsicht.Seriennummern) != 0 && pos.EinzelObjekte.Count > 0 && (pos.ChargenBehandlung != 0 || pos.SerialBehandlung != 0 || (da & ArtikelDruckAnsicht.Zeichnungsnummer) != 0);
 						if (mitSNEKD) {
 							int nBehanlungen = 0;
 							nBehanlungen += pos.SerienNrVerw != SerienNrVerw.Keine && (da & ArtikelDruckAnsicht.Seriennummern) != 0 ? 1 : 0;
@@ -874,7 +874,7 @@ namespace WaWi.Belege.Base
 						if (pos != null && !string.IsNullOrEmpty(pos.QuellBelegIdOhneQuellbeleg)) {
 							druckRow[Quellzeile] = "Laut Angebot Nummer " + BelegInf.Belegnummer2;
 						} else {
-							druckRow[Quellzeile] = "Laut " + ((EnumWrapper)BelegTypenEnum.GetByID(BelegInf.BelegTyp)).Bezeichnung + " Nummer " + BelegInf.Belegnummer + " vom " + BelegInf.Belegdatum.Date.ToShortDateString();
+							druckRow[Quellzeile] = "Laut " + BelegTypenEnum.GetByID(BelegInf.BelegTyp).Bezeichnung + " Nummer " + BelegInf.Belegnummer + " vom " + BelegInf.Belegdatum.Date.ToShortDateString();
 						}
 						LastQuellBelegID = tmpQuell;
 					}

@@ -431,7 +431,7 @@ public partial class FolgeArtikelPosition
         if (!DatensatzToolkit.Vergleich(this.BestellungsPosition.Projekt, value))
         {
           this.BestellungsPosition.Projekt = value;
-          Setze_BestellungsPosition(hauptBelegTable.ProjektID, value == null ? null : (object)value.ID);
+          Setze_BestellungsPosition(hauptBelegTable.ProjektID, value == null ? null : value.ID);
         }
       }
     }

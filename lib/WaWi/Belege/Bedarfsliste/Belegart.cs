@@ -10,9 +10,9 @@ namespace WaWi.Belege.Bedarfsliste
 	/// </summary>
 	public enum Belegart
 	{
-		AuftragAngelegt = (int)BelegTyp.AbrufAuftragVerkauf,
-		AuftragBestätigt = (int)BelegTyp.Auftrag,
-		BestellungAngelegt = (int)BelegTyp.AbrufBestellung,
-		BestellungBestätigt = (int)BelegTyp.Bestellung
+		AuftragAngelegt = BelegTyp.AbrufAuftragVerkauf,
+		AuftragBestätigt = BelegTyp.Auftrag,
+		BestellungAngelegt = BelegTyp.AbrufBestellung,
+		BestellungBestätigt = BelegTyp.Bestellung
 	}
 }

@@ -108,8 +108,8 @@ namespace WaWi.Belege.Belegautomation
 		/// <summary>Liest die Kunden mit offenen Lieferscheinen neu.</summary>
 		public void Laden()
 		{
-			automation.Bis = dtBis.Checked ? dtBis.Value.Date : (DateTime?)null;
-			automation.Von = dtVon.Checked ? dtVon.Value.Date : (DateTime?)null;
+			automation.Bis = dtBis.Checked ? dtBis.Value.Date : null;
+			automation.Von = dtVon.Checked ? dtVon.Value.Date : null;
 			automation.Mindestbetrag = nudMindestbetrag.Value;
 			lvKunden.BeginUpdate();
 			lvKunden.Items.Clear();

@@ -108,8 +108,8 @@ namespace WaWi.Belege.Berichte
 		/// <summary>Liest den Bericht für den gewählten Zeitraum und füllt die Liste neu.</summary>
 		public void Laden()
 		{
-			bericht.Von = dtVon.Checked ? dtVon.Value.Date : (DateTime?)null;
-			bericht.Bis = dtBis.Checked ? dtBis.Value.Date : (DateTime?)null;
+			bericht.Von = dtVon.Checked ? dtVon.Value.Date : null;
+			bericht.Bis = dtBis.Checked ? dtBis.Value.Date : null;
 			List<BelegBerichtZeile> zeilen = bericht.Lesen();
 			decimal summe = 0m;
 			lvListe.BeginUpdate();

@@ -88,7 +88,7 @@ namespace WindowsControlLibrary.BankenControls.KreditkartenControls
 			Parameter[] werte = {
 				new Parameter("KreditkartenID", kreditkartenID), new Parameter("aKartenart", kartenart),
 				new Parameter("aKartennummer", kartennummer), new Parameter("aInhaber", inhaber),
-				new Parameter("dateGueltigBis", gültigBis == DateTime.MinValue ? (object)DBNull.Value : gültigBis),
+				new Parameter("dateGueltigBis", gültigBis == DateTime.MinValue ? DBNull.Value : gültigBis),
 				new Parameter("bStandard", standard)
 			};
 			if (kreditkarteID <= 0)

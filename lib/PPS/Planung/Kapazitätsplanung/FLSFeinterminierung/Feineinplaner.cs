@@ -49,7 +49,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Datenklassen
 					ret.Add(RessourcenFactory.CreateRessource(id));
 				return ret;
 			}
-			return Einplaner.GetRessourcen((TechPosRessourcenBelegungZuordnung)null, techPos, zeitpunkt, dauerInMinuten, richtung, typ);
+			return Einplaner.GetRessourcen(null, techPos, zeitpunkt, dauerInMinuten, richtung, typ);
 		}
 	}
 }
