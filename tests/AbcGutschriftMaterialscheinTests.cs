@@ -14,7 +14,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Issues 144 BS4, 145 BT2, BT6 and 149 BV3 on the first client, without a licence: the ABC analyses' Beenden stores the
+	/// On the first client, without a licence: the ABC analyses' Beenden stores the
 	/// thresholds only with the right; a credit note's ZUGFeRD XML is of type 381, UBL exports an invoice as an Invoice;
 	/// Materialscheine filtered by an order number no order carries lists no slip.
 	/// </summary>
@@ -61,7 +61,7 @@ namespace Tests
 			return boxen;
 		}
 
-		// BS4 Einkauf > Berichte > Lieferanten ABC-Analyse (Marketing's Kunden ABC-Analyse is the same form) and Lager >
+		// Einkauf > Berichte > Lieferanten ABC-Analyse (Marketing's Kunden ABC-Analyse is the same form) and Lager >
 		// Berichte > ABC-Analyse Artikel nach Verkauf: a changed threshold, Beenden: without the licence no question and
 		// nothing stored (LieferantenUntergrenzeA 0 -> 80); with the right given by hand it asks and Yes stores as before.
 		[Fact]
@@ -84,7 +84,7 @@ namespace Tests
 			}
 		}
 
-		// BT2 Verkauf > Elektronische Rechnung: a credit note's ZUGFeRD XML is of TypeCode 381, an invoice's stays 380.
+		// Verkauf > Elektronische Rechnung: a credit note's ZUGFeRD XML is of TypeCode 381, an invoice's stays 380.
 		[Fact]
 		public void CreditNoteIsExportedAsTypeCode381()
 		{
@@ -99,7 +99,7 @@ namespace Tests
 			}
 		}
 
-		// BV3 Verkauf > Elektronische Rechnung with the kind UBL: a Rechnung is exported as an <Invoice> (it was a <CreditNote>),
+		// Verkauf > Elektronische Rechnung with the kind UBL: a Rechnung is exported as an <Invoice> (it was a <CreditNote>),
 		// a Gutschrift as a <CreditNote>; each file lands in the set-up's export folder.
 		[Fact]
 		public void UblExportsAnInvoiceAsInvoiceAndACreditNoteAsCreditNote()
@@ -130,7 +130,7 @@ namespace Tests
 			}
 		}
 
-		// BT6 Produktion > Materialscheine, Filtern: an order number no order carries (9999) lists no slip; an empty field
+		// Produktion > Materialscheine, Filtern: an order number no order carries (9999) lists no slip; an empty field
 		// lists them all.
 		[Fact]
 		public void MaterialSlipFilterOfAnUnknownOrderListsNothing()

@@ -413,7 +413,7 @@ namespace Tests
 			}
 
 			WindowsControlLibrary.SpecialControls.Dokumentenverwaltung.DocPfad pfad = new WindowsControlLibrary.SpecialControls.Dokumentenverwaltung.DocPfad(user);
-			// with the system's separator (issue 128 BK4: Mono takes a "\" as part of a name)
+			// with the system's separator (Mono takes a "\" as part of a name)
 			Assert.Equal(@"\\server\kunden\".Replace('\\', System.IO.Path.DirectorySeparatorChar), pfad.Kunde);
 			Assert.Equal("", pfad.Lieferanten);
 		}

@@ -10,7 +10,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// What a field or list shows is what is stored, and a double-click edits only where Bearbeiten would (issue 106 AW7, AW8),
+	/// What a field or list shows is what is stored, and a double-click edits only where Bearbeiten would,
 	/// on the first client as the README makes it.
 	/// </summary>
 	public class AnzeigeTests : IClassFixture<MenueFixture>
@@ -39,7 +39,7 @@ namespace Tests
 		/// <summary>Text in this colour on this background can be read (not drawn almost in the background's colour).</summary>
 		private static bool Lesbar(Color Schrift, Color Grund) => Math.Abs(Schrift.GetBrightness() - Grund.GetBrightness()) > 0.5f;
 
-		// AW7 Lager > Bestandsabgleich Kardex > Einrichtung: the place the settings hold is shown by its name (store, area and
+		// Lager > Bestandsabgleich Kardex > Einrichtung: the place the settings hold is shown by its name (store, area and
 		// place), as a place chosen by the search is shown; it showed only store and area.
 		[Fact]
 		public void KardexSetupShowsTheNameOfItsPlace()
@@ -64,7 +64,7 @@ namespace Tests
 			}
 		}
 
-		// AW7 Post > Postbücher, Postbuch "...": the post books are listed by their names in the user's language, not by the
+		// Post > Postbücher, Postbuch "...": the post books are listed by their names in the user's language, not by the
 		// language text as it is stored.
 		[Fact]
 		public void PostBookSearchListsThePlainNames()
@@ -94,7 +94,7 @@ namespace Tests
 			Assert.Contains("7  Einkauf Post X", gelistet);
 		}
 
-		// AW7 Logistik > Einrichtung: after the carrier is changed, the Rückgabeart the new carrier does not offer is shown as
+		// Logistik > Einrichtung: after the carrier is changed, the Rückgabeart the new carrier does not offer is shown as
 		// none, as none is saved; it kept showing the old carrier's "Retoure".
 		[Fact]
 		public void ReturnMethodTheNewCarrierLacksIsShownAndSavedAsNone()
@@ -126,7 +126,7 @@ namespace Tests
 			Assert.True(wr is DBNull || Convert.ToInt32(wr) == 0, "WrTransportArtID " + wr);
 		}
 
-		// AW7 Rechnungswesen > Zahlungsverkehr > Buchung: the rows of Zahlungen and Zahlungspositionen are drawn readable, not
+		// Rechnungswesen > Zahlungsverkehr > Buchung: the rows of Zahlungen and Zahlungspositionen are drawn readable, not
 		// in the colour of the list, and the Buchen dialog's Belegnummer shows the payment's number it holds (unseen, it was
 		// kept before the typed number: "LS-1" was booked as "2LS-1").
 		[Fact]
@@ -165,7 +165,7 @@ namespace Tests
 			}
 		}
 
-		// AW8 Logistik > Sendungen und Verladungen and Packpläne, without the licence that Bearbeiten asks: a double-click on a
+		// Logistik > Sendungen und Verladungen and Packpläne, without the licence that Bearbeiten asks: a double-click on a
 		// row opens no edit dialog (it opened one with OK).
 		[Fact]
 		public void DoubleClickOpensNoEditDialogWhereBearbeitenIsOff()

@@ -10,7 +10,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// A client database of its own for the article/stock leftovers of issue 18: the test account logged in and the
+	/// A client database of its own for these article and stock tests: the test account logged in and the
 	/// client row; the Kardex set-up (Lager > Bestandsabgleich Kardex > Einrichtung) keeps its one row in postgresqlverbindung.
 	/// </summary>
 	public sealed class ArtikelRestFixture : IDisposable
@@ -93,7 +93,7 @@ namespace Tests
 			Assert.Equal("geheim", gelesen.Passwort);
 		}
 
-		// Issue 70 W2: Bearbeiten after Verwerfen starts from the stored set-up: a server address typed and discarded is
+		// Bearbeiten after Verwerfen starts from the stored set-up: a server address typed and discarded is
 		// not saved with the next change.
 		[Fact]
 		public void KardexSetupDiscardedServerIsNotSavedWithTheNextChange()

@@ -9,7 +9,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Datei > Import > ASCII (issue 118 BE4, BE6), on the first client as the README makes it (MenueFixture).
+	/// Datei > Import > ASCII, on the first client as the README makes it (MenueFixture).
 	/// </summary>
 	public class AsciiImportZaehlungTests : IClassFixture<MenueFixture>
 	{
@@ -50,7 +50,7 @@ namespace Tests
 		}
 
 		// Script Art "Artikel", a file of 2 rows without revenue and cost accounts: both articles are made, the status counts
-		// 2 transferred and 0 failed, and the notes on the missing accounts stay in the log (BE4).
+		// 2 transferred and 0 failed, and the notes on the missing accounts stay in the log.
 		[Fact]
 		public void ArticlesSavedWithNotesCountAsTransferred()
 		{
@@ -95,7 +95,7 @@ namespace Tests
 		}
 
 		// A script in Bearbeiten, a new file typed into Transferpfad and the field left: Speichern is lit, and Speichern stores
-		// the script with the new file (BE6).
+		// the script with the new file.
 		[Fact]
 		public void NewTransferFileLightsSpeichernAndIsStored()
 		{

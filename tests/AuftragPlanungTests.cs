@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Issue 118 BE1 on the first client: an Auftrag's lines are planned as Verfügt until a Lieferschein is made from it.</summary>
+	/// <summary>On the first client: an Auftrag's lines are planned as Verfügt until a Lieferschein is made from it.</summary>
 	public class AuftragPlanungTests : IClassFixture<MenueFixture>
 	{
 		private readonly MenueFixture mandant;

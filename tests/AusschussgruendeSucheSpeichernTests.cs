@@ -12,7 +12,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 149 (BV4, BV5), Produktion > Fertigung > Ausschussgründe on the first client: the search field of a mask that
+	/// Produktion > Fertigung > Ausschussgründe on the first client: the search field of a mask that
 	/// protects itself before InitZephirBaseClass, and a save refused for an empty Bezeichnung.
 	/// </summary>
 	public class AusschussgruendeSucheSpeichernTests : IClassFixture<MenueFixture>
@@ -54,7 +54,7 @@ namespace Tests
 			return texte;
 		}
 
-		// BV4: the mask protects its fields before InitZephirBaseClass: its search field and field choice are open from the
+		// The mask protects its fields before InitZephirBaseClass: its search field and field choice are open from the
 		// opening, and "KRATZ" typed finds that reason alone.
 		[Fact]
 		public void SearchFieldOfAMaskProtectedBeforeItsInitTakesTypingAndFinds()
@@ -76,7 +76,7 @@ namespace Tests
 			}
 		}
 
-		// BV5, a client without reasons: Neu, Code "XY", no Bezeichnung, Speichern refused with its box; the new row stays in
+		// A client without reasons: Neu, Code "XY", no Bezeichnung, Speichern refused with its box; the new row stays in
 		// the list, Verwerfen empties the mask and a Speichern after it stores nothing. Again refused, then "Riss" typed and
 		// saved: exactly that one reason is stored.
 		[Fact]
