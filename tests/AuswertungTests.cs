@@ -215,7 +215,7 @@ namespace Tests
 			return Feld<AuswertungModul.KontenblätterSuchPanel>(form, "ucKontenblätterSuchPanel");
 		}
 
-		// Job: Rechnungswesen > Auswertungen > Kontenblätter, tabs Kunden and Lieferanten (issue 87 AJ1): a click on the
+		// Job: Rechnungswesen > Auswertungen > Kontenblätter, tabs Kunden and Lieferanten: a click on the
 		// customer's or supplier's account shows its sheet, its booking and the period's debit turnover.
 		[Fact]
 		public void PartnerAccountChosenOnItsTabShowsItsSheet()
@@ -265,7 +265,7 @@ namespace Tests
 			}
 		}
 
-		// Job: Rechnungswesen > Vortragsbuchung, then Auswertungen > Summen- und Saldenliste (issue 87 AJ2): the bank's
+		// Job: Rechnungswesen > Vortragsbuchung, then Auswertungen > Summen- und Saldenliste: the bank's
 		// opening balance 500,00 booked against 9000 stands in the Vortrag column, and with the month's 188,00 debit the
 		// balance is 688,00 debit; the account sheet shows the carry-forward too.
 		[Fact]

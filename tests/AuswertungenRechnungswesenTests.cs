@@ -11,7 +11,7 @@ namespace Tests
 	/// </summary>
 	public class AuswertungenRechnungswesenTests
 	{
-		// Job: Rechnungswesen > Auswertungen > Gewinn- und Verlustrechnung on the first client (issue 87 AJ3): after a cash
+		// Job: Rechnungswesen > Auswertungen > Gewinn- und Verlustrechnung on the first client: after a cash
 		// sale and a receivable paid into the petty cash, in SKR 03 and in SKR 04, every booked account has its GuV line or
 		// Bilanz position, so the statement is made and shows the revenue.
 		[Fact]
@@ -35,7 +35,7 @@ namespace Tests
 			}
 		}
 
-		// AU3 Rechnungswesen > Auswertungen > Offene Posten Listen with Stichtag 15.12.2026: an item of 1.190,00 paid 500,00 on
+		// Rechnungswesen > Auswertungen > Offene Posten Listen with Stichtag 15.12.2026: an item of 1.190,00 paid 500,00 on
 		// 16.12.2026 (its payment, assignment and booking as the booking writes them) shows the 1.190,00 open that day, not 690,00.
 		[Fact]
 		public void OpenItemListShowsTheRestOnTheKeyDate()
@@ -64,7 +64,7 @@ namespace Tests
 			}
 		}
 
-		// AY1 Offene Posten Listen: RE-1 of 72,55, part-paid 30,00 on 18.12.2026, its customer chosen (Einzelnachweis: today's
+		// Offene Posten Listen: RE-1 of 72,55, part-paid 30,00 on 18.12.2026, its customer chosen (Einzelnachweis: today's
 		// rest 42,55); then "Stichtag" ticked with 17.12.2026: the Einzelnachweis and the list show the 72,55 open that day
 		// at once, without a search or a tab switch; unticked, today's rest again.
 		[Fact]
@@ -101,7 +101,7 @@ namespace Tests
 			}
 		}
 
-		// AY7 Summen- und Saldenlisten, Sachkonten of 01/2026: "2" typed into the month of "bis" and the period left with Tab
+		// Summen- und Saldenlisten, Sachkonten of 01/2026: "2" typed into the month of "bis" and the period left with Tab
 		// (to the year, and on out of the field) lists the bookings up to 02/2026 (Kasse: 119,00 of January and 238,00 of
 		// February in Summen Soll).
 		[Fact]

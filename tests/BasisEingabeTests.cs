@@ -11,7 +11,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Issues 153 (BX3) and 155 (BZ1): what the user types into a mask stays where it is typed; the base's check of the
+	/// What the user types into a mask stays where it is typed; the base's check of the
 	/// fields at each change keeps the typed text, and typing into the search panel changes no record.
 	/// </summary>
 	public class BasisEingabeTests : IClassFixture<MenueFixture>
@@ -34,7 +34,7 @@ namespace Tests
 				wndProc.Invoke(Feld, new object[] { Message.Create(Feld.Handle, 0x0102, (IntPtr)zeichen, IntPtr.Zero) }); // WM_CHAR
 		}
 
-		// BX3 Rechnungswesen > Auswertungen > Betriebswirtschaftliche Auswertung, which checks its fields at each change: the
+		// Rechnungswesen > Auswertungen > Betriebswirtschaftliche Auswertung, which checks its fields at each change: the
 		// Kostenstelle 1200, emptied with BackSpace and typed again, shows the refusal of "1" beside the picker and stays 1200
 		// (the picker's number, set by its code, was selected by the refusal's focus and the next digit replaced it: "200").
 		[Fact]
@@ -62,7 +62,7 @@ namespace Tests
 			}
 		}
 
-		// BZ1 Produktion > Fertigung > Ausschussgründe: reason XY in the edit mode, "Bla" typed into the search field leaves
+		// Produktion > Fertigung > Ausschussgründe: reason XY in the edit mode, "Bla" typed into the search field leaves
 		// Speichern and Verwerfen off, and Beenden closes the mask without asking.
 		[Fact]
 		public void TypingIntoTheSearchPanelChangesNoRecord()

@@ -12,7 +12,7 @@ namespace Tests
 {
 	/// <summary>
 	/// Speichern and Verwerfen of the library's masks on the first client: a lit Speichern saves, a discard leaves nothing to
-	/// save, a discarded new record is gone without an error (issue 112).
+	/// save, a discarded new record is gone without an error.
 	/// </summary>
 	public class BasisMaskeTests : IClassFixture<MenueFixture>
 	{
@@ -42,7 +42,7 @@ namespace Tests
 			return (bool)typeof(ZephirBaseForm).GetMethod("SchaltflächeDrücken", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Maske, new object[] { Knopf });
 		}
 
-		// BA3 Datei > Export > EDIFACT > Profile > Neu: in the mapping editor (no record, never in the edit mode) UNB's 0020 gets
+		// Datei > Export > EDIFACT > Profile > Neu: in the mapping editor (no record, never in the edit mode) UNB's 0020 gets
 		// a function, Speichern lights, and Speichern asks for the name and stores the profile
 		[Fact]
 		public void LitSpeichernOfTheMappingEditorStoresTheProfile()
@@ -75,7 +75,7 @@ namespace Tests
 			Assert.Equal("rahmen", Db.gettext("SELECT ATYP FROM edifactprofil WHERE ANAME = @n", new Parameter("n", "Rahmen Sued")));
 		}
 
-		// BA4 Logistik > Einrichtung: Bearbeiten, a changed path, Verwerfen: the stored path is shown again and Speichern is off,
+		// Logistik > Einrichtung: Bearbeiten, a changed path, Verwerfen: the stored path is shown again and Speichern is off,
 		// so nothing can be saved over the lock another user takes next
 		[Fact]
 		public void VerwerfenOfTheLogisticsSetupLeavesNothingToSave()
@@ -97,7 +97,7 @@ namespace Tests
 			}
 		}
 
-		// BA6 Datei > Export > EDIFACT > Transaktionen: Neu, Verwerfen, Neu and Neu again in the edit mode discard the new
+		// Datei > Export > EDIFACT > Transaktionen: Neu, Verwerfen, Neu and Neu again in the edit mode discard the new
 		// transaction without an error box
 		[Fact]
 		public void DiscardedNewTransactionGoesWithoutError()

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Issue 58 N: the right-click menu of the lists and the buttons of the document forms, in their base classes.</summary>
+	/// <summary>The right-click menu of the lists and the buttons of the document forms, in their base classes.</summary>
 	public class BasisMenueTests : IClassFixture<WaWiJobsFixture>
 	{
 		private readonly WaWiJobsFixture mandant;
@@ -32,7 +32,7 @@ namespace Tests
 			throw new MissingFieldException(ziel.GetType().Name, name);
 		}
 
-		// N1 Lager > Lager: Escape while the list's right-click menu is open closes the menu alone; the mask stays open
+		// Lager > Lager: Escape while the list's right-click menu is open closes the menu alone; the mask stays open
 		// (Mono's menu loop hands the key to the list, whose mask took it for its Abbrechen).
 		[Fact]
 		public void EscapeImKontextmenüLässtDieMaskeOffen()
@@ -57,7 +57,7 @@ namespace Tests
 			}
 		}
 
-		// N2 Verkauf > Verkaufsbelege: the document form, whose UpdateButtons leaves the base's Neu alone, does not offer
+		// Verkauf > Verkaufsbelege: the document form, whose UpdateButtons leaves the base's Neu alone, does not offer
 		// Neu without the licence (the lists' Neu is off too); the test account has every right of its role.
 		[Fact]
 		public void BelegformularBietetNeuNichtOhneLizenz()

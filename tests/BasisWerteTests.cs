@@ -13,7 +13,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// The values the masks show and store (issue 58 N3-N5): a new record takes no value of the record shown before,
+	/// The values the masks show and store: a new record takes no value of the record shown before,
 	/// a date field gives a date, the invoice books show their document number.
 	/// </summary>
 	public class BasisWerteTests
