@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Issue 34, the rest of C1 and C3: the transfer of a sales offer through the program's own transfer code; the store's address and the area's type; the invoice automation's print.</summary>
+	/// <summary>The transfer of a sales offer through the program's own transfer code; the store's address and the area's type; the invoice automation's print.</summary>
 	public class BelegLagerRestTests : IClassFixture<WaWiJobsFixture>
 	{
 		private readonly WaWiJobsFixture mandant;
@@ -18,7 +18,7 @@ namespace Tests
 			mandant.Anmelden();
 		}
 
-		// C1 Verkauf > Verkaufsbelege > Überführen: the offer's article line (an article without weight unit)
+		// Verkauf > Verkaufsbelege > Überführen: the offer's article line (an article without weight unit)
 		// becomes the order's line, with its article, quantity and price, then the delivery note's and the invoice's
 		// (which plan through the helper store's default places), as the form's Überführung runs it (Belegüberführung.Komplettüberführung).
 		[Fact]
@@ -62,7 +62,7 @@ namespace Tests
 			Assert.Equal(30m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpMenge*fpEinzelpreis FROM einkaufartikelpositionen WHERE BelegID=" + rechnung.ID)));
 		}
 
-		// L4 Überführen into an invoice: the sales and the purchase invoice keep the order's contact person (who takes
+		// Überführen into an invoice: the sales and the purchase invoice keep the order's contact person (who takes
 		// the invoices), and the purchase order's line counts its quantity as invoiced.
 		[Fact]
 		public void RechnungBehältAnsprechpartnerUndZähltRechnungsmenge()
@@ -85,7 +85,7 @@ namespace Tests
 			Assert.Equal(100m, Convert.ToDecimal(mandant.Db.getScalar("SELECT bap.fpInRechnung FROM bestellungartikelpositionen bap JOIN einkaufbeleg b ON b.BelegID=bap.BestellungID WHERE b.GeschaeftspartnerID=" + lieferant)));
 		}
 
-		// AU1 Verkauf > Verkaufsbelege, an offer > Überführen > Auftrag: the order's line follows the offer's (Belegstruktur
+		// Verkauf > Verkaufsbelege, an offer > Überführen > Auftrag: the order's line follows the offer's (Belegstruktur
 		// anzeigen lists the offer under Vorbelege), the offer's line counts its quantity as called off and the offer is closed.
 		[Fact]
 		public void AuftragAusAngebotFolgtDemAngebot()
@@ -110,7 +110,7 @@ namespace Tests
 			Assert.Equal(100m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpRetoureMenge FROM einkaufartikelpositionen WHERE BelegID=" + rechnung.ID)));
 		}
 
-		// AX1 Datei > Administration > Nummernkreise, the ranges the first client ships set to 500: the next offer, its order
+		// Datei > Administration > Nummernkreise, the ranges the first client ships set to 500: the next offer, its order
 		// (Überführen > Auftrag), a credit note, a purchase order and its invoice are numbered 500 from them and count on in
 		// them (the types gave other names of theirs, which counted from 1 in hidden ranges of their own).
 		[Fact]
@@ -131,7 +131,7 @@ namespace Tests
 			Assert.Equal("501 501 501 501 501", mandant.Db.getScalar("SELECT GROUP_CONCAT(aWert ORDER BY nummernindex SEPARATOR ' ') FROM laufendenummern WHERE aBez IN ('Angebot', 'Auftrag', 'Gutschrift', 'Bestellung', 'Eingangsrechnung')"));
 		}
 
-		// AX2 Einkauf > Bedarfsliste, two lines of one supplier selected, Anfrage: a price request with both is made and kept
+		// Einkauf > Bedarfsliste, two lines of one supplier selected, Anfrage: a price request with both is made and kept
 		// (it was deleted again, "Operation is not valid due to the current state of the object."); Einkauf > Einkaufsbelege,
 		// filter Preisanfragen, lists it on its tab Preisanfragen.
 		[Fact]
@@ -175,7 +175,7 @@ namespace Tests
 			}
 		}
 
-		// L1 Einkauf > Einkaufsbelege, tab Bestellungen: the order chosen on the documents tab is listed, and with the order
+		// Einkauf > Einkaufsbelege, tab Bestellungen: the order chosen on the documents tab is listed, and with the order
 		// chosen its invoice among the linked documents (each row reads the export, payment, gross and representative columns).
 		[Fact]
 		public void BestellungenZeigenBestellungUndVerbundeneBelege()
@@ -216,7 +216,7 @@ namespace Tests
 			}
 		}
 
-		// L2 a document form shows its own captions (partner, due date) and tab names, not the designer's placeholders.
+		// A document form shows its own captions (partner, due date) and tab names, not the designer's placeholders.
 		[Fact]
 		public void BelegmaskeZeigtIhreBeschriftungen()
 		{
@@ -289,7 +289,7 @@ namespace Tests
 			return (T)t.GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(ziel);
 		}
 
-		// C3 Lager > Lager: the chosen store takes street, postcode and town (its anschrift row), the chosen area its type.
+		// Lager > Lager: the chosen store takes street, postcode and town (its anschrift row), the chosen area its type.
 		[Fact]
 		public void LagerNimmtAnschriftUndBereichTyp()
 		{
@@ -314,7 +314,7 @@ namespace Tests
 			Assert.Equal(WaWi.Artikel.Lagerverwaltung.LagerTyp.Warenausgangslager.ID, Convert.ToInt32(mandant.Db.getScalar("SELECT eTyp FROM lagerbereich WHERE LagerbereichID=1")));
 		}
 
-		// C14 Verkauf > Rechnungsautomation, "Rechnungen drucken": the made invoice goes to the program's document print
+		// Verkauf > Rechnungsautomation, "Rechnungen drucken": the made invoice goes to the program's document print
 		// (Belegdruck, quick print); a print that fails is named in the screen's history, the screen stays.
 		[Fact]
 		public void RechnungsautomationDrucktUndMeldetDenVerweigertenDruck()

@@ -12,7 +12,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 154 BY5: the types the Neu and Überführen menus of the document lists offer are made in the area whose menu
+	/// The types the Neu and Überführen menus of the document lists offer are made in the area whose menu
 	/// offers them (their values carried only the project's Lager bit, so BelegController.Erzeuge_Beleg and
 	/// Belege.BelegErzeugen threw "Unbekannter Belegtyp").
 	/// </summary>

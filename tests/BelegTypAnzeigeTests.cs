@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Issue 159 CB2: a document's type is shown by its BelegTypen.TypName, not by the alias Mono's ToString picks.</summary>
+	/// <summary>A document's type is shown by its BelegTypen.TypName, not by the alias Mono's ToString picks.</summary>
 	public class BelegTypAnzeigeTests : IClassFixture<MenueFixture>
 	{
 		private readonly MenueFixture mandant;

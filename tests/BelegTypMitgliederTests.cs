@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Issue 154 BY1-BY4, BY6: the callers that compare a document's type with a member of BelegTyp reach the type the document carries.</summary>
+	/// <summary>The callers that compare a document's type with a member of BelegTyp reach the type the document carries.</summary>
 	public class BelegTypMitgliederTests : IClassFixture<WaWiJobsFixture>
 	{
 		private readonly WaWiJobsFixture mandant;
@@ -20,7 +20,7 @@ namespace Tests
 			mandant.Anmelden();
 		}
 
-		// BY1 Einkauf > Einkaufsbelege: the tabs Preisanfragen and Bestellungen stay chosen and list their documents
+		// Einkauf > Einkaufsbelege: the tabs Preisanfragen and Bestellungen stay chosen and list their documents
 		// (they jumped back to "Belege": EK_Preisanfrage/EK_Bestellung had values no document carries).
 		[Fact]
 		public void EinkaufsreiterZeigenPreisanfragenUndBestellungen()
@@ -44,7 +44,7 @@ namespace Tests
 			}
 		}
 
-		// BY2-BY4: "Staffeln einfügen..." is lit on an Angebot's and a Preisanfrage's article line; an Auftrag's head
+		// "Staffeln einfügen..." is lit on an Angebot's and a Preisanfrage's article line; an Auftrag's head
 		// shows "AB bis" and "bestätigt zum"; a Rechnung qualifies for the e-invoice of its print.
 		[Fact]
 		public void AngebotAuftragUndRechnungErreichenIhrenTyp()
@@ -78,7 +78,7 @@ namespace Tests
 			Assert.True(druck.ElektronischeRechnungMöglich);
 		}
 
-		// BY6: an Eingangsrechnung with a payment term shows "Fällig mit Skonto" in its head (Lieferantenrechnung, a key of
+		// An Eingangsrechnung with a payment term shows "Fällig mit Skonto" in its head (Lieferantenrechnung, a key of
 		// BelegTypen.map, compared through BelegTypen.Map); a Preisanfrage takes the supplier's contact for offers (AngebotLieferant); an
 		// Angebot's lines show no invoice remainder (VK_Angebot, a key of the list's dictVisiFilter).
 		[Fact]
