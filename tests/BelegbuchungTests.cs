@@ -12,7 +12,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 65 T5 on the first client as the README makes it (Rechnungswesen > Einrichtung > Finanzbuchhaltung saved):
+	/// On the first client as the README makes it (Rechnungswesen > Einrichtung > Finanzbuchhaltung saved):
 	/// Rechnungswesen > Belegbuchung posts an invoice made by Überführen and closed in the invoice book, with its open
 	/// item, which is then paid. The licence keeps the document forms' Neu off: the documents are made through the data
 	/// classes, the masks' steps are run as their buttons run them.
@@ -62,7 +62,7 @@ namespace Tests
 			return rechnung;
 		}
 
-		// T5 Verkauf: an order of 3 × 20,00 made into an invoice by Überführen (71,40) and closed in the sales invoice
+		// Verkauf: an order of 3 × 20,00 made into an invoice by Überführen (71,40) and closed in the sales invoice
 		// book; Rechnungswesen > Belegbuchung > Ausgangsbelege posts it in a session (booking, its lines, the open item
 		// of 71,40 on the customer); OP-Buchung pays the open item.
 		[Fact]
@@ -149,7 +149,7 @@ namespace Tests
 	}
 
 	/// <summary>
-	/// Issue 78 AC: Rechnungswesen > OP-Buchung hands each choice of its mask to the booking as the value of that work:
+	/// Rechnungswesen > OP-Buchung hands each choice of its mask to the booking as the value of that work:
 	/// a part payment leaves the remainder open, a payment without an open item is booked and left open.
 	/// </summary>
 	public class OPBuchungRestbetragTests : IClassFixture<MenueFixture>
@@ -187,7 +187,7 @@ namespace Tests
 			}
 		}
 
-		// AC1: 20,00 on the posted invoice of 71,40, "Soll der Restbetrag wirklich weiterhin als OP bestehen bleiben?" Yes:
+		// 20,00 on the posted invoice of 71,40, "Soll der Restbetrag wirklich weiterhin als OP bestehen bleiben?" Yes:
 		// 20,00 is booked, the open item keeps 51,40 open, the invoice is not paid
 		[Fact]
 		public void PartPaymentLeavesTheRemainderOpen()
@@ -201,7 +201,7 @@ namespace Tests
 			Assert.Equal(0, Convert.ToInt32(Db.getScalar("SELECT bBezahlt FROM einkaufbeleg WHERE BelegID=" + rechnung.ID)));
 		}
 
-		// AC2: "Zahlung ohne OP" of 50,00 for a customer without open items: the payment is booked and stands as an open
+		// "Zahlung ohne OP" of 50,00 for a customer without open items: the payment is booked and stands as an open
 		// item of the customer's account
 		[Fact]
 		public void PaymentWithoutOpenItemIsBookedAndLeftOpen()
@@ -220,7 +220,7 @@ namespace Tests
 	}
 
 	/// <summary>
-	/// Issue 71 X1: Rechnungswesen > Belegbuchung > Ausgangsbelege lists every closed, unposted invoice, whatever its date.
+	/// Rechnungswesen > Belegbuchung > Ausgangsbelege lists every closed, unposted invoice, whatever its date.
 	/// </summary>
 	public class BelegbuchungDatumTests : IClassFixture<MenueFixture>
 	{

@@ -12,7 +12,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 61 R1, R3, R4 on the first client as the README makes it: Datei > Import > ASCII, the due date of an invoice
+	/// On the first client as the README makes it: Datei > Import > ASCII, the due date of an invoice
 	/// in its form and in the invoice book, and the goods receipt note that Überführen makes between a goods receipt and
 	/// its invoice. The licence keeps the masks' Neu off: documents are made through the data classes, the masks' steps
 	/// are run as their buttons run them.
@@ -80,7 +80,7 @@ namespace Tests
 				new Parameter("Lieferzeit", -1), new Parameter("Angebotsfrist", -1), new Parameter("Auftragsbestaetigungsfrist", -1));
 		}
 
-		// R1 Datei > Import > ASCII: Neu > Profil with name and description saves the profile with them and its date; a
+		// Datei > Import > ASCII: Neu > Profil with name and description saves the profile with them and its date; a
 		// script saved under it carries the profile; Bearbeiten of the listed profile lets its name be typed; the dialog
 		// opens again, also over a profile row without a date, and loads that profile.
 		[Fact]
@@ -140,7 +140,7 @@ namespace Tests
 			Assert.All(meldungen, m => Assert.Contains("Trennungszeichen", m));
 		}
 
-		// R3 an invoice of 15 December with "30 Tage netto" shows its due date under "Fällig" (an offer its date under
+		// An invoice of 15 December with "30 Tage netto" shows its due date under "Fällig" (an offer its date under
 		// "Gültig bis"), and the invoice, its form and the sales invoice book give the same due date: 30 days later (14 January).
 		[Fact]
 		public void InvoiceShowsItsDueDateUnderFaelligAndTheBookAgrees()
@@ -174,7 +174,7 @@ namespace Tests
 			}
 		}
 
-		// R4 Einkauf > Einkaufsbelege: Überführen of a goods receipt (20 × 1,00 and 10 × 3,00) into an invoice, as the
+		// Einkauf > Einkaufsbelege: Überführen of a goods receipt (20 × 1,00 and 10 × 3,00) into an invoice, as the
 		// document form runs it, makes the goods receipt note between them with the total and tax of its lines.
 		[Fact]
 		public void GoodsReceiptNoteOfTransferCarriesTotalAndTaxOfItsLines()
@@ -228,7 +228,7 @@ namespace Tests
 	}
 
 	/// <summary>
-	/// Issue 61 R2: the main window started as Program.Main starts it (login of the test account on the first client),
+	/// The main window started as Program.Main starts it (login of the test account on the first client),
 	/// its menu entries opening the invoice books.
 	/// </summary>
 	public class BelegeImportBuecherStartTests : IClassFixture<StartpfadFixture>
@@ -265,7 +265,7 @@ namespace Tests
 			}
 		}
 
-		// R2 Verkauf > Rechnungsausgangsbuch, then Einkauf > Rechnungseingangsbuch: each opens its own book beside the
+		// Verkauf > Rechnungsausgangsbuch, then Einkauf > Rechnungseingangsbuch: each opens its own book beside the
 		// other; choosing one again brings it to the front instead of opening it twice.
 		[Fact]
 		public void EachInvoiceBookOpensBesideTheOther()

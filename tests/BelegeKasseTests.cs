@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Issue 85: VK-Preise aktualisieren inside a document, the contact of an invoice made by Überführen, a cash sale at Verkauf > Kasse.</summary>
+	/// <summary>VK-Preise aktualisieren inside a document, the contact of an invoice made by Überführen, a cash sale at Verkauf > Kasse.</summary>
 	public class BelegeKasseTests : IClassFixture<WaWiJobsFixture>
 	{
 		private readonly WaWiJobsFixture mandant;
@@ -21,7 +21,7 @@ namespace Tests
 			mandant.Anmelden();
 		}
 
-		// AH1 Angebot, Abschließen > VK-Preise aktualisieren, Yes: the sales article line takes the raised price list price.
+		// Angebot, Abschließen > VK-Preise aktualisieren, Yes: the sales article line takes the raised price list price.
 		[Fact]
 		public void VkPreiseAktualisierenNimmtDenPreislistenpreis()
 		{
@@ -36,7 +36,7 @@ namespace Tests
 			Assert.Equal(3m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpEinzelpreis FROM bestellungartikelpositionen WHERE BestellungID=" + angebot.ID)));
 		}
 
-		// AH3 Lieferschein > Überführen > Rechnung and Wareneingang > Eingangsrechnung: the invoice keeps the order's contact
+		// Lieferschein > Überführen > Rechnung and Wareneingang > Eingangsrechnung: the invoice keeps the order's contact
 		// (none of the partner's contacts is marked for invoices).
 		[Fact]
 		public void RechnungAusLieferscheinBehältDenKontakt()
@@ -61,7 +61,7 @@ namespace Tests
 			}
 		}
 
-		// AH4 Verkauf > Kasse, Kassenbuch chosen: the receipt of a cash book whose template has no customer opens without a
+		// Verkauf > Kasse, Kassenbuch chosen: the receipt of a cash book whose template has no customer opens without a
 		// box, its Kunde field takes a number, and with an article it is paid and closed as a cash sale.
 		[Fact]
 		public void KassenbonOhneVorlagenkundeWirdVerkauft()
@@ -88,7 +88,7 @@ namespace Tests
 			using (ReWeModul.Kasse.KassenBelegEditFormular form = new ReWeModul.Kasse.KassenBelegEditFormular(bon, sitzung))
 			{
 				form.Show();
-				// the mask's right given by hand, the receipt loaded with it (without its licence the form gives the lock back, issue 133 BL6)
+				// the mask's right given by hand, the receipt loaded with it (without its licence the form gives the lock back)
 				new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet(form.PermSet.Rolle, CallaTia.LizenzTyp.Init, false, form);
 				form.Laden(bon);
 				Control kunde = (Control)typeof(WaWi.Belege.BaseGUI.BelegEditFormularBase).GetField("ucGeschäftspartner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);

@@ -11,7 +11,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 92 AM1-AM3, AN1-AN2 on the first client as the README makes it: the lock of a document after a refused
+	/// On the first client as the README makes it: the lock of a document after a refused
 	/// Überführen, Belegstruktur anzeigen, the e-invoice file, Post > Postbücher > Weiterleiten with an attachment and the
 	/// Zugang list of Post > Einrichtung > Postbuch. The licence keeps the document masks' Neu off: documents are made
 	/// through the data classes, the masks' steps are run as their buttons and menus run them.
@@ -98,7 +98,7 @@ namespace Tests
 			return Convert.ToInt64(Db.getScalar("SELECT VersionHash >> 32 FROM einkaufbeleg WHERE BelegID=?", new Parameter("id", BelegID)));
 		}
 
-		// AM1 Einkauf > Einkaufsbelege: BE 1 (a stock-kept article) > Überführen > Wareneingang is refused (stock booking
+		// Einkauf > Einkaufsbelege: BE 1 (a stock-kept article) > Überführen > Wareneingang is refused (stock booking
 		// first, no lines to transfer); Beenden leaves BE 1 unlocked, so another user may edit it.
 		[Fact]
 		public void RefusedTransferLeavesTheSourceUnlockedAfterClosing()
@@ -117,7 +117,7 @@ namespace Tests
 			Assert.Equal(0L, Sperre(bestellung.ID));
 		}
 
-		// AM2 Einkauf: in an Eingangsrechnung made from a Wareneingang, a line > Belegstruktur anzeigen lists the line's
+		// Einkauf: in an Eingangsrechnung made from a Wareneingang, a line > Belegstruktur anzeigen lists the line's
 		// predecessor (the Wareneingang) instead of an error box.
 		[Fact]
 		public void DocumentStructureOfAnInvoiceLineNamesItsGoodsReceipt()
@@ -138,7 +138,7 @@ namespace Tests
 					Assert.NotNull(BelegTypenEnum.GetByID((int)typ));
 		}
 
-		// AM3 Datei > Mandanten (address, USt-IdNr.), then Verkauf > Elektronische Rechnung of an invoice with lines at 19 %
+		// Datei > Mandanten (address, USt-IdNr.), then Verkauf > Elektronische Rechnung of an invoice with lines at 19 %
 		// and 7 %: the file names the seller's address with its country and VAT ID, the buyer's postcode and country, and
 		// per rate basis, rate, tax and category; the totals are the sums of the rates' amounts.
 		[Fact]
@@ -263,7 +263,7 @@ namespace Tests
 			return timer;
 		}
 
-		// AN2 Post > Einrichtung > Postbuch, Zugang of a book with three users (L, LS, LX): the first removed (right-click >
+		// Post > Einrichtung > Postbuch, Zugang of a book with three users (L, LS, LX): the first removed (right-click >
 		// Löschen, Ja), the last user's row shows his rights, Schreibrecht ticked there is stored for him; the removed user
 		// is added again at once (Neu, chosen in the user list).
 		[Fact]
@@ -316,7 +316,7 @@ namespace Tests
 			}
 		}
 
-		// AN1 Post > Postbücher on the first client (no Dokumentenpfade set: the folders lie beside the program), an entry of
+		// Post > Postbücher on the first client (no Dokumentenpfade set: the folders lie beside the program), an entry of
 		// the standard book with an1_anhang.txt under Anhänge, Weiterleiten to another book: the copy's folder holds the file,
 		// postbuchdokumente registers it for the copy, and the copy's Anhänge list it and open it from there; no error box.
 		[Fact]

@@ -360,7 +360,7 @@ namespace Tests
 			Assert.Equal(4m, sammelzeile.TempÜberführungsMenge);
 		}
 
-		// T1: an offer whose line carries an article object (serial SN-1 in bestellungartikelobjekt) opens with its line and
+		// An offer whose line carries an article object (serial SN-1 in bestellungartikelobjekt) opens with its line and
 		// the object, and so does the delivery note whose line took the object over (einkaufartikelobjekt)
 		[Fact]
 		public void ZeileMitArtikelobjektLaedtIhrObjekt()
