@@ -12,7 +12,7 @@ using B = Tests.BuchungTests;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 122 BG3, BG5, BG6: a stock movement without a document in Lager > Lagerauskunft, a letter made from an RTF
+	/// A stock movement without a document in Lager > Lagerauskunft, a letter made from an RTF
 	/// template in Post > Briefdokumente, a cash sheet made after a Verbuchen in Rechnungswesen > Kassenbuchung.
 	/// </summary>
 	public class BewegungBriefKassenblattTests : IClassFixture<LagerAuskunftFixture>
@@ -42,7 +42,7 @@ namespace Tests
 			return meldungen.ToString();
 		}
 
-		// BG3: a stock correction (booked as the program books it, without a document) double-clicked in Lager >
+		// A stock correction (booked as the program books it, without a document) double-clicked in Lager >
 		// Lagerauskunft gives the notice that its document no longer exists (it boxed "Object reference not set").
 		[Fact]
 		public void MovementWithoutDocumentGivesItsNotice()
@@ -63,7 +63,7 @@ namespace Tests
 			}
 		}
 
-		// BG5: "Dokument erstellen" on a letter with an RTF template, the post folder named relative to the program's folder
+		// "Dokument erstellen" on a letter with an RTF template, the post folder named relative to the program's folder
 		// (Datei > Administration > Dokumentenpfade, "Post") and the letter's post entry holding its folder already: the
 		// letter is filed under it as "Post\<entry>\Brief_….doc" (the name Word takes) and opened through the Word
 		// stand-in without a box ("Dokument nicht gefunden."), and the letter is stored with its post entry.
@@ -73,7 +73,7 @@ namespace Tests
 			Brief(true);
 		}
 
-		// Issue 128 BK4: the same where the entry's folder is not there yet: the folder made is the one the letter is copied
+		// The same where the entry's folder is not there yet: the folder made is the one the letter is copied
 		// to, Post/<entry> (DocPfad's "\"-ended path made a folder named "Post\<entry>", and the copy failed).
 		[Fact]
 		public void LetterIsFiledInTheEntryFolderItMakes()
@@ -113,7 +113,7 @@ namespace Tests
 				else
 					Directory.CreateDirectory(programmordner);
 				string datei = null;
-				// the right that "Dokument erstellen" asks (issue 134 BO11), given by hand
+				// the right that "Dokument erstellen" asks, given by hand
 				new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("", CallaTia.LizenzTyp.Init, false, form);
 				Environment.CurrentDirectory = programmordner;
 				try
@@ -132,7 +132,7 @@ namespace Tests
 			}
 		}
 
-		// Issue 172: a new letter given its subject and saved without asking the edit mode first keeps the subject (the save
+		// A new letter given its subject and saved without asking the edit mode first keeps the subject (the save
 		// reloaded the row before writing it and stored the empty subject again).
 		[Fact]
 		public void NewLetterSavedStraightAwayKeepsItsSubject()
@@ -144,7 +144,7 @@ namespace Tests
 			Assert.Equal("Angebot 172", new Briefdokument(mandant.User, brief.ID).Betreff);
 		}
 
-		// BG6: after Verbuchen of sheet 1 (book 500; the new sheet chosen in the list, +119, -47,60) a sheet made in the same
+		// After Verbuchen of sheet 1 (book 500; the new sheet chosen in the list, +119, -47,60) a sheet made in the same
 		// mask starts from the book's balance after it, 571,40 (it started from the 500 the book picker had read).
 		[Fact]
 		public void SheetAfterVerbuchenStartsFromTheNewBalance()
@@ -159,7 +159,7 @@ namespace Tests
 				using (BuchungModul.KassenblattFormular form = new BuchungModul.KassenblattFormular(b.User))
 				{
 					form.Show();
-					// the mask's right given by hand (without its licence it stores nothing, issue 133 BL6)
+					// the mask's right given by hand (without its licence it stores nothing)
 					new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet(form.PermSet.Rolle, CallaTia.LizenzTyp.Init, false, form);
 					form.Kassenbuch = new ReWeModul.Kassenbuch.Kassenbuch(b.User, buchID);
 					B.Aufrufen(form, "Neu");

@@ -11,7 +11,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// The library's text box and attachments as the user meets them (issue 112 BA9, BA11; BA10 in GrauesDropDownTests), on the
+	/// The library's text box and attachments as the user meets them (the greyed drop-down lists in GrauesDropDownTests), on the
 	/// first client as the README makes it.
 	/// </summary>
 	public class BibliothekEingabeTests : IClassFixture<MenueFixture>
@@ -31,7 +31,7 @@ namespace Tests
 			return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 		}
 
-		// BA9 Lager > Stücklisten: "Rahmen" typed into Suche and Enter lists what it finds and the focus stays in Suche; the
+		// Lager > Stücklisten: "Rahmen" typed into Suche and Enter lists what it finds and the focus stays in Suche; the
 		// library's Enter-as-Tab moved the focus to Suchen before the form's own Enter handler saw the key.
 		[Fact]
 		public void EnterInTheSearchFieldSearches()
@@ -55,7 +55,7 @@ namespace Tests
 			}
 		}
 
-		// BA11 Post > Postbücher, Anhänge > Hinzufügen of "Angebot.txt" from two folders: each row keeps its own file and
+		// Post > Postbücher, Anhänge > Hinzufügen of "Angebot.txt" from two folders: each row keeps its own file and
 		// content; the second was copied over the first, and both rows named one file.
 		[Fact]
 		public void AttachmentsOfOneNameKeepTheirOwnContent()

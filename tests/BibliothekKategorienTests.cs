@@ -12,7 +12,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 141 (BR), the library: the "Neu" row of a mask that takes it out itself, an error in a reload by F5, the
+	/// The library: the "Neu" row of a mask that takes it out itself, an error in a reload by F5, the
 	/// category and structure pickers under Mono, and the category list outside the edit mode; on the first client.
 	/// </summary>
 	public class BibliothekKategorienTests : IClassFixture<MenueFixture>
@@ -110,9 +110,9 @@ namespace Tests
 
 		private static string[] Zeilen(ListView Liste) => Liste.Items.Cast<ListViewItem>().Select(i => i.ListView == Liste ? i.SubItems[1].Text : "ohne Liste").ToArray();
 
-		// BR1 Rechnungswesen > Einrichtung > Quellensteuerschlüssel: on a GwSt key with a category, Bearbeiten takes the "Neu" row
+		// Rechnungswesen > Einrichtung > Quellensteuerschlüssel: on a GwSt key with a category, Bearbeiten takes the "Neu" row
 		// out and the list redrawn shows the category alone; on a key without one, "Neu" with the free category "Servicios"
-		// stores it for the key and shows its row alone (the mask took the "Neu" row out, issue 146 BU2), without a box but the
+		// stores it for the key and shows its row alone (the mask took the "Neu" row out), without a box but the
 		// mask's notice of the rate.
 		[Fact]
 		public void GwStKeyShowsItsCategoryInTheEditMode()
@@ -154,9 +154,9 @@ namespace Tests
 			Assert.Equal(ohne, Convert.ToInt32(Db.getScalar("SELECT QStID FROM quellenkategorien WHERE QuellenkategorieID=" + servicios)));
 		}
 
-		// BR2 Lager > Staffeldefinitionen, F5 while the search cannot reach the database: the reload's error goes to the program's
+		// Lager > Staffeldefinitionen, F5 while the search cannot reach the database: the reload's error goes to the program's
 		// handler of the window thread's errors (its box), as a button's shortcut does, instead of out of the key's handling (with
-		// no definition chosen F5 no longer fails, issue 146 BU4).
+		// no definition chosen F5 no longer fails).
 		[Fact]
 		public void ErrorOfAReloadByF5GoesToTheProgramsHandler()
 		{
@@ -182,7 +182,7 @@ namespace Tests
 			Assert.Single(fehler);
 		}
 
-		// BR3 Lager > Staffeldefinitionen, Bearbeiten, Warengruppen "Hinzufügen", "Holz" chosen and OK: the assignment is stored
+		// Lager > Staffeldefinitionen, Bearbeiten, Warengruppen "Hinzufügen", "Holz" chosen and OK: the assignment is stored
 		// and listed; Produktion > Ressourcen > Maschinen, "Typ von" "...", "Fräsen" and OK: the field shows it.
 		[Fact]
 		public void PickedCategoryAndStructureAreKeptAfterTheDialogCloses()
@@ -212,7 +212,7 @@ namespace Tests
 			}
 		}
 
-		// BR4 Lager > Staffeldefinitionen, a definition with the Warengruppe "Metall": outside the edit mode "Entfernen" and
+		// Lager > Staffeldefinitionen, a definition with the Warengruppe "Metall": outside the edit mode "Entfernen" and
 		// "Hinzufügen" store nothing (no dialog); after Bearbeiten "Entfernen" takes the assignment out.
 		[Fact]
 		public void CategoryListChangesOnlyInTheEditMode()

@@ -14,7 +14,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 112 BA5, BA7, BA8: the Nummernkreise grid after Verwerfen, the order list's double-click without Bearbeiten, a table
+	/// The Nummernkreise grid after Verwerfen, the order list's double-click without Bearbeiten, a table
 	/// named with its alias (the stocktaking's transfer).
 	/// </summary>
 	[Collection("Produktion")]
@@ -51,7 +51,7 @@ namespace Tests
 			}
 		}
 
-		// BA5 Datei > Administration > Nummernkreise: Bearbeiten, Auftrag 777, Verwerfen, Bearbeiten, 888 typed into that cell, F2:
+		// Datei > Administration > Nummernkreise: Bearbeiten, Auftrag 777, Verwerfen, Bearbeiten, 888 typed into that cell, F2:
 		// 888 is stored (the grid's field stayed on the row Verwerfen removed).
 		[Fact]
 		public void ValueTypedAfterVerwerfenIsStored()
@@ -79,7 +79,7 @@ namespace Tests
 			Assert.Equal("888", mandant.Db.gettext("SELECT aWert FROM laufendenummern WHERE aBez='Auftrag'"));
 		}
 
-		// BA7 Produktion > Fertigungsaufträge, without the PPS licence (Bearbeiten grey): a double-click (or Enter) on an order
+		// Produktion > Fertigungsaufträge, without the PPS licence (Bearbeiten grey): a double-click (or Enter) on an order
 		// opens no order mask for editing.
 		[Fact]
 		public void DoubleClickOnOrderOpensNothingWhereBearbeitenIsOff()
@@ -108,7 +108,7 @@ namespace Tests
 			}
 		}
 
-		// BA8 Lager > Inventur, Art "Lagerbuchung": 2 of an article to move from its place to a second one, Start, Abschluss: the
+		// Lager > Inventur, Art "Lagerbuchung": 2 of an article to move from its place to a second one, Start, Abschluss: the
 		// transfer is booked (Start wrote the source's stocktaking mark to "LagerVariante lv" as one name and showed "Fehler beim
 		// Setzen des Inventurflags aufgetreten.") and the source's stock row is unmarked again (Abschluss cleared a count's marks).
 		[Fact]

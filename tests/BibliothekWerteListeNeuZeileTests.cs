@@ -13,7 +13,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 146 (BU), the library: a number typed into a list of values, the "Neu" row a mask took out, and F5 with and
+	/// The library: a number typed into a list of values, the "Neu" row a mask took out, and F5 with and
 	/// without a record; on the first client.
 	/// </summary>
 	public class BibliothekWerteListeNeuZeileTests : IClassFixture<MenueFixture>
@@ -63,7 +63,7 @@ namespace Tests
 			return texte;
 		}
 
-		// BU1 Rechnungswesen > Einrichtung > Steuerschlüssel MwSt, Neu, Steuersatz "10,7" typed, Yes to "... noch nicht vorhanden":
+		// Rechnungswesen > Einrichtung > Steuerschlüssel MwSt, Neu, Steuersatz "10,7" typed, Yes to "... noch nicht vorhanden":
 		// the rate list gets 10,7 (not 10), the field keeps it chosen and the key is saved with it.
 		[Fact]
 		public void NumberTypedIntoTheRateListIsStoredAsThatNumber()
@@ -95,7 +95,7 @@ namespace Tests
 			Assert.Equal(10.7m, Convert.ToDecimal(Db.getScalar("SELECT fpSteuersatz FROM steuerschluessel WHERE aBezeichnung='USt 10,7'")));
 		}
 
-		// BU2 Quellensteuerschlüssel, a GwSt key with category 101, Bearbeiten: the "Neu" row the mask took out stays out on a
+		// Quellensteuerschlüssel, a GwSt key with category 101, Bearbeiten: the "Neu" row the mask took out stays out on a
 		// click into the list, and "Neu" gives the mask's rule instead of a second category.
 		[Fact]
 		public void NeuRowTheMaskTookOutStaysOutOnAClick()
@@ -121,7 +121,7 @@ namespace Tests
 			Assert.Equal(1, Convert.ToInt32(Db.getScalar("SELECT COUNT(*) FROM quellenkategorien WHERE QStID=" + schlüssel)));
 		}
 
-		// BU4 F5: Lager > Inventur with none chosen does nothing (it boxed a NullReferenceException); Produktion >
+		// F5: Lager > Inventur with none chosen does nothing (it boxed a NullReferenceException); Produktion >
 		// Ausschussgründe, a reason saved, F5: the reason is read again and keeps its Bezeichnung (it was emptied).
 		[Fact]
 		public void F5ReloadsTheRecordAsChoosingItAgainAndLeavesAMaskWithoutOne()
