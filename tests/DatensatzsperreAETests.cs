@@ -14,7 +14,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 82 AE: the record lock of a document, a production order and the fixed-asset set-up is given back when their
+	/// The record lock of a document, a production order and the fixed-asset set-up is given back when their
 	/// window closes, and Personal > Einrichtung keeps what was typed when an absence type is added.
 	/// </summary>
 	[Collection("Produktion")]
@@ -56,8 +56,8 @@ namespace Tests
 			return Convert.ToInt64(db.getScalar("SELECT VersionHash >> 32 FROM " + tabelle + " WHERE " + spalte + "=?", new Parameter("id", id)));
 		}
 
-		// AE1 Verkauf > Verkaufsbelege: a delivery note opened (its form locks it where the right to edit is given: by hand, the
-		// licence's part; without it, issue 121 BF1, the form takes no lock) and closed without a change leaves it unlocked.
+		// Verkauf > Verkaufsbelege: a delivery note opened (its form locks it where the right to edit is given: by hand, the
+		// licence's part; without it the form takes no lock) and closed without a change leaves it unlocked.
 		[Fact]
 		public void DocumentFormClosedGivesItsLockBack()
 		{
@@ -89,7 +89,7 @@ namespace Tests
 			Assert.Equal(0L, Sperre(mandant.Db, "einkaufbeleg", "BelegID", beleg.ID));
 		}
 
-		// AE2 Produktion > Fertigungsaufträge, Neu > Auftrag, a routing, Sollmenge 6, Speichern: the order stays locked while its
+		// Produktion > Fertigungsaufträge, Neu > Auftrag, a routing, Sollmenge 6, Speichern: the order stays locked while its
 		// window is open; closed, it is unlocked.
 		[Fact]
 		public void ProductionOrderSavedAndClosedIsUnlocked()
@@ -114,7 +114,7 @@ namespace Tests
 			}
 		}
 
-		// AE3 Rechnungswesen > Einrichtung > Anlagenbuchhaltung: Bearbeiten, Betrag GWG 800 -> 900, window X: nothing is
+		// Rechnungswesen > Einrichtung > Anlagenbuchhaltung: Bearbeiten, Betrag GWG 800 -> 900, window X: nothing is
 		// stored and no lock stays.
 		[Fact]
 		public void FixedAssetSetupClosedInEditModeLeavesNoLock()
@@ -136,7 +136,7 @@ namespace Tests
 			Assert.Equal(800m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpBetragGwg FROM abuparameter")));
 		}
 
-		// AE4 Personal > Einrichtung: Bearbeiten, "verfallen am" typed 30.12., an absence type added (its dialog cancelled):
+		// Personal > Einrichtung: Bearbeiten, "verfallen am" typed 30.12., an absence type added (its dialog cancelled):
 		// the typed date stays and Speichern stores it.
 		[Fact]
 		public void StaffSetupKeepsTypedDateWhenAnAbsenceTypeIsAdded()

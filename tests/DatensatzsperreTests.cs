@@ -12,7 +12,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// A client database of its own for the record locks (issue 19/13): tools and worker groups, made from the
+	/// A client database of its own for the record locks: tools and worker groups, made from the
 	/// shipped schema, with the test account logged in and a second account that can hold a lock.
 	/// </summary>
 	public sealed class DatensatzsperreFixture : IDisposable
@@ -175,7 +175,7 @@ namespace Tests
 			t.GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args.Length == 0 ? null : args);
 		}
 
-		// Issue 76 AA1: Lager > Bestandsabgleich Kardex > Einrichtung, whose Speicherabfrage answers without asking: a lock of
+		// Lager > Bestandsabgleich Kardex > Einrichtung, whose Speicherabfrage answers without asking: a lock of
 		// the user left by an earlier session does not stop Bearbeiten, the mask closed in edit mode leaves no lock and no
 		// change, and reopened, Bearbeiten works again.
 		[Fact]
@@ -205,7 +205,7 @@ namespace Tests
 			}
 		}
 
-		// Issue 76 AA2: Lager > Lager: a store another user saved since the mask loaded it is not saved over: Speichern is
+		// Lager > Lager: a store another user saved since the mask loaded it is not saved over: Speichern is
 		// refused with a message, the mask shows the stored values, and the other user's street stays.
 		[Fact]
 		public void StoreSavedMeanwhileIsNotSavedOver()

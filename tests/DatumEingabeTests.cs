@@ -12,7 +12,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 112 BA1-BA2: a date typed after a click on a separator or the blank part of a date field, and the moments the
+	/// A date typed after a click on a separator or the blank part of a date field, and the moments the
 	/// program stamps, on the production tests' client database.
 	/// </summary>
 	[Collection("Produktion")]
@@ -47,7 +47,7 @@ namespace Tests
 
 		// Produktion > Fertigungsauftrag, Wunschstart (filled at 08:00:30) clicked on the dot after the day, "17.12.2026 10:30" typed:
 		// 17.12.2026 10:30:00, not 12.12.2010 10:30 (nor 10:30:30); clicked on the blank part after the text, "20.12.2026 09:15" typed:
-		// 20.12.2026 09:15 (issue 112 BA1)
+		// 20.12.2026 09:15
 		[Fact]
 		public void DateTypedAfterAClickOnADotOrTheBlankPartIsTakenAsTyped()
 		{
@@ -70,7 +70,7 @@ namespace Tests
 		}
 
 		// Produktion > Betriebsdatenerfassung, a booking: arbeitsgangstatus.dateEintrag holds the moment it was booked (which the order's
-		// BDE tab shows and orders by), not 00:00 of its day (issue 112 BA2)
+		// BDE tab shows and orders by), not 00:00 of its day
 		[Fact]
 		public void BdeBookingKeepsItsTimeOfDay()
 		{

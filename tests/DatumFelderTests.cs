@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Issue 122 BG4: dates typed into the date fields of forms the project wrote, in the German form the program runs in.</summary>
+	/// <summary>Dates typed into the date fields of forms the project wrote, in the German form the program runs in.</summary>
 	public class DatumFelderTests : IClassFixture<BerichteJobsFixture>, IDisposable
 	{
 		private readonly BerichteJobsFixture mandant;
@@ -62,7 +62,7 @@ namespace Tests
 
 		// Einkauf > Berichte > Bestellübersicht, Von ticked, "02.12.2026" typed into its day: the field holds 02.12.2026 (not 26.12.2026,
 		// all digits into the day) and the list the purchase order of that day; "01.12.2026" typed after a click on the dot after the
-		// day: 01.12.2026 (issue 122 BG4)
+		// day: 01.12.2026
 		[Fact]
 		public void DateTypedIntoBestellübersichtVonIsTaken()
 		{
@@ -87,7 +87,7 @@ namespace Tests
 		}
 
 		// Einkauf > Disposition, "Erster Monat" (MM/yyyy, shown by Mono with a '/'): "06/2025" typed is June 2025, not 06/2026 (the '/'
-		// left the year unmarked, its digits went into the month) (issue 122 BG4)
+		// left the year unmarked, its digits went into the month)
 		[Fact]
 		public void MonthTypedWithSlashIntoDispositionIsTaken()
 		{

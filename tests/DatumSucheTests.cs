@@ -15,7 +15,7 @@ using Inventur = WaWi.Artikel.Inventur.Inventur;
 
 namespace Tests
 {
-	/// <summary>Dates and date searches on the first client (issue 91 AL1-AL3), in the German form the program runs in.</summary>
+	/// <summary>Dates and date searches on the first client, in the German form the program runs in.</summary>
 	public class DatumSucheTests : IClassFixture<MenueFixture>, IDisposable
 	{
 		private readonly MenueFixture mandant;
@@ -63,7 +63,7 @@ namespace Tests
 
 		// Lager > Inventur > Selektion "Letzte Einlagerung" 16.12.2026 to 17.12.2026, chosen at 14:37, then Starten: the article
 		// stocked in on the 16th at 09:00 is counted, the one stocked in at the start of the 18th is not; the filter keeps the
-		// days (issue 91 AL1).
+		// days.
 		[Fact]
 		public void LastStockInSelectionTakesTheDaysShownAfterNoon()
 		{
@@ -96,7 +96,7 @@ namespace Tests
 		}
 
 		// Management > Aufgaben, Neu, Start ticked, its day clicked and "21.03.2027" typed, Abschluss left unticked, Speichern: the task starts on
-		// 21 March 2027 and has no end (issue 91 AL2).
+		// 21 March 2027 and has no end.
 		[Fact]
 		public void TaskDateTypedWithItsDotsIsSavedAsTyped()
 		{
@@ -123,7 +123,7 @@ namespace Tests
 		}
 
 		// Post > Postbücher: "16.12.2026", as the list shows the date, finds the entry of that day under "Alle Felder" (not the
-		// one of the 17th); a word that is no date is searched as before (issue 91 AL3).
+		// one of the 17th); a word that is no date is searched as before.
 		[Fact]
 		public void PostEntryIsFoundByItsDateAsTheListShowsIt()
 		{

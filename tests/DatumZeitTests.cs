@@ -9,7 +9,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 106 AW1-AW2: the date-and-time fields (ZephirDateTimePicker) take a date and time typed with their dots and colon,
+	/// The date-and-time fields (ZephirDateTimePicker) take a date and time typed with their dots and colon,
 	/// and a production order keeps the times of its dates, on the production tests' client database.
 	/// </summary>
 	[Collection("Produktion")]
@@ -53,7 +53,7 @@ namespace Tests
 		}
 
 		// Produktion > Fertigungsauftrag, Wunschstart: "17.12.2026 10:30" typed is 17.12.2026 10:30, not 30.12.2026 12:30, and "..."
-		// opens the calendar (issue 106 AW1)
+		// opens the calendar
 		[Fact]
 		public void DateAndTimeTypedWithTheirSeparatorsAreTakenAsTyped()
 		{
@@ -83,7 +83,7 @@ namespace Tests
 		}
 
 		// Produktion > Fertigungsauftrag, Wunschstart 17.12.2026 10:30, Wunschende 18.12.2026 15:45, Speichern: the order is stored
-		// with these times (not 00:00) and, read again, has them (issue 106 AW2)
+		// with these times (not 00:00) and, read again, has them
 		[Fact]
 		public void OrderKeepsTheTimesOfItsDesiredStartAndEnd()
 		{

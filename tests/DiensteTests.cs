@@ -81,8 +81,8 @@ namespace Tests
 			Assert.Equal("EUX", db.Conn.gettext("SELECT aKuerzel FROM waehrung WHERE aWaehrung='Euro (EWU)'"));
 		}
 
-		// The first client's Euro has no date: the mask shows it with an empty date field and makes a new currency
-		// (issue 42, A5); a click off the rows, which clears the selection, leaves the mask as it is.
+		// The first client's Euro has no date: the mask shows it with an empty date field and makes a new currency;
+		// a click off the rows, which clears the selection, leaves the mask as it is.
 		[Fact]
 		public void EuroOhneDatumUndNeueWaehrung()
 		{
