@@ -8,7 +8,7 @@ using static Tests.LizenzMaskenTests;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 153 BX4, EDIFACT Mapping Editor, a segment's Neu > Funktion: "VorgängerBelegNummer" lists every document type,
+	/// EDIFACT Mapping Editor, a segment's Neu > Funktion: "VorgängerBelegNummer" lists every document type,
 	/// also those whose names differ only in case, and takes the one chosen as the function's parameter.
 	/// </summary>
 	public class EdifactFunktionDialogTests

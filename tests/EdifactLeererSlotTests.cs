@@ -7,7 +7,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Datei > Export > EDIFACT > Transaktionen on a frame profile whose "Nachricht" slot is empty (issue 118 BE5).
+	/// Datei > Export > EDIFACT > Transaktionen on a frame profile whose "Nachricht" slot is empty.
 	/// </summary>
 	public class EdifactLeererSlotTests : IClassFixture<MenueFixture>
 	{
@@ -29,7 +29,7 @@ namespace Tests
 			return (bool)typeof(ZephirBaseForm).GetMethod("SchaltflächeDrücken", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Maske, new object[] { Knopf });
 		}
 
-		// BE5 a new transaction on a frame whose Nachricht slot the mapping editor left empty is saved without
+		// A new transaction on a frame whose Nachricht slot the mapping editor left empty is saved without
 		// "Input string was not in a correct format" and, chosen again, loads without "Index was outside the bounds" and
 		// can be edited: an empty slot is no message
 		[Fact]

@@ -141,8 +141,7 @@ namespace Tests
 		}
 
 		// Datei > Export > EDIFACT > Transaktionen, Neu, "..." of Profil-Rahmen: the frame profiles are listed (the
-		// message profile not), the one chosen with OK stands in the picker and is stored with the transaction
-		// (issue 109 AZ4).
+		// message profile not), the one chosen with OK stands in the picker and is stored with the transaction.
 		[Fact]
 		public void FrameProfileIsChosenInThePickerAndStoredWithTheTransaction()
 		{

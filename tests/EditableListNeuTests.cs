@@ -11,7 +11,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 136 BN: an unprotected editable list shows its "Neu" row as soon as it is filled or unprotected (a protected one
+	/// An unprotected editable list shows its "Neu" row as soon as it is filled or unprotected (a protected one
 	/// has none), and a list refilled by a new search takes the items of the dropped selection from its menu.
 	/// </summary>
 	public class EditableListNeuTests : IClassFixture<WaWiJobsFixture>
@@ -44,7 +44,7 @@ namespace Tests
 			}
 		}
 
-		// BN1 Verkauf > Vertreter, tab Belege: the list refilled for the chosen representative has its "Neu" row first, before
+		// Verkauf > Vertreter, tab Belege: the list refilled for the chosen representative has its "Neu" row first, before
 		// any click, so a click acts on the row under the mouse; protected it has none, unprotected again it has it.
 		[Fact]
 		public void FilledListShowsItsNeuRowBeforeTheFirstClick()
@@ -71,7 +71,7 @@ namespace Tests
 			}
 		}
 
-		// BN2 Einkauf > Einkaufsbelege, tab Belege: a row clicked puts "Beleg abschließen" and "Belegstruktur anzeigen" into the
+		// Einkauf > Einkaufsbelege, tab Belege: a row clicked puts "Beleg abschließen" and "Belegstruktur anzeigen" into the
 		// list's menu; a new search (Wareneingänge, none found) drops the selection and takes them out again.
 		[Fact]
 		public void NewSearchTakesTheDocumentItemsFromTheMenu()

@@ -9,7 +9,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 158 CA2: what a mask's own Editiermodus frees outside the edit mode is free after the mask loads; the base's load
+	/// What a mask's own Editiermodus frees outside the edit mode is free after the mask loads; the base's load
 	/// protection protected it again.
 	/// </summary>
 	public class EditiermodusFreigabeTests : IClassFixture<InventurFixture>
@@ -42,7 +42,7 @@ namespace Tests
 			}
 		}
 
-		// Issue 162 DA1: Lager > Inventur, a Lagerbuchung chosen (its transfer list not made yet), "Chargennummern" of the group
+		// Lager > Inventur, a Lagerbuchung chosen (its transfer list not made yet), "Chargennummern" of the group
 		// Lagerbuchung ticked without Bearbeiten: the transfer list is made and shows the batch number (a NullReferenceException)
 		[Fact]
 		public void LagerbuchungBoxMakesTheTransferListItShows()
@@ -64,7 +64,7 @@ namespace Tests
 			}
 		}
 
-		// Issue 188: Lager > Inventur, a Lagerbuchung of an article kept without batch or drawing numbers, "Chargennummern" and
+		// Lager > Inventur, a Lagerbuchung of an article kept without batch or drawing numbers, "Chargennummern" and
 		// "Zeichnungsnummern" of the count lists ticked, then "Chargennummern" of the group Lagerbuchung: the transfer list
 		// shows the booking (the combined mode built no position, so the booking vanished from the list)
 		[Fact]

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Issue 113 BB1, BB2: a Bestellung made by Einkauf > Bedarfsliste > Bestellen and its Wareneingang, with the stock they book and plan.</summary>
+	/// <summary>A Bestellung made by Einkauf > Bedarfsliste > Bestellen and its Wareneingang, with the stock they book and plan.</summary>
 	public class EinkaufLagerTests : IClassFixture<WaWiJobsFixture>
 	{
 		private readonly WaWiJobsFixture mandant;
@@ -20,7 +20,7 @@ namespace Tests
 			mandant.Anmelden();
 		}
 
-		// BB1 the Bestellung's line is an article line (type 10), so its Wareneingang books the 30 received into stock.
+		// The Bestellung's line is an article line (type 10), so its Wareneingang books the 30 received into stock.
 		[Fact]
 		public void WareneingangDerBestellungAusDerBedarfslisteBuchtEin()
 		{
@@ -35,7 +35,7 @@ namespace Tests
 			Assert.Equal((int)PositionsTyp.Artikel, Convert.ToInt32(mandant.Db.getScalar("SELECT ePositionsTyp FROM bestellungartikelpositionen WHERE BestellungID=" + bestellung.ID)));
 		}
 
-		// BB2 the open Bestellung counts as ordered (the Bedarfsliste no longer proposes it) until its Wareneingang.
+		// The open Bestellung counts as ordered (the Bedarfsliste no longer proposes it) until its Wareneingang.
 		[Fact]
 		public void OffeneBestellungIstBestelltBisZumWareneingang()
 		{

@@ -11,7 +11,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 135 (BM): set-up lists that boxed in the edit mode (Umsatzsteuererklärung, Kontenkategorien), Staffeldefinitionen'
+	/// Set-up lists that boxed in the edit mode (Umsatzsteuererklärung, Kontenkategorien), Staffeldefinitionen'
 	/// Staffeln outside it, the tax key's Datevschlüssel, the Meldedatensatz' Kennzahl and the Aufgaben' Bearbeiter choice,
 	/// on the first client without a licence.
 	/// </summary>
@@ -97,7 +97,7 @@ namespace Tests
 
 		private static string[] Zeilen(ListView Liste) => Liste.Items.Cast<ListViewItem>().Where(i => i.Tag != null).Select(i => i.Text).ToArray();
 
-		// BM1 Rechnungswesen > Einrichtung > Auswertungsaufbau > Umsatzsteuer > Umsatzsteuererklärung, a position, Bearbeiten:
+		// Rechnungswesen > Einrichtung > Auswertungsaufbau > Umsatzsteuer > Umsatzsteuererklärung, a position, Bearbeiten:
 		// the Sachkonten' "Neu" row with 8400 links the account without a box and the list shows it; Entf, Yes unlinks it
 		// and the row goes.
 		[Fact]
@@ -127,7 +127,7 @@ namespace Tests
 			}
 		}
 
-		// BM2 Einrichtung > Auswertungsaufbau > Kontenkategorien, Bearbeiten, Konten list: the "Neu" row with 8400 puts the
+		// Einrichtung > Auswertungsaufbau > Kontenkategorien, Bearbeiten, Konten list: the "Neu" row with 8400 puts the
 		// account into the category, Entf on 1000, Yes takes it out, without a box.
 		[Fact]
 		public void AccountCategoryTakesAndLeavesAnAccountWithoutABox()
@@ -154,7 +154,7 @@ namespace Tests
 			}
 		}
 
-		// BM3 Lager > Staffeldefinitionen, a definition chosen: outside the edit mode a double-click on a Staffel, the "Neu"
+		// Lager > Staffeldefinitionen, a definition chosen: outside the edit mode a double-click on a Staffel, the "Neu"
 		// row and Entf open nothing and change neither the list nor the table; in the edit mode Entf, OK deletes the Staffel.
 		[Fact]
 		public void ScaleEntriesChangeOnlyInTheEditMode()
@@ -190,7 +190,7 @@ namespace Tests
 			}
 		}
 
-		// BM4 Einrichtung > Steuerschlüssel MwSt, a key with Datevschlüssel 1, Speichern: steuerschluessel.DATEV holds the
+		// Einrichtung > Steuerschlüssel MwSt, a key with Datevschlüssel 1, Speichern: steuerschluessel.DATEV holds the
 		// Datev key's ID, and the key read again has it.
 		[Fact]
 		public void TaxKeyStoresItsDatevKey()
@@ -204,7 +204,7 @@ namespace Tests
 			Assert.Equal(datev, new FiBuModul.Steuerschlüssel.Steuerschlüssel(mandant.User, schlüssel).DatevID);
 		}
 
-		// BM5 Rechnungswesen > Zahlungsverkehr > Bearbeitung, tab Meldedatensätze: Kennzahl 500 typed and OK is stored in
+		// Rechnungswesen > Zahlungsverkehr > Bearbeitung, tab Meldedatensätze: Kennzahl 500 typed and OK is stored in
 		// opmeldedatensatz.Kennzahl, and the dialog opened again shows it.
 		[Fact]
 		public void ReportRecordStoresItsKennzahl()
@@ -221,7 +221,7 @@ namespace Tests
 				Assert.Equal(500, Feld<IntegerTextBox>(dialog, "tbKennzahl").Value);
 		}
 
-		// BM8 Management > Aufgaben, "Bearbeiter": the drop-down offers the active staff, not the template
+		// Management > Aufgaben, "Bearbeiter": the drop-down offers the active staff, not the template
 		// "Standardmitarbeiter" (PersID 1), an applicant or a former employee.
 		[Fact]
 		public void TaskAssigneeChoiceOffersTheActiveStaff()
