@@ -49,7 +49,7 @@ namespace Tests
 			Assert.Throws<ApplicationException>(() => zweites.Save_and_LeaveEditmode());
 		}
 
-		// What a new user does first (issue 52): the invoice book opens on the shipped evaluation period; a cash entry takes
+		// What a new user does first: the invoice book opens on the shipped evaluation period; a cash entry takes
 		// an account of the chart as counter account (its null tax key), and one on an account without a tax key is refused
 		// without leaving an empty entry; the post book's contact is saved with the contact type it names; a customer's
 		// contact saved without salutation and title loads again; after Personal > Einrichtung has saved the booking month
@@ -69,7 +69,7 @@ namespace Tests
 			using (BuchungModul.KassenblattFormular kasse = new BuchungModul.KassenblattFormular(mandant.User))
 			{
 				kasse.Show();
-				// the mask's right given by hand (without its licence it stores nothing, issue 133 BL6)
+				// the mask's right given by hand (without its licence it stores nothing)
 				new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet(kasse.PermSet.Rolle, CallaTia.LizenzTyp.Init, false, kasse);
 				kasse.Kassenbuch = new ReWeModul.Kassenbuch.Kassenbuch(mandant.User, kassenbuch);
 				aufrufen(kasse, "Neu");
@@ -123,7 +123,7 @@ namespace Tests
 			Assert.Equal(1, Convert.ToInt32(db.getScalar("SELECT COUNT(*) FROM anwesenheit WHERE PersID=@PersID", new Parameter("PersID", persID))));
 		}
 
-		// Rechnungswesen > Auswertungen > Kennzahlen (issue 53 K7): the figures sum the January bookings of the accounts with a
+		// Rechnungswesen > Auswertungen > Kennzahlen: the figures sum the January bookings of the accounts with a
 		// category and a balance position: the chart's revenue account 8400 as shipped, and a cost account 4200 made on the
 		// Sachkonten mask, which the figures' check names as without category until its category and the profit-and-loss
 		// position 2151 are chosen on the mask: 100,00 revenue less 219,00 costs is the ordinary and the operating result.
@@ -163,7 +163,7 @@ namespace Tests
 			}
 		}
 
-		// Rechnungswesen > Auswertungen > Gewinn- und Verlustrechnung of 01 on a fresh client (issue 66 U1): the shipped
+		// Rechnungswesen > Auswertungen > Gewinn- und Verlustrechnung of 01 on a fresh client: the shipped
 		// revenue account 8400 and expense account 2150 carry their lines, so the month's bookings show as 1. Umsatzerlöse
 		// 100,00 and 8. sonstige betriebliche Aufwendungen -219,00, the result -119,00, also in the program's culture.
 		[Fact]

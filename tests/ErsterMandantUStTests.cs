@@ -9,7 +9,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// The VAT of the first client as the README makes it (issue 59 P1, P2): the shipped accounts that the shipped tax
+	/// The VAT of the first client as the README makes it: the shipped accounts that the shipped tax
 	/// keys name carry those keys, and the client holds the positions of the VAT pre-return its keys book.
 	/// </summary>
 	public class ErsterMandantUStTests : IClassFixture<MenueFixture>
@@ -38,7 +38,7 @@ namespace Tests
 				new Parameter("Konto", konto)));
 		}
 
-		// Rechnungswesen > Kassenbuchung (issue 59 P1): "Barverkauf" 119,00 on the shipped revenue account 8400 takes its
+		// Rechnungswesen > Kassenbuchung: "Barverkauf" 119,00 on the shipped revenue account 8400 takes its
 		// key 19 and, once the sheet is booked, books 100,00 to 8400 and 19,00 to the VAT account 1776 (119,00 to the cash).
 		[Fact]
 		public void CashSaleOnTheShippedRevenueAccountIsBookedWithItsVat()
@@ -49,7 +49,7 @@ namespace Tests
 			using (BuchungModul.KassenblattFormular kasse = new BuchungModul.KassenblattFormular(mandant.User))
 			{
 				kasse.Show();
-				// the mask's right given by hand (without its licence it stores nothing, issue 133 BL6)
+				// the mask's right given by hand (without its licence it stores nothing)
 				new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet(kasse.PermSet.Rolle, CallaTia.LizenzTyp.Init, false, kasse);
 				kasse.Kassenbuch = new ReWeModul.Kassenbuch.Kassenbuch(mandant.User, kassenbuch);
 				Aufrufen(kasse, "Neu");
@@ -64,7 +64,7 @@ namespace Tests
 			Assert.Equal(119m, Summe("fpUmsatzSoll", 1000));
 		}
 
-		// Rechnungswesen > Auswertungen > Umsatzsteuer > Umsatzsteuer-Voranmeldung, Monatlich, Berechnen (issue 59 P2): the
+		// Rechnungswesen > Auswertungen > Umsatzsteuer > Umsatzsteuer-Voranmeldung, Monatlich, Berechnen: the
 		// return of 02 sums that month's bookings on the shipped accounts (not January's): turnover 19 % (Kz 81) and its
 		// tax, input tax (Kz 66) and the amount due (Kz 83).
 		[Fact]
