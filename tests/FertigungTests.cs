@@ -34,7 +34,7 @@ namespace Tests
 				new Parameter("fpMenge", menge), new Parameter("bBewegungTyp", typ), new Parameter("dateBewegDatum", datum));
 		}
 
-		// AX4 Produktion > Fertigungsauftrag > Einsteuern on the first client, an order of 10 from a routing whose work step has
+		// Produktion > Fertigungsauftrag > Einsteuern on the first client, an order of 10 from a routing whose work step has
 		// the machine M-1 as setter (0,50 EUR/min, 10 min set-up) and the worker AK-1 as operator (0,40 EUR/min, 5 min a
 		// piece): its pre-costing charges 5,00 machine and 20,00 labour, without a box ("Unbekannter Ressourcentyp" for
 		// the resources' own types, all costs 0,00).

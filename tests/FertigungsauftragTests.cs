@@ -224,7 +224,7 @@ namespace Tests
 
 		// Produktion > Fertigung > Fertigungsaufträge, Neu ▸ Auftrag: Sollmenge 2, the routing picked (order and routing copy
 		// stored), the field emptied, the routing picked again, Speichern: the order is saved with a copy of the last routing
-		// picked, its main position on that copy with Sollmenge 2, and the first copy is gone (issue 79 AD5).
+		// picked, its main position on that copy with Sollmenge 2, and the first copy is gone.
 		[Fact]
 		public void NewOrderWithRoutingPickedAgainIsSavedWithACopyOfIt()
 		{
@@ -253,7 +253,7 @@ namespace Tests
 		}
 
 		// A new order's Sollmenge typed and saved at once, without leaving the field, is taken as on leaving it (its
-		// Validating recalculates the positions): the main position holds it (issue 77 AB1).
+		// Validating recalculates the positions): the main position holds it.
 		[Fact]
 		public void SollmengeTypedAndSavedAtOnceReachesTheMainPosition()
 		{
@@ -404,7 +404,6 @@ namespace Tests
 
 		// Produktion > Fertigungsauftrag > Funktionen, a click on "Kalkulation" (to open its submenu Vorkalkulation,
 		// Nachkalkulation) opens no window: it started the Nachkalkulation, whose Abbrechen boxed "Abbruch der Nachkalkulation!"
-		// (issue 106 AW9)
 		[Fact]
 		public void KalkulationClickedOpensItsSubmenuOnly()
 		{
@@ -435,7 +434,7 @@ namespace Tests
 
 		// Produktion > Technologien, a position > "Technologieposition bearbeiten": the Ressourcen and Material tabs show
 		// their lists, OK and Abbrechen lie in the dialog, and after its own refusal (Benötigte Menge 0) it stays open with
-		// what was typed (issue 100 AT4).
+		// what was typed.
 		[Fact]
 		public void RoutingPositionDialogShowsItsListsAndStaysOpenAfterItsRefusal()
 		{

@@ -148,7 +148,7 @@ namespace Tests
 			}
 		}
 
-		// Issue 174: a copy of a payment term keeps the second discount period and rate.
+		// A copy of a payment term keeps the second discount period and rate.
 		[Fact]
 		public void PaymentTermCopyKeepsTheSecondDiscount()
 		{
@@ -187,7 +187,7 @@ namespace Tests
 			}
 		}
 
-		// Issue 128 BK5, Rechnungswesen > Einrichtung > Kostenbereiche, Bearbeiten, a cost centre of the area, Löschen (Entf), Yes:
+		// Rechnungswesen > Einrichtung > Kostenbereiche, Bearbeiten, a cost centre of the area, Löschen (Entf), Yes:
 		// the cost centre leaves the area (its KostenbereichID cleared) and a reload lists it no more; the mask saved a SachKonto
 		// loaded by the cost centre's ID, unchanged ("… nicht im Bearbeitungsmodus").
 		[Fact]

@@ -11,7 +11,7 @@ using B = Tests.BuchungTests;
 
 namespace Tests
 {
-	/// <summary>The finance screens of issue 35 (section D) on a set-up bookkeeping (BuchungTests.Buchhaltung).</summary>
+	/// <summary>The finance screens on a set-up bookkeeping (BuchungTests.Buchhaltung).</summary>
 	public class FinanzJobsTests
 	{
 		/// <summary>A cash sheet of the cash book on account 1000 with one expense of 119 on office supplies (input-tax key).</summary>
@@ -25,7 +25,7 @@ namespace Tests
 				new Parameter("KontoID", kasse.ID), new Parameter("JahrID", jahrID), new Parameter("fpAnfangsbestand", 500m), new Parameter("fpEndbestand", 500m));
 			BuchungModul.KassenblattFormular form = new BuchungModul.KassenblattFormular(b.User);
 			form.Show();
-			// the mask's right given by hand (without its licence it stores nothing, issue 133 BL6)
+			// the mask's right given by hand (without its licence it stores nothing)
 			new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet(form.PermSet.Rolle, CallaTia.LizenzTyp.Init, false, form);
 			form.Kassenbuch = new ReWeModul.Kassenbuch.Kassenbuch(b.User, buchID);
 			B.Aufrufen(form, "Neu");
@@ -48,7 +48,7 @@ namespace Tests
 				new[] { typeof(ReWeModul.Sitzung.Sitzung) }, null).Invoke(form, new object[] { sitzung });
 		}
 
-		// D1 Job: Rechnungswesen > Kassenbuchung: an expense of the sheet takes the input-tax key of its account and the tax
+		// Job: Rechnungswesen > Kassenbuchung: an expense of the sheet takes the input-tax key of its account and the tax
 		// in its gross amount; booked in a session, it is a booking of the cash entry (net, input tax, cash) and the sheet
 		// and entry are marked booked.
 		[Fact]
@@ -93,7 +93,7 @@ namespace Tests
 			}
 		}
 
-		// D1 Rule: an entry selected before booking is changed (its tax follows the new account's key: none on a
+		// Rule: an entry selected before booking is changed (its tax follows the new account's key: none on a
 		// revenue account without tax key) or deleted; once the sheet is booked it is not deleted.
 		[Fact]
 		public void CashEntryIsEditedOrDeletedOnlyUntilBooked()
@@ -118,7 +118,7 @@ namespace Tests
 			}
 		}
 
-		// D3 Job: Umsatzsteuer-Voranmeldung, quarterly as the set-up files it: the return of the first quarter sums the
+		// Job: Umsatzsteuer-Voranmeldung, quarterly as the set-up files it: the return of the first quarter sums the
 		// bookings of January to March on the accounts of its layout (not April's), is saved with its interval and is
 		// opened again from the list with its saved amounts.
 		[Fact]
@@ -167,7 +167,7 @@ namespace Tests
 			}
 		}
 
-		// D5 Job: Sachkonten: the tax key, the automatic-account and balance-carry-over flags entered on the mask are saved
+		// Job: Sachkonten: the tax key, the automatic-account and balance-carry-over flags entered on the mask are saved
 		// with the account.
 		[Fact]
 		public void LedgerAccountKeepsTaxKeyAndFlags()
@@ -190,7 +190,7 @@ namespace Tests
 			}
 		}
 
-		// D9 Rule: the decimal places of production quantities, sales prices and times are read as settings of their own;
+		// Rule: the decimal places of production quantities, sales prices and times are read as settings of their own;
 		// production prices without one take those of unit prices.
 		[Fact]
 		public void ProductionSalesAndTimeDecimalsAreOwnSettings()
@@ -204,7 +204,7 @@ namespace Tests
 			}
 		}
 
-		// D10 Job: Datei > Stammdaten > Orte: a place saved with its country and a federal state of that country keeps the
+		// Job: Datei > Stammdaten > Orte: a place saved with its country and a federal state of that country keeps the
 		// state and shows it again.
 		[Fact]
 		public void PlaceKeepsItsFederalState()
@@ -226,7 +226,7 @@ namespace Tests
 			}
 		}
 
-		// D10 Job: Datei > Dienste > Customizing > Dynamische Steuerelemente: Neu, the control's place and caption entered,
+		// Job: Datei > Dienste > Customizing > Dynamische Steuerelemente: Neu, the control's place and caption entered,
 		// then Speichern saves a new dynamic control.
 		[Fact]
 		public void NewDynamicControlIsSaved()
@@ -246,7 +246,7 @@ namespace Tests
 			}
 		}
 
-		// D10 Job: Datei > Export > FIBU Datenexport > Export Buchungen: the screen reads and offers the bookings alone.
+		// Job: Datei > Export > FIBU Datenexport > Export Buchungen: the screen reads and offers the bookings alone.
 		[Fact]
 		public void BookingExportOffersBookingsAlone()
 		{
@@ -258,7 +258,7 @@ namespace Tests
 			}
 		}
 
-		// D4 Job: Rechnungswesen > Auswertungen > Kontenblätter prints, as the cost-centre account sheets do, the chosen
+		// Job: Rechnungswesen > Auswertungen > Kontenblätter prints, as the cost-centre account sheets do, the chosen
 		// account of the periods, or without a choice all ledger accounts from the first to the last.
 		[Fact]
 		public void AccountSheetsPrintTheChosenOrAllAccounts()
@@ -275,7 +275,7 @@ namespace Tests
 			}
 		}
 
-		// D1 Rule: an account number typed into the ledger-account picker (the cash entry's contra account) finds the
+		// Rule: an account number typed into the ledger-account picker (the cash entry's contra account) finds the
 		// account of that number.
 		[Fact]
 		public void AccountNumberTypedIntoPickerFindsItsAccount()
@@ -289,7 +289,7 @@ namespace Tests
 			}
 		}
 
-		// D6 Job: Management > Aufgaben: a task entered with assignee, project, start and end dates and planned hours keeps them
+		// Job: Management > Aufgaben: a task entered with assignee, project, start and end dates and planned hours keeps them
 		// (a new task is created with the default assignee and then given the one chosen).
 		[Fact]
 		public void TaskKeepsAssigneeProjectDateAndHours()
@@ -322,7 +322,7 @@ namespace Tests
 			}
 		}
 
-		// D8 Job: Datei > Dienste > Mehrwertsteuerumstellung: the changeover of the normal rate (19 to 16) makes the new
+		// Job: Datei > Dienste > Mehrwertsteuerumstellung: the changeover of the normal rate (19 to 16) makes the new
 		// input-tax key under the key number given, with the new input-tax account created as a copy of the old one, and
 		// makes them the set-up's standard key and account.
 		[Fact]

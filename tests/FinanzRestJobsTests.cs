@@ -7,10 +7,10 @@ using B = Tests.BuchungTests;
 
 namespace Tests
 {
-	/// <summary>The rest of issue 35 section D: set-up decimals, tasks, projects, payments.</summary>
+	/// <summary>More of the finance screens: set-up decimals, tasks, projects, payments.</summary>
 	public class FinanzRestJobsTests
 	{
-		// D9 Job: Zephir Einrichtung: the mask saves the production, sales and time decimal places, and the set-up reads them back.
+		// Job: Zephir Einrichtung: the mask saves the production, sales and time decimal places, and the set-up reads them back.
 		[Fact]
 		public void SetupMaskSavesProductionSalesAndTimeDecimals()
 		{
@@ -27,7 +27,7 @@ namespace Tests
 			}
 		}
 
-		// D6 Job: Management > Aufgaben: the list is the task search; a term finds its tasks, a completed one is hidden on request
+		// Job: Management > Aufgaben: the list is the task search; a term finds its tasks, a completed one is hidden on request
 		// (the root of the task categories is made where it is missing).
 		[Fact]
 		public void TaskSearchFindsByTermAndHidesCompleted()
@@ -59,7 +59,7 @@ namespace Tests
 			}
 		}
 
-		// D7 Job: Management > Projekte: the chosen project shows its plan steps and resources, and its budget sets the year's
+		// Job: Management > Projekte: the chosen project shows its plan steps and resources, and its budget sets the year's
 		// planned costs against the booked ones (none: the whole plan is left).
 		[Fact]
 		public void ProjectShowsPlanResourcesAndBudget()
@@ -86,7 +86,7 @@ namespace Tests
 			}
 		}
 
-		// Issue 174: Management > Aufgaben with completed tasks hidden still lists an open task without a parent task (a new task is
+		// Management > Aufgaben with completed tasks hidden still lists an open task without a parent task (a new task is
 		// saved with HauptAufgabenID NULL): the left-joined parent's status was NULL, so the task was dropped.
 		[Fact]
 		public void TaskSearchHidingCompletedKeepsOpenTaskWithoutParent()
@@ -107,7 +107,7 @@ namespace Tests
 			}
 		}
 
-		// Issue 174: the project search by the published search type Status gives valid SQL and finds the project (no condition
+		// The project search by the published search type Status gives valid SQL and finds the project (no condition
 		// followed the WHERE clause's trailing AND).
 		[Fact]
 		public void ProjectSearchByStatusFindsTheProject()

@@ -13,7 +13,7 @@ namespace Tests
 {
 	/// <summary>
 	/// The library's progress dialogs on the first client: a dialog whose work (on a pool thread) closes it before it is
-	/// shown (issue 106 AW4).
+	/// shown.
 	/// </summary>
 	public class FortschrittTests : IClassFixture<MenueFixture>
 	{

@@ -8,7 +8,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 86 AI3: the function keys do what the masks' captions name (F2 Speichern/Buchen/OK, F4 Bearbeiten, F7 Neu).
+	/// The function keys do what the masks' captions name (F2 Speichern/Buchen/OK, F4 Bearbeiten, F7 Neu).
 	/// </summary>
 	public class FunktionstastenTests : IClassFixture<MenueFixture>
 	{
