@@ -8,11 +8,11 @@ using Xunit;
 namespace Tests
 {
 	[Collection("Artikel")]
-	public class ArtikelMendsCTests
+	public class ArtikelAlternativeUndAbrufmengenTests
 	{
 		private readonly ArtikelFixture mandant;
 
-		public ArtikelMendsCTests(ArtikelFixture Mandant)
+		public ArtikelAlternativeUndAbrufmengenTests(ArtikelFixture Mandant)
 		{
 			mandant = Mandant;
 			mandant.Anmelden();
