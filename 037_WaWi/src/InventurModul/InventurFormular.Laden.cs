@@ -10,7 +10,7 @@ namespace InventurModul
 {
 	/// <summary>
 	/// Laden der Maske: Inventur laden, leere Maske, Registerkarten (einmal geladen bis zum Zurücksetzen). Keine
-	/// InventurModul-Kopie hält diese Teile; sie folgen der WaWi-Kopie (037_WaWi/src/WaWi/Artikel/Inventur/InventurFormular.3.cs, .4.cs).
+	/// InventurModul-Kopie hält diese Teile; sie folgen der WaWi-Kopie (037_WaWi/src/WaWi/Artikel/Inventur/InventurFormular.Laden.cs, .Maske.cs).
 	/// </summary>
 	public partial class InventurFormular
 	{
