@@ -4,7 +4,7 @@ using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 {
 	/// <summary>
-	/// Felder des Optionen-Dialogs: die Steuerelemente, die InitializeComponent (LeitstandEFOptionenDialog.5.cs) anlegt,
+	/// Felder des Optionen-Dialogs: die Steuerelemente, die InitializeComponent (LeitstandEFOptionenDialog.InitializeComponent.cs) anlegt,
 	/// und die Datensätze, an denen die Reiter arbeiten (keines der fünf Stücke deklariert sie).
 	/// </summary>
 	public partial class LeitstandEFOptionenDialog

@@ -9,7 +9,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 	/// <summary>
 	/// Konstruktor des Optionen-Dialogs: füllt die Reiter aus den Einstellungen (LeitstandEFNutzereinstellungen des Nutzers
 	/// und des Betrachters ID 0, LeitstandEFGlobaleEinstellungen) und den Listen der Maschinen, Arbeitskräfte, Ablagen und
-	/// Zeitmodelle; OnClosing (LeitstandEFOptionenDialog.3.cs) schreibt sie bei OK zurück.
+	/// Zeitmodelle; OnClosing (LeitstandEFOptionenDialog.Zeitmodelle.cs) schreibt sie bei OK zurück.
 	/// </summary>
 	public partial class LeitstandEFOptionenDialog
 	{
