@@ -3,8 +3,8 @@ using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 
 // The currency class itself stands in 035_Stammdaten/src/WährungsModul/Währung.cs (namespace WährungsModul).
-// Callers that name it WindowsControlLibrary.Währungen.Währung are mended to WährungsModul (/work/mend/wcl-domain.sh,
-// which also marks that class partial). This piece adds the members those callers use beyond it.
+// Callers that named it WindowsControlLibrary.Währungen.Währung name WährungsModul.Währung, a partial class.
+// This piece adds the members those callers use beyond it.
 namespace WährungsModul
 {
 	public partial class Währung
