@@ -155,8 +155,8 @@ namespace EDIFACT.Dialoge
 
                 // The target objects are the names of a nested enum whose name equals the message
                 // type. If no such nested type exists, GetType returns null and the call fails.
-                foreach (string s in Enum.GetNames(System.Type.GetType("EDIFACT.EdifactEnums+" + this.msgTyp)))
-                    this.cbZielobjekt.Items.Add(s);
+                foreach (string zielobjekt in Enum.GetNames(System.Type.GetType("EDIFACT.EdifactEnums+" + this.msgTyp)))
+                    this.cbZielobjekt.Items.Add(zielobjekt);
             }
             else
             {
@@ -223,9 +223,9 @@ namespace EDIFACT.Dialoge
         {
             this.tvDatenstruktur.Items.Clear();
 
-            foreach (WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem it in item.Items)
+            foreach (WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem unterItem in item.Items)
             {
-                this.tvDatenstruktur.Items.Add(it);
+                this.tvDatenstruktur.Items.Add(unterItem);
             }
         }
 
@@ -281,14 +281,14 @@ namespace EDIFACT.Dialoge
                 // before it are header data.
                 return xmlDoc.DocumentElement.ChildNodes[4];
             }
-            catch (System.Xml.XmlException x)
+            catch (System.Xml.XmlException xmlFehler)
             {
-                WindowsControlLibrary.Misc.ZephirEvents.Notification(x);
+                WindowsControlLibrary.Misc.ZephirEvents.Notification(xmlFehler);
                 return null;
             }
-            catch (System.Exception nex)
+            catch (System.Exception fehler)
             {
-                WindowsControlLibrary.Misc.ZephirEvents.Notification(nex);
+                WindowsControlLibrary.Misc.ZephirEvents.Notification(fehler);
                 return null;
             }
             finally
@@ -358,7 +358,7 @@ namespace EDIFACT.Dialoge
                 else
                 {
                     this.tlvEdifactStruktur.Items.Clear();
-                    WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem item1;
+                    WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem wurzelItem;
 
                     // rahmen ?
                     if (msgType.Equals("profil") && this.profilTyp.Equals("rahmen"))
@@ -383,22 +383,22 @@ namespace EDIFACT.Dialoge
                     Profil.DocumentElement.RemoveChild(Profil.DocumentElement.ChildNodes[1]);
                     Profil.DocumentElement.RemoveChild(Profil.DocumentElement.ChildNodes[0]);
 
-                    item1 = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem();
-                    item1 = this.tlvEdifactStruktur.Items[0];
+                    wurzelItem = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem();
+                    wurzelItem = this.tlvEdifactStruktur.Items[0];
 
                     if (msgType.Equals("profil"))
-                        this.addTlvItem(Profil.DocumentElement, item1, true);
+                        this.addTlvItem(Profil.DocumentElement, wurzelItem, true);
                     else
-                        this.addTlvItem(Profil.DocumentElement, item1, false);
+                        this.addTlvItem(Profil.DocumentElement, wurzelItem, false);
                 }
             }
-            catch (System.Xml.XmlException x)
+            catch (System.Xml.XmlException xmlFehler)
             {
-                WindowsControlLibrary.Misc.ZephirEvents.Notification(x);
+                WindowsControlLibrary.Misc.ZephirEvents.Notification(xmlFehler);
             }
-            catch (System.Exception nex)
+            catch (System.Exception fehler)
             {
-                WindowsControlLibrary.Misc.ZephirEvents.Notification(nex);
+                WindowsControlLibrary.Misc.ZephirEvents.Notification(fehler);
             }
             finally
             {
@@ -568,14 +568,14 @@ namespace EDIFACT.Dialoge
             {
                 // Returns true if the member's declared type name matches any entry. Only
                 // properties and fields are checked; other members always give false.
-                foreach (object o in felder)
-                    if (((string)o).Equals(((System.Reflection.PropertyInfo)info).PropertyType.FullName))
+                foreach (object typName in felder)
+                    if (((string)typName).Equals(((System.Reflection.PropertyInfo)info).PropertyType.FullName))
                         gefunden = true;
             }
             else if (info is System.Reflection.FieldInfo)
             {
-                foreach (object o in felder)
-                    if (((string)o).Equals(((System.Reflection.FieldInfo)info).FieldType.FullName))
+                foreach (object typName in felder)
+                    if (((string)typName).Equals(((System.Reflection.FieldInfo)info).FieldType.FullName))
                         gefunden = true;
             }
 
@@ -612,15 +612,15 @@ namespace EDIFACT.Dialoge
                     }
                     else if (curr.Name.Equals("segment"))
                     {
-                        WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem item1 = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[this.tlvEdifactStruktur.Columns.Count], false);
+                        WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem neuesItem = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[this.tlvEdifactStruktur.Columns.Count], false);
 
-                        item1.SubItems[this.colStruktur.Index].Text = curr.Attributes[0].Value;
-                        item1.SubItems[this.colBeschreibung.Index].Text = curr.ChildNodes[0].InnerText;
-                        item1.SubItems[this.colMK.Index].Text = curr.ChildNodes[1].InnerText;
+                        neuesItem.SubItems[this.colStruktur.Index].Text = curr.Attributes[0].Value;
+                        neuesItem.SubItems[this.colBeschreibung.Index].Text = curr.ChildNodes[0].InnerText;
+                        neuesItem.SubItems[this.colMK.Index].Text = curr.ChildNodes[1].InnerText;
 
                         if (curr.Attributes[0].Value.Equals("Nachricht"))
                         {
-                            item1.SubItems[this.colZuordnung.Index].Text = curr.ChildNodes[3].InnerText;
+                            neuesItem.SubItems[this.colZuordnung.Index].Text = curr.ChildNodes[3].InnerText;
                         }
 
                         if (curr.PreviousSibling != null)
@@ -632,25 +632,25 @@ namespace EDIFACT.Dialoge
                                 // and 2; any other tag starts again at 0.
                                 int numMax = int.Parse(tlvItem.Items[(tlvItem.Items.Count) - 1].SubItems[this.colNummer.Index].Text);
                                 numMax++;
-                                item1.SubItems[this.colNummer.Index].Text = numMax.ToString();
+                                neuesItem.SubItems[this.colNummer.Index].Text = numMax.ToString();
                             }
                             else
                             {
-                                item1.SubItems[this.colNummer.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("0");
+                                neuesItem.SubItems[this.colNummer.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("0");
                             }
                         }
                         else
                         {
-                            item1.SubItems[this.colNummer.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("0");
+                            neuesItem.SubItems[this.colNummer.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("0");
                         }
 
                         // Wiederholung des Segments
                         // ExpandOnDblClick nur für Profile benötigt, für Nachrichten sind die Segmenttyp und die Segementstruktur gleich
                         if (curr.ChildNodes[2].HasChildNodes)
                         {
-                            item1.SubItems[this.colWiederholung.Index].Text = curr.ChildNodes[2].InnerText;
+                            neuesItem.SubItems[this.colWiederholung.Index].Text = curr.ChildNodes[2].InnerText;
                         }
-                        tlvItem.Items.Add(item1);
+                        tlvItem.Items.Add(neuesItem);
 
                         // Index i matches the child just added only while every earlier XML child
                         // at this level also produced exactly one tree item.
@@ -687,14 +687,14 @@ namespace EDIFACT.Dialoge
                     }
                     else if (curr.Name.Equals("segmentgroup"))
                     {
-                        WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem item1 = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[this.tlvEdifactStruktur.Columns.Count], false);
+                        WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem neuesItem = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[this.tlvEdifactStruktur.Columns.Count], false);
 
                         // Attribute index 1 is read as the group number. The saved form writes
                         // "keysegment" first and "number" second, which keeps that order.
-                        item1.SubItems[this.colStruktur.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("SEG GROUP {0}", curr.Attributes[1].Value.Trim());
-                        item1.SubItems[this.colMK.Index].Text = curr.ChildNodes[0].InnerText;
-                        item1.SubItems[this.colWiederholung.Index].Text = curr.ChildNodes[1].InnerText;
-                        item1.SubItems[this.colNummer.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("0");
+                        neuesItem.SubItems[this.colStruktur.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("SEG GROUP {0}", curr.Attributes[1].Value.Trim());
+                        neuesItem.SubItems[this.colMK.Index].Text = curr.ChildNodes[0].InnerText;
+                        neuesItem.SubItems[this.colWiederholung.Index].Text = curr.ChildNodes[1].InnerText;
+                        neuesItem.SubItems[this.colNummer.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("0");
 
                         if (curr.PreviousSibling != null && curr.PreviousSibling.Name.Equals("segmentgroup"))
                         {
@@ -704,10 +704,10 @@ namespace EDIFACT.Dialoge
                             {
                                 int numMax = int.Parse(tlvItem.Items[(tlvItem.Items.Count) - 1].SubItems[this.colNummer.Index].Text);
                                 numMax++;
-                                item1.SubItems[this.colNummer.Index].Text = numMax.ToString();
+                                neuesItem.SubItems[this.colNummer.Index].Text = numMax.ToString();
                             }
                         }
-                        tlvItem.Items.Add(item1);
+                        tlvItem.Items.Add(neuesItem);
 
                         // nur für Profile benötigt
                         if (profil)
@@ -729,12 +729,12 @@ namespace EDIFACT.Dialoge
                         // Simple und Composite Datenelemente können beide Platzhalter (für Funktionszuordnung) sein
                         if (curr.Attributes[0].Value.Substring(0, 1).Equals("S"))
                         {
-                            WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem item1 = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[this.tlvEdifactStruktur.Columns.Count], false);
+                            WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem neuesItem = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[this.tlvEdifactStruktur.Columns.Count], false);
 
-                            item1.SubItems[this.colStruktur.Index].Text = curr.Attributes[0].Value;
-                            item1.SubItems[this.colBeschreibung.Index].Text = curr.ChildNodes[0].InnerText;
-                            item1.SubItems[this.colMK.Index].Text = curr.ChildNodes[1].InnerText;
-                            item1.SubItems[this.colNummer.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("0");
+                            neuesItem.SubItems[this.colStruktur.Index].Text = curr.Attributes[0].Value;
+                            neuesItem.SubItems[this.colBeschreibung.Index].Text = curr.ChildNodes[0].InnerText;
+                            neuesItem.SubItems[this.colMK.Index].Text = curr.ChildNodes[1].InnerText;
+                            neuesItem.SubItems[this.colNummer.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("0");
 
                             if (curr.PreviousSibling != null && curr.PreviousSibling.Name.Equals("composite"))
                             {
@@ -742,11 +742,11 @@ namespace EDIFACT.Dialoge
                                 {
                                     int numMax = int.Parse(tlvItem.Items[(tlvItem.Items.Count) - 1].SubItems[this.colNummer.Index].Text);
                                     numMax++;
-                                    item1.SubItems[this.colNummer.Index].Text = numMax.ToString();
+                                    neuesItem.SubItems[this.colNummer.Index].Text = numMax.ToString();
                                 }
                             }
 
-                            tlvItem.Items.Add(item1);
+                            tlvItem.Items.Add(neuesItem);
                             // nur für Profile benötigt
                             if (profil)
                             {
@@ -759,13 +759,13 @@ namespace EDIFACT.Dialoge
                         }
                         else
                         {
-                            WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem item1 = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[this.tlvEdifactStruktur.Columns.Count], false);
+                            WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem neuesItem = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[this.tlvEdifactStruktur.Columns.Count], false);
 
-                            item1.SubItems[this.colStruktur.Index].Text = curr.Attributes[0].Value;
-                            item1.SubItems[this.colBeschreibung.Index].Text = curr.ChildNodes[0].InnerText;
-                            item1.SubItems[this.colMK.Index].Text = curr.ChildNodes[1].InnerText;
-                            item1.SubItems[this.colWiederholung.Index].Text = curr.ChildNodes[2].InnerText;
-                            item1.SubItems[this.colNummer.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("0");
+                            neuesItem.SubItems[this.colStruktur.Index].Text = curr.Attributes[0].Value;
+                            neuesItem.SubItems[this.colBeschreibung.Index].Text = curr.ChildNodes[0].InnerText;
+                            neuesItem.SubItems[this.colMK.Index].Text = curr.ChildNodes[1].InnerText;
+                            neuesItem.SubItems[this.colWiederholung.Index].Text = curr.ChildNodes[2].InnerText;
+                            neuesItem.SubItems[this.colNummer.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("0");
 
                             if (curr.PreviousSibling != null && curr.PreviousSibling.Name.Equals("composite"))
                             {
@@ -773,11 +773,11 @@ namespace EDIFACT.Dialoge
                                 {
                                     int numMax = int.Parse(tlvItem.Items[(tlvItem.Items.Count) - 1].SubItems[this.colNummer.Index].Text);
                                     numMax++;
-                                    item1.SubItems[this.colNummer.Index].Text = numMax.ToString();
+                                    neuesItem.SubItems[this.colNummer.Index].Text = numMax.ToString();
                                 }
                             }
 
-                            tlvItem.Items.Add(item1);
+                            tlvItem.Items.Add(neuesItem);
                             // nur für Profile benötigt
                             if (profil)
                             {
@@ -794,32 +794,32 @@ namespace EDIFACT.Dialoge
                     }
                     else if (curr.Name.Equals("qualifier") || curr.Name.Equals("field"))
                     {
-                        WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem item1 = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[this.tlvEdifactStruktur.Columns.Count], false);
+                        WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem neuesItem = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[this.tlvEdifactStruktur.Columns.Count], false);
 
-                        item1.SubItems[this.colStruktur.Index].Text = curr.Attributes[0].Value;
-                        item1.SubItems[this.colBeschreibung.Index].Text = curr.ChildNodes[0].InnerText;
-                        item1.SubItems[this.colMK.Index].Text = curr.ChildNodes[1].InnerText;
-                        item1.ImageIndex = 3;
+                        neuesItem.SubItems[this.colStruktur.Index].Text = curr.Attributes[0].Value;
+                        neuesItem.SubItems[this.colBeschreibung.Index].Text = curr.ChildNodes[0].InnerText;
+                        neuesItem.SubItems[this.colMK.Index].Text = curr.ChildNodes[1].InnerText;
+                        neuesItem.ImageIndex = 3;
 
                         // The "Nachricht" placeholder has only a description and a condition, so
                         // the type and length children are read only for real fields.
                         if (!curr.Attributes[0].Value.Equals("Nachricht"))
                         {
-                            item1.SubItems[this.colWiederholung.Index].Text = curr.ChildNodes[2].InnerText;
-                            item1.SubItems[this.colTyp.Index].Text = curr.ChildNodes[3].InnerText;
-                            item1.SubItems[this.colMin.Index].Text = curr.ChildNodes[4].InnerText;
-                            item1.SubItems[this.colMax.Index].Text = curr.ChildNodes[5].InnerText;
+                            neuesItem.SubItems[this.colWiederholung.Index].Text = curr.ChildNodes[2].InnerText;
+                            neuesItem.SubItems[this.colTyp.Index].Text = curr.ChildNodes[3].InnerText;
+                            neuesItem.SubItems[this.colMin.Index].Text = curr.ChildNodes[4].InnerText;
+                            neuesItem.SubItems[this.colMax.Index].Text = curr.ChildNodes[5].InnerText;
                         }
                         if (profil)
                         {
                             // Only profiles carry a mapping at child 6. A non-empty mapping
                             // expands the item so that assigned fields are visible after loading.
                             string sMapping = curr.ChildNodes[6].InnerText;
-                            item1.SubItems[this.colZuordnung.Index].Text = sMapping;
+                            neuesItem.SubItems[this.colZuordnung.Index].Text = sMapping;
                             if (!sMapping.Equals(""))
-                                item1.Expand();
+                                neuesItem.Expand();
                         }
-                        item1.SubItems[this.colNummer.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("0");
+                        neuesItem.SubItems[this.colNummer.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("0");
 
                         // A field or qualifier that repeats the previous sibling's id continues
                         // that sibling's number instead of starting at 0.
@@ -829,9 +829,9 @@ namespace EDIFACT.Dialoge
                                 {
                                     int numMax = int.Parse(tlvItem.Items[(tlvItem.Items.Count) - 1].SubItems[this.colNummer.Index].Text);
                                     numMax++;
-                                    item1.SubItems[this.colNummer.Index].Text = numMax.ToString();
+                                    neuesItem.SubItems[this.colNummer.Index].Text = numMax.ToString();
                                 }
-                        tlvItem.Items.Add(item1);
+                        tlvItem.Items.Add(neuesItem);
                     }
                 }
             }
@@ -891,16 +891,16 @@ namespace EDIFACT.Dialoge
                 }
                 else
                 {
-                    int num = int.Parse(focusedItem.SubItems[this.colNummer.Index].Text);
-                    num++;
-                    kopie.SubItems[this.colNummer.Index].Text = num.ToString();
+                    int nummer = int.Parse(focusedItem.SubItems[this.colNummer.Index].Text);
+                    nummer++;
+                    kopie.SubItems[this.colNummer.Index].Text = nummer.ToString();
                 }
 
                 // Kopieren der Verschachtelung
                 if (focusedItem.Items.Count > 0)
                 {
-                    foreach (WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem itemkbn in focusedItem.Items)
-                        this.ElementWiederholen(itemkbn, kopie);
+                    foreach (WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem kindItem in focusedItem.Items)
+                        this.ElementWiederholen(kindItem, kopie);
                 }
 
                 focusedItem.Parent.Items.InsertBehind(focusedItem, kopie);
@@ -909,8 +909,8 @@ namespace EDIFACT.Dialoge
             {
                 if (focusedItem.Items.Count > 0)
                 {
-                    foreach (WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem itemkbn in focusedItem.Items)
-                        this.ElementWiederholen(itemkbn, kopie);
+                    foreach (WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem kindItem in focusedItem.Items)
+                        this.ElementWiederholen(kindItem, kopie);
                 }
 
                 item.Items.Add(kopie);
@@ -1081,31 +1081,31 @@ namespace EDIFACT.Dialoge
             if (speichern)
             {
                 System.Xml.XmlDocument Profil = new System.Xml.XmlDocument();
-                System.Xml.XmlNode node;
+                System.Xml.XmlNode wurzelKnoten;
 
                 // The element order name, version, description, text, structure matches the four
                 // header children that populateTreeview removes when loading.
                 if (this.profilTyp.Equals("rahmen"))
                 {
-                    node = Profil.CreateElement("rahmen");
-                    node.AppendChild(Profil.CreateElement("name"));
-                    node.AppendChild(Profil.CreateElement("version"));
+                    wurzelKnoten = Profil.CreateElement("rahmen");
+                    wurzelKnoten.AppendChild(Profil.CreateElement("name"));
+                    wurzelKnoten.AppendChild(Profil.CreateElement("version"));
                     this.profilTyp = "rahmen";
                 }
                 else
                 {
-                    node = Profil.CreateElement("message");
-                    node.AppendChild(Profil.CreateElement("name"));
-                    node.LastChild.InnerText = this.msgTyp;
-                    node.AppendChild(Profil.CreateElement("version"));
-                    node.LastChild.InnerText = this.msgVersion + this.msgRelease;
+                    wurzelKnoten = Profil.CreateElement("message");
+                    wurzelKnoten.AppendChild(Profil.CreateElement("name"));
+                    wurzelKnoten.LastChild.InnerText = this.msgTyp;
+                    wurzelKnoten.AppendChild(Profil.CreateElement("version"));
+                    wurzelKnoten.LastChild.InnerText = this.msgVersion + this.msgRelease;
                     this.profilTyp = "message";
                 }
                 
-                node.AppendChild(Profil.CreateElement("description"));
-                node.AppendChild(Profil.CreateElement("text"));
-                node.AppendChild(Profil.CreateElement("structure"));
-                Profil.AppendChild(node);
+                wurzelKnoten.AppendChild(Profil.CreateElement("description"));
+                wurzelKnoten.AppendChild(Profil.CreateElement("text"));
+                wurzelKnoten.AppendChild(Profil.CreateElement("structure"));
+                Profil.AppendChild(wurzelKnoten);
 
                 // The root "Rahmen:" or message item itself is not saved, only its children under
                 // the "structure" element. The loader rebuilds the root item from the name and
@@ -1121,8 +1121,8 @@ namespace EDIFACT.Dialoge
                 System.IO.MemoryStream ms = (System.IO.MemoryStream)xw.BaseStream;
 
                 // Das Profil wird in einen Byte-Array umgewandelt und in die DB gespeichert
-                byte[] result = new byte[ms.Length - 1];
-                result = ms.ToArray();
+                byte[] profilDaten = new byte[ms.Length - 1];
+                profilDaten = ms.ToArray();
 
                 // Neuen Eintrag erstellen
                 if (!überschreiben)
@@ -1130,14 +1130,14 @@ namespace EDIFACT.Dialoge
                     DatabaseLibrary.Parameter[] paramaters ={
                         new DatabaseLibrary.Parameter(Fenvito.Dal.Schema.Tables.Edifactprofil.aName.ColumnName, this.profilName),
                         new DatabaseLibrary.Parameter(Fenvito.Dal.Schema.Tables.Edifactprofil.aTyp.ColumnName, this.profilTyp),
-                        new DatabaseLibrary.Parameter(Fenvito.Dal.Schema.Tables.Edifactprofil.bLobprofil.ColumnName, result)};
+                        new DatabaseLibrary.Parameter(Fenvito.Dal.Schema.Tables.Edifactprofil.bLobprofil.ColumnName, profilDaten)};
 
                     dbConn.InsertValues(Fenvito.Dal.Schema.Tables.Edifactprofil.TableName, paramaters);
                 }
                 else
                 {   // Vorhandenen Eintrag überspeichern!
                     DatabaseLibrary.Parameter[] paramaters ={
-                        new DatabaseLibrary.Parameter(Fenvito.Dal.Schema.Tables.Edifactprofil.bLobprofil.ColumnName, result)};
+                        new DatabaseLibrary.Parameter(Fenvito.Dal.Schema.Tables.Edifactprofil.bLobprofil.ColumnName, profilDaten)};
 
                     // The update targets the row by its profile id. A new profile still has id "0"
                     // and never reaches this branch, because geladenesProfil is false for it.
@@ -1694,11 +1694,11 @@ namespace EDIFACT.Dialoge
         {
             // Frames use the fixed key "RAHM" for the function dialog. Messages use version plus
             // release.
-            string Profiltyp = "RAHM"; // für Rahmen
+            string funktionsVersion = "RAHM"; // für Rahmen
             if (!profilTyp.Equals("rahmen"))
-                Profiltyp = msgVersion + msgRelease; // für Nachricht
+                funktionsVersion = msgVersion + msgRelease; // für Nachricht
 
-            using (FunktionDialog dlgFunction = new FunktionDialog(Profiltyp))
+            using (FunktionDialog dlgFunction = new FunktionDialog(funktionsVersion))
             {
                 dlgFunction.ShowDialog(this);
                 if (dlgFunction.DialogResult == System.Windows.Forms.DialogResult.OK)
@@ -1720,8 +1720,8 @@ namespace EDIFACT.Dialoge
                         {
                             // Enum.Parse throws if the dialog returns a name that is not in the
                             // Funktionen enum.
-                            string val = FunktionsAuswahl((EdifactEnums.Funktionen)Enum.Parse(typeof(EdifactEnums.Funktionen), dlgFunction.GewählteFunktion), dlgFunction.GewählterQualifierCode, dlgFunction.GewählterQualifier);
-                            this.ZuordnungEdifact(davor + "#FS#" + val + "#FE#" + dahinter);
+                            string funktionsText = FunktionsAuswahl((EdifactEnums.Funktionen)Enum.Parse(typeof(EdifactEnums.Funktionen), dlgFunction.GewählteFunktion), dlgFunction.GewählterQualifierCode, dlgFunction.GewählterQualifier);
+                            this.ZuordnungEdifact(davor + "#FS#" + funktionsText + "#FE#" + dahinter);
                         }
                     }
                 }
@@ -1859,7 +1859,7 @@ namespace EDIFACT.Dialoge
 
             if (!cancel)
             {
-                string val = "";
+                string zuordnung = "";
 
                 // ist es als Funktionsargument?
                 if (System.Windows.Forms.MessageBox.Show(this, WindowsControlLibrary.Globalization.Sprachtools.Translate("Soll die Zuordnung Argument einer Funktion sein?"), WindowsControlLibrary.Globalization.Sprachtools.Translate("Funktionsargument?"), System.Windows.Forms.MessageBoxButtons.YesNo) == System.Windows.Forms.DialogResult.Yes)
@@ -1870,17 +1870,17 @@ namespace EDIFACT.Dialoge
                         {
                             if (dlgFunction.Berechnet == true)
                             {
-                                val = dlgFunction.GewählteFunktion;
+                                zuordnung = dlgFunction.GewählteFunktion;
                             }
                             else
                             {
                                 if (dlgFunction.GewählteFunktion.Equals("Positionsliste"))
                                 {
-                                    val = this.FunktionsAuswahl((EdifactEnums.Funktionen)(Enum.Parse(typeof(EdifactEnums.Funktionen), dlgFunction.GewählteFunktion)), "#PS#" + this.tvDatenstruktur.FocusedItem.SubItems[this.colStrukturID.Index].Text + "#PE#", dlgFunction.GewählterQualifierCode, dlgFunction.GewählterQualifier);
+                                    zuordnung = this.FunktionsAuswahl((EdifactEnums.Funktionen)(Enum.Parse(typeof(EdifactEnums.Funktionen), dlgFunction.GewählteFunktion)), "#PS#" + this.tvDatenstruktur.FocusedItem.SubItems[this.colStrukturID.Index].Text + "#PE#", dlgFunction.GewählterQualifierCode, dlgFunction.GewählterQualifier);
                                 }
                                 else
                                 {
-                                    val = "#FS#" + this.FunktionsAuswahl((EdifactEnums.Funktionen)(Enum.Parse(typeof(EdifactEnums.Funktionen), dlgFunction.GewählteFunktion)), "#PS#" + this.tvDatenstruktur.FocusedItem.SubItems[this.colStrukturID.Index].Text + "#PE#", dlgFunction.GewählterQualifierCode, dlgFunction.GewählterQualifier) + "#FE#";
+                                    zuordnung = "#FS#" + this.FunktionsAuswahl((EdifactEnums.Funktionen)(Enum.Parse(typeof(EdifactEnums.Funktionen), dlgFunction.GewählteFunktion)), "#PS#" + this.tvDatenstruktur.FocusedItem.SubItems[this.colStrukturID.Index].Text + "#PE#", dlgFunction.GewählterQualifierCode, dlgFunction.GewählterQualifier) + "#FE#";
                                 }
                             }
                         }
@@ -1889,13 +1889,13 @@ namespace EDIFACT.Dialoge
                 else
                 {
                     // Zuordnung alleine oder im Kontext
-                    val = "#PS#" + this.tvDatenstruktur.FocusedItem.SubItems[this.colStrukturID.Index].Text + "#PE#";
+                    zuordnung = "#PS#" + this.tvDatenstruktur.FocusedItem.SubItems[this.colStrukturID.Index].Text + "#PE#";
                 }
 
                 // The old assignment is cleared first. A kept old part comes back only through
                 // davor or hinter.
                 this.ZuordnungAufheben();
-                this.ZuordnungEdifact(davor + val + hinter);
+                this.ZuordnungEdifact(davor + zuordnung + hinter);
             }
             this.bearbeitet = true;
             this.UpdateButtons();
