@@ -106,10 +106,10 @@ namespace CRXI_PrintLib
 			this.source1 = (ZFormatEngine.fi_rptSource.GetValue(this.engine1) as CrystalDecisions.Shared.IReportSource);
 			if (this.source1 == null)
 			{
-				System.Reflection.PropertyInfo[] array = ZFormatEngine.pi_array;
-				for (int i = 0; i < array.Length; i++)
+				System.Reflection.PropertyInfo[] properties = ZFormatEngine.pi_array;
+				for (int i = 0; i < properties.Length; i++)
 				{
-					System.Reflection.PropertyInfo propertyInfo = array[i];
+					System.Reflection.PropertyInfo propertyInfo = properties[i];
 					if (propertyInfo.PropertyType == typeof(CrystalDecisions.Shared.IReportSource))
 					{
 						this.source1 = (CrystalDecisions.Shared.IReportSource)propertyInfo.GetValue(this.engine1, null);
@@ -130,9 +130,9 @@ namespace CRXI_PrintLib
 						this.cc = new CC_Custom(this.EngineCode.ToUpper(), true);
 						break;
 					}
-					catch (System.Exception value)
+					catch (System.Exception ex)
 					{
-						System.Diagnostics.Trace.WriteLine(value.Message, "ZFormatEngine");
+						System.Diagnostics.Trace.WriteLine(ex.Message, "ZFormatEngine");
 						return;
 					}
 				}
@@ -208,42 +208,42 @@ namespace CRXI_PrintLib
 		/// </summary>
 		private ZFormatEngine.EscPair Esc_Sequenzer(string Sequenz)
 		{
-			string text = Sequenz.Trim();
-			string text2 = "";
-			string Sequenz2 = "";
-			string Sequenz3 = "";
-			int num = 0;
-			foreach (char c in text.ToCharArray())
+			string trimmed = Sequenz.Trim();
+			string collected = "";
+			string preText = "";
+			string postText = "";
+			int quoteCount = 0;
+			foreach (char c in trimmed.ToCharArray())
 			{
 				if (c != '\'')
 				{
 					// Between the second and third quotes, '+' and spaces are dropped, and any
-					// other characters stay in text2.
-					if ((c != '+' && c != ' ') || num != 2)
+					// other characters stay in collected.
+					if ((c != '+' && c != ' ') || quoteCount != 2)
 					{
-						text2 += c;
+						collected += c;
 					}
 				}
 				else
 				{
-					num++;
-					if (num == 2)
+					quoteCount++;
+					if (quoteCount == 2)
 					{
-						Sequenz2 = text2;
-						text2 = "";
+						preText = collected;
+						collected = "";
 						continue;
 					}
-					if (num == 4)
+					if (quoteCount == 4)
 					{
-						Sequenz3 = text2;
+						postText = collected;
 						break;
 					}
 				}
 			}
 			return new ZFormatEngine.EscPair
 			{
-				pre = ZFormatEngine.Esc_Converter(Sequenz2, this.cc),
-				post = ZFormatEngine.Esc_Converter(Sequenz3, this.cc)
+				pre = ZFormatEngine.Esc_Converter(preText, this.cc),
+				post = ZFormatEngine.Esc_Converter(postText, this.cc)
 			};
 		}
 
@@ -255,10 +255,10 @@ namespace CRXI_PrintLib
 		internal static string Esc_Converter(byte[] Sequenz)
 		{
 			System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder(Sequenz.Length * 3);
-			byte[] array = Sequenz;
-			for (int i = 0; i < array.Length; i++)
+			byte[] bytes = Sequenz;
+			for (int i = 0; i < bytes.Length; i++)
 			{
-				byte b = array[i];
+				byte b = bytes[i];
 				if (b == 27)
 				{
 					stringBuilder.Append("^[");
@@ -320,20 +320,20 @@ namespace CRXI_PrintLib
 			byte[] result;
 			using (System.IO.MemoryStream memoryStream = new System.IO.MemoryStream())
 			{
-				bool flag = false;
-				bool flag2 = false;
-				char[] array = Sequenz.ToCharArray();
-				for (int i = 0; i < array.Length; i++)
+				bool literalNext = false;
+				bool controlNext = false;
+				char[] chars = Sequenz.ToCharArray();
+				for (int i = 0; i < chars.Length; i++)
 				{
-					char c = array[i];
-					if (flag)
+					char c = chars[i];
+					if (literalNext)
 					{
-						flag = false;
+						literalNext = false;
 						memoryStream.WriteByte((byte)c);
 					}
-					else if (flag2)
+					else if (controlNext)
 					{
-						flag2 = false;
+						controlNext = false;
 						byte b = (byte)c;
 						if (b > 64)
 						{
@@ -343,29 +343,29 @@ namespace CRXI_PrintLib
 					}
 					else if (c == '\\')
 					{
-						flag = true;
+						literalNext = true;
 					}
 					else if (c == '^')
 					{
-						flag2 = true;
+						controlNext = true;
 					}
 					else if (c == '<')
 					{
 						i++;
-						string text = "";
-						while (i < array.Length && array[i] != '>')
+						string bracketText = "";
+						while (i < chars.Length && chars[i] != '>')
 						{
-							text += array[i];
+							bracketText += chars[i];
 							i++;
 						}
 						// Reaching the end with no '>' means an unclosed bracket, and this throws
 						// with the partial text in HelpLink.
-						if (i == array.Length)
+						if (i == chars.Length)
 						{
-							System.Exception ex = new System.Exception("ZFormatEngine: Es wurde eine offene spitze Klammer gefunden #1");
-							ex.HelpLink = "Offene spitze Klammer '<" + text + "'";
-							ex.Source = "Esc_Converter";
-							throw ex;
+							System.Exception unclosedEx = new System.Exception("ZFormatEngine: Es wurde eine offene spitze Klammer gefunden #1");
+							unclosedEx.HelpLink = "Offene spitze Klammer '<" + bracketText + "'";
+							unclosedEx.Source = "Esc_Converter";
+							throw unclosedEx;
 						}
 						try
 						{
@@ -373,9 +373,9 @@ namespace CRXI_PrintLib
 							// expanded with cc null, so names inside profile codes are not
 							// expanded again. An unknown name lands in the catch below as an
 							// invalid control code.
-							if (cc != null && text.Length > 0 && (text[0] < '0' || text[0] > '9'))
+							if (cc != null && bracketText.Length > 0 && (bracketText[0] < '0' || bracketText[0] > '9'))
 							{
-								switch (text)
+								switch (bracketText)
 								{
 								case "BQ":
 									ZFormatEngine.Conv_WriteMS(memoryStream, cc.LetterQ);
@@ -462,23 +462,23 @@ namespace CRXI_PrintLib
 									throw new System.Exception();
 								}
 							}
-							else if (text.Length > 2 && text.StartsWith("0x"))
+							else if (bracketText.Length > 2 && bracketText.StartsWith("0x"))
 							{
 								// A value above 255 or a malformed number throws, and the catch
 								// turns that into the invalid-control-code exception.
-								memoryStream.WriteByte(System.Convert.ToByte(text, 16));
+								memoryStream.WriteByte(System.Convert.ToByte(bracketText, 16));
 							}
 							else
 							{
-								memoryStream.WriteByte(System.Convert.ToByte(text, 10));
+								memoryStream.WriteByte(System.Convert.ToByte(bracketText, 10));
 							}
 						}
 						catch
 						{
-							System.Exception ex2 = new System.Exception("ZFormatEngine: Es wurde ein ungültiger Steuercode gefunden #1");
-							ex2.HelpLink = "Steuersequenz: <" + text + ">";
-							ex2.Source = "Esc_Converter";
-							throw ex2;
+							System.Exception invalidCodeEx = new System.Exception("ZFormatEngine: Es wurde ein ungültiger Steuercode gefunden #1");
+							invalidCodeEx.HelpLink = "Steuersequenz: <" + bracketText + ">";
+							invalidCodeEx.Source = "Esc_Converter";
+							throw invalidCodeEx;
 						}
 					}
 					else
@@ -507,14 +507,14 @@ namespace CRXI_PrintLib
 		/// </summary>
 		private int CalcX(int Twips)
 		{
-			float num = Twips;
-			return (int)System.Math.Round((double)(num * (float)this.cc.DpiX / 1440f));
+			float twipsAsFloat = Twips;
+			return (int)System.Math.Round((double)(twipsAsFloat * (float)this.cc.DpiX / 1440f));
 		}
 
 		private int CalcY(int Twips)
 		{
-			float num = Twips;
-			return (int)System.Math.Round((double)(num * (float)this.cc.DpiY / 1440f));
+			float twipsAsFloat = Twips;
+			return (int)System.Math.Round((double)(twipsAsFloat * (float)this.cc.DpiY / 1440f));
 		}
 
 		/// <summary>
@@ -538,30 +538,30 @@ namespace CRXI_PrintLib
 		/// </summary>
 		private void InsertToken(CrystalDecisions.Shared.TwipPoint pageobj_offs, CrystalDecisions.CrystalReports.ViewerObjectModel.SectionInstance s_inst, CrystalDecisions.CrystalReports.ViewerObjectModel.ReportObjectInstance o_inst, ZFormatEngine.Cont c)
 		{
-			int num = this.CalcX(pageobj_offs.X + s_inst.OffsetInPage.X + o_inst.Offset.X + this.paragraph_offset_X);
-			int num2 = this.CalcY(pageobj_offs.Y + s_inst.OffsetInPage.Y + o_inst.Offset.Y + this.paragraph_offset_Y);
-			int num3 = this.slLines.IndexOfKey(num2);
-			System.Collections.SortedList sortedList;
-			if (num3 != -1)
+			int deviceX = this.CalcX(pageobj_offs.X + s_inst.OffsetInPage.X + o_inst.Offset.X + this.paragraph_offset_X);
+			int deviceY = this.CalcY(pageobj_offs.Y + s_inst.OffsetInPage.Y + o_inst.Offset.Y + this.paragraph_offset_Y);
+			int rowIndex = this.slLines.IndexOfKey(deviceY);
+			System.Collections.SortedList row;
+			if (rowIndex != -1)
 			{
-				sortedList = (System.Collections.SortedList)this.slLines.GetByIndex(num3);
+				row = (System.Collections.SortedList)this.slLines.GetByIndex(rowIndex);
 			}
 			else
 			{
-				sortedList = new System.Collections.SortedList();
+				row = new System.Collections.SortedList();
 			}
-			if (sortedList.ContainsKey(num))
+			if (row.ContainsKey(deviceX))
 			{
-				string message = string.Format("Overlay ({0},{1},'{2}')", num, num2, c.text);
+				string message = string.Format("Overlay ({0},{1},'{2}')", deviceX, deviceY, c.text);
 				System.Diagnostics.Trace.WriteLine(message, "ZFormatEngine");
 			}
 			else
 			{
-				sortedList.Add(num, c);
+				row.Add(deviceX, c);
 			}
-			if (num3 == -1)
+			if (rowIndex == -1)
 			{
-				this.slLines.Add(num2, sortedList);
+				this.slLines.Add(deviceY, row);
 			}
 		}
 
@@ -593,11 +593,11 @@ namespace CRXI_PrintLib
 			// the printing system passes in.
 			CrystalDecisions.Shared.PageRequestContext pageRequestContext = new CrystalDecisions.Shared.PageRequestContext();
 			pageRequestContext.PageNumber = this.m_cur_page;
-			System.IO.Stream page = this.source1.GetPage(pageRequestContext);
+			System.IO.Stream pageStream = this.source1.GetPage(pageRequestContext);
 			CrystalDecisions.CrystalReports.EPFPageObjectFactory.PageObjectFactory pageObjectFactory = new CrystalDecisions.CrystalReports.EPFPageObjectFactory.PageObjectFactory();
-			CrystalDecisions.CrystalReports.ViewerObjectModel.PageObject page2 = pageObjectFactory.GetPage(page);
-			page.Close();
-			if (page2 == null)
+			CrystalDecisions.CrystalReports.ViewerObjectModel.PageObject pageObject = pageObjectFactory.GetPage(pageStream);
+			pageStream.Close();
+			if (pageObject == null)
 			{
 				ev.Cancel = true;
 				return;
@@ -608,33 +608,33 @@ namespace CRXI_PrintLib
 			this.slLines.Clear();
 			this.bPgHd = false;
 			this.bPgFt = false;
-			this.PrintPageObject(page2, new CrystalDecisions.Shared.TwipPoint(0, 0), this.slSequenzer, 0);
+			this.PrintPageObject(pageObject, new CrystalDecisions.Shared.TwipPoint(0, 0), this.slSequenzer, 0);
 			// The ESC_BK code is written once, on report page 1, ahead of the page's rows.
 			if (this.m_cur_page == 1 && this.slSequenzer.ContainsKey("ESC_BK"))
 			{
 				this.WriteMemStream(((ZFormatEngine.EscPair)this.slSequenzer["ESC_BK"]).pre);
 			}
 			ZFormatEngine.Cont cont = new ZFormatEngine.Cont();
-			CrystalDecisions.Shared.PageMargins margins = page2.Margins;
-			int num = this.CalcX(margins.leftMargin);
+			CrystalDecisions.Shared.PageMargins margins = pageObject.Margins;
+			int leftMarginDots = this.CalcX(margins.leftMargin);
 			// This is the left margin in dots, minus the printer's unprintable offset, plus the
 			// profile's own offset, clamped at 0. Example: a 1440-twip margin at 180 dpi is 180
 			// dots; with PhysOffsX 30 and OffsetX 0 the result is 150.
-			int num2 = num - this.caps.PhysOffsX + this.cc.OffsetX;
-			if (num2 < 0)
+			int originX = leftMarginDots - this.caps.PhysOffsX + this.cc.OffsetX;
+			if (originX < 0)
 			{
-				num2 = 0;
+				originX = 0;
 			}
-			int num3 = this.CalcY(margins.topMargin);
-			int num4 = num3 - this.caps.PhysOffsY + this.cc.OffsetY;
-			if (num4 < 0)
+			int topMarginDots = this.CalcY(margins.topMargin);
+			int originY = topMarginDots - this.caps.PhysOffsY + this.cc.OffsetY;
+			if (originY < 0)
 			{
-				num4 = 0;
+				originY = 0;
 			}
-			bool flag = false;
-			bool flag2 = false;
-			int num5 = 0;
-			System.Collections.SortedList sortedList = new System.Collections.SortedList();
+			bool boldOn = false;
+			bool italicOn = false;
+			int headY = 0;
+			System.Collections.SortedList fontCache = new System.Collections.SortedList();
 			System.Text.Encoding encoding = null;
 			if (this.cc.CP850)
 			{
@@ -642,28 +642,28 @@ namespace CRXI_PrintLib
 			}
 			for (int i = 0; i < this.slLines.Count; i++)
 			{
-				System.Collections.SortedList sortedList2 = (System.Collections.SortedList)this.slLines.GetByIndex(i);
+				System.Collections.SortedList row = (System.Collections.SortedList)this.slLines.GetByIndex(i);
 				// Token rows are written as their pre bytes alone. They do not move the head and
-				// do not change num5.
-				if (sortedList2.Count > 0 && (int)sortedList2.GetKey(0) < 0)
+				// do not change headY.
+				if (row.Count > 0 && (int)row.GetKey(0) < 0)
 				{
-					cont = (ZFormatEngine.Cont)sortedList2.GetByIndex(0);
+					cont = (ZFormatEngine.Cont)row.GetByIndex(0);
 					this.WriteMemStream(cont.ep.pre);
 				}
 				else
 				{
-					// Vertical movement is relative. num5 holds the row the head is on now, so
+					// Vertical movement is relative. headY holds the row the head is on now, so
 					// only the difference is sent, and an equal row sends nothing.
-					int num6 = (int)this.slLines.GetKey(i) + num4;
-					if (num6 != num5)
+					int rowY = (int)this.slLines.GetKey(i) + originY;
+					if (rowY != headY)
 					{
-						this.WriteMemStream(this.cc.MoveRel_Y(num6 - num5));
-						num5 = num6;
+						this.WriteMemStream(this.cc.MoveRel_Y(rowY - headY));
+						headY = rowY;
 					}
-					for (int j = 0; j < sortedList2.Count; j++)
+					for (int j = 0; j < row.Count; j++)
 					{
-						cont = (ZFormatEngine.Cont)sortedList2.GetByIndex(j);
-						int num7 = (int)sortedList2.GetKey(j) + num2;
+						cont = (ZFormatEngine.Cont)row.GetByIndex(j);
+						int columnX = (int)row.GetKey(j) + originX;
 						// A scale_idx of 0 or 6 and above leaves ScaleIdx as it is. The chosen
 						// scale therefore carries over to later items and pages.
 						if (cont.scale_idx > 0 && cont.scale_idx < 6 && cont.scale_idx != this.ScaleIdx)
@@ -675,25 +675,25 @@ namespace CRXI_PrintLib
 						// for right alignment and half of it for centring.
 						if (cont.alignment != CrystalDecisions.Shared.Alignment.LeftAlign && cont.fontname != "")
 						{
-							string text = cont.fontname + ';' + cont.fontsize.ToString();
+							string fontKey = cont.fontname + ';' + cont.fontsize.ToString();
 							if (cont.bold)
 							{
-								text += 'B';
+								fontKey += 'B';
 							}
 							if (cont.italic)
 							{
-								text += 'I';
+								fontKey += 'I';
 							}
 							if (cont.underlined)
 							{
-								text += 'U';
+								fontKey += 'U';
 							}
 							System.Drawing.Font font;
 							// Fonts are cached per page under "name;size" plus B/I/U flags, so
 							// each font is built once per page.
-							if (sortedList.ContainsKey(text))
+							if (fontCache.ContainsKey(fontKey))
 							{
-								font = (System.Drawing.Font)sortedList[text];
+								font = (System.Drawing.Font)fontCache[fontKey];
 							}
 							else
 							{
@@ -714,67 +714,67 @@ namespace CRXI_PrintLib
 									fontStyle |= System.Drawing.FontStyle.Underline;
 								}
 								font = new System.Drawing.Font(cont.fontname, emSize, fontStyle, System.Drawing.GraphicsUnit.Inch);
-								sortedList.Add(text, font);
+								fontCache.Add(fontKey, font);
 							}
-							double num8 = (double)(font.Size / 3f);
-							float num9;
+							double widthCorrection = (double)(font.Size / 3f);
+							float fontScale;
 							if (this.ScaleIdx == 2)
 							{
-								num9 = this.cc.Font2_Scale;
+								fontScale = this.cc.Font2_Scale;
 							}
 							else if (this.ScaleIdx == 3)
 							{
-								num9 = this.cc.Font3_Scale;
+								fontScale = this.cc.Font3_Scale;
 							}
 							else if (this.ScaleIdx == 4)
 							{
-								num9 = this.cc.Font4_Scale;
+								fontScale = this.cc.Font4_Scale;
 							}
 							else if (this.ScaleIdx == 5)
 							{
-								num9 = this.cc.Font5_Scale;
+								fontScale = this.cc.Font5_Scale;
 							}
 							else
 							{
-								num9 = this.cc.Font1_Scale;
+								fontScale = this.cc.Font1_Scale;
 							}
-							System.Drawing.SizeF sizeF = graphics.MeasureString(cont.text, font);
-							num8 += sizeF.Width * num9 * 0.1;
-							double num10 = (sizeF.Width - num8) * graphics.DpiX;
+							System.Drawing.SizeF textSize = graphics.MeasureString(cont.text, font);
+							widthCorrection += textSize.Width * fontScale * 0.1;
+							double num10 = (textSize.Width - widthCorrection) * graphics.DpiX;
 							if (cont.alignment == CrystalDecisions.Shared.Alignment.RightAlign)
 							{
 								num10 = cont.width - num10;
-								num7 += (int)System.Math.Round(num10);
+								columnX += (int)System.Math.Round(num10);
 							}
 							else if (cont.alignment == CrystalDecisions.Shared.Alignment.HorizontalCenterAlign)
 							{
 								num10 = (cont.width - num10) / 2.0;
-								num7 += (int)System.Math.Round(num10);
+								columnX += (int)System.Math.Round(num10);
 							}
 						}
-						this.WriteMemStream(this.cc.MoveAbs_X(num7));
+						this.WriteMemStream(this.cc.MoveAbs_X(columnX));
 						// Bold and italic state lives for the whole page, so their codes are sent
 						// only when the state changes. Underline is switched on and off around
 						// each item.
-						if (cont.bold && !flag)
+						if (cont.bold && !boldOn)
 						{
 							this.WriteMemStream(ZFormatEngine.Esc_Converter(this.cc.Bold_On, null));
-							flag = true;
+							boldOn = true;
 						}
-						else if (!cont.bold && flag)
+						else if (!cont.bold && boldOn)
 						{
 							this.WriteMemStream(ZFormatEngine.Esc_Converter(this.cc.Bold_Off, null));
-							flag = false;
+							boldOn = false;
 						}
-						if (cont.italic && !flag2)
+						if (cont.italic && !italicOn)
 						{
 							this.WriteMemStream(ZFormatEngine.Esc_Converter(this.cc.Italic_On, null));
-							flag2 = true;
+							italicOn = true;
 						}
-						else if (!cont.italic && flag2)
+						else if (!cont.italic && italicOn)
 						{
 							this.WriteMemStream(ZFormatEngine.Esc_Converter(this.cc.Italic_Off, null));
-							flag2 = false;
+							italicOn = false;
 						}
 						if (cont.underlined)
 						{
@@ -799,22 +799,22 @@ namespace CRXI_PrintLib
 					}
 				}
 			}
-			if (flag)
+			if (boldOn)
 			{
 				this.WriteMemStream(ZFormatEngine.Esc_Converter(this.cc.Bold_Off, null));
 			}
-			if (flag2)
+			if (italicOn)
 			{
 				this.WriteMemStream(ZFormatEngine.Esc_Converter(this.cc.Italic_Off, null));
 			}
-			foreach (System.Drawing.Font cachedFont in sortedList.Values)
+			foreach (System.Drawing.Font cachedFont in fontCache.Values)
 			{
 				cachedFont.Dispose();
 			}
 			// A logical page wider than the sheet is printed over several sheets. The report page
 			// number advances only once the summed physical widths reach the logical width.
-			this.m_val2 += page2.PhysSize.Width;
-			if (this.m_val2 >= page2.Size.Width)
+			this.m_val2 += pageObject.PhysSize.Width;
+			if (this.m_val2 >= pageObject.Size.Width)
 			{
 				this.m_val2 = 0;
 				this.m_cur_page++;
@@ -828,20 +828,20 @@ namespace CRXI_PrintLib
 			{
 				return;
 			}
-			byte[] array = this.memStream.ToArray();
-			zPrintController.SendBytesToPrinter(array, array.Length);
+			byte[] pageBytes = this.memStream.ToArray();
+			zPrintController.SendBytesToPrinter(pageBytes, pageBytes.Length);
 			this.memStream.SetLength(0L);
 		}
 
 		public static void TobitFAX(FormularModul.StructFAX structFAX)
 		{
-			int num = 16384;
-			byte[] array = new byte[num];
+			int bufferSize = 16384;
+			byte[] buffer = new byte[bufferSize];
 			System.IO.FileStream fileStream = new System.IO.FileStream(structFAX.Filename, System.IO.FileMode.Open);
 			System.IO.BinaryReader binaryReader = new System.IO.BinaryReader(fileStream, System.Text.Encoding.Default);
-			int num2 = 0;
-			int num3 = 0;
-			System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
+			int headerEnd = 0;
+			int tailStart = 0;
+			System.Text.StringBuilder token = new System.Text.StringBuilder();
 			while (true)
 			{
 				try
@@ -849,92 +849,92 @@ namespace CRXI_PrintLib
 					char c = binaryReader.ReadChar();
 					if (c == '\u001b')
 					{
-						if (stringBuilder.ToString() == "[BEGINPAGE]")
+						if (token.ToString() == "[BEGINPAGE]")
 						{
 							// The stream position is just past the ESC that ends "[BEGINPAGE]", so
 							// the copied header already ends with an ESC. That is why the inserted
 							// block starts with "PX(0)" and no ESC of its own.
-							num2 = (int)fileStream.Position;
+							headerEnd = (int)fileStream.Position;
 						}
-						else if (stringBuilder.ToString() == "[CR]")
+						else if (token.ToString() == "[CR]")
 						{
 							// The stream position is just past the ESC that ends "[CR]".
 							// Subtracting 4 for "[CR]" and 2 for the two ESC bytes around it lands
 							// on the ESC before "[CR]", so the tail copy starts with that command.
 							// This assumes one byte per character in the file.
-							num3 = (int)fileStream.Position - 4 - 2;
+							tailStart = (int)fileStream.Position - 4 - 2;
 							break;
 						}
-						stringBuilder.Length = 0;
+						token.Length = 0;
 					}
 					else
 					{
-						stringBuilder.Append(c);
+						token.Append(c);
 					}
 				}
-				catch (System.IO.EndOfStreamException value)
+				catch (System.IO.EndOfStreamException endOfStream)
 				{
-					System.Diagnostics.Trace.WriteLine(value.Message, "EOS");
+					System.Diagnostics.Trace.WriteLine(endOfStream.Message, "EOS");
 					break;
 				}
-				catch (System.Exception value2)
+				catch (System.Exception readError)
 				{
 					// Any other read error is only logged, and the scan goes on with the next
 					// character.
-					System.Diagnostics.Trace.WriteLine(value2.Message, "FEHLER");
+					System.Diagnostics.Trace.WriteLine(readError.Message, "FEHLER");
 				}
 			}
-			int num4 = 0;
-			if (num2 != 0 && num3 != 0)
+			int bytesRead = 0;
+			if (headerEnd != 0 && tailStart != 0)
 			{
-				string text = "\u001b[COMMAND]";
-				string text2 = "\u001b[END COMMAND]";
+				string commandStart = "\u001b[COMMAND]";
+				string commandEnd = "\u001b[END COMMAND]";
 				// The temp file gets a unique name in the temp folder. It is deleted in the
 				// finally block below together with the source file.
 				structFAX.TmpFile = System.IO.Path.GetTempPath() + "~T2~" + System.Guid.NewGuid().ToString().Replace("-", "") + ".tmp";
-				System.IO.FileStream fileStream2 = new System.IO.FileStream(structFAX.TmpFile, System.IO.FileMode.Create);
-				System.IO.BinaryWriter binaryWriter = new System.IO.BinaryWriter(fileStream2, System.Text.Encoding.Default);
+				System.IO.FileStream tmpStream = new System.IO.FileStream(structFAX.TmpFile, System.IO.FileMode.Create);
+				System.IO.BinaryWriter binaryWriter = new System.IO.BinaryWriter(tmpStream, System.Text.Encoding.Default);
 				fileStream.Seek(0L, System.IO.SeekOrigin.Begin);
-				// The whole header is read in one call into the 16384-byte buffer, so num2 must
-				// not exceed num.
-				fileStream.Read(array, 0, num2);
-				fileStream2.Write(array, 0, num2);
+				// The whole header is read in one call into the 16384-byte buffer, so headerEnd must
+				// not exceed bufferSize.
+				fileStream.Read(buffer, 0, headerEnd);
+				tmpStream.Write(buffer, 0, headerEnd);
 				// Each optional field is wrapped in its own ESC-[COMMAND] ... ESC-[END COMMAND]
 				// pair. A field that is null or empty adds nothing.
-				System.Text.StringBuilder stringBuilder2 = new System.Text.StringBuilder("PX(0)\u001bPY(0)");
+				System.Text.StringBuilder commands = new System.Text.StringBuilder("PX(0)\u001bPY(0)");
 				if (!string.IsNullOrEmpty(structFAX.mandFax))
 				{
-					stringBuilder2.Append(text);
-					stringBuilder2.Append("@@VON ");
-					stringBuilder2.Append(structFAX.mandFax);
-					stringBuilder2.Append(text2);
+					commands.Append(commandStart);
+					commands.Append("@@VON ");
+					commands.Append(structFAX.mandFax);
+					commands.Append(commandEnd);
 				}
 				if (!string.IsNullOrEmpty(structFAX.zielNummer))
 				{
-					stringBuilder2.Append(text);
-					stringBuilder2.Append("@@NMR ");
-					stringBuilder2.Append(structFAX.zielNummer);
-					stringBuilder2.Append(text2);
+					commands.Append(commandStart);
+					commands.Append("@@NMR ");
+					commands.Append(structFAX.zielNummer);
+					commands.Append(commandEnd);
 				}
 				if (!string.IsNullOrEmpty(structFAX.username))
 				{
-					stringBuilder2.Append(text);
-					stringBuilder2.Append("@@ANGEZEIGTERNAME ");
-					stringBuilder2.Append(structFAX.username);
-					stringBuilder2.Append(text2);
+					commands.Append(commandStart);
+					commands.Append("@@ANGEZEIGTERNAME ");
+					commands.Append(structFAX.username);
+					commands.Append(commandEnd);
 				}
 				if (!string.IsNullOrEmpty(structFAX.Betreff))
 				{
-					stringBuilder2.Append(text);
-					stringBuilder2.Append("@@BTR ");
-					stringBuilder2.Append(structFAX.Betreff);
-					stringBuilder2.Append(text2);
+					commands.Append(commandStart);
+					commands.Append("@@BTR ");
+					commands.Append(structFAX.Betreff);
+					commands.Append(commandEnd);
 				}
-				binaryWriter.Write(stringBuilder2.ToString().ToCharArray());
-				fileStream.Seek(num3, System.IO.SeekOrigin.Begin);
-				while ((num4 = fileStream.Read(array, 0, num)) > 0)
+				binaryWriter.Write(commands.ToString().ToCharArray());
+				fileStream.Seek(tailStart, System.IO.SeekOrigin.Begin);
+				while ((bytesRead = fileStream.Read(buffer, 0, bufferSize)) > 0)
 				{
-					fileStream2.Write(array, 0, num4);
+					tmpStream.Write(buffer, 0, bytesRead);
 				}
 				binaryWriter.Flush();
 				binaryWriter.Close();
@@ -944,21 +944,21 @@ namespace CRXI_PrintLib
 				fileStream = new System.IO.FileStream(structFAX.TmpFile, System.IO.FileMode.Open);
 			}
 			ZPrintController zPrintController = new ZPrintController();
-			bool flag = false;
+			bool sent = false;
 			try
 			{
 				zPrintController.OpenRaw(structFAX.Druckername);
 				zPrintController.StartRaw(structFAX.Betreff);
-				while ((num4 = fileStream.Read(array, 0, num)) > 0)
+				while ((bytesRead = fileStream.Read(buffer, 0, bufferSize)) > 0)
 				{
-					zPrintController.SendBytesToPrinter(array, num4);
+					zPrintController.SendBytesToPrinter(buffer, bytesRead);
 				}
 				fileStream.Close();
-				flag = true;
+				sent = true;
 			}
-			catch (System.Exception value3)
+			catch (System.Exception sendError)
 			{
-				System.Diagnostics.Trace.WriteLine(value3.Message, "TobitFax-Ende");
+				System.Diagnostics.Trace.WriteLine(sendError.Message, "TobitFax-Ende");
 				throw;
 			}
 			finally
@@ -970,13 +970,13 @@ namespace CRXI_PrintLib
 				{
 					zPrintController.CloseRaw(false);
 				}
-				catch (System.Exception value4)
+				catch (System.Exception closeError)
 				{
-					System.Diagnostics.Trace.WriteLine(value4.Message, "TobitFax-CloseRaw");
+					System.Diagnostics.Trace.WriteLine(closeError.Message, "TobitFax-CloseRaw");
 				}
 				try
 				{
-					if (flag && !string.IsNullOrEmpty(structFAX.Filename) && System.IO.File.Exists(structFAX.Filename))
+					if (sent && !string.IsNullOrEmpty(structFAX.Filename) && System.IO.File.Exists(structFAX.Filename))
 					{
 						System.IO.File.Delete(structFAX.Filename);
 					}
@@ -1004,35 +1004,35 @@ namespace CRXI_PrintLib
 		/// </summary>
 		private System.Collections.SortedList GetCodes(CrystalDecisions.CrystalReports.Engine.ReportDocument document)
 		{
-			System.Collections.SortedList sortedList = new System.Collections.SortedList();
+			System.Collections.SortedList codes = new System.Collections.SortedList();
 			foreach (CrystalDecisions.CrystalReports.Engine.FormulaFieldDefinition formulaFieldDefinition in document.DataDefinition.FormulaFields)
 			{
-				string text = formulaFieldDefinition.Name;
-				System.Diagnostics.Trace.WriteLine(text + " -> " + formulaFieldDefinition.Text);
-				if (text.StartsWith("ESC_"))
+				string formulaName = formulaFieldDefinition.Name;
+				System.Diagnostics.Trace.WriteLine(formulaName + " -> " + formulaFieldDefinition.Text);
+				if (formulaName.StartsWith("ESC_"))
 				{
-					ZFormatEngine.EscPair value = this.Esc_Sequenzer(formulaFieldDefinition.Text);
-					if (value.pre.Length > 0 || value.post.Length > 0)
+					ZFormatEngine.EscPair pair = this.Esc_Sequenzer(formulaFieldDefinition.Text);
+					if (pair.pre.Length > 0 || pair.post.Length > 0)
 					{
-						string text2 = text.Remove(0, 4).Split(new char[]
+						string code = formulaName.Remove(0, 4).Split(new char[]
 						{
 							' '
 						})[0];
-						if (text2 == "BK" || text2 == "SK" || text2 == "BF" || text2 == "SF")
+						if (code == "BK" || code == "SK" || code == "BF" || code == "SF")
 						{
-							sortedList.Add(text.Split(new char[]
+							codes.Add(formulaName.Split(new char[]
 							{
 								' '
-							})[0], value);
+							})[0], pair);
 						}
 						else
 						{
-							sortedList.Add(text2, value);
+							codes.Add(code, pair);
 						}
 					}
 				}
 			}
-			return sortedList;
+			return codes;
 		}
 
 		/// <summary>
@@ -1057,13 +1057,13 @@ namespace CRXI_PrintLib
 					CrystalDecisions.CrystalReports.Engine.SubreportObject subreportObject = reportObject as CrystalDecisions.CrystalReports.Engine.SubreportObject;
 					CrystalDecisions.CrystalReports.Engine.ReportDocument document = subreportObject.OpenSubreport(subreportObject.SubreportName);
 					this.slSubReports.Add(reportObject.Name, this.GetCodes(document));
-					foreach (CrystalDecisions.CrystalReports.Engine.ReportObject reportObject2 in document.ReportDefinition.ReportObjects)
+					foreach (CrystalDecisions.CrystalReports.Engine.ReportObject nestedObject in document.ReportDefinition.ReportObjects)
 					{
-						if (reportObject2.Kind == CrystalDecisions.Shared.ReportObjectKind.SubreportObject)
+						if (nestedObject.Kind == CrystalDecisions.Shared.ReportObjectKind.SubreportObject)
 						{
-							CrystalDecisions.CrystalReports.Engine.SubreportObject subreportObject2 = reportObject2 as CrystalDecisions.CrystalReports.Engine.SubreportObject;
-							CrystalDecisions.CrystalReports.Engine.ReportDocument document2 = subreportObject2.OpenSubreport(subreportObject2.SubreportName);
-							this.slSubReports.Add(reportObject2.Name, this.GetCodes(document2));
+							CrystalDecisions.CrystalReports.Engine.SubreportObject nestedSubreport = nestedObject as CrystalDecisions.CrystalReports.Engine.SubreportObject;
+							CrystalDecisions.CrystalReports.Engine.ReportDocument nestedDocument = nestedSubreport.OpenSubreport(nestedSubreport.SubreportName);
+							this.slSubReports.Add(nestedObject.Name, this.GetCodes(nestedDocument));
 						}
 					}
 				}
@@ -1091,8 +1091,8 @@ namespace CRXI_PrintLib
 			{
 				return;
 			}
-			byte[] array = this.memStream.ToArray();
-			zPrintController.SendBytesToPrinter(array, array.Length);
+			byte[] bytes = this.memStream.ToArray();
+			zPrintController.SendBytesToPrinter(bytes, bytes.Length);
 			this.memStream.Close();
 		}
 	}
