@@ -212,15 +212,15 @@ public class Zeitkonto
 	/// </summary>
 	internal static ArrayList GetZeitkonten(Mitarbeiter.IMitarbeiter mitarbeiter, int jahr, int monat)
 	{
-		ArrayList arrayList = new ArrayList();
-		string text = "select * from Arbeitszeitkonto where ";
+		ArrayList zeitkonten = new ArrayList();
+		string abfrage = "select * from Arbeitszeitkonto where ";
 		if (mitarbeiter is Leiharbeiter.Leiharbeiter)
 		{
-			text = text + "leiharbid=" + mitarbeiter.ID + " and Jahr=" + jahr;
+			abfrage = abfrage + "leiharbid=" + mitarbeiter.ID + " and Jahr=" + jahr;
 		}
 		else if (mitarbeiter is Personal)
 		{
-			text = text + "persid=" + mitarbeiter.ID + " and Jahr=" + jahr;
+			abfrage = abfrage + "persid=" + mitarbeiter.ID + " and Jahr=" + jahr;
 		}
 		else
 		{
@@ -228,10 +228,10 @@ public class Zeitkonto
 		}
 		if (monat > 0 && monat < 13)
 		{
-			text = text + " and Monat=" + monat;
+			abfrage = abfrage + " and Monat=" + monat;
 		}
-		ReadFromDB(text, arrayList, mitarbeiter);
-		return arrayList;
+		ReadFromDB(abfrage, zeitkonten, mitarbeiter);
+		return zeitkonten;
 	}
 
 	/// <summary>
@@ -274,13 +274,13 @@ public class Zeitkonto
 	{
 		try
 		{
-			DateTime dateTime = new DateTime(Jahr, Monat, 1);
-			DateTime dateTime2 = new DateTime(Jahr, Monat, DateTime.DaysInMonth(Jahr, Monat));
+			DateTime monatsanfang = new DateTime(Jahr, Monat, 1);
+			DateTime monatsende = new DateTime(Jahr, Monat, DateTime.DaysInMonth(Jahr, Monat));
 			this.Monat = Monat;
 			this.Jahr = Jahr;
-			sollstundenmonat = Sollstunden(personal, dateTime, dateTime2);
-			iststundenmonat = (decimal)Iststunden(personal, dateTime, dateTime2, year: false);
-			fehlstundenmonat = (decimal)Fehlzeiten(personal, dateTime, dateTime2, überstunden: false);
+			sollstundenmonat = Sollstunden(personal, monatsanfang, monatsende);
+			iststundenmonat = (decimal)Iststunden(personal, monatsanfang, monatsende, year: false);
+			fehlstundenmonat = (decimal)Fehlzeiten(personal, monatsanfang, monatsende, überstunden: false);
 			stundendiffernzmonat = Differenz(Summe(fehlstundenmonat, iststundenmonat), sollstundenmonat);
 			// January takes its carry from December of the previous year.
 			if (Monat == 1)
@@ -292,15 +292,15 @@ public class Zeitkonto
 			{
 				Monat--;
 			}
-			decimal d = ÜberstundenVortrag(personal, Monat, Jahr);
-			decimal d2 = (decimal)Fehlzeiten(personal, dateTime, dateTime2, überstunden: true);
+			decimal vortragVormonat = ÜberstundenVortrag(personal, Monat, Jahr);
+			decimal stundenabbau = (decimal)Fehlzeiten(personal, monatsanfang, monatsende, überstunden: true);
 			if (stundendiffernzmonat > 0m)
 			{
-				überstundenvortrag = Summe(Differenz(d, d2), stundendiffernzmonat);
+				überstundenvortrag = Summe(Differenz(vortragVormonat, stundenabbau), stundendiffernzmonat);
 			}
 			else
 			{
-				überstundenvortrag = Differenz(d, d2);
+				überstundenvortrag = Differenz(vortragVormonat, stundenabbau);
 			}
 		}
 		catch (Exception ex)
@@ -319,12 +319,12 @@ public class Zeitkonto
 	{
 		try
 		{
-			DateTime dateTime = new DateTime(Jahr, Monat, 1);
-			DateTime dateTime2 = new DateTime(Jahr, Monat, DateTime.DaysInMonth(Jahr, Monat));
+			DateTime monatsanfang = new DateTime(Jahr, Monat, 1);
+			DateTime monatsende = new DateTime(Jahr, Monat, DateTime.DaysInMonth(Jahr, Monat));
 			this.Monat = Monat;
 			this.Jahr = Jahr;
-			sollstundenmonat = Sollstunden(leiharbeiter, dateTime, dateTime2);
-			iststundenmonat = (decimal)Iststunden(leiharbeiter, dateTime, dateTime2, year: false);
+			sollstundenmonat = Sollstunden(leiharbeiter, monatsanfang, monatsende);
+			iststundenmonat = (decimal)Iststunden(leiharbeiter, monatsanfang, monatsende, year: false);
 			fehlstundenmonat = 0m;
 			stundendiffernzmonat = Differenz(Summe(fehlstundenmonat, iststundenmonat), sollstundenmonat);
 			if (Monat == 1)
@@ -336,15 +336,15 @@ public class Zeitkonto
 			{
 				Monat--;
 			}
-			decimal d = ÜberstundenVortrag(leiharbeiter, Monat, Jahr);
-			decimal d2 = 0m;
+			decimal vortragVormonat = ÜberstundenVortrag(leiharbeiter, Monat, Jahr);
+			decimal stundenabbau = 0m;
 			if (stundendiffernzmonat > 0m)
 			{
-				überstundenvortrag = Summe(Differenz(d, d2), stundendiffernzmonat);
+				überstundenvortrag = Summe(Differenz(vortragVormonat, stundenabbau), stundendiffernzmonat);
 			}
 			else
 			{
-				überstundenvortrag = Differenz(d, d2);
+				überstundenvortrag = Differenz(vortragVormonat, stundenabbau);
 			}
 		}
 		catch (Exception ex)
@@ -361,14 +361,14 @@ public class Zeitkonto
 	/// </summary>
 	public static void AktualisiereAbschlüsse(DateTime von, DateTime bis, Mitarbeiter.IMitarbeiter mitarbeiter)
 	{
-		string text = "1=0";
-		DateTime dateTime = new DateTime();
-		int num = 2000;
+		string bedingung = "1=0";
+		DateTime abschlussmonat = new DateTime();
+		int abschlussjahr = 2000;
 		if (mitarbeiter is Personal)
 		{
-			text = "persid=" + mitarbeiter.ID;
-			dateTime = ((Personal)mitarbeiter).dtAbschlussmonat;
-			num = ((Personal)mitarbeiter).AktAbschlussJahr;
+			bedingung = "persid=" + mitarbeiter.ID;
+			abschlussmonat = ((Personal)mitarbeiter).dtAbschlussmonat;
+			abschlussjahr = ((Personal)mitarbeiter).AktAbschlussJahr;
 		}
 		else
 		{
@@ -376,59 +376,59 @@ public class Zeitkonto
 			{
 				return;
 			}
-			text = "leiharbid=" + mitarbeiter.ID;
-			dateTime = ((Leiharbeiter.Leiharbeiter)mitarbeiter).dtAbschlussmonat;
-			num = ((Leiharbeiter.Leiharbeiter)mitarbeiter).JabJahr;
+			bedingung = "leiharbid=" + mitarbeiter.ID;
+			abschlussmonat = ((Leiharbeiter.Leiharbeiter)mitarbeiter).dtAbschlussmonat;
+			abschlussjahr = ((Leiharbeiter.Leiharbeiter)mitarbeiter).JabJahr;
 			// When no closing year is set for a temporary worker, this falls back to two years
 			// before the database server's current year.
-			if (num == 0)
+			if (abschlussjahr == 0)
 			{
 				DateTime currentDate = User.Current.Datenbankverbindung.GetDate();
-				num = currentDate.Year - 2;
+				abschlussjahr = currentDate.Year - 2;
 			}
 		}
-		for (DateTime dateTime2 = new DateTime(von.Year, von.Month, 1); dateTime2 <= dateTime && dateTime2 <= new DateTime(bis.Year, bis.Month, 1); dateTime2 = dateTime2.AddMonths(1))
+		for (DateTime monat = new DateTime(von.Year, von.Month, 1); monat <= abschlussmonat && monat <= new DateTime(bis.Year, bis.Month, 1); monat = monat.AddMonths(1))
 		{
-			ArrayList zeitkonten = GetZeitkonten(mitarbeiter, dateTime2.Year, dateTime2.Month);
-			bool flag = false;
-			foreach (Zeitkonto item in zeitkonten)
+			ArrayList zeitkonten = GetZeitkonten(mitarbeiter, monat.Year, monat.Month);
+			bool bereitsBerechnet = false;
+			foreach (Zeitkonto zeitkonto in zeitkonten)
 			{
 				// Only the first account of a month is recalculated. Any further accounts for the
 				// same month are deleted, so there is one per month afterwards.
-				if (flag)
+				if (bereitsBerechnet)
 				{
-					item.Delete();
+					zeitkonto.Delete();
 					continue;
 				}
 				if (mitarbeiter is Personal)
 				{
-					item.Arbeitszeitkontoberechnen((Personal)mitarbeiter, dateTime2.Month, dateTime2.Year);
+					zeitkonto.Arbeitszeitkontoberechnen((Personal)mitarbeiter, monat.Month, monat.Year);
 				}
 				else
 				{
-					item.Arbeitszeitkontoberechnen((Leiharbeiter.Leiharbeiter)mitarbeiter, dateTime2.Month, dateTime2.Year);
+					zeitkonto.Arbeitszeitkontoberechnen((Leiharbeiter.Leiharbeiter)mitarbeiter, monat.Month, monat.Year);
 				}
-				item.Save();
-				flag = true;
+				zeitkonto.Save();
+				bereitsBerechnet = true;
 			}
 		}
-		for (int num2 = von.Year; num2 <= bis.Year && num2 <= num; num2++)
+		for (int jahr = von.Year; jahr <= bis.Year && jahr <= abschlussjahr; jahr++)
 		{
-			ArrayList arrayList = new ArrayList();
+			ArrayList abschlüsse = new ArrayList();
 			// Only rows already marked as year-end summaries are rebuilt. Missing summaries are
 			// not created here.
-			ReadFromDB("SELECT * from Arbeitszeitkonto WHERE bJahresabschluss=1 AND Jahr=" + num2 + " AND " + text, arrayList, mitarbeiter);
-			foreach (Zeitkonto item2 in arrayList)
+			ReadFromDB("SELECT * from Arbeitszeitkonto WHERE bJahresabschluss=1 AND Jahr=" + jahr + " AND " + bedingung, abschlüsse, mitarbeiter);
+			foreach (Zeitkonto abschluss in abschlüsse)
 			{
 				if (mitarbeiter is Personal)
 				{
-					item2.Jahresabschlussberechnen((Personal)mitarbeiter, num2);
+					abschluss.Jahresabschlussberechnen((Personal)mitarbeiter, jahr);
 				}
 				else
 				{
-					item2.Jahresabschlussberechnen((Leiharbeiter.Leiharbeiter)mitarbeiter, num2);
+					abschluss.Jahresabschlussberechnen((Leiharbeiter.Leiharbeiter)mitarbeiter, jahr);
 				}
-				item2.Save();
+				abschluss.Save();
 			}
 		}
 	}
@@ -442,30 +442,30 @@ public class Zeitkonto
 	{
 		try
 		{
-			decimal num = 0m;
-			decimal num2 = 0m;
-			decimal num3 = 0m;
-			decimal num4 = 0m;
-			decimal num5 = 0m;
-			foreach (Zeitkonto item in new ZeitkontoListe(personal, Jahr).ZeitKontoListe)
+			decimal sollstundenJahr = 0m;
+			decimal minusstundenJahr = 0m;
+			decimal überstundenJahr = 0m;
+			decimal iststundenJahr = 0m;
+			decimal fehlstundenJahr = 0m;
+			foreach (Zeitkonto zeitkonto in new ZeitkontoListe(personal, Jahr).ZeitKontoListe)
 			{
-				if (!item.Jahresabschluß)
+				if (!zeitkonto.Jahresabschluß)
 				{
-					num = Summe(item.sollstundenmonat, num);
-					if (item.stundendiffernzmonat < 0)
+					sollstundenJahr = Summe(zeitkonto.sollstundenmonat, sollstundenJahr);
+					if (zeitkonto.stundendiffernzmonat < 0)
 					{
-						num2 = Summe(item.stundendiffernzmonat, num2);
+						minusstundenJahr = Summe(zeitkonto.stundendiffernzmonat, minusstundenJahr);
 					}
-					num3 = Summe(item.überstundenvortrag, num3);
-					num4 = Summe(item.iststundenmonat, num4);
-					num5 = Summe(item.fehlstundenmonat, num5);
+					überstundenJahr = Summe(zeitkonto.überstundenvortrag, überstundenJahr);
+					iststundenJahr = Summe(zeitkonto.iststundenmonat, iststundenJahr);
+					fehlstundenJahr = Summe(zeitkonto.fehlstundenmonat, fehlstundenJahr);
 				}
 			}
-			sollstundenmonat = num;
-			stundendiffernzmonat = num2;
-			überstundenvortrag = num3;
-			iststundenmonat = num4;
-			fehlstundenmonat = num5;
+			sollstundenmonat = sollstundenJahr;
+			stundendiffernzmonat = minusstundenJahr;
+			überstundenvortrag = überstundenJahr;
+			iststundenmonat = iststundenJahr;
+			fehlstundenmonat = fehlstundenJahr;
 			this.Jahr = Jahr;
 			Jahresabschluß = true;
 		}
@@ -485,24 +485,24 @@ public class Zeitkonto
 	{
 		try
 		{
-			decimal num = 0m;
-			decimal num2 = 0m;
-			decimal num3 = 0m;
-			decimal num4 = 0m;
-			foreach (Zeitkonto item in new ZeitkontoListe(leiharbeiter, Jahr).ZeitKontoListe)
+			decimal sollstundenJahr = 0m;
+			decimal minusstundenJahr = 0m;
+			decimal überstundenJahr = 0m;
+			decimal iststundenJahr = 0m;
+			foreach (Zeitkonto zeitkonto in new ZeitkontoListe(leiharbeiter, Jahr).ZeitKontoListe)
 			{
-				num = Summe(item.sollstundenmonat, num);
-				if (item.stundendiffernzmonat < 0)
+				sollstundenJahr = Summe(zeitkonto.sollstundenmonat, sollstundenJahr);
+				if (zeitkonto.stundendiffernzmonat < 0)
 				{
-					num2 = Summe(item.stundendiffernzmonat, num2);
+					minusstundenJahr = Summe(zeitkonto.stundendiffernzmonat, minusstundenJahr);
 				}
-				num3 = Summe(item.überstundenvortrag, num3);
-				num4 = Summe(item.iststundenmonat, num4);
+				überstundenJahr = Summe(zeitkonto.überstundenvortrag, überstundenJahr);
+				iststundenJahr = Summe(zeitkonto.iststundenmonat, iststundenJahr);
 			}
-			sollstundenmonat = num;
-			stundendiffernzmonat = num2;
-			überstundenvortrag = num3;
-			iststundenmonat = num4;
+			sollstundenmonat = sollstundenJahr;
+			stundendiffernzmonat = minusstundenJahr;
+			überstundenvortrag = überstundenJahr;
+			iststundenmonat = iststundenJahr;
 			this.Jahr = Jahr;
 			Jahresabschluß = true;
 		}
@@ -520,18 +520,18 @@ public class Zeitkonto
 	/// </summary>
 	public static decimal Sollstunden(Personal pers, DateTime datumVon, DateTime datumBis)
 	{
-		int num = Betriebskalendar.KapazitaetZeitraum(datumVon, datumBis, pers.ID, true, false, false)[0];
-		int num2 = num % 60;
-		int num3 = Math.Abs(num / 60);
-		return Convert.ToDecimal(num2) * 0.01m + num3;
+		int minuten = Betriebskalendar.KapazitaetZeitraum(datumVon, datumBis, pers.ID, true, false, false)[0];
+		int restminuten = minuten % 60;
+		int stunden = Math.Abs(minuten / 60);
+		return Convert.ToDecimal(restminuten) * 0.01m + stunden;
 	}
 
 	public static decimal Sollstunden(Leiharbeiter.Leiharbeiter leih, DateTime datumVon, DateTime datumBis)
 	{
-		int num = Betriebskalendar.KapazitaetZeitraum(datumVon, datumBis, leih.ID, false, false, false)[0];
-		int num2 = num % 60;
-		int num3 = Math.Abs(num / 60);
-		return Convert.ToDecimal(num2) * 0.01m + num3;
+		int minuten = Betriebskalendar.KapazitaetZeitraum(datumVon, datumBis, leih.ID, false, false, false)[0];
+		int restminuten = minuten % 60;
+		int stunden = Math.Abs(minuten / 60);
+		return Convert.ToDecimal(restminuten) * 0.01m + stunden;
 	}
 
 	/// <summary>
@@ -542,56 +542,56 @@ public class Zeitkonto
 	{
 		if (year)
 		{
-			int year2 = datumVon.Year;
-			datumVon = new DateTime(year2, 1, 1);
-			datumBis = new DateTime(year2, 12, 31);
+			int jahr = datumVon.Year;
+			datumVon = new DateTime(jahr, 1, 1);
+			datumBis = new DateTime(jahr, 12, 31);
 		}
-		float num = 0f;
-		float num2 = 0f;
-		int num3 = 0;
+		float stunden = 0f;
+		float minuten = 0f;
+		int kapazitaetMinuten = 0;
 		ArrayList anwesenheiten = Anwesenheit.GetAnwesenheiten(pers, datumVon, datumBis);
-		foreach (Anwesenheit item in anwesenheiten)
+		foreach (Anwesenheit anwesenheit in anwesenheiten)
 		{
-			num3 += Betriebskalendar.KapazitaetZeitraum(item.Datum.Date, item.Datum.Date, pers.ID, true, false, false)[1];
+			kapazitaetMinuten += Betriebskalendar.KapazitaetZeitraum(anwesenheit.Datum.Date, anwesenheit.Datum.Date, pers.ID, true, false, false)[1];
 			// A start time later than the end time means the shift runs past midnight. The time
 			// after midnight and the time up to midnight are counted separately.
-			if (item.UhrzeitVon > item.UhrzeitBis)
+			if (anwesenheit.UhrzeitVon > anwesenheit.UhrzeitBis)
 			{
-				TimeSpan timeSpan = item.UhrzeitBis - Convert.ToDateTime("00:00");
-				num += timeSpan.Hours;
-				// Minutes are kept below 60 by carrying one hour into num before the minutes are
+				TimeSpan ende = anwesenheit.UhrzeitBis - Convert.ToDateTime("00:00");
+				stunden += ende.Hours;
+				// Minutes are kept below 60 by carrying one hour into stunden before the minutes are
 				// added.
-				if (num2 + timeSpan.Minutes >= 60f)
+				if (minuten + ende.Minutes >= 60f)
 				{
-					num += 1f;
-					num2 -= 60f;
+					stunden += 1f;
+					minuten -= 60f;
 				}
-				num2 += timeSpan.Minutes;
-				TimeSpan timeSpan2 = item.UhrzeitVon - Convert.ToDateTime("00:00");
-				num += 24 - timeSpan2.Hours;
-				if (num2 + timeSpan.Minutes >= 60f)
+				minuten += ende.Minutes;
+				TimeSpan beginn = anwesenheit.UhrzeitVon - Convert.ToDateTime("00:00");
+				stunden += 24 - beginn.Hours;
+				if (minuten + ende.Minutes >= 60f)
 				{
-					num += 1f;
-					num2 -= 60f;
+					stunden += 1f;
+					minuten -= 60f;
 				}
-				num2 += timeSpan2.Minutes;
+				minuten += beginn.Minutes;
 				continue;
 			}
-			TimeSpan timeSpan3 = item.UhrzeitBis - item.UhrzeitVon;
-			num += timeSpan3.Hours;
-			if (num2 + timeSpan3.Minutes >= 60f)
+			TimeSpan dauer = anwesenheit.UhrzeitBis - anwesenheit.UhrzeitVon;
+			stunden += dauer.Hours;
+			if (minuten + dauer.Minutes >= 60f)
 			{
-				num += 1f;
-				num2 -= 60f;
+				stunden += 1f;
+				minuten -= 60f;
 			}
-			num2 += timeSpan3.Minutes;
+			minuten += dauer.Minutes;
 		}
-		int num4 = num3 % 60;
-		int num5 = Math.Abs(num3 / 60);
-		decimal d = decimal.Round(Convert.ToDecimal(num4) * 0.01m + num5, 2);
+		int restminuten = kapazitaetMinuten % 60;
+		int volleStunden = Math.Abs(kapazitaetMinuten / 60);
+		decimal kapazitaetStunden = decimal.Round(Convert.ToDecimal(restminuten) * 0.01m + volleStunden, 2);
 		// The minute total is added as hundredths to match the hours.minutes form. It is converted
 		// from float before Differenz is applied.
-		return (float)Differenz((decimal)(num + num2 / 100f), d);
+		return (float)Differenz((decimal)(stunden + minuten / 100f), kapazitaetStunden);
 	}
 
 	/// <summary>
@@ -602,56 +602,56 @@ public class Zeitkonto
 	{
 		if (year)
 		{
-			int year2 = User.Current.Datenbankverbindung.GetDateTime().Year;
-			datumVon = new DateTime(year2, 1, 1);
-			datumBis = new DateTime(year2, 12, 31);
+			int jahr = User.Current.Datenbankverbindung.GetDateTime().Year;
+			datumVon = new DateTime(jahr, 1, 1);
+			datumBis = new DateTime(jahr, 12, 31);
 		}
-		float num = 0f;
-		float num2 = 0f;
-		int num3 = 0;
-		IList singleColumn = leih.dbConn.getSingleColumn("select AnwesenheitID from Anwesenheit where LeihArbID=" + leih.ID + " and datedatum >='" + DB_Connection.DateTimeToDBString(datumVon) + "' and datedatum <='" + DB_Connection.DateTimeToDBString(datumBis) + "'");
+		float stunden = 0f;
+		float minuten = 0f;
+		int kapazitaetMinuten = 0;
+		IList anwesenheitIDs = leih.dbConn.getSingleColumn("select AnwesenheitID from Anwesenheit where LeihArbID=" + leih.ID + " and datedatum >='" + DB_Connection.DateTimeToDBString(datumVon) + "' and datedatum <='" + DB_Connection.DateTimeToDBString(datumBis) + "'");
 		// With no attendance in the range, the result is 0 and no capacity is deducted.
-		if (singleColumn.Count == 0)
+		if (anwesenheitIDs.Count == 0)
 		{
 			return 0f;
 		}
-		foreach (string item in singleColumn)
+		foreach (string anwesenheitID in anwesenheitIDs)
 		{
-			Anwesenheit anwesenheit = new Anwesenheit(leih, int.Parse(item));
-			num3 += Betriebskalendar.KapazitaetZeitraum(anwesenheit.Datum.Date, anwesenheit.Datum.Date, leih.ID, false, false, false)[1];
+			Anwesenheit anwesenheit = new Anwesenheit(leih, int.Parse(anwesenheitID));
+			kapazitaetMinuten += Betriebskalendar.KapazitaetZeitraum(anwesenheit.Datum.Date, anwesenheit.Datum.Date, leih.ID, false, false, false)[1];
 			if (anwesenheit.UhrzeitVon > anwesenheit.UhrzeitBis)
 			{
-				TimeSpan timeSpan = anwesenheit.UhrzeitBis - Convert.ToDateTime("00:00");
-				num += timeSpan.Hours;
-				if (num2 + timeSpan.Minutes >= 60f)
+				TimeSpan ende = anwesenheit.UhrzeitBis - Convert.ToDateTime("00:00");
+				stunden += ende.Hours;
+				if (minuten + ende.Minutes >= 60f)
 				{
-					num += 1f;
-					num2 -= 60f;
+					stunden += 1f;
+					minuten -= 60f;
 				}
-				num2 += timeSpan.Minutes;
-				TimeSpan timeSpan2 = anwesenheit.UhrzeitVon - Convert.ToDateTime("00:00");
-				num += 24 - timeSpan2.Hours;
-				if (num2 + timeSpan.Minutes >= 60f)
+				minuten += ende.Minutes;
+				TimeSpan beginn = anwesenheit.UhrzeitVon - Convert.ToDateTime("00:00");
+				stunden += 24 - beginn.Hours;
+				if (minuten + ende.Minutes >= 60f)
 				{
-					num += 1f;
-					num2 -= 60f;
+					stunden += 1f;
+					minuten -= 60f;
 				}
-				num2 += timeSpan2.Minutes;
+				minuten += beginn.Minutes;
 				continue;
 			}
-			TimeSpan timeSpan3 = anwesenheit.UhrzeitBis - anwesenheit.UhrzeitVon;
-			num += timeSpan3.Hours;
-			if (num2 + timeSpan3.Minutes >= 60f)
+			TimeSpan dauer = anwesenheit.UhrzeitBis - anwesenheit.UhrzeitVon;
+			stunden += dauer.Hours;
+			if (minuten + dauer.Minutes >= 60f)
 			{
-				num += 1f;
-				num2 -= 60f;
+				stunden += 1f;
+				minuten -= 60f;
 			}
-			num2 += timeSpan3.Minutes;
+			minuten += dauer.Minutes;
 		}
-		int num4 = num3 % 60;
-		int num5 = Math.Abs(num3 / 60);
-		decimal d = decimal.Round(Convert.ToDecimal(num4) * 0.01m + num5, 2);
-		return (float)Differenz((decimal)(num + num2 / 100f), d);
+		int restminuten = kapazitaetMinuten % 60;
+		int volleStunden = Math.Abs(kapazitaetMinuten / 60);
+		decimal kapazitaetStunden = decimal.Round(Convert.ToDecimal(restminuten) * 0.01m + volleStunden, 2);
+		return (float)Differenz((decimal)(stunden + minuten / 100f), kapazitaetStunden);
 	}
 
 	/// <summary>
@@ -664,141 +664,141 @@ public class Zeitkonto
 	{
 		// An absence without an end date matches when its start date falls in the range. One with
 		// an end date matches whenever it overlaps the range.
-		IList singleColumn = pers.dbConn.getSingleColumn("select FehlzeitID from Fehlzeit where PersID=" + pers.ID + " and ((dateBis is null and dateVon >= '" + DB_Connection.DateTimeToDBString(datumVon) + "' and  dateVon <= '" + DB_Connection.DateTimeToDBString(datumBis) + "') OR (not(dateBis<'" + DB_Connection.DateTimeToDBString(datumVon) + "' or dateVon>'" + DB_Connection.DateTimeToDBString(datumBis) + "'))) order by dateVon,timeVon");
-		IList list = null;
-		IList list2 = null;
+		IList fehlzeitIDs = pers.dbConn.getSingleColumn("select FehlzeitID from Fehlzeit where PersID=" + pers.ID + " and ((dateBis is null and dateVon >= '" + DB_Connection.DateTimeToDBString(datumVon) + "' and  dateVon <= '" + DB_Connection.DateTimeToDBString(datumBis) + "') OR (not(dateBis<'" + DB_Connection.DateTimeToDBString(datumVon) + "' or dateVon>'" + DB_Connection.DateTimeToDBString(datumBis) + "'))) order by dateVon,timeVon");
+		IList urlaubIDs = null;
+		IList krankmeldungIDs = null;
 		if (!überstunden)
 		{
-			list = pers.dbConn.getSingleColumn("select UrlaubID from Urlaub where PersID=" + pers.ID + " and not (dateBis<'" + DB_Connection.DateTimeToDBString(datumVon) + "'  or dateVon>'" + DB_Connection.DateTimeToDBString(datumBis) + "') order by dateVon");
-			list2 = pers.dbConn.getSingleColumn("select KrankmeldID from Krankmeldungen where PersID=" + pers.ID + " and not(dateKrankBis<'" + DB_Connection.DateTimeToDBString(datumVon) + "' or dateKrankVon>'" + DB_Connection.DateTimeToDBString(datumBis) + "') order by dateKrankVon");
+			urlaubIDs = pers.dbConn.getSingleColumn("select UrlaubID from Urlaub where PersID=" + pers.ID + " and not (dateBis<'" + DB_Connection.DateTimeToDBString(datumVon) + "'  or dateVon>'" + DB_Connection.DateTimeToDBString(datumBis) + "') order by dateVon");
+			krankmeldungIDs = pers.dbConn.getSingleColumn("select KrankmeldID from Krankmeldungen where PersID=" + pers.ID + " and not(dateKrankBis<'" + DB_Connection.DateTimeToDBString(datumVon) + "' or dateKrankVon>'" + DB_Connection.DateTimeToDBString(datumBis) + "') order by dateKrankVon");
 		}
-		float num = 0f;
-		float num2 = 0f;
-		int num3 = 0;
-		ArrayList arrayList = new ArrayList(Fehlzeit.FehlzeitenLaden(pers, null, singleColumn, "order by dateVon,timeVon"));
-		foreach (Fehlzeit item in arrayList)
+		float stunden = 0f;
+		float minuten = 0f;
+		int kapazitaetMinuten = 0;
+		ArrayList fehlzeitenListe = new ArrayList(Fehlzeit.FehlzeitenLaden(pers, null, fehlzeitIDs, "order by dateVon,timeVon"));
+		foreach (Fehlzeit fehlzeit in fehlzeitenListe)
 		{
 			if (überstunden)
 			{
-				if (item.DateBis == null && item.FArt.Name == "Stundenabbau")
+				if (fehlzeit.DateBis == null && fehlzeit.FArt.Name == "Stundenabbau")
 				{
-					if (item.UhrzeitVon > item.UhrzeitBis)
+					if (fehlzeit.UhrzeitVon > fehlzeit.UhrzeitBis)
 					{
-						TimeSpan timeSpan = item.UhrzeitBis.Date - Convert.ToDateTime("00:00");
-						num += timeSpan.Hours;
-						if (num2 + timeSpan.Minutes >= 60f)
+						TimeSpan abbauEnde = fehlzeit.UhrzeitBis.Date - Convert.ToDateTime("00:00");
+						stunden += abbauEnde.Hours;
+						if (minuten + abbauEnde.Minutes >= 60f)
 						{
-							num += 1f;
-							num2 -= 60f;
+							stunden += 1f;
+							minuten -= 60f;
 						}
-						num2 += timeSpan.Minutes;
-						TimeSpan timeSpan2 = item.UhrzeitVon.Date - Convert.ToDateTime("00:00");
-						num += 24 - timeSpan2.Hours;
-						if (num2 + timeSpan.Minutes >= 60f)
+						minuten += abbauEnde.Minutes;
+						TimeSpan abbauBeginn = fehlzeit.UhrzeitVon.Date - Convert.ToDateTime("00:00");
+						stunden += 24 - abbauBeginn.Hours;
+						if (minuten + abbauEnde.Minutes >= 60f)
 						{
-							num += 1f;
-							num2 -= 60f;
+							stunden += 1f;
+							minuten -= 60f;
 						}
-						num2 += timeSpan2.Minutes;
+						minuten += abbauBeginn.Minutes;
 					}
 					else
 					{
-						TimeSpan timeSpan3 = item.UhrzeitBis.Date - item.UhrzeitVon.Date;
-						num += timeSpan3.Hours;
-						if (num2 + timeSpan3.Minutes >= 60f)
+						TimeSpan abbauDauer = fehlzeit.UhrzeitBis.Date - fehlzeit.UhrzeitVon.Date;
+						stunden += abbauDauer.Hours;
+						if (minuten + abbauDauer.Minutes >= 60f)
 						{
-							num += 1f;
-							num2 -= 60f;
+							stunden += 1f;
+							minuten -= 60f;
 						}
-						num2 += timeSpan3.Minutes;
+						minuten += abbauDauer.Minutes;
 					}
 				}
-				if (item.DateBis != null && item.FArt.Name == "Stundenabbau")
+				if (fehlzeit.DateBis != null && fehlzeit.FArt.Name == "Stundenabbau")
 				{
-					num3 += Betriebskalendar.KapazitaetZeitraum(item.DateVon.Date, item.DateBis.Date, pers.ID, true, false, false)[0];
+					kapazitaetMinuten += Betriebskalendar.KapazitaetZeitraum(fehlzeit.DateVon.Date, fehlzeit.DateBis.Date, pers.ID, true, false, false)[0];
 				}
 			}
 			else
 			{
-				if (item.DateBis == null && item.FArt.Entschuldigt)
+				if (fehlzeit.DateBis == null && fehlzeit.FArt.Entschuldigt)
 				{
-					if (item.UhrzeitVon > item.UhrzeitBis)
+					if (fehlzeit.UhrzeitVon > fehlzeit.UhrzeitBis)
 					{
-						TimeSpan timeSpan4 = item.UhrzeitBis.Date - Convert.ToDateTime("00:00");
-						num += timeSpan4.Hours;
-						if (num2 + timeSpan4.Minutes >= 60f)
+						TimeSpan fehlEnde = fehlzeit.UhrzeitBis.Date - Convert.ToDateTime("00:00");
+						stunden += fehlEnde.Hours;
+						if (minuten + fehlEnde.Minutes >= 60f)
 						{
-							num += 1f;
-							num2 -= 60f;
+							stunden += 1f;
+							minuten -= 60f;
 						}
-						num2 += timeSpan4.Minutes;
-						TimeSpan timeSpan5 = item.UhrzeitVon.Date - Convert.ToDateTime("00:00");
-						num += 24 - timeSpan5.Hours;
-						if (num2 + timeSpan4.Minutes >= 60f)
+						minuten += fehlEnde.Minutes;
+						TimeSpan fehlBeginn = fehlzeit.UhrzeitVon.Date - Convert.ToDateTime("00:00");
+						stunden += 24 - fehlBeginn.Hours;
+						if (minuten + fehlEnde.Minutes >= 60f)
 						{
-							num += 1f;
-							num2 -= 60f;
+							stunden += 1f;
+							minuten -= 60f;
 						}
-						num2 += timeSpan5.Minutes;
+						minuten += fehlBeginn.Minutes;
 					}
 					else
 					{
-						TimeSpan timeSpan6 = item.UhrzeitBis.Date - item.UhrzeitVon.Date;
-						num += timeSpan6.Hours;
-						if (num2 + timeSpan6.Minutes >= 60f)
+						TimeSpan fehlDauer = fehlzeit.UhrzeitBis.Date - fehlzeit.UhrzeitVon.Date;
+						stunden += fehlDauer.Hours;
+						if (minuten + fehlDauer.Minutes >= 60f)
 						{
-							num += 1f;
-							num2 -= 60f;
+							stunden += 1f;
+							minuten -= 60f;
 						}
-						num2 += timeSpan6.Minutes;
+						minuten += fehlDauer.Minutes;
 					}
 				}
-				if (item.DateBis != null && item.FArt.Entschuldigt)
+				if (fehlzeit.DateBis != null && fehlzeit.FArt.Entschuldigt)
 				{
-					num3 += Betriebskalendar.KapazitaetZeitraum(item.DateVon.Date, item.DateBis.Date, pers.ID, true, false, false)[0];
+					kapazitaetMinuten += Betriebskalendar.KapazitaetZeitraum(fehlzeit.DateVon.Date, fehlzeit.DateBis.Date, pers.ID, true, false, false)[0];
 				}
 			}
 		}
 		if (!überstunden)
 		{
-			foreach (string item2 in list)
+			foreach (string urlaubID in urlaubIDs)
 			{
 				if (überstunden)
 				{
 					continue;
 				}
-				Urlaub urlaub = new Urlaub(pers, int.Parse(item2));
+				Urlaub urlaub = new Urlaub(pers, int.Parse(urlaubID));
 				// The vacation is clipped to the requested range, so a vacation that overlaps the
 				// month only counts its days inside the month.
-				DateTime dateTime = ((!(datumVon >= urlaub.DateVon.Date)) ? urlaub.DateVon.Date : datumVon);
-				DateTime dateTime2 = ((!(datumBis <= urlaub.DateBis.Date)) ? urlaub.DateBis.Date : datumBis);
-				num3 += Betriebskalendar.KapazitaetZeitraum(dateTime, dateTime2, pers.ID, true, false, false)[0];
+				DateTime urlaubVon = ((!(datumVon >= urlaub.DateVon.Date)) ? urlaub.DateVon.Date : datumVon);
+				DateTime urlaubBis = ((!(datumBis <= urlaub.DateBis.Date)) ? urlaub.DateBis.Date : datumBis);
+				kapazitaetMinuten += Betriebskalendar.KapazitaetZeitraum(urlaubVon, urlaubBis, pers.ID, true, false, false)[0];
 				// A half first or last day gives back half of that day's capacity, but only when
 				// that day lies inside the range.
 				if (urlaub.HalbVon && urlaub.DateVon.Date >= datumVon && urlaub.DateVon.Date <= datumBis)
 				{
-					num3 -= Betriebskalendar.KapazitaetZeitraum(urlaub.DateVon.Date, urlaub.DateVon.Date, pers.ID, true, false, false)[0] / 2;
+					kapazitaetMinuten -= Betriebskalendar.KapazitaetZeitraum(urlaub.DateVon.Date, urlaub.DateVon.Date, pers.ID, true, false, false)[0] / 2;
 				}
 				if (urlaub.HalbBis && urlaub.DateBis.Date >= datumVon && urlaub.DateBis.Date <= datumBis)
 				{
-					num3 -= Betriebskalendar.KapazitaetZeitraum(urlaub.DateBis.Date, urlaub.DateBis.Date, pers.ID, true, false, false)[0] / 2;
+					kapazitaetMinuten -= Betriebskalendar.KapazitaetZeitraum(urlaub.DateBis.Date, urlaub.DateBis.Date, pers.ID, true, false, false)[0] / 2;
 				}
 			}
-			ArrayList arrayList2 = Krankmeldung.KrankmeldungenLaden(pers, null, list2, "order by dateKrankVon");
-			foreach (Krankmeldung item3 in arrayList2)
+			ArrayList krankmeldungen = Krankmeldung.KrankmeldungenLaden(pers, null, krankmeldungIDs, "order by dateKrankVon");
+			foreach (Krankmeldung krankmeldung in krankmeldungen)
 			{
-				DateTime dateTime3 = ((!(datumVon >= item3.KrankVon.Date)) ? item3.KrankVon.Date : datumVon);
-				DateTime dateTime4 = ((!(datumBis <= item3.KrankBis.Date)) ? item3.KrankBis.Date : datumBis);
-				num3 += Betriebskalendar.KapazitaetZeitraum(dateTime3, dateTime4, pers.ID, true, false, false)[0];
+				DateTime krankVon = ((!(datumVon >= krankmeldung.KrankVon.Date)) ? krankmeldung.KrankVon.Date : datumVon);
+				DateTime krankBis = ((!(datumBis <= krankmeldung.KrankBis.Date)) ? krankmeldung.KrankBis.Date : datumBis);
+				kapazitaetMinuten += Betriebskalendar.KapazitaetZeitraum(krankVon, krankBis, pers.ID, true, false, false)[0];
 			}
 		}
-		// num3 is in minutes and is converted to hours.minutes before being added to the
+		// kapazitaetMinuten is in minutes and is converted to hours.minutes before being added to the
 		// clock-time total.
-		float num4 = num3;
-		int num5 = (int)num4 % 60;
-		int num6 = Math.Abs((int)num4 / 60);
-		float num7 = num5 * 0.01f + num6;
-		return num + num2 / 100f + num7;
+		float gesamtMinuten = kapazitaetMinuten;
+		int restminuten = (int)gesamtMinuten % 60;
+		int volleStunden = Math.Abs((int)gesamtMinuten / 60);
+		float kapazitaetStunden = restminuten * 0.01f + volleStunden;
+		return stunden + minuten / 100f + kapazitaetStunden;
 	}
 
 	/// <summary>
@@ -807,22 +807,22 @@ public class Zeitkonto
 	/// </summary>
 	public static decimal ÜberstundenVortrag(Personal pers, int Monat, int Jahr)
 	{
-		string value = pers.dbConn.gettext("Select sum(fpueberstundenvortrag) from Arbeitszeitkonto where persid=" + pers.PersID + " and Monat=" + Monat + " and Jahr=" + Jahr);
-		if (value == null)
+		string vortrag = pers.dbConn.gettext("Select sum(fpueberstundenvortrag) from Arbeitszeitkonto where persid=" + pers.PersID + " and Monat=" + Monat + " and Jahr=" + Jahr);
+		if (vortrag == null)
 		{
 			return 0m + Vortragsdaten.VortragStunden(pers);
 		}
-		return decimal.Parse(value) + Vortragsdaten.VortragStunden(pers);
+		return decimal.Parse(vortrag) + Vortragsdaten.VortragStunden(pers);
 	}
 
 	public static decimal ÜberstundenVortrag(Leiharbeiter.Leiharbeiter leih, int Monat, int Jahr)
 	{
-		string value = leih.dbConn.gettext("Select sum(fpueberstundenvortrag) from Arbeitszeitkonto where leiharbid=" + leih.LeihArbID + " and Monat=" + Monat + " and Jahr=" + Jahr);
-		if (value == null)
+		string vortrag = leih.dbConn.gettext("Select sum(fpueberstundenvortrag) from Arbeitszeitkonto where leiharbid=" + leih.LeihArbID + " and Monat=" + Monat + " and Jahr=" + Jahr);
+		if (vortrag == null)
 		{
 			return 0m;
 		}
-		return decimal.Parse(value);
+		return decimal.Parse(vortrag);
 	}
 
 	/// <summary>
@@ -833,49 +833,49 @@ public class Zeitkonto
 	/// </summary>
 	public static decimal Differenz(decimal minuend, decimal sub)
 	{
-		decimal num = minuend - sub;
-		string[] array = minuend.ToString().Split(new char[1] { ',' });
-		string[] array2 = sub.ToString().Split(new char[1] { ',' });
-		string[] array3 = num.ToString().Split(new char[1] { ',' });
-		int num2 = int.Parse(array[0]);
-		int num3 = 0;
-		if (array.Length > 1)
+		decimal rohdifferenz = minuend - sub;
+		string[] minuendTeile = minuend.ToString().Split(new char[1] { ',' });
+		string[] subTeile = sub.ToString().Split(new char[1] { ',' });
+		string[] rohdifferenzTeile = rohdifferenz.ToString().Split(new char[1] { ',' });
+		int minuendStunden = int.Parse(minuendTeile[0]);
+		int minuendMinuten = 0;
+		if (minuendTeile.Length > 1)
 		{
 			// A single fraction digit is the tens place: "8,5" is 8 hours 50 minutes, not 5
 			// minutes.
-			num3 = ((array[1].Length != 1) ? int.Parse(array[1]) : (int.Parse(array[1]) * 10));
+			minuendMinuten = ((minuendTeile[1].Length != 1) ? int.Parse(minuendTeile[1]) : (int.Parse(minuendTeile[1]) * 10));
 		}
-		int num4 = int.Parse(array2[0]);
-		int num5 = 0;
-		if (array2.Length > 1)
+		int subStunden = int.Parse(subTeile[0]);
+		int subMinuten = 0;
+		if (subTeile.Length > 1)
 		{
-			num5 = ((array2[1].Length != 1) ? int.Parse(array2[1]) : (int.Parse(array2[1]) * 10));
+			subMinuten = ((subTeile[1].Length != 1) ? int.Parse(subTeile[1]) : (int.Parse(subTeile[1]) * 10));
 		}
-		if (array3.Length > 1)
+		if (rohdifferenzTeile.Length > 1)
 		{
-			int.Parse(array3[1]);
+			int.Parse(rohdifferenzTeile[1]);
 		}
-		int num6 = num2 * 60;
-		int num7 = 0;
+		int minuendStundenInMinuten = minuendStunden * 60;
+		int minuendGesamtminuten = 0;
 		// When the hour part is 0, its sign is lost, so the sign is taken from the decimal itself.
 		// That way -0.30 becomes -30 minutes.
-		num7 = ((num2 < 0 || (num2 == 0 && minuend < 0)) ? (num6 - num3) : (num6 + num3));
-		int num8 = num4 * 60;
-		int num9 = 0;
-		num9 = ((num4 < 0 || (num4 == 0 && sub < 0)) ? (num8 - num5) : (num8 + num5));
-		int num10 = 0;
-		num10 = num7 - num9;
-		int num11 = num10 % 60;
-		int num12 = 0;
-		num12 = Math.Abs(num10 / 60);
+		minuendGesamtminuten = ((minuendStunden < 0 || (minuendStunden == 0 && minuend < 0)) ? (minuendStundenInMinuten - minuendMinuten) : (minuendStundenInMinuten + minuendMinuten));
+		int subStundenInMinuten = subStunden * 60;
+		int subGesamtminuten = 0;
+		subGesamtminuten = ((subStunden < 0 || (subStunden == 0 && sub < 0)) ? (subStundenInMinuten - subMinuten) : (subStundenInMinuten + subMinuten));
+		int differenzMinuten = 0;
+		differenzMinuten = minuendGesamtminuten - subGesamtminuten;
+		int restminuten = differenzMinuten % 60;
+		int stunden = 0;
+		stunden = Math.Abs(differenzMinuten / 60);
 		// The hour part comes from Math.Abs, so the sign is put back when the total is negative.
 		// For example, -90 minutes gives a remainder of -30 and 1 hour, which becomes -1, and the
 		// result is -1.30.
-		if (num11 < 0 || num10 < 0)
+		if (restminuten < 0 || differenzMinuten < 0)
 		{
-			num12 *= -1;
+			stunden *= -1;
 		}
-		return Convert.ToDecimal(num11) * 0.01m + num12;
+		return Convert.ToDecimal(restminuten) * 0.01m + stunden;
 	}
 
 	/// <summary>
@@ -885,41 +885,41 @@ public class Zeitkonto
 	/// </summary>
 	public static decimal Summe(decimal summand1, decimal summand2)
 	{
-		decimal num = summand1 + summand2;
-		string[] array = summand1.ToString().Split(new char[1] { ',' });
-		string[] array2 = summand2.ToString().Split(new char[1] { ',' });
-		string[] array3 = num.ToString().Split(new char[1] { ',' });
-		int num2 = int.Parse(array[0]);
-		int num3 = 0;
-		if (array.Length > 1)
+		decimal rohsumme = summand1 + summand2;
+		string[] summand1Teile = summand1.ToString().Split(new char[1] { ',' });
+		string[] summand2Teile = summand2.ToString().Split(new char[1] { ',' });
+		string[] rohsummeTeile = rohsumme.ToString().Split(new char[1] { ',' });
+		int summand1Stunden = int.Parse(summand1Teile[0]);
+		int summand1Minuten = 0;
+		if (summand1Teile.Length > 1)
 		{
-			num3 = ((array[1].Length != 1) ? int.Parse(array[1]) : (int.Parse(array[1]) * 10));
+			summand1Minuten = ((summand1Teile[1].Length != 1) ? int.Parse(summand1Teile[1]) : (int.Parse(summand1Teile[1]) * 10));
 		}
-		int num4 = int.Parse(array2[0]);
-		int num5 = 0;
-		if (array2.Length > 1)
+		int summand2Stunden = int.Parse(summand2Teile[0]);
+		int summand2Minuten = 0;
+		if (summand2Teile.Length > 1)
 		{
-			num5 = ((array2[1].Length != 1) ? int.Parse(array2[1]) : (int.Parse(array2[1]) * 10));
+			summand2Minuten = ((summand2Teile[1].Length != 1) ? int.Parse(summand2Teile[1]) : (int.Parse(summand2Teile[1]) * 10));
 		}
-		if (array3.Length > 1)
+		if (rohsummeTeile.Length > 1)
 		{
-			int.Parse(array3[1]);
+			int.Parse(rohsummeTeile[1]);
 		}
-		int num6 = num2 * 60;
-		int num7 = 0;
-		num7 = ((num2 < 0 || (num2 == 0 && summand1 < 0)) ? (num6 - num3) : (num6 + num3));
-		int num8 = num4 * 60;
-		int num9 = 0;
-		num9 = ((num4 < 0 || (num4 == 0 && summand2 < 0)) ? (num8 - num5) : (num8 + num5));
-		int num10 = num7 + num9;
-		int num11 = num10 % 60;
-		int num12 = 0;
-		num12 = Math.Abs(num10 / 60);
-		if (num11 < 0 || num10 < 0)
+		int summand1StundenInMinuten = summand1Stunden * 60;
+		int summand1Gesamtminuten = 0;
+		summand1Gesamtminuten = ((summand1Stunden < 0 || (summand1Stunden == 0 && summand1 < 0)) ? (summand1StundenInMinuten - summand1Minuten) : (summand1StundenInMinuten + summand1Minuten));
+		int summand2StundenInMinuten = summand2Stunden * 60;
+		int summand2Gesamtminuten = 0;
+		summand2Gesamtminuten = ((summand2Stunden < 0 || (summand2Stunden == 0 && summand2 < 0)) ? (summand2StundenInMinuten - summand2Minuten) : (summand2StundenInMinuten + summand2Minuten));
+		int summeMinuten = summand1Gesamtminuten + summand2Gesamtminuten;
+		int restminuten = summeMinuten % 60;
+		int stunden = 0;
+		stunden = Math.Abs(summeMinuten / 60);
+		if (restminuten < 0 || summeMinuten < 0)
 		{
-			num12 *= -1;
+			stunden *= -1;
 		}
-		return Convert.ToDecimal(num11) * 0.01m + num12;
+		return Convert.ToDecimal(restminuten) * 0.01m + stunden;
 	}
 
 	/// <summary>
