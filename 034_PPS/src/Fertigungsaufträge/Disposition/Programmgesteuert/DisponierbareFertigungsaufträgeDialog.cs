@@ -26,7 +26,7 @@ public partial class DisponierbareFertigungsaufträgeDialog : ZephirBaseDialog
 	public DisponierbareFertigungsaufträgeDialog()
 	{
 		InitializeComponent();
-		if (User.Current != null)
+		if ((object)User.Current != null)
 		{
 			chBearbeiter.Text = Sprachtools.TranslateDom(Domain.PPS, "Bearbeiter");
 		}
@@ -79,7 +79,7 @@ public partial class DisponierbareFertigungsaufträgeDialog : ZephirBaseDialog
 		{
 			return;
 		}
-		lvi.SubItems[chTyp.Index].Text = ((fa.Art != null) ? fa.Art.Bezeichnung : "");
+		lvi.SubItems[chTyp.Index].Text = (((EnumWrapper)fa.Art != (EnumWrapper)null) ? ((EnumWrapper)fa.Art).Bezeichnung : "");
 		lvi.SubItems[chAuftragsNummer.Index].Text = fa.VolleNummer;
 		lvi.SubItems[chBezeichnung.Index].Text = ((fa.Technologie != null) ? fa.Technologie.Bezeichnung : "");
 		lvi.SubItems[chBezeichnung2.Index].Text = fa.Bez2;
@@ -88,7 +88,7 @@ public partial class DisponierbareFertigungsaufträgeDialog : ZephirBaseDialog
 		lvi.SubItems[chFaStart.Index].Text = ((fa.WunschStart != null) ? (fa.WunschStart.Date.ToShortDateString() + " " + fa.WunschStart.Date.ToShortTimeString()) : "");
 		lvi.SubItems[chFaEnde.Index].Text = ((fa.FruehestensFertigAm != null) ? (fa.FruehestensFertigAm.Date.ToShortDateString() + " " + fa.FruehestensFertigAm.Date.ToShortTimeString()) : "");
 		lvi.SubItems[chLiefertermin.Index].Text = ((fa.LieferFrist != null) ? (fa.LieferFrist.Date.ToShortDateString() + " " + fa.LieferFrist.Date.ToShortTimeString()) : "");
-		lvi.SubItems[chBearbeiter.Index].Text = ((fa.Bearbeiter != null) ? fa.Bearbeiter.VollName : "");
+		lvi.SubItems[chBearbeiter.Index].Text = (((object)fa.Bearbeiter != null) ? fa.Bearbeiter.VollName : "");
 		// The order is stored in Tag so the selection handler can recover it.
 		lvi.Tag = fa;
 	}
@@ -109,7 +109,7 @@ public partial class DisponierbareFertigungsaufträgeDialog : ZephirBaseDialog
 		}
 		catch (ApplicationException ex)
 		{
-			MessageBox.Show(this, ex.Message + "\r\n" + Sprachtools.Translate("Die Materialdisposition kann nicht durchgeführt werden."), Sprachtools.S_Warnung, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			MessageBox.Show((IWin32Window)this, ex.Message + "\r\n" + Sprachtools.Translate("Die Materialdisposition kann nicht durchgeführt werden."), Sprachtools.S_Warnung, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return;
 		}
 		finally
@@ -127,7 +127,7 @@ public partial class DisponierbareFertigungsaufträgeDialog : ZephirBaseDialog
 		{
 			ZephirEvents.Notification(Sprachtools.Translate("Keine disponierfähigen Materialien gefunden."));
 		}
-		else if (aktFertigungsauftrag.Disponieren(automatisch) && aktFertigungsauftrag.Status == FertigungsauftragStatus.Disponiert)
+		else if (aktFertigungsauftrag.Disponieren(automatisch) && aktFertigungsauftrag.Status == (EnumWrapper)FertigungsauftragStatus.Disponiert)
 		{
 			// The order leaves the list only when allocation succeeds and its status is now
 			// Disponiert; otherwise it stays for another try.

@@ -74,7 +74,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
           ListViewItem listViewItem = new ListViewItem(new string[lvArtikel.Columns.Count]);
           // The catalogue ID is kept in Tag and read back as an int when collecting the ticked and
           // unticked items.
-          listViewItem.Tag = lArray[index].ID;
+          listViewItem.Tag = (object) lArray[index].ID;
           listViewItem.SubItems[this.chBestellnummer.Index].Text = lArray[index].Bestellnummer;
           listViewItem.SubItems[this.chBez1.Index].Text = lArray[index].Bezeichnung1;
           listViewItem.SubItems[this.chBez2.Index].Text = lArray[index].Bezeichnung2;

@@ -421,13 +421,13 @@ public partial class FolgeArtikelPosition : IArtikelPosition, ILagerplanung, IDi
 							// stock unit and scaled to the sales quantity. For example, price 12,
 							// MengeProPreis 10, factor 2 and VKMenge 1 give 12 / 10 / 2 * 1 = 0.6.
 							// If the sales unit was chosen, the result is 12 * 1 = 12.
-							artikel.Inventurwert = ((!FoArtPos.bVerkaufseinheitAusgewählt) ? (FoArtPos.einzelpreis / lieferantenartikel.MengeProPreis / lieferantenartikel.FaktorEkZuLagerZurBerechnung * basisArtikel.VKMenge) : (FoArtPos.einzelpreis * basisArtikel.VKMenge));
+							artikel.Inventurwert = ((!FoArtPos.bVerkaufseinheitAusgewählt) ? (FoArtPos.einzelpreis / lieferantenartikel.MengeProPreis / lieferantenartikel.FaktorEkZuLagerZurBerechnung * (decimal)basisArtikel.VKMenge) : (FoArtPos.einzelpreis * (decimal)basisArtikel.VKMenge));
 						}
 						else
 						{
 							// Without a catalogue entry, the article's own EKMenge and factor
 							// replace the catalogue values.
-							artikel.Inventurwert = ((!FoArtPos.bVerkaufseinheitAusgewählt) ? (FoArtPos.einzelpreis / basisArtikel.EKMenge / basisArtikel.FaktorEkZuLagerZurBerechnung * basisArtikel.VKMenge) : (FoArtPos.einzelpreis * basisArtikel.VKMenge));
+							artikel.Inventurwert = ((!FoArtPos.bVerkaufseinheitAusgewählt) ? (FoArtPos.einzelpreis / (decimal)basisArtikel.EKMenge / basisArtikel.FaktorEkZuLagerZurBerechnung * (decimal)basisArtikel.VKMenge) : (FoArtPos.einzelpreis * (decimal)basisArtikel.VKMenge));
 						}
 						artikel.Save();
 					}

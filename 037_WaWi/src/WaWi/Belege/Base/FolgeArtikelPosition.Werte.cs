@@ -202,7 +202,7 @@ namespace WaWi.Belege.Base
                 // the energy surcharge, minus the purchase price converted to document currency.
                 // Example: 100 at 10 percent discount and 5 percent surcharge gives 94.5, minus
                 // the purchase price.
-                return ((GesamtPreisNetto * (1 - beleg.BelegRabatt / 100) * (1 + beleg.EnergiekostenZuschlag / 100)) - beleg.Wert_MW2BW(GesamtEKP, 10));
+                return ((GesamtPreisNetto * (1 - beleg.BelegRabatt / 100) * (1 + beleg.EnergiekostenZuschlag / 100)) - beleg.Wert_MW2BW((decimal)GesamtEKP, 10));
             }
         }
 
@@ -924,7 +924,7 @@ namespace WaWi.Belege.Base
                 // the same document is not checked twice.
                 if (DeletingBeleg == false)
                 {
-                    var beleg1 = BestellungsPosition.Beleg;
+                    var beleg1 = BestellungsPosition.Beleg as IBeleg;
                     beleg1.KomplettPrüfung();
                     var beleg2 = vp.Beleg;
                     if (beleg1.ID != beleg2.ID)

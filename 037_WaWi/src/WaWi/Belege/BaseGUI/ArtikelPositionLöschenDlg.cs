@@ -113,7 +113,7 @@ namespace WaWi.Belege.BaseGUI
             //
             // buOK
             //
-            this.buOK.Anchor = (AnchorStyles.Bottom | AnchorStyles.Right);
+            this.buOK.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Right)));
             this.buOK.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.buOK.Location = new System.Drawing.Point(240, 120);
             this.buOK.Name = "buOK";
@@ -123,7 +123,7 @@ namespace WaWi.Belege.BaseGUI
             //
             // buAbbrechen
             //
-            this.buAbbrechen.Anchor = (AnchorStyles.Bottom | AnchorStyles.Right);
+            this.buAbbrechen.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Right)));
             this.buAbbrechen.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.buAbbrechen.Location = new System.Drawing.Point(328, 120);
             this.buAbbrechen.Name = "buAbbrechen";
@@ -133,7 +133,7 @@ namespace WaWi.Belege.BaseGUI
             //
             // cbLagerpflege
             //
-            this.cbLagerpflege.Anchor = (AnchorStyles.Bottom | AnchorStyles.Left);
+            this.cbLagerpflege.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Left)));
             this.cbLagerpflege.Checked = true;
             this.cbLagerpflege.CheckState = System.Windows.Forms.CheckState.Checked;
             this.cbLagerpflege.Location = new System.Drawing.Point(16, 112);
@@ -144,8 +144,8 @@ namespace WaWi.Belege.BaseGUI
             //
             // label1
             //
-            this.label1.Anchor = ((AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left)
-                        | AnchorStyles.Right);
+            this.label1.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left)
+                        | AnchorStyles.Right)));
             this.label1.Location = new System.Drawing.Point(16, 8);
             this.label1.Name = "label1";
             this.label1.Size = new System.Drawing.Size(392, 56);
@@ -155,7 +155,7 @@ namespace WaWi.Belege.BaseGUI
             //
             // cbRückbuchung
             //
-            this.cbRückbuchung.Anchor = (AnchorStyles.Bottom | AnchorStyles.Left);
+            this.cbRückbuchung.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Left)));
             this.cbRückbuchung.Checked = true;
             this.cbRückbuchung.CheckState = System.Windows.Forms.CheckState.Checked;
             this.cbRückbuchung.Location = new System.Drawing.Point(16, 88);
