@@ -323,115 +323,115 @@ namespace WaWi.Berichtsgenerator
 		/// </summary>
 		private bool Check_Check()
 		{
-			List<TableJoin> list = new List<TableJoin>(BenutzerReport.TableJoins.Count);
-			Dictionary<string, TableJoin> dictionary = new Dictionary<string, TableJoin>(BenutzerReport.TableJoins.Count);
+			List<TableJoin> offeneVerknüpfungen = new List<TableJoin>(BenutzerReport.TableJoins.Count);
+			Dictionary<string, TableJoin> verknüpfungNachAlias = new Dictionary<string, TableJoin>(BenutzerReport.TableJoins.Count);
 			JoinError = "";
-			TableJoin tableJoin = null;
-			foreach (TableJoin tableJoin2 in BenutzerReport.TableJoins)
+			TableJoin hauptVerknüpfung = null;
+			foreach (TableJoin verknüpfung in BenutzerReport.TableJoins)
 			{
 				// Aliases are the keys for both the dictionary and the XPath lookup, so they must
 				// be unique across all joins.
-				string alias = tableJoin2.Tabelle.Table.Alias;
-				if (tableJoin2.JoinType == JoinType.Disjoint)
+				string alias = verknüpfung.Tabelle.Table.Alias;
+				if (verknüpfung.JoinType == JoinType.Disjoint)
 				{
-					if (tableJoin != null)
+					if (hauptVerknüpfung != null)
 					{
 						JoinError = Sprachtools.Translate("Es darf nur eine Hauptabelle (nicht verknüpfte Tabelle) existieren.");
 						return false;
 					}
-					tableJoin = tableJoin2;
-					tableJoin.Level = 0;
-					dictionary.Add(alias, tableJoin2);
+					hauptVerknüpfung = verknüpfung;
+					hauptVerknüpfung.Level = 0;
+					verknüpfungNachAlias.Add(alias, verknüpfung);
 				}
 				else
 				{
 					if (string.IsNullOrEmpty(alias))
 					{
-						JoinError = Sprachtools.Translate("Das Kürzel für die Tabelle '{0}' darf nicht leer sein.", Sprachtools.TranslateVar(tableJoin2.Tabelle.FriendlyName));
+						JoinError = Sprachtools.Translate("Das Kürzel für die Tabelle '{0}' darf nicht leer sein.", Sprachtools.TranslateVar(verknüpfung.Tabelle.FriendlyName));
 						return false;
 					}
-					if (tableJoin2.JoinTabelle == null)
+					if (verknüpfung.JoinTabelle == null)
 					{
-						JoinError = Sprachtools.Translate("Die Tabelle '{0}' ist mit keiner Tabelle verknüpft.", Sprachtools.TranslateVar(tableJoin2.Tabelle.FriendlyName));
+						JoinError = Sprachtools.Translate("Die Tabelle '{0}' ist mit keiner Tabelle verknüpft.", Sprachtools.TranslateVar(verknüpfung.Tabelle.FriendlyName));
 						return false;
 					}
-					if (tableJoin2.JoinColumn == null)
+					if (verknüpfung.JoinColumn == null)
 					{
-						JoinError = Sprachtools.Translate("Die Tabelle '{0}' ist mit keinem Tabellenfeld verknüpft.", Sprachtools.TranslateVar(tableJoin2.Tabelle.FriendlyName));
+						JoinError = Sprachtools.Translate("Die Tabelle '{0}' ist mit keinem Tabellenfeld verknüpft.", Sprachtools.TranslateVar(verknüpfung.Tabelle.FriendlyName));
 						return false;
 					}
-					if (dictionary.ContainsKey(alias))
+					if (verknüpfungNachAlias.ContainsKey(alias))
 					{
 						JoinError = Sprachtools.Translate("Das Kürzel '{0}' darf nicht mehrfach verwendet werden.", alias);
 						return false;
 					}
-					dictionary.Add(alias, tableJoin2);
-					list.Add(tableJoin2);
+					verknüpfungNachAlias.Add(alias, verknüpfung);
+					offeneVerknüpfungen.Add(verknüpfung);
 				}
 			}
-			if (tableJoin == null)
+			if (hauptVerknüpfung == null)
 			{
 				JoinError = Sprachtools.Translate("Es muß eine Haupttabelle (nicht verknüpfte Tabelle) existieren.");
 				return false;
 			}
 			// The XML document is used only as a tree, so parents can be found by alias. It is
 			// never saved.
-			XmlDocument xmlDocument = new XmlDocument();
-			XmlNode xmlNode = CreateNodeWithAttribute(xmlDocument, tableJoin.Tabelle.Table.Alias);
-			xmlDocument.AppendChild(xmlNode);
-			tableJoin.Tag = "1";
-			AddAttribute(xmlDocument, xmlNode, tableJoin.Tag);
+			XmlDocument verknüpfungsBaum = new XmlDocument();
+			XmlNode hauptKnoten = CreateNodeWithAttribute(verknüpfungsBaum, hauptVerknüpfung.Tabelle.Table.Alias);
+			verknüpfungsBaum.AppendChild(hauptKnoten);
+			hauptVerknüpfung.Tag = "1";
+			AddAttribute(verknüpfungsBaum, hauptKnoten, hauptVerknüpfung.Tag);
 			// The counter starts at 2 because "1" is already taken by the main table. Every placed
 			// join uses up one number, so every tag ends in a different character.
-			int num = 2;
+			int tagNummer = 2;
 			// Joins can appear in any order, so the loop makes repeated passes. Each pass attaches
 			// every join whose parent is already in the tree.
-			while (list.Count > 0)
+			while (offeneVerknüpfungen.Count > 0)
 			{
 				int i = 0;
-				int num2 = 0;
-				while (i < list.Count)
+				int platziert = 0;
+				while (i < offeneVerknüpfungen.Count)
 				{
-					TableJoin tableJoin3 = list[i];
-					XmlNodeList xmlNodeList = xmlDocument.SelectNodes("//*[@alias='" + tableJoin3.JoinTabelle.Tabelle.Table.Alias + "']");
+					TableJoin kindVerknüpfung = offeneVerknüpfungen[i];
+					XmlNodeList elternKnoten = verknüpfungsBaum.SelectNodes("//*[@alias='" + kindVerknüpfung.JoinTabelle.Tabelle.Table.Alias + "']");
 					// If the parent is not in the tree yet, the join stays in the list for a later
 					// pass. The index is moved on only when nothing was removed.
-					if (xmlNodeList == null || xmlNodeList.Count != 1)
+					if (elternKnoten == null || elternKnoten.Count != 1)
 					{
 						i++;
 						continue;
 					}
-					XmlNode xmlNode2 = CreateNodeWithAttribute(xmlDocument, tableJoin3.Tabelle.Table.Alias);
-					xmlNodeList[0].AppendChild(xmlNode2);
+					XmlNode kindKnoten = CreateNodeWithAttribute(verknüpfungsBaum, kindVerknüpfung.Tabelle.Table.Alias);
+					elternKnoten[0].AppendChild(kindKnoten);
 					// The parent is looked up by the alias of the join table. Its Level and Tag
 					// were already set when it was placed.
-					TableJoin tableJoin4 = dictionary[tableJoin3.JoinTabelle.Tabelle.Table.Alias];
-					tableJoin3.Level = tableJoin4.Level + 1;
-					tableJoin3.Tag = tableJoin4.Tag + Zahl_zu_Tag(num);
-					AddAttribute(xmlDocument, xmlNode2, tableJoin3.Tag);
-					list.RemoveAt(i);
-					num2++;
-					num++;
+					TableJoin elternVerknüpfung = verknüpfungNachAlias[kindVerknüpfung.JoinTabelle.Tabelle.Table.Alias];
+					kindVerknüpfung.Level = elternVerknüpfung.Level + 1;
+					kindVerknüpfung.Tag = elternVerknüpfung.Tag + Zahl_zu_Tag(tagNummer);
+					AddAttribute(verknüpfungsBaum, kindKnoten, kindVerknüpfung.Tag);
+					offeneVerknüpfungen.RemoveAt(i);
+					platziert++;
+					tagNummer++;
 				}
 				// A pass that placed nothing means the remaining joins can never reach the main
 				// table, for example because they form a cycle or point to an alias that is not
 				// among the joins. They are listed in the error message.
-				if (num2 != 0)
+				if (platziert != 0)
 				{
 					continue;
 				}
-				int num3 = 0;
-				string text = "";
-				foreach (TableJoin item in list)
+				int nummer = 0;
+				string tabellenNamen = "";
+				foreach (TableJoin unverknüpft in offeneVerknüpfungen)
 				{
-					num3++;
-					text += Sprachtools.TranslateVar(item.Tabelle.FriendlyName);
-					if (num3 < list.Count)
+					nummer++;
+					tabellenNamen += Sprachtools.TranslateVar(unverknüpft.Tabelle.FriendlyName);
+					if (nummer < offeneVerknüpfungen.Count)
 					{
-						text += ",";
+						tabellenNamen += ",";
 					}
 				}
-				JoinError = Sprachtools.Translate("Die Tabelle(n) {0} sind nicht richtig verknüpft.", text);
+				JoinError = Sprachtools.Translate("Die Tabelle(n) {0} sind nicht richtig verknüpft.", tabellenNamen);
 				return false;
 			}
 			return true;
@@ -443,11 +443,11 @@ namespace WaWi.Berichtsgenerator
 		/// </summary>
 		private XmlNode CreateNodeWithAttribute(XmlDocument XmlDoc, string Attribute)
 		{
-			XmlElement xmlElement = XmlDoc.CreateElement("table");
+			XmlElement tabellenElement = XmlDoc.CreateElement("table");
 			XmlNode node = XmlDoc.CreateAttribute("alias");
 			node.Value = Attribute;
-			xmlElement.Attributes.SetNamedItem(node);
-			return xmlElement;
+			tabellenElement.Attributes.SetNamedItem(node);
+			return tabellenElement;
 		}
 
 		/// <summary>
@@ -466,15 +466,15 @@ namespace WaWi.Berichtsgenerator
 			{
 				if (benutzerReport.Modul == WindowsControlLibrary.Berichtsgenerator.Modul.Einkaufsbelege || benutzerReport.Modul == WindowsControlLibrary.Berichtsgenerator.Modul.Verkaufsbelege)
 				{
-					foreach (TableJoin tableJoin2 in benutzerReport.TableJoins)
+					foreach (TableJoin verknüpfung in benutzerReport.TableJoins)
 					{
-						KundenTable kundenTable = tableJoin2.Tabelle.Table as KundenTable;
+						KundenTable kundenTable = verknüpfung.Tabelle.Table as KundenTable;
 						if (kundenTable == null)
 						{
 							continue;
 						}
 						FilterCondition filterCondition = new FilterCondition(benutzerReport);
-						filterCondition.BenutzerlistenFeld = tableJoin2.GetBoundBenutzerlistenFeld(kundenTable.eTyp);
+						filterCondition.BenutzerlistenFeld = verknüpfung.GetBoundBenutzerlistenFeld(kundenTable.eTyp);
 						filterCondition.ConditionType = ConditionType.Gleich;
 						if (benutzerReport.Modul == WindowsControlLibrary.Berichtsgenerator.Modul.Einkaufsbelege)
 						{
@@ -520,13 +520,13 @@ namespace WaWi.Berichtsgenerator
 			BenutzerReport.Bemerkungen = tbBemerkungen.Text;
 			if (BenutzerReport.BezeichnungSprachvarianten != null)
 			{
-				foreach (SprachText item in BenutzerReport.BezeichnungSprachvarianten.Texte)
+				foreach (SprachText bezeichnungVariante in BenutzerReport.BezeichnungSprachvarianten.Texte)
 				{
-					if (item.SprachID == User.Current.Sprache.BasisSprachID)
+					if (bezeichnungVariante.SprachID == User.Current.Sprache.BasisSprachID)
 					{
-						if (tbBezeichnung.Text != Converter.ConvertRtfToText(item.Rtf))
+						if (tbBezeichnung.Text != Converter.ConvertRtfToText(bezeichnungVariante.Rtf))
 						{
-							item.Rtf = Converter.ConvertTextToRtf(tbBezeichnung.Text);
+							bezeichnungVariante.Rtf = Converter.ConvertTextToRtf(tbBezeichnung.Text);
 						}
 						break;
 					}
@@ -534,13 +534,13 @@ namespace WaWi.Berichtsgenerator
 			}
 			if (BenutzerReport.BemerkungenSprachvarianten != null)
 			{
-				foreach (SprachText item2 in BenutzerReport.BemerkungenSprachvarianten.Texte)
+				foreach (SprachText bemerkungenVariante in BenutzerReport.BemerkungenSprachvarianten.Texte)
 				{
-					if (item2.SprachID == User.Current.Sprache.BasisSprachID)
+					if (bemerkungenVariante.SprachID == User.Current.Sprache.BasisSprachID)
 					{
-						if (tbBemerkungen.Text != Converter.ConvertRtfToText(item2.Rtf))
+						if (tbBemerkungen.Text != Converter.ConvertRtfToText(bemerkungenVariante.Rtf))
 						{
-							item2.Rtf = Converter.ConvertTextToRtf(tbBemerkungen.Text);
+							bemerkungenVariante.Rtf = Converter.ConvertTextToRtf(tbBemerkungen.Text);
 						}
 						break;
 					}
@@ -584,10 +584,10 @@ namespace WaWi.Berichtsgenerator
 			// It is replaced on every display.
 			dsKonstrukt = new DataSet("Tables");
 			dsKonstrukt.Tables.Add(GetSuchBedingungenListe());
-			object scalar = dbConn.getScalar("SELECT bGesperrt FROM formulare WHERE FormularID=" + BenutzerReport.FormularID.ToString());
+			object gesperrt = dbConn.getScalar("SELECT bGesperrt FROM formulare WHERE FormularID=" + BenutzerReport.FormularID.ToString());
 			// A missing form row (null scalar) is treated the same as a locked form, and nothing
 			// is shown.
-			if (scalar == null || Convert.ToBoolean(scalar))
+			if (gesperrt == null || Convert.ToBoolean(gesperrt))
 			{
 				MessageBox.Show(this, Sprachtools.Translate("Das Formular ist gesperrt, bitte wählen sie ein Anderes."), Sprachtools.S_Hinweis, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 				return;
@@ -603,25 +603,25 @@ namespace WaWi.Berichtsgenerator
 		/// </summary>
 		private void ExportBericht()
 		{
-			Fenvito.Berichtsgenerator.XMLExport xMLExport = new Fenvito.Berichtsgenerator.XMLExport();
+			Fenvito.Berichtsgenerator.XMLExport berichtExport = new Fenvito.Berichtsgenerator.XMLExport();
 			if (BenutzerReport == null || BenutzerReport.ID == 0)
 			{
 				return;
 			}
-			int num = xMLExport.ExportReport(User.Current.Datenbankverbindung, BenutzerReport.ID);
-			if (num == 1)
+			int ergebnis = berichtExport.ExportReport(User.Current.Datenbankverbindung, BenutzerReport.ID);
+			if (ergebnis == 1)
 			{
 				MessageBox.Show(this, Sprachtools.Translate("Der Report wurde erfolgreich exportiert."), "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 				return;
 			}
-			if (num == -1)
+			if (ergebnis == -1)
 			{
-				string text = Sprachtools.Translate("Es ist ein Fehler beim Exportieren des Reports aufgetreten.\r\nBitte überprüfen sie, ob sich der Bericht anzeigen läßt und korrigieren sie die ggf. gemeldeten Fehler.");
-				if (!string.IsNullOrEmpty(xMLExport.ExceptionMessage))
+				string meldung = Sprachtools.Translate("Es ist ein Fehler beim Exportieren des Reports aufgetreten.\r\nBitte überprüfen sie, ob sich der Bericht anzeigen läßt und korrigieren sie die ggf. gemeldeten Fehler.");
+				if (!string.IsNullOrEmpty(berichtExport.ExceptionMessage))
 				{
-					text = text + "\r\n\r\n(" + xMLExport.ExceptionMessage + ")";
+					meldung = meldung + "\r\n\r\n(" + berichtExport.ExceptionMessage + ")";
 				}
-				MessageBox.Show(this, text, Sprachtools.S_Fehler, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(this, meldung, Sprachtools.S_Fehler, MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			}
 		}
 
@@ -635,58 +635,58 @@ namespace WaWi.Berichtsgenerator
 			{
 				return;
 			}
-			bool flag = false;
+			bool exportiert = false;
 			try
 			{
-				StringBuilder stringBuilder = new StringBuilder();
-				foreach (TableJoin item in BenutzerReport.TableJoins)
+				StringBuilder definition = new StringBuilder();
+				foreach (TableJoin verknüpfung in BenutzerReport.TableJoins)
 				{
-					if (item.Tabelle == null || item.Tabelle.Fields == null)
+					if (verknüpfung.Tabelle == null || verknüpfung.Tabelle.Fields == null)
 					{
 						continue;
 					}
-					foreach (BenutzerlistenFeld item2 in item.Tabelle.Fields)
+					foreach (BenutzerlistenFeld feld in verknüpfung.Tabelle.Fields)
 					{
-						if (item2 == null || item2.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.Kein)
+						if (feld == null || feld.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.Kein)
 						{
 							continue;
 						}
-						if (item2.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.Datum || item2.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.DatumEx)
+						if (feld.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.Datum || feld.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.DatumEx)
 						{
-							stringBuilder.AppendFormat("{0}\tDate\r\n", item2.TableColumn.Alias);
+							definition.AppendFormat("{0}\tDate\r\n", feld.TableColumn.Alias);
 						}
-						else if (item2.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.Decimal || item2.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.DecimalEx)
+						else if (feld.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.Decimal || feld.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.DecimalEx)
 						{
-							stringBuilder.AppendFormat("{0}\tNumber\r\n", item2.TableColumn.Alias);
+							definition.AppendFormat("{0}\tNumber\r\n", feld.TableColumn.Alias);
 						}
-						else if (item2.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.Integer || item2.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.IntegerEx)
+						else if (feld.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.Integer || feld.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.IntegerEx)
 						{
-							stringBuilder.AppendFormat("{0}\tLong\r\n", item2.TableColumn.Alias);
+							definition.AppendFormat("{0}\tLong\r\n", feld.TableColumn.Alias);
 						}
-						else if (item2.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.Blob)
+						else if (feld.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.Blob)
 						{
-							stringBuilder.AppendFormat("{0}\tBLOB\r\n", item2.TableColumn.Alias);
+							definition.AppendFormat("{0}\tBLOB\r\n", feld.TableColumn.Alias);
 						}
-						else if (item2.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.Boolean || item2.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.BooleanEx)
+						else if (feld.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.Boolean || feld.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.BooleanEx)
 						{
-							stringBuilder.AppendFormat("{0}\tBoolean\r\n", item2.TableColumn.Alias);
+							definition.AppendFormat("{0}\tBoolean\r\n", feld.TableColumn.Alias);
 						}
-						else if (item2.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.String || item2.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.StringEx || item2.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.Unbekannt)
+						else if (feld.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.String || feld.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.StringEx || feld.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.Unbekannt)
 						{
-							stringBuilder.AppendFormat("{0}\tString\t100\r\n", item2.TableColumn.Alias);
+							definition.AppendFormat("{0}\tString\t100\r\n", feld.TableColumn.Alias);
 						}
 						else
 						{
 							// Values in the object-type range are written as Long, like integer
 							// fields. Any other value not handled above falls back to String.
-							int typ = (int)item2.Typ;
+							int typ = (int)feld.Typ;
 							if (typ >= WindowsControlLibrary.Berichtsgenerator.FeldTyp.MinObjectType && typ <= WindowsControlLibrary.Berichtsgenerator.FeldTyp.MaxObjectType)
 							{
-								stringBuilder.AppendFormat("{0}\tLong\r\n", item2.TableColumn.Alias);
+								definition.AppendFormat("{0}\tLong\r\n", feld.TableColumn.Alias);
 							}
 							else
 							{
-								stringBuilder.AppendFormat("{0}\tString\t100\r\n", item2.TableColumn.Alias);
+								definition.AppendFormat("{0}\tString\t100\r\n", feld.TableColumn.Alias);
 							}
 						}
 					}
@@ -694,23 +694,23 @@ namespace WaWi.Berichtsgenerator
 				using (SaveFileDialog saveFileDialog = new SaveFileDialog())
 				{
 					saveFileDialog.Filter = "TTX " + Sprachtools.Translate("Dateien") + " (*.ttx)|*.ttx";
-					string text = tbBezeichnung.Text;
+					string dateiname = tbBezeichnung.Text;
 					// Colons and slashes are replaced before GetValidFilename, so the report name
 					// can be used as a file name.
-					text = text.Replace(':', '_').Replace('\\', '_').Replace('/', '_');
-					saveFileDialog.FileName = FileSupport.GetValidFilename(text, '_');
+					dateiname = dateiname.Replace(':', '_').Replace('\\', '_').Replace('/', '_');
+					saveFileDialog.FileName = FileSupport.GetValidFilename(dateiname, '_');
 					if (saveFileDialog.ShowDialog(this) == DialogResult.OK)
 					{
 						try
 						{
 							using (StreamWriter streamWriter = new StreamWriter(saveFileDialog.FileName))
 							{
-								streamWriter.Write(stringBuilder.ToString());
+								streamWriter.Write(definition.ToString());
 								streamWriter.WriteLine();
 							}
 							// The success message appears only after the file was written. Write
 							// errors and a cancelled dialog end silently.
-							flag = true;
+							exportiert = true;
 						}
 						catch
 						{
@@ -722,7 +722,7 @@ namespace WaWi.Berichtsgenerator
 			{
 				Trace.WriteLine(ex.Message);
 			}
-			if (flag)
+			if (exportiert)
 			{
 				MessageBox.Show(this, Sprachtools.Translate("Der Tabellendefinition wurde erfolgreich exportiert."), "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 			}
@@ -734,75 +734,75 @@ namespace WaWi.Berichtsgenerator
 		/// </summary>
 		private void ExportTabellenDefinition_XML()
 		{
-			bool flag = false;
+			bool exportiert = false;
 			if (BenutzerReport != null && BenutzerReport.ID != 0)
 			{
 				try
 				{
 					DataSet dataSet = new DataSet("resultset");
 					DataTable table = dataSet.Tables.Add("suche");
-					foreach (TableJoin item in BenutzerReport.TableJoins)
+					foreach (TableJoin verknüpfung in BenutzerReport.TableJoins)
 					{
-						if (item.Tabelle == null || item.Tabelle.Fields == null)
+						if (verknüpfung.Tabelle == null || verknüpfung.Tabelle.Fields == null)
 						{
 							continue;
 						}
-						foreach (BenutzerlistenFeld item2 in item.Tabelle.Fields)
+						foreach (BenutzerlistenFeld feld in verknüpfung.Tabelle.Fields)
 						{
-							if (item2 == null || item2.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.Kein)
+							if (feld == null || feld.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.Kein)
 							{
 								continue;
 							}
-							if (item2.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.Datum || item2.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.DatumEx)
+							if (feld.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.Datum || feld.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.DatumEx)
 							{
-								table.Columns.Add(item2.TableColumn.Alias, typeof(DateTime));
+								table.Columns.Add(feld.TableColumn.Alias, typeof(DateTime));
 							}
-							else if (item2.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.Decimal || item2.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.DecimalEx)
+							else if (feld.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.Decimal || feld.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.DecimalEx)
 							{
-								table.Columns.Add(item2.TableColumn.Alias, typeof(decimal));
+								table.Columns.Add(feld.TableColumn.Alias, typeof(decimal));
 							}
-							else if (item2.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.Integer || item2.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.IntegerEx)
+							else if (feld.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.Integer || feld.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.IntegerEx)
 							{
-								table.Columns.Add(item2.TableColumn.Alias, typeof(int));
+								table.Columns.Add(feld.TableColumn.Alias, typeof(int));
 							}
-							else if (item2.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.Blob)
+							else if (feld.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.Blob)
 							{
-								table.Columns.Add(item2.TableColumn.Alias, typeof(byte[]));
+								table.Columns.Add(feld.TableColumn.Alias, typeof(byte[]));
 							}
-							else if (item2.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.Boolean || item2.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.BooleanEx)
+							else if (feld.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.Boolean || feld.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.BooleanEx)
 							{
-								table.Columns.Add(item2.TableColumn.Alias, typeof(bool));
+								table.Columns.Add(feld.TableColumn.Alias, typeof(bool));
 							}
-							else if (item2.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.String || item2.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.StringEx || item2.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.Unbekannt)
+							else if (feld.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.String || feld.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.StringEx || feld.Typ == WindowsControlLibrary.Berichtsgenerator.FeldTyp.Unbekannt)
 							{
-								table.Columns.Add(item2.TableColumn.Alias, typeof(string));
+								table.Columns.Add(feld.TableColumn.Alias, typeof(string));
 							}
 							else
 							{
-								int typ = (int)item2.Typ;
+								int typ = (int)feld.Typ;
 								if (typ >= WindowsControlLibrary.Berichtsgenerator.FeldTyp.MinObjectType && typ <= WindowsControlLibrary.Berichtsgenerator.FeldTyp.MaxObjectType)
 								{
-									table.Columns.Add(item2.TableColumn.Alias, typeof(int));
+									table.Columns.Add(feld.TableColumn.Alias, typeof(int));
 								}
 								else
 								{
-									table.Columns.Add(item2.TableColumn.Alias, typeof(string));
+									table.Columns.Add(feld.TableColumn.Alias, typeof(string));
 								}
 							}
 						}
 					}
 					using (SaveFileDialog saveFileDialog = new SaveFileDialog())
 					{
-						string text = BenutzerReport.BezeichnungÜbersetzt.Replace(':', '_').Replace('\\', '_').Replace('/', '_');
+						string dateiname = BenutzerReport.BezeichnungÜbersetzt.Replace(':', '_').Replace('\\', '_').Replace('/', '_');
 						saveFileDialog.Filter = "XML Dateien (*.xml)|*.xml";
-						saveFileDialog.FileName = FileSupport.GetValidFilename(text, '_');
+						saveFileDialog.FileName = FileSupport.GetValidFilename(dateiname, '_');
 						Trace.WriteLine(saveFileDialog.FileName);
 						if (saveFileDialog.ShowDialog(this) == DialogResult.OK)
 						{
 							try
 							{
 								dataSet.WriteXmlSchema(saveFileDialog.FileName);
-								flag = true;
+								exportiert = true;
 							}
 							catch
 							{
@@ -815,7 +815,7 @@ namespace WaWi.Berichtsgenerator
 					Trace.WriteLine(ex.Message);
 				}
 			}
-			if (flag)
+			if (exportiert)
 			{
 				MessageBox.Show(this, Sprachtools.Translate("Der Tabellendefinition wurde erfolgreich exportiert."), "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 			}
@@ -835,12 +835,12 @@ namespace WaWi.Berichtsgenerator
 			{
 				return false;
 			}
-			string text = Sprachtools.Translate("Um Tabellen hinzufügen zu können, benötigen Sie noch die Rechte \r\n'Lesen', 'Schreiben' und 'Erstellen' für folgende Rollen:\r\n\r\n");
+			string meldung = Sprachtools.Translate("Um Tabellen hinzufügen zu können, benötigen Sie noch die Rechte \r\n'Lesen', 'Schreiben' und 'Erstellen' für folgende Rollen:\r\n\r\n");
 			foreach (string FehlendeRolle in FehlendeRollen)
 			{
-				text = text + Roles.GetRoleName(FehlendeRolle) + "\r\n";
+				meldung = meldung + Roles.GetRoleName(FehlendeRolle) + "\r\n";
 			}
-			MessageBox.Show(this, text, Sprachtools.S_ZEPHIR_Sicherheit, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			MessageBox.Show(this, meldung, Sprachtools.S_ZEPHIR_Sicherheit, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return true;
 		}
 
@@ -855,18 +855,18 @@ namespace WaWi.Berichtsgenerator
 		/// </summary>
 		protected BoundBenutzerlistenFeld GetField(string FieldName)
 		{
-			foreach (TableJoin item in BenutzerReport.TableJoins)
+			foreach (TableJoin verknüpfung in BenutzerReport.TableJoins)
 			{
-				foreach (BoundBenutzerlistenFeld boundBenutzerlistenFeld in BenutzerlistenFeld.ListBoundFields(item))
+				foreach (BoundBenutzerlistenFeld feld in BenutzerlistenFeld.ListBoundFields(verknüpfung))
 				{
-					if (string.Compare(boundBenutzerlistenFeld.Alias, FieldName, ignoreCase: true) == 0)
+					if (string.Compare(feld.Alias, FieldName, ignoreCase: true) == 0)
 					{
-						return boundBenutzerlistenFeld;
+						return feld;
 					}
-					if (string.Compare(boundBenutzerlistenFeld.Alias2, FieldName, ignoreCase: true) == 0)
+					if (string.Compare(feld.Alias2, FieldName, ignoreCase: true) == 0)
 					{
-						boundBenutzerlistenFeld.UseOldAlias = true;
-						return boundBenutzerlistenFeld;
+						feld.UseOldAlias = true;
+						return feld;
 					}
 				}
 			}
@@ -881,64 +881,64 @@ namespace WaWi.Berichtsgenerator
 		private DataTable GetSuchBedingungenListe()
 		{
 			DataTable suchBedingungenFormatiert = ucSuchbedingungen.GetSuchBedingungenFormatiert();
-			DataTable dataTable = new DataTable("Tables");
-			dataTable.Columns.Add("Table");
-			dataTable.Columns.Add("C1");
-			dataTable.Columns.Add("C2");
-			dataTable.Columns.Add("C3");
-			dataTable.Columns.Add("C4");
-			dataTable.Columns.Add("Tag", typeof(int));
-			dataTable.Rows.Add(new object[6] { null, null, null, null, null, 3 });
-			foreach (TableJoin item in BenutzerReport.TableJoins)
+			DataTable verknüpfungsZeilen = new DataTable("Tables");
+			verknüpfungsZeilen.Columns.Add("Table");
+			verknüpfungsZeilen.Columns.Add("C1");
+			verknüpfungsZeilen.Columns.Add("C2");
+			verknüpfungsZeilen.Columns.Add("C3");
+			verknüpfungsZeilen.Columns.Add("C4");
+			verknüpfungsZeilen.Columns.Add("Tag", typeof(int));
+			verknüpfungsZeilen.Rows.Add(new object[6] { null, null, null, null, null, 3 });
+			foreach (TableJoin verknüpfung in BenutzerReport.TableJoins)
 			{
 				// Row layout: C1 alias, C2 join type ("---" main table, "IV" inner join, "LV" any
 				// other join), C3 join table, C4 join column.
-				object[] array = new object[6]
+				object[] zeile = new object[6]
 				{
-					Sprachtools.TranslateVar(item.Tabelle.FriendlyName),
-					item.Tabelle.Table.Alias,
+					Sprachtools.TranslateVar(verknüpfung.Tabelle.FriendlyName),
+					verknüpfung.Tabelle.Table.Alias,
 					null,
 					null,
 					null,
 					null
 				};
-				if (item.JoinType == JoinType.Disjoint)
+				if (verknüpfung.JoinType == JoinType.Disjoint)
 				{
-					array[2] = "---";
+					zeile[2] = "---";
 				}
-				else if (item.JoinType == JoinType.InnerJoin)
+				else if (verknüpfung.JoinType == JoinType.InnerJoin)
 				{
-					array[2] = "IV";
+					zeile[2] = "IV";
 				}
 				else
 				{
-					array[2] = "LV";
+					zeile[2] = "LV";
 				}
-				if (item.JoinTabelle != null)
+				if (verknüpfung.JoinTabelle != null)
 				{
-					array[3] = $"{Sprachtools.TranslateVar(item.JoinTabelle.Tabelle.FriendlyName)} [{item.JoinTabelle.Tabelle.Table.Alias}]";
-					if (item.JoinColumn == null)
+					zeile[3] = $"{Sprachtools.TranslateVar(verknüpfung.JoinTabelle.Tabelle.FriendlyName)} [{verknüpfung.JoinTabelle.Tabelle.Table.Alias}]";
+					if (verknüpfung.JoinColumn == null)
 					{
 						// A join with a join table but no join column is left out of the
 						// definition.
 						continue;
 					}
-					array[4] = item.JoinColumn.Alias;
+					zeile[4] = verknüpfung.JoinColumn.Alias;
 				}
 				else
 				{
-					array[3] = "---";
-					array[4] = "---";
+					zeile[3] = "---";
+					zeile[4] = "---";
 				}
-				array[5] = 4;
-				dataTable.Rows.Add(array);
+				zeile[5] = 4;
+				verknüpfungsZeilen.Rows.Add(zeile);
 			}
 			// Only the join rows and the header row are sorted, by join type and then by table
 			// name. The summary rows are added after sorting, so they keep their order.
-			DataView defaultView = dataTable.DefaultView;
+			DataView defaultView = verknüpfungsZeilen.DefaultView;
 			defaultView.Sort = "C2, Table";
-			DataTable dataTable2 = defaultView.ToTable();
-			dataTable2.Rows.Add(new object[6]
+			DataTable definition = defaultView.ToTable();
+			definition.Rows.Add(new object[6]
 			{
 				null,
 				Sprachtools.Translate("Bezeichnung"),
@@ -947,14 +947,14 @@ namespace WaWi.Berichtsgenerator
 				null,
 				-1
 			});
-			string text = BenutzerReport.BemerkungenÜbersetzt;
-			if (!string.IsNullOrEmpty(text))
+			string wert = BenutzerReport.BemerkungenÜbersetzt;
+			if (!string.IsNullOrEmpty(wert))
 			{
-				dataTable2.Rows.Add(new object[6]
+				definition.Rows.Add(new object[6]
 				{
 					null,
 					Sprachtools.Translate("Bemerkung"),
-					text,
+					wert,
 					null,
 					null,
 					0
@@ -963,46 +963,46 @@ namespace WaWi.Berichtsgenerator
 			// Only Maske, SubMaske and Variante from the decoded form ID are shown in the
 			// description.
 			Tools.DecodeID(BenutzerReport.FormularID, out int ThisModulNr, out int Maske, out int SubMaske, out int Variante);
-			text = dbConn.gettext("SELECT aName FROM formulare WHERE FormularID=" + BenutzerReport.FormularID.ToString());
+			wert = dbConn.gettext("SELECT aName FROM formulare WHERE FormularID=" + BenutzerReport.FormularID.ToString());
 			// The stored form name is JSON and is read in the user's language. An empty result
 			// gives an empty name.
-			text = ((!string.IsNullOrEmpty(text)) ? new ZJson(User.Current.ISO639_2B, text).GetString() : "");
-			dataTable2.Rows.Add(new object[6]
+			wert = ((!string.IsNullOrEmpty(wert)) ? new ZJson(User.Current.ISO639_2B, wert).GetString() : "");
+			definition.Rows.Add(new object[6]
 			{
 				null,
 				Sprachtools.Translate("Formular"),
-				text,
+				wert,
 				Sprachtools.Translate("Kennung"),
 				Sprachtools.Translate("Modul: Benutzerlisten; Maske: {0}; Submaske: {1}; Variante: {2}\r\nGehört zu: {3}", Maske, SubMaske, Variante, cobModul.Text),
 				1
 			});
-			text = "";
+			wert = "";
 			if (BenutzerReport.EindeutigeDatensätze)
 			{
-				text = Sprachtools.Translate("Duplikate ausblenden");
+				wert = Sprachtools.Translate("Duplikate ausblenden");
 			}
 			if (BenutzerReport.DatensätzeEinschränken)
 			{
-				if (text.Length > 0)
+				if (wert.Length > 0)
 				{
-					text += " / ";
+					wert += " / ";
 				}
-				text += Sprachtools.Translate("Datensätze begrenzen");
+				wert += Sprachtools.Translate("Datensätze begrenzen");
 			}
-			if (text.Length > 0)
+			if (wert.Length > 0)
 			{
-				dataTable2.Rows.Add(new object[6]
+				definition.Rows.Add(new object[6]
 				{
 					null,
 					Sprachtools.Translate("Optionen"),
-					text,
+					wert,
 					null,
 					null,
 					2
 				});
 			}
-			dataTable2.Merge(suchBedingungenFormatiert, preserveChanges: true);
-			return dataTable2;
+			definition.Merge(suchBedingungenFormatiert, preserveChanges: true);
+			return definition;
 		}
 
 		/// <summary>
@@ -1011,7 +1011,7 @@ namespace WaWi.Berichtsgenerator
 		/// </summary>
 		private bool ImportBericht(out int ReportID)
 		{
-			XMLImport xMLImport = new XMLImport();
+			XMLImport berichtImport = new XMLImport();
 			if (BenutzerReport != null)
 			{
 				if (!Speicherabfrage())
@@ -1021,20 +1021,20 @@ namespace WaWi.Berichtsgenerator
 				}
 				Editiermodus(false);
 			}
-			int num = xMLImport.ImportReport(User.Current.Datenbankverbindung, out ReportID);
-			if (num == 1)
+			int ergebnis = berichtImport.ImportReport(User.Current.Datenbankverbindung, out ReportID);
+			if (ergebnis == 1)
 			{
 				MessageBox.Show(this, Sprachtools.Translate("Der Report wurde erfolgreich importiert."), "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 				return true;
 			}
-			if (num == -1)
+			if (ergebnis == -1)
 			{
-				string text = Sprachtools.Translate("Es ist ein Fehler beim Importieren des Reports aufgetreten.");
-				if (!string.IsNullOrEmpty(xMLImport.ExceptionMessage))
+				string meldung = Sprachtools.Translate("Es ist ein Fehler beim Importieren des Reports aufgetreten.");
+				if (!string.IsNullOrEmpty(berichtImport.ExceptionMessage))
 				{
-					text = text + "\r\n\r\n(" + xMLImport.ExceptionMessage + ")";
+					meldung = meldung + "\r\n\r\n(" + berichtImport.ExceptionMessage + ")";
 				}
-				MessageBox.Show(this, text, Sprachtools.S_Fehler, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(this, meldung, Sprachtools.S_Fehler, MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			}
 			return false;
 		}
@@ -1065,12 +1065,12 @@ namespace WaWi.Berichtsgenerator
 		/// </summary>
 		protected override bool Speichern()
 		{
-			bool flag = base.Speichern();
-			if (flag)
+			bool gespeichert = base.Speichern();
+			if (gespeichert)
 			{
 				tbErstelltVon.Text = ((BenutzerReport.ErstelltVon != null) ? BenutzerReport.ErstelltVon.VollName : "");
 			}
-			return flag;
+			return gespeichert;
 		}
 
 		private void TabAllgemeinLaden()
@@ -1156,21 +1156,21 @@ namespace WaWi.Berichtsgenerator
 		/// </summary>
 		private void VerknüpfungenListeLaden()
 		{
-			bool flag;
+			bool verknüpfungenGültig;
 			try
 			{
 				for (int i = 0; i < BenutzerReport.TableJoins.Count; i++)
 				{
 					BenutzerReport.TableJoins[i].Tag = "! ";
 				}
-				flag = Check_Check();
+				verknüpfungenGültig = Check_Check();
 			}
 			catch (Exception ex)
 			{
-				flag = false;
+				verknüpfungenGültig = false;
 				JoinError = Sprachtools.Translate("Ausnahme aufgetreten: {0}", ex.Message);
 			}
-			if (!flag)
+			if (!verknüpfungenGültig)
 			{
 				for (int j = 0; j < BenutzerReport.TableJoins.Count; j++)
 				{
@@ -1181,19 +1181,19 @@ namespace WaWi.Berichtsgenerator
 				}
 			}
 			lvTabellen.Empty();
-			foreach (TableJoin item2 in BenutzerReport.TableJoins)
+			foreach (TableJoin verknüpfung in BenutzerReport.TableJoins)
 			{
-				TableJoin joinTabelle = item2.JoinTabelle;
-				ListViewItem listViewItem = lvTabellen.CreateNewItem(item2);
-				listViewItem.SubItems[chAlias.Index].Text = item2.Tabelle.Table.Alias;
-				listViewItem.SubItems[chTable.Index].Text = Sprachtools.TranslateVar(item2.Tabelle.FriendlyName);
-				listViewItem.SubItems[chJoin.Index].Text = $"{JoinType.Picto((int)item2.JoinType)} {((joinTabelle == null) ? "  - - -" : Sprachtools.TranslateVar(joinTabelle.Tabelle.FriendlyName))} {((joinTabelle == null) ? "" : $"({joinTabelle.Tabelle.Table.Alias})")}";
-				listViewItem.SubItems[chColumn.Index].Text = ((item2.JoinColumn == null) ? " - - -" : item2.JoinColumn.Qualifiedübersetzt);
-				listViewItem.SubItems[chTag.Index].Text = item2.Tag;
-				if (item2.Tag.StartsWith("!", StringComparison.InvariantCulture))
+				TableJoin joinTabelle = verknüpfung.JoinTabelle;
+				ListViewItem eintrag = lvTabellen.CreateNewItem(verknüpfung);
+				eintrag.SubItems[chAlias.Index].Text = verknüpfung.Tabelle.Table.Alias;
+				eintrag.SubItems[chTable.Index].Text = Sprachtools.TranslateVar(verknüpfung.Tabelle.FriendlyName);
+				eintrag.SubItems[chJoin.Index].Text = $"{JoinType.Picto((int)verknüpfung.JoinType)} {((joinTabelle == null) ? "  - - -" : Sprachtools.TranslateVar(joinTabelle.Tabelle.FriendlyName))} {((joinTabelle == null) ? "" : $"({joinTabelle.Tabelle.Table.Alias})")}";
+				eintrag.SubItems[chColumn.Index].Text = ((verknüpfung.JoinColumn == null) ? " - - -" : verknüpfung.JoinColumn.Qualifiedübersetzt);
+				eintrag.SubItems[chTag.Index].Text = verknüpfung.Tag;
+				if (verknüpfung.Tag.StartsWith("!", StringComparison.InvariantCulture))
 				{
-					listViewItem.ForeColor = Color.White;
-					listViewItem.BackColor = Color.Red;
+					eintrag.ForeColor = Color.White;
+					eintrag.BackColor = Color.Red;
 				}
 			}
 			// Sorting by the Tag column shows the joins in tree order.
@@ -1219,40 +1219,40 @@ namespace WaWi.Berichtsgenerator
 		/// </summary>
 		public static ArrayList FehlendeRollen()
 		{
-			ArrayList arrayList = new ArrayList();
+			ArrayList rollen = new ArrayList();
 			if (!User.Current.RolePermission("2D", RoleAccess.NEW))
 			{
-				arrayList.Add("2D");
+				rollen.Add("2D");
 			}
 			if (!User.Current.RolePermission("2E", RoleAccess.NEW))
 			{
-				arrayList.Add("2E");
+				rollen.Add("2E");
 			}
 			if (!User.Current.RolePermission("2F", RoleAccess.NEW))
 			{
-				arrayList.Add("2F");
+				rollen.Add("2F");
 			}
 			if (!User.Current.RolePermission("AE", RoleAccess.NEW))
 			{
-				arrayList.Add("AE");
+				rollen.Add("AE");
 			}
 			if (!User.Current.RolePermission("2C", RoleAccess.NEW))
 			{
-				arrayList.Add("2C");
+				rollen.Add("2C");
 			}
 			if (!User.Current.RolePermission("37", RoleAccess.NEW))
 			{
-				arrayList.Add("37");
+				rollen.Add("37");
 			}
 			if (!User.Current.RolePermission("62", RoleAccess.NEW))
 			{
-				arrayList.Add("62");
+				rollen.Add("62");
 			}
             if (!User.Current.RolePermission("55", RoleAccess.NEW))
             {
-                arrayList.Add("55");
+                rollen.Add("55");
             }
-            return arrayList;
+            return rollen;
 		}
 
 		#region Ereignishandler
@@ -1271,19 +1271,19 @@ namespace WaWi.Berichtsgenerator
 		/// </summary>
 		protected override void ActiveListView_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			string text = tbAdresse.Text;
-			string text2 = tbVersion.Text;
-			string text3 = tbFirma.Text;
-			string text4 = tbBeschreibung.Text;
-			DatabaseLibrary.ZephirDate zephirValue = ucDatumVon.ZephirValue;
-			DatabaseLibrary.ZephirDate zephirValue2 = ucDatumBis.ZephirValue;
+			string adresse = tbAdresse.Text;
+			string version = tbVersion.Text;
+			string firma = tbFirma.Text;
+			string beschreibung = tbBeschreibung.Text;
+			DatabaseLibrary.ZephirDate datumVon = ucDatumVon.ZephirValue;
+			DatabaseLibrary.ZephirDate datumBis = ucDatumBis.ZephirValue;
 			base.ActiveListView_SelectedIndexChanged(sender, e);
-			tbAdresse.Text = text;
-			tbVersion.Text = text2;
-			tbFirma.Text = text3;
-			tbBeschreibung.Text = text4;
-			ucDatumVon.ZephirValue = zephirValue;
-			ucDatumBis.ZephirValue = zephirValue2;
+			tbAdresse.Text = adresse;
+			tbVersion.Text = version;
+			tbFirma.Text = firma;
+			tbBeschreibung.Text = beschreibung;
+			ucDatumVon.ZephirValue = datumVon;
+			ucDatumBis.ZephirValue = datumBis;
 		}
 
 		private void buInfo_Click(object sender, System.EventArgs e)
@@ -1352,16 +1352,16 @@ namespace WaWi.Berichtsgenerator
 			TableJoin tableJoin = lvTabellen.SelectedItems[0].Tag as TableJoin;
 			using (JoinTabelleDialog joinTabelleDialog = new JoinTabelleDialog(BenutzerReport, tableJoin))
 			{
-				string alias = tableJoin.Tabelle.Table.Alias;
+				string alterAlias = tableJoin.Tabelle.Table.Alias;
 				if (joinTabelleDialog.ShowDialog(this) == DialogResult.OK)
 				{
 					tableJoin.Save();
-					if (alias != tableJoin.Tabelle.Table.Alias)
+					if (alterAlias != tableJoin.Tabelle.Table.Alias)
 					{
 						for (int i = 0; i < BenutzerReport.TableJoins.Count; i++)
 						{
 							BoundBenutzerlistenFeld joinColumn = BenutzerReport.TableJoins[i].JoinColumn;
-							if (joinColumn != null && joinColumn.TableColumn.Table.Alias == alias)
+							if (joinColumn != null && joinColumn.TableColumn.Table.Alias == alterAlias)
 							{
 								joinColumn.TableColumn.Table.OverrideAlias(tableJoin.Tabelle.Table.Alias);
 							}
@@ -1428,27 +1428,27 @@ namespace WaWi.Berichtsgenerator
 				berichtSprachvariantenDlg.tabart1.SpeichernVorbereiten();
 				berichtSprachvariantenDlg.tabart2.SpeichernVorbereiten();
 				DatensatzWurdeVerändert();
-				string text = "";
-				string text2 = "";
-				foreach (SprachText item in berichtSprachvariantenDlg.tabart1.MehrsprachenText.Texte)
+				string bezeichnung = "";
+				string bemerkungen = "";
+				foreach (SprachText bezeichnungVariante in berichtSprachvariantenDlg.tabart1.MehrsprachenText.Texte)
 				{
-					if (item.SprachID == User.Current.Sprache.BasisSprachID)
+					if (bezeichnungVariante.SprachID == User.Current.Sprache.BasisSprachID)
 					{
-						text = Converter.ConvertRtfToText(item.Rtf);
-						if (text != tbBezeichnung.Text)
+						bezeichnung = Converter.ConvertRtfToText(bezeichnungVariante.Rtf);
+						if (bezeichnung != tbBezeichnung.Text)
 						{
-							tbBezeichnung.Text = text;
+							tbBezeichnung.Text = bezeichnung;
 						}
 					}
 				}
-				foreach (SprachText item2 in berichtSprachvariantenDlg.tabart2.MehrsprachenText.Texte)
+				foreach (SprachText bemerkungenVariante in berichtSprachvariantenDlg.tabart2.MehrsprachenText.Texte)
 				{
-					if (item2.SprachID == User.Current.Sprache.BasisSprachID)
+					if (bemerkungenVariante.SprachID == User.Current.Sprache.BasisSprachID)
 					{
-						text2 = Converter.ConvertRtfToText(item2.Rtf);
-						if (text2 != tbBemerkungen.Text)
+						bemerkungen = Converter.ConvertRtfToText(bemerkungenVariante.Rtf);
+						if (bemerkungen != tbBemerkungen.Text)
 						{
-							tbBemerkungen.Text = text2;
+							tbBemerkungen.Text = bemerkungen;
 						}
 					}
 				}
@@ -1502,27 +1502,27 @@ namespace WaWi.Berichtsgenerator
 						ucDatumVon.Focus();
 						return;
 					}
-					string text = "";
-					string text2 = "";
+					string fortschrittMeldung = "";
+					string schlüsselSpalte = "";
 					// The type decides which key column drives the export. Any other type ends
 					// without a message.
 					if (gdpduTyp.Typ == GDPdUTyp.BELEGPOSITIONEN)
 					{
-						text2 = "b_belegID";
+						schlüsselSpalte = "b_belegID";
 						gdpduTyp.Tabellen[0].ListViewItems = lvGDPdU1.Items;
-						text = Sprachtools.Translate("Exportiere Belegpositionen...");
+						fortschrittMeldung = Sprachtools.Translate("Exportiere Belegpositionen...");
 					}
 					if (gdpduTyp.Typ == GDPdUTyp.BUCHUNGEN)
 					{
-						text2 = "bv_buchungvorgangID";
+						schlüsselSpalte = "bv_buchungvorgangID";
 						gdpduTyp.Tabellen[0].ListViewItems = lvGDPdU1.Items;
-						text = Sprachtools.Translate("Exportiere Buchungen...");
+						fortschrittMeldung = Sprachtools.Translate("Exportiere Buchungen...");
 					}
-					if (text2 == "")
+					if (schlüsselSpalte == "")
 					{
 						return;
 					}
-					BoundBenutzerlistenFeld field = GetField(text2);
+					BoundBenutzerlistenFeld field = GetField(schlüsselSpalte);
 					if (field == null)
 					{
 						using (WindowsControlLibrary.BugReporterDialoge.ErrorDialog errorDialog = new WindowsControlLibrary.BugReporterDialoge.ErrorDialog(new ApplicationException(Sprachtools.Translate("Tabellenspalte 'b_belegID' nicht gefunden.\r\nDefinition der Table-Joins prüfen."))))
@@ -1541,44 +1541,44 @@ namespace WaWi.Berichtsgenerator
 							folderBrowserDialog.SelectedPath = "C:\\";
 							if (folderBrowserDialog.ShowDialog(this) == DialogResult.OK)
 							{
-								List<BoundBenutzerlistenFeld> list = new List<BoundBenutzerlistenFeld>();
-								list.Add(field);
+								List<BoundBenutzerlistenFeld> felder = new List<BoundBenutzerlistenFeld>();
+								felder.Add(field);
 								// The query selects only the key field, with no sort and no limit.
 								// The exporter receives this query string and the name of the key
 								// column.
-								Querygenerator querygenerator = new Querygenerator(BenutzerReport, list, new List<string>(), 0, SortOrder.None);
-								string text3 = "";
-								text3 = folderBrowserDialog.SelectedPath;
-								if (!text3.EndsWith("\\"))
+								Querygenerator querygenerator = new Querygenerator(BenutzerReport, felder, new List<string>(), 0, SortOrder.None);
+								string zielverzeichnis = "";
+								zielverzeichnis = folderBrowserDialog.SelectedPath;
+								if (!zielverzeichnis.EndsWith("\\"))
 								{
-									text3 += "\\";
+									zielverzeichnis += "\\";
 								}
-								string text4 = tbBeschreibung.Text;
-								if (string.IsNullOrEmpty(text4))
+								string beschreibung = tbBeschreibung.Text;
+								if (string.IsNullOrEmpty(beschreibung))
 								{
-									text4 = "Datentraegerueberlassung nach GoBD vom " + user.Datenbankverbindung.GetDate().ToString("dd.MM.yyyy") + " durch " + user.Mandant.Firma1;
+									beschreibung = "Datentraegerueberlassung nach GoBD vom " + user.Datenbankverbindung.GetDate().ToString("dd.MM.yyyy") + " durch " + user.Mandant.Firma1;
 								}
-								GDPdUExporter gDPdUExporter = new GDPdUExporter();
-								string text5 = gDPdUExporter.GDPdUExport(text3, querygenerator.QueryString, text2, congType, gdpduTyp, tbVersion.Text, tbFirma.Text, tbAdresse.Text, text4, text, BeiKonfliktFragen: true, ucDatumVon.ZephirValue, ucDatumBis.ZephirValue);
+								GDPdUExporter exporter = new GDPdUExporter();
+								string ergebnis = exporter.GDPdUExport(zielverzeichnis, querygenerator.QueryString, schlüsselSpalte, congType, gdpduTyp, tbVersion.Text, tbFirma.Text, tbAdresse.Text, beschreibung, fortschrittMeldung, BeiKonfliktFragen: true, ucDatumVon.ZephirValue, ucDatumBis.ZephirValue);
 								ZephirBaseForm2.MainWindow.Select();
 								// Exporter results: " " means the user cancelled, "  " means no
 								// records were found, "" means success; any other text is an error
 								// message.
-								if (text5 == " ")
+								if (ergebnis == " ")
 								{
 									MessageBox.Show(this, Sprachtools.Translate("Abbruch durch Benutzer"), Sprachtools.Translate("GoBD-Export"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 								}
-								else if (text5 == "  ")
+								else if (ergebnis == "  ")
 								{
 									MessageBox.Show(this, Sprachtools.Translate("Keine Datensätze gefunden"), Sprachtools.Translate("GoBD-Export"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 								}
-								else if (text5 == "")
+								else if (ergebnis == "")
 								{
-									MessageBox.Show(this, Sprachtools.Translate("Export nach '{0}' erfolgreich.", text3), Sprachtools.Translate("GoBD-Export"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+									MessageBox.Show(this, Sprachtools.Translate("Export nach '{0}' erfolgreich.", zielverzeichnis), Sprachtools.Translate("GoBD-Export"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 								}
 								else
 								{
-									MessageBox.Show(this, text5, Sprachtools.Translate("Fehler GoBD-Export"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+									MessageBox.Show(this, ergebnis, Sprachtools.Translate("Fehler GoBD-Export"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 								}
 							}
 						}
@@ -1591,10 +1591,10 @@ namespace WaWi.Berichtsgenerator
 					if (ImportBericht(out var ReportID))
 					{
 						ucSuchPanel.SucheBeginnen();
-						ListViewItem listViewItem = ucSuchPanel.ActiveListView.FindByTag(ReportID);
-						if (listViewItem != null)
+						ListViewItem eintrag = ucSuchPanel.ActiveListView.FindByTag(ReportID);
+						if (eintrag != null)
 						{
-							listViewItem.Selected = true;
+							eintrag.Selected = true;
 						}
 					}
 				}
