@@ -217,94 +217,94 @@ namespace WaWi.Geschäftspartner.MarketingModul
 		private void AnsprechpartnerFüllen(IList Geschäftspartner)
 		{
 			dtAnsprechpartner = new DataTable("Ansprechpartner");
-			DataColumn column = dtAnsprechpartner.Columns.Add("GeschäftspartnerID", typeof(int));
-			DataColumn column2 = dtAnsprechpartner.Columns.Add("ID", typeof(int));
-			DataColumn column3 = dtAnsprechpartner.Columns.Add("Name", typeof(string));
-			DataColumn column4 = dtAnsprechpartner.Columns.Add("Funktion", typeof(string));
-			DataColumn column5 = dtAnsprechpartner.Columns.Add("email", typeof(string));
-			DataColumn column6 = dtAnsprechpartner.Columns.Add("festnetz", typeof(string));
-			DataColumn column7 = dtAnsprechpartner.Columns.Add("mobil", typeof(string));
-			DataColumn column8 = dtAnsprechpartner.Columns.Add("fax", typeof(string));
-			DataColumn column9 = dtAnsprechpartner.Columns.Add("Firm1", typeof(string));
-			DataColumn column10 = dtAnsprechpartner.Columns.Add("Firm2", typeof(string));
-			DataColumn column11 = dtAnsprechpartner.Columns.Add("Firm3", typeof(string));
-			DataColumn column12 = dtAnsprechpartner.Columns.Add("plz", typeof(string));
-			DataColumn column13 = dtAnsprechpartner.Columns.Add("ort", typeof(string));
-			DataColumn column14 = dtAnsprechpartner.Columns.Add("Straße", typeof(string));
-			DataColumn column15 = dtAnsprechpartner.Columns.Add("postfach", typeof(string));
-			DataColumn column16 = dtAnsprechpartner.Columns.Add("land", typeof(string));
-			DataColumn column17 = dtAnsprechpartner.Columns.Add("Notizen", typeof(string));
-			DataColumn column18 = dtAnsprechpartner.Columns.Add("bild", typeof(byte[]));
-			DataColumn column19 = dtAnsprechpartner.Columns.Add("Kategorien", typeof(string));
+			DataColumn geschäftspartnerIDSpalte = dtAnsprechpartner.Columns.Add("GeschäftspartnerID", typeof(int));
+			DataColumn idSpalte = dtAnsprechpartner.Columns.Add("ID", typeof(int));
+			DataColumn nameSpalte = dtAnsprechpartner.Columns.Add("Name", typeof(string));
+			DataColumn funktionSpalte = dtAnsprechpartner.Columns.Add("Funktion", typeof(string));
+			DataColumn emailSpalte = dtAnsprechpartner.Columns.Add("email", typeof(string));
+			DataColumn festnetzSpalte = dtAnsprechpartner.Columns.Add("festnetz", typeof(string));
+			DataColumn mobilSpalte = dtAnsprechpartner.Columns.Add("mobil", typeof(string));
+			DataColumn faxSpalte = dtAnsprechpartner.Columns.Add("fax", typeof(string));
+			DataColumn firm1Spalte = dtAnsprechpartner.Columns.Add("Firm1", typeof(string));
+			DataColumn firm2Spalte = dtAnsprechpartner.Columns.Add("Firm2", typeof(string));
+			DataColumn firm3Spalte = dtAnsprechpartner.Columns.Add("Firm3", typeof(string));
+			DataColumn plzSpalte = dtAnsprechpartner.Columns.Add("plz", typeof(string));
+			DataColumn ortSpalte = dtAnsprechpartner.Columns.Add("ort", typeof(string));
+			DataColumn straßeSpalte = dtAnsprechpartner.Columns.Add("Straße", typeof(string));
+			DataColumn postfachSpalte = dtAnsprechpartner.Columns.Add("postfach", typeof(string));
+			DataColumn landSpalte = dtAnsprechpartner.Columns.Add("land", typeof(string));
+			DataColumn notizenSpalte = dtAnsprechpartner.Columns.Add("Notizen", typeof(string));
+			DataColumn bildSpalte = dtAnsprechpartner.Columns.Add("bild", typeof(byte[]));
+			DataColumn kategorienSpalte = dtAnsprechpartner.Columns.Add("Kategorien", typeof(string));
 			// The table and its columns are created even when the section is off, because the
 			// preview reads its row count and hands it to a subreport.
 			if (!AnsprechpartnerAnzeigen && !AnsprechpartnerKontakte)
 			{
 				return;
 			}
-			foreach (Geschäftspartner item in Geschäftspartner)
+			foreach (Geschäftspartner partner in Geschäftspartner)
 			{
-				foreach (WaWi.Geschäftspartner.Ansprechpartner.Ansprechpartner item2 in AnspListe(item))
+				foreach (WaWi.Geschäftspartner.Ansprechpartner.Ansprechpartner ansprechpartner in AnspListe(partner))
 				{
 					// Archived contact persons are left out unless archive printing is enabled.
-					if (!AnsprechpartnerArchivdrucken && item2.Archiviert)
+					if (!AnsprechpartnerArchivdrucken && ansprechpartner.Archiviert)
 					{
 						continue;
 					}
-					DataRow dataRow = dtAnsprechpartner.NewRow();
-					dataRow[column] = item2.Firma.ID;
-					dataRow[column2] = item2.ID;
-					dataRow[column3] = item2.VollName;
-					dataRow[column4] = item2.Funktion;
-					dataRow[column11] = item2.FirmBez3;
-					dataRow[column5] = item2.EMail;
-					dataRow[column6] = Format.Telefonnummer(item2.Vorw, item2.Telefon);
-					dataRow[column7] = Format.Telefonnummer(item2.HandyVorw, item2.Handy);
-					dataRow[column8] = Format.Telefonnummer(item2.FaxVorw, item2.Fax);
-					dataRow[column9] = item2.FirmBez1;
-					dataRow[column10] = item2.FirmBez2;
-					dataRow[column11] = item2.FirmBez3;
-					dataRow[column12] = item2.Anschrift.Plz;
-					dataRow[column13] = item2.Anschrift.Ort;
-					dataRow[column14] = item2.Anschrift.Straße;
-					dataRow[column15] = item2.Anschrift.Postfach;
-					dataRow[column16] = item2.Anschrift.Landname;
-					if (AnsprechpartnerBild && item2.ImageData != null)
+					DataRow zeile = dtAnsprechpartner.NewRow();
+					zeile[geschäftspartnerIDSpalte] = ansprechpartner.Firma.ID;
+					zeile[idSpalte] = ansprechpartner.ID;
+					zeile[nameSpalte] = ansprechpartner.VollName;
+					zeile[funktionSpalte] = ansprechpartner.Funktion;
+					zeile[firm3Spalte] = ansprechpartner.FirmBez3;
+					zeile[emailSpalte] = ansprechpartner.EMail;
+					zeile[festnetzSpalte] = Format.Telefonnummer(ansprechpartner.Vorw, ansprechpartner.Telefon);
+					zeile[mobilSpalte] = Format.Telefonnummer(ansprechpartner.HandyVorw, ansprechpartner.Handy);
+					zeile[faxSpalte] = Format.Telefonnummer(ansprechpartner.FaxVorw, ansprechpartner.Fax);
+					zeile[firm1Spalte] = ansprechpartner.FirmBez1;
+					zeile[firm2Spalte] = ansprechpartner.FirmBez2;
+					zeile[firm3Spalte] = ansprechpartner.FirmBez3;
+					zeile[plzSpalte] = ansprechpartner.Anschrift.Plz;
+					zeile[ortSpalte] = ansprechpartner.Anschrift.Ort;
+					zeile[straßeSpalte] = ansprechpartner.Anschrift.Straße;
+					zeile[postfachSpalte] = ansprechpartner.Anschrift.Postfach;
+					zeile[landSpalte] = ansprechpartner.Anschrift.Landname;
+					if (AnsprechpartnerBild && ansprechpartner.ImageData != null)
 					{
-						Image img = ConvertByteArrayToImage(item2.ImageData);
+						Image img = ConvertByteArrayToImage(ansprechpartner.ImageData);
 						// GetBounds takes the unit by reference. The comparison below uses only
 						// the ratio of width to height.
 						GraphicsUnit pageUnit = GraphicsUnit.World;
 						pageUnit = GraphicsUnit.Point;
 						RectangleF bounds = img.GetBounds(ref pageUnit);
-						Image value;
+						Image skaliert;
 						// Landscape pictures get a 150x200 box and the others get 150x180. Either
 						// way the picture is centred on white and stored as BMP bytes.
 						if (bounds.Size.Width > bounds.Size.Height)
 						{
-							value = ResizePic(img, 150, 200, Absolut: true, Color.White, -1.0, -1.0);
-							dataRow[column18] = ConvertImageToByteArray(value, ImageFormat.Bmp);
+							skaliert = ResizePic(img, 150, 200, Absolut: true, Color.White, -1.0, -1.0);
+							zeile[bildSpalte] = ConvertImageToByteArray(skaliert, ImageFormat.Bmp);
 						}
 						else if (bounds.Size.Height >= bounds.Size.Width)
 						{
-							value = ResizePic(img, 150, 180, Absolut: true, Color.White, -1.0, -1.0);
-							dataRow[column18] = ConvertImageToByteArray(value, ImageFormat.Bmp);
+							skaliert = ResizePic(img, 150, 180, Absolut: true, Color.White, -1.0, -1.0);
+							zeile[bildSpalte] = ConvertImageToByteArray(skaliert, ImageFormat.Bmp);
 						}
 						img.Dispose();
 					}
 					// Notes are always written, truncated to the line limit. The report parameter
 					// decides whether they show.
-					dataRow[column17] = LimitString(item2.Notizen, AnsprechpartnerNotizenLimit);
+					zeile[notizenSpalte] = LimitString(ansprechpartner.Notizen, AnsprechpartnerNotizenLimit);
 					if (AnsprechpartnerKategorien)
 					{
-						string text = "";
-						foreach (Kategorie item3 in item2.KategorienListe.Items)
+						string kategorien = "";
+						foreach (Kategorie kategorie in ansprechpartner.KategorienListe.Items)
 						{
-							text = text + item3.Bezeichnung + "\r\n";
+							kategorien = kategorien + kategorie.Bezeichnung + "\r\n";
 						}
-						dataRow[column19] = text;
+						zeile[kategorienSpalte] = kategorien;
 					}
-					dtAnsprechpartner.Rows.Add(dataRow);
+					dtAnsprechpartner.Rows.Add(zeile);
 				}
 			}
 		}
@@ -319,10 +319,10 @@ namespace WaWi.Geschäftspartner.MarketingModul
 				{
 					return new WaWi.Geschäftspartner.Ansprechpartner.Ansprechpartner[0];
 				}
-				WaWi.Geschäftspartner.Ansprechpartner.Ansprechpartner[] array = new WaWi.Geschäftspartner.Ansprechpartner.Ansprechpartner[1];
+				WaWi.Geschäftspartner.Ansprechpartner.Ansprechpartner[] auswahl = new WaWi.Geschäftspartner.Ansprechpartner.Ansprechpartner[1];
 				WaWi.Geschäftspartner.Ansprechpartner.Ansprechpartner ansprechpartner = aktuellerAnsprechpartner;
-				array[0] = ansprechpartner;
-				return array;
+				auswahl[0] = ansprechpartner;
+				return auswahl;
 			}
 			return new ArrayList(GP.Ansprechpartner);
 		}
@@ -330,49 +330,49 @@ namespace WaWi.Geschäftspartner.MarketingModul
 		private void BelegeFüllen(IList Geschäftspartner)
 		{
 			dtBelege = new DataTable("Belege");
-			DataColumn column = dtBelege.Columns.Add("GeschäftspartnerID", typeof(int));
-			DataColumn column2 = dtBelege.Columns.Add("BelegTyp", typeof(string));
-			DataColumn column3 = dtBelege.Columns.Add("Objekt", typeof(string));
-			DataColumn column4 = dtBelege.Columns.Add("Positionen", typeof(int));
-			DataColumn column5 = dtBelege.Columns.Add("Belegnummer", typeof(string));
-			DataColumn column6 = dtBelege.Columns.Add("BelegDatum", typeof(DateTime));
-			DataColumn column7 = dtBelege.Columns.Add("Fälligkeitsdatum", typeof(DateTime));
-			DataColumn column8 = dtBelege.Columns.Add("Gesamtwert", typeof(decimal));
+			DataColumn geschäftspartnerIDSpalte = dtBelege.Columns.Add("GeschäftspartnerID", typeof(int));
+			DataColumn belegTypSpalte = dtBelege.Columns.Add("BelegTyp", typeof(string));
+			DataColumn objektSpalte = dtBelege.Columns.Add("Objekt", typeof(string));
+			DataColumn positionenSpalte = dtBelege.Columns.Add("Positionen", typeof(int));
+			DataColumn belegnummerSpalte = dtBelege.Columns.Add("Belegnummer", typeof(string));
+			DataColumn belegDatumSpalte = dtBelege.Columns.Add("BelegDatum", typeof(DateTime));
+			DataColumn fälligkeitsdatumSpalte = dtBelege.Columns.Add("Fälligkeitsdatum", typeof(DateTime));
+			DataColumn gesamtwertSpalte = dtBelege.Columns.Add("Gesamtwert", typeof(decimal));
 			if (!GeschäftspartnerBelege)
 			{
 				return;
 			}
-			foreach (Geschäftspartner item in Geschäftspartner)
+			foreach (Geschäftspartner partner in Geschäftspartner)
 			{
 				// A DateTime.MinValue bound means no date limit, so null is passed for it. The
 				// same rule holds for contacts and appointments.
-				string sql = BelegSuche.BelegeLaden("", null, item, null, 0, (!(BelegeVon == DateTime.MinValue)) ? new ZephirDate(BelegeVon) : null, (!(BelegeBis == DateTime.MinValue)) ? new ZephirDate(BelegeBis) : null, WaWiBereich.EinkaufUndVerkauf, true, true, true, BelegeModul.Suchart.AlleFelder, 0, null, WaWi.Belege.LEFsuchmodus.KeineLEF);
-				using (IDataReaderEx dataReaderEx = User.Current.Datenbankverbindung.getResultReaderEx(sql))
+				string sql = BelegSuche.BelegeLaden("", null, partner, null, 0, (!(BelegeVon == DateTime.MinValue)) ? new ZephirDate(BelegeVon) : null, (!(BelegeBis == DateTime.MinValue)) ? new ZephirDate(BelegeBis) : null, WaWiBereich.EinkaufUndVerkauf, true, true, true, BelegeModul.Suchart.AlleFelder, 0, null, WaWi.Belege.LEFsuchmodus.KeineLEF);
+				using (IDataReaderEx belegLeser = User.Current.Datenbankverbindung.getResultReaderEx(sql))
 				{
-					while (dataReaderEx.Read())
+					while (belegLeser.Read())
 					{
-						DataRow dataRow = dtBelege.NewRow();
-						dataRow[column] = dataReaderEx.GetInt32("GeschaeftspartnerID");
-						BelegTyp type = (BelegTyp)dataReaderEx.GetInt32("BelegTyp");
-						dataRow[column2] = BelegeToolkit.BelegTypKurzzeichen(type);
-						dataRow[column5] = dataReaderEx.GetString("belegnummer");
-						dataRow[column4] = dataReaderEx.GetString("positionen");
-						dataRow[column3] = dataReaderEx.GetString("aObjektBez");
-						dataRow[column6] = dataReaderEx.GetDateTime("dateAusgang");
-						dataRow[column7] = dataReaderEx.GetDateTime("dateFaellig");
-						decimal @decimal = dataReaderEx.GetDecimal("fpGesamtwert");
+						DataRow zeile = dtBelege.NewRow();
+						zeile[geschäftspartnerIDSpalte] = belegLeser.GetInt32("GeschaeftspartnerID");
+						BelegTyp belegTyp = (BelegTyp)belegLeser.GetInt32("BelegTyp");
+						zeile[belegTypSpalte] = BelegeToolkit.BelegTypKurzzeichen(belegTyp);
+						zeile[belegnummerSpalte] = belegLeser.GetString("belegnummer");
+						zeile[positionenSpalte] = belegLeser.GetString("positionen");
+						zeile[objektSpalte] = belegLeser.GetString("aObjektBez");
+						zeile[belegDatumSpalte] = belegLeser.GetDateTime("dateAusgang");
+						zeile[fälligkeitsdatumSpalte] = belegLeser.GetDateTime("dateFaellig");
+						decimal gesamtwert = belegLeser.GetDecimal("fpGesamtwert");
 						// Net documents show the total as it is. All others get the tax added and
 						// are stored as a formatted string, which the decimal column converts
 						// back.
-						if (BruttoNetto.GetByID(dataReaderEx.GetInt32("eBruttoNetto")) == BruttoNetto.Netto)
+						if (BruttoNetto.GetByID(belegLeser.GetInt32("eBruttoNetto")) == BruttoNetto.Netto)
 						{
-							dataRow[column8] = @decimal;
+							zeile[gesamtwertSpalte] = gesamtwert;
 						}
 						else
 						{
-							dataRow[column8] = (@decimal + dataReaderEx.GetDecimal("fpSteuerBetrag")).ToString("n2");
+							zeile[gesamtwertSpalte] = (gesamtwert + belegLeser.GetDecimal("fpSteuerBetrag")).ToString("n2");
 						}
-						dtBelege.Rows.Add(dataRow);
+						dtBelege.Rows.Add(zeile);
 					}
 				}
 			}
@@ -426,13 +426,13 @@ namespace WaWi.Geschäftspartner.MarketingModul
 				// returns one ID column. The lazy, single-line match reaches only up to the first
 				// "from", even across line breaks.
 				Query = Regex.Replace(Query, "select(.*?)from", "select k.kundenID from", RegexOptions.IgnoreCase | RegexOptions.Singleline);
-				ArrayList singleColumn_Raw = User.Current.Datenbankverbindung.getSingleColumn_Raw(Query);
-				foreach (object item in singleColumn_Raw)
+				ArrayList partnerIDs = User.Current.Datenbankverbindung.getSingleColumn_Raw(Query);
+				foreach (object partnerID in partnerIDs)
 				{
-					Geschäftspartner value = Geschäftspartner.GeschäftspartnerLaden((int)item);
+					Geschäftspartner partner = Geschäftspartner.GeschäftspartnerLaden((int)partnerID);
 					// This list is a field and is never cleared, so each call appends to the
 					// partners of any earlier call.
-					geschäftspartner.Add(value);
+					geschäftspartner.Add(partner);
 				}
 			}
 			else
@@ -454,154 +454,154 @@ namespace WaWi.Geschäftspartner.MarketingModul
 		public void DruckVorschauAnsprechpartner(string Query)
 		{
 			DataSetErzeugen(Query);
-			ArrayList arrayList = new ArrayList();
-			arrayList.Add(new FormParam("BerichtsInformationen", BerichtsInformationen));
-			arrayList.Add(new FormParam("GeschäftspartnerAnzeigen", GeschäftspartnerAnzeigen));
-			arrayList.Add(new FormParam("GeschäftspartnerAnschrift", GeschäftspartnerAnschrift));
-			arrayList.Add(new FormParam("GeschäftspartnerNotizen", GeschäftspartnerNotizen));
-			arrayList.Add(new FormParam("GeschäftspartnerBild", GeschäftspartnerBild));
-			arrayList.Add(new FormParam("GeschäftspartnerFaktura", GeschäftspartnerFaktura));
-			arrayList.Add(new FormParam("GeschäftspartnerLetzteAktionen", GeschäftspartnerLetzteAktionen));
-			arrayList.Add(new FormParam("GeschäftspartnerKategorien", GeschäftspartnerKategorien));
-			arrayList.Add(new FormParam("SeitenumbruchNachJedemGeschäftspartner", SeitenumbruchNachJedemGeschäftspartner));
+			ArrayList formParameter = new ArrayList();
+			formParameter.Add(new FormParam("BerichtsInformationen", BerichtsInformationen));
+			formParameter.Add(new FormParam("GeschäftspartnerAnzeigen", GeschäftspartnerAnzeigen));
+			formParameter.Add(new FormParam("GeschäftspartnerAnschrift", GeschäftspartnerAnschrift));
+			formParameter.Add(new FormParam("GeschäftspartnerNotizen", GeschäftspartnerNotizen));
+			formParameter.Add(new FormParam("GeschäftspartnerBild", GeschäftspartnerBild));
+			formParameter.Add(new FormParam("GeschäftspartnerFaktura", GeschäftspartnerFaktura));
+			formParameter.Add(new FormParam("GeschäftspartnerLetzteAktionen", GeschäftspartnerLetzteAktionen));
+			formParameter.Add(new FormParam("GeschäftspartnerKategorien", GeschäftspartnerKategorien));
+			formParameter.Add(new FormParam("SeitenumbruchNachJedemGeschäftspartner", SeitenumbruchNachJedemGeschäftspartner));
 			// A section is turned on only when its option is set and its table has rows, so the
 			// report never shows an empty subreport heading.
-			arrayList.Add(new FormParam("GeschäftspartnerKontakte", dtKontakte.Rows.Count != 0 && GeschäftspartnerKontakte));
-			arrayList.Add(new FormParam("GeschäftspartnerTermine", dtTermine.Rows.Count != 0 && GeschäftspartnerTermine));
-			arrayList.Add(new FormParam("GeschäftspartnerBelege", dtBelege.Rows.Count != 0 && GeschäftspartnerBelege));
-			arrayList.Add(new FormParam("AnsprechpartnerAnzeigen", dtAnsprechpartner.Rows.Count != 0 && AnsprechpartnerAnzeigen));
-			arrayList.Add(new FormParam("AnsprechpartnerAnschrift", AnsprechpartnerAnschrift));
-			arrayList.Add(new FormParam("AnsprechpartnerNotizen", AnsprechpartnerNotizen));
-			arrayList.Add(new FormParam("AnsprechpartnerKategorien", AnsprechpartnerKategorien));
-			arrayList.Add(new FormParam("AnsprechpartnerBild", AnsprechpartnerBild));
-			arrayList.Add(new FormParam("SeitenumbruchNachJedemAnsprechpartner", SeitenumbruchNachJedemAnsprechpartner));
+			formParameter.Add(new FormParam("GeschäftspartnerKontakte", dtKontakte.Rows.Count != 0 && GeschäftspartnerKontakte));
+			formParameter.Add(new FormParam("GeschäftspartnerTermine", dtTermine.Rows.Count != 0 && GeschäftspartnerTermine));
+			formParameter.Add(new FormParam("GeschäftspartnerBelege", dtBelege.Rows.Count != 0 && GeschäftspartnerBelege));
+			formParameter.Add(new FormParam("AnsprechpartnerAnzeigen", dtAnsprechpartner.Rows.Count != 0 && AnsprechpartnerAnzeigen));
+			formParameter.Add(new FormParam("AnsprechpartnerAnschrift", AnsprechpartnerAnschrift));
+			formParameter.Add(new FormParam("AnsprechpartnerNotizen", AnsprechpartnerNotizen));
+			formParameter.Add(new FormParam("AnsprechpartnerKategorien", AnsprechpartnerKategorien));
+			formParameter.Add(new FormParam("AnsprechpartnerBild", AnsprechpartnerBild));
+			formParameter.Add(new FormParam("SeitenumbruchNachJedemAnsprechpartner", SeitenumbruchNachJedemAnsprechpartner));
 			// Each DataTable can belong to only one DataSet, so each subreport gets its own
 			// DataSet named after it.
-			DataSet dataSet = new DataSet("Ansprechpartner");
-			dataSet.Tables.Add(dtAnsprechpartner);
-			DataSet dataSet2 = new DataSet("Kontakte");
-			dataSet2.Tables.Add(dtKontakte);
-			DataSet dataSet3 = new DataSet("Termine");
-			dataSet3.Tables.Add(dtTermine);
-			DataSet dataSet4 = new DataSet("Belege");
-			dataSet4.Tables.Add(dtBelege);
-			MdiHelper.AddChild(new PreviewForm(User.Current, ModulNummer.WaWi_Marketing, Formular.Maske.Geschäftspartner, Formular.SubMaske.Geschäftspartner_Übersicht, 0, arrayList, dsGeschäftspartner, null, null, null, -1, new SubreportDataSource[4]
+			DataSet dsAnsprechpartner = new DataSet("Ansprechpartner");
+			dsAnsprechpartner.Tables.Add(dtAnsprechpartner);
+			DataSet dsKontakte = new DataSet("Kontakte");
+			dsKontakte.Tables.Add(dtKontakte);
+			DataSet dsTermine = new DataSet("Termine");
+			dsTermine.Tables.Add(dtTermine);
+			DataSet dsBelege = new DataSet("Belege");
+			dsBelege.Tables.Add(dtBelege);
+			MdiHelper.AddChild(new PreviewForm(User.Current, ModulNummer.WaWi_Marketing, Formular.Maske.Geschäftspartner, Formular.SubMaske.Geschäftspartner_Übersicht, 0, formParameter, dsGeschäftspartner, null, null, null, -1, new SubreportDataSource[4]
 			{
-				new SubreportDataSource("AnsprechpartnerUnterbericht", dataSet),
-				new SubreportDataSource("KontakteUnterbericht", dataSet2),
-				new SubreportDataSource("TermineUnterbericht", dataSet3),
-				new SubreportDataSource("BelegeUnterbericht", dataSet4)
+				new SubreportDataSource("AnsprechpartnerUnterbericht", dsAnsprechpartner),
+				new SubreportDataSource("KontakteUnterbericht", dsKontakte),
+				new SubreportDataSource("TermineUnterbericht", dsTermine),
+				new SubreportDataSource("BelegeUnterbericht", dsBelege)
 			}), parentForm);
 		}
 
 		private void GeschäftspartnerFüllen(IList Geschäftspartner)
 		{
-			DataTable dataTable = new DataTable("Geschäftspartner");
-			DataColumn column = dataTable.Columns.Add("ID", typeof(int));
-			DataColumn column2 = dataTable.Columns.Add("nummer", typeof(int));
-			DataColumn column3 = dataTable.Columns.Add("firm1", typeof(string));
-			DataColumn column4 = dataTable.Columns.Add("firm2", typeof(string));
-			DataColumn column5 = dataTable.Columns.Add("firm3", typeof(string));
-			DataColumn column6 = dataTable.Columns.Add("email", typeof(string));
-			DataColumn column7 = dataTable.Columns.Add("internet", typeof(string));
-			DataColumn column8 = dataTable.Columns.Add("festnetz", typeof(string));
-			DataColumn column9 = dataTable.Columns.Add("mobil", typeof(string));
-			DataColumn column10 = dataTable.Columns.Add("fax", typeof(string));
-			DataColumn column11 = dataTable.Columns.Add("bild", typeof(byte[]));
-			DataColumn column12 = dataTable.Columns.Add("notizen", typeof(string));
-			DataColumn column13 = dataTable.Columns.Add("plz", typeof(string));
-			DataColumn column14 = dataTable.Columns.Add("ort", typeof(string));
-			DataColumn column15 = dataTable.Columns.Add("land", typeof(string));
-			DataColumn column16 = dataTable.Columns.Add("straße", typeof(string));
-			DataColumn column17 = dataTable.Columns.Add("postfach", typeof(string));
-			DataColumn column18 = dataTable.Columns.Add("umsatzABC", typeof(string));
-			DataColumn column19 = dataTable.Columns.Add("umsatzJahr", typeof(decimal));
-			DataColumn column20 = dataTable.Columns.Add("fakturanotizen", typeof(string));
-			DataColumn column21 = dataTable.Columns.Add("preisliste", typeof(int));
-			DataColumn column22 = dataTable.Columns.Add("kreditlimit", typeof(decimal));
-			DataColumn column23 = dataTable.Columns.Add("offeneposten", typeof(decimal));
-			DataColumn column24 = dataTable.Columns.Add("Bonitaetsindex", typeof(string));
-			DataColumn column25 = dataTable.Columns.Add("LetzterKontakt", typeof(DateTime));
-			DataColumn column26 = dataTable.Columns.Add("LetzteKontaktart", typeof(string));
-			DataColumn column27 = dataTable.Columns.Add("LetztesAngebot", typeof(DateTime));
-			DataColumn column28 = dataTable.Columns.Add("LetzteAngebotSumme", typeof(decimal));
-			DataColumn column29 = dataTable.Columns.Add("LetzterAuftrag", typeof(DateTime));
-			DataColumn column30 = dataTable.Columns.Add("LetzterAuftragSumme", typeof(decimal));
-			DataColumn column31 = dataTable.Columns.Add("LetzteRechnung", typeof(DateTime));
-			DataColumn column32 = dataTable.Columns.Add("LetzteRechnungSumme", typeof(decimal));
-			DataColumn column33 = dataTable.Columns.Add("Kategorien", typeof(string));
-			dsGeschäftspartner.Tables.Add(dataTable);
-			foreach (Geschäftspartner item in Geschäftspartner)
+			DataTable dtGeschäftspartner = new DataTable("Geschäftspartner");
+			DataColumn idSpalte = dtGeschäftspartner.Columns.Add("ID", typeof(int));
+			DataColumn nummerSpalte = dtGeschäftspartner.Columns.Add("nummer", typeof(int));
+			DataColumn firm1Spalte = dtGeschäftspartner.Columns.Add("firm1", typeof(string));
+			DataColumn firm2Spalte = dtGeschäftspartner.Columns.Add("firm2", typeof(string));
+			DataColumn firm3Spalte = dtGeschäftspartner.Columns.Add("firm3", typeof(string));
+			DataColumn emailSpalte = dtGeschäftspartner.Columns.Add("email", typeof(string));
+			DataColumn internetSpalte = dtGeschäftspartner.Columns.Add("internet", typeof(string));
+			DataColumn festnetzSpalte = dtGeschäftspartner.Columns.Add("festnetz", typeof(string));
+			DataColumn mobilSpalte = dtGeschäftspartner.Columns.Add("mobil", typeof(string));
+			DataColumn faxSpalte = dtGeschäftspartner.Columns.Add("fax", typeof(string));
+			DataColumn bildSpalte = dtGeschäftspartner.Columns.Add("bild", typeof(byte[]));
+			DataColumn notizenSpalte = dtGeschäftspartner.Columns.Add("notizen", typeof(string));
+			DataColumn plzSpalte = dtGeschäftspartner.Columns.Add("plz", typeof(string));
+			DataColumn ortSpalte = dtGeschäftspartner.Columns.Add("ort", typeof(string));
+			DataColumn landSpalte = dtGeschäftspartner.Columns.Add("land", typeof(string));
+			DataColumn straßeSpalte = dtGeschäftspartner.Columns.Add("straße", typeof(string));
+			DataColumn postfachSpalte = dtGeschäftspartner.Columns.Add("postfach", typeof(string));
+			DataColumn umsatzABCSpalte = dtGeschäftspartner.Columns.Add("umsatzABC", typeof(string));
+			DataColumn umsatzJahrSpalte = dtGeschäftspartner.Columns.Add("umsatzJahr", typeof(decimal));
+			DataColumn fakturanotizenSpalte = dtGeschäftspartner.Columns.Add("fakturanotizen", typeof(string));
+			DataColumn preislisteSpalte = dtGeschäftspartner.Columns.Add("preisliste", typeof(int));
+			DataColumn kreditlimitSpalte = dtGeschäftspartner.Columns.Add("kreditlimit", typeof(decimal));
+			DataColumn offenePostenSpalte = dtGeschäftspartner.Columns.Add("offeneposten", typeof(decimal));
+			DataColumn bonitaetsindexSpalte = dtGeschäftspartner.Columns.Add("Bonitaetsindex", typeof(string));
+			DataColumn letzterKontaktSpalte = dtGeschäftspartner.Columns.Add("LetzterKontakt", typeof(DateTime));
+			DataColumn letzteKontaktartSpalte = dtGeschäftspartner.Columns.Add("LetzteKontaktart", typeof(string));
+			DataColumn letztesAngebotSpalte = dtGeschäftspartner.Columns.Add("LetztesAngebot", typeof(DateTime));
+			DataColumn letzteAngebotSummeSpalte = dtGeschäftspartner.Columns.Add("LetzteAngebotSumme", typeof(decimal));
+			DataColumn letzterAuftragSpalte = dtGeschäftspartner.Columns.Add("LetzterAuftrag", typeof(DateTime));
+			DataColumn letzterAuftragSummeSpalte = dtGeschäftspartner.Columns.Add("LetzterAuftragSumme", typeof(decimal));
+			DataColumn letzteRechnungSpalte = dtGeschäftspartner.Columns.Add("LetzteRechnung", typeof(DateTime));
+			DataColumn letzteRechnungSummeSpalte = dtGeschäftspartner.Columns.Add("LetzteRechnungSumme", typeof(decimal));
+			DataColumn kategorienSpalte = dtGeschäftspartner.Columns.Add("Kategorien", typeof(string));
+			dsGeschäftspartner.Tables.Add(dtGeschäftspartner);
+			foreach (Geschäftspartner partner in Geschäftspartner)
 			{
-				DataRow dataRow = dataTable.NewRow();
-				dataRow[column] = item.ID;
+				DataRow zeile = dtGeschäftspartner.NewRow();
+				zeile[idSpalte] = partner.ID;
 				// The ID is always written so that the subreports can be linked. The other fields
 				// are filled only when partner details are enabled.
 				if (GeschäftspartnerAnzeigen)
 				{
-					dataRow[column2] = item.Nummer;
-					dataRow[column3] = item.FirmBez1;
-					dataRow[column4] = item.FirmBez2;
-					dataRow[column5] = item.FirmBez3;
-					dataRow[column7] = item.Web;
-					dataRow[column6] = item.Email;
-					dataRow[column8] = Format.Telefonnummer(item.TelefonVorw, item.Telefon);
-					dataRow[column9] = Format.Telefonnummer(item.MobilVorw, item.Mobil);
-					dataRow[column10] = Format.Telefonnummer(item.FaxVorw, item.Fax);
-					dataRow[column13] = item.Anschrift.Plz;
-					dataRow[column14] = item.Anschrift.Ort;
-					dataRow[column16] = item.Anschrift.Straße;
-					dataRow[column17] = item.Anschrift.Postfach;
-					dataRow[column15] = item.Anschrift.Landname;
-					if (GeschäftspartnerBild && item.ImageData != null)
+					zeile[nummerSpalte] = partner.Nummer;
+					zeile[firm1Spalte] = partner.FirmBez1;
+					zeile[firm2Spalte] = partner.FirmBez2;
+					zeile[firm3Spalte] = partner.FirmBez3;
+					zeile[internetSpalte] = partner.Web;
+					zeile[emailSpalte] = partner.Email;
+					zeile[festnetzSpalte] = Format.Telefonnummer(partner.TelefonVorw, partner.Telefon);
+					zeile[mobilSpalte] = Format.Telefonnummer(partner.MobilVorw, partner.Mobil);
+					zeile[faxSpalte] = Format.Telefonnummer(partner.FaxVorw, partner.Fax);
+					zeile[plzSpalte] = partner.Anschrift.Plz;
+					zeile[ortSpalte] = partner.Anschrift.Ort;
+					zeile[straßeSpalte] = partner.Anschrift.Straße;
+					zeile[postfachSpalte] = partner.Anschrift.Postfach;
+					zeile[landSpalte] = partner.Anschrift.Landname;
+					if (GeschäftspartnerBild && partner.ImageData != null)
 					{
-						Image img = ConvertByteArrayToImage(item.ImageData);
+						Image img = ConvertByteArrayToImage(partner.ImageData);
 						GraphicsUnit pageUnit = GraphicsUnit.World;
 						pageUnit = GraphicsUnit.Point;
 						RectangleF bounds = img.GetBounds(ref pageUnit);
-						Image value;
+						Image skaliert;
 						if (bounds.Size.Width > bounds.Size.Height)
 						{
-							value = ResizePic(img, 150, 200, Absolut: true, Color.White, -1.0, -1.0);
-							dataRow[column11] = ConvertImageToByteArray(value, ImageFormat.Bmp);
+							skaliert = ResizePic(img, 150, 200, Absolut: true, Color.White, -1.0, -1.0);
+							zeile[bildSpalte] = ConvertImageToByteArray(skaliert, ImageFormat.Bmp);
 						}
 						else if (bounds.Size.Height >= bounds.Size.Width)
 						{
-							value = ResizePic(img, 150, 180, Absolut: true, Color.White, -1.0, -1.0);
-							dataRow[column11] = ConvertImageToByteArray(value, ImageFormat.Bmp);
+							skaliert = ResizePic(img, 150, 180, Absolut: true, Color.White, -1.0, -1.0);
+							zeile[bildSpalte] = ConvertImageToByteArray(skaliert, ImageFormat.Bmp);
 						}
 						img.Dispose();
 					}
-					dataRow[column12] = LimitString(item.Notizen, GeschäftspartnerNotizenLimit);
-					dataRow[column19] = item.UmsatzSollJahr;
-					dataRow[column18] = item.ABC;
-					dataRow[column20] = item.FakturaNotizen;
-					dataRow[column21] = item.Preisliste;
-					dataRow[column23] = item.OffenePosten;
+					zeile[notizenSpalte] = LimitString(partner.Notizen, GeschäftspartnerNotizenLimit);
+					zeile[umsatzJahrSpalte] = partner.UmsatzSollJahr;
+					zeile[umsatzABCSpalte] = partner.ABC;
+					zeile[fakturanotizenSpalte] = partner.FakturaNotizen;
+					zeile[preislisteSpalte] = partner.Preisliste;
+					zeile[offenePostenSpalte] = partner.OffenePosten;
 					// Missing dates become DBNull because the DateTime column cannot hold null.
 					// ZephirDate values are unwrapped to their DateTime.
-					dataRow[column25] = NullConvert(item.KontaktDate);
-					dataRow[column26] = item.Kontaktart;
-					dataRow[column27] = NullConvert(item.LetzteWerte.AngebotDate);
-					dataRow[column28] = item.LetzteWerte.AngebotWert;
-					dataRow[column29] = NullConvert(item.LetzteWerte.AuftragDate);
-					dataRow[column30] = item.LetzteWerte.AuftragWert;
-					dataRow[column31] = NullConvert(item.LetzteWerte.RechnungDate);
-					dataRow[column32] = item.LetzteWerte.RechnungWert;
-					Bonitaet bonitaet = item.Bonitaet;
-					dataRow[column22] = bonitaet.Kreditlimit;
-					dataRow[column24] = bonitaet.BoniIndex;
+					zeile[letzterKontaktSpalte] = NullConvert(partner.KontaktDate);
+					zeile[letzteKontaktartSpalte] = partner.Kontaktart;
+					zeile[letztesAngebotSpalte] = NullConvert(partner.LetzteWerte.AngebotDate);
+					zeile[letzteAngebotSummeSpalte] = partner.LetzteWerte.AngebotWert;
+					zeile[letzterAuftragSpalte] = NullConvert(partner.LetzteWerte.AuftragDate);
+					zeile[letzterAuftragSummeSpalte] = partner.LetzteWerte.AuftragWert;
+					zeile[letzteRechnungSpalte] = NullConvert(partner.LetzteWerte.RechnungDate);
+					zeile[letzteRechnungSummeSpalte] = partner.LetzteWerte.RechnungWert;
+					Bonitaet bonitaet = partner.Bonitaet;
+					zeile[kreditlimitSpalte] = bonitaet.Kreditlimit;
+					zeile[bonitaetsindexSpalte] = bonitaet.BoniIndex;
 					if (GeschäftspartnerKategorien)
 					{
-						string text = "";
-						foreach (Kategorie item2 in item.KategorienListe.Items)
+						string kategorien = "";
+						foreach (Kategorie kategorie in partner.KategorienListe.Items)
 						{
-							text = text + item2.Bezeichnung + "\r\n";
+							kategorien = kategorien + kategorie.Bezeichnung + "\r\n";
 						}
-						dataRow[column33] = text;
+						zeile[kategorienSpalte] = kategorien;
 					}
 				}
-				dataTable.Rows.Add(dataRow);
+				dtGeschäftspartner.Rows.Add(zeile);
 			}
 		}
 
@@ -623,33 +623,33 @@ namespace WaWi.Geschäftspartner.MarketingModul
 		private void KontakteFüllen(IList Geschäftspartner)
 		{
 			dtKontakte = new DataTable("Kontakte");
-			DataColumn column = dtKontakte.Columns.Add("GeschäftspartnerID", typeof(int));
-			DataColumn column2 = dtKontakte.Columns.Add("AnsprechpartnerID", typeof(int));
-			DataColumn column3 = dtKontakte.Columns.Add("Art", typeof(string));
-			DataColumn column4 = dtKontakte.Columns.Add("Zeit", typeof(string));
-			DataColumn column5 = dtKontakte.Columns.Add("Betreff", typeof(string));
-			DataColumn column6 = dtKontakte.Columns.Add("Daten", typeof(string));
-			foreach (Geschäftspartner item in Geschäftspartner)
+			DataColumn geschäftspartnerIDSpalte = dtKontakte.Columns.Add("GeschäftspartnerID", typeof(int));
+			DataColumn ansprechpartnerIDSpalte = dtKontakte.Columns.Add("AnsprechpartnerID", typeof(int));
+			DataColumn artSpalte = dtKontakte.Columns.Add("Art", typeof(string));
+			DataColumn zeitSpalte = dtKontakte.Columns.Add("Zeit", typeof(string));
+			DataColumn betreffSpalte = dtKontakte.Columns.Add("Betreff", typeof(string));
+			DataColumn datenSpalte = dtKontakte.Columns.Add("Daten", typeof(string));
+			foreach (Geschäftspartner partner in Geschäftspartner)
 			{
 				// Partner contacts are loaded only when the option is on. Rows are added only
 				// while NurAusgewähltenKontaktAnzeigen is set, so otherwise the table stays empty.
 				if (GeschäftspartnerKontakte)
 				{
-					foreach (Kontakt item2 in Kontakt.GeschäftspartnerKontakte(item, (!(KontakteVon == DateTime.MinValue)) ? new ZephirDate(KontakteVon) : null, (!(KontakteBis == DateTime.MinValue)) ? new ZephirDate(KontakteBis) : null))
+					foreach (Kontakt partnerKontakt in Kontakt.GeschäftspartnerKontakte(partner, (!(KontakteVon == DateTime.MinValue)) ? new ZephirDate(KontakteVon) : null, (!(KontakteBis == DateTime.MinValue)) ? new ZephirDate(KontakteBis) : null))
 					{
 						if (NurAusgewähltenKontaktAnzeigen)
 						{
-							DataRow dataRow = dtKontakte.NewRow();
+							DataRow partnerZeile = dtKontakte.NewRow();
 							// Partner contact rows carry only the partner ID, and contact person
 							// rows carry only the contact person ID. The subreport links each kind
 							// by its own column.
-							dataRow[column] = item.ID;
-							dataRow[column4] = item2.Date.Date.ToShortDateString() + " " + item2.Uhrzeit;
-							dataRow[column3] = item2.Kontaktart;
-							dataRow[column5] = item2.Betreff;
-							string text = Converter.IsRichText(item2.Bemerkungen) ? Converter.ConvertRtfToText(item2.Bemerkungen) : item2.Bemerkungen;
-							dataRow[column6] = LimitString(text, KontaktdatenLimit);
-							dtKontakte.Rows.Add(dataRow);
+							partnerZeile[geschäftspartnerIDSpalte] = partner.ID;
+							partnerZeile[zeitSpalte] = partnerKontakt.Date.Date.ToShortDateString() + " " + partnerKontakt.Uhrzeit;
+							partnerZeile[artSpalte] = partnerKontakt.Kontaktart;
+							partnerZeile[betreffSpalte] = partnerKontakt.Betreff;
+							string bemerkungen = Converter.IsRichText(partnerKontakt.Bemerkungen) ? Converter.ConvertRtfToText(partnerKontakt.Bemerkungen) : partnerKontakt.Bemerkungen;
+							partnerZeile[datenSpalte] = LimitString(bemerkungen, KontaktdatenLimit);
+							dtKontakte.Rows.Add(partnerZeile);
 						}
 					}
 				}
@@ -658,24 +658,24 @@ namespace WaWi.Geschäftspartner.MarketingModul
 				{
 					continue;
 				}
-				foreach (WaWi.Geschäftspartner.Ansprechpartner.Ansprechpartner item3 in AnspListe(item))
+				foreach (WaWi.Geschäftspartner.Ansprechpartner.Ansprechpartner ansprechpartner in AnspListe(partner))
 				{
-					if (!AnsprechpartnerArchivdrucken && item3.Archiviert)
+					if (!AnsprechpartnerArchivdrucken && ansprechpartner.Archiviert)
 					{
 						continue;
 					}
-					foreach (Kontakt item4 in Kontakt.AnsprechpartnerKontakte(item3, (!(AnspKontakteVon == DateTime.MinValue)) ? new ZephirDate(AnspKontakteVon) : null, (!(AnspKontakteBis == DateTime.MinValue)) ? new ZephirDate(AnspKontakteBis) : null))
+					foreach (Kontakt ansprechpartnerKontakt in Kontakt.AnsprechpartnerKontakte(ansprechpartner, (!(AnspKontakteVon == DateTime.MinValue)) ? new ZephirDate(AnspKontakteVon) : null, (!(AnspKontakteBis == DateTime.MinValue)) ? new ZephirDate(AnspKontakteBis) : null))
 					{
 						if (NurAusgewähltenKontaktAnzeigen)
 						{
-							DataRow dataRow2 = dtKontakte.NewRow();
-							dataRow2[column2] = item3.ID;
-							dataRow2[column4] = item4.Date.Date.ToShortDateString() + " " + item4.Uhrzeit;
-							dataRow2[column3] = item4.Kontaktart;
-							dataRow2[column5] = item4.Betreff;
-							string text2 = Converter.IsRichText(item4.Bemerkungen) ? Converter.ConvertRtfToText(item4.Bemerkungen) : item4.Bemerkungen;
-							dataRow2[column6] = LimitString(text2, KontaktdatenLimit);
-							dtKontakte.Rows.Add(dataRow2);
+							DataRow ansprechpartnerZeile = dtKontakte.NewRow();
+							ansprechpartnerZeile[ansprechpartnerIDSpalte] = ansprechpartner.ID;
+							ansprechpartnerZeile[zeitSpalte] = ansprechpartnerKontakt.Date.Date.ToShortDateString() + " " + ansprechpartnerKontakt.Uhrzeit;
+							ansprechpartnerZeile[artSpalte] = ansprechpartnerKontakt.Kontaktart;
+							ansprechpartnerZeile[betreffSpalte] = ansprechpartnerKontakt.Betreff;
+							string ansprechpartnerBemerkungen = Converter.IsRichText(ansprechpartnerKontakt.Bemerkungen) ? Converter.ConvertRtfToText(ansprechpartnerKontakt.Bemerkungen) : ansprechpartnerKontakt.Bemerkungen;
+							ansprechpartnerZeile[datenSpalte] = LimitString(ansprechpartnerBemerkungen, KontaktdatenLimit);
+							dtKontakte.Rows.Add(ansprechpartnerZeile);
 						}
 					}
 				}
@@ -691,19 +691,19 @@ namespace WaWi.Geschäftspartner.MarketingModul
 			{
 				return S;
 			}
-			string[] array = S.Split('\n');
+			string[] zeilen = S.Split('\n');
 			// The capacity of 80 characters per line is only a sizing hint. The real cap is the
 			// 120 characters per line applied below.
-			StringBuilder stringBuilder = new StringBuilder(80 * Limit);
-			for (int i = 0; i < Math.Min(Limit, array.Length); i++)
+			StringBuilder gekürzt = new StringBuilder(80 * Limit);
+			for (int i = 0; i < Math.Min(Limit, zeilen.Length); i++)
 			{
-				stringBuilder.Append(array[i].Trim());
-				stringBuilder.Append("\r\n");
+				gekürzt.Append(zeilen[i].Trim());
+				gekürzt.Append("\r\n");
 			}
 			// Cuts to at most Limit lines, then to Limit * 120 characters. For example, Limit 3 on
 			// a 10-line note keeps the first 3 trimmed lines, each ended by CRLF, capped at 360
 			// characters, with the trailing CRLF trimmed off.
-			return stringBuilder.ToString().Substring(0, Math.Min(stringBuilder.ToString().Length, Limit * 120)).TrimEnd();
+			return gekürzt.ToString().Substring(0, Math.Min(gekürzt.ToString().Length, Limit * 120)).TrimEnd();
 		}
 
 		private object NullConvert(object Obj)
@@ -719,8 +719,8 @@ namespace WaWi.Geschäftspartner.MarketingModul
 			}
 			else
 			{
-				DBNull value = DBNull.Value;
-				result = value;
+				DBNull dbNull = DBNull.Value;
+				result = dbNull;
 			}
 			return result;
 		}
@@ -734,31 +734,31 @@ namespace WaWi.Geschäftspartner.MarketingModul
 			// The scale factor fits the picture inside Width by Height and keeps its aspect ratio.
 			// For example, a 600x300 source into a 150x200 box gives factors 0.25 and 0.667, so
 			// 0.25 is used and the picture is drawn at 150x75.
-			double num = Width / (double)Source.Width;
+			double faktorX = Width / (double)Source.Width;
 			// A MaxFactor of -1 turns off the upscaling cap. When the cap is active and the fit
 			// factor exceeds it, the target box shrinks to the capped size.
-			if (num > MaxFactorX & (MaxFactorX > -1.0))
+			if (faktorX > MaxFactorX & (MaxFactorX > -1.0))
 			{
 				Width = (int)(Source.Width * MaxFactorX);
-				num = MaxFactorX;
+				faktorX = MaxFactorX;
 			}
-			double num2 = Height / (double)Source.Height;
-			if (num2 > MaxFactorY & (MaxFactorY > -1.0))
+			double faktorY = Height / (double)Source.Height;
+			if (faktorY > MaxFactorY & (MaxFactorY > -1.0))
 			{
 				Height = (int)(Source.Height * MaxFactorY);
-				num2 = MaxFactorY;
+				faktorY = MaxFactorY;
 			}
-			double num3;
-			if (num < num2)
+			double faktor;
+			if (faktorX < faktorY)
 			{
-				num3 = num;
+				faktor = faktorX;
 			}
 			else
 			{
-				num3 = num2;
+				faktor = faktorY;
 			}
-			int num4 = (int)(Source.Width * num3);
-			int num5 = (int)(Source.Height * num3);
+			int bildBreite = (int)(Source.Width * faktor);
+			int bildHöhe = (int)(Source.Height * faktor);
 			Bitmap bitmap;
 			int x;
 			int y;
@@ -767,13 +767,13 @@ namespace WaWi.Geschäftspartner.MarketingModul
 			if (Absolut)
 			{
 				bitmap = new Bitmap(Width, Height);
-				x = (Width - num4) / 2;
-				y = (Height - num5) / 2;
+				x = (Width - bildBreite) / 2;
+				y = (Height - bildHöhe) / 2;
 			}
 			else
 			{
 				// Without Absolut, the bitmap is exactly the scaled picture, so no fill shows.
-				bitmap = new Bitmap(num4, num5);
+				bitmap = new Bitmap(bildBreite, bildHöhe);
 				x = 0;
 				y = 0;
 			}
@@ -786,7 +786,7 @@ namespace WaWi.Geschäftspartner.MarketingModul
 					graphics.FillRectangle(brush, 0, 0, bitmap.Width, bitmap.Height);
 				}
 				graphics.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
-				graphics.DrawImage(Source, new Rectangle(x, y, num4, num5));
+				graphics.DrawImage(Source, new Rectangle(x, y, bildBreite, bildHöhe));
 			}
 			return bitmap;
 		}
@@ -850,72 +850,72 @@ namespace WaWi.Geschäftspartner.MarketingModul
 
 		public void SetSuchParams(string Suchtext, Kategorie Kategorie, Personal Betreuer, bool Interessenten, bool Kunden, bool Lieferanten)
 		{
-			string text = Sprachtools.Translate("Kontaktbericht\r\n");
+			string informationen = Sprachtools.Translate("Kontaktbericht\r\n");
 			// An empty search text or "*" means no filter, so "Alle" is added only when a real
 			// search text was given.
 			if (Suchtext != "" && Suchtext != "*")
 			{
-				text += Sprachtools.Translate("Alle ");
+				informationen += Sprachtools.Translate("Alle ");
 			}
 			if (Interessenten)
 			{
-				text += Sprachtools.Translate("Interessenten, ");
+				informationen += Sprachtools.Translate("Interessenten, ");
 			}
 			if (Kunden)
 			{
-				text += Sprachtools.Translate("Kunden, ");
+				informationen += Sprachtools.Translate("Kunden, ");
 			}
 			if (Lieferanten)
 			{
-				text += Sprachtools.Translate("Lieferanten, ");
+				informationen += Sprachtools.Translate("Lieferanten, ");
 			}
 			// Trailing commas and spaces left by the last selected group are removed before the
 			// sentence is finished.
-			text = text.TrimEnd(',', ' ');
-			text = text + Sprachtools.Translate(" die mit '") + Suchtext + Sprachtools.Translate("' übereinstimmen.\r\n");
+			informationen = informationen.TrimEnd(',', ' ');
+			informationen = informationen + Sprachtools.Translate(" die mit '") + Suchtext + Sprachtools.Translate("' übereinstimmen.\r\n");
 			// The root category stands for no category filter and is not listed.
 			if (Kategorie != null && Kategorie.ID != Kategorie.Root)
 			{
-				text = text + Sprachtools.Translate("Kategorie: ") + Kategorie.Bezeichnung + "\r\n";
+				informationen = informationen + Sprachtools.Translate("Kategorie: ") + Kategorie.Bezeichnung + "\r\n";
 			}
 			if (Betreuer != null)
 			{
-				text = text + Sprachtools.Translate("Betreuer: ") + Betreuer.VollName + "\r\n";
+				informationen = informationen + Sprachtools.Translate("Betreuer: ") + Betreuer.VollName + "\r\n";
 			}
-			BerichtsInformationen = text;
+			BerichtsInformationen = informationen;
 		}
 
 		private void TermineFüllen(IList Geschäftspartner)
 		{
 			dtTermine = new DataTable("Termine");
-			DataColumn column = dtTermine.Columns.Add("GeschäftspartnerID", typeof(int));
-			DataColumn column2 = dtTermine.Columns.Add("Zeit", typeof(string));
-			DataColumn column3 = dtTermine.Columns.Add("Betreff", typeof(string));
-			DataColumn column4 = dtTermine.Columns.Add("Daten", typeof(string));
+			DataColumn geschäftspartnerIDSpalte = dtTermine.Columns.Add("GeschäftspartnerID", typeof(int));
+			DataColumn zeitSpalte = dtTermine.Columns.Add("Zeit", typeof(string));
+			DataColumn betreffSpalte = dtTermine.Columns.Add("Betreff", typeof(string));
+			DataColumn datenSpalte = dtTermine.Columns.Add("Daten", typeof(string));
 			if (!GeschäftspartnerTermine)
 			{
 				return;
 			}
-			foreach (Geschäftspartner item in Geschäftspartner)
+			foreach (Geschäftspartner partner in Geschäftspartner)
 			{
 				// Appointments are loaded by reflection from the PIM module. The call expects a
 				// static method that takes the ID and two nullable dates and returns ITermin[].
-				ITermin[] array = (ITermin[])ObjectSupport.InvokeStaticMethod(Dlls.PimModul, "PIMModul.Termin", "GeschäftspartnerTermine", new object[3]
+				ITermin[] termine = (ITermin[])ObjectSupport.InvokeStaticMethod(Dlls.PimModul, "PIMModul.Termin", "GeschäftspartnerTermine", new object[3]
 				{
-					item.ID,
+					partner.ID,
 					(!(TermineVon == DateTime.MinValue)) ? new ZephirDate(TermineVon) : null,
 					(!(TermineBis == DateTime.MinValue)) ? new ZephirDate(TermineBis) : null
 				});
-				foreach (ITermin obj in array)
+				foreach (ITermin termin in termine)
 				{
-					DataRow dataRow = dtTermine.NewRow();
-					dataRow[column] = item.ID;
-					dataRow[column3] = obj.Betreff;
-					string text = Converter.IsRichText(obj.Bemerkungen) ? Converter.ConvertRtfToText(obj.Bemerkungen) : obj.Bemerkungen;
-					dataRow[column4] = LimitString(text, TermindatenLimit);
+					DataRow zeile = dtTermine.NewRow();
+					zeile[geschäftspartnerIDSpalte] = partner.ID;
+					zeile[betreffSpalte] = termin.Betreff;
+					string bemerkungen = Converter.IsRichText(termin.Bemerkungen) ? Converter.ConvertRtfToText(termin.Bemerkungen) : termin.Bemerkungen;
+					zeile[datenSpalte] = LimitString(bemerkungen, TermindatenLimit);
 					// All-day appointments show only the date, and the others add the start time.
-					dataRow[column2] = obj.TerminBeginn.ToShortDateString() + (obj.OhneUhrzeit ? "" : (" " + obj.TerminBeginn.ToShortTimeString()));
-					dtTermine.Rows.Add(dataRow);
+					zeile[zeitSpalte] = termin.TerminBeginn.ToShortDateString() + (termin.OhneUhrzeit ? "" : (" " + termin.TerminBeginn.ToShortTimeString()));
+					dtTermine.Rows.Add(zeile);
 				}
 			}
 		}
