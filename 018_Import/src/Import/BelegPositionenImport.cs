@@ -244,7 +244,7 @@ namespace Import
                 BT = true;
                 // Belegjahr must be a number. A non-numeric value throws here and goes through the
                 // rollback path.
-                int j = int.Parse(Belegjahr);
+                int abJahr = int.Parse(Belegjahr);
                 for (int i = 0; i < anzdatensaetze; i++)
                 {
                     // Rows whose document date is blank (ten spaces) or that belong to another
@@ -253,7 +253,7 @@ namespace Import
                     // run.
                     if (list[i, (int)einkaufartikelpos.BelegDatum] != "          " && MDNr == list[i, (int)einkaufartikelpos.MDNr])
                     {
-                        if (DateTime.Parse(list[i, (int)einkaufartikelpos.BelegDatum]).Year >= j)
+                        if (DateTime.Parse(list[i, (int)einkaufartikelpos.BelegDatum]).Year >= abJahr)
                         {
                             // A zero ordered quantity drops the position and logs it. Text
                             // positions (type 3), offers (14) and price requests (24) are exempt:
@@ -526,7 +526,7 @@ namespace Import
         public void DatenbankqueryBestellungArtikelBauen(int idx, string type)
         {
             bool nortext = false;
-            int teilsumme = 0;
+            int bestandsfuehrung = 0;
             string bestellungsID = "0";
             string writeit;
             Info beleg = default(Info);
@@ -586,20 +586,20 @@ namespace Import
                 // The head document's mapping text is split on '-' to get its tax key data. The
                 // key is matched by STID first and by code second. When neither matches, 0 is
                 // written and the mismatch is logged, so the row is still imported.
-                string[] a = beleg.Text.Split('-');                         //SteuerschlüsselID
-                if (list[idx, (int)auftragpos.SteuerSchlüssel] == a[(int)Steuerschluessel.ST.STID])
+                string[] kopfSteuerdaten = beleg.Text.Split('-');                         //SteuerschlüsselID
+                if (list[idx, (int)auftragpos.SteuerSchlüssel] == kopfSteuerdaten[(int)Steuerschluessel.ST.STID])
                 {
-                    DatenbankqueryBestellungArtikel.Append(a[(int)Steuerschluessel.ST.NeueIDKomma]);
+                    DatenbankqueryBestellungArtikel.Append(kopfSteuerdaten[(int)Steuerschluessel.ST.NeueIDKomma]);
                 }
-                else if (list[idx, (int)auftragpos.SteuerSchlüssel] == a[(int)Steuerschluessel.ST.Code])
+                else if (list[idx, (int)auftragpos.SteuerSchlüssel] == kopfSteuerdaten[(int)Steuerschluessel.ST.Code])
                 {
-                    DatenbankqueryBestellungArtikel.Append(a[(int)Steuerschluessel.ST.NeueIDDot]);
+                    DatenbankqueryBestellungArtikel.Append(kopfSteuerdaten[(int)Steuerschluessel.ST.NeueIDDot]);
                 }
                 else
                 {
                     DatenbankqueryBestellungArtikel.Append("0");
                     log = type + "-->StNr im Kopf stimmt nicht mit Position übereinBelegnummer: " + list[idx, (int)einkaufartikelpos.QuelleID]
-                        + "StNr Kopf: " + a[(int)Steuerschluessel.ST.STID] + "StNr Position: " + list[idx, (int)auftragpos.SteuerSchlüssel];
+                        + "StNr Kopf: " + kopfSteuerdaten[(int)Steuerschluessel.ST.STID] + "StNr Position: " + list[idx, (int)auftragpos.SteuerSchlüssel];
                     error.ErrologSchreiben(log);
                 }
                 DatenbankqueryBestellungArtikel.Append(",");
@@ -614,7 +614,7 @@ namespace Import
                 i = Zuordnung("A", list[idx, (int)einkaufartikelpos.Artikelnr]); //ArtikelID
                 if (i.neuID != "NULL")
                 {
-                    teilsumme = int.Parse(i.Text);
+                    bestandsfuehrung = int.Parse(i.Text);
                     DatenbankqueryBestellungArtikel.Append(i.neuID);
                     DatenbankqueryBestellungArtikel.Append(",");
                     DatenbankqueryBestellungArtikel.Append("NULL");
@@ -628,7 +628,7 @@ namespace Import
                         // nortext makes the print view below behave as if the subtotal flag
                         // contained "*", which sets the long-text flag for parts lists.
                         nortext = true;
-                        teilsumme = 1;
+                        bestandsfuehrung = 1;
                         DatenbankqueryBestellungArtikel.Append("NULL");
                         DatenbankqueryBestellungArtikel.Append(",");
                         DatenbankqueryBestellungArtikel.Append(i.neuID);//Stuecklisten ID
@@ -673,9 +673,9 @@ namespace Import
                 DatenbankqueryBestellungArtikel.Append(",");
                 decimal EP = 0;
                 decimal d = 0;
-                // m keeps the quantity as read, before the rewrite to "1" below. The fpMenge and
+                // ursprünglicheMenge keeps the quantity as read, before the rewrite to "1" below. The fpMenge and
                 // eAlternativPosition columns are decided from this original value.
-                string m = list[idx, (int)auftragpos.MengeBestellt];
+                string ursprünglicheMenge = list[idx, (int)auftragpos.MengeBestellt];
                 if (list[idx, (int)auftragpos.TypBestellartikel] != "3")
                 {
                     if (list[idx, (int)auftragpos.MengeBestellt] == "0")
@@ -704,13 +704,13 @@ namespace Import
                 // the SQL text.
                 DatenbankqueryBestellungArtikel.Append(EP.ToString().Replace(',', '.'));//fpEKP
                 DatenbankqueryBestellungArtikel.Append(",");
-                string s = list[idx, (int)auftragpos.ArtikelBezeichnung1] + " " + list[idx, (int)auftragpos.ArtikelBezeichnung2]
+                string kurztext = list[idx, (int)auftragpos.ArtikelBezeichnung1] + " " + list[idx, (int)auftragpos.ArtikelBezeichnung2]
                             + " " + list[idx, (int)auftragpos.ArtikelBezeichnung3] + " " + list[idx, (int)auftragpos.ArtikelBezeichnung4]
                             + " " + list[idx, (int)auftragpos.ArtikelBezeichnung5];
-                if (s.Trim() != "")
+                if (kurztext.Trim() != "")
                 {
-                    s = Converter.ConvertTextToRtf(s.Trim());
-                    DatenbankqueryBestellungArtikel.Append("'" + DbTools.Escape(s) + "'");//aKurztext
+                    kurztext = Converter.ConvertTextToRtf(kurztext.Trim());
+                    DatenbankqueryBestellungArtikel.Append("'" + DbTools.Escape(kurztext) + "'");//aKurztext
                 }
                 else
                 {
@@ -784,24 +784,24 @@ namespace Import
                 DatenbankqueryBestellungArtikel.Append(",");
                 // This is the bBestandsfuehrung column. It takes the value from the article
                 // mapping's Text, 1 for a parts list, and 0 when neither was found.
-                DatenbankqueryBestellungArtikel.Append(teilsumme);
+                DatenbankqueryBestellungArtikel.Append(bestandsfuehrung);
                 DatenbankqueryBestellungArtikel.Append(",");
                 DatenbankqueryBestellungArtikel.Append(1);
                 DatenbankqueryBestellungArtikel.Append(",");
                 // A zero quantity is stored as 1, because the price above was computed with a
                 // quantity of 1.
-                if (m == "0")
+                if (ursprünglicheMenge == "0")
                 {
                     DatenbankqueryBestellungArtikel.Append("1");
                 }
                 else
                 {
-                    DatenbankqueryBestellungArtikel.Append("'" + DbTools.Escape(m.Replace(",", ".")) + "'");
+                    DatenbankqueryBestellungArtikel.Append("'" + DbTools.Escape(ursprünglicheMenge.Replace(",", ".")) + "'");
                 }
                 DatenbankqueryBestellungArtikel.Append(",");
                 // Only offers and price requests with an original quantity of zero are marked as
                 // optional positions; every other row gets an empty value.
-                if (m == "0")
+                if (ursprünglicheMenge == "0")
                 {
                     if (type == "AN" || type == "P")
                     {
@@ -928,7 +928,7 @@ namespace Import
         /// </summary>
         public void DatenbankqueryBestellungTextPositionenBauen(int idx, string type)
         {
-            string s = null;
+            string positionstext = null;
             Info beleg = default(Info);
             try
             {
@@ -1001,14 +1001,14 @@ namespace Import
                 DatenbankqueryBestellungTextPositionen.Append(",");
                 DatenbankqueryBestellungTextPositionen.Append("'" + beleg.neuID + "'"); //BestellungsID
                 DatenbankqueryBestellungTextPositionen.Append(",");
-                s = null;
+                positionstext = null;
                 // Unlike the article short text, the five description parts are joined with no
                 // separator.
-                s = list[idx, (int)auftragpos.ArtikelBezeichnung1] + "" + list[idx, (int)auftragpos.ArtikelBezeichnung2] + ""
+                positionstext = list[idx, (int)auftragpos.ArtikelBezeichnung1] + "" + list[idx, (int)auftragpos.ArtikelBezeichnung2] + ""
                     + list[idx, (int)auftragpos.ArtikelBezeichnung3] + "" + list[idx, (int)auftragpos.ArtikelBezeichnung4] + ""
                     + list[idx, (int)auftragpos.ArtikelBezeichnung5];
-                s = Converter.ConvertTextToRtf(s.Trim());
-                DatenbankqueryBestellungTextPositionen.Append("'" + DbTools.Escape(s) + "'");
+                positionstext = Converter.ConvertTextToRtf(positionstext.Trim());
+                DatenbankqueryBestellungTextPositionen.Append("'" + DbTools.Escape(positionstext) + "'");
                 DatenbankqueryBestellungTextPositionen.Append(",");
                 DatenbankqueryBestellungTextPositionen.Append(DruckAnsicht(list[idx, (int)einkaufartikelpos.TeilSummeSchalter], list[idx, (int)auftragpos.Druckunterdrückung]));
                 DatenbankqueryBestellungTextPositionen.Append(",");
