@@ -665,8 +665,8 @@ namespace Import
                     this.DatenbankqueryAutrag.Append(belegnummer);
                     this.DatenbankqueryAutrag.Append(",");
 
-                    string bn = this.Enum("BN", this.list[idx, 12]);
-                    this.DatenbankqueryAutrag.Append(bn);
+                    string bruttoNetto = this.Enum("BN", this.list[idx, 12]);
+                    this.DatenbankqueryAutrag.Append(bruttoNetto);
                     this.DatenbankqueryAutrag.Append(","); // Brutto-Nettodkz
                     this.DatenbankqueryAutrag.Append("'" + DbTools.Escape(this.list[idx, 14]) + "'");
                     this.DatenbankqueryAutrag.Append(","); // Bruttogesamtwert
@@ -687,9 +687,9 @@ namespace Import
                                 using (System.IO.StreamWriter strw = new System.IO.StreamWriter(@"d:\import_stschl.txt", true))
                                 {
                                     strw.Write("StSchl. nicht gefunden: ");
-                                    for (int j = 1; j < this.list.GetLength(1); j++)
+                                    for (int spalte = 1; spalte < this.list.GetLength(1); spalte++)
                                     {
-                                        strw.Write(this.list[idx, j]);
+                                        strw.Write(this.list[idx, spalte]);
                                         strw.Write(';');
                                     }
                                     strw.WriteLine();
@@ -762,9 +762,9 @@ namespace Import
                                 using (System.IO.StreamWriter strw = new System.IO.StreamWriter(@"d:\import_stschl.txt", true))
                                 {
                                     strw.Write("StSchl. nicht gefunden: ");
-                                    for (int j = 1; j < this.list.GetLength(1); j++)
+                                    for (int spalte = 1; spalte < this.list.GetLength(1); spalte++)
                                     {
-                                        strw.Write(this.list[idx, j]);
+                                        strw.Write(this.list[idx, spalte]);
                                         strw.Write(';');
                                     }
                                     strw.WriteLine();
@@ -953,8 +953,8 @@ namespace Import
                     }
                     this.DatenbankqueryAutrag.Append(this.i.neuID);
                     this.DatenbankqueryAutrag.Append(",");
-                    string za = this.Enum("ZA", this.list[idx, 137]);
-                    this.DatenbankqueryAutrag.Append(za); // 0 = undefiniert, 1 = bar, 2 = ec-Karte, 3= Kreditkarte
+                    string zahlungsart = this.Enum("ZA", this.list[idx, 137]);
+                    this.DatenbankqueryAutrag.Append(zahlungsart); // 0 = undefiniert, 1 = bar, 2 = ec-Karte, 3= Kreditkarte
                     this.DatenbankqueryAutrag.Append(",");
                     this.DatenbankqueryAutrag.Append("'" + DatabaseLibrary.DB_Connection.DateToDBString(DateTime.Now) + "'");
                     this.DatenbankqueryAutrag.Append(",");
