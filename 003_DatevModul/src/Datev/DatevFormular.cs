@@ -300,10 +300,10 @@ namespace Datev
             {
                 for (var i = 0; i < List.Count; i++)
                 {
-                    var l = new[]{
+                    var zeilen = new[]{
                              this.AddBewegung(List[i] as DatevBewegungsdaten) };
 
-                    lvBewegung.Items.AddRange(l);
+                    lvBewegung.Items.AddRange(zeilen);
                 }
             }
         }
@@ -316,12 +316,12 @@ namespace Datev
             {
                 for (var i = 0; i < List.Count; i++)
                 {
-                    var l = new[]
+                    var zeilen = new[]
                     {
                         this.AddStamm(List[i] as DatevStammdaten)
                     };
 
-                    lvStamm.Items.AddRange(l);
+                    lvStamm.Items.AddRange(zeilen);
                 }
             }
         }
@@ -334,10 +334,10 @@ namespace Datev
                 {
                     geprüft++;
                     Worker.SetValue(geprüft);
-                    var l = new[]{
+                    var zeilen = new[]{
                              this.AddBewegung(List[i] as DatevBewegungsdaten) };
 
-                    lvBewegung.Items.AddRange(l);
+                    lvBewegung.Items.AddRange(zeilen);
                 }
             }
         }
@@ -348,13 +348,13 @@ namespace Datev
 
             if (List != null)
             {
-                var l = new ListViewItem[List.Count];
-                for (var i = 0; i < l.Length; i++)
+                var zeilen = new ListViewItem[List.Count];
+                for (var i = 0; i < zeilen.Length; i++)
                 {
-                    l[i] = this.AddStammDebiKredi(List[i] as DatevStammdaten, Worker);
+                    zeilen[i] = this.AddStammDebiKredi(List[i] as DatevStammdaten, Worker);
                 }
 
-                lvStamm.Items.AddRange(l);
+                lvStamm.Items.AddRange(zeilen);
             }
         }
 
@@ -571,7 +571,7 @@ namespace Datev
                                " AND buchung.bDatevAktiv=1 " +
                                (periodeausgewählt ? CondPeriode("buchung") : CondBuchung()));
 
-                        foreach (int id in buchungSplitIDs)
+                        foreach (int splitbuchungID in buchungSplitIDs)
                         {
 
                             if (Worker.Aborted)
@@ -581,7 +581,7 @@ namespace Datev
 
                             try
                             {
-                                var buchung = new Standardbuchung(User.Current, id);
+                                var buchung = new Standardbuchung(User.Current, splitbuchungID);
                                 // Split postings go through CreateSplitbuchung, and
                                 // AdvanceSplitBewegung raises geprüft once for each record it
                                 // adds.
@@ -591,7 +591,7 @@ namespace Datev
                             }
                             catch (Exception exce)
                             {
-                                AddError(id, exce);
+                                AddError(splitbuchungID, exce);
                             }
 
                             AdvanceSplitBewegung(null, Worker);
@@ -794,9 +794,9 @@ namespace Datev
 
                     stamm.QueryEditmode();
 
-                    using (var fbew = new StammdatenEditFormular(user, ref stamm))
+                    using (var stammdatenFormular = new StammdatenEditFormular(user, ref stamm))
                     {
-                        if (fbew.ShowDialog(this) == DialogResult.OK)
+                        if (stammdatenFormular.ShowDialog(this) == DialogResult.OK)
                         {
                             this.UpdateItemStamm(stamm);
                         }
@@ -817,19 +817,19 @@ namespace Datev
         /// </summary>
         private string BelegBedingungen(bool Datumbedingung)
         {
-            string str = "";
+            string bedingung = "";
 
             if (fibuParameter.DatevSchnittstelle == DatevSchnittstelle.Ausgangsbelege)
             {
                 if (Datumbedingung)
                 {
-                    str = string.Format(
+                    bedingung = string.Format(
                         " AND BelegTyp IN ({0},{1}){2}",
                          BelegType.RE, BelegType.ZA, this.CondBelegDatum());
                 }
                 else
                 {
-                    str = string.Format(
+                    bedingung = string.Format(
                         " AND BelegTyp IN ({0},{1})",
                          BelegType.RE, BelegType.ZA);
                 }
@@ -838,13 +838,13 @@ namespace Datev
             {
                 if (Datumbedingung)
                 {
-                    str = string.Format(
+                    bedingung = string.Format(
                         " AND BelegTyp IN ({0},{1}){2}",
                         BelegType.EREin, BelegType.EZAEin, this.CondBelegDatum());
                 }
                 else
                 {
-                    str = string.Format(
+                    bedingung = string.Format(
                       " AND BelegTyp IN ({0},{1})",
                       BelegType.EREin, BelegType.EZAEin);
                 }
@@ -853,19 +853,19 @@ namespace Datev
             {
                 if (Datumbedingung)
                 {
-                    str = string.Format(
+                    bedingung = string.Format(
                         " AND BelegTyp IN ({0},{1},{2},{3}){4}",
                         BelegType.RE, BelegType.EREin, BelegType.ZA, BelegType.EZAEin, this.CondBelegDatum());
                 }
                 else
                 {
-                    str = string.Format(
+                    bedingung = string.Format(
                         " AND BelegTyp IN ({0},{1},{2},{3})",
                         BelegType.RE, BelegType.EREin, BelegType.ZA, BelegType.EZAEin);
                 }
             }
 
-            return str;
+            return bedingung;
         }
 
         /// <summary>
@@ -888,22 +888,22 @@ namespace Datev
 
                 if (Threaddaten.periodeausgewählt)
                 {
-                    int i = 0;
+                    int ausgelagert = 0;
 
 
                     StringBuilder csv = new StringBuilder("");
 
-                    StringBuilder einz = datev.Header(DatevEinrichtung.GetEinrichtung(), DatevSchema.Bewegungsdaten, "");
-                    csv = csv.Append(einz);
+                    StringBuilder kopf = datev.Header(DatevEinrichtung.GetEinrichtung(), DatevSchema.Bewegungsdaten, "");
+                    csv = csv.Append(kopf);
 
-                    StringBuilder spa = datev.BuchungsStapelKopf();
-                    csv = csv.Append(spa);
+                    StringBuilder stapelkopf = datev.BuchungsStapelKopf();
+                    csv = csv.Append(stapelkopf);
 
-                    StringBuilder csv1 = new StringBuilder("");
+                    StringBuilder buchungszeilen = new StringBuilder("");
 
                     // The year bounds are compared as yyyyMMdd strings. Example: year 2023 gives
                     // '20230101' to '20231231'.
-                    foreach (int ia in User.Current.Datenbankverbindung.getSingleColumn_Raw("SELECT DatevBewegungsdatenID FROM datevbewegungsdaten WHERE bAusgelagert=" + Threaddaten.wiederholung.ToString() + " AND eDatenTyp=" + Threaddaten.datenartzahl.ToString() + CondPeriode("datevbewegungsdaten") + (Threaddaten.gebucht == 1 ? " " : " AND (eStapelkennzeichen=0)") + (Threaddaten.splitbuchungen == 1 ? " " : " AND (eSplitbuchung=0)") + " AND (dateDatum >='" + einrichtung.Datum.Date.Year + "0101' AND dateDatum <='" + einrichtung.Datum.Date.Year + "1231')"))
+                    foreach (int bewegungsdatenID in User.Current.Datenbankverbindung.getSingleColumn_Raw("SELECT DatevBewegungsdatenID FROM datevbewegungsdaten WHERE bAusgelagert=" + Threaddaten.wiederholung.ToString() + " AND eDatenTyp=" + Threaddaten.datenartzahl.ToString() + CondPeriode("datevbewegungsdaten") + (Threaddaten.gebucht == 1 ? " " : " AND (eStapelkennzeichen=0)") + (Threaddaten.splitbuchungen == 1 ? " " : " AND (eSplitbuchung=0)") + " AND (dateDatum >='" + einrichtung.Datum.Date.Year + "0101' AND dateDatum <='" + einrichtung.Datum.Date.Year + "1231')"))
                     {
                         if (Worker.Aborted)
                         {
@@ -913,11 +913,11 @@ namespace Datev
 
                         try
                         {
-                            var Bewegung = new DatevBewegungsdaten(ia);
+                            var Bewegung = new DatevBewegungsdaten(bewegungsdatenID);
                             Threaddaten.bewegungsdaten.Add(Bewegung);
-                            csv1 = csv1.Append(datev.BuchungsStapeldatensatzzeile(Bewegung));
+                            buchungszeilen = buchungszeilen.Append(datev.BuchungsStapeldatensatzzeile(Bewegung));
 
-                            i++;
+                            ausgelagert++;
                             geprüft++;
 
                             AdvanceStamm(null, Worker);
@@ -953,28 +953,28 @@ namespace Datev
                         }
                     }
 
-                    csv = csv.Append(csv1);
+                    csv = csv.Append(buchungszeilen);
                     Threaddaten.dateiinhalt.Add(csv);
 
                     if (jahre != null && jahre.Count > 0)
                     {
-                        foreach (string datumspeicher in jahre)
+                        foreach (string jahr in jahre)
                         {
-                            // Fresh builders for each year; reusing csv1 would carry the rows of
+                            // Fresh builders for each year; reusing buchungszeilen would carry the rows of
                             // the previous file into the next one.
                             csv = new StringBuilder("");
 
-                            csv1 = new StringBuilder("");
-                            var csv2 = new StringBuilder("");
-                            var csv3 = new StringBuilder("");
+                            buchungszeilen = new StringBuilder("");
+                            var jahresKopf = new StringBuilder("");
+                            var jahresStapelkopf = new StringBuilder("");
 
-                            csv2 = datev.Header(DatevEinrichtung.GetEinrichtung(), DatevSchema.Bewegungsdaten, datumspeicher);
-                            csv = csv.Append(csv2);
+                            jahresKopf = datev.Header(DatevEinrichtung.GetEinrichtung(), DatevSchema.Bewegungsdaten, jahr);
+                            csv = csv.Append(jahresKopf);
 
-                            csv3 = datev.BuchungsStapelKopf();
-                            csv = csv.Append(csv3);
+                            jahresStapelkopf = datev.BuchungsStapelKopf();
+                            csv = csv.Append(jahresStapelkopf);
 
-                            foreach (int ia in User.Current.Datenbankverbindung.getSingleColumn_Raw("SELECT DatevBewegungsdatenID FROM datevbewegungsdaten WHERE bAusgelagert=" + Threaddaten.wiederholung.ToString() + " AND eDatenTyp=" + Threaddaten.datenartzahl.ToString() + CondPeriode("datevbewegungsdaten") + (Threaddaten.gebucht == 1 ? " " : " AND (eStapelkennzeichen=0)") + (Threaddaten.splitbuchungen == 1 ? " " : " AND (eSplitbuchung=0)") + " AND (dateDatum >='" + datumspeicher + "0101' AND dateDatum <='" + datumspeicher + "1231')"))
+                            foreach (int bewegungsdatenID in User.Current.Datenbankverbindung.getSingleColumn_Raw("SELECT DatevBewegungsdatenID FROM datevbewegungsdaten WHERE bAusgelagert=" + Threaddaten.wiederholung.ToString() + " AND eDatenTyp=" + Threaddaten.datenartzahl.ToString() + CondPeriode("datevbewegungsdaten") + (Threaddaten.gebucht == 1 ? " " : " AND (eStapelkennzeichen=0)") + (Threaddaten.splitbuchungen == 1 ? " " : " AND (eSplitbuchung=0)") + " AND (dateDatum >='" + jahr + "0101' AND dateDatum <='" + jahr + "1231')"))
                             {
                                 if (Worker.Aborted)
                                 {
@@ -984,11 +984,11 @@ namespace Datev
 
                                 try
                                 {
-                                    var Bewegung = new DatevBewegungsdaten(ia);
+                                    var Bewegung = new DatevBewegungsdaten(bewegungsdatenID);
                                     Threaddaten.bewegungsdaten.Add(Bewegung);
-                                    csv1 = csv1.Append(datev.BuchungsStapeldatensatzzeile(Bewegung));
+                                    buchungszeilen = buchungszeilen.Append(datev.BuchungsStapeldatensatzzeile(Bewegung));
 
-                                    i++;
+                                    ausgelagert++;
                                     geprüft++;
 
                                     AdvanceStamm(null, Worker);
@@ -1011,7 +1011,7 @@ namespace Datev
                                 }
                             }
 
-                            csv = csv.Append(csv1);
+                            csv = csv.Append(buchungszeilen);
                             Threaddaten.dateiinhalt.Add(csv);
                         }
                     }
@@ -1019,19 +1019,19 @@ namespace Datev
                 }
                 else
                 {
-                    int i = 0;
+                    int ausgelagert = 0;
 
                     StringBuilder csv = new StringBuilder("");
 
-                    StringBuilder einz = datev.Header(DatevEinrichtung.GetEinrichtung(), DatevSchema.Bewegungsdaten, "");
-                    csv = csv.Append(einz);
+                    StringBuilder kopf = datev.Header(DatevEinrichtung.GetEinrichtung(), DatevSchema.Bewegungsdaten, "");
+                    csv = csv.Append(kopf);
 
-                    StringBuilder spa = datev.BuchungsStapelKopf();
-                    csv = csv.Append(spa);
+                    StringBuilder stapelkopf = datev.BuchungsStapelKopf();
+                    csv = csv.Append(stapelkopf);
 
-                    StringBuilder csv1 = new StringBuilder("");
+                    StringBuilder buchungszeilen = new StringBuilder("");
 
-                    foreach (int ia in User.Current.Datenbankverbindung.getSingleColumn_Raw("SELECT DatevBewegungsdatenID FROM datevbewegungsdaten WHERE bAusgelagert=" + Threaddaten.wiederholung.ToString() + " AND eDatenTyp=" + Threaddaten.datenartzahl.ToString() + this.CondBewegung(Threaddaten) + (Threaddaten.gebucht == 1 ? " " : " AND (eStapelkennzeichen=0)") + (Threaddaten.splitbuchungen == 1 ? " " : " AND (eSplitbuchung=0)")))
+                    foreach (int bewegungsdatenID in User.Current.Datenbankverbindung.getSingleColumn_Raw("SELECT DatevBewegungsdatenID FROM datevbewegungsdaten WHERE bAusgelagert=" + Threaddaten.wiederholung.ToString() + " AND eDatenTyp=" + Threaddaten.datenartzahl.ToString() + this.CondBewegung(Threaddaten) + (Threaddaten.gebucht == 1 ? " " : " AND (eStapelkennzeichen=0)") + (Threaddaten.splitbuchungen == 1 ? " " : " AND (eSplitbuchung=0)")))
                     {
                         if (Worker.Aborted)
                         {
@@ -1041,11 +1041,11 @@ namespace Datev
 
                         try
                         {
-                            var Bewegung = new DatevBewegungsdaten(ia);
+                            var Bewegung = new DatevBewegungsdaten(bewegungsdatenID);
                             Threaddaten.bewegungsdaten.Add(Bewegung);
-                            csv1 = csv1.Append(datev.BuchungsStapeldatensatzzeile(Bewegung));
+                            buchungszeilen = buchungszeilen.Append(datev.BuchungsStapeldatensatzzeile(Bewegung));
 
-                            i++;
+                            ausgelagert++;
                             geprüft++;
 
                             AdvanceStamm(null, Worker);
@@ -1068,7 +1068,7 @@ namespace Datev
                         }
                     }
 
-                    csv = csv.Append(csv1);
+                    csv = csv.Append(buchungszeilen);
                     Threaddaten.dateiinhalt.Add(csv);
                     Threaddaten.dateiname = Sprachtools.Translate("EXTF_Buchungen");
                 }
@@ -1149,9 +1149,9 @@ namespace Datev
             List<int> IDs = Datev.PeriodenIDsAusgeben(ucPeriodevon.PeriodeID, ucPeriodebis.PeriodeID);
 
             string ids = "";
-            foreach (int i in IDs)
+            foreach (int periodeID in IDs)
             {
-                ids += i.ToString() + ",";
+                ids += periodeID.ToString() + ",";
             }
             ids = ids.Substring(0, ids.Length - 1);
 
@@ -1447,11 +1447,11 @@ namespace Datev
 
                             string dateiname = sfd.FileName;
 
-                            int i = 1;
+                            int teilNr = 1;
 
-                            foreach (StringBuilder sb in Threaddaten.dateiinhalt)
+                            foreach (StringBuilder inhalt in Threaddaten.dateiinhalt)
                             {
-                                string dateiA = dateiname;
+                                string zieldatei = dateiname;
 
                                 // Several files get _Teil1, _Teil2 and so on. Example:
                                 // "EXTF_Buchungen.csv" becomes "EXTF_Buchungen_Teil1.csv" once
@@ -1462,19 +1462,19 @@ namespace Datev
                                     // muss eine weitere Datei erstellt werden. Dann muss der Dateiname auch ordnungsgemäß um Teil1,Teil2 usw.
                                     // erweitert werden, da dieser jedoch erst am Ende der Datei gesetzt werden konnte, muss der Dateiname zuerst
                                     // auf ohne Endung (".csv") gesetzt werden und dann erst wieder um diese aufgefüllt werden
-                                    dateiA += Sprachtools.Translate("_Teil") + i.ToString();
+                                    zieldatei += Sprachtools.Translate("_Teil") + teilNr.ToString();
                                 }
 
-                                dateiA = dateiA.Replace(".csv", "");
-                                dateiA += ".csv";
+                                zieldatei = zieldatei.Replace(".csv", "");
+                                zieldatei += ".csv";
                                 // Encoding.Default writes the system ANSI code page.
-                                using (StreamWriter sw = new StreamWriter(dateiA, false, Encoding.Default))
+                                using (StreamWriter sw = new StreamWriter(zieldatei, false, Encoding.Default))
                                 {
-                                    sw.Write(sb.ToString());
+                                    sw.Write(inhalt.ToString());
                                     sw.Close();
                                 }
 
-                                i++;
+                                teilNr++;
                             }
 
                             switch (Threaddaten.datenart)
@@ -1706,19 +1706,19 @@ namespace Datev
                 {
                     StringBuilder csv = new StringBuilder("");
 
-                    StringBuilder einz = datev.Header(DatevEinrichtung.GetEinrichtung(), DatevSchema.StammKonten, "");
-                    csv = csv.Append(einz);
+                    StringBuilder kopf = datev.Header(DatevEinrichtung.GetEinrichtung(), DatevSchema.StammKonten, "");
+                    csv = csv.Append(kopf);
 
-                    StringBuilder vier = datev.SachkontenKopf();
-                    csv = csv.Append(vier);
+                    StringBuilder sachkontenKopf = datev.SachkontenKopf();
+                    csv = csv.Append(sachkontenKopf);
 
-                    StringBuilder vierz = new StringBuilder("");
+                    StringBuilder sachkontenZeilen = new StringBuilder("");
                     int i = 0;
                     // Sized from the earlier count, so more rows than anzahldaten would overflow
                     // the array.
                     Threaddaten.SachkontenIDs = new int[Threaddaten.anzahldaten];
 
-                    foreach (int ia in User.Current.Datenbankverbindung.getSingleColumn_Raw("SELECT DatevStammdatenID FROM datevstammdaten WHERE bAusgelagert=" + Threaddaten.wiederholung.ToString() + " AND eDatenTyp=" + Threaddaten.datenartzahl.ToString()))
+                    foreach (int stammdatenID in User.Current.Datenbankverbindung.getSingleColumn_Raw("SELECT DatevStammdatenID FROM datevstammdaten WHERE bAusgelagert=" + Threaddaten.wiederholung.ToString() + " AND eDatenTyp=" + Threaddaten.datenartzahl.ToString()))
                     {
                         if (Worker.Aborted)
                         {
@@ -1728,8 +1728,8 @@ namespace Datev
 
                         try
                         {
-                            this.stamm = new DatevStammdaten(ia);
-                            vierz = vierz.Append(datev.Sachkontendatensatzzeile(this.stamm));
+                            this.stamm = new DatevStammdaten(stammdatenID);
+                            sachkontenZeilen = sachkontenZeilen.Append(datev.Sachkontendatensatzzeile(this.stamm));
                             Threaddaten.SachkontenIDs[i] = Convert.ToInt32(this.stamm.KontoID);
                             i++;
                             geprüft++;
@@ -1754,7 +1754,7 @@ namespace Datev
                         }
                     }
 
-                    csv = csv.Append(vierz);
+                    csv = csv.Append(sachkontenZeilen);
                     Threaddaten.dateiinhalt.Add(csv);
                     Threaddaten.dateiname = Sprachtools.Translate("EXTF_Sachkontobeschriftungen");
                 }
@@ -1762,21 +1762,21 @@ namespace Datev
                 {
                     StringBuilder csv = new StringBuilder("");
 
-                    StringBuilder einz = datev.Header(DatevEinrichtung.GetEinrichtung(), DatevSchema.StammDebKred, "");
-                    csv = csv.Append(einz);
+                    StringBuilder kopf = datev.Header(DatevEinrichtung.GetEinrichtung(), DatevSchema.StammDebKred, "");
+                    csv = csv.Append(kopf);
 
-                    StringBuilder zwei = datev.StammdatenKopf();
-                    csv = csv.Append(zwei);
+                    StringBuilder stammdatenKopf = datev.StammdatenKopf();
+                    csv = csv.Append(stammdatenKopf);
 
-                    StringBuilder zweiz = new StringBuilder("");
-                    // nr[k] is the separator text that pads out a missing field k. Kennzeichen 1
+                    StringBuilder stammdatenZeilen = new StringBuilder("");
+                    // leerfelder[k] is the separator text that pads out a missing field k. Kennzeichen 1
                     // starts a partner record and 255 ends it.
-                    string[] nr = datev.StringArrayNrDatentypen();
-                    int nrold = 0;
+                    string[] leerfelder = datev.StringArrayNrDatentypen();
+                    int letztesKennzeichen = 0;
                     Threaddaten.stammdatenDebKreIDs = new int[Threaddaten.anzahldaten];
-                    int z = 0;
+                    int partnerIndex = 0;
 
-                    foreach (int ia in User.Current.Datenbankverbindung.getSingleColumn_Raw("SELECT DatevStammdatenID FROM datevstammdaten WHERE bAusgelagert=" + Threaddaten.wiederholung.ToString() + " AND eDatenTyp=" + Threaddaten.datenartzahl.ToString()))
+                    foreach (int stammdatenID in User.Current.Datenbankverbindung.getSingleColumn_Raw("SELECT DatevStammdatenID FROM datevstammdaten WHERE bAusgelagert=" + Threaddaten.wiederholung.ToString() + " AND eDatenTyp=" + Threaddaten.datenartzahl.ToString()))
                     {
                         if (Worker.Aborted)
                         {
@@ -1786,75 +1786,75 @@ namespace Datev
 
                         try
                         {
-                            this.stamm = new DatevStammdaten(ia);
+                            this.stamm = new DatevStammdaten(stammdatenID);
 
                             // Kennzeichen 1 starts a new line with the raw value.
                             if (this.stamm.Kennzeichen == 1)
                             {
-                                zweiz = zweiz.Append(this.stamm.Wert + ";");
-                                nrold = 1;
+                                stammdatenZeilen = stammdatenZeilen.Append(this.stamm.Wert + ";");
+                                letztesKennzeichen = 1;
                             }
                             else if (this.stamm.Kennzeichen == 255)
                             {
                                 geprüft++;
-                                Threaddaten.stammdatenDebKreIDs[z] = Convert.ToInt32(this.stamm.Wert);
-                                z++;
+                                Threaddaten.stammdatenDebKreIDs[partnerIndex] = Convert.ToInt32(this.stamm.Wert);
+                                partnerIndex++;
 
                                 // A gap of less than 2 means no field was skipped since the last
                                 // one written.
-                                if (this.stamm.Kennzeichen - nrold < 2)
+                                if (this.stamm.Kennzeichen - letztesKennzeichen < 2)
                                 {
-                                    zweiz = zweiz.Remove(zweiz.Length - 1, 1);
-                                    zweiz = zweiz.Append("\r\n");
-                                    nrold = 0;
+                                    stammdatenZeilen = stammdatenZeilen.Remove(stammdatenZeilen.Length - 1, 1);
+                                    stammdatenZeilen = stammdatenZeilen.Append("\r\n");
+                                    letztesKennzeichen = 0;
                                 }
                                 else
                                 {
                                     // Fills the missing Kennzeichen fields in between so that the
                                     // columns stay aligned.
-                                    for (int c = nrold + 1; c < this.stamm.Kennzeichen; c++)
+                                    for (int kennzeichen = letztesKennzeichen + 1; kennzeichen < this.stamm.Kennzeichen; kennzeichen++)
                                     {
-                                        zweiz = zweiz.Append(nr[c]);
+                                        stammdatenZeilen = stammdatenZeilen.Append(leerfelder[kennzeichen]);
                                     }
 
-                                    zweiz = zweiz.Remove(zweiz.Length - 1, 1);
-                                    zweiz = zweiz.Append("\r\n");
-                                    nrold = 0;
+                                    stammdatenZeilen = stammdatenZeilen.Remove(stammdatenZeilen.Length - 1, 1);
+                                    stammdatenZeilen = stammdatenZeilen.Append("\r\n");
+                                    letztesKennzeichen = 0;
                                 }
                             }
                             else
                             {
-                                if (this.stamm.Kennzeichen - nrold < 2)
+                                if (this.stamm.Kennzeichen - letztesKennzeichen < 2)
                                 {
-                                    if (nr[this.stamm.Kennzeichen] == ";")
+                                    if (leerfelder[this.stamm.Kennzeichen] == ";")
                                     {
-                                        zweiz = zweiz.Append(this.stamm.Wert + ";");
-                                        nrold = (int)this.stamm.Kennzeichen;
+                                        stammdatenZeilen = stammdatenZeilen.Append(this.stamm.Wert + ";");
+                                        letztesKennzeichen = (int)this.stamm.Kennzeichen;
                                     }
                                     else
                                     {
                                         // Text fields are quoted, and embedded quotes are doubled
                                         // as CSV requires.
-                                        zweiz = zweiz.Append("\"" + this.stamm.Wert.Replace("\"", "\"\"") + "\";");
-                                        nrold = (int)this.stamm.Kennzeichen;
+                                        stammdatenZeilen = stammdatenZeilen.Append("\"" + this.stamm.Wert.Replace("\"", "\"\"") + "\";");
+                                        letztesKennzeichen = (int)this.stamm.Kennzeichen;
                                     }
                                 }
                                 else
                                 {
-                                    for (int c = nrold + 1; c < this.stamm.Kennzeichen; c++)
+                                    for (int kennzeichen = letztesKennzeichen + 1; kennzeichen < this.stamm.Kennzeichen; kennzeichen++)
                                     {
-                                        zweiz = zweiz.Append(nr[c]);
+                                        stammdatenZeilen = stammdatenZeilen.Append(leerfelder[kennzeichen]);
                                     }
 
-                                    if (nr[this.stamm.Kennzeichen] == ";")
+                                    if (leerfelder[this.stamm.Kennzeichen] == ";")
                                     {
-                                        zweiz = zweiz.Append(this.stamm.Wert + ";");
-                                        nrold = (int)this.stamm.Kennzeichen;
+                                        stammdatenZeilen = stammdatenZeilen.Append(this.stamm.Wert + ";");
+                                        letztesKennzeichen = (int)this.stamm.Kennzeichen;
                                     }
                                     else
                                     {
-                                        zweiz = zweiz.Append("\"" + this.stamm.Wert.Replace("\"", "\"\"") + "\";");
-                                        nrold = (int)this.stamm.Kennzeichen;
+                                        stammdatenZeilen = stammdatenZeilen.Append("\"" + this.stamm.Wert.Replace("\"", "\"\"") + "\";");
+                                        letztesKennzeichen = (int)this.stamm.Kennzeichen;
                                     }
                                 }
                             }
@@ -1882,7 +1882,7 @@ namespace Datev
                     Worker.SetText(Sprachtools.Translate("Stammdaten werden ausgelagert...\n\r\n\rExport Geschäftspartner {0} von {1}", geprüft, geprüft));
                     Application.DoEvents();
 
-                    csv = csv.Append(zweiz);
+                    csv = csv.Append(stammdatenZeilen);
                     Threaddaten.dateiinhalt.Add(csv);
                     Threaddaten.dateiname = Sprachtools.Translate("EXTF_Stammdaten");
                 }
@@ -1911,24 +1911,24 @@ namespace Datev
             {
                 int wiederholung = cbWiederholung.Checked ? 1 : 0;
 
-                IList sammlung = User.Current.Datenbankverbindung.getSingleColumn_Raw("SELECT kundenID " + "FROM kunden k,einkaufbeleg b WHERE k.kundenID=b.GeschaeftspartnerID" +
+                IList kundenIDs = User.Current.Datenbankverbindung.getSingleColumn_Raw("SELECT kundenID " + "FROM kunden k,einkaufbeleg b WHERE k.kundenID=b.GeschaeftspartnerID" +
                     " AND k.bDatevAusgelagert=" + wiederholung + BelegBedingungen(false) + (rechnungswesenlizenz ? BuchungBedingung(wiederholung, cobDatumAuswahl.SelectedIndex == 2) : " GROUP BY kundenID ORDER BY k.Nummer"));
-                int anz = sammlung.Count;
+                int anz = kundenIDs.Count;
                 Worker.SetMinimum(0);
                 Worker.SetMaximum(anz);
 
                 lvStamm.Visible = false;
 
-                bool pop = false;
+                bool erfolgreich = false;
 
                 try
                 {
 
-                    if (sammlung != null && sammlung.Count > 0)
+                    if (kundenIDs != null && kundenIDs.Count > 0)
                     {
                         dbConn.BeginTransaction();
 
-                        foreach (int i in sammlung)
+                        foreach (int kundenID in kundenIDs)
                         {
                             if (Worker.Aborted)
                             {
@@ -1937,7 +1937,7 @@ namespace Datev
 
                             try
                             {
-                                geschäftspartner = Geschäftspartner.CreateGeschäftspartner(i);
+                                geschäftspartner = Geschäftspartner.CreateGeschäftspartner(kundenID);
 
                                 if (zcbMahnschl_Override.SelectedIndex <= 0)
                                 {
@@ -1952,7 +1952,7 @@ namespace Datev
                             }
                             catch (Exception ex)
                             {
-                                this.AddError(i, ex);
+                                this.AddError(kundenID, ex);
                             }
 
                             geprüft++;
@@ -1966,13 +1966,13 @@ namespace Datev
                         zahl = 0;
                     }
 
-                    // pop stays false when an exception escapes or the loop aborts early, and the
+                    // erfolgreich stays false when an exception escapes or the loop aborts early, and the
                     // finally block then rolls back.
-                    pop = true;
+                    erfolgreich = true;
                 }
                 finally
                 {
-                    if (!pop) dbConn.Rollback();
+                    if (!erfolgreich) dbConn.Rollback();
                 }
 
             }
@@ -2000,7 +2000,7 @@ namespace Datev
             //Wiederholung checked?
             int wiederholung = cbWiederholung.Checked ? 1 : 0;
 
-            bool pop = false;
+            bool erfolgreich = false;
             try
             {
                 int anz = int.Parse(User.Current.Datenbankverbindung.gettext("SELECT count(*) FROM sachkonto sk WHERE sk.SubSachKontoID IS NULL and sk.nummer>0" +
@@ -2012,7 +2012,7 @@ namespace Datev
 
                 dbConn.BeginTransaction();
 
-                foreach (int i in User.Current.Datenbankverbindung.getSingleColumn_Raw("SELECT sachkontoID FROM sachkonto WHERE SubSachKontoID IS NULL and nummer>0 AND skrnummer=" + fibuParameter.SKR.ID + " AND bDatevAusgelagert =" + wiederholung + " ORDER BY Nummer"))
+                foreach (int sachkontoID in User.Current.Datenbankverbindung.getSingleColumn_Raw("SELECT sachkontoID FROM sachkonto WHERE SubSachKontoID IS NULL and nummer>0 AND skrnummer=" + fibuParameter.SKR.ID + " AND bDatevAusgelagert =" + wiederholung + " ORDER BY Nummer"))
                 {
                     if (Worker.Aborted)
                     {
@@ -2021,7 +2021,7 @@ namespace Datev
 
                     try
                     {
-                        konto = KontoFactory.CreateKonto(i, KontoArt.Sachkonto);
+                        konto = KontoFactory.CreateKonto(sachkontoID, KontoArt.Sachkonto);
                         datevListe = datev.CreateStammsatzKonten(konto.KontoNr, konto.Bezeichnung, Sprachtools.Translate("Sachkonto"), konto.ID);
 
                         this.AdvanceStamm(datevListe, Worker);
@@ -2030,7 +2030,7 @@ namespace Datev
                     }
                     catch (Exception ex)
                     {
-                        this.AddError(i, ex);
+                        this.AddError(sachkontoID, ex);
                     }
 
                     geprüft++;
@@ -2042,12 +2042,12 @@ namespace Datev
 
                 dbConn.Commit();
 
-                pop = true;
+                erfolgreich = true;
             }
             finally
             {
                 lvStamm.Visible = true;
-                if (!pop) dbConn.Rollback();
+                if (!erfolgreich) dbConn.Rollback();
 
                 DatenspeicherungFertig();
 
@@ -2071,7 +2071,7 @@ namespace Datev
                 int archiv = cbArchiv.Checked ? 1 : 0;
                 int periodeabgeschlossen = cbAbgeschl_Perioden.Checked ? 1 : 0;
                 int splitbuchungen = cbSplitbuchungen.Checked ? 1 : 0;
-                int i = 0;
+                int satzNr = 0;
                 List<ListViewItem> lvlist = new List<ListViewItem>();
 
                 if ((DatevSchema)cobDatenart.SelectedItem == DatevSchema.StammKonten)
@@ -2084,10 +2084,10 @@ namespace Datev
 
                         while (ddr.Read())
                         {
-                            i++;
+                            satzNr++;
                             var item = new ListViewItem(new string[lvStamm.Columns.Count]);
                             item.Tag = ddr.GetInt32("DatevStammdatenID");
-                            item.SubItems[chSatzID.Index].Text = i.ToString();
+                            item.SubItems[chSatzID.Index].Text = satzNr.ToString();
                             item.SubItems[chKZ.Index].Text = ddr.GetInt64("Kennzeichen").ToString();
                             item.SubItems[chBezeichnung.Index].Text = ddr.GetString("aKennzeichenBezeichnung");
                             item.SubItems[chWert.Index].Text = ddr.GetString("aWert");
@@ -2111,12 +2111,12 @@ namespace Datev
                         {
                             if (ddr.GetInt64("Kennzeichen") == 1)
                             {
-                                i++;
+                                satzNr++;
                             }
 
                             var item = new ListViewItem(new string[lvStamm.Columns.Count]);
                             item.Tag = ddr.GetInt32("DatevStammdatenID");
-                            item.SubItems[chSatzID.Index].Text = i.ToString();
+                            item.SubItems[chSatzID.Index].Text = satzNr.ToString();
                             item.SubItems[chKZ.Index].Text = ddr.GetInt64("Kennzeichen").ToString();
                             // Kennzeichen -1 marks an old-format record. It blocks staging and
                             // export until the records are reset.
@@ -2150,7 +2150,7 @@ namespace Datev
                         alterdatensatz = false;
                         while (ddr.Read())
                         {
-                            i++;
+                            satzNr++;
                             alterdatensatz = false;
                             var item = new ListViewItem(new string[lvBewegung.Columns.Count]);
 
@@ -2173,7 +2173,7 @@ namespace Datev
                             item.SubItems[chKost2.Index].Text = ddr.GetString("KOST2");
                             item.SubItems[chKostmenge.Index].Text = ddr.GetDecimal("fpKOSTMenge").ToString("n2");
                             item.SubItems[chKurs.Index].Text = ddr.GetDecimal("fpWaehrungskurs").ToString("n6");
-                            item.SubItems[chSatzNr.Index].Text = i.ToString();
+                            item.SubItems[chSatzNr.Index].Text = satzNr.ToString();
                             item.SubItems[chSkonto.Index].Text = ddr.GetDecimal("fpSkonto").ToString("n2");
 
                             item.SubItems[chFestschreibeKennzeichen.Index].Text = ddr.GetBoolean("bFestschreibekennzeichen") ? Sprachtools.S_Ja : Sprachtools.S_Nein;
