@@ -302,13 +302,13 @@ namespace WaWi.Artikel.Gebindeverwaltung
         {
             get
             {
-                List<BewegungsMengeObjekt> eckdaten = new List<BewegungsMengeObjekt>();
+                List<BewegungsMengeObjekt> bewegungsMengeObjekte = new List<BewegungsMengeObjekt>();
                 if (seriennummer)
                 {
                     if (NummernObjekteAngehakt)
                     {
                         foreach (BewegungsMengeObjekt bMengeObjekt in AusgewählteBewegungsMengeObjekte)
-                            eckdaten.Add(bMengeObjekt);
+                            bewegungsMengeObjekte.Add(bMengeObjekt);
                     }
                 }
                 else
@@ -316,11 +316,11 @@ namespace WaWi.Artikel.Gebindeverwaltung
                     foreach (ListViewItem item in this.Items)
                     {
                         if (ItemIstBewegungsMengeObjekt(item))
-                            eckdaten.Add(GetBewegungsMengeObjektAusItem(item));
+                            bewegungsMengeObjekte.Add(GetBewegungsMengeObjektAusItem(item));
                     }
                 }
 
-                return eckdaten;
+                return bewegungsMengeObjekte;
             }
         }
 
@@ -393,16 +393,16 @@ namespace WaWi.Artikel.Gebindeverwaltung
         {
             get
             {
-                List<BewegungsMengeObjekt> eckdaten = new List<BewegungsMengeObjekt>();
+                List<BewegungsMengeObjekt> bewegungsMengeObjekte = new List<BewegungsMengeObjekt>();
                 foreach (ListViewItem item in this.Items)
                 {
                     BewegungsMengeObjekt bMengeObjekt = GetBewegungsMengeObjektAusItem(item);
                     if (bMengeObjekt == null || bMengeObjekt.MengeBewegung <= 0)
                         continue;
 
-                    eckdaten.Add(bMengeObjekt);
+                    bewegungsMengeObjekte.Add(bMengeObjekt);
                 }
-                return eckdaten;
+                return bewegungsMengeObjekte;
             }
         }
 
@@ -489,9 +489,9 @@ namespace WaWi.Artikel.Gebindeverwaltung
                     foreach (IPositionsEinzelObjekt gebindeartikelobjekt in gebindePosition.EinzelObjekte)
                     {
                         List<IPositionsEinzelObjekt> artikelObjekte = gebindeartikelobjekt.LadeArtikelObjekteAusGebindeObjekt(artikelPosition);                                                                                    
-                        foreach (IPositionsEinzelObjekt temp in artikelObjekte)
+                        foreach (IPositionsEinzelObjekt artikelObjekt in artikelObjekte)
                         {
-                           if (temp.BestellungArtikelObjektID == einzelobjekt.BestellungArtikelObjektID)
+                           if (artikelObjekt.BestellungArtikelObjektID == einzelobjekt.BestellungArtikelObjektID)
                            {
                                found_gebindeartikelobjekt = true;
                                break;
@@ -1084,15 +1084,15 @@ namespace WaWi.Artikel.Gebindeverwaltung
             
             if (NegativeMengenanweisung)
             {
-                string text = string.Empty;
-                text = Sprachtools.Translate("Die Zuordnungsmenge darf nicht kleiner sein als {0}.", 0);
-                MessageBox.Show(FindForm(), text, Sprachtools.S_Hinweis, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                string meldung = string.Empty;
+                meldung = Sprachtools.Translate("Die Zuordnungsmenge darf nicht kleiner sein als {0}.", 0);
+                MessageBox.Show(FindForm(), meldung, Sprachtools.S_Hinweis, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             else if (UeberfuellungAnweisung)
             {
-                string text = string.Empty;
-                text = Sprachtools.Translate("Die Zuordnungsmenge darf nicht größer sein als die Positionsmenge.");
-                MessageBox.Show(FindForm(), text, Sprachtools.S_Hinweis, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                string meldung = string.Empty;
+                meldung = Sprachtools.Translate("Die Zuordnungsmenge darf nicht größer sein als die Positionsmenge.");
+                MessageBox.Show(FindForm(), meldung, Sprachtools.S_Hinweis, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }  
 
             return (NegativeMengenanweisung || UeberfuellungAnweisung);
@@ -1226,26 +1226,26 @@ namespace WaWi.Artikel.Gebindeverwaltung
                 // Line breaks separate rows (CR is dropped, LF becomes ';') and tabs separate
                 // fields, so cells copied from a spreadsheet work. Semicolons and commas in the
                 // text also act as separators.
-                string text = Clipboard.GetDataObject().GetData(DataFormats.Text).ToString().Replace('\r', ' ').Replace('\n', ';').Replace('\t', ',');
-                foreach (string row in text.Split(new char[] { ';' }))
+                string zwischenablage = Clipboard.GetDataObject().GetData(DataFormats.Text).ToString().Replace('\r', ' ').Replace('\n', ';').Replace('\t', ',');
+                foreach (string row in zwischenablage.Split(new char[] { ';' }))
                 {
                     if (row.Trim() == "")
                         continue;
 
-                    string[] split = row.Split(new char[] { ',' });
-                    List<string> splitlist = new List<string>();
-                    foreach (string str in split)
+                    string[] felder = row.Split(new char[] { ',' });
+                    List<string> gesuchteNummern = new List<string>();
+                    foreach (string feld in felder)
                     {
-                        if (string.IsNullOrEmpty(str))
+                        if (string.IsNullOrEmpty(feld))
                             continue;
 
                         // Only the first three non-empty fields are used, matched against the
                         // serial, batch and drawing numbers.
-                        if(splitlist.Count < 3)
-                            splitlist.Add(str.Trim().ToLower());
+                        if(gesuchteNummern.Count < 3)
+                            gesuchteNummern.Add(feld.Trim().ToLower());
                     }
 
-                    if (splitlist.Count == 0)
+                    if (gesuchteNummern.Count == 0)
                         continue;
 
                     for(int i=0; i < Items.Count; i++)
@@ -1259,23 +1259,23 @@ namespace WaWi.Artikel.Gebindeverwaltung
 
                         bool Treffer = true;
 
-                        List<string> temp = new List<string>();
+                        List<string> nummern = new List<string>();
                         if(!string.IsNullOrEmpty(Items[i].SubItems[chSeriennummer.Index].Text))
-                            temp.Add(Items[i].SubItems[chSeriennummer.Index].Text.Trim().ToLower());
+                            nummern.Add(Items[i].SubItems[chSeriennummer.Index].Text.Trim().ToLower());
                         if(!string.IsNullOrEmpty(Items[i].SubItems[chChargennummer.Index].Text))
-                            temp.Add(Items[i].SubItems[chChargennummer.Index].Text.Trim().ToLower());
+                            nummern.Add(Items[i].SubItems[chChargennummer.Index].Text.Trim().ToLower());
                         if (!string.IsNullOrEmpty(Items[i].SubItems[chZeichnungsnummer.Index].Text))
-                            temp.Add(Items[i].SubItems[chZeichnungsnummer.Index].Text.Trim().ToLower());
+                            nummern.Add(Items[i].SubItems[chZeichnungsnummer.Index].Text.Trim().ToLower());
 
-                        if (temp.Count == 0)
+                        if (nummern.Count == 0)
                             continue;
 
-                        foreach (string sp in splitlist)
+                        foreach (string gesuchteNummer in gesuchteNummern)
                         {
                             bool found = false;
-                            foreach (string t in temp)
+                            foreach (string nummer in nummern)
                             {
-                                if (sp == t)
+                                if (gesuchteNummer == nummer)
                                 {
                                     found = true;
                                     break;
