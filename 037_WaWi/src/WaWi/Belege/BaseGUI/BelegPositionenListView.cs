@@ -247,11 +247,11 @@ namespace WaWi.Belege.BaseGUI {
      if (Text.Length > 200)
       Text = Text.Substring(0, 200) + Marker;
 
-     Size S;
+     Size größe;
      using (Graphics G = C.CreateGraphics())
-      S = G.MeasureString(Text, C.Font).ToSize();
+      größe = G.MeasureString(Text, C.Font).ToSize();
 
-     if (S.Width <= Width - 10) {
+     if (größe.Width <= Width - 10) {
       C.Text = Text;
       return;
      }
@@ -415,9 +415,9 @@ namespace WaWi.Belege.BaseGUI {
        // Counter is the number of label rows inserted so far. Labelbauen adds it to the collection
        // index to find the display row.
        ++Counter;
-       ListViewItem li = new ListViewItem();
+       ListViewItem platzhalter = new ListViewItem();
        this.Labelbauen(Ap, Counter, 0, position);
-       Items.AddOptimiert(li);
+       Items.AddOptimiert(platzhalter);
       }
      }
     }
@@ -740,7 +740,7 @@ namespace WaWi.Belege.BaseGUI {
    int ÜberführtePositionen = 0;
 
    // Article caching is forced on for the loop and restored to its previous value afterwards.
-   bool backup = Artikelstamm.Artikel.CacheDataFromDB;
+   bool artikelCacheVorher = Artikelstamm.Artikel.CacheDataFromDB;
    Artikelstamm.Artikel.CacheDataFromDB = true;
 
    try {
@@ -762,17 +762,17 @@ namespace WaWi.Belege.BaseGUI {
       if (Ap.ChargenBehandlung != ChargenBehandlung.Keine ||
           Ap.SerialBehandlung != SerialBehandlung.Keine) {
        Counter++;
-       int ind = positionsCollection.IndexOf(Pos) - ÜberführtePositionen + Counter;
+       int anzeigezeile = positionsCollection.IndexOf(Pos) - ÜberführtePositionen + Counter;
        // The end of the range is widened by Counter because label rows push positions further down
        // than the row count alone suggests.
-       if (ind >= from && ind <= to + Counter) {
+       if (anzeigezeile >= from && anzeigezeile <= to + Counter) {
         Labelbauen(Ap, Counter, ÜberführtePositionen, position);
        }
       }
      }
      else {
-      int ind = positionsCollection.IndexOf(Pos) - ÜberführtePositionen + Counter;
-      if (ind >= from && ind <= to + Counter) {
+      int anzeigezeile = positionsCollection.IndexOf(Pos) - ÜberführtePositionen + Counter;
+      if (anzeigezeile >= from && anzeigezeile <= to + Counter) {
        if (Pos.PositionsTyp == PositionsTyp.Text) {
         ITextPosition Tpos = Pos as ITextPosition;
         // A text label still on screen is removed from the old set, so the loop below only hides
@@ -785,7 +785,7 @@ namespace WaWi.Belege.BaseGUI {
     }
    }
    finally {
-    Artikelstamm.Artikel.CacheDataFromDB = backup;
+    Artikelstamm.Artikel.CacheDataFromDB = artikelCacheVorher;
    }
 
    foreach (Control L in visibleLabels.Values)
@@ -887,7 +887,7 @@ namespace WaWi.Belege.BaseGUI {
    if (Pos is IArtikelPosition) {
     IBeleg Bel = Pos.Beleg;
     BelegTyp Bt = Bel.BelegTyp;
-    int serStp = 0;
+    int funktionsbereich = 0;
 
     try {
      IArtikelPosition BAp = Pos as IArtikelPosition;
@@ -903,9 +903,9 @@ namespace WaWi.Belege.BaseGUI {
       (!BelegTypen.IsRechnungsbeleg(Bt) && BAp.Menge == BAp.AbgerufeneMenge))
       Lvi.ImageIndex = -1;
      else {
-      bool kundenwarn = true;
+      bool keineWarnung = true;
 
-      bool lf_erinnerung = false;
+      bool liefererinnerung = false;
       bool fälligkeit = false;
       bool abgerufen = false;
 
@@ -916,7 +916,7 @@ namespace WaWi.Belege.BaseGUI {
          if ((BelegTypen.IsRechnungsbeleg(Bt) && BAp.Menge != BAp.InRechnung) ||
          (!BelegTypen.IsRechnungsbeleg(Bt) && BAp.Menge != BAp.AbgerufeneMenge)) {
           fälligkeit = true;
-          kundenwarn = false;
+          keineWarnung = false;
          }
         }
        }
@@ -927,61 +927,61 @@ namespace WaWi.Belege.BaseGUI {
         decimal LieferbareMenge = BAp.GetMaxLieferMenge(LieferbarkeitsTyp.Total);
         if (LieferbareMenge >= BAp.Menge) {
          abgerufen = true;
-         kundenwarn = false;
+         keineWarnung = false;
         }
        }
       }
 
       if (LiefererinnerungAnzeigen(BAp)) {
-       lf_erinnerung = true;
-       kundenwarn = false;
+       liefererinnerung = true;
+       keineWarnung = false;
       }
 
       if (Bt == BelegTyp.Einlagerungsbestätigung || Bt == BelegTyp.Retourebestätigung || (Bt == BelegTyp.AnlieferungEK) || (Bt == BelegTyp.AG_Retoure) || (Bt == BelegTyp.Serie)) {
        if (BAp.Bestandsführung && !BAp.Lagerbebucht) {
         fälligkeit = true;
-        kundenwarn = false;
+        keineWarnung = false;
        }
       }
 
       // The branches above clear this flag once any warning applies. If it is still true, the line
       // has no status icon.
-      if (kundenwarn) {
+      if (keineWarnung) {
        Lvi.ImageIndex = -1;
       }
       else {
        // Due and delivery-reminder together take priority: the "called off" flag is cleared first,
        // so this case can never fall into the combined icons with it below.
-       if ((fälligkeit && lf_erinnerung))
+       if ((fälligkeit && liefererinnerung))
         abgerufen = false;
 
        // The icon index depends on which flags are set. Both due and reminder give 3, due with
        // called off gives 2, reminder with called off gives 7, due alone gives 4, reminder alone
        // gives 1 and called off alone gives 0. The order of the tests decides which pair wins when
        // several flags are set.
-       if ((fälligkeit && lf_erinnerung))
+       if ((fälligkeit && liefererinnerung))
         Lvi.ImageIndex = 3;
        else
         if ((fälligkeit && abgerufen))
         Lvi.ImageIndex = 2;
        else
-        if ((lf_erinnerung && abgerufen))
+        if ((liefererinnerung && abgerufen))
         Lvi.ImageIndex = 7;
        else
         if (fälligkeit)
         Lvi.ImageIndex = 4;
        else
-        if (lf_erinnerung)
+        if (liefererinnerung)
         Lvi.ImageIndex = 1;
        else if (abgerufen)
         Lvi.ImageIndex = 0;
       }
      }
-     // serStp records how far the fill has got, so the NullReferenceException dialog at the end
+     // funktionsbereich records how far the fill has got, so the NullReferenceException dialog at the end
      // can report the section that failed.
-     serStp = 1;
+     funktionsbereich = 1;
 
-     bool drucken = (BAp.ArtikelDruckAnsicht & ArtikelDruckAnsicht.DruckUnterdrücken) != 0;
+     bool druckUnterdrückt = (BAp.ArtikelDruckAnsicht & ArtikelDruckAnsicht.DruckUnterdrücken) != 0;
 
      // How the position number is shown depends on the document key. On invoicing, delivery and
      // purchase documents the number is normally only shown when the manual alternative is set,
@@ -992,56 +992,56 @@ namespace WaWi.Belege.BaseGUI {
        Lvi.SubItems[this.chPos.Index].Text = BAp.BelegPositionsNummer;
       else if ((Bel.BelegDruckeinstellungen & BelegDruckeinstellungen.ManuellePositionsnummern) != 0 && BAp.BelegPositionsNummerAlternativ != "")
        Lvi.SubItems[this.chPos.Index].Text = BAp.BelegPositionsNummerAlternativ;
-      else if (!drucken)
+      else if (!druckUnterdrückt)
        Lvi.SubItems[this.chPos.Index].Text = "";
      }
      else {
       if ((Bel.BelegDruckeinstellungen & BelegDruckeinstellungen.ManuellePositionsnummern) != 0)
        Lvi.SubItems[this.chPos.Index].Text = BAp.BelegPositionsNummerAlternativ;
-      else if (!drucken)
+      else if (!druckUnterdrückt)
        Lvi.SubItems[this.chPos.Index].Text = BAp.BelegPositionsNummer;
      }
 
      // The type abbreviation gets suffixes in order. "!" means serial or batch tracking at stock
      // and sale, or at sale only on sales documents. "*" means an alternative line. Parentheses
      // mean printing is suppressed. " (K)" means consignment, and " (FL)" means external service.
-     String ktxt = BelegeToolkit.PositionsTypKürzel(Pos.PositionsTyp);
+     String typKürzel = BelegeToolkit.PositionsTypKürzel(Pos.PositionsTyp);
      if (BAp.SerienNrVerwOhneArtikelLaden == Artikelstamm.SerienNrVerw.LagerPlusVerkauf ||
       BAp.ChargenNrVerwOhneArtikelLaden == Artikelstamm.ChargenNrVerw.LagerPlusVerkauf ||
       (BelegTypen.IsVerkaufbeleg(Bel.BelegTyp) && (
         BAp.SerienNrVerwOhneArtikelLaden == Artikelstamm.SerienNrVerw.Verkauf ||
         BAp.ChargenNrVerwOhneArtikelLaden == Artikelstamm.ChargenNrVerw.Verkauf)
       ))
-      ktxt += "!";
+      typKürzel += "!";
      if (BAp.AlternativPosition != AlternativPosition.Normal)
-      ktxt += "*";
-     if (drucken)
-      ktxt = "(" + ktxt + ")";
+      typKürzel += "*";
+     if (druckUnterdrückt)
+      typKürzel = "(" + typKürzel + ")";
 
      if (BelegTypen.IsVerkaufbeleg(Bel.BelegTyp)) {
       if (((Pos as BasisArtikelPosition) != null && (Pos as BasisArtikelPosition).VerkaufKonsignation)
        || ((Pos as FolgeArtikelPosition) != null && (Pos as FolgeArtikelPosition).VerkaufKonsignation)) {
-       ktxt += Sprachtools.Translate(" (K)");
+       typKürzel += Sprachtools.Translate(" (K)");
       }
      }
      else
      if (((Pos as BasisArtikelPosition) != null && (Pos as BasisArtikelPosition).EinkaufKonsignation)
       || ((Pos as FolgeArtikelPosition) != null && (Pos as FolgeArtikelPosition).EinkaufKonsignation))
-      ktxt += Sprachtools.Translate(" (K)");
+      typKürzel += Sprachtools.Translate(" (K)");
 
      if(BelegTypen.IsEinkaufbeleg(Bel.BelegTyp))
      {
          if (Pos.ConstraintFremdleistungID() != 0 || Pos.ConstraintPreisanfrageFremdleistungID() != 0) 
          {
-            ktxt += Sprachtools.Translate(" (FL)");
-            string s = Pos is BasisArtikelPosition ? ((BasisArtikelPosition)Pos).GetTechPosNrFromBasisArtikelPositionID() : string.Empty;
-            Lvi.SubItems[this.chTechNr.Index].Text = s;
+            typKürzel += Sprachtools.Translate(" (FL)");
+            string techPosNr = Pos is BasisArtikelPosition ? ((BasisArtikelPosition)Pos).GetTechPosNrFromBasisArtikelPositionID() : string.Empty;
+            Lvi.SubItems[this.chTechNr.Index].Text = techPosNr;
          }
      }
 
-     Lvi.SubItems[this.chArt.Index].Text = ktxt;
+     Lvi.SubItems[this.chArt.Index].Text = typKürzel;
 
-     serStp = 2;
+     funktionsbereich = 2;
 
      if (Pos.PositionsTyp == PositionsTyp.Artikelpositionaltern) {
       // Alternative-article lines show "*" when no article is loaded.
@@ -1061,37 +1061,37 @@ namespace WaWi.Belege.BaseGUI {
       }
      }
 
-     string zNr = BAp.Zeichnungsnummer;
-     string ver = BAp.Version;
+     string zeichnungsnummer = BAp.Zeichnungsnummer;
+     string version = BAp.Version;
      // With single objects present, the drawing number and version come from the first object.
      // ",..." is appended when there are more objects.
      if (BAp.EinzelObjekte.Count != 0) {
-      zNr = BAp.EinzelObjekte[0].Zeichnungsnummer;
-      ver = BAp.EinzelObjekte[0].Version;
+      zeichnungsnummer = BAp.EinzelObjekte[0].Zeichnungsnummer;
+      version = BAp.EinzelObjekte[0].Version;
       if (BAp.EinzelObjekte.Count > 1) {
-       zNr += ",...";
-       ver += ",...";
+       zeichnungsnummer += ",...";
+       version += ",...";
       }
      }
 
-     serStp = 3;
+     funktionsbereich = 3;
 
-     Lvi.SubItems[this.chZeichnungsnummer.Index].Text = zNr;
-     Lvi.SubItems[this.chVersion.Index].Text = ver;
+     Lvi.SubItems[this.chZeichnungsnummer.Index].Text = zeichnungsnummer;
+     Lvi.SubItems[this.chVersion.Index].Text = version;
 
-     char[] chs = new char[9];
+     char[] teilsummenZiffern = new char[9];
 
      // Bit i of TeilsummenZugehörigkeit becomes digit i+1, or '.' if the bit is clear. Only the
      // lower nine bits are shown. For example, the value 5 (bits 0 and 2) becomes "1.3......".
      for (int i = 0; i < 9; ++i) {
       if ((BAp.TeilsummenZugehörigkeit & (1 << i)) != 0)
-       chs[i] = (char)(0x31 + i);
+       teilsummenZiffern[i] = (char)(0x31 + i);
       else
-       chs[i] = '.';
+       teilsummenZiffern[i] = '.';
      }
-     Lvi.SubItems[this.chTeilsummenzugehörigkeit.Index].Text = new string(chs);
+     Lvi.SubItems[this.chTeilsummenzugehörigkeit.Index].Text = new string(teilsummenZiffern);
 
-     serStp = 4;
+     funktionsbereich = 4;
 
      Lvi.SubItems[this.chBestellnummer.Index].Text = BAp.Bestellnummer;
      // A language-variant description wins over the base description when its RTF has any plain
@@ -1107,50 +1107,50 @@ namespace WaWi.Belege.BaseGUI {
 
      Lvi.SubItems[this.chEinheit.Index].Text = BAp.EinheitBezeichnung;
 
-     bool[] visi;
+     bool[] sichtbarkeit;
 
      // Document types missing from the table get all three flags set, so every remainder column
      // shows a number. An entry of `new bool[3]` is the opposite: all three flags are false, so
      // all three columns show the marker.
-     if (!dictVisiFilter.TryGetValue(Bt, out visi))
-      visi = new bool[] { true, true, true };
+     if (!dictVisiFilter.TryGetValue(Bt, out sichtbarkeit))
+      sichtbarkeit = new bool[] { true, true, true };
 
      // The quantity warning needs the second visibility flag for this document type, and never
      // applies to return lines on a return confirmation or to subtotal and page-break lines. If it
      // is off, the invoice remainder shows the marker instead of a number.
      bool Mengenwarnung =
-      visi[1] && !(Bt == BelegTyp.Retourebestätigung && BAp.IstRetourePos) &&
+      sichtbarkeit[1] && !(Bt == BelegTyp.Retourebestätigung && BAp.IstRetourePos) &&
        BAp.PositionsTyp != PositionsTyp.Teilsumme &&
        BAp.PositionsTyp != PositionsTyp.Seitenumbruch;
 
-     String Rmenge;
+     String rechnungsrest;
      // Lines of incoming-goods delivery documents take their invoice remainder from the follow-up
      // line. This requires the position to be a FolgeArtikelPosition.
      if (Bt == BelegTyp.WA_Wareneingang && Bel.TypSchlüssel == TypSchlüssel.Lieferbeleg) {
       FolgeArtikelPosition FolgeArtpos = Pos as FolgeArtikelPosition;
       if (FolgeArtpos.LS2ABR || FolgeArtpos.ABR2ABR) {
-       Rmenge = Format.Menge(FolgeArtpos.Menge - FolgeArtpos.Ab2ReMenge);
+       rechnungsrest = Format.Menge(FolgeArtpos.Menge - FolgeArtpos.Ab2ReMenge);
       }
       else {
-       Rmenge = Marker;
+       rechnungsrest = Marker;
       }
      }
      else {
-      Rmenge = Mengenwarnung ? Format.Menge(BAp.Menge - BAp.InRechnung) : Marker;
+      rechnungsrest = Mengenwarnung ? Format.Menge(BAp.Menge - BAp.InRechnung) : Marker;
      }
 
-     Lvi.SubItems[this.chRechnungsrestMenge.Index].Text = Rmenge;
+     Lvi.SubItems[this.chRechnungsrestMenge.Index].Text = rechnungsrest;
 
      if (BelegBase.IsAbschlagsrechnung(Bel) || abschlagsModus) {
       // For partial-invoice documents, amenge becomes the share already covered, as a percentage
-      // of PosMengeImHB. amenge2 is whichever is larger, the partial-invoice quantity or the
+      // of PosMengeImHB. abgerechneteMenge is whichever is larger, the partial-invoice quantity or the
       // invoiced quantity. For example, Menge 10, AbschlagsMenge 3, InRechnung 4 and PosMengeImHB
       // 10 give 40, so 60 is shown in partial-invoice mode. When Menge or PosMengeImHB is 0 the
       // division is skipped and amenge is 0.
-      decimal amenge = BAp.Menge, amenge2 = Math.Max(BAp.AbschlagsMenge, BAp.InRechnung);
+      decimal amenge = BAp.Menge, abgerechneteMenge = Math.Max(BAp.AbschlagsMenge, BAp.InRechnung);
 
       if (amenge != 0) {
-       amenge = BAp.PosMengeImHB != 0 ? FMath.Round((amenge2 * 100) / BAp.PosMengeImHB) : 0;
+       amenge = BAp.PosMengeImHB != 0 ? FMath.Round((abgerechneteMenge * 100) / BAp.PosMengeImHB) : 0;
       }
 
       // In partial-invoice mode the return column is reused for the remaining percentage and the
@@ -1158,7 +1158,7 @@ namespace WaWi.Belege.BaseGUI {
       if (abschlagsModus) {
        amenge = 100 - amenge;
        Lvi.SubItems[this.chRetoureMenge.Index].Text = amenge.ToString("n2");
-       Lvi.SubItems[this.chWarenrestMenge.Index].Text = Format.Menge(BAp.Menge - amenge2);
+       Lvi.SubItems[this.chWarenrestMenge.Index].Text = Format.Menge(BAp.Menge - abgerechneteMenge);
       }
       else {
        Lvi.SubItems[this.chRetoureMenge.Index].Text = Marker;
@@ -1166,8 +1166,8 @@ namespace WaWi.Belege.BaseGUI {
       }
      }
      else {
-      Lvi.SubItems[this.chRetoureMenge.Index].Text = visi[2] ? Format.Menge(BAp.Menge - BAp.RetoureMenge) : Marker;
-      Lvi.SubItems[this.chWarenrestMenge.Index].Text = visi[0] ? Format.Menge(BAp.Menge - BAp.AbgerufeneMenge) : Marker;
+      Lvi.SubItems[this.chRetoureMenge.Index].Text = sichtbarkeit[2] ? Format.Menge(BAp.Menge - BAp.RetoureMenge) : Marker;
+      Lvi.SubItems[this.chWarenrestMenge.Index].Text = sichtbarkeit[0] ? Format.Menge(BAp.Menge - BAp.AbgerufeneMenge) : Marker;
      }
 
      Lvi.SubItems[this.chPositionsmenge.Index].Text = this.Positionsmengenanzeige(BAp);
@@ -1175,7 +1175,7 @@ namespace WaWi.Belege.BaseGUI {
 
      Lvi.SubItems[this.chRabatt.Index].Text = Format.NKSMinAnzeige(BAp.Rabatt) + "%";
 
-     serStp = 5;
+     funktionsbereich = 5;
      Lvi.SubItems[this.chLiefertermin.Index].Text = BAp.FälligkeitsDatum != null ? BAp.FälligkeitsDatum.Date.ToShortDateString() : (BAp.MappedLieferfrist != null ? BAp.MappedLieferfrist.Date.ToShortDateString() : "");
      if (BAp.IstFix)
       Lvi.SubItems[this.chLiefertermin.Index].ForeColor = Color.Red;
@@ -1206,32 +1206,32 @@ namespace WaWi.Belege.BaseGUI {
       BAp.EinheitUmrechnungsFaktorZurAnzeige != 0
        )
      {
-      string qtext = string.Empty;
+      string entsprichtText = string.Empty;
 
       // The "corresponds to" text restates the quantity and price in the purchase unit. For
       // example, Menge 12 with a conversion factor of 12 and MengeProPreis 1 gives "1 <unit>
       // (<unit price × 12> <currency>)". A "per N <unit>" part is added only when MengeProPreis is
       // not 1.
-      qtext += Format.Menge(FMath.Round(BAp.Menge / BAp.EinheitUmrechnungsFaktorZurBerechnung));
-      qtext += String.IsNullOrEmpty(qtext) ? "" : " ";
-      qtext += (BAp.Lieferantenartikel == null ? BAp.Artikel.BasisArtikel.EkEinheit : BAp.Lieferantenartikel.WaWiEinheit).Bezeichnung;
-      qtext += String.IsNullOrEmpty(qtext) ? "" : " ";
-      qtext += "(" + Format.Währung(BAp.EinzelPreis * BAp.EinheitUmrechnungsFaktorZurBerechnung * BAp.MengeProPreis);
-      qtext += String.IsNullOrEmpty(qtext) ? "" : " ";
-      qtext += Bel.Währung.WKZ;
+      entsprichtText += Format.Menge(FMath.Round(BAp.Menge / BAp.EinheitUmrechnungsFaktorZurBerechnung));
+      entsprichtText += String.IsNullOrEmpty(entsprichtText) ? "" : " ";
+      entsprichtText += (BAp.Lieferantenartikel == null ? BAp.Artikel.BasisArtikel.EkEinheit : BAp.Lieferantenartikel.WaWiEinheit).Bezeichnung;
+      entsprichtText += String.IsNullOrEmpty(entsprichtText) ? "" : " ";
+      entsprichtText += "(" + Format.Währung(BAp.EinzelPreis * BAp.EinheitUmrechnungsFaktorZurBerechnung * BAp.MengeProPreis);
+      entsprichtText += String.IsNullOrEmpty(entsprichtText) ? "" : " ";
+      entsprichtText += Bel.Währung.WKZ;
       if (BAp.MengeProPreis != 1) {
-       qtext += String.IsNullOrEmpty(qtext) ? "" : " ";
-       qtext += Sprachtools.Translate(" pro ");
-       qtext += Format.Menge(BAp.MengeProPreis);
-       qtext += " ";
-       qtext += (BAp.Lieferantenartikel == null ? BAp.Artikel.BasisArtikel.EkEinheit : BAp.Lieferantenartikel.WaWiEinheit).Bezeichnung;
+       entsprichtText += String.IsNullOrEmpty(entsprichtText) ? "" : " ";
+       entsprichtText += Sprachtools.Translate(" pro ");
+       entsprichtText += Format.Menge(BAp.MengeProPreis);
+       entsprichtText += " ";
+       entsprichtText += (BAp.Lieferantenartikel == null ? BAp.Artikel.BasisArtikel.EkEinheit : BAp.Lieferantenartikel.WaWiEinheit).Bezeichnung;
       }
-      qtext += ")";
+      entsprichtText += ")";
 
-      Lvi.SubItems[this.chEntspricht.Index].Text = qtext;
+      Lvi.SubItems[this.chEntspricht.Index].Text = entsprichtText;
      }
 
-     serStp = 6;
+     funktionsbereich = 6;
      if (BAp.Lieferanschrift != null)
       Lvi.SubItems[this.chLieferadresse.Index].Text = BAp.Lieferanschrift.ToString();
      // These columns are hidden and protected for every non-sales line, not only in
@@ -1262,7 +1262,7 @@ namespace WaWi.Belege.BaseGUI {
      Lvi.SubItems[this.chFiBuKonto.Index].Text = BAp.FiBuKonto == null ? "" : BAp.FiBuKonto.KontoNr.ToString();
      Lvi.SubItems[this.chSammelKonto.Index].Text = BAp.Sammelkonto == null ? "" : BAp.Sammelkonto.KontoNr.ToString();
      Lvi.SubItems[this.chProjektNr.Index].Text = BAp.Projekt == null ? "" : BAp.Projekt.Nummer.ToString();
-     serStp = 7;
+     funktionsbereich = 7;
 
      // FremdleistungFlag values 2 and 3 mark the position number with " X", and values 1 and 3
      // mark the type with " #".
@@ -1278,7 +1278,7 @@ namespace WaWi.Belege.BaseGUI {
      Lvi.SubItems[chPositionIstÜberführt.Index].Text = BAp.VorgängerPositionID > 0 ? "•" : "";
     }
     catch (NullReferenceException Ex) {
-     using (ErrorDialog ED = new ErrorDialog(Ex, Sprachtools.Translate("Funktionsbereich: ") + serStp.ToString())) {
+     using (ErrorDialog ED = new ErrorDialog(Ex, Sprachtools.Translate("Funktionsbereich: ") + funktionsbereich.ToString())) {
       ED.ExitOnButtonClick = false;
       ED.ShowDialog(this);
      }
@@ -1351,7 +1351,7 @@ namespace WaWi.Belege.BaseGUI {
     }
 
     try {
-     ListViewItem Vorher = Items[index];
+     ListViewItem geklicktesItem = Items[index];
     } catch {
      index = Items.Count - 1;
     }
@@ -1367,11 +1367,11 @@ namespace WaWi.Belege.BaseGUI {
       else {
        // With several items selected, MultiSelect is switched off for a moment so the clicked
        // label becomes the only selection. The previous setting is then restored.
-       bool Old = MultiSelect;
+       bool multiSelectVorher = MultiSelect;
        MultiSelect = false;
        Items[index].Selected = true;
        Items[index].Focused = true;
-       MultiSelect = Old;
+       MultiSelect = multiSelectVorher;
       }
 
       this.OnClick(EventArgs.Empty);
@@ -1417,10 +1417,10 @@ namespace WaWi.Belege.BaseGUI {
   }
 
   protected override void OnDragDrop(DragEventArgs e) {
-   var indexliste = e.Data.GetData(typeof(ListViewItem)) as ListViewItem;
+   var gezogenesItem = e.Data.GetData(typeof(ListViewItem)) as ListViewItem;
    // Drops from the list of a different document are refused by setting the effect to None.
    if (this.Beleg != null)
-    if (indexliste != null && indexliste.ListView != null && ((BelegPositionenListView)indexliste.ListView).Beleg.ID != this.Beleg.ID) // verhindert übergreifendes Verschieben in andere Belege
+    if (gezogenesItem != null && gezogenesItem.ListView != null && ((BelegPositionenListView)gezogenesItem.ListView).Beleg.ID != this.Beleg.ID) // verhindert übergreifendes Verschieben in andere Belege
      e.Effect = DragDropEffects.None;
    base.OnDragDrop(e);
    if (e.Effect != DragDropEffects.None) {
@@ -1436,7 +1436,7 @@ namespace WaWi.Belege.BaseGUI {
   }
 
   public void Verschieben(ListViewItem LVI, int Addatindex, bool onScreen = true) {
-   int backup = ScrollBarOffsetY();
+   int scrollposition = ScrollBarOffsetY();
 
    int posindex = 0;
    // The drop index is a display row. Each tracked line before it takes one extra label row, so
@@ -1467,15 +1467,15 @@ namespace WaWi.Belege.BaseGUI {
 
    // Reihenfolge der Selection herausfinden
    ListView list = item.ListView;
-   List<ListViewItem> lIndisel = list.SelectedItems.Cast<ListViewItem>().ToList();
+   List<ListViewItem> ausgewählteItems = list.SelectedItems.Cast<ListViewItem>().ToList();
    // When the last selected item is at or after the target, the order is reversed so repeated
    // inserts at one index keep the original order.
    if (list.SelectedItems[list.SelectedItems.Count - 1].Index >= Addatindex) {
-    lIndisel.Reverse();
+    ausgewählteItems.Reverse();
    }
 
-   List<IPosition> lSelPositions = new List<IPosition>();
-   foreach (ListViewItem lvitem in lIndisel) {
+   List<IPosition> ausgewähltePositionen = new List<IPosition>();
+   foreach (ListViewItem lvitem in ausgewählteItems) {
     if (lvitem.Index > -1) {
      // Die einzelnen items verschieben
      IPosition pos = (IPosition)lvitem.Tag;
@@ -1491,19 +1491,19 @@ namespace WaWi.Belege.BaseGUI {
       pos.SetPosition();
       UpdateControls(this.ScrollBarOffsetY());
      }
-     lSelPositions.Add(pos);
+     ausgewähltePositionen.Add(pos);
     }
    }
 
    // positionsnummern neu setzen ... dummerweise auch die der anderen Positionen
-   if (lSelPositions[0].Beleg.Ausgedruckt)
+   if (ausgewähltePositionen[0].Beleg.Ausgedruckt)
     Base.Belege.PositionenNeuNummerieren(beleg, PosNummerierungsOptionen.NurIndex);
    else
     Base.Belege.PositionenNeuNummerieren(beleg, PosNummerierungsOptionen.Alle);
 
    FillListview(this.beleg, false);
    // selection des Items bzw. der Items wiederherstellen
-   foreach (IPosition pos in lSelPositions) {
+   foreach (IPosition pos in ausgewähltePositionen) {
     ListViewItem lvitem = FindByTag(pos);
     if (lvitem != null) {
      lvitem.Selected = true;
@@ -1513,7 +1513,7 @@ namespace WaWi.Belege.BaseGUI {
 
    if (SelectedItems?.Count > 0) {
     if (onScreen)
-     EnsureVisible2(backup);
+     EnsureVisible2(scrollposition);
     else
      EnsureVisible2(SelectedItems[0].Index);
 
@@ -1532,19 +1532,19 @@ namespace WaWi.Belege.BaseGUI {
    Point pt = this.PointToClient(new Point(e.X + 20, e.Y + 2));
    ListViewItem Item = this.GetItemAt(pt.X, pt.Y);
    if (Item != null) {
-    string text;
+    string hinweis;
     IArtikelPosition pos = Item.Tag as IArtikelPosition;
     if (pos != null)
-     text = String.IsNullOrWhiteSpace(pos.BelegPositionsNummer) ? pos.BelegPositionsNummerAngezeigt : pos.BelegPositionsNummer + ": " + pos.BelegPositionsNummerAngezeigt;
+     hinweis = String.IsNullOrWhiteSpace(pos.BelegPositionsNummer) ? pos.BelegPositionsNummerAngezeigt : pos.BelegPositionsNummer + ": " + pos.BelegPositionsNummerAngezeigt;
     else {
      ITextPosition tpos = Item.Tag as ITextPosition;
      if (tpos != null)
-      text = tpos.Text;
+      hinweis = tpos.Text;
      else
-      text = Item.SubItems[0].Text; // Null für Überschrift einer Superposition
+      hinweis = Item.SubItems[0].Text; // Null für Überschrift einer Superposition
     }
 
-    posNummer.Show(text, this, pt.X + 15, pt.Y + 2);
+    posNummer.Show(hinweis, this, pt.X + 15, pt.Y + 2);
    }
    else
     posNummer.Hide(this);
@@ -1568,8 +1568,8 @@ namespace WaWi.Belege.BaseGUI {
   protected override void OnMouseMove(MouseEventArgs e) {
    try {
     // The hovered row is worked out from the scroll offset and the item height.
-    int item = ScrollBarOffsetY() + (e.Y - HeaderHeight) / ItemHeight;
-    if ((item < 0) || (item >= Items.Count) || this.beleg == null) {
+    int zeile = ScrollBarOffsetY() + (e.Y - HeaderHeight) / ItemHeight;
+    if ((zeile < 0) || (zeile >= Items.Count) || this.beleg == null) {
      toolTip.SetToolTip(this, null);
      toolTip.ShowAlways = false;
      this.strOldtext = "";
@@ -1587,80 +1587,80 @@ namespace WaWi.Belege.BaseGUI {
 
     oldMousePoint = new Point(e.X, e.Y);
 
-    IArtikelPosition Apos = Items[item].Tag as IArtikelPosition;
+    IArtikelPosition Apos = Items[zeile].Tag as IArtikelPosition;
     // Only the first 34 pixels, the icon and position area, show the detailed status tooltip.
     if (Apos != null && e.X < 34) {
-     string text = BelegeToolkit.PositionsTypBezeichnung(Apos.PositionsTyp) + "\r\n";
+     string hinweis = BelegeToolkit.PositionsTypBezeichnung(Apos.PositionsTyp) + "\r\n";
      if (this.IsFällig(Apos))
-      text += Sprachtools.Translate("Das Fälligkeitsdatum wurde überschritten\r\n");
+      hinweis += Sprachtools.Translate("Das Fälligkeitsdatum wurde überschritten\r\n");
      if (this.LiefererinnerungAnzeigen(Apos))
-      text += Sprachtools.Translate("Liefererinnerung. Die Ware sollte bald geliefert werden\r\n");
+      hinweis += Sprachtools.Translate("Liefererinnerung. Die Ware sollte bald geliefert werden\r\n");
      if (this.MaxLiefermengeAnzeigen(Apos)) {
       decimal LieferbareMenge = Apos.GetMaxLieferMenge(LieferbarkeitsTyp.Total);
       if (LieferbareMenge >= Apos.Menge)
-       text += Sprachtools.Translate("Die Position ist komplett lieferbar\r\n");
+       hinweis += Sprachtools.Translate("Die Position ist komplett lieferbar\r\n");
        else {
-        text += Sprachtools.Translate("Es sind {0} {1} lieferbar", LieferbareMenge, Apos.EinheitBezeichnung);
+        hinweis += Sprachtools.Translate("Es sind {0} {1} lieferbar", LieferbareMenge, Apos.EinheitBezeichnung);
         if (Apos.PositionsTyp == PositionsTyp.LieferinfoPosition)
-         text += Sprachtools.Translate(" (siehe Lieferdetails)");
-        text += "\r\n";
+         hinweis += Sprachtools.Translate(" (siehe Lieferdetails)");
+        hinweis += "\r\n";
        }
      }
      ZephirDate Datum = Apos.bestFälligkeitsDatum == null ? Apos.MappedLieferfrist : Apos.bestFälligkeitsDatum;
      if (Apos.MappedLieferfrist != null) {
       if (Beleg.BelegTyp == BelegTyp.Bestellung || Beleg.BelegTyp == BelegTyp.EK_Angebot)
-       text += Sprachtools.Translate("Lieferfrist: ") + Datum.Date.ToShortDateString() + "\r\n";
+       hinweis += Sprachtools.Translate("Lieferfrist: ") + Datum.Date.ToShortDateString() + "\r\n";
       else
        if (Beleg.BelegTyp == BelegTyp.Auftrag || Beleg.BelegTyp == BelegTyp.VK_Angebot)
-       text += Sprachtools.Translate("Liefertermin: ") + Datum.Date.ToShortDateString() + "\r\n";
+       hinweis += Sprachtools.Translate("Liefertermin: ") + Datum.Date.ToShortDateString() + "\r\n";
      }
      if (Apos.InRechnung == Apos.Menge)
-      text += Sprachtools.Translate("Position komplett in Rechnung überführt\r\n");
+      hinweis += Sprachtools.Translate("Position komplett in Rechnung überführt\r\n");
      if (Apos.AbgerufeneMenge == Apos.Menge)
-      text += Sprachtools.Translate("Position komplett in Folgebeleg überführt\r\n");
+      hinweis += Sprachtools.Translate("Position komplett in Folgebeleg überführt\r\n");
      if (Apos.AlternativPosition != AlternativPosition.Normal)
-      text += Sprachtools.Translate("Die Position ist eine {0}-Position\r\n", Apos.AlternativPosition.Bezeichnung);
+      hinweis += Sprachtools.Translate("Die Position ist eine {0}-Position\r\n", Apos.AlternativPosition.Bezeichnung);
      if (Apos.Direktlieferung)
-      text += Sprachtools.Translate("Die Position ist als Direktlieferung markiert\r\n");
+      hinweis += Sprachtools.Translate("Die Position ist als Direktlieferung markiert\r\n");
      if (Apos.PositionReservieren)
-      text += Sprachtools.Translate("Die Position ist als Reserviert markiert\r\n");
+      hinweis += Sprachtools.Translate("Die Position ist als Reserviert markiert\r\n");
      if (Apos.ChargenNrVerw != Artikelstamm.ChargenNrVerw.Keine)
-      text += Sprachtools.Translate("Die Position hat Chargennummernpflicht\r\n");
+      hinweis += Sprachtools.Translate("Die Position hat Chargennummernpflicht\r\n");
      if (Apos.SerienNrVerw != Artikelstamm.SerienNrVerw.Keine)
-      text += Sprachtools.Translate("Die Position hat Seriennummernpflicht\r\n");
+      hinweis += Sprachtools.Translate("Die Position hat Seriennummernpflicht\r\n");
      if (Apos.ZeichnungsNrVerw != Artikelstamm.ZeichnungsNrVerw.Keine)
-      text += Sprachtools.Translate("Die Position hat Zeichnungsnummernpflicht\r\n");
+      hinweis += Sprachtools.Translate("Die Position hat Zeichnungsnummernpflicht\r\n");
      if (Apos.HatObjektbehandlung()) {
-      text += Sprachtools.Translate("Serien- Chargennummern:\r\n");
+      hinweis += Sprachtools.Translate("Serien- Chargennummern:\r\n");
       if (Apos.EinzelObjekte.Count != 0)
-       foreach (IPositionsEinzelObjekt obj in Apos.EinzelObjekte) {
+       foreach (IPositionsEinzelObjekt einzelObjekt in Apos.EinzelObjekte) {
         if (Apos.ObjektMengeAnzeigen())
-         text += obj.Menge.ToString() + " " + Apos.EinheitBezeichnung + " : ";
+         hinweis += einzelObjekt.Menge.ToString() + " " + Apos.EinheitBezeichnung + " : ";
         else
          if (Apos.SerienNrVerw != Artikelstamm.SerienNrVerw.Keine)
-         text += obj.Serial + " : ";
+         hinweis += einzelObjekt.Serial + " : ";
         else
          if (Apos.ChargenNrVerw != Artikelstamm.ChargenNrVerw.Keine) {
-         text += obj.Charge + " : ";
-         text += obj.EtikettenProCharge.ToString() + " : ";
+         hinweis += einzelObjekt.Charge + " : ";
+         hinweis += einzelObjekt.EtikettenProCharge.ToString() + " : ";
         }
         else
          if (Apos.ZeichnungsNrVerw != Artikelstamm.ZeichnungsNrVerw.Keine)
-         text += obj.Zeichnungsnummer + " : ";
+         hinweis += einzelObjekt.Zeichnungsnummer + " : ";
         else
-         if (obj.Version != "")
-         text += obj.Version;
-        text = text.TrimEnd(new char[] { ' ', ':' }) + "\r\n";
+         if (einzelObjekt.Version != "")
+         hinweis += einzelObjekt.Version;
+        hinweis = hinweis.TrimEnd(new char[] { ' ', ':' }) + "\r\n";
        }
      }
 
      // The tooltip is only set again when the row or the text has changed, which stops it
      // flickering.
-     if (text != null && text.Length > 0 && (this.iOldIndex != item || text != this.strOldtext)) {
-      toolTip.SetToolTip(this, text);
+     if (hinweis != null && hinweis.Length > 0 && (this.iOldIndex != zeile || hinweis != this.strOldtext)) {
+      toolTip.SetToolTip(this, hinweis);
       toolTip.ShowAlways = true;
-      this.strOldtext = text;
-      this.iOldIndex = item;
+      this.strOldtext = hinweis;
+      this.iOldIndex = zeile;
      }
     }
     else {
@@ -1791,14 +1791,14 @@ namespace WaWi.Belege.BaseGUI {
     return;
    int dragIndex = dragToItem.Index;
    int listItemCount = lv.Items.Count - 1;
-   int height = lv.Font.Height * 2;
+   int randHöhe = lv.Font.Height * 2;
 
 
    // Dragging within two font heights of the top or bottom edge scrolls one row in that direction.
-   if (dragIndex > 0 && cp.Y < height) {   // top of list view
+   if (dragIndex > 0 && cp.Y < randHöhe) {   // top of list view
     lv.Items[dragIndex - 1].EnsureVisible();
    }
-   else if (dragIndex < listItemCount && cp.Y > lv.Height - height) {  // bottom of list view
+   else if (dragIndex < listItemCount && cp.Y > lv.Height - randHöhe) {  // bottom of list view
     lv.Items[dragIndex + 1].EnsureVisible();
    }
    else if (dragIndex == listItemCount) {      // nach unten scrollen bis zum letzten item
