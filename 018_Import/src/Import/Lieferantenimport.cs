@@ -112,9 +112,9 @@ namespace Import
 			{
 				while (reader.Read())
 				{
-					string a;
-					a = reader.GetString("aVorwahl");
-					vorwahl.Add(a, "1");
+					string handyvorwahl;
+					handyvorwahl = reader.GetString("aVorwahl");
+					vorwahl.Add(handyvorwahl, "1");
 				}
 			}
 			finally
@@ -136,11 +136,11 @@ namespace Import
 
 				string artnrNeu = null, Nummer = null, bankverbindungsnummer = null, bankid = null, anschriftpid = null;
 				A = true; B = true; K = true;
-				bool kb = true, kk = true;
+				bool ersteBonitaetZeile = true, ersteAnsprechZeile = true;
 
-				for (int num = 0; num < anzdatensaetze; num++)
+				for (int datensatz = 0; datensatz < anzdatensaetze; datensatz++)
 				{
-					if (list[num, 1] != null && MDNr == list[num, 17])   //*-*-* P  Standardmandanten *-*-*//
+					if (list[datensatz, 1] != null && MDNr == list[datensatz, 17])   //*-*-* P  Standardmandanten *-*-*//
 					{
 						if (laufnummer)
 						{
@@ -163,7 +163,7 @@ namespace Import
 						}
 						else
 						{
-							artnrNeu = list[num, 1];
+							artnrNeu = list[datensatz, 1];
 							Artikelnummer = artnrNeu;
 						}
 
@@ -172,12 +172,12 @@ namespace Import
 						{
 							try
 							{
-								i = Zuordnung("L", list[num, 1]);
+								i = Zuordnung("L", list[datensatz, 1]);
 								artnrNeu = i.Text;
 							}
 							catch
 							{
-								artnrNeu = list[num, 1];
+								artnrNeu = list[datensatz, 1];
 							}
 							Nummer = GetID("kunden", "kundenid","nummer",artnrNeu);
 						}
@@ -193,17 +193,17 @@ namespace Import
 						{
 							DatenbankqueryUpdateLieferanten.Append("'"+ DatabaseLibrary.DbTools.Escape(Artikelnummer) + "'");
 							DatenbankqueryUpdateLieferanten.Append(",");
-							DatenbankqueryUpdateLieferanten = UpdateBuild(DatenbankqueryUpdateLieferanten, 3, num,  list,Nummer,"kundenid");
+							DatenbankqueryUpdateLieferanten = UpdateBuild(DatenbankqueryUpdateLieferanten, 3, datensatz,  list,Nummer,"kundenid");
 							if (anschriftpid != null)
 							{
-								DatenbankUpdateAnschrift = UpdateBuild(DatenbankUpdateAnschrift, 0, num, list, anschriftpid,"anschriftid");
+								DatenbankUpdateAnschrift = UpdateBuild(DatenbankUpdateAnschrift, 0, datensatz, list, anschriftpid,"anschriftid");
 							}
 
-							idzuordnung.Schreiben_(list[num, 1], Nummer, Artikelnummer);
+							idzuordnung.Schreiben_(list[datensatz, 1], Nummer, Artikelnummer);
 							if(bankverbindungsnummer != null)
 							{
-								DatenbankUpdateBank = UpdateBuild(DatenbankUpdateBank, 1, num,list,bankid,"bankid");
-								DatenbankUpdateBankverbindung = UpdateBuild(DatenbankUpdateBankverbindung, 2,num,list,bankverbindungsnummer,"bankverbindungenid");
+								DatenbankUpdateBank = UpdateBuild(DatenbankUpdateBank, 1, datensatz,list,bankid,"bankid");
+								DatenbankUpdateBankverbindung = UpdateBuild(DatenbankUpdateBankverbindung, 2,datensatz,list,bankverbindungsnummer,"bankverbindungenid");
 
 							}
 							try
@@ -254,17 +254,17 @@ namespace Import
 
 							DatenbankqueryLieferanten.Append(Lieferantenid);
 							DatenbankqueryLieferanten.Append(",");
-							if (list[num,70] != "0")
+							if (list[datensatz,70] != "0")
 							{
 								bonitaetid++;
-								if (kb == false)
+								if (ersteBonitaetZeile == false)
 								{
 									DatenbankqueryBonitaet.Append(",");
 									DatenbankqueryBonitaet.Append("(");
 								}
-								kb = false;
+								ersteBonitaetZeile = false;
 								DatenbankqueryBonitaet.Append(bonitaetid);
-								DatenbankqueryBonitaet = FieldContentsAppend(DatenbankqueryBonitaet, 4, num);
+								DatenbankqueryBonitaet = FieldContentsAppend(DatenbankqueryBonitaet, 4, datensatz);
 								DatenbankqueryLieferanten.Append(bonitaetid);
 							}
 							else
@@ -272,12 +272,12 @@ namespace Import
 
 							DatenbankqueryLieferanten.Append(",");
 
-							anschriftnum=Anschriftanlegen(num);
+							anschriftnum=Anschriftanlegen(datensatz);
 							DatenbankqueryLieferanten.Append(anschriftnum);
 
 							DatenbankqueryLieferanten.Append(",");
 
-							if (list[num, 14] != "" || list[num, 15] != "0" || list[num, 16] != "")
+							if (list[datensatz, 14] != "" || list[datensatz, 15] != "0" || list[datensatz, 16] != "")
 							{
 								Bankid = Bankid + 1;
 								Bankverbindungid = Bankverbindungid + 1;
@@ -301,8 +301,8 @@ namespace Import
 								DatenbankqueryBankverbindung.Append(",");
 								DatenbankqueryBankverbindung.Append(1);
 
-								DatenbankqueryBank = FieldContentsAppend(DatenbankqueryBank, 1, num);
-								DatenbankqueryBankverbindung = FieldContentsAppend(DatenbankqueryBankverbindung,2, num);
+								DatenbankqueryBank = FieldContentsAppend(DatenbankqueryBank, 1, datensatz);
+								DatenbankqueryBankverbindung = FieldContentsAppend(DatenbankqueryBankverbindung,2, datensatz);
 
 								DatenbankqueryLieferanten.Append(Bankverbindungid);
 								DatenbankqueryLieferanten.Append(",");
@@ -318,49 +318,49 @@ namespace Import
 							DatenbankqueryLieferanten.Append("'" + FiBuModul.Base.GeschäftspartnerTyp.Lieferant.ID + "'");
 							DatenbankqueryLieferanten.Append(",");
 
-							artnrNeu = Enum("ZA", list[num, 54]);
+							artnrNeu = Enum("ZA", list[datensatz, 54]);
 							DatenbankqueryLieferanten.Append(artnrNeu);
 							DatenbankqueryLieferanten.Append(",");
-							i = Zuordnung("Z", list[num, 2]);
+							i = Zuordnung("Z", list[datensatz, 2]);
 							DatenbankqueryLieferanten.Append(i.neuID);
 							DatenbankqueryLieferanten.Append(",");
 
 							DatenbankqueryLieferanten.Append("'" + DatabaseLibrary.DbTools.Escape(Artikelnummer) + "'");
 							DatenbankqueryLieferanten.Append(",");
 							artnrNeu = null;
-							if (vorwahl[list[num, 22]] != null)
+							if (vorwahl[list[datensatz, 22]] != null)
 							{
-								DatenbankqueryLieferanten.Append("'" + DatabaseLibrary.DbTools.Escape(list[num, 22]) + "'");
+								DatenbankqueryLieferanten.Append("'" + DatabaseLibrary.DbTools.Escape(list[datensatz, 22]) + "'");
 								DatenbankqueryLieferanten.Append(",");
-								DatenbankqueryLieferanten.Append("'" + DatabaseLibrary.DbTools.Escape(list[num, 11]) + "'");
+								DatenbankqueryLieferanten.Append("'" + DatabaseLibrary.DbTools.Escape(list[datensatz, 11]) + "'");
 								DatenbankqueryLieferanten.Append(",");
 
-								if (vorwahl[list[num, 21]] != null)
+								if (vorwahl[list[datensatz, 21]] != null)
 								{
 									DatenbankqueryLieferanten.Append("''");
 									DatenbankqueryLieferanten.Append(",");
 									DatenbankqueryLieferanten.Append("''");
 
-									artnrNeu = list[num, 21] + "/" + list[num, 10] + "\r\n";
+									artnrNeu = list[datensatz, 21] + "/" + list[datensatz, 10] + "\r\n";
 								}
 								else
 								{
-									DatenbankqueryLieferanten.Append("'" + DatabaseLibrary.DbTools.Escape(list[num, 21]) + "'");
+									DatenbankqueryLieferanten.Append("'" + DatabaseLibrary.DbTools.Escape(list[datensatz, 21]) + "'");
 									DatenbankqueryLieferanten.Append(",");
-									DatenbankqueryLieferanten.Append("'" + DatabaseLibrary.DbTools.Escape(list[num, 10]) + "'");
+									DatenbankqueryLieferanten.Append("'" + DatabaseLibrary.DbTools.Escape(list[datensatz, 10]) + "'");
 								}
 							}
 							else
 							{
-								if (vorwahl[list[num, 21]] != null)
+								if (vorwahl[list[datensatz, 21]] != null)
 								{
-									DatenbankqueryLieferanten.Append("'" + DatabaseLibrary.DbTools.Escape(list[num, 21]) + "'");
+									DatenbankqueryLieferanten.Append("'" + DatabaseLibrary.DbTools.Escape(list[datensatz, 21]) + "'");
 									DatenbankqueryLieferanten.Append(",");
-									DatenbankqueryLieferanten.Append("'" + DatabaseLibrary.DbTools.Escape(list[num, 10]) + "'");
+									DatenbankqueryLieferanten.Append("'" + DatabaseLibrary.DbTools.Escape(list[datensatz, 10]) + "'");
 									DatenbankqueryLieferanten.Append(",");
-									DatenbankqueryLieferanten.Append("'" + DatabaseLibrary.DbTools.Escape(list[num, 22]) + "'");
+									DatenbankqueryLieferanten.Append("'" + DatabaseLibrary.DbTools.Escape(list[datensatz, 22]) + "'");
 									DatenbankqueryLieferanten.Append(",");
-									DatenbankqueryLieferanten.Append("'" + DatabaseLibrary.DbTools.Escape(list[num, 11]) + "'");
+									DatenbankqueryLieferanten.Append("'" + DatabaseLibrary.DbTools.Escape(list[datensatz, 11]) + "'");
 
 								}
 								else
@@ -369,17 +369,17 @@ namespace Import
 									DatenbankqueryLieferanten.Append(",");
 									DatenbankqueryLieferanten.Append("''");
 									DatenbankqueryLieferanten.Append(",");
-									DatenbankqueryLieferanten.Append("'" + DatabaseLibrary.DbTools.Escape(list[num, 21]) + "'");
+									DatenbankqueryLieferanten.Append("'" + DatabaseLibrary.DbTools.Escape(list[datensatz, 21]) + "'");
 									DatenbankqueryLieferanten.Append(",");
-									DatenbankqueryLieferanten.Append("'" + DatabaseLibrary.DbTools.Escape(list[num, 10]) + "'");
-									artnrNeu =list[num, 22] + "/" + list[num, 11] + "\r\n";
+									DatenbankqueryLieferanten.Append("'" + DatabaseLibrary.DbTools.Escape(list[datensatz, 10]) + "'");
+									artnrNeu =list[datensatz, 22] + "/" + list[datensatz, 11] + "\r\n";
 								}
 							}
 							
 							DatenbankqueryLieferanten.Append(",");
 							if (artnrNeu == "/\r\n")
 								artnrNeu = "";
-							i = Zuordnung("PO", "#004" + nu + list[num, 1]);
+							i = Zuordnung("PO", "#004" + nu + list[datensatz, 1]);
 							if (i.neuID != "NULL")
 							{
 								artnrNeu = GetZusatztext(i.neuID, false, artnrNeu);
@@ -399,30 +399,30 @@ namespace Import
 
 							DatenbankqueryLieferanten.Append(",");
 							DatenbankqueryLieferanten.Append(8);
-							DatenbankqueryLieferanten = FieldContentsAppend(DatenbankqueryLieferanten, 3, num);
-							if (list[num, 97] != "")
+							DatenbankqueryLieferanten = FieldContentsAppend(DatenbankqueryLieferanten, 3, datensatz);
+							if (list[datensatz, 97] != "")
 							{
 								Ansprechid++;AnsprechNummer++;
-								if (kk == false)
+								if (ersteAnsprechZeile == false)
 								{
 									DatenbankqueryAnsprech.Append(",");
 								}
-								kk = false;
+								ersteAnsprechZeile = false;
 								DatenbankqueryAnsprech.Append("(");
 								DatenbankqueryAnsprech.Append(Ansprechid);
 								DatenbankqueryAnsprech.Append(",");
 								DatenbankqueryAnsprech.Append(Lieferantenid);
 								DatenbankqueryAnsprech.Append(",");
-								anschriftnum=Anschriftanlegen(num);
+								anschriftnum=Anschriftanlegen(datensatz);
 								DatenbankqueryAnsprech.Append(anschriftnum);
 								DatenbankqueryAnsprech.Append(",");
-								DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[num,3]) + "'");
+								DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[datensatz,3]) + "'");
 								DatenbankqueryAnsprech.Append(",");
 								DatenbankqueryAnsprech.Append(AnsprechNummer);
 								DatenbankqueryAnsprech.Append(",");
 								DatenbankqueryAnsprech.Append("NULL");		//geburtstag
 								DatenbankqueryAnsprech.Append(",");
-								anrede = Anrede_Splitter(list[num,97]);
+								anrede = Anrede_Splitter(list[datensatz,97]);
 								DatenbankqueryAnsprech.Append("'"+DatabaseLibrary.DbTools.Escape(anrede.vname)+"'");
 								DatenbankqueryAnsprech.Append(",");
 								DatenbankqueryAnsprech.Append("'"+DatabaseLibrary.DbTools.Escape(anrede.nname)+"'");
@@ -431,41 +431,41 @@ namespace Import
 								DatenbankqueryAnsprech.Append(",");
 								DatenbankqueryAnsprech.Append(anrede.anrede_id);
 								DatenbankqueryAnsprech.Append(",");
-								if (vorwahl[list[num,22]] != null&&list[num,98]=="")
+								if (vorwahl[list[datensatz,22]] != null&&list[datensatz,98]=="")
 								{
-									DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[num,22]) + "'");
+									DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[datensatz,22]) + "'");
 									DatenbankqueryAnsprech.Append(",");
-									DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[num,11]) + "'");
+									DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[datensatz,11]) + "'");
 									DatenbankqueryAnsprech.Append(",");
-									if (vorwahl[list[num,21]] != null)
+									if (vorwahl[list[datensatz,21]] != null)
 									{
 										DatenbankqueryAnsprech.Append("''");
 										DatenbankqueryAnsprech.Append(",");
 										DatenbankqueryAnsprech.Append("''");
 										DatenbankqueryAnsprech.Append(",");
-										artnrNeu = list[num,21]+ "/" +list[num,10]+"\r\n";
+										artnrNeu = list[datensatz,21]+ "/" +list[datensatz,10]+"\r\n";
 									}
 									else
 									{
-										DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[num,21]) + "'");
+										DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[datensatz,21]) + "'");
 										DatenbankqueryAnsprech.Append(",");
-										DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[num,10]) + "'");
+										DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[datensatz,10]) + "'");
 										DatenbankqueryAnsprech.Append(",");
 									}
 								}
 								else
 								{
-									if (vorwahl[list[num,21]] != null)
+									if (vorwahl[list[datensatz,21]] != null)
 									{
-										DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[num,21]) + "'");
+										DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[datensatz,21]) + "'");
 										DatenbankqueryAnsprech.Append(",");
-										DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[num,10]) + "'");
+										DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[datensatz,10]) + "'");
 										DatenbankqueryAnsprech.Append(",");
-										if (list[num,98]=="")
+										if (list[datensatz,98]=="")
 										{
-											DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[num,22]) + "'");
+											DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[datensatz,22]) + "'");
 											DatenbankqueryAnsprech.Append(",");
-											DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[num,11]) + "'");
+											DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[datensatz,11]) + "'");
 											DatenbankqueryAnsprech.Append(",");
 										}
 										else
@@ -482,13 +482,13 @@ namespace Import
 										DatenbankqueryAnsprech.Append(",");
 										DatenbankqueryAnsprech.Append("''");
 										DatenbankqueryAnsprech.Append(",");
-										DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[num,21]) + "'");
+										DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[datensatz,21]) + "'");
 										DatenbankqueryAnsprech.Append(",");
-										DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[num,10]) + "'");
+										DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[datensatz,10]) + "'");
 										DatenbankqueryAnsprech.Append(",");
-										if (list[num,98]=="")
+										if (list[datensatz,98]=="")
 										{
-											artnrNeu = list[num,22]+ "/" +list[num,11]+"\r\n";
+											artnrNeu = list[datensatz,22]+ "/" +list[datensatz,11]+"\r\n";
 										}
 									}
 								}
@@ -497,38 +497,38 @@ namespace Import
 									artnrNeu = "";
 								DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(artnrNeu) + "'");
 								DatenbankqueryAnsprech.Append(",");
-								DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[num,120]) + "'");
+								DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[datensatz,120]) + "'");
 								DatenbankqueryAnsprech.Append(",");
-								DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[num,20]) + "'");
+								DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[datensatz,20]) + "'");
 								DatenbankqueryAnsprech.Append(",");
-								DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[num,12]) + "'");
+								DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[datensatz,12]) + "'");
 								DatenbankqueryAnsprech.Append(")");
 							}
 
 							anschriftnum=0;
-							if (list[num, 98] != "")
+							if (list[datensatz, 98] != "")
 							{
 								Ansprechid++;AnsprechNummer++;
-								if (kk == false)
+								if (ersteAnsprechZeile == false)
 								{
 									DatenbankqueryAnsprech.Append(",");
 								}
-								kk = false;
+								ersteAnsprechZeile = false;
 								DatenbankqueryAnsprech.Append("(");
 								DatenbankqueryAnsprech.Append(Ansprechid);
 								DatenbankqueryAnsprech.Append(",");
 								DatenbankqueryAnsprech.Append(Lieferantenid);
 								DatenbankqueryAnsprech.Append(",");
-								anschriftnum=Anschriftanlegen(num);
+								anschriftnum=Anschriftanlegen(datensatz);
 								DatenbankqueryAnsprech.Append(anschriftnum);
 								DatenbankqueryAnsprech.Append(",");
-								DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[num,3]) + "'");
+								DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[datensatz,3]) + "'");
 								DatenbankqueryAnsprech.Append(",");
 								DatenbankqueryAnsprech.Append(AnsprechNummer);
 								DatenbankqueryAnsprech.Append(",");
 								DatenbankqueryAnsprech.Append("NULL");		//geburtstag
 								DatenbankqueryAnsprech.Append(",");
-								anrede = Anrede_Splitter(list[num,98]);
+								anrede = Anrede_Splitter(list[datensatz,98]);
 								DatenbankqueryAnsprech.Append("'"+DatabaseLibrary.DbTools.Escape(anrede.vname)+"'");
 								DatenbankqueryAnsprech.Append(",");
 								DatenbankqueryAnsprech.Append("'"+DatabaseLibrary.DbTools.Escape(anrede.nname)+"'");
@@ -537,27 +537,27 @@ namespace Import
 								DatenbankqueryAnsprech.Append(",");
 								DatenbankqueryAnsprech.Append(anrede.anrede_id);
 								DatenbankqueryAnsprech.Append(",");
-								if (vorwahl[list[num,22]] != null)
+								if (vorwahl[list[datensatz,22]] != null)
 								{
-									DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[num,22]) + "'");
+									DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[datensatz,22]) + "'");
 									DatenbankqueryAnsprech.Append(",");
-									DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[num,11]) + "'");
+									DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[datensatz,11]) + "'");
 									DatenbankqueryAnsprech.Append(",");
-									if (list[num,97]=="")
+									if (list[datensatz,97]=="")
 									{
-										if (vorwahl[list[num,21]] != null)
+										if (vorwahl[list[datensatz,21]] != null)
 										{
 											DatenbankqueryAnsprech.Append("''");
 											DatenbankqueryAnsprech.Append(",");
 											DatenbankqueryAnsprech.Append("''");
 											DatenbankqueryAnsprech.Append(",");
-											artnrNeu = list[num,21]+ "/" +list[num,10]+"\r\n";
+											artnrNeu = list[datensatz,21]+ "/" +list[datensatz,10]+"\r\n";
 										}
 										else
 										{
-											DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[num,21]) + "'");
+											DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[datensatz,21]) + "'");
 											DatenbankqueryAnsprech.Append(",");
-											DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[num,10]) + "'");
+											DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[datensatz,10]) + "'");
 											DatenbankqueryAnsprech.Append(",");
 										}
 									}
@@ -571,17 +571,17 @@ namespace Import
 								}
 								else
 								{
-									if (list[num,97]=="")
+									if (list[datensatz,97]=="")
 									{
-										if (vorwahl[list[num,21]] != null)
+										if (vorwahl[list[datensatz,21]] != null)
 										{
-											DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[num,21]) + "'");
+											DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[datensatz,21]) + "'");
 											DatenbankqueryAnsprech.Append(",");
-											DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[num,10]) + "'");
+											DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[datensatz,10]) + "'");
 											DatenbankqueryAnsprech.Append(",");
-											DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[num,22]) + "'");
+											DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[datensatz,22]) + "'");
 											DatenbankqueryAnsprech.Append(",");
-											DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[num,11]) + "'");
+											DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[datensatz,11]) + "'");
 											DatenbankqueryAnsprech.Append(",");
 										}
 										else
@@ -590,11 +590,11 @@ namespace Import
 											DatenbankqueryAnsprech.Append(",");
 											DatenbankqueryAnsprech.Append("''");
 											DatenbankqueryAnsprech.Append(",");
-											DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[num,21]) + "'");
+											DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[datensatz,21]) + "'");
 											DatenbankqueryAnsprech.Append(",");
-											DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[num,10]) + "'");
+											DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[datensatz,10]) + "'");
 											DatenbankqueryAnsprech.Append(",");
-											artnrNeu = list[num,22]+ "/" +list[num,11]+"\r\n";
+											artnrNeu = list[datensatz,22]+ "/" +list[datensatz,11]+"\r\n";
 										}
 									}
 									else
@@ -603,24 +603,24 @@ namespace Import
 										DatenbankqueryAnsprech.Append(",");
 										DatenbankqueryAnsprech.Append("''");
 										DatenbankqueryAnsprech.Append(",");
-										DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[num,22]) + "'");
+										DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[datensatz,22]) + "'");
 										DatenbankqueryAnsprech.Append(",");
-										DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[num,11]) + "'");
+										DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[datensatz,11]) + "'");
 										DatenbankqueryAnsprech.Append(",");
 									}
 								}
 								DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(artnrNeu) + "'");
 								DatenbankqueryAnsprech.Append(",");
-								DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[num,120]) + "'");
+								DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[datensatz,120]) + "'");
 								DatenbankqueryAnsprech.Append(",");
-								DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[num,20]) + "'");
+								DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[datensatz,20]) + "'");
 								DatenbankqueryAnsprech.Append(",");
-								DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[num,12]) + "'");
+								DatenbankqueryAnsprech.Append("'" + DatabaseLibrary.DbTools.Escape(list[datensatz,12]) + "'");
 								DatenbankqueryAnsprech.Append(")");
 							}
 								
 							#endregion
-							idzuordnung.Schreiben_(list[num, 1], Lieferantenid.ToString(),AnsprechNummer.ToString());
+							idzuordnung.Schreiben_(list[datensatz, 1], Lieferantenid.ToString(),AnsprechNummer.ToString());
 							AnsprechNummer=0;
 						}
 					}
@@ -715,11 +715,11 @@ namespace Import
 
 		protected override void Datenbanktransaktion()
 		{
-			for (int num = 0; num < anzdatensaetze; num++)
+			for (int datensatz = 0; datensatz < anzdatensaetze; datensatz++)
 			{
-				if (list[num, 1] == MDNr)
+				if (list[datensatz, 1] == MDNr)
 				{
-					laender.Add(list[num, 2], list[num, 3]);
+					laender.Add(list[datensatz, 2], list[datensatz, 3]);
 				}
 			}
 		}
