@@ -171,8 +171,8 @@ namespace Import
             IDataReaderEx reader = dbConn.getResultReaderEx("select aVorwahl from Handy where Handyid!=0");
             while (reader.Read())
             {
-                string str = reader.GetString("aVorwahl");
-                vorwahl.Add(str, "1");
+                string handyvorwahl = reader.GetString("aVorwahl");
+                vorwahl.Add(handyvorwahl, "1");
             }
             Transferdateilesen();
         }
@@ -187,17 +187,17 @@ namespace Import
             try
             {
                 string num1;
-                string ID1 = null;
-                string ID2 = null;
-                string ID3 = null;
-                string ID4 = null;
+                string vorhandeneKundenid = null;
+                string vorhandeneAnschriftid = null;
+                string vorhandeneBankid = null;
+                string vorhandeneBankverbindungenid = null;
                 this.A = true;
                 this.B = true;
                 this.K = true;
-                bool flag1 = true;
+                bool ersteBonitaetZeile = true;
                 this.PK = true;
                 this.KG = true;
-                bool flag2 = true;
+                bool ersteAnsprechZeile = true;
                 for (int index = 0; index < this.anzdatensaetze; ++index)
                 {
                     // Records with an empty number or belonging to another client (MDNr in field
@@ -214,15 +214,15 @@ namespace Import
                             ++this.ArNrZ;
                             if (this.ueberschreiben)
                             {
-                                string text1 = null;
+                                string letzteGefundeneKundenid = null;
                                 do
                                 {
-                                    string a = this.dbConn.gettext("select kundenid from kunden where nummer='" + this.ArNrZ + "' and etyp=" + GeschäftspartnerTyp.Kunde.ID);
-                                    if (a != null)
+                                    string gefundeneKundenid = this.dbConn.gettext("select kundenid from kunden where nummer='" + this.ArNrZ + "' and etyp=" + GeschäftspartnerTyp.Kunde.ID);
+                                    if (gefundeneKundenid != null)
                                         ++this.ArNrZ;
-                                    text1 = a;
+                                    letzteGefundeneKundenid = gefundeneKundenid;
                                 }
-                                while (text1 != null);
+                                while (letzteGefundeneKundenid != null);
                             }
                             this.Artikelnummer = this.ArNrZ.ToString();
                         }
@@ -247,28 +247,28 @@ namespace Import
                                 num1 = this.list[index, 1];
                             }
 
-                            ID1 = GetID("kunden", "kundenid", "nummer", num1);
+                            vorhandeneKundenid = GetID("kunden", "kundenid", "nummer", num1);
                         }
 
-                        // A non-null ID1 means the customer already exists, so the record updates
+                        // A non-null vorhandeneKundenid means the customer already exists, so the record updates
                         // address, bank and customer instead of inserting new rows.
-                        if (ID1 != null)
+                        if (vorhandeneKundenid != null)
                         {
-                            ID2 = GetID("kunden", "anschriftid", "kundenid", ID1);
-                            if (ID2 != null)
-                                this.DatenbankqueryUpdateAnschrift = this.UpdateBuild(this.DatenbankqueryUpdateAnschrift, 0, index, this.list, ID2, "anschriftid");
-                            ID4 = GetID("kunden", "bankverbindungenid", "kundenid", ID1);
+                            vorhandeneAnschriftid = GetID("kunden", "anschriftid", "kundenid", vorhandeneKundenid);
+                            if (vorhandeneAnschriftid != null)
+                                this.DatenbankqueryUpdateAnschrift = this.UpdateBuild(this.DatenbankqueryUpdateAnschrift, 0, index, this.list, vorhandeneAnschriftid, "anschriftid");
+                            vorhandeneBankverbindungenid = GetID("kunden", "bankverbindungenid", "kundenid", vorhandeneKundenid);
                             // Bank data is updated only when the customer already has a bank
                             // connection. A bank connection is never created on this path.
-                            if (ID4 != null)
+                            if (vorhandeneBankverbindungenid != null)
                             {
-                                ID3 = GetID("bankverbindung", "bankid", "bankverbindungenid", ID4);
-                                this.DatenbankqueryUpdateBank = this.UpdateBuild(this.DatenbankqueryUpdateBank, 1, index, this.list, ID3, "bankid");
-                                this.DatenbankqueryUpdateBankverbindung = this.UpdateBuild(this.DatenbankqueryUpdateBankverbindung, 2, index, this.list, ID4, "bankverbindungenid");
+                                vorhandeneBankid = GetID("bankverbindung", "bankid", "bankverbindungenid", vorhandeneBankverbindungenid);
+                                this.DatenbankqueryUpdateBank = this.UpdateBuild(this.DatenbankqueryUpdateBank, 1, index, this.list, vorhandeneBankid, "bankid");
+                                this.DatenbankqueryUpdateBankverbindung = this.UpdateBuild(this.DatenbankqueryUpdateBankverbindung, 2, index, this.list, vorhandeneBankverbindungenid, "bankverbindungenid");
                             }
                             // The mapping is recorded for the existing kundenid, with the number
                             // the customer now carries.
-                            this.idzuordnung.Schreiben_(this.list[index, 1], ID1, this.Artikelnummer);
+                            this.idzuordnung.Schreiben_(this.list[index, 1], vorhandeneKundenid, this.Artikelnummer);
 
                             // The update statement is built as "update kunden set
                             // Nummer='<number>'," followed by the remaining fields and the
@@ -276,7 +276,7 @@ namespace Import
                             // two parts.
                             this.DatenbankqueryUpdateKunden.Append("'" + DbTools.Escape(this.Artikelnummer) + "'");
                             this.DatenbankqueryUpdateKunden.Append(",");
-                            this.DatenbankqueryUpdateKunden = this.UpdateBuild(this.DatenbankqueryUpdateKunden, 3, index, this.list, ID1, "kundenid");
+                            this.DatenbankqueryUpdateKunden = this.UpdateBuild(this.DatenbankqueryUpdateKunden, 3, index, this.list, vorhandeneKundenid, "kundenid");
 
                             // Each existing customer's updates are committed on their own. If any
                             // statement fails, only this customer is rolled back and the loop
@@ -341,12 +341,12 @@ namespace Import
                             if (list[index, 80] != "0")
                             {
                                 bonitaetid++;
-                                if (!flag1)
+                                if (!ersteBonitaetZeile)
                                 {
                                     DatenbankqueryBonitaet.Append(",");
                                     DatenbankqueryBonitaet.Append("(");
                                 }
-                                flag1 = false;
+                                ersteBonitaetZeile = false;
                                 DatenbankqueryBonitaet.Append(bonitaetid);
                                 DatenbankqueryBonitaet = FieldContentsAppend(DatenbankqueryBonitaet, 4, index);
                                 DatenbankqueryKunden.Append(bonitaetid);
@@ -415,8 +415,8 @@ namespace Import
                             this.i = this.Zuordnung("P", this.list[index, 32]);
                             if (this.i.neuID == "NULL")
                             {
-                                string text = "Bearbeiternummer did not find ->'" + this.list[index, 32] + "'-> replaced through NULL    || " + this.list[index, 1];
-                                this.error.ErrologSchreiben(text);
+                                string meldung = "Bearbeiternummer did not find ->'" + this.list[index, 32] + "'-> replaced through NULL    || " + this.list[index, 1];
+                                this.error.ErrologSchreiben(meldung);
                             }
                             this.DatenbankqueryKunden.Append(this.i.neuID);
                             this.DatenbankqueryKunden.Append(",");
@@ -447,16 +447,16 @@ namespace Import
                             this.DatenbankqueryKunden.Append(",");
                             num1 = null;
                             //////////Telefonnummer
-                            object comparable = this.vorwahl[this.list[index, 26]];
+                            object handyvorwahlEintrag = this.vorwahl[this.list[index, 26]];
 
-                            if (comparable != null)
+                            if (handyvorwahlEintrag != null)
                             {
                                 this.DatenbankqueryKunden.Append("'" + DbTools.Escape(this.list[index, 26]) + "'");
                                 this.DatenbankqueryKunden.Append(",");
                                 this.DatenbankqueryKunden.Append("'" + DbTools.Escape(this.list[index, 11]) + "'");
                                 this.DatenbankqueryKunden.Append(",");
-                                comparable = this.vorwahl[this.list[index, 27]];
-                                if (comparable != null)
+                                handyvorwahlEintrag = this.vorwahl[this.list[index, 27]];
+                                if (handyvorwahlEintrag != null)
                                 {
                                     this.DatenbankqueryKunden.Append("''");
                                     this.DatenbankqueryKunden.Append(",");
@@ -475,8 +475,8 @@ namespace Import
                             }
                             else
                             {
-                                comparable = this.vorwahl[this.list[index, 27]];
-                                if (comparable != null)
+                                handyvorwahlEintrag = this.vorwahl[this.list[index, 27]];
+                                if (handyvorwahlEintrag != null)
                                 {
                                     this.DatenbankqueryKunden.Append("'" + DbTools.Escape(this.list[index, 27]) + "'");
                                     this.DatenbankqueryKunden.Append(",");
@@ -571,9 +571,9 @@ namespace Import
                                 // The ansprechpartner header ends in "values " without a
                                 // parenthesis. Each row opens its own "(", so the flag only
                                 // controls the separating comma.
-                                if (!flag2)
+                                if (!ersteAnsprechZeile)
                                     this.DatenbankqueryAnsprech.Append(",");
-                                flag2 = false;
+                                ersteAnsprechZeile = false;
 
                                 this.DatenbankqueryAnsprech.Append("(");
                                 this.DatenbankqueryAnsprech.Append(this.Ansprechid);
@@ -607,18 +607,18 @@ namespace Import
                                 this.DatenbankqueryAnsprech.Append(this.anrede.anrede_id);
                                 this.DatenbankqueryAnsprech.Append(",");
 
-                                comparable = this.vorwahl[this.list[index, 26]];
+                                handyvorwahlEintrag = this.vorwahl[this.list[index, 26]];
                                 // For the first contact, the mobile pair is used only when there
                                 // is no second contact in field 76. Otherwise the mobile number is
                                 // left to the second contact.
-                                if (comparable != null && this.list[index, 76] == "")//wenn die Festestznetztvorwahl 
+                                if (handyvorwahlEintrag != null && this.list[index, 76] == "")//wenn die Festestznetztvorwahl 
                                 {//dabei handekt es sich um eine Handynummer, kein Festnetz
                                     this.DatenbankqueryAnsprech.Append("'" + DbTools.Escape(this.list[index, 26]) + "'");
                                     this.DatenbankqueryAnsprech.Append(",");
                                     this.DatenbankqueryAnsprech.Append("'" + DbTools.Escape(this.list[index, 11]) + "'");
                                     this.DatenbankqueryAnsprech.Append(",");
-                                    comparable = this.vorwahl[this.list[index, 27]];
-                                    if (comparable != null)///Wenn sich die zweite im,,Festnetzvorwahlzeil,, befindet, kann es sich auch nichts um die Festnetzvorwahl handeln, da so was ungütliges wie  Handy-Festnetz nicht vorkommen kann
+                                    handyvorwahlEintrag = this.vorwahl[this.list[index, 27]];
+                                    if (handyvorwahlEintrag != null)///Wenn sich die zweite im,,Festnetzvorwahlzeil,, befindet, kann es sich auch nichts um die Festnetzvorwahl handeln, da so was ungütliges wie  Handy-Festnetz nicht vorkommen kann
                                     {
                                         this.DatenbankqueryAnsprech.Append("''");
                                         this.DatenbankqueryAnsprech.Append(",");
@@ -636,8 +636,8 @@ namespace Import
                                 }
                                 else///
                                 {
-                                    comparable = this.vorwahl[this.list[index, 27]];
-                                    if (comparable != null)///Wenn sie an zweite Stelle steht, also keien ,,nornmale,,Handvorwahl is, dann gibt es zwei Möglichkeiten,: 1.es ist die Festnetzvorwahl, oder Es ist eine erweiterte Vorwahl
+                                    handyvorwahlEintrag = this.vorwahl[this.list[index, 27]];
+                                    if (handyvorwahlEintrag != null)///Wenn sie an zweite Stelle steht, also keien ,,nornmale,,Handvorwahl is, dann gibt es zwei Möglichkeiten,: 1.es ist die Festnetzvorwahl, oder Es ist eine erweiterte Vorwahl
                                     {
 
                                         this.DatenbankqueryAnsprech.Append("'" + DbTools.Escape(this.list[index, 27]) + "'");
@@ -699,9 +699,9 @@ namespace Import
                                 this.Ansprechid++;
                                 this.AnsprechNummer++;
 
-                                if (!flag2)
+                                if (!ersteAnsprechZeile)
                                     this.DatenbankqueryAnsprech.Append(",");
-                                flag2 = false;
+                                ersteAnsprechZeile = false;
                                 
                                 this.DatenbankqueryAnsprech.Append("(");
                                 this.DatenbankqueryAnsprech.Append(this.Ansprechid);
@@ -730,8 +730,8 @@ namespace Import
                                 this.DatenbankqueryAnsprech.Append(this.anrede.anrede_id);
                                 this.DatenbankqueryAnsprech.Append(",");
 
-                                comparable = this.vorwahl[this.list[index, 26]];
-                                if (comparable != null)
+                                handyvorwahlEintrag = this.vorwahl[this.list[index, 26]];
+                                if (handyvorwahlEintrag != null)
                                 {//dabei handekt es sich um eine Handynummer
                                     this.DatenbankqueryAnsprech.Append("'" + DbTools.Escape(this.list[index, 26]) + "'");
                                     this.DatenbankqueryAnsprech.Append(",");
@@ -739,8 +739,8 @@ namespace Import
                                     this.DatenbankqueryAnsprech.Append(",");
                                     if (this.list[index, 75] == "")
                                     {////es gibt keien Festnetz, also kann es sich um die Festnetzvorwahlzeile handeln
-                                        comparable = this.vorwahl[this.list[index, 27]];
-                                        if (comparable != null)///Wenn sich die zweite im,,Festnetzvorwahlzeil,, befindet, kann es sich auch nichts um die Festnetzvorwahl handeln, da so was ungütliges wie  Handy-Festnetz nicht vorkommen kann
+                                        handyvorwahlEintrag = this.vorwahl[this.list[index, 27]];
+                                        if (handyvorwahlEintrag != null)///Wenn sich die zweite im,,Festnetzvorwahlzeil,, befindet, kann es sich auch nichts um die Festnetzvorwahl handeln, da so was ungütliges wie  Handy-Festnetz nicht vorkommen kann
                                         {
                                             this.DatenbankqueryAnsprech.Append("''");
                                             this.DatenbankqueryAnsprech.Append(",");
@@ -766,8 +766,8 @@ namespace Import
                                 }
                                 else if (this.list[index, 75] == "")
                                 {
-                                    comparable = this.vorwahl[this.list[index, 27]];
-                                    if (comparable != null)///Wenn sie an zweite Stelle steht, also keien ,,nornmale,,Handvorwahl is, dann gibt es zwei Möglichkeiten,: 1.es ist die Festnetzvorwahl, oder Es ist eine erweiterte Vorwahl
+                                    handyvorwahlEintrag = this.vorwahl[this.list[index, 27]];
+                                    if (handyvorwahlEintrag != null)///Wenn sie an zweite Stelle steht, also keien ,,nornmale,,Handvorwahl is, dann gibt es zwei Möglichkeiten,: 1.es ist die Festnetzvorwahl, oder Es ist eine erweiterte Vorwahl
                                     {
                                         this.DatenbankqueryAnsprech.Append("'" + DbTools.Escape(this.list[index, 27]) + "'");
                                         this.DatenbankqueryAnsprech.Append(",");
