@@ -272,7 +272,7 @@ namespace Import
             try
             {
                 string a;
-                Info i;
+                Info zuordnungInfo;
                 string variantenid = null;
                 string basisartikelid = null;
                 string lagervarianteid = null;
@@ -284,15 +284,15 @@ namespace Import
                 LAT = true;
                 // These flags are local, unlike B/V/LV/LAT, but serve the same first-row purpose
                 // for their builders.
-                bool h = true; // ArtikelKategorienzu
-                bool I = true;// LagerEinzelObjekt
-                bool j = true;// Textbausteine
+                bool ersteKategorieZeile = true; // ArtikelKategorienzu
+                bool ersteLagerobjektZeile = true;// LagerEinzelObjekt
+                bool ersteTextbausteinZeile = true;// Textbausteine
                 string kurzbeztxt = "0";
-                for (int m = 0; m < anzdatensaetze; m++)
+                for (int datensatz = 0; datensatz < anzdatensaetze; datensatz++)
                 {
                     // Records belonging to another client number are skipped entirely and not
                     // counted.
-                    if (MDNr == list[m, 7])
+                    if (MDNr == list[datensatz, 7])
                     {
                         if (laufnummer == true)
                         {
@@ -302,32 +302,32 @@ namespace Import
                             // skipped, so a new article never reuses an existing article number.
                             if (ueberschreiben)
                             {
-                                string artikelnr = null;
+                                string belegteVariantenid = null;
                                 do
                                 {
-                                    artikelnr = dbConn.gettext("select variantenid from varianten where aartikelnummer='" + ArNrZ + "'");
-                                    if (artikelnr != null)
+                                    belegteVariantenid = dbConn.gettext("select variantenid from varianten where aartikelnummer='" + ArNrZ + "'");
+                                    if (belegteVariantenid != null)
                                     {
                                         ArNrZ++;
                                     }
-                                } while (artikelnr != null);
+                                } while (belegteVariantenid != null);
                             }
                             Artikelnummer = ArNrZ.ToString();
                         }
                         else
                         {
-                            a = list[m, 1];
+                            a = list[datensatz, 1];
                             Artikelnummer = a;
                         }
                         if (ueberschreiben)
                         {
                             if (bhilf)
                             {
-                                a = artikelid.id[list[m, 1]] != null ? ((Info)artikelid.id[list[m, 1]]).Text : list[m, 1];
+                                a = artikelid.id[list[datensatz, 1]] != null ? ((Info)artikelid.id[list[datensatz, 1]]).Text : list[datensatz, 1];
                             }
                             else
                             {
-                                a = list[m, 1];
+                                a = list[datensatz, 1];
                             }
                             // If the variant already exists, the record is turned into updates
                             // instead of inserts. variantenid stays null when nothing matches.
@@ -344,10 +344,10 @@ namespace Import
                             DatenbankUpdatequeryVariante.Append("'" + DbTools.Escape(Artikelnummer) + "'");
                             DatenbankUpdatequeryVariante.Append(",");
 
-                            DatenbankUpdatequeryVariante = UpdateBuild(DatenbankUpdatequeryVariante, 1, m, list, variantenid, "variantenid");
-                            DatenbankUpdatequeryBasisartikel = UpdateBuild(DatenbankUpdatequeryBasisartikel, 0, m, list, basisartikelid, "basisartikelid");
-                            DatenbankUpdatequeryLagerVariante = UpdateBuild(DatenbankUpdatequeryLagerVariante, 2, m, list, lagervarianteid, "lagervarianteid");
-                            idzuordnung.Schreiben_(list[m, 1], basisartikelid, Artikelnummer);
+                            DatenbankUpdatequeryVariante = UpdateBuild(DatenbankUpdatequeryVariante, 1, datensatz, list, variantenid, "variantenid");
+                            DatenbankUpdatequeryBasisartikel = UpdateBuild(DatenbankUpdatequeryBasisartikel, 0, datensatz, list, basisartikelid, "basisartikelid");
+                            DatenbankUpdatequeryLagerVariante = UpdateBuild(DatenbankUpdatequeryLagerVariante, 2, datensatz, list, lagervarianteid, "lagervarianteid");
+                            idzuordnung.Schreiben_(list[datensatz, 1], basisartikelid, Artikelnummer);
                             // Existing articles are committed one record at a time. Afterwards the
                             // update builders are cut back to their headers so the next record
                             // starts clean.
@@ -387,7 +387,7 @@ namespace Import
                         }
                         // Records whose field 23 is "3" are text modules. Every other record
                         // creates a base article and a variant.
-                        if (list[m, 23] != "3")
+                        if (list[datensatz, 23] != "3")
                         {
                             // Both IDs advance together, giving one variant per base article. The
                             // variant row below uses this pair as its key and its link.
@@ -403,41 +403,41 @@ namespace Import
                             DatenbankqueryBasisartikel.Append(Basisartikelid);
                             DatenbankqueryBasisartikel.Append(",");
 
-                            a = Enum("BN", list[m, 18]);
+                            a = Enum("BN", list[datensatz, 18]);
                             DatenbankqueryBasisartikel.Append(a);
                             DatenbankqueryBasisartikel.Append(",");
                             
-                            i = Zuordnung("L", list[m, 9]);
-                            DatenbankqueryBasisartikel.Append(i.neuID);
+                            zuordnungInfo = Zuordnung("L", list[datensatz, 9]);
+                            DatenbankqueryBasisartikel.Append(zuordnungInfo.neuID);
                             DatenbankqueryBasisartikel.Append(",");
 
-                            i = Zuordnung("SM", list[m, 22]);
-                            DatenbankqueryBasisartikel.Append(i.neuID);
+                            zuordnungInfo = Zuordnung("SM", list[datensatz, 22]);
+                            DatenbankqueryBasisartikel.Append(zuordnungInfo.neuID);
                             DatenbankqueryBasisartikel.Append(",");
 
-                            i = Zuordnung("SM", list[m, 27]);
-                            DatenbankqueryBasisartikel.Append(i.neuID);
+                            zuordnungInfo = Zuordnung("SM", list[datensatz, 27]);
+                            DatenbankqueryBasisartikel.Append(zuordnungInfo.neuID);
                             DatenbankqueryBasisartikel.Append(",");
 
-                            i = Zuordnung("S", list[m, 155]);
-                            DatenbankqueryBasisartikel.Append(i.neuID);
+                            zuordnungInfo = Zuordnung("S", list[datensatz, 155]);
+                            DatenbankqueryBasisartikel.Append(zuordnungInfo.neuID);
                             DatenbankqueryBasisartikel.Append(",");
 
-                            i = Zuordnung("S", list[m, 156]);
-                            DatenbankqueryBasisartikel.Append(i.neuID);
+                            zuordnungInfo = Zuordnung("S", list[datensatz, 156]);
+                            DatenbankqueryBasisartikel.Append(zuordnungInfo.neuID);
                             DatenbankqueryBasisartikel.Append(",");
 
-                            i = Zuordnung("K", list[m, 157]);
-                            DatenbankqueryBasisartikel.Append(i.neuID);
+                            zuordnungInfo = Zuordnung("K", list[datensatz, 157]);
+                            DatenbankqueryBasisartikel.Append(zuordnungInfo.neuID);
                             DatenbankqueryBasisartikel.Append(",");
 
-                            i = Zuordnung("KT", list[m, 182]);
-                            DatenbankqueryBasisartikel.Append(i.neuID);
+                            zuordnungInfo = Zuordnung("KT", list[datensatz, 182]);
+                            DatenbankqueryBasisartikel.Append(zuordnungInfo.neuID);
                             DatenbankqueryBasisartikel.Append(",");
 
                             // Field 17 "N" writes 0, any other value 1; field 25 "1" writes 1, any
                             // other value 0.
-                            if (list[m, 17] == "N")
+                            if (list[datensatz, 17] == "N")
                             {
                                 DatenbankqueryBasisartikel.Append(0);
                                 kurzbeztxt = "0";
@@ -449,17 +449,17 @@ namespace Import
                             }
                             DatenbankqueryBasisartikel.Append(",");
 
-                            if (list[m, 25] != "1")
+                            if (list[datensatz, 25] != "1")
                             {
                                 DatenbankqueryBasisartikel.Append(0);
                             }
-                            else if (list[m, 25] == "1")
+                            else if (list[datensatz, 25] == "1")
                             {
                                 DatenbankqueryBasisartikel.Append(1);
                             }
                             DatenbankqueryBasisartikel.Append(",");
 
-                            if (list[m, 213] == "J")
+                            if (list[datensatz, 213] == "J")
                             {
                                 DatenbankqueryBasisartikel.Append((int)global::WaWi.Artikel.Artikelstamm.ChargenNrVerw.LagerPlusVerkauf);
                             }
@@ -472,39 +472,39 @@ namespace Import
                             // Texteeinfügen appends exactly one value to the base article row on
                             // every path: a text ID, or NULL. This keeps the langbeschrid column
                             // aligned.
-                            Texteeinfügen(list[m, 29], "L", list[m, 1]);
+                            Texteeinfügen(list[datensatz, 29], "L", list[datensatz, 1]);
                             DatenbankqueryBasisartikel.Append(",");
 
-                            int preiseinheit = (int)global::WaWi.Artikel.Artikelstamm.EkpSchema.EkpManuell;
-                            DatenbankqueryBasisartikel.Append(preiseinheit);
+                            int ekpSchema = (int)global::WaWi.Artikel.Artikelstamm.EkpSchema.EkpManuell;
+                            DatenbankqueryBasisartikel.Append(ekpSchema);
                             DatenbankqueryBasisartikel.Append(",");
 
                             // The short description joins up to five lines with CRLF. If all five
                             // are empty, a stays null and the column gets NULL.
                             a = null;
-                            if (list[m, 79] != "")
+                            if (list[datensatz, 79] != "")
                             {
-                                a = a + list[m, 79] + "\r\n";
+                                a = a + list[datensatz, 79] + "\r\n";
                             }
-                            if (list[m, 80] != "")
+                            if (list[datensatz, 80] != "")
                             {
-                                a = a + list[m, 80] + "\r\n";
+                                a = a + list[datensatz, 80] + "\r\n";
                             }
-                            if (list[m, 81] != "")
+                            if (list[datensatz, 81] != "")
                             {
-                                a = a + list[m, 81] + "\r\n";
+                                a = a + list[datensatz, 81] + "\r\n";
                             }
-                            if (list[m, 82] != "")
+                            if (list[datensatz, 82] != "")
                             {
-                                a = a + list[m, 82] + "\r\n";
+                                a = a + list[datensatz, 82] + "\r\n";
                             }
-                            if (list[m, 83] != "")
+                            if (list[datensatz, 83] != "")
                             {
-                                a = a + list[m, 83];
+                                a = a + list[datensatz, 83];
                             }
                             if (a != null)
                             {
-                                Texteeinfügen(a, "K", list[m, 1]);
+                                Texteeinfügen(a, "K", list[datensatz, 1]);
                             }
                             else
                             {
@@ -512,7 +512,7 @@ namespace Import
                             }
                             DatenbankqueryBasisartikel.Append(",");
 
-                            if (list[m, 202] == "1")
+                            if (list[datensatz, 202] == "1")
                             {
                                 DatenbankqueryBasisartikel.Append((int)global::WaWi.Artikel.Artikelstamm.SerienNrVerw.LagerPlusVerkauf);
                             }
@@ -522,7 +522,7 @@ namespace Import
                             }
                             DatenbankqueryBasisartikel.Append(",");
 
-                            if (list[m, 194] == "0")
+                            if (list[datensatz, 194] == "0")
                             {
                                 DatenbankqueryBasisartikel.Append(1);
                             }
@@ -532,7 +532,7 @@ namespace Import
                             }
                             DatenbankqueryBasisartikel.Append(",");
 
-                            if (list[m, 181] == "0" || list[m, 181] == "1")
+                            if (list[datensatz, 181] == "0" || list[datensatz, 181] == "1")
                             {
                                 DatenbankqueryBasisartikel.Append(1);
                             }
@@ -542,7 +542,7 @@ namespace Import
                             }
                             DatenbankqueryBasisartikel.Append(",");
 
-                            if (list[m, 144] == "0")
+                            if (list[datensatz, 144] == "0")
                             {
                                 DatenbankqueryBasisartikel.Append(1);
                             }
@@ -554,7 +554,7 @@ namespace Import
 
                             DatenbankqueryBasisartikel.Append(32);
 
-                            DatenbankqueryBasisartikel = FieldContentsAppend(DatenbankqueryBasisartikel, 0, m);
+                            DatenbankqueryBasisartikel = FieldContentsAppend(DatenbankqueryBasisartikel, 0, datensatz);
 
 
                             if (!V)
@@ -574,24 +574,24 @@ namespace Import
                             DatenbankqueryVarianten.Append("'" + DbTools.Escape(Artikelnummer) + "'");
                             DatenbankqueryVarianten.Append(",");
 
-                            // This is the price including the rate in field 117. For example, k =
-                            // 10 and a rate of 0.19 give z = 19 and x = 10 * (0.19 + 1) = 11.90.
+                            // This is the price including the rate in field 117. For example, preis =
+                            // 10 and a rate of 0.19 give prozentsatz = 19 and preisMitProzentsatz = 10 * (0.19 + 1) = 11.90.
                             // A comma is read as a decimal point, whatever the culture. The result
                             // is turned back into a dot decimal for SQL.
-                            decimal x = 0;
-                            decimal z = decimal.Parse(list[m, 117].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
-                            z = z * 100;
-                            decimal k = decimal.Parse(list[m, 20].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
-                            x = k * (z / 100 + 1);
-                            DatenbankqueryVarianten.Append("'" + x.ToString().Replace(',', '.') + "'");
-                            DatenbankqueryVarianten = FieldContentsAppend(DatenbankqueryVarianten, 1, m);
+                            decimal preisMitProzentsatz = 0;
+                            decimal prozentsatz = decimal.Parse(list[datensatz, 117].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
+                            prozentsatz = prozentsatz * 100;
+                            decimal preis = decimal.Parse(list[datensatz, 20].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
+                            preisMitProzentsatz = preis * (prozentsatz / 100 + 1);
+                            DatenbankqueryVarianten.Append("'" + preisMitProzentsatz.ToString().Replace(',', '.') + "'");
+                            DatenbankqueryVarianten = FieldContentsAppend(DatenbankqueryVarianten, 1, datensatz);
 
 
                             // Stock rows are created only when lagerführung is off and field 17 is
                             // not "N". Every stock row goes to the standard storage location.
                             if (!lagerführung)
                             {
-                                if (list[m, 17] != "N")
+                                if (list[datensatz, 17] != "N")
                                 {
                                     Lagervariantenid++;
                                     if (!LV)
@@ -615,35 +615,35 @@ namespace Import
                                     // A positive stock is written as given. A negative stock
                                     // becomes 0 when negLagerbestandAufNullSetzen is set, and is
                                     // otherwise kept. A zero stock is written as given.
-                                    if (decimal.Parse(list[m, 44].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture) > 0)
+                                    if (decimal.Parse(list[datensatz, 44].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture) > 0)
                                     {
-                                        DatenbankqueryLagerVariante.Append("'" + DbTools.Escape(list[m, 44]) + "'");
+                                        DatenbankqueryLagerVariante.Append("'" + DbTools.Escape(list[datensatz, 44]) + "'");
                                     }
-                                    else if (decimal.Parse(list[m, 44].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture) < 0 && negLagerbestandAufNullSetzen == true)
+                                    else if (decimal.Parse(list[datensatz, 44].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture) < 0 && negLagerbestandAufNullSetzen == true)
                                     {
                                         DatenbankqueryLagerVariante.Append("0");
                                     }
-                                    else if (decimal.Parse(list[m, 44].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture) < 0 && negLagerbestandAufNullSetzen == false)
+                                    else if (decimal.Parse(list[datensatz, 44].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture) < 0 && negLagerbestandAufNullSetzen == false)
                                     {
-                                        DatenbankqueryLagerVariante.Append("'" + DbTools.Escape(list[m, 44]) + "'");
+                                        DatenbankqueryLagerVariante.Append("'" + DbTools.Escape(list[datensatz, 44]) + "'");
                                     }
                                     else
                                     {
-                                        DatenbankqueryLagerVariante.Append("'" + DbTools.Escape(list[m, 44]) + "'");
+                                        DatenbankqueryLagerVariante.Append("'" + DbTools.Escape(list[datensatz, 44]) + "'");
                                     }
 
-                                    DatenbankqueryLagerVariante = FieldContentsAppend(DatenbankqueryLagerVariante, 2, m);
+                                    DatenbankqueryLagerVariante = FieldContentsAppend(DatenbankqueryLagerVariante, 2, datensatz);
 
                                     //------------Lager Einzelobjekte-------------
-                                    if (decimal.Parse(list[m, 44].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture) > 0 || negLagerbestandAufNullSetzen == false)
+                                    if (decimal.Parse(list[datensatz, 44].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture) > 0 || negLagerbestandAufNullSetzen == false)
                                     {
                                         LagerEinzelObjektid++;
-                                        if (!I)
+                                        if (!ersteLagerobjektZeile)
                                         {
                                             DatenbankqueryLagerEinzelObjekt.Append(",");
                                             DatenbankqueryLagerEinzelObjekt.Append("(");
                                         }
-                                        I = false;
+                                        ersteLagerobjektZeile = false;
                                         //LagerobjektID
                                         DatenbankqueryLagerEinzelObjekt.Append(LagerEinzelObjektid);
                                         DatenbankqueryLagerEinzelObjekt.Append(",");
@@ -655,25 +655,25 @@ namespace Import
                                         //VariantenID
                                         DatenbankqueryLagerEinzelObjekt.Append(Variantenid);
 
-                                        DatenbankqueryLagerEinzelObjekt = FieldContentsAppend(DatenbankqueryLagerEinzelObjekt, 3, m);
+                                        DatenbankqueryLagerEinzelObjekt = FieldContentsAppend(DatenbankqueryLagerEinzelObjekt, 3, datensatz);
                                     }
                                 }
                             }
                             //Artikelkategorienzuordnung
-                            if (list[m, 95] != "0" && list[m, 95] != "")
+                            if (list[datensatz, 95] != "0" && list[datensatz, 95] != "")
                             {
-                                i = Zuordnung("WA", list[m, 95]);
-                                if (i.neuID != "NULL")
+                                zuordnungInfo = Zuordnung("WA", list[datensatz, 95]);
+                                if (zuordnungInfo.neuID != "NULL")
                                 {
-                                    if (!h)
+                                    if (!ersteKategorieZeile)
                                     {
                                         DatenbankqueryArtikelKategorienZu.Append(",");
                                         DatenbankqueryArtikelKategorienZu.Append("(");
                                     }
-                                    h = false;
+                                    ersteKategorieZeile = false;
 
                                     //Basisartikelkategorienid
-                                    DatenbankqueryArtikelKategorienZu.Append(i.neuID);
+                                    DatenbankqueryArtikelKategorienZu.Append(zuordnungInfo.neuID);
                                     DatenbankqueryArtikelKategorienZu.Append(",");
 
                                     //Basisartikelid
@@ -685,75 +685,75 @@ namespace Import
                             // New articles store their new base article ID and the kurzbeztxt
                             // flag. The update path instead stores the existing ID and the article
                             // number.
-                            idzuordnung.Schreiben_(list[m, 1], Basisartikelid.ToString(), kurzbeztxt);
+                            idzuordnung.Schreiben_(list[datensatz, 1], Basisartikelid.ToString(), kurzbeztxt);
                         }
                         else
                         {
                             // Text module row: ID, text number from field 1, and then a text ID or
                             // NULL.
                             Textbausteinid++;
-                            if (!j)
+                            if (!ersteTextbausteinZeile)
                             {
                                 DatenbankqueryTextBaustein.Append(",");
                                 DatenbankqueryTextBaustein.Append("(");
                             }
-                            j = false;
+                            ersteTextbausteinZeile = false;
                             DatenbankqueryTextBaustein.Append(Textbausteinid);
                             DatenbankqueryTextBaustein.Append(",");
-                            DatenbankqueryTextBaustein.Append("'" + DbTools.Escape(list[m, 1]) + "'");
+                            DatenbankqueryTextBaustein.Append("'" + DbTools.Escape(list[datensatz, 1]) + "'");
                             DatenbankqueryTextBaustein.Append(",");
 
-                            string loa = null;
-                            if (list[m, 79] != "")
+                            string bausteintext = null;
+                            if (list[datensatz, 79] != "")
                             {
-                                loa = loa + list[m, 79] + "\r\n";
+                                bausteintext = bausteintext + list[datensatz, 79] + "\r\n";
                             }
-                            if (list[m, 80] != "")
+                            if (list[datensatz, 80] != "")
                             {
-                                loa = loa + list[m, 80] + "\r\n";
+                                bausteintext = bausteintext + list[datensatz, 80] + "\r\n";
                             }
-                            if (list[m, 81] != "")
+                            if (list[datensatz, 81] != "")
                             {
-                                loa = loa + list[m, 81] + "\r\n";
+                                bausteintext = bausteintext + list[datensatz, 81] + "\r\n";
                             }
-                            if (list[m, 82] != "")
+                            if (list[datensatz, 82] != "")
                             {
-                                loa = loa + list[m, 82] + "\r\n";
+                                bausteintext = bausteintext + list[datensatz, 82] + "\r\n";
                             }
-                            if (list[m, 83] != "")
+                            if (list[datensatz, 83] != "")
                             {
-                                loa = loa + list[m, 83];
+                                bausteintext = bausteintext + list[datensatz, 83];
                             }
 
-                            string dun = null;
-                            string dum = null;
+                            string schluessel = null;
+                            string kurzerSchluessel = null;
                             // The lookup key is built from the prefix, nu and the number in field
                             // 29. When the key is shorter than 20 characters, it is rebuilt with
                             // zeros inserted before the number.
-                            dun = "#002" + nu + "0100000" + list[m, 29];
-                            if (dun.Length < 20)
+                            schluessel = "#002" + nu + "0100000" + list[datensatz, 29];
+                            if (schluessel.Length < 20)
                             {
-                                dum = dun;
-                                dun = null;
-                                dun = "#002" + nu + "01";
-                                for (int pp = 0; pp < 25 - dum.Length; pp++)
+                                kurzerSchluessel = schluessel;
+                                schluessel = null;
+                                schluessel = "#002" + nu + "01";
+                                for (int pp = 0; pp < 25 - kurzerSchluessel.Length; pp++)
                                 {
-                                    dun = dun + "0";
+                                    schluessel = schluessel + "0";
                                 }
-                                dun = dun + list[m, 29];
+                                schluessel = schluessel + list[datensatz, 29];
                             }
-                            i = Zuordnung("PO", dun);
-                            if (i.neuID != "NULL")
+                            zuordnungInfo = Zuordnung("PO", schluessel);
+                            if (zuordnungInfo.neuID != "NULL")
                             {
-                                if (i.neuID != "NULL")
+                                if (zuordnungInfo.neuID != "NULL")
                                 {
                                     // The mapped additional text is added to the joined lines.
-                                    loa = GetZusatztext(i.neuID, true, loa);
+                                    bausteintext = GetZusatztext(zuordnungInfo.neuID, true, bausteintext);
                                 }
-                                if (loa == "")
+                                if (bausteintext == "")
                                 {
                                     DatenbankqueryTextBaustein.Append("NULL");
-                                    DatenbankqueryTextBaustein = FieldContentsAppend(DatenbankqueryTextBaustein, 4, m);
+                                    DatenbankqueryTextBaustein = FieldContentsAppend(DatenbankqueryTextBaustein, 4, datensatz);
                                     anzahl++;
                                     continue;
                                 }
@@ -778,19 +778,19 @@ namespace Import
                                 //IS Deutsch
                                 DatenbankqueryLangTexte.Append(17);
                                 DatenbankqueryLangTexte.Append(",");
-                                DatenbankqueryLangTexte.Append("'" + DbTools.Escape(loa) + "'");
+                                DatenbankqueryLangTexte.Append("'" + DbTools.Escape(bausteintext) + "'");
                                 DatenbankqueryLangTexte.Append(")");
                             }
                             else
                             {
                                 // A missing additional text is logged, and the module is written
                                 // with a NULL text ID.
-                                string nicht = "Zusatztext: " + dun + "wurde zu Artikel nicht gefunden: " + list[m, 1];
-                                error.ErrologSchreiben(nicht);
+                                string meldung = "Zusatztext: " + schluessel + "wurde zu Artikel nicht gefunden: " + list[datensatz, 1];
+                                error.ErrologSchreiben(meldung);
                                 DatenbankqueryTextBaustein.Append("NULL");
                             }
 
-                            DatenbankqueryTextBaustein = FieldContentsAppend(DatenbankqueryTextBaustein, 4, m);
+                            DatenbankqueryTextBaustein = FieldContentsAppend(DatenbankqueryTextBaustein, 4, datensatz);
                         }
                         anzahl++;
                     }
@@ -863,35 +863,35 @@ namespace Import
         /// </summary>
         private void Texteeinfügen(string text, string k, string artikel)
         {
-            Info i;
-            string o;
+            Info zuordnungInfo;
+            string langtext;
             if (k == "L")
             {
-                string dun = null;
-                string dum = null;
+                string schluessel = null;
+                string kurzerSchluessel = null;
                 // Padding example: with "#002" + nu + "01" + text shorter than 20 characters,
                 // zeros are inserted before text until the key is 20 long. For instance, with a
                 // one-character nu and text "5", the key "#002" + nu + "01" + "5" has 8
                 // characters, so 12 zeros are inserted.
-                dun = "#002" + nu + "01" + text;
-                if (dun.Length < 20)
+                schluessel = "#002" + nu + "01" + text;
+                if (schluessel.Length < 20)
                 {
-                    dum = dun;
-                    dun = null;
-                    dun = "#002" + nu + "01";
-                    for (int pp = 0; pp < 20 - dum.Length; pp++)
+                    kurzerSchluessel = schluessel;
+                    schluessel = null;
+                    schluessel = "#002" + nu + "01";
+                    for (int pp = 0; pp < 20 - kurzerSchluessel.Length; pp++)
                     {
-                        dun = dun + "0";
+                        schluessel = schluessel + "0";
                     }
-                    dun = dun + text;
+                    schluessel = schluessel + text;
                 }
-                i = Zuordnung("PO", dun);
-                if (i.neuID != "NULL")
+                zuordnungInfo = Zuordnung("PO", schluessel);
+                if (zuordnungInfo.neuID != "NULL")
                 {
-                    o = GetZusatztext(i.neuID, true, null);
+                    langtext = GetZusatztext(zuordnungInfo.neuID, true, null);
                     // An empty text is logged and its column gets NULL, so no empty long text is
                     // stored.
-                    if (o != "")
+                    if (langtext != "")
                     {
                         Langtexteid++;
                         dbConn.InsertValues("textzuordnung", new Parameter("textzuordnungID", Langtexteid));
@@ -910,23 +910,23 @@ namespace Import
                         //IS Deutsch                  
                         DatenbankqueryLangTexte.Append(17);
                         DatenbankqueryLangTexte.Append(",");
-                        DatenbankqueryLangTexte.Append("'" + DbTools.Escape(o) + "'");
+                        DatenbankqueryLangTexte.Append("'" + DbTools.Escape(langtext) + "'");
                         DatenbankqueryLangTexte.Append(")");
                     }
                     else
                     {
                         DatenbankqueryBasisartikel.Append("NULL");
 
-                        string nicht = ("Zusatztext: " + dun + "ist leer: " + artikel);
-                        error.ErrologSchreiben(nicht);
+                        string meldung = ("Zusatztext: " + schluessel + "ist leer: " + artikel);
+                        error.ErrologSchreiben(meldung);
                     }
                 }
                 else
                 {
-                    string nicht = "Zusatztext: " + dun + "wurde zu Artikel nicht gefunden: " + artikel;
-                    error.ErrologSchreiben(nicht);
+                    string meldung = "Zusatztext: " + schluessel + "wurde zu Artikel nicht gefunden: " + artikel;
+                    error.ErrologSchreiben(meldung);
                     // Here neuID is "NULL", so the column receives NULL.
-                    DatenbankqueryBasisartikel.Append(i.neuID);
+                    DatenbankqueryBasisartikel.Append(zuordnungInfo.neuID);
                 }
             }
             else if (k == "K")
@@ -951,9 +951,9 @@ namespace Import
                 //IS Deutsch                  
                 DatenbankqueryLangTexte.Append(17);
                 DatenbankqueryLangTexte.Append(",");
-                o = text;
-                o = Converter.ConvertTextToRtf(o);
-                DatenbankqueryLangTexte.Append("'" + DbTools.Escape(o) + "'");
+                langtext = text;
+                langtext = Converter.ConvertTextToRtf(langtext);
+                DatenbankqueryLangTexte.Append("'" + DbTools.Escape(langtext) + "'");
                 DatenbankqueryLangTexte.Append(")");
 
             }
