@@ -189,18 +189,18 @@ namespace Import
         public void Hashtabelleanlegen()
         {
             string stk = "";
-            int i = 1;
+            int feldnummer = 1;
             HashZephir = new Hashtable();
-            StreamReader sw = new StreamReader(Struk, Encoding.GetEncoding(1252));
+            StreamReader strukturReader = new StreamReader(Struk, Encoding.GetEncoding(1252));
             // Both characters are form-feeds; the string is only used as the trim set.
-            string s = "\f"+'\f';
+            string trimZeichen = "\f"+'\f';
             while (stk != null)
             {
-                stk = sw.ReadLine();
+                stk = strukturReader.ReadLine();
               
                 if (stk != null)
                 {
-                    stk = stk.Trim(s.ToCharArray());
+                    stk = stk.Trim(trimZeichen.ToCharArray());
                    
                     // Only lines exactly 75 characters long after trimming form-feeds count as
                     // field definitions; the second test adds nothing. Each kept line yields one
@@ -214,15 +214,15 @@ namespace Import
                         // them. Transferdateilesen fills list columns by the same numbering, so a
                         // key here is the column index of that field in each record. A repeated
                         // name still gets its own key.
-                        HashZephir.Add(i, stk);
-                        i = i + 1;
+                        HashZephir.Add(feldnummer, stk);
+                        feldnummer = feldnummer + 1;
                     }
                     
                     
                 }
                 
             }
-            sw.Close();
+            strukturReader.Close();
             // Fixed chain: structure file, table definitions, field mapping, data types, then
             // ImportVorbereiten and the transfer file. Calling a later step alone leaves the
             // arrays it reads unset.
@@ -235,7 +235,7 @@ namespace Import
             if (tabellennamen != null)
             {
                 #region Maximale FeldAnzahl
-                int a;
+                int tabellenFeldanzahl;
                 int j = 0;
                 DatabaseDef tbls = new DatabaseDef(user, tabellennamen);
                                 
@@ -248,10 +248,10 @@ namespace Import
                     // If the order differs, that table's field count is skipped.
                     if (tblN.Name == tabellennamen[j])
                     {
-                        a = tblN.Fields.Length;
-                        if (feldanzahl < a)
+                        tabellenFeldanzahl = tblN.Fields.Length;
+                        if (feldanzahl < tabellenFeldanzahl)
                         {
-                            feldanzahl = a;
+                            feldanzahl = tabellenFeldanzahl;
                         }
                     }
                     j = j + 1;
@@ -261,23 +261,23 @@ namespace Import
                 // Each row is sized by the widest table. Narrower tables leave trailing slots
                 // null, and later loops up to feldanzahl must skip those nulls.
                 feldnamen = new string[tabellennamen.Length, feldanzahl];
-                int b = 0;
-                int c;
+                int tabellenIndex = 0;
+                int feldIndex;
                 foreach (TableDef tblN in tbls.tblDefN)
                 {
-                    // Here b only advances on a match, unlike j above. So a definition whose name
+                    // Here tabellenIndex only advances on a match, unlike j above. So a definition whose name
                     // is not next in tabellennamen is skipped, and the rest stay misaligned.
-                    if (tblN.Name == tabellennamen[b])
+                    if (tblN.Name == tabellennamen[tabellenIndex])
                     {
-                        c = 0;
+                        feldIndex = 0;
                         foreach (FieldDef fld in tblN.Fields)
                         {
                             
-                            feldnamen[b, c] = fld.Name.ToString();
-                            c = c + 1;
+                            feldnamen[tabellenIndex, feldIndex] = fld.Name.ToString();
+                            feldIndex = feldIndex + 1;
 
                         }
-                        b = b + 1;
+                        tabellenIndex = tabellenIndex + 1;
                     }
                 }
                 #endregion
@@ -294,37 +294,37 @@ namespace Import
             // indexes them throws.
             if (Zuordnungsdatei != null)
             {
-                StreamReader tr = new StreamReader(Zuordnungsdatei, Encoding.GetEncoding(1252));
-                string zu = "";
+                StreamReader zuordnungReader = new StreamReader(Zuordnungsdatei, Encoding.GetEncoding(1252));
+                string zeile = "";
                 nummer = new int[tabellennamen.Length, feldanzahl];
                 name = new string[tabellennamen.Length, feldanzahl];
                 zaehler = new int[tabellennamen.Length];
 
-                while (zu != null)
+                while (zeile != null)
                 {
-                    zu = tr.ReadLine();
+                    zeile = zuordnungReader.ReadLine();
                     
 
-                    if (zu != null)
+                    if (zeile != null)
                     {
-                        zu = zu.Trim();
-                        if (zu != "")
+                        zeile = zeile.Trim();
+                        if (zeile != "")
                         {
                             // Mapping line format: table = source field name = target column. A
                             // line with fewer than two '=' signs makes item[2] throw
                             // IndexOutOfRange and ends the whole import.
-                            string[] item = zu.Split('=');
+                            string[] item = zeile.Split('=');
                             item[0] = item[0].Trim();
                             item[1] = item[1].Trim();
                             item[2] = item[2].Trim();
                             int z;
 
-                            foreach (object ob in HashZephir.Keys)
+                            foreach (object feldnummer in HashZephir.Keys)
                             {
                                 // The comparison is exact and case-sensitive against the trimmed
                                 // structure name. A source field not found in the structure file
                                 // drops its mapping line silently.
-                                if (HashZephir[ob].ToString() == item[1])
+                                if (HashZephir[feldnummer].ToString() == item[1])
                                 {
                                     for (int i = 0; i < tabellennamen.Length; i++)
                                     {
@@ -339,7 +339,7 @@ namespace Import
                                             // that many times. More mappings than feldanzahl
                                             // overflow the row.
                                             z = zaehler[i];
-                                            nummer[i, z] = (int) ob;
+                                            nummer[i, z] = (int) feldnummer;
                                             // Target column names are upper-cased because
                                             // Datentyp_Defaultwerte matches them against
                                             // fld.Name_UC.
@@ -361,7 +361,7 @@ namespace Import
                     }
 
                 }
-                tr.Close();
+                zuordnungReader.Close();
                
             }
             
@@ -378,8 +378,8 @@ namespace Import
         {
             if (Zuordnungsdatei != null)
             {
-                StreamReader tr = new StreamReader(Zuordnungsdatei, Encoding.GetEncoding(1252));
-                string zu = "";
+                StreamReader zuordnungReader = new StreamReader(Zuordnungsdatei, Encoding.GetEncoding(1252));
+                string zeile = "";
                 nummer = new int[tabellennamen.Length, feldanzahl];
                 name = new string[tabellennamen.Length, feldanzahl];
                 kennzeichen = new string[tabellennamen.Length, feldanzahl];
@@ -388,15 +388,15 @@ namespace Import
 
                 zaehler = new int[tabellennamen.Length];
 
-                while (zu != null)
+                while (zeile != null)
                 {
-                    zu = tr.ReadLine();
+                    zeile = zuordnungReader.ReadLine();
 
-                    if (zu != null && zu != "")
+                    if (zeile != null && zeile != "")
                     {
-                        zu = zu.Trim();
+                        zeile = zeile.Trim();
                         {
-                            string[] item = zu.Split('=');
+                            string[] item = zeile.Split('=');
                            
                             // A line without '=' splits into one item, and item[1] here throws
                             // IndexOutOfRange. So a single-part line is never accepted as a
@@ -432,11 +432,11 @@ namespace Import
                             int i;
                             int j;
                             
-                            foreach (object ob in HashZephir.Keys)
+                            foreach (object feldnummer in HashZephir.Keys)
                             {
                                 // "NULL" as the source name matches the first enumerated key, so
                                 // the mapping is always recorded.
-                                if (HashZephir[ob].ToString() == item[1] || item[1]=="NULL")
+                                if (HashZephir[feldnummer].ToString() == item[1] || item[1]=="NULL")
                                 {
 
                                     
@@ -449,7 +449,7 @@ namespace Import
                                           
                                             j = zaehler[i];
                                              
-                                            nummer[i, j] = (int)ob;
+                                            nummer[i, j] = (int)feldnummer;
                                             name[i, j] = item[2].ToUpper();
                                             kennzeichen[i, j] = item[3].ToUpper();
 
@@ -466,7 +466,7 @@ namespace Import
                     }
 
                 }
-                tr.Close();
+                zuordnungReader.Close();
 
                 
             }
@@ -482,23 +482,23 @@ namespace Import
         {
             if (Zuordnungsdatei != null)
             {
-                StreamReader tr = new StreamReader(Zuordnungsdatei, Encoding.GetEncoding(1252));
-                string zu = "";
+                StreamReader zuordnungReader = new StreamReader(Zuordnungsdatei, Encoding.GetEncoding(1252));
+                string zeile = "";
                 nummer = new int[tabellennamen.Length, feldanzahl];
                 name = new string[tabellennamen.Length, feldanzahl];
                 kennzeichen = new string[tabellennamen.Length, feldanzahl];
 
                 zaehler = new int[tabellennamen.Length];
 
-                while (zu != null)
+                while (zeile != null)
                 {
-                    zu = tr.ReadLine();
-                    if (zu != null)
+                    zeile = zuordnungReader.ReadLine();
+                    if (zeile != null)
                     {
-                        zu = zu.Trim();
-                        if (zu != "")
+                        zeile = zeile.Trim();
+                        if (zeile != "")
                         {
-                            string[] item = zu.Split('=');
+                            string[] item = zeile.Split('=');
 
                             item[0] = item[0].Trim();
                             item[1] = item[1].Trim();
@@ -507,11 +507,11 @@ namespace Import
                             int i;
                             int j;
                             
-                            foreach (object ob in HashZephir.Keys)
+                            foreach (object feldnummer in HashZephir.Keys)
                             {
                                 // "leer" marks a column that has no source field. It still
                                 // occupies a slot and takes the first enumerated position number.
-                                if (HashZephir[ob].ToString() == item[1]||item[1]=="leer")
+                                if (HashZephir[feldnummer].ToString() == item[1]||item[1]=="leer")
                                 {
                                     for (i = 0; i < tabellennamen.Length; i++)
                                     {
@@ -521,7 +521,7 @@ namespace Import
                                         {
                                             
                                             j = zaehler[i];
-                                            nummer[i, j] = (int)ob;
+                                            nummer[i, j] = (int)feldnummer;
                                             name[i, j] = item[2].ToUpper();
                                             kennzeichen[i, j] = item[3].ToUpper();
                                             j = j + 1;
@@ -537,7 +537,7 @@ namespace Import
                     }
 
                 }
-                tr.Close();
+                zuordnungReader.Close();
           
             }
 
@@ -561,7 +561,7 @@ namespace Import
                 
                 // Load Definition from Database
                 tbls.Load_NewDB_Ex();
-                 string n;
+                 string spaltenname;
                 foreach (TableDef tblN in tbls.tblDefN)
                 {
                     for (int j = 0; j < tabellennamen.Length; j++)
@@ -571,15 +571,15 @@ namespace Import
                             for (int i = 0; i < feldanzahl; i++)
                             {
                                 
-                                n = name[j, i];
+                                spaltenname = name[j, i];
                                
-                                if (n != null)
+                                if (spaltenname != null)
                                 {
                                     
                                     foreach (FieldDef fld in tblN.Fields)
                                     {
                                        
-                                        if (n == fld.Name_UC)
+                                        if (spaltenname == fld.Name_UC)
                                         {
                                             defaul[j, i] = fld.Default;
                                             // "date" is tested before "timestamp", so "datetime"
@@ -657,8 +657,8 @@ namespace Import
                     
                     for (p = 0; p < 200; p++)
                     {
-                        // u starts at 1 to match the 1-based structure keys.
-                        int u = 1;
+                        // feldnummer starts at 1 to match the 1-based structure keys.
+                        int feldnummer = 1;
                         source = Tread.ReadLine();
 
                         if (source == null)
@@ -675,7 +675,7 @@ namespace Import
                         {
                             // The last field takes the characters up to the next unquoted
                             // delimiter; anything after that on the line is dropped.
-                            if (u <= HashZephir.Count)
+                            if (feldnummer <= HashZephir.Count)
                             {
                                 char currChar = source[i];
                                 if (currChar == charQuote)
@@ -684,15 +684,15 @@ namespace Import
                                 }
                                 else if (!quoted && currChar == ',') // if currChar IS delimiter...
                                 {
-                                    if (u == HashZephir.Count)
+                                    if (feldnummer == HashZephir.Count)
                                         break;
                                     if (fieldBuilder.Length > 0)
-                                        list[p, u] = fieldBuilder.ToString();
+                                        list[p, feldnummer] = fieldBuilder.ToString();
                                     else
-                                        list[p, u] = "";
+                                        list[p, feldnummer] = "";
 
                                     fieldBuilder.Length = 0;
-                                    u ++;
+                                    feldnummer ++;
                                 }
                                 else
                                 {
@@ -703,11 +703,11 @@ namespace Import
                         
                         // add 'last' column entry
                         if (fieldBuilder.Length > 0)
-                            list[p, u] = fieldBuilder.ToString();
+                            list[p, feldnummer] = fieldBuilder.ToString();
 
                         // check for empty columns at the end 
-                        if (list[p, u] == null)
-                            list[p, u] = "";
+                        if (list[p, feldnummer] == null)
+                            list[p, feldnummer] = "";
                     }
                     // Runs once per block, including a final block with anzdatensaetze zero when
                     // the file length is a multiple of 200.
@@ -741,11 +741,11 @@ namespace Import
         public StringBuilder FieldNamesBuild(StringBuilder query, int idx)
         {
            
-            int zeilen = zaehler[idx];
+            int spaltenanzahl = zaehler[idx];
             StringBuilder query1 = new StringBuilder();
             query1 = query;
 
-            for (int i = 0; i < zeilen; i++)
+            for (int i = 0; i < spaltenanzahl; i++)
             {
                 query1.Append(",");
                 query1.Append(name[idx, i].ToString());
@@ -765,10 +765,10 @@ namespace Import
         {
 
             string content = "";
-            int zeilen = zaehler[index];
+            int spaltenanzahl = zaehler[index];
             StringBuilder Q = Query;
 
-            for (int j = 0; j < zeilen; j++)
+            for (int j = 0; j < spaltenanzahl; j++)
             {
                 Q.Append(",");
                 // -1 in nummer means the column has no source field and takes the preset from
@@ -854,11 +854,11 @@ namespace Import
         {
 
             string content = "";
-            Info c;
-            int zeilen = zaehler[index];
+            Info zuordnungInfo;
+            int spaltenanzahl = zaehler[index];
             StringBuilder Q = Query;
 
-            for (int j = 0; j < zeilen; j++)
+            for (int j = 0; j < spaltenanzahl; j++)
             {
                 bool ausDaten = false;
                 Q.Append(",");
@@ -866,8 +866,8 @@ namespace Import
                 // compared as "ZA".
                 if (kennzeichen[index, j] == "ZA")
                 {
-                    c = Zuordnung("Z", list[pos, nummer[index, j]]);
-                    content = c.neuID;
+                    zuordnungInfo = Zuordnung("Z", list[pos, nummer[index, j]]);
+                    content = zuordnungInfo.neuID;
                 }
                 else if (kennzeichen[index, j] == "Z")
                 {
@@ -880,9 +880,9 @@ namespace Import
                 }
                 else if (kennzeichen[index, j] == "P")
                 {
-                    c = Zuordnung("P", list[pos, nummer[index, j]]);
+                    zuordnungInfo = Zuordnung("P", list[pos, nummer[index, j]]);
                    
-                    content = c.neuID;
+                    content = zuordnungInfo.neuID;
                 }
                 else if (nummer[index, j] != -1)
                 {
@@ -1166,23 +1166,23 @@ namespace Import
         /// <returns></returns>
         public string Enum(string n, string values)
         {
-            string s = "";
+            string ergebnis = "";
             int i;
             if (n == "BN")
             {
 
                 if (values == "N")
                 {
-                    int j = BruttoNetto.Netto.ID;
-                    s = j.ToString();
+                    int nettoId = BruttoNetto.Netto.ID;
+                    ergebnis = nettoId.ToString();
                 }
                 else if (values == "B")
                 {
-                    s = BruttoNetto.Brutto.ID.ToString();
+                    ergebnis = BruttoNetto.Brutto.ID.ToString();
                 }
                 else
                 {
-                    s = "''";
+                    ergebnis = "''";
                 }
             }
             else if (n == "ZA")
@@ -1190,24 +1190,24 @@ namespace Import
                 if (values == "0")
                 {
                     // Codes 1 and 4 share a payment method, and so do 3 and 5.
-                    s = "'" + FiBuModul.Base.ZahlungsArt.Kein.ID + "'";
+                    ergebnis = "'" + FiBuModul.Base.ZahlungsArt.Kein.ID + "'";
                 }
                 else if (values == "1" || values == "4")
                 {
-                    s = "'" + FiBuModul.Base.ZahlungsArt.Lastschrift.ID + "'";
+                    ergebnis = "'" + FiBuModul.Base.ZahlungsArt.Lastschrift.ID + "'";
                 }
                 else if (values == "2")
                 {
-                    s = "'" + FiBuModul.Base.ZahlungsArt.Scheck.ID + "'";
+                    ergebnis = "'" + FiBuModul.Base.ZahlungsArt.Scheck.ID + "'";
                 }
                 else if (values == "3" || values == "5")
                 {
-                    s = "'" + FiBuModul.Base.ZahlungsArt.Überweisung.ID + "'";
+                    ergebnis = "'" + FiBuModul.Base.ZahlungsArt.Überweisung.ID + "'";
                 }
 
                 else
                 {
-                    s = "''";
+                    ergebnis = "''";
                 }
 
             }
@@ -1239,10 +1239,10 @@ namespace Import
                     i = 10;
                    
                 }
-                s = i.ToString();
+                ergebnis = i.ToString();
 
             }
-            return s;
+            return ergebnis;
         }
         /// <summary>
         /// Kontrolle, ob in den aufgezielten Tabellen keine Datensätze oder nur eine Voreinstellung enthalten sind.
@@ -1252,21 +1252,21 @@ namespace Import
         /// <returns></returns>
         public int CheckOfEmtyTable(string tablename, string nummer = null)
         {
-            string s =null;
+            string anzahl =null;
             if (nummer == "kunden")
             {
-                s = dbConn.gettext("select count(*) from " + tablename + " where etyp='" + FiBuModul.Base.GeschäftspartnerTyp.Kunde.ID + "'");
+                anzahl = dbConn.gettext("select count(*) from " + tablename + " where etyp='" + FiBuModul.Base.GeschäftspartnerTyp.Kunde.ID + "'");
                
                 
             }
             else if (nummer == "lieferanten")
             {
-                s = dbConn.gettext("select count(*) from " + tablename + " where etyp='" + FiBuModul.Base.GeschäftspartnerTyp.Lieferant.ID + "'");
+                anzahl = dbConn.gettext("select count(*) from " + tablename + " where etyp='" + FiBuModul.Base.GeschäftspartnerTyp.Lieferant.ID + "'");
                 
             }
             else 
             {
-                s = dbConn.gettext("select count(*) from " + tablename);
+                anzahl = dbConn.gettext("select count(*) from " + tablename);
             }
 
             // These three tables count as empty with up to one row, because the comment below
@@ -1275,7 +1275,7 @@ namespace Import
             {
                 
                 // int.Parse throws if the count query returns null.
-                if (int.Parse(s) <= 1) // Wird benötigt, da in Zephir eine Voreinstellung von einem Datensatz angelegt wird
+                if (int.Parse(anzahl) <= 1) // Wird benötigt, da in Zephir eine Voreinstellung von einem Datensatz angelegt wird
                 {
                     return 1;
                     
@@ -1288,7 +1288,7 @@ namespace Import
             else
             {
                 
-                if (int.Parse(s) < 1)
+                if (int.Parse(anzahl) < 1)
                 {
                     return 1;
                     
@@ -1311,12 +1311,12 @@ namespace Import
         /// <param name="where"></param>
         public void GetVoreinstellung(string table, int idx, int id,string where)
         {
-            string vorein1="";
-            int zeilen = zaehler[idx];
-            for (int i = 0; i < zeilen; i++)
+            string voreinstellung="";
+            int spaltenanzahl = zaehler[idx];
+            for (int i = 0; i < spaltenanzahl; i++)
             {
-                vorein1 = dbConn.gettext("select " + name[idx, i] + " from " + table + " where "+where+"=" + id + "");
-                vorein[idx, i] = vorein1;
+                voreinstellung = dbConn.gettext("select " + name[idx, i] + " from " + table + " where "+where+"=" + id + "");
+                vorein[idx, i] = voreinstellung;
             }
         }
         /// <summary>
@@ -1411,7 +1411,7 @@ namespace Import
         public string GetZusatztext(string pfad,bool rtf,string sonstigertext)
         {
             
-            StringBuilder Z = new StringBuilder(10000);
+            StringBuilder gesammelterText = new StringBuilder(10000);
             string item = "";
             bool erste=true;
 
@@ -1438,8 +1438,8 @@ namespace Import
                     continue;
                 }
 
-                Z.Append(item);
-                Z.Append("\r\n");
+                gesammelterText.Append(item);
+                gesammelterText.Append("\r\n");
 
             }
           
@@ -1452,7 +1452,7 @@ namespace Import
 
             // At this point item is null after the read loop unless sonstigertext was set.
             // Concatenating null gives just the file text.
-            item = item + Z.ToString();
+            item = item + gesammelterText.ToString();
 
             if (item != "")
             {
@@ -1470,7 +1470,7 @@ namespace Import
             }
            
           
-            Z.Length = 0;
+            gesammelterText.Length = 0;
             return item;
         }
 
@@ -1765,38 +1765,38 @@ namespace Import
             try
             {
                 DB_Connection conn = User.Current.Datenbankverbindung;
-                using (DataReaderEx reader = conn.getResultReaderEx("SELECT AnredeID,aAnrede FROM Anrede"))
+                using (DataReaderEx anredeReader = conn.getResultReaderEx("SELECT AnredeID,aAnrede FROM Anrede"))
                 {
-                    while (reader.Read())
+                    while (anredeReader.Read())
                     {
                         // SortedList.Add throws on a duplicate text, so two rows with the same
                         // salutation or title text abort the rest of the loading.
-                        sl1.Add(reader.GetString(1), reader.GetInt32(0));
+                        sl1.Add(anredeReader.GetString(1), anredeReader.GetInt32(0));
                     }
                 }
-                using (DataReaderEx reader2 = conn.getResultReaderEx("SELECT TitelID,aTitel FROM Titel"))
+                using (DataReaderEx titelReader = conn.getResultReaderEx("SELECT TitelID,aTitel FROM Titel"))
                 {
-                    while (reader2.Read())
+                    while (titelReader.Read())
                     {
-                        sl2.Add(reader2.GetString(1), reader2.GetInt32(0));
+                        sl2.Add(titelReader.GetString(1), titelReader.GetInt32(0));
                     }
                 }
                 
-                int i = (int)sl1["Herr"];
+                int anredeId = (int)sl1["Herr"];
                 if (!sl1.ContainsKey("Herrn"))
-                    sl1.Add("Herrn", i);
+                    sl1.Add("Herrn", anredeId);
                 if (!sl1.ContainsKey("Hr."))
-                    sl1.Add("Hr.", i);
+                    sl1.Add("Hr.", anredeId);
                 if (!sl1.ContainsKey("Mr."))
-                    sl1.Add("Mr.", i);
+                    sl1.Add("Mr.", anredeId);
 
-                i = (int)sl1["Frau"];
+                anredeId = (int)sl1["Frau"];
                 if (!sl1.ContainsKey("Fr."))
-                    sl1.Add("Fr.", i);
+                    sl1.Add("Fr.", anredeId);
                 if (!sl1.ContainsKey("Mrs."))
-                    sl1.Add("Mrs.", i);
+                    sl1.Add("Mrs.", anredeId);
                 if (!sl1.ContainsKey("Nrs."))
-                    sl1.Add("Nrs.", i);
+                    sl1.Add("Nrs.", anredeId);
             }
             catch (Exception ex)
             {
@@ -1943,15 +1943,15 @@ namespace Import
         /// <returns></returns>
         public StringBuilder UpdateBuild(StringBuilder query, int idx, int z,string[,] list,string id,string row)
         {
-            int zeilen = zaehler[idx];
+            int spaltenanzahl = zaehler[idx];
             StringBuilder query1 = new StringBuilder();
             query1 = query;
-            string item = "";
+            string wert = "";
             bool erzeugtkomma = false;
 
-            if (zeilen != 0 && id != null)
+            if (spaltenanzahl != 0 && id != null)
             {
-                for (int i = 0; i < zeilen; i++)
+                for (int i = 0; i < spaltenanzahl; i++)
                 {
                     if (erzeugtkomma == true)
                     {
@@ -1963,51 +1963,51 @@ namespace Import
                     query1.Append("=");
                     
 
-                    item = list[z, nummer[idx, i]];
-                    if (item == "" && (bvorein == true))
+                    wert = list[z, nummer[idx, i]];
+                    if (wert == "" && (bvorein == true))
                     {
-                        item = vorein[idx, i];
+                        wert = vorein[idx, i];
 
                     }
-                    if (item == "''")
+                    if (wert == "''")
                     {
-                        item = defaul[idx, i];
+                        wert = defaul[idx, i];
                     }
 
                     if (datentyp[idx, i] == "s")
                     {
-                        if (item != null)
+                        if (wert != null)
                         {
-                            item = DbTools.Escape(item);
+                            wert = DbTools.Escape(wert);
                         }
                         else
                         {
                             // A null string value is written as two quotes, which becomes the
                             // literal two-character text in the column, not the default.
-                            item = "''";
+                            wert = "''";
                         }
 
                     }
 
                     // Any non-date item that is exactly ten blanks also becomes NULL, since the
                     // else branch does not check the type.
-                    if (datentyp[idx, i] == "d" && item != "          " && item != "")
+                    if (datentyp[idx, i] == "d" && wert != "          " && wert != "")
                     {
-                        item = DB_Connection.DateToDBString(DateTime.Parse(item));
+                        wert = DB_Connection.DateToDBString(DateTime.Parse(wert));
 
                     }
-                    else if (item == "          " || (datentyp[idx, i] == "d" && item == "")) //Überprüfung der leeren Datumswerte
+                    else if (wert == "          " || (datentyp[idx, i] == "d" && wert == "")) //Überprüfung der leeren Datumswerte
                     {
-                        item = "NULL";
+                        wert = "NULL";
                     }
 
-                    if (item != "NULL")
+                    if (wert != "NULL")
                     {
-                        if (datentyp[idx, i] != "s" && item != null)
+                        if (datentyp[idx, i] != "s" && wert != null)
                         {
-                            item = DbTools.Escape(item);
+                            wert = DbTools.Escape(wert);
                         }
-                        query1.Append("'" + item + "'");
+                        query1.Append("'" + wert + "'");
 
                     }
                     else
