@@ -113,31 +113,31 @@ namespace WaWi.Belege.Bedarfsliste
 					ucArtikelkategorie.KategorienTyp = KategorienTyp.ArtikelKategorien;
 					UpdateButtons();
 					RegisterListView(lvBedarf);
-					ZephirColumnTypes[] array = new ZephirColumnTypes[lvBedarf.Columns.Count];
-					array[chArtikelnummer.Index] = ZephirColumnTypes.AlphaNumeric;
-					array[chBestand.Index] = ZephirColumnTypes.Number;
-					array[chBestellmenge.Index] = ZephirColumnTypes.Money;
-					array[chBestellmengeEK.Index] = ZephirColumnTypes.Money;
-					array[chBestellt.Index] = ZephirColumnTypes.Number;
-					array[chInProduktion.Index] = ZephirColumnTypes.Number;
-					array[chBezeichnung.Index] = ZephirColumnTypes.AlphaNumeric;
-					array[chBezeichnung2.Index] = ZephirColumnTypes.AlphaNumeric;
-					array[chEKP.Index] = ZephirColumnTypes.Number;
-					array[chArt.Index] = ZephirColumnTypes.AlphaNumeric;
-					array[chGesamtpreis.Index] = ZephirColumnTypes.Number;
-					array[chLager.Index] = ZephirColumnTypes.AlphaNumeric;
-					array[chLetzterEK.Index] = ZephirColumnTypes.Number;
-					array[chLieferant.Index] = ZephirColumnTypes.AlphaNumeric;
-					array[chWährung.Index] = ZephirColumnTypes.AlphaNumeric;
-					array[chLieferfrist.Index] = ZephirColumnTypes.AlphaNumericWithSorting;
-					array[chMax.Index] = ZephirColumnTypes.Number;
-					array[chNorm.Index] = ZephirColumnTypes.Number;
-					array[chMin.Index] = ZephirColumnTypes.Number;
-					array[chVerfügt.Index] = ZephirColumnTypes.Number;
-					array[chEinheit.Index] = ZephirColumnTypes.AlphaNumeric;
-					array[chEinheitEK.Index] = ZephirColumnTypes.AlphaNumeric;
-					array[chABC.Index] = ZephirColumnTypes.AlphaNumeric;
-					lvBedarf.SetColumnTypes(array);
+					ZephirColumnTypes[] spaltentypen = new ZephirColumnTypes[lvBedarf.Columns.Count];
+					spaltentypen[chArtikelnummer.Index] = ZephirColumnTypes.AlphaNumeric;
+					spaltentypen[chBestand.Index] = ZephirColumnTypes.Number;
+					spaltentypen[chBestellmenge.Index] = ZephirColumnTypes.Money;
+					spaltentypen[chBestellmengeEK.Index] = ZephirColumnTypes.Money;
+					spaltentypen[chBestellt.Index] = ZephirColumnTypes.Number;
+					spaltentypen[chInProduktion.Index] = ZephirColumnTypes.Number;
+					spaltentypen[chBezeichnung.Index] = ZephirColumnTypes.AlphaNumeric;
+					spaltentypen[chBezeichnung2.Index] = ZephirColumnTypes.AlphaNumeric;
+					spaltentypen[chEKP.Index] = ZephirColumnTypes.Number;
+					spaltentypen[chArt.Index] = ZephirColumnTypes.AlphaNumeric;
+					spaltentypen[chGesamtpreis.Index] = ZephirColumnTypes.Number;
+					spaltentypen[chLager.Index] = ZephirColumnTypes.AlphaNumeric;
+					spaltentypen[chLetzterEK.Index] = ZephirColumnTypes.Number;
+					spaltentypen[chLieferant.Index] = ZephirColumnTypes.AlphaNumeric;
+					spaltentypen[chWährung.Index] = ZephirColumnTypes.AlphaNumeric;
+					spaltentypen[chLieferfrist.Index] = ZephirColumnTypes.AlphaNumericWithSorting;
+					spaltentypen[chMax.Index] = ZephirColumnTypes.Number;
+					spaltentypen[chNorm.Index] = ZephirColumnTypes.Number;
+					spaltentypen[chMin.Index] = ZephirColumnTypes.Number;
+					spaltentypen[chVerfügt.Index] = ZephirColumnTypes.Number;
+					spaltentypen[chEinheit.Index] = ZephirColumnTypes.AlphaNumeric;
+					spaltentypen[chEinheitEK.Index] = ZephirColumnTypes.AlphaNumeric;
+					spaltentypen[chABC.Index] = ZephirColumnTypes.AlphaNumeric;
+					lvBedarf.SetColumnTypes(spaltentypen);
 					if (auswertungsart >= 0 && auswertungsart < cobAuswertungsart.Items.Count)
 					{
 						cobAuswertungsart.SelectedIndex = auswertungsart;
@@ -195,44 +195,44 @@ namespace WaWi.Belege.Bedarfsliste
 			}
 			if (EinkaufVorschlag.ArtikelID > 0)
 			{
-				ICollection collection = new Bestellvorschläge().BestellvorschlägeLaden((ArtikelBedarfsAlgorithmus)((ComboBox)cobAuswertungsart).SelectedItem, cbMitAbrufaufträgen.Checked, cbMitAbrufbestellungen.Checked, true, cbDirektartikelAnzeigen.Checked, cbAuchOhneLagerpflege.Checked, cbProduktionsartikelAnzeigen.Checked, cbLBSAnzeigen.Checked, false, cbMitBestandslimit.Checked, cbNurCARtikel.Checked, ucArtikelkategorie.Kategorie, cbNurArtikelBisDatum.Checked ? dateBenötigtBis.Value.Subtract(dbConn.GetDate()).Days : (-1), EinkaufVorschlag.ArtikelID, EinkaufVorschlag.postyp == PositionsTyp.Lagerbestellung, EinkaufVorschlag.lagerplanungid, "", cbLagersplitten.Checked);
-				if (collection.Count == 0)
+				ICollection vorschläge = new Bestellvorschläge().BestellvorschlägeLaden((ArtikelBedarfsAlgorithmus)((ComboBox)cobAuswertungsart).SelectedItem, cbMitAbrufaufträgen.Checked, cbMitAbrufbestellungen.Checked, true, cbDirektartikelAnzeigen.Checked, cbAuchOhneLagerpflege.Checked, cbProduktionsartikelAnzeigen.Checked, cbLBSAnzeigen.Checked, false, cbMitBestandslimit.Checked, cbNurCARtikel.Checked, ucArtikelkategorie.Kategorie, cbNurArtikelBisDatum.Checked ? dateBenötigtBis.Value.Subtract(dbConn.GetDate()).Days : (-1), EinkaufVorschlag.ArtikelID, EinkaufVorschlag.postyp == PositionsTyp.Lagerbestellung, EinkaufVorschlag.lagerplanungid, "", cbLagersplitten.Checked);
+				if (vorschläge.Count == 0)
 				{
 					lvBedarf.Items.Remove(LVI);
-					string text = "";
+					string artikelAngabe = "";
 					if (EinkaufVorschlag.Artikel != null)
 					{
-						text = Sprachtools.Translate(" Artikel: ") + EinkaufVorschlag.Artikel.Artikelnummer + " - " + EinkaufVorschlag.Artikel.Bezeichnung;
+						artikelAngabe = Sprachtools.Translate(" Artikel: ") + EinkaufVorschlag.Artikel.Artikelnummer + " - " + EinkaufVorschlag.Artikel.Bezeichnung;
 					}
 					if (Warnen)
 					{
-						MessageBox.Show(this, Sprachtools.Translate("Der Bedarf wurde zwischenzeitlich gedeckt. Es ist nicht nötig, diesen Artikel zu bestellen."), Sprachtools.Translate("Datensatzaktualisierung") + text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+						MessageBox.Show(this, Sprachtools.Translate("Der Bedarf wurde zwischenzeitlich gedeckt. Es ist nicht nötig, diesen Artikel zu bestellen."), Sprachtools.Translate("Datensatzaktualisierung") + artikelAngabe, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					}
 					return null;
 				}
-				foreach (Einkaufsvorschlag item in collection)
+				foreach (Einkaufsvorschlag geladenerVorschlag in vorschläge)
 				{
-					if (EinkaufVorschlag.ArtikelID != item.ArtikelID)
+					if (EinkaufVorschlag.ArtikelID != geladenerVorschlag.ArtikelID)
 					{
 						continue;
 					}
 					if (cbLagersplitten.Checked)
 					{
-						if (item.Lager == null && EinkaufVorschlag.Lager != null)
+						if (geladenerVorschlag.Lager == null && EinkaufVorschlag.Lager != null)
 						{
 							continue;
 						}
-						if (item.Lager != null && EinkaufVorschlag.Lager == null)
+						if (geladenerVorschlag.Lager != null && EinkaufVorschlag.Lager == null)
 						{
 							continue;
 						}
-						if (item.Lager != null && EinkaufVorschlag.Lager != null && item.Lager.ID != EinkaufVorschlag.Lager.ID)
+						if (geladenerVorschlag.Lager != null && EinkaufVorschlag.Lager != null && geladenerVorschlag.Lager.ID != EinkaufVorschlag.Lager.ID)
 						{
 							continue;
 						}
 					}
-					EinkaufVorschlag = item;
-					LVI.Tag = item;
+					EinkaufVorschlag = geladenerVorschlag;
+					LVI.Tag = geladenerVorschlag;
 					break;
 				}
 				UpdateListViewItem(LVI, EinkaufVorschlag);
@@ -289,43 +289,43 @@ namespace WaWi.Belege.Bedarfsliste
 
 		private void Auftragsdatenfüllen(Einkaufsvorschlag EinkaufVorschlag)
 		{
-			foreach (ArtikelBestandsbedingung item in EinkaufVorschlag.Aufträge)
+			foreach (ArtikelBestandsbedingung auftrag in EinkaufVorschlag.Aufträge)
 			{
-				int artikelbestandsbedingungBelegID = item.BelegIDcached();
-				int artikelbestandsbedingungFAID = item.FaID;
-				if (artikelbestandsbedingungFAID > 0 && item.WaWiBelegDaten.Count > 0)
+				int artikelbestandsbedingungBelegID = auftrag.BelegIDcached();
+				int artikelbestandsbedingungFAID = auftrag.FaID;
+				if (artikelbestandsbedingungFAID > 0 && auftrag.WaWiBelegDaten.Count > 0)
 				{
 					if (dictPPSAufträge[artikelbestandsbedingungFAID] == null)
 					{
-						dictPPSAufträge.Add(artikelbestandsbedingungFAID, item);
+						dictPPSAufträge.Add(artikelbestandsbedingungFAID, auftrag);
 					}
-					foreach (Tuple<int, string, string, bool> waWiBelegDaten in item.WaWiBelegDaten)
+					foreach (Tuple<int, string, string, bool> waWiBelegDaten in auftrag.WaWiBelegDaten)
 					{
-						int key = Convert.ToInt32(waWiBelegDaten.Item1);
-						List<ArtikelBestandsbedingung> list = dictWaWiPPSAufträge[key];
-						if (list == null)
+						int waWiBelegID = Convert.ToInt32(waWiBelegDaten.Item1);
+						List<ArtikelBestandsbedingung> ppsAufträge = dictWaWiPPSAufträge[waWiBelegID];
+						if (ppsAufträge == null)
 						{
-							list = new List<ArtikelBestandsbedingung>();
-							item.Kundenauftragsnummer = "AU " + waWiBelegDaten.Item2;
-							item.Kundenbezeichnung = waWiBelegDaten.Item3;
-							list.Add(item);
-							dictWaWiPPSAufträge.Add(key, list);
+							ppsAufträge = new List<ArtikelBestandsbedingung>();
+							auftrag.Kundenauftragsnummer = "AU " + waWiBelegDaten.Item2;
+							auftrag.Kundenbezeichnung = waWiBelegDaten.Item3;
+							ppsAufträge.Add(auftrag);
+							dictWaWiPPSAufträge.Add(waWiBelegID, ppsAufträge);
 							continue;
 						}
 						bool vorhanden = false;
-						for (int i = 0; i < list.Count; i++)
+						for (int i = 0; i < ppsAufträge.Count; i++)
 						{
-							ArtikelBestandsbedingung artikelBestandsbedingung = list[i];
-							if (item.FaID == artikelBestandsbedingung.FaID)
+							ArtikelBestandsbedingung eingetragenerAuftrag = ppsAufträge[i];
+							if (auftrag.FaID == eingetragenerAuftrag.FaID)
 							{
 								vorhanden = true;
 							}
 						}
 						if (!vorhanden)
 						{
-							item.Kundenauftragsnummer = "AU " + waWiBelegDaten.Item2;
-							item.Kundenbezeichnung = waWiBelegDaten.Item3;
-							list.Add(item);
+							auftrag.Kundenauftragsnummer = "AU " + waWiBelegDaten.Item2;
+							auftrag.Kundenbezeichnung = waWiBelegDaten.Item3;
+							ppsAufträge.Add(auftrag);
 						}
 					}
 				}
@@ -333,58 +333,58 @@ namespace WaWi.Belege.Bedarfsliste
 				{
 					if (dictPPSAufträge[artikelbestandsbedingungFAID] == null)
 					{
-						dictPPSAufträge.Add(artikelbestandsbedingungFAID, item);
+						dictPPSAufträge.Add(artikelbestandsbedingungFAID, auftrag);
 					}
 				}
 				else if (artikelbestandsbedingungBelegID > 0 && dictWaWiAufträge[artikelbestandsbedingungBelegID] == null)
 				{
-					dictWaWiAufträge.Add(artikelbestandsbedingungBelegID, item);
+					dictWaWiAufträge.Add(artikelbestandsbedingungBelegID, auftrag);
 				}
 			}
 		}
 
 		private bool AuftragFilterTest(Einkaufsvorschlag EinkaufVorschlag)
 		{
-			if (!(tbAuftrag.Tag is List<ArtikelBestandsbedingung> list))
+			if (!(tbAuftrag.Tag is List<ArtikelBestandsbedingung> gewählteAufträge))
 			{
 				return true;
 			}
 			foreach (ArtikelBestandsbedingung artikelBestandsbedingungNeu in EinkaufVorschlag.Aufträge)
 			{
-				for (int i = 0; i < list.Count; i++)
+				for (int i = 0; i < gewählteAufträge.Count; i++)
 				{
-					ArtikelBestandsbedingung artikelBestandsbedingung = list[i];
-					if (list[0].BelegID > 0 || list[0].FaID > 0)
+					ArtikelBestandsbedingung gewählterAuftrag = gewählteAufträge[i];
+					if (gewählteAufträge[0].BelegID > 0 || gewählteAufträge[0].FaID > 0)
 					{
-						if (list[0].FaID > 0)
+						if (gewählteAufträge[0].FaID > 0)
 						{
-							if (artikelBestandsbedingungNeu.FAIDcached() != 0 && artikelBestandsbedingung.FAIDcached() == artikelBestandsbedingungNeu.FAIDcached())
+							if (artikelBestandsbedingungNeu.FAIDcached() != 0 && gewählterAuftrag.FAIDcached() == artikelBestandsbedingungNeu.FAIDcached())
 							{
 								return true;
 							}
 							continue;
 						}
-						if (artikelBestandsbedingungNeu.BelegIDcached() != 0 && artikelBestandsbedingung.BelegIDcached() == artikelBestandsbedingungNeu.BelegIDcached() && artikelBestandsbedingungNeu.FaID == 0)
+						if (artikelBestandsbedingungNeu.BelegIDcached() != 0 && gewählterAuftrag.BelegIDcached() == artikelBestandsbedingungNeu.BelegIDcached() && artikelBestandsbedingungNeu.FaID == 0)
 						{
 							return true;
 						}
 						continue;
 					}
-					if (artikelBestandsbedingungNeu.BelegIDcached() != 0 && artikelBestandsbedingung.BelegIDcached() == artikelBestandsbedingungNeu.BelegIDcached())
+					if (artikelBestandsbedingungNeu.BelegIDcached() != 0 && gewählterAuftrag.BelegIDcached() == artikelBestandsbedingungNeu.BelegIDcached())
 					{
 						return true;
 					}
-					if (artikelBestandsbedingungNeu.FAIDcached() != 0 && artikelBestandsbedingung.FAIDcached() == artikelBestandsbedingungNeu.FAIDcached())
+					if (artikelBestandsbedingungNeu.FAIDcached() != 0 && gewählterAuftrag.FAIDcached() == artikelBestandsbedingungNeu.FAIDcached())
 					{
 						return true;
 					}
-					if (artikelBestandsbedingungNeu.BelegIDcached() == 0 || artikelBestandsbedingung.FAIDcached() == 0)
+					if (artikelBestandsbedingungNeu.BelegIDcached() == 0 || gewählterAuftrag.FAIDcached() == 0)
 					{
 						continue;
 					}
-					foreach (Tuple<int, string, string, bool> current in artikelBestandsbedingung.WaWiBelegDaten)
+					foreach (Tuple<int, string, string, bool> belegDaten in gewählterAuftrag.WaWiBelegDaten)
 					{
-						if (current.Item4 && current.Item1 == artikelBestandsbedingungNeu.BelegIDcached())
+						if (belegDaten.Item4 && belegDaten.Item1 == artikelBestandsbedingungNeu.BelegIDcached())
 						{
 							return true;
 						}
@@ -396,18 +396,18 @@ namespace WaWi.Belege.Bedarfsliste
 
 		private void Auftragsfiltervorbereiten()
 		{
-			if (tbAuftrag.Tag is List<ArtikelBestandsbedingung> list && list?.Count > 0)
+			if (tbAuftrag.Tag is List<ArtikelBestandsbedingung> gewählteAufträge && gewählteAufträge?.Count > 0)
 			{
-				int belegID = list[0].BelegID;
-				for (int i = 1; i < list.Count; i++)
+				int belegID = gewählteAufträge[0].BelegID;
+				for (int i = 1; i < gewählteAufträge.Count; i++)
 				{
-					ArtikelBestandsbedingung artikelBestandsbedingung = list[i];
-					for (int j = 0; j < artikelBestandsbedingung.WaWiBelegDaten.Count; j++)
+					ArtikelBestandsbedingung gewählterAuftrag = gewählteAufträge[i];
+					for (int j = 0; j < gewählterAuftrag.WaWiBelegDaten.Count; j++)
 					{
-						Tuple<int, string, string, bool> tuple = artikelBestandsbedingung.WaWiBelegDaten[j];
-						if (belegID != tuple.Item1)
+						Tuple<int, string, string, bool> belegDaten = gewählterAuftrag.WaWiBelegDaten[j];
+						if (belegID != belegDaten.Item1)
 						{
-							artikelBestandsbedingung.WaWiBelegDaten[j] = new Tuple<int, string, string, bool>(tuple.Item1, tuple.Item2, tuple.Item3, false);
+							gewählterAuftrag.WaWiBelegDaten[j] = new Tuple<int, string, string, bool>(belegDaten.Item1, belegDaten.Item2, belegDaten.Item3, false);
 						}
 					}
 				}
@@ -463,32 +463,32 @@ namespace WaWi.Belege.Bedarfsliste
 
 		private void BelegErzeugen(BelegTyp BelegTyp, bool MitNullSchranke)
 		{
-			ListViewItem[] array = new ListViewItem[lvBedarf.SelectedItems.Count];
+			ListViewItem[] markierteItems = new ListViewItem[lvBedarf.SelectedItems.Count];
 			bool ausgegraut = false;
 			for (int i = lvBedarf.SelectedItems.Count - 1; i >= 0; i--)
 			{
-				array[i] = lvBedarf.SelectedItems[i];
-				Einkaufsvorschlag vorschlag = (Einkaufsvorschlag)array[i].Tag;
+				markierteItems[i] = lvBedarf.SelectedItems[i];
+				Einkaufsvorschlag vorschlag = (Einkaufsvorschlag)markierteItems[i].Tag;
 				if (vorschlag.Ausgegraut)
 				{
 					ausgegraut = true;
 				}
-				Aktualisiere(vorschlag, array[i], Warnen: true);
+				Aktualisiere(vorschlag, markierteItems[i], Warnen: true);
 			}
 			if (ausgegraut && BelegTyp == BelegTyp.Bestellung)
 			{
-				string text = ((array.Length > 1) ? Sprachtools.Translate("Mindestens ein ausgewählter Artikel wird bereits in der Produktionsliste verwaltet.") : Sprachtools.Translate("Der Produktionsartikel wird bereits in der Produktionsliste verwaltet."));
-				if (MessageBox.Show(this, text + "\r\n" + Sprachtools.Translate("Soll er dennoch bestellt werden?"), Sprachtools.S_Achtung, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.No)
+				string hinweis = ((markierteItems.Length > 1) ? Sprachtools.Translate("Mindestens ein ausgewählter Artikel wird bereits in der Produktionsliste verwaltet.") : Sprachtools.Translate("Der Produktionsartikel wird bereits in der Produktionsliste verwaltet."));
+				if (MessageBox.Show(this, hinweis + "\r\n" + Sprachtools.Translate("Soll er dennoch bestellt werden?"), Sprachtools.S_Achtung, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.No)
 				{
 					return;
 				}
 			}
-			array = new ListViewItem[lvBedarf.SelectedItems.Count];
-			lvBedarf.SelectedItems.CopyTo(array, 0);
-			ZDictionary<int, List<Einkaufsvorschlag>> zDictionary = new ZDictionary<int, List<Einkaufsvorschlag>>();
-			List<ListViewItem> list = new List<ListViewItem>();
+			markierteItems = new ListViewItem[lvBedarf.SelectedItems.Count];
+			lvBedarf.SelectedItems.CopyTo(markierteItems, 0);
+			ZDictionary<int, List<Einkaufsvorschlag>> vorschlägeJeLieferant = new ZDictionary<int, List<Einkaufsvorschlag>>();
+			List<ListViewItem> übernommeneItems = new List<ListViewItem>();
 			bool alleÜberspringen = false;
-			foreach (ListViewItem lvi in array)
+			foreach (ListViewItem lvi in markierteItems)
 			{
 				Einkaufsvorschlag einkaufsvorschlag = (Einkaufsvorschlag)lvi.Tag;
 				if (MitNullSchranke && einkaufsvorschlag.MengeVK < einkaufsvorschlag.BestellMengenVorschlagBerechnen(true, true))
@@ -535,26 +535,26 @@ namespace WaWi.Belege.Bedarfsliste
 				{
 					continue;
 				}
-				List<Einkaufsvorschlag> vorschläge = zDictionary[einkaufsvorschlag.Lieferant.ID];
+				List<Einkaufsvorschlag> vorschläge = vorschlägeJeLieferant[einkaufsvorschlag.Lieferant.ID];
 				if (vorschläge == null)
 				{
 					vorschläge = new List<Einkaufsvorschlag>();
-					zDictionary[einkaufsvorschlag.Lieferant.ID] = vorschläge;
+					vorschlägeJeLieferant[einkaufsvorschlag.Lieferant.ID] = vorschläge;
 				}
 				vorschläge.Add(einkaufsvorschlag);
-				list.Add(lvi);
+				übernommeneItems.Add(lvi);
 			}
-			if (zDictionary.Count > 0)
+			if (vorschlägeJeLieferant.Count > 0)
 			{
-				EinkaufslisteBelegFactory.BelegErzeugen(this, zDictionary, BelegTyp, cbBestellungAuftrag.Checked);
+				EinkaufslisteBelegFactory.BelegErzeugen(this, vorschlägeJeLieferant, BelegTyp, cbBestellungAuftrag.Checked);
 			}
-			foreach (ListViewItem item in list)
+			foreach (ListViewItem übernommenesItem in übernommeneItems)
 			{
-				if (!(item.Tag is Einkaufsvorschlag einkaufsvorschlag2))
+				if (!(übernommenesItem.Tag is Einkaufsvorschlag übernommenerVorschlag))
 				{
 					continue;
 				}
-				Aktualisiere(einkaufsvorschlag2, item, Warnen: false, BestelltenDirektEntfernen: true);
+				Aktualisiere(übernommenerVorschlag, übernommenesItem, Warnen: false, BestelltenDirektEntfernen: true);
 			}
 		}
 
@@ -619,10 +619,10 @@ namespace WaWi.Belege.Bedarfsliste
 				{
 					string lieferantenname = lvBedarf.SelectedItems[0].SubItems[chLieferant.Index].Text;
 					gesperrterLieferant = lieferantenname;
-					DataReaderEx dataReaderEx = User.Current.Datenbankverbindung.getResultReaderEx("SELECT aFirm1 FROM kunden WHERE bAuftragssperre=1 AND eTyp=2", Array.Empty<Parameter>());
-					while (dataReaderEx.Read())
+					DataReaderEx gesperrteLieferanten = User.Current.Datenbankverbindung.getResultReaderEx("SELECT aFirm1 FROM kunden WHERE bAuftragssperre=1 AND eTyp=2", Array.Empty<Parameter>());
+					while (gesperrteLieferanten.Read())
 					{
-						string firma = dataReaderEx.GetString("aFirm1");
+						string firma = gesperrteLieferanten.GetString("aFirm1");
 						if (lieferantenname == firma)
 						{
 							bestellsperre = true;
@@ -666,21 +666,21 @@ namespace WaWi.Belege.Bedarfsliste
 
 		private void Delegieren()
 		{
-			ListViewItem[] array = new ListViewItem[lvBedarf.SelectedItems.Count];
+			ListViewItem[] markierteItems = new ListViewItem[lvBedarf.SelectedItems.Count];
 			for (int i = lvBedarf.SelectedItems.Count - 1; i >= 0; i--)
 			{
-				array[i] = lvBedarf.SelectedItems[i];
-				Einkaufsvorschlag vorschlag = (Einkaufsvorschlag)array[i].Tag;
-				Aktualisiere(vorschlag, array[i], Warnen: true);
+				markierteItems[i] = lvBedarf.SelectedItems[i];
+				Einkaufsvorschlag vorschlag = (Einkaufsvorschlag)markierteItems[i].Tag;
+				Aktualisiere(vorschlag, markierteItems[i], Warnen: true);
 			}
 			ListViewItem produktionsartikelItem = null;
-			foreach (ListViewItem item in lvBedarf.SelectedItems)
+			foreach (ListViewItem markiertesItem in lvBedarf.SelectedItems)
 			{
-				if (((Einkaufsvorschlag)item.Tag).Artikel != null && ((Einkaufsvorschlag)item.Tag).Artikel.BasisArtikel.ArtikelTyp == ArtikelTyp.Produktionsartikel)
+				if (((Einkaufsvorschlag)markiertesItem.Tag).Artikel != null && ((Einkaufsvorschlag)markiertesItem.Tag).Artikel.BasisArtikel.ArtikelTyp == ArtikelTyp.Produktionsartikel)
 				{
 					if (produktionsartikelItem == null)
 					{
-						produktionsartikelItem = item;
+						produktionsartikelItem = markiertesItem;
 						continue;
 					}
 					MessageBox.Show(this, Sprachtools.Translate("Es darf nur ein Produktionsartikel ausgewählt werden."), Sprachtools.Translate("Bedarfsliste"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -840,23 +840,23 @@ namespace WaWi.Belege.Bedarfsliste
 			{
 				return;
 			}
-			ListViewItem[] array = new ListViewItem[lvBedarf.SelectedItems.Count];
-			lvBedarf.SelectedItems.CopyTo(array, 0);
-			string text = Sprachtools.Translate("Sind Sie sicher, dass die Einkaufsvorschläge gelöscht werden sollen?");
-			if (array.Length == 1)
+			ListViewItem[] markierteItems = new ListViewItem[lvBedarf.SelectedItems.Count];
+			lvBedarf.SelectedItems.CopyTo(markierteItems, 0);
+			string frage = Sprachtools.Translate("Sind Sie sicher, dass die Einkaufsvorschläge gelöscht werden sollen?");
+			if (markierteItems.Length == 1)
 			{
-				Einkaufsvorschlag einkaufsvorschlag = (Einkaufsvorschlag)array[0].Tag;
-				text = ((!einkaufsvorschlag.Permanent) ? Sprachtools.Translate("Sind Sie sicher, dass der Einkaufsvorschlag ausgeblendet werden soll?") : Sprachtools.Translate("Sind Sie sicher, dass der Einkaufsvorschlag gelöscht werden soll?"));
+				Einkaufsvorschlag einkaufsvorschlag = (Einkaufsvorschlag)markierteItems[0].Tag;
+				frage = ((!einkaufsvorschlag.Permanent) ? Sprachtools.Translate("Sind Sie sicher, dass der Einkaufsvorschlag ausgeblendet werden soll?") : Sprachtools.Translate("Sind Sie sicher, dass der Einkaufsvorschlag gelöscht werden soll?"));
 				if (einkaufsvorschlag.IsFremdleistung)
 				{
-					text = text + "\r\n" + Sprachtools.Translate("Er ist mit einer Fremdleistung in {0} verknüpft.", new object[1] { einkaufsvorschlag.LoadFAnummer() });
+					frage = frage + "\r\n" + Sprachtools.Translate("Er ist mit einer Fremdleistung in {0} verknüpft.", new object[1] { einkaufsvorschlag.LoadFAnummer() });
 				}
 			}
-			if (MessageBox.Show(this, text, Sprachtools.Translate("Löschen"), MessageBoxButtons.OKCancel, MessageBoxIcon.Question) != DialogResult.OK)
+			if (MessageBox.Show(this, frage, Sprachtools.Translate("Löschen"), MessageBoxButtons.OKCancel, MessageBoxIcon.Question) != DialogResult.OK)
 			{
 				return;
 			}
-			foreach (ListViewItem lvi in array)
+			foreach (ListViewItem lvi in markierteItems)
 			{
 				((Einkaufsvorschlag)lvi.Tag).Delete();
 				lvBedarf.Items.Remove(lvi);
@@ -929,15 +929,15 @@ namespace WaWi.Belege.Bedarfsliste
 					{
 						artikel = einkaufsvorschlag.Lieferantenartikel.Artikel;
 					}
-					RabattCollection rabattCollection = new RabattCollection();
-					rabattCollection = ((artikel != null) ? RabattCollection.EinkaufArtikelStaffelpreise(artikel) : RabattCollection.EinkaufKatalogartikelStaffelpreise(einkaufsvorschlag.Lieferantenartikel));
-					if (rabattCollection.Rabatte.Length == 0)
+					RabattCollection staffelpreise = new RabattCollection();
+					staffelpreise = ((artikel != null) ? RabattCollection.EinkaufArtikelStaffelpreise(artikel) : RabattCollection.EinkaufKatalogartikelStaffelpreise(einkaufsvorschlag.Lieferantenartikel));
+					if (staffelpreise.Rabatte.Length == 0)
 					{
 						MessageBox.Show(this, Sprachtools.Translate("Für den Bestellvorschlag sind keine Preise vorhanden."), Sprachtools.S_Hinweis, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 					}
 					else
 					{
-						using (PreisfindungsDialog preisfindungsDialog = new PreisfindungsDialog(rabattCollection, null, einkaufsvorschlag.MengeVK / einkaufsvorschlag.FaktorEkZuLagerZurBerechnung, false, User.Current.Mandant.Währung, false, !user.GetBoolValue(typeof(PreisfindungsControl), "WaWi/Artikel/Ungueltige Preise ausblenden", true), einkaufsvorschlag))
+						using (PreisfindungsDialog preisfindungsDialog = new PreisfindungsDialog(staffelpreise, null, einkaufsvorschlag.MengeVK / einkaufsvorschlag.FaktorEkZuLagerZurBerechnung, false, User.Current.Mandant.Währung, false, !user.GetBoolValue(typeof(PreisfindungsControl), "WaWi/Artikel/Ungueltige Preise ausblenden", true), einkaufsvorschlag))
 						{
 							if (preisfindungsDialog.ShowDialog(this) == DialogResult.OK)
 							{
@@ -1056,23 +1056,23 @@ namespace WaWi.Belege.Bedarfsliste
 				if (EinkaufVorschlag.Lieferfrist == null)
 				{
 					List<ArtikelBestandsbedingung> bestellungen = EinkaufVorschlag.Bestellungen;
-					List<int> list = new List<int>();
-					foreach (ArtikelBestandsbedingung item in EinkaufVorschlag.Aufträge)
+					List<int> verwendeteBestellungen = new List<int>();
+					foreach (ArtikelBestandsbedingung auftrag in EinkaufVorschlag.Aufträge)
 					{
-						if (EinkaufVorschlag.Lieferfrist != null && !(item.Lieferfrist < EinkaufVorschlag.Lieferfrist))
+						if (EinkaufVorschlag.Lieferfrist != null && !(auftrag.Lieferfrist < EinkaufVorschlag.Lieferfrist))
 						{
 							continue;
 						}
 						for (int i = 0; i < bestellungen.Count; i++)
 						{
-							ArtikelBestandsbedingung artikelBestandsbedingung = bestellungen[i];
-							if (!list.Contains(i) && artikelBestandsbedingung.Lieferfrist <= item.Lieferfrist && artikelBestandsbedingung.Menge >= item.Menge)
+							ArtikelBestandsbedingung bestellung = bestellungen[i];
+							if (!verwendeteBestellungen.Contains(i) && bestellung.Lieferfrist <= auftrag.Lieferfrist && bestellung.Menge >= auftrag.Menge)
 							{
-								list.Add(i);
+								verwendeteBestellungen.Add(i);
 							}
 							else
 							{
-								EinkaufVorschlag.Lieferfrist = item.Lieferfrist;
+								EinkaufVorschlag.Lieferfrist = auftrag.Lieferfrist;
 							}
 						}
 					}
@@ -1115,25 +1115,25 @@ namespace WaWi.Belege.Bedarfsliste
 						subItem.ForeColor = colorStandard;
 					}
 				}
-				string text = Sprachtools.Translate("A ");
+				string artikelArt = Sprachtools.Translate("A ");
 				if (EinkaufVorschlag.Lieferantenartikel != null)
 				{
-					text = Sprachtools.Translate("K ");
+					artikelArt = Sprachtools.Translate("K ");
 				}
 				else if (EinkaufVorschlag.Artikel != null && EinkaufVorschlag.Artikel.BasisArtikel.ArtikelTyp == ArtikelTyp.Produktionsartikel)
 				{
-					text = ((EinkaufVorschlag.postyp == PositionsTyp.Lagerbestellung) ? Sprachtools.Translate("P (LB)") : Sprachtools.Translate("P "));
+					artikelArt = ((EinkaufVorschlag.postyp == PositionsTyp.Lagerbestellung) ? Sprachtools.Translate("P (LB)") : Sprachtools.Translate("P "));
 				}
 				if (EinkaufVorschlag.IsFremdleistung)
 				{
-					text = Sprachtools.Translate("FL (Fix)");
+					artikelArt = Sprachtools.Translate("FL (Fix)");
 				}
 				else if (EinkaufVorschlag.Permanent)
 				{
-					text += Sprachtools.Translate("(Fix)");
+					artikelArt += Sprachtools.Translate("(Fix)");
 				}
 				decimal faktorEkZuLagerZurBerechnung = EinkaufVorschlag.FaktorEkZuLagerZurBerechnung;
-				LVI.SubItems[chArt.Index].Text = text;
+				LVI.SubItems[chArt.Index].Text = artikelArt;
 				LVI.SubItems[chBezeichnung.Index].Text = (EinkaufVorschlag.Artikel != null) ? EinkaufVorschlag.Artikel.Bezeichnung : EinkaufVorschlag.Bez1;
 				LVI.SubItems[chBezeichnung2.Index].Text = (EinkaufVorschlag.Artikel != null) ? EinkaufVorschlag.Artikel.Beschreibung : EinkaufVorschlag.Bez2;
 				LVI.SubItems[chBestellmenge.Index].Text = Format.Menge(EinkaufVorschlag.MengeVK);
@@ -1217,22 +1217,22 @@ namespace WaWi.Belege.Bedarfsliste
 			bool nurCArtikelAnzeigen = cbNurCARtikel.Checked;
 			Kategorie artikelkategorie = ucArtikelkategorie.Kategorie;
 			int tageVorDatum = cbNurArtikelBisDatum.Checked ? dateBenötigtBis.Value.Subtract(dbConn.GetDate()).Days : (-1);
-			ICollection list = bestellvorschläge.BestellvorschlägeLaden(algorithmus, mitAbrufaufträgen, mitAbrufbestellungen, usePPSLicence, direktartikelAnzeigen, artikelOhneLagerführungAnzeigen, produktionsartikelAnzeigen, lbsAnzeigen, showDelegatedArticles, bestandslimit, nurCArtikelAnzeigen, artikelkategorie, tageVorDatum, 0, false, 0, ((Control)tbSuche).Text, ((CheckBox)cbLagersplitten).Checked);
+			ICollection vorschläge = bestellvorschläge.BestellvorschlägeLaden(algorithmus, mitAbrufaufträgen, mitAbrufbestellungen, usePPSLicence, direktartikelAnzeigen, artikelOhneLagerführungAnzeigen, produktionsartikelAnzeigen, lbsAnzeigen, showDelegatedArticles, bestandslimit, nurCArtikelAnzeigen, artikelkategorie, tageVorDatum, 0, false, 0, ((Control)tbSuche).Text, ((CheckBox)cbLagersplitten).Checked);
 			dictLieferanten.Clear();
 			lieferantenIDs.Clear();
-			foreach (Einkaufsvorschlag item in list)
+			foreach (Einkaufsvorschlag vorschlag in vorschläge)
 			{
-				if (item.Artikelnummer != "0")
+				if (vorschlag.Artikelnummer != "0")
 				{
-					Auftragsdatenfüllen(item);
+					Auftragsdatenfüllen(vorschlag);
 				}
 			}
 			Auftragsfiltervorbereiten();
-			foreach (Einkaufsvorschlag item2 in list)
+			foreach (Einkaufsvorschlag anzuzeigenderVorschlag in vorschläge)
 			{
-				if (item2.Artikelnummer != "0")
+				if (anzuzeigenderVorschlag.Artikelnummer != "0")
 				{
-					CreateListViewItem(item2);
+					CreateListViewItem(anzuzeigenderVorschlag);
 				}
 			}
 		}
@@ -1244,22 +1244,22 @@ namespace WaWi.Belege.Bedarfsliste
 				MessageBox.Show(this, Sprachtools.Translate("Die Auftragsliste steht noch nicht zur Verfügung, da noch nicht nach Artikeln gesucht wurde.\nBitte wählen Sie in der Bedarfsliste zunächst den Menüeintrag 'Auswerten'."), Sprachtools.Translate("Achtung"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				return;
 			}
-			List<ArtikelBestandsbedingung> list = new List<ArtikelBestandsbedingung>();
-			List<ArtikelBestandsbedingung> list2 = new List<ArtikelBestandsbedingung>();
+			List<ArtikelBestandsbedingung> waWiAufträge = new List<ArtikelBestandsbedingung>();
+			List<ArtikelBestandsbedingung> ppsAufträge = new List<ArtikelBestandsbedingung>();
 			using (AuftragSuchListeDlg auftragSuchListeDlg = new AuftragSuchListeDlg())
 			{
 				ProgressDialogAsync.StartProgressbar(this, Sprachtools.Translate("Auftragsliste wird geladen..."));
 				try
 				{
-					foreach (ArtikelBestandsbedingung value in dictWaWiAufträge.Values)
+					foreach (ArtikelBestandsbedingung waWiAuftrag in dictWaWiAufträge.Values)
 					{
-						list.Add(value);
+						waWiAufträge.Add(waWiAuftrag);
 					}
-					foreach (ArtikelBestandsbedingung value2 in dictPPSAufträge.Values)
+					foreach (ArtikelBestandsbedingung ppsAuftrag in dictPPSAufträge.Values)
 					{
-						list2.Add(value2);
+						ppsAufträge.Add(ppsAuftrag);
 					}
-					auftragSuchListeDlg.Laden(list.ToArray(), list2.ToArray(), dictWaWiPPSAufträge);
+					auftragSuchListeDlg.Laden(waWiAufträge.ToArray(), ppsAufträge.ToArray(), dictWaWiPPSAufträge);
 				}
 				finally
 				{
@@ -1306,7 +1306,7 @@ namespace WaWi.Belege.Bedarfsliste
 			}
 			using (LieferantenSuchListeDlg lieferantenSuchListeDlg = new LieferantenSuchListeDlg())
 			{
-				List<Lieferant> list = new List<Lieferant>();
+				List<Lieferant> lieferanten = new List<Lieferant>();
 				ProgressDialogAsync.StartProgressbar(this, Sprachtools.Translate("Lieferantenliste wird geladen..."));
 				try
 				{
@@ -1324,11 +1324,11 @@ namespace WaWi.Belege.Bedarfsliste
 						{
 						}
 					}
-					foreach (Lieferant value in dictLieferanten.Values)
+					foreach (Lieferant lieferant in dictLieferanten.Values)
 					{
-						list.Add(value);
+						lieferanten.Add(lieferant);
 					}
-					lieferantenSuchListeDlg.Laden(list.ToArray());
+					lieferantenSuchListeDlg.Laden(lieferanten.ToArray());
 				}
 				finally
 				{
