@@ -558,16 +558,16 @@ namespace WaWi.Artikel.Rabatte
 			set
 			{
 				währung = value;
-				int num = 0;
-				int num2 = WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung.GetEinrichtung().EinzelpreiseNKS_VK;
-				int num3 = WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung.GetEinrichtung().EinzelpreiseNKS;
+				int nksWährung = 0;
+				int nksVerkaufEinrichtung = WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung.GetEinrichtung().EinzelpreiseNKS_VK;
+				int nksEinkaufEinrichtung = WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung.GetEinrichtung().EinzelpreiseNKS;
 				if (DatensatzToolkit.IsValidID(währung))
 				{
 					währungobjekt = Währung.GetByID(währung);
-					num = währungobjekt.Nachkommastellen;
+					nksWährung = währungobjekt.Nachkommastellen;
 				}
-				nksVerkauf = ((num >= num2) ? num : num2);
-				nksEinkauf = ((num >= num3) ? num : num3);
+				nksVerkauf = ((nksWährung >= nksVerkaufEinrichtung) ? nksWährung : nksVerkaufEinrichtung);
+				nksEinkauf = ((nksWährung >= nksEinkaufEinrichtung) ? nksWährung : nksEinkaufEinrichtung);
 			}
 		}
 
@@ -941,7 +941,7 @@ namespace WaWi.Artikel.Rabatte
 		/// </summary>
 		public void ImportSave()
 		{
-			Parameter[] array = new Parameter[29]
+			Parameter[] spaltenwerte = new Parameter[29]
 			{
 				new Parameter("TechPosID", DB_Connection.NullsafeInt(techPosID)),
 				new Parameter("VariantenID", DB_Connection.NullsafeInt(ArtikelID)),
@@ -975,12 +975,12 @@ namespace WaWi.Artikel.Rabatte
 			};
 			if (isNew)
 			{
-				id = User.Current.Datenbankverbindung.InsertValues_ID("rabatte", array);
+				id = User.Current.Datenbankverbindung.InsertValues_ID("rabatte", spaltenwerte);
 				isNew = false;
 			}
 			else
 			{
-				User.Current.Datenbankverbindung.UpdateValues("rabatte", "RabattID=" + id, array);
+				User.Current.Datenbankverbindung.UpdateValues("rabatte", "RabattID=" + id, spaltenwerte);
 			}
 		}
 
@@ -1086,31 +1086,31 @@ namespace WaWi.Artikel.Rabatte
 						// error is still thrown.
 						if (DatensatzToolkit.IsValidID(lieferantenartikelID) && ((Artikel != null && !DatensatzToolkit.Vergleich(Katalogartikel.Artikel, Artikel)) || Katalogartikel.LieferantenID != lieferantID))
 						{
-							string text = "";
-							string text2 = "";
-							string text3 = "";
+							string stammartikelAngabe = "";
+							string katalogartikelAngabe = "";
+							string lieferantAngabe = "";
 							try
 							{
-								text = Sprachtools.Translate("\r\nStammartikel: {0} / {1}", Artikel.Artikelnummer, artikel.Bezeichnung);
+								stammartikelAngabe = Sprachtools.Translate("\r\nStammartikel: {0} / {1}", Artikel.Artikelnummer, artikel.Bezeichnung);
 							}
 							catch
 							{
 							}
 							try
 							{
-								text2 = Sprachtools.Translate("\r\nKatalogartikel: {0} / {1}", Katalogartikel.Bestellnummer, Katalogartikel.Bezeichnung1);
+								katalogartikelAngabe = Sprachtools.Translate("\r\nKatalogartikel: {0} / {1}", Katalogartikel.Bestellnummer, Katalogartikel.Bezeichnung1);
 							}
 							catch
 							{
 							}
 							try
 							{
-								text3 = Sprachtools.Translate("\r\nLieferant:  {0} / {1}", Katalogartikel.Lieferant.Nummer, Katalogartikel.Lieferant.Firmenname);
+								lieferantAngabe = Sprachtools.Translate("\r\nLieferant:  {0} / {1}", Katalogartikel.Lieferant.Nummer, Katalogartikel.Lieferant.Firmenname);
 							}
 							catch
 							{
 							}
-							throw new ZephirIllegalOperationException(Sprachtools.Translate("Der Staffelpreis ist ungültig. Es liegt eine fehlerhafte Zuordnung zum Katalogartikel oder dem Stammartikel vor.") + "\r\n" + text + text2 + text3);
+							throw new ZephirIllegalOperationException(Sprachtools.Translate("Der Staffelpreis ist ungültig. Es liegt eine fehlerhafte Zuordnung zum Katalogartikel oder dem Stammartikel vor.") + "\r\n" + stammartikelAngabe + katalogartikelAngabe + lieferantAngabe);
 						}
 					}
 				}
@@ -1118,52 +1118,52 @@ namespace WaWi.Artikel.Rabatte
 			try
 			{
 				ParameterArray parameterArray = new ParameterArray(new Parameter("techPosID", DB_Connection.NullsafeInt(techPosID)), new Parameter("variantenID", DB_Connection.NullsafeInt(ArtikelID)), new Parameter("ArtikelKategorieID", DB_Connection.NullsafeInt(artikelgruppeID)), new Parameter("KundenID", DB_Connection.NullsafeInt(kundenID)), new Parameter("KundenKategorieID", DB_Connection.NullsafeInt(kundengruppeID)), new Parameter("LieferantID", DB_Connection.NullsafeInt(lieferantID)), new Parameter("LieferantenartikelID", DB_Connection.NullsafeInt(lieferantenartikelID)), new Parameter("HerstellerID", DB_Connection.NullsafeInt(herstellerID)), new Parameter("ProjektID", DB_Connection.NullsafeInt(projektID)), new Parameter("fpAbMenge", Menge), new Parameter("BelegNr", preisQuelle), new Parameter("BelegTyp", QuellBelegTyp), new Parameter("eWaWiBereich", WaWiBereich), new Parameter("eRabattTyp", rabattTyp), new Parameter("kalkulationsschemaID", kalkulationsschemaID), new Parameter("WaehrungID", währung), new Parameter(Fenvito.Dal.Schema.Tables.Rabatte.fpMinBestellwert.ColumnName, mMindestBestellwert), new Parameter("bTechnologiespezifisch", Technologiespezifisch), new Parameter("MatEigenleistungID", DB_Connection.NullsafeInt(matEigenlesitungID)), new Parameter("aKundenArtikelnummer", kundenArtikelnummer ?? ""), new Parameter("aArtikelBez", Artikelbezeichnung));
-				Parameter parameter = new Parameter("dateVon", DateVon);
-				Parameter parameter2 = new Parameter("dateBis", DateBis);
-				parameterArray.Add(parameter);
-				parameterArray.Add(parameter2);
+				Parameter dateVonParameter = new Parameter("dateVon", DateVon);
+				Parameter dateBisParameter = new Parameter("dateBis", DateBis);
+				parameterArray.Add(dateVonParameter);
+				parameterArray.Add(dateBisParameter);
 				// A date parameter counts as empty when it maps to null or DBNull; both flags are
 				// fixed before the loop so each date clause can look at the other date.
-				bool flag = parameter.odbcparm.Value == null || parameter.odbcparm.Value == DBNull.Value;
-				bool flag2 = parameter2.odbcparm.Value == null || parameter2.odbcparm.Value == DBNull.Value;
+				bool dateVonLeer = dateVonParameter.odbcparm.Value == null || dateVonParameter.odbcparm.Value == DBNull.Value;
+				bool dateBisLeer = dateBisParameter.odbcparm.Value == null || dateBisParameter.odbcparm.Value == DBNull.Value;
 				// The duplicate check matches every key column of the new row: empty keys become
 				// "IS NULL", the rest are compared with "=", so two rules only clash when all
 				// their keys agree.
 				string cmd = "SELECT COUNT(*) FROM rabatte WHERE ";
-				foreach (Parameter item in parameterArray)
+				foreach (Parameter spalte in parameterArray)
 				{
-					if (item.odbcparm.Value == null || item.odbcparm.Value == DBNull.Value)
+					if (spalte.odbcparm.Value == null || spalte.odbcparm.Value == DBNull.Value)
 					{
 						// When both dates are empty, neither date adds a condition, so an
 						// open-ended rule clashes with any rule that has the same keys whatever
 						// its period. When only one date is empty, that one is matched with "IS
 						// NULL".
-						if ((item.odbcparm.ParameterName != "dateVon" && item.odbcparm.ParameterName != "dateBis") || !(flag && flag2))
+						if ((spalte.odbcparm.ParameterName != "dateVon" && spalte.odbcparm.ParameterName != "dateBis") || !(dateVonLeer && dateBisLeer))
 						{
-							cmd = cmd + item.odbcparm.ParameterName + " IS NULL AND ";
+							cmd = cmd + spalte.odbcparm.ParameterName + " IS NULL AND ";
 						}
 					}
-					else if (item.odbcparm.ParameterName == "dateVon")
+					else if (spalte.odbcparm.ParameterName == "dateVon")
 					{
 						// With both dates set, an existing rule clashes only if its start is on or
 						// before this start and its end is on or after this end, i.e. it fully
 						// covers this period. Example: existing 1.1.–31.12. against new 1.3.–30.6.
 						// clashes; partly overlapping periods do not.
-						if (!flag2)
+						if (!dateBisLeer)
 						{
-							cmd = cmd + item.odbcparm.ParameterName + "<=" + DbTools.DateToDBValue(DateVon) + " AND ";
+							cmd = cmd + spalte.odbcparm.ParameterName + "<=" + DbTools.DateToDBValue(DateVon) + " AND ";
 						}
 					}
-					else if (item.odbcparm.ParameterName == "dateBis")
+					else if (spalte.odbcparm.ParameterName == "dateBis")
 					{
-						if (!flag)
+						if (!dateVonLeer)
 						{
-							cmd = cmd + item.odbcparm.ParameterName + ">=" + DbTools.DateToDBValue(DateBis) + " AND ";
+							cmd = cmd + spalte.odbcparm.ParameterName + ">=" + DbTools.DateToDBValue(DateBis) + " AND ";
 						}
 					}
 					else
 					{
-						cmd = cmd + item.odbcparm.ParameterName + "=" + DbTools.ValueToDBValue(item.odbcparm.Value) + " AND ";
+						cmd = cmd + spalte.odbcparm.ParameterName + "=" + DbTools.ValueToDBValue(spalte.odbcparm.Value) + " AND ";
 					}
 				}
 				// Every clause above ends with " AND ", so one final condition must always follow:
@@ -1223,20 +1223,20 @@ namespace WaWi.Artikel.Rabatte
 				return;
 			}
 			string cmd = "SELECT DISTINCT \r\n\t\t\t\tr.*,vd.aBez AS Artikelbez,\r\n\t\t\t\tvd.aArtikelNummer AS ArtikelNr,\r\n\t\t\t\tba.aZeichnungsnummer AS ZeichnungsNr,\r\n\t\t\t\tekef.fpEKmenge AS ekfEKmenge,\r\n\t\t\t\tekef2.fpEKmenge AS ekfEKLAmenge,\r\n\t\t\t\tba.fpFaktorVkZuPPS,\r\n\t\t\t\tekef.fpFaktorekzuvk AS ekfEKzuVK,\r\n\t\t\t\tekef.bFaktorVkZuEk AS ekfbFaktorVkZuEk,\r\n\t\t\t\tekef2.fpFaktorekzuvk AS ekfEKLAzuVK,\r\n\t\t\t\tekef2.bFaktorVkZuEk AS ekf2bFaktorVkZuEk,\r\n\t\t\t\tkd.aFirm1 AS Kundenbez,\r\n\t\t\t\tkd.Nummer AS KundenNr,\r\n\t\t\t\tkd.Preisliste AS Kundenpreisliste,\r\n\t\t\t\thd.aFirm1 AS Herstellerbez,\r\n\t\t\t\thd.Nummer AS HerstellerNr,\r\n\t\t\t\tld.aFirm1 AS Lieferantenbez,\r\n\t\t\t\tld.Nummer AS LieferantenNr,\r\n\t\t\t\txkkat.aBez AS kundenkategorienbezeichnung,\r\n\t\t\t\txakat.aBez AS Artikelkategorienbezeichnung,\r\n\t\t\t\tproj.aBezeichnung AS Projektbezeichnung \r\n\t\t\tFROM rabatte r \r\n\t\t\tLEFT JOIN lieferantenartikelstamm katart \r\n\t\t\t\tON katart.LieferantenartikelstammID=r.LieferantenartikelID \r\n\t\t\tLEFT JOIN einkauffaktor ekef2 \r\n\t\t\t\tON katart.ekFaktorID=ekef2.ekFaktorID\r\n\t\t\tLEFT JOIN varianten vd \r\n\t\t\t\tON (r.VariantenID=vd.VariantenID \r\n\t\t\t\tOR vd.VariantenID=katart.VariantenID)\r\n\t\t\tLEFT JOIN basisartikel ba \r\n\t\t\t\tON ba.BasisartikelID=vd.BasisartikelID\r\n\t\t\tLEFT JOIN einkauffaktor ekef \r\n\t\t\t\tON ba.ekFaktorID=ekef.ekFaktorID \r\n\t\t\tLEFT JOIN kunden kd \r\n\t\t\t\tON r.KundenID=kd.KundenID \r\n\t\t\tLEFT JOIN kunden hd \r\n\t\t\t\tON r.HerstellerID=hd.KundenID \r\n\t\t\tLEFT JOIN kunden ld \r\n\t\t\t\tON r.LieferantID=ld.KundenID \r\n\t\t\tLEFT JOIN kategorien xkkat \r\n\t\t\t\tON r.KundenKategorieID=xkkat.KategorienID \r\n\t\t\tLEFT JOIN kategorien xakat \r\n\t\t\t\tON r.ArtikelKategorieID=xakat.KategorienID \r\n\t\t\tLEFT JOIN projekte proj \r\n\t\t\t\tON r.ProjektID=proj.ProjektID \r\n\t\t\tWHERE r.RabattID=" + ID;
-			using (DataReaderEx dataReaderEx = User.Current.Datenbankverbindung.getResultReaderEx(cmd))
+			using (DataReaderEx rabattZeile = User.Current.Datenbankverbindung.getResultReaderEx(cmd))
 			{
-				while (dataReaderEx.Read())
+				while (rabattZeile.Read())
 				{
-					ArtikelID = dataReaderEx.GetNullsafeInt("VariantenID");
-					lieferantenartikelID = dataReaderEx.GetNullsafeInt("LieferantenartikelID");
-					id = dataReaderEx.GetInt32("RabattID");
-					techPosID = dataReaderEx.GetNullsafeInt("TechposID");
-					artikelgruppeID = dataReaderEx.GetNullsafeInt("ArtikelKategorieID");
-					kundenID = dataReaderEx.GetNullsafeInt("KundenID");
-					kundengruppeID = dataReaderEx.GetNullsafeInt("KundenKategorieID");
-					lieferantID = dataReaderEx.GetNullsafeInt("LieferantID");
-					herstellerID = dataReaderEx.GetNullsafeInt("HerstellerID");
-					projektID = dataReaderEx.GetNullsafeInt("ProjektID");
+					ArtikelID = rabattZeile.GetNullsafeInt("VariantenID");
+					lieferantenartikelID = rabattZeile.GetNullsafeInt("LieferantenartikelID");
+					id = rabattZeile.GetInt32("RabattID");
+					techPosID = rabattZeile.GetNullsafeInt("TechposID");
+					artikelgruppeID = rabattZeile.GetNullsafeInt("ArtikelKategorieID");
+					kundenID = rabattZeile.GetNullsafeInt("KundenID");
+					kundengruppeID = rabattZeile.GetNullsafeInt("KundenKategorieID");
+					lieferantID = rabattZeile.GetNullsafeInt("LieferantID");
+					herstellerID = rabattZeile.GetNullsafeInt("HerstellerID");
+					projektID = rabattZeile.GetNullsafeInt("ProjektID");
 					artikel = null;
 					artikelgruppe = null;
 					kunde = null;
@@ -1246,28 +1246,28 @@ namespace WaWi.Artikel.Rabatte
 					hersteller = null;
 					projekt = null;
 					kundenpreisliste = -1;
-					Menge = dataReaderEx.GetDecimal("fpAbMenge");
-					kundenArtikelnummer = dataReaderEx.GetNullsafeString("aKundenArtikelnummer");
+					Menge = rabattZeile.GetDecimal("fpAbMenge");
+					kundenArtikelnummer = rabattZeile.GetNullsafeString("aKundenArtikelnummer");
 					for (int i = 0; i < 6; i++)
 					{
-						preisliste[i] = dataReaderEx.GetDecimal(string.Format("fpPL{0}", i + 1));
+						preisliste[i] = rabattZeile.GetDecimal(string.Format("fpPL{0}", i + 1));
 					}
-					rabattTyp = RabattTyp.GetByID(dataReaderEx.GetInt32("eRabattTyp"));
-					wawiBereich = WaWiBereich.GetByID(dataReaderEx.GetInt32("eWaWiBereich"));
+					rabattTyp = RabattTyp.GetByID(rabattZeile.GetInt32("eRabattTyp"));
+					wawiBereich = WaWiBereich.GetByID(rabattZeile.GetInt32("eWaWiBereich"));
 					wawiBereichStatic = wawiBereich;
-					bemerkung = dataReaderEx.GetString("aBemerkung");
+					bemerkung = rabattZeile.GetString("aBemerkung");
 					// Unlike the constructors, empty dates are read here as null.
-					DateVon = (dataReaderEx.IsDBNull("dateVon") ? null : dataReaderEx.GetZephirDate("dateVon"));
-					DateBis = (dataReaderEx.IsDBNull("dateBis") ? null : dataReaderEx.GetZephirDate("dateBis"));
+					DateVon = (rabattZeile.IsDBNull("dateVon") ? null : rabattZeile.GetZephirDate("dateVon"));
+					DateBis = (rabattZeile.IsDBNull("dateBis") ? null : rabattZeile.GetZephirDate("dateBis"));
 					// The document number is read as an int here, so a missing one becomes what
 					// GetNullsafeInt returns rather than -1 as in the constructors.
-					preisQuelle = dataReaderEx.GetNullsafeInt("BelegNr");
-					QuellBelegTyp = (BelegTyp)dataReaderEx.GetNullsafeInt("BelegTyp");
-					kalkulationsschemaID = dataReaderEx.GetNullsafeInt("kalkulationsschemaID");
-					mMindestBestellwert = dataReaderEx.GetDecimal(Fenvito.Dal.Schema.Tables.Rabatte.fpMinBestellwert.ColumnName);
-					matEigenlesitungID = dataReaderEx.GetNullsafeInt("MatEigenleistungID");
-					angebotNr = dataReaderEx.GetString("aAngebotNummer");
-					KalkulationSperre = dataReaderEx.GetBoolean("bKalkulationsSperre");
+					preisQuelle = rabattZeile.GetNullsafeInt("BelegNr");
+					QuellBelegTyp = (BelegTyp)rabattZeile.GetNullsafeInt("BelegTyp");
+					kalkulationsschemaID = rabattZeile.GetNullsafeInt("kalkulationsschemaID");
+					mMindestBestellwert = rabattZeile.GetDecimal(Fenvito.Dal.Schema.Tables.Rabatte.fpMinBestellwert.ColumnName);
+					matEigenlesitungID = rabattZeile.GetNullsafeInt("MatEigenleistungID");
+					angebotNr = rabattZeile.GetString("aAngebotNummer");
+					KalkulationSperre = rabattZeile.GetBoolean("bKalkulationsSperre");
 				}
 			}
 		}
@@ -1297,66 +1297,66 @@ namespace WaWi.Artikel.Rabatte
 			// The catalog article's factors take precedence. The master article query runs only
 			// when there are none and the variant ID is above 1, and it returns null when the
 			// variant row is missing.
-			ArtikelfaktorenInfo katalog = WaWi.Artikel.Lieferantenkatalog.Lieferantenkatalog.ArtikelfaktorenInfoLaden(LieferantenartikelID);
-			if (katalog == null)
+			ArtikelfaktorenInfo faktoren = WaWi.Artikel.Lieferantenkatalog.Lieferantenkatalog.ArtikelfaktorenInfoLaden(LieferantenartikelID);
+			if (faktoren == null)
 			{
-				katalog = new ArtikelfaktorenInfo();
+				faktoren = new ArtikelfaktorenInfo();
 				// With no catalog factors and a variant ID of 1 or below, an empty info object is
 				// returned, not null.
 				if (VariantenID > 1)
 				{
 					string cmd = "SELECT eb.fpFaktorEkZuVk AS FaktorEkZuVkStamm,eb.bFaktorVkZuEk AS bFaktorLagerZuEkStamm,b.fpFaktorVKzuPPS,eb.fpEkMenge AS PreisProEkStamm,b.fpVKMenge,v.fpEKPmanuell,IFNULL(ELT(b.eEkEinheitModus,ee.aEinheitenzeichen,ee.aBez,ee.aBezeichnungMZ),ee.aEinheitenzeichen) AS EinheitEkStamm,IFNULL(ELT(b.eVkEinheitModus,ev.aEinheitenzeichen,ev.aBez,ev.aBezeichnungMZ),ev.aEinheitenzeichen) AS EinheitVkStamm,b.PpsEinheitID,v.fpOffsetBestell,v.fpOffsetBestellWE,v.aArtikelnummer,v.aBez FROM varianten v JOIN basisartikel b ON v.BasisartikelID=b.BasisartikelID JOIN einkauffaktor eb ON b.EkFaktorID=eb.EkFaktorID JOIN ppseinheit ee ON eb.EkEinheitID=ee.EinheitID JOIN ppseinheit ev ON b.VkEinheitID=ev.EinheitID WHERE v.VariantenID=" + VariantenID;
-					using (IDataReaderEx dataReaderEx = User.Current.Datenbankverbindung.getResultReaderEx(cmd))
+					using (IDataReaderEx stammartikelZeile = User.Current.Datenbankverbindung.getResultReaderEx(cmd))
 					{
-						if (!dataReaderEx.Read())
+						if (!stammartikelZeile.Read())
 						{
 							return null;
 						}
-						katalog.FaktorEkZuLagerStammZurAnzeige = dataReaderEx.GetNullsafeDecimal("FaktorEkZuVkStamm");
-						if (katalog.FaktorEkZuLagerStammZurAnzeige == decimal.Zero)
+						faktoren.FaktorEkZuLagerStammZurAnzeige = stammartikelZeile.GetNullsafeDecimal("FaktorEkZuVkStamm");
+						if (faktoren.FaktorEkZuLagerStammZurAnzeige == decimal.Zero)
 						{
-							katalog.FaktorEkZuLagerStammZurAnzeige = decimal.One;
+							faktoren.FaktorEkZuLagerStammZurAnzeige = decimal.One;
 						}
-						bool flag = false;
-						if (!dataReaderEx.IsDBNull("bFaktorLagerZuEkStamm"))
+						bool faktorInvertiert = false;
+						if (!stammartikelZeile.IsDBNull("bFaktorLagerZuEkStamm"))
 						{
-							flag = dataReaderEx.GetBoolean("bFaktorLagerZuEkStamm");
+							faktorInvertiert = stammartikelZeile.GetBoolean("bFaktorLagerZuEkStamm");
 						}
 						// The flag means the stored factor is the inverse, so it is used as
 						// 1/factor. Example: a factor of 4 with the flag set gives 0.25 for
 						// calculation. A stored zero was already turned into 1 above, which avoids
 						// dividing by zero.
-						katalog.FaktorEkZuLagerStammZurBerechnung = (flag ? (decimal.One / katalog.FaktorEkZuLagerStammZurAnzeige) : katalog.FaktorEkZuLagerStammZurAnzeige);
-						katalog.FaktorLagerZuPPS = dataReaderEx.GetNullsafeDecimal("fpFaktorVKzuPPS");
+						faktoren.FaktorEkZuLagerStammZurBerechnung = (faktorInvertiert ? (decimal.One / faktoren.FaktorEkZuLagerStammZurAnzeige) : faktoren.FaktorEkZuLagerStammZurAnzeige);
+						faktoren.FaktorLagerZuPPS = stammartikelZeile.GetNullsafeDecimal("fpFaktorVKzuPPS");
 						// A missing, zero or negative conversion to the production unit falls back
 						// to 1.
-						if (katalog.FaktorLagerZuPPS <= decimal.Zero)
+						if (faktoren.FaktorLagerZuPPS <= decimal.Zero)
 						{
-							katalog.FaktorLagerZuPPS = decimal.One;
+							faktoren.FaktorLagerZuPPS = decimal.One;
 						}
-						katalog.PreisProEkStamm = dataReaderEx.GetNullsafeDecimal("PreisProEkStamm");
-						katalog.PreisProVkStamm = dataReaderEx.GetNullsafeDecimal("fpVKMenge");
-						katalog.PreisEkStammInMW = dataReaderEx.GetNullsafeDecimal("fpEKPmanuell");
-						ISOcode iSO639_2B = User.Current.ISO639_2B;
-						if (!dataReaderEx.IsDBNull("EinheitEkStamm"))
+						faktoren.PreisProEkStamm = stammartikelZeile.GetNullsafeDecimal("PreisProEkStamm");
+						faktoren.PreisProVkStamm = stammartikelZeile.GetNullsafeDecimal("fpVKMenge");
+						faktoren.PreisEkStammInMW = stammartikelZeile.GetNullsafeDecimal("fpEKPmanuell");
+						ISOcode sprache = User.Current.ISO639_2B;
+						if (!stammartikelZeile.IsDBNull("EinheitEkStamm"))
 						{
-							katalog.EinheitEkStamm = new ZJson(iSO639_2B, dataReaderEx.GetString("EinheitEkStamm")).GetString();
+							faktoren.EinheitEkStamm = new ZJson(sprache, stammartikelZeile.GetString("EinheitEkStamm")).GetString();
 						}
-						if (!dataReaderEx.IsDBNull("EinheitVkStamm"))
+						if (!stammartikelZeile.IsDBNull("EinheitVkStamm"))
 						{
-							katalog.EinheitVkStamm = new ZJson(iSO639_2B, dataReaderEx.GetString("EinheitVkStamm")).GetString();
+							faktoren.EinheitVkStamm = new ZJson(sprache, stammartikelZeile.GetString("EinheitVkStamm")).GetString();
 						}
-						if (!dataReaderEx.IsDBNull("PpsEinheitID"))
+						if (!stammartikelZeile.IsDBNull("PpsEinheitID"))
 						{
-							katalog.EinheitPPS = EinheitenTabelle.GetEinheitByID(dataReaderEx.GetInt32("PpsEinheitID"));
+							faktoren.EinheitPPS = EinheitenTabelle.GetEinheitByID(stammartikelZeile.GetInt32("PpsEinheitID"));
 						}
-						katalog.Lieferzeit = WE.GetWertEinheit(dataReaderEx, "fpOffsetBestell");
-						katalog.VariantenID = VariantenID;
-						katalog.NummerUndBezeichnung = (dataReaderEx.GetNullsafeString("aArtikelnummer") + " " + dataReaderEx.GetNullsafeString("aBez")).Trim();
+						faktoren.Lieferzeit = WE.GetWertEinheit(stammartikelZeile, "fpOffsetBestell");
+						faktoren.VariantenID = VariantenID;
+						faktoren.NummerUndBezeichnung = (stammartikelZeile.GetNullsafeString("aArtikelnummer") + " " + stammartikelZeile.GetNullsafeString("aBez")).Trim();
 					}
 				}
 			}
-			return katalog;
+			return faktoren;
 		}
 
 		/// <summary>
@@ -1366,21 +1366,21 @@ namespace WaWi.Artikel.Rabatte
 		/// </summary>
 		internal static int GetHash(decimal Menge, RabattTyp Typ, int VariantenID, int LieferantenartikelID, int KundenID, int LieferantID)
 		{
-			decimal num;
+			decimal skalierteMenge;
 			// The scaled quantity is divided by 571 until it fits the int range, so
 			// Convert.ToInt32 cannot overflow. Example: quantity 1,000,000 gives 10,007,000,000,
 			// and one division gives about 17,525,394.
-			for (num = Menge * new decimal(10007); num > new decimal(2100000000); num /= 571m)
+			for (skalierteMenge = Menge * new decimal(10007); skalierteMenge > new decimal(2100000000); skalierteMenge /= 571m)
 			{
 			}
-			while (num < new decimal(-2100000000))
+			while (skalierteMenge < new decimal(-2100000000))
 			{
-				num /= 571m;
+				skalierteMenge /= 571m;
 			}
-			int num2 = Convert.ToInt32(num);
-			int num3 = 84067 * (Typ.ID + VariantenID * 98663 + LieferantenartikelID * 16477) + 7 * KundenID + 75133 * LieferantID;
-			int num4 = num2 ^ num3;
-			return num4;
+			int mengenHash = Convert.ToInt32(skalierteMenge);
+			int schlüsselHash = 84067 * (Typ.ID + VariantenID * 98663 + LieferantenartikelID * 16477) + 7 * KundenID + 75133 * LieferantID;
+			int hash = mengenHash ^ schlüsselHash;
+			return hash;
 		}
 
 		/// <summary>
@@ -1395,28 +1395,28 @@ namespace WaWi.Artikel.Rabatte
 		{
 			if (Typ == RabattTyp.NachlassFestAbMenge)
 			{
-				string str = EK ? Format.Einzelpreis(Wert, NKSeinkauf) : Format.EinzelpreisVK(Wert, NKSverkauf);
-				return "-" + str + " " + FBToolkit.GetWährung();
+				string nachlass = EK ? Format.Einzelpreis(Wert, NKSeinkauf) : Format.EinzelpreisVK(Wert, NKSverkauf);
+				return "-" + nachlass + " " + FBToolkit.GetWährung();
 			}
 			if (Typ == RabattTyp.AufschlagFestBisMenge)
 			{
-				string str2 = EK ? Format.Einzelpreis(Wert, NKSeinkauf) : Format.EinzelpreisVK(Wert, NKSverkauf);
-				return "+" + str2 + " " + FBToolkit.GetWährung();
+				string aufschlag = EK ? Format.Einzelpreis(Wert, NKSeinkauf) : Format.EinzelpreisVK(Wert, NKSverkauf);
+				return "+" + aufschlag + " " + FBToolkit.GetWährung();
 			}
 			if (Typ == RabattTyp.RabattAbMenge)
 			{
-				string str3 = EK ? Format.Einzelpreis(Wert, NKSeinkauf) : Format.EinzelpreisVK(Wert, NKSverkauf);
-				return "-" + str3 + " %";
+				string rabattProzent = EK ? Format.Einzelpreis(Wert, NKSeinkauf) : Format.EinzelpreisVK(Wert, NKSverkauf);
+				return "-" + rabattProzent + " %";
 			}
 			if (Typ == RabattTyp.AufschlagProzentBisMenge)
 			{
-				string str4 = EK ? Format.Einzelpreis(Wert, NKSeinkauf) : Format.EinzelpreisVK(Wert, NKSverkauf);
-				return "+" + str4 + " %";
+				string aufschlagProzent = EK ? Format.Einzelpreis(Wert, NKSeinkauf) : Format.EinzelpreisVK(Wert, NKSverkauf);
+				return "+" + aufschlagProzent + " %";
 			}
 			if (Typ == RabattTyp.FestpreisAbMenge || Typ == RabattTyp.FestpreisBisMenge)
 			{
-				string str5 = EK ? Format.Einzelpreis(Wert, NKSeinkauf) : Format.EinzelpreisVK(Wert, NKSverkauf);
-				return str5 + " " + FBToolkit.GetWährung();
+				string festpreis = EK ? Format.Einzelpreis(Wert, NKSeinkauf) : Format.EinzelpreisVK(Wert, NKSverkauf);
+				return festpreis + " " + FBToolkit.GetWährung();
 			}
 			throw new ArgumentException(Sprachtools.Translate("unbekannter Rabatttyp"));
 		}
@@ -1427,31 +1427,31 @@ namespace WaWi.Artikel.Rabatte
 		/// </summary>
 		public static string WertFormat(decimal Wert, RabattTyp Typ, int Währungsid, int NKSVerkauf, int NKSEinkauf)
 		{
-			Währung byID = Währung.GetByID(Währungsid);
+			Währung wertWährung = Währung.GetByID(Währungsid);
 			if (Währungsid == 0)
 			{
 				return WertFormat(Wert, Typ, EK: true, NKSVerkauf, NKSEinkauf);
 			}
-			string str = Format.Einzelpreis(Wert, NKSEinkauf);
+			string betrag = Format.Einzelpreis(Wert, NKSEinkauf);
 			if (Typ == RabattTyp.FestpreisAbMenge || Typ == RabattTyp.FestpreisBisMenge)
 			{
-				return str + byID.WKZ;
+				return betrag + wertWährung.WKZ;
 			}
 			if (Typ == RabattTyp.NachlassFestAbMenge)
 			{
-				return "-" + str + byID.WKZ;
+				return "-" + betrag + wertWährung.WKZ;
 			}
 			if (Typ == RabattTyp.AufschlagFestBisMenge)
 			{
-				return "+" + str + byID.WKZ;
+				return "+" + betrag + wertWährung.WKZ;
 			}
 			if (Typ == RabattTyp.RabattAbMenge)
 			{
-				return "-" + str + "%";
+				return "-" + betrag + "%";
 			}
 			if (Typ == RabattTyp.AufschlagProzentBisMenge)
 			{
-				return "+" + str + "%";
+				return "+" + betrag + "%";
 			}
 			throw new ArgumentException(Sprachtools.Translate("unbekannter Rabatttyp"));
 		}
