@@ -149,33 +149,33 @@ namespace PPS.Berichte
                         decimal wert2 = -1;
 
                         //Sollwert aus der Spalte 3
-                        string str = reader.GetString("aSpalte3");
+                        string spaltenText = reader.GetString("aSpalte3");
                         // aSpalte3 holds "actual/target\value2". For example, "12,50/10,00\1.5"
                         // gives Spalte3 "12,50", Spalte4 "10,00" and wert2 1.5. Without '/', the
                         // whole string is Spalte3 and Spalte4 stays empty.
-                        int pos = str.IndexOf('/');
+                        int pos = spaltenText.IndexOf('/');
                         if (pos == -1)
                         {
                             //Normalfall: Kein SollWert vorhanden
-                            items[(int)ColumnTabelle1.Spalte3] = str;
+                            items[(int)ColumnTabelle1.Spalte3] = spaltenText;
                             items[(int)ColumnTabelle1.Spalte4] = "";
                         }
                         else
                         {
-                            items[(int)ColumnTabelle1.Spalte3] = str.Substring(0, pos);
+                            items[(int)ColumnTabelle1.Spalte3] = spaltenText.Substring(0, pos);
 
                             //Sollwert für zweite Spalte
-                            int posrest = str.IndexOf('\\', pos);
+                            int posrest = spaltenText.IndexOf('\\', pos);
                             if (posrest > -1)
                             {
                                 //Die zweite Spalte auch gleich im Übersichtsreport füllen
-                                items[(int)ColumnTabelle1.Spalte4] = str.Substring(pos + 1, posrest - 1 - pos);
+                                items[(int)ColumnTabelle1.Spalte4] = spaltenText.Substring(pos + 1, posrest - 1 - pos);
                                 System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.InvariantCulture;
-                                wert2 = decimal.Parse(str.Substring(posrest + 1, str.Length - 1 - posrest), culture);
+                                wert2 = decimal.Parse(spaltenText.Substring(posrest + 1, spaltenText.Length - 1 - posrest), culture);
                             }
                             else
                             {
-                                items[(int)ColumnTabelle1.Spalte4] = str.Substring(pos + 1, str.Length - 1 - pos);
+                                items[(int)ColumnTabelle1.Spalte4] = spaltenText.Substring(pos + 1, spaltenText.Length - 1 - pos);
                             }
                         }
 
@@ -212,26 +212,26 @@ namespace PPS.Berichte
                         item.SubItems[0].Text = reader.GetString("aSpalte1");
                         //erste Zeile als normalen Text
                         //eventuell mehrere Zeilen: nach der ersten Zeile ein \n und den Rest als Tag für Tooltip
-                        string str = reader.GetString("aSpalte2");
-                        string sz1 = "";
-                        string sz2 = null;
+                        string spaltenText = reader.GetString("aSpalte2");
+                        string ersteZeile = "";
+                        string weitereZeilen = null;
                         // Only the first line is shown. Everything after the first line break goes
                         // into the Tag and is used as tooltip text, and Drucken also uses it for
                         // order details.
-                        if (str.IndexOf("\n") > -1)
+                        if (spaltenText.IndexOf("\n") > -1)
                         {
-                            sz1 = str.Substring(0, str.IndexOf("\n"));
-                            sz2 = str.Substring(str.IndexOf("\n") + 1, str.Length - (str.IndexOf("\n") + 1));
+                            ersteZeile = spaltenText.Substring(0, spaltenText.IndexOf("\n"));
+                            weitereZeilen = spaltenText.Substring(spaltenText.IndexOf("\n") + 1, spaltenText.Length - (spaltenText.IndexOf("\n") + 1));
                         }
                         else
                         {
-                            sz1 = str;
+                            ersteZeile = spaltenText;
                         }
 
-                        item.SubItems[(int)ColumnTabelle2.Spalte2].Text = sz1;
-                        if (sz2 != null)
+                        item.SubItems[(int)ColumnTabelle2.Spalte2].Text = ersteZeile;
+                        if (weitereZeilen != null)
                         {
-                            item.SubItems[(int)ColumnTabelle2.Spalte2].Tag = sz2;
+                            item.SubItems[(int)ColumnTabelle2.Spalte2].Tag = weitereZeilen;
                         }
 
                         item.SubItems[(int)ColumnTabelle2.Spalte3].Text = reader.GetString("aSpalte3");
@@ -240,29 +240,29 @@ namespace PPS.Berichte
                         decimal wert2 = -1;
 
                         //Sollwert aus der Spalte 4
-                        str = reader.GetString("aSpalte4");
-                        int pos = str.IndexOf('/');
+                        spaltenText = reader.GetString("aSpalte4");
+                        int pos = spaltenText.IndexOf('/');
                         if (pos == -1)
                         {
                             //Normalfall: Kein SollWert vorhanden
-                            item.SubItems[(int)ColumnTabelle2.Spalte4].Text = str;
+                            item.SubItems[(int)ColumnTabelle2.Spalte4].Text = spaltenText;
                             item.SubItems[(int)ColumnTabelle2.Spalte5].Text = "";
                         }
                         else
                         {
-                            item.SubItems[(int)ColumnTabelle2.Spalte4].Text = str.Substring(0, pos);
+                            item.SubItems[(int)ColumnTabelle2.Spalte4].Text = spaltenText.Substring(0, pos);
 
                             //Sollwert für fünfte Spalte
-                            int posrest = str.IndexOf('\\', pos);
+                            int posrest = spaltenText.IndexOf('\\', pos);
                             if (posrest > -1)
                             {
-                                item.SubItems[(int)ColumnTabelle2.Spalte5].Text = str.Substring(pos + 1, posrest - 1 - pos);
+                                item.SubItems[(int)ColumnTabelle2.Spalte5].Text = spaltenText.Substring(pos + 1, posrest - 1 - pos);
                                 System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.InvariantCulture;
-                                wert2 = decimal.Parse(str.Substring(posrest + 1, str.Length - 1 - posrest), culture);
+                                wert2 = decimal.Parse(spaltenText.Substring(posrest + 1, spaltenText.Length - 1 - posrest), culture);
                             }
                             else
                             {
-                                item.SubItems[(int)ColumnTabelle2.Spalte5].Text = str.Substring(pos + 1, str.Length - 1 - pos);
+                                item.SubItems[(int)ColumnTabelle2.Spalte5].Text = spaltenText.Substring(pos + 1, spaltenText.Length - 1 - pos);
                             }
                         }
 
@@ -340,7 +340,7 @@ namespace PPS.Berichte
             // faInfos must already be loaded, because it is not loaded here. The order of faInfos
             // is kept. An empty ids list leaves an empty array, not null, so the getter does not
             // reload.
-            List<LightWeightFertigungsauftrag> tmp = new List<LightWeightFertigungsauftrag>();
+            List<LightWeightFertigungsauftrag> behalteneFAs = new List<LightWeightFertigungsauftrag>();
 
             foreach (LightWeightFertigungsauftrag faInfo in faInfos)
             {
@@ -348,13 +348,13 @@ namespace PPS.Berichte
                 {
                     if (id == faInfo.ID)
                     {
-                        tmp.Add(faInfo);
+                        behalteneFAs.Add(faInfo);
                         break;
                     }
                 }
             }
 
-            faInfos = tmp.ToArray();
+            faInfos = behalteneFAs.ToArray();
         }
 
         /// <summary>
@@ -443,7 +443,7 @@ JOIN fertigungsauftrag fa ON fa.AuftragID = fap.AuftragID ";
             // built from it.
             query += " ORDER BY basisag.ArbeitsgangID, fa.aAuftragNummer";
 
-            List<LightWeightFertigungsauftrag> tmpList = new List<LightWeightFertigungsauftrag>();
+            List<LightWeightFertigungsauftrag> geleseneFAs = new List<LightWeightFertigungsauftrag>();
 
             using (IDataReaderEx reader = User.Current.Datenbankverbindung.getResultReaderEx(query))
             {
@@ -489,9 +489,9 @@ JOIN fertigungsauftrag fa ON fa.AuftragID = fap.AuftragID ";
                     // the finish date, so Von never stays unset.
                     if (!reader.IsDBNull("dateEingesteuert") && !reader.IsDBNull("dateWunschStart"))
                     {
-                        DateTime dt1 = reader.GetDateTime("dateEingesteuert");
-                        DateTime dt2 = reader.GetDateTime("dateWunschStart");
-                        faInfo.Von = dt1 < dt2 ? dt1 : dt2;
+                        DateTime eingesteuert = reader.GetDateTime("dateEingesteuert");
+                        DateTime wunschStart = reader.GetDateTime("dateWunschStart");
+                        faInfo.Von = eingesteuert < wunschStart ? eingesteuert : wunschStart;
                     }
                     else if (reader.IsDBNull("dateEingesteuert") && !reader.IsDBNull("dateWunschStart"))
                     {
@@ -508,15 +508,15 @@ JOIN fertigungsauftrag fa ON fa.AuftragID = fap.AuftragID ";
 
                     faInfo.Bis = reader.GetDateTime("dateFertiggestellt");
 
-                    tmpList.Add(faInfo);
+                    geleseneFAs.Add(faInfo);
                 }
             }
 
-            faInfos = new LightWeightFertigungsauftrag[tmpList.Count];
+            faInfos = new LightWeightFertigungsauftrag[geleseneFAs.Count];
 
-            for (int n = 0; n < tmpList.Count; n++)
+            for (int n = 0; n < geleseneFAs.Count; n++)
             {
-                faInfos[n] = tmpList[n];
+                faInfos[n] = geleseneFAs[n];
             }
         }
 
@@ -531,10 +531,10 @@ JOIN fertigungsauftrag fa ON fa.AuftragID = fap.AuftragID ";
                 throw new ApplicationException("Listviews nicht an Bericht übergeben.");
 
             int kstID = Kostenstelle != null ? Kostenstelle.ID : 0;
-            int agID;
+            int kstNummer;
 
 
-            string s;
+            string sql;
 
             // Zero or one work step gives a single header row, with ArbeitsgangID 0 when none was
             // chosen. Two or more give one row each. The loader decides between a single step and
@@ -542,17 +542,17 @@ JOIN fertigungsauftrag fa ON fa.AuftragID = fap.AuftragID ";
             if (arbeitsgänge == null || arbeitsgänge.Count < 2)
             {
                 int agIdInsert = Arbeitsgang != null ? Arbeitsgang.ID : 0;
-                s = "INSERT INTO ArbeitsgangBericht (PPSBerichtID,ArbeitsgangID,KostenstelleID,dateVon,dateBis,eignorefix) VALUES (" + id.ToString() + ", " + agIdInsert.ToString() + ", " + kstID.ToString()
+                sql = "INSERT INTO ArbeitsgangBericht (PPSBerichtID,ArbeitsgangID,KostenstelleID,dateVon,dateBis,eignorefix) VALUES (" + id.ToString() + ", " + agIdInsert.ToString() + ", " + kstID.ToString()
                                  + "," + DbTools.DateTimeToDBValueApostr(DtVon) + "," + DbTools.DateTimeToDBValueApostr(DtBis) + (FixeKostenIgnorieren ? ",1" : ",0") + ")";
-                User.Current.Datenbankverbindung.nonquery(s);
+                User.Current.Datenbankverbindung.nonquery(sql);
             }
             else
             {
                 foreach (Arbeitsgang ag in arbeitsgänge)
                 {
-                    s = "INSERT INTO ArbeitsgangBericht (PPSBerichtID,ArbeitsgangID,KostenstelleID,dateVon,dateBis,eignorefix) VALUES (" + id.ToString() + ", " + ag.ID.ToString() + ", " + kstID.ToString()
+                    sql = "INSERT INTO ArbeitsgangBericht (PPSBerichtID,ArbeitsgangID,KostenstelleID,dateVon,dateBis,eignorefix) VALUES (" + id.ToString() + ", " + ag.ID.ToString() + ", " + kstID.ToString()
                                  + "," + DbTools.DateTimeToDBValueApostr(DtVon) + "," + DbTools.DateTimeToDBValueApostr(DtBis) + (FixeKostenIgnorieren ? ",1" : ",0") + ")";
-                    User.Current.Datenbankverbindung.nonquery(s);
+                    User.Current.Datenbankverbindung.nonquery(sql);
                 }
             }
 
@@ -579,13 +579,13 @@ JOIN fertigungsauftrag fa ON fa.AuftragID = fap.AuftragID ";
 
                 // Spalte3, Spalte4 and wert2 are packed into aSpalte3 in the "a/b\value" form that
                 // the loader splits. aSpalte4 stays empty for overview rows.
-                s = "INSERT INTO ArbeitsgangBerichtTabelle (PPSBerichtID, LaufendeNummer, Formatierung, aSpalte1, aSpalte2, aSpalte3, aSpalte4, Wert) VALUES ("
+                sql = "INSERT INTO ArbeitsgangBerichtTabelle (PPSBerichtID, LaufendeNummer, Formatierung, aSpalte1, aSpalte2, aSpalte3, aSpalte4, Wert) VALUES ("
                     + id.ToString() + ", " + laufendeNummer.ToString() + ", " + formatierung.ToString()
                     + ", '" + DbTools.EscapeFullText(item.SubItems[(int)ColumnTabelle1.Spalte1].Text) + "', '" + DbTools.EscapeFullText(item.SubItems[(int)ColumnTabelle1.Spalte2].Text) + "', '"
                     + DbTools.EscapeFullText(item.SubItems[(int)ColumnTabelle1.Spalte3].Text) + "/" + DbTools.EscapeFullText(item.SubItems[(int)ColumnTabelle1.Spalte4].Text)
                     + "\\\\" + wert2.ToString(CultureInfo.InvariantCulture) + "', '', '" + wert.ToString(CultureInfo.InvariantCulture) + "')";
 
-                User.Current.Datenbankverbindung.nonquery(s);
+                User.Current.Datenbankverbindung.nonquery(sql);
             }
 
             // Top-level nodes are always saved with TABELLE2_FETT. The loader uses that format to
@@ -617,13 +617,13 @@ JOIN fertigungsauftrag fa ON fa.AuftragID = fap.AuftragID ";
                 if (spalte5 == VORKALKULATION_NICHT_GEFUNDEN)
                     spalte5 = @"------";
 
-                s = "INSERT INTO ArbeitsgangBerichtTabelle (PPSBerichtID, LaufendeNummer, Formatierung, aSpalte1, aSpalte2, aSpalte3, aSpalte4, Wert) VALUES ("
+                sql = "INSERT INTO ArbeitsgangBerichtTabelle (PPSBerichtID, LaufendeNummer, Formatierung, aSpalte1, aSpalte2, aSpalte3, aSpalte4, Wert) VALUES ("
                     + id.ToString() + ", " + laufendeNummer.ToString() + ", " + TABELLE2_FETT.ToString()
                     + ", '" + DbTools.EscapeFullText(spalte1) + "', '" + DbTools.EscapeFullText(spalte2) + "', '"
                     + DbTools.EscapeFullText(spalte3) + "', '" + DbTools.EscapeFullText(spalte4)
                     + "/" + DbTools.EscapeFullText(spalte5) + "\\\\" + wert2.ToString(CultureInfo.InvariantCulture) + "', '" + wert.ToString(CultureInfo.InvariantCulture) + "')";
 
-                User.Current.Datenbankverbindung.nonquery(s);
+                User.Current.Datenbankverbindung.nonquery(sql);
 
                 foreach (TreeListViewItem child in item.Items)
                 {
@@ -634,8 +634,8 @@ JOIN fertigungsauftrag fa ON fa.AuftragID = fap.AuftragID ";
                     // A child is highlighted when its Spalte3 text equals the cost centre number.
                     if (Kostenstelle != null)
                     {
-                        agID = Kostenstelle.Nummer;
-                        if (agID.ToString() == child.SubItems[(int)ColumnTabelle2.Spalte3].Text)
+                        kstNummer = Kostenstelle.Nummer;
+                        if (kstNummer.ToString() == child.SubItems[(int)ColumnTabelle2.Spalte3].Text)
                             formatierung = TABELLE2_HERVORHEBEN;
                     }
 
@@ -674,12 +674,12 @@ JOIN fertigungsauftrag fa ON fa.AuftragID = fap.AuftragID ";
                     if (childSpalte5 == VORKALKULATION_NICHT_GEFUNDEN)
                         childSpalte5 = @"------";
 
-                    s = "INSERT INTO ArbeitsgangBerichtTabelle (PPSBerichtID, LaufendeNummer, Formatierung, aSpalte1, aSpalte2, aSpalte3, aSpalte4, Wert) VALUES ("
+                    sql = "INSERT INTO ArbeitsgangBerichtTabelle (PPSBerichtID, LaufendeNummer, Formatierung, aSpalte1, aSpalte2, aSpalte3, aSpalte4, Wert) VALUES ("
                         + id.ToString() + ", " + laufendeNummer.ToString() + ", " + formatierung.ToString()
                         + ", '" + DbTools.EscapeFullText(childSpalte1) + "', '" + DbTools.EscapeFullText(childSpalte2) + spalte2Erweitert + "', '"
                         + DbTools.EscapeFullText(child.SubItems[(int)ColumnTabelle2.Spalte3].Text) + "', '" + DbTools.EscapeFullText(child.SubItems[(int)ColumnTabelle2.Spalte4].Text)
                         + "/" + DbTools.EscapeFullText(childSpalte5) + "\\\\" + wert2.ToString(CultureInfo.InvariantCulture) + "', '" + wert.ToString(CultureInfo.InvariantCulture) + "')";
-                    User.Current.Datenbankverbindung.nonquery(s);
+                    User.Current.Datenbankverbindung.nonquery(sql);
                 }
 
             }
@@ -851,11 +851,11 @@ JOIN fertigungsauftrag fa ON fa.AuftragID = fap.AuftragID ";
             {
                 // The main data set holds the detail header rows. The summary and the sub rows go
                 // to the subreports by name.
-                PreviewForm fo = new
+                PreviewForm vorschau = new
                 PreviewForm(User.Current, ModulNummer.PPSModul, Formular.Maske.Produktionssteuerung, Formular.SubMaske.s7, 0, null, datasetFertigungsauftraegees, null, true, null, -1, new SubreportDataSource("Zusammenfassung", datasetSub), new SubreportDataSource("Details", datasetDetails));
                 // In quick-print mode the preview is not opened as a window.
-                if (fo.Schnelldruck == false)
-                    MdiHelper.AddChild(fo);
+                if (vorschau.Schnelldruck == false)
+                    MdiHelper.AddChild(vorschau);
             }
             catch (Exception ex)
             {
