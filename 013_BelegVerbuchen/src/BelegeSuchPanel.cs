@@ -276,22 +276,22 @@ public class BelegeSuchPanel : SuchPanel
 		cobSuchArt.SelectedIndex = 1;
 		// Column types are indexed by the unposted list's columns and reused for the posted list,
 		// which relies on both lists having the same column order.
-		ZephirColumnTypes[] array = new ZephirColumnTypes[lvBelege.Columns.Count];
-		array[chBelegnr1.Index] = ZephirColumnTypes.String;
-		array[chBelegnr2.Index] = ZephirColumnTypes.String;
-		array[chDatum.Index] = ZephirColumnTypes.Datum;
-		array[chFällig.Index] = ZephirColumnTypes.Datum;
-		array[chKL.Index] = ZephirColumnTypes.String;
-		array[chKst1.Index] = ZephirColumnTypes.String;
-		array[chKst2.Index] = ZephirColumnTypes.String;
-		array[chKst3.Index] = ZephirColumnTypes.String;
-		array[chRabatt.Index] = ZephirColumnTypes.Decimal;
-		array[chZuschlag.Index] = ZephirColumnTypes.Decimal;
-		array[chVertreter1.Index] = ZephirColumnTypes.String;
-		array[chVertreter2.Index] = ZephirColumnTypes.String;
-		array[chWert.Index] = ZephirColumnTypes.Decimal;
-		lvBelege.SetColumnTypes(array);
-		lvgebuchteBelege.SetColumnTypes(array);
+		ZephirColumnTypes[] spaltenTypen = new ZephirColumnTypes[lvBelege.Columns.Count];
+		spaltenTypen[chBelegnr1.Index] = ZephirColumnTypes.String;
+		spaltenTypen[chBelegnr2.Index] = ZephirColumnTypes.String;
+		spaltenTypen[chDatum.Index] = ZephirColumnTypes.Datum;
+		spaltenTypen[chFällig.Index] = ZephirColumnTypes.Datum;
+		spaltenTypen[chKL.Index] = ZephirColumnTypes.String;
+		spaltenTypen[chKst1.Index] = ZephirColumnTypes.String;
+		spaltenTypen[chKst2.Index] = ZephirColumnTypes.String;
+		spaltenTypen[chKst3.Index] = ZephirColumnTypes.String;
+		spaltenTypen[chRabatt.Index] = ZephirColumnTypes.Decimal;
+		spaltenTypen[chZuschlag.Index] = ZephirColumnTypes.Decimal;
+		spaltenTypen[chVertreter1.Index] = ZephirColumnTypes.String;
+		spaltenTypen[chVertreter2.Index] = ZephirColumnTypes.String;
+		spaltenTypen[chWert.Index] = ZephirColumnTypes.Decimal;
+		lvBelege.SetColumnTypes(spaltenTypen);
+		lvgebuchteBelege.SetColumnTypes(spaltenTypen);
 		lvBelege.QueryItem += lvBelege_QueryItem;
 		// Both lists share one row handler, so both queries must return the same column aliases.
 		lvgebuchteBelege.QueryItem += lvBelege_QueryItem;
@@ -329,88 +329,88 @@ public class BelegeSuchPanel : SuchPanel
 
 	public string ErweiterungAbfragen()
 	{
-		string text = "";
+		string bedingungen = "";
 		// Extended filters only apply while the extended search is active and loading has
 		// finished; otherwise an empty string is returned and the query is unchanged.
 		if (extended && !isLoading && wawiBereich != null)
 		{
 			if (ucPickerVon.Konto != null)
 			{
-				text = text + " and l.Nummer >= " + ucPickerVon.Konto.KontoNr;
+				bedingungen = bedingungen + " and l.Nummer >= " + ucPickerVon.Konto.KontoNr;
 			}
 			if (ucPickerBis.Konto != null)
 			{
-				text = text + " and l.Nummer <= " + ucPickerBis.Konto.KontoNr;
+				bedingungen = bedingungen + " and l.Nummer <= " + ucPickerBis.Konto.KontoNr;
 			}
 			if (tbdatumvon.ZephirValue != null)
 			{
-				text = text + " and p.dateAusgang >= '" + DB_Connection.DateTimeToDBString(tbdatumvon.ZephirValue.Date) + "'";
+				bedingungen = bedingungen + " and p.dateAusgang >= '" + DB_Connection.DateTimeToDBString(tbdatumvon.ZephirValue.Date) + "'";
 			}
 			if (tbDatumBis.ZephirValue != null)
 			{
 				// The upper date bound is extended to the end of that day so documents issued
 				// later on the same date are included.
-				text = text + " and p.dateAusgang <= '" + DB_Connection.DateTimeToDBString(tbDatumBis.ZephirValue.Date) + " 23:59:59'";
+				bedingungen = bedingungen + " and p.dateAusgang <= '" + DB_Connection.DateTimeToDBString(tbDatumBis.ZephirValue.Date) + " 23:59:59'";
 			}
 			if (tbBelegNrVon.Text != "")
 			{
-				text = text + " and p.BelegNummer >= " + DbTools.ValueToDBValue(tbBelegNrVon.Text);
+				bedingungen = bedingungen + " and p.BelegNummer >= " + DbTools.ValueToDBValue(tbBelegNrVon.Text);
 			}
 			if (tbBelegNrBis.Text != "")
 			{
-				text = text + " and p.BelegNummer <= " + DbTools.ValueToDBValue(tbBelegNrBis.Text);
+				bedingungen = bedingungen + " and p.BelegNummer <= " + DbTools.ValueToDBValue(tbBelegNrBis.Text);
 			}
 			if (ucBearbeiter.Mitarbeiter != null)
 			{
 				// A clerk is matched by first and last name, not by ID, so two users with the same
 				// name both match.
-				text = text + " and u.aVName =" + DbTools.ValueToDBValue(ucBearbeiter.Mitarbeiter.Vorname);
-				text = text + " and u.aName =" + DbTools.ValueToDBValue(ucBearbeiter.Mitarbeiter.Nachname);
+				bedingungen = bedingungen + " and u.aVName =" + DbTools.ValueToDBValue(ucBearbeiter.Mitarbeiter.Vorname);
+				bedingungen = bedingungen + " and u.aName =" + DbTools.ValueToDBValue(ucBearbeiter.Mitarbeiter.Nachname);
 			}
 		}
-		return text;
+		return bedingungen;
 	}
 
 	public string GetAlleBelegeQueryString(bool NurID)
 	{
 		string suchString = tbSuche.Text;
-		string text = "select ";
+		string abfrage = "select ";
 		if (!NurID)
 		{
-			text += "p.BelegTyp, p.BelegNummer, p.BelegNummer2, l.Nummer, ConCat(l.aFirm1,' ', l.aFirm2) as Bezeichnung, fpGesamtwert+fpSteuerBetrag as Betrag, dateAusgang, dateFaellig,  fpRabatt, fpEnergieZuschlag, ConCat(u.aVName,' ',u.aName) as Username, druckstatus, kst1.nummer as Kostenstelle1, kst2.nummer as Kostenstelle2, kst3.nummer as Kostenstelle3, vert1.nummer as Vertr1, vert2.nummer as Vertr2, bGebucht, ";
+			abfrage += "p.BelegTyp, p.BelegNummer, p.BelegNummer2, l.Nummer, ConCat(l.aFirm1,' ', l.aFirm2) as Bezeichnung, fpGesamtwert+fpSteuerBetrag as Betrag, dateAusgang, dateFaellig,  fpRabatt, fpEnergieZuschlag, ConCat(u.aVName,' ',u.aName) as Username, druckstatus, kst1.nummer as Kostenstelle1, kst2.nummer as Kostenstelle2, kst3.nummer as Kostenstelle3, vert1.nummer as Vertr1, vert2.nummer as Vertr2, bGebucht, ";
 		}
-		text = text + "p.BelegID from EinkaufBeleg p left join Kunden l on l.KundenID=p.GeschaeftspartnerID left join kostenstelle kst1 on p.defaultkostenstelleID = kst1.kostenstelleID left join kostenstelle kst2 on p.defaultkostenstelleID2 = kst2.kostenstelleID left join kostenstelle kst3 on p.defaultkostenstelleID3 = kst3.kostenstelleID left join vertreter vert1 on p.defaultVertreterID1 = vert1.vertreterID left join vertreter vert2 on p.defaultVertreterID2 = vert2.vertreterID left join " + User.Current.table + " u on p.bearbeiterID = u.userID";
+		abfrage = abfrage + "p.BelegID from EinkaufBeleg p left join Kunden l on l.KundenID=p.GeschaeftspartnerID left join kostenstelle kst1 on p.defaultkostenstelleID = kst1.kostenstelleID left join kostenstelle kst2 on p.defaultkostenstelleID2 = kst2.kostenstelleID left join kostenstelle kst3 on p.defaultkostenstelleID3 = kst3.kostenstelleID left join vertreter vert1 on p.defaultVertreterID1 = vert1.vertreterID left join vertreter vert2 on p.defaultVertreterID2 = vert2.vertreterID left join " + User.Current.table + " u on p.bearbeiterID = u.userID";
 		// Only unposted documents; every later fragment ends with " and " so the chain must always
 		// be closed by a search condition or " 1=1 ".
-		string text2 = " where p.bVerbucht = 0 and ";
+		string bedingung = " where p.bVerbucht = 0 and ";
 		if (FiBuStart != null)
 		{
-			text2 = text2 + "p.dateErstellung >= " + DbTools.ValueToDBValue(FiBuStart) + " and ";
+			bedingung = bedingung + "p.dateErstellung >= " + DbTools.ValueToDBValue(FiBuStart) + " and ";
 		}
 		if (wawiBereich == WaWiBereich.Einkauf)
 		{
-			text2 += string.Format("l.eTyp={0} and BelegTyp in({1},{2},{3}) and ", (int)GeschäftspartnerTyp.Lieferant, 1610612741, 1073741831, 1610612744);
+			bedingung += string.Format("l.eTyp={0} and BelegTyp in({1},{2},{3}) and ", (int)GeschäftspartnerTyp.Lieferant, 1610612741, 1073741831, 1610612744);
 		}
 		else if (wawiBereich == WaWiBereich.Verkauf)
 		{
-			text2 += string.Format("l.eTyp={0} and BelegTyp in({1},{2},{3}) and ", (int)GeschäftspartnerTyp.Kunde, 536870917, 7, 536870920);
+			bedingung += string.Format("l.eTyp={0} and BelegTyp in({1},{2},{3}) and ", (int)GeschäftspartnerTyp.Kunde, 536870917, 7, 536870920);
 		}
 		// Documents whose gross total is zero are hidden unless the accounting parameters allow
 		// posting them.
 		if (!FiBuParameter.GetFibuParameter(User.Current).NullBelegeVerbuchen)
 		{
-			text2 += " fpGesamtwert+fpSteuerBetrag <> 0 and ";
+			bedingung += " fpGesamtwert+fpSteuerBetrag <> 0 and ";
 		}
 		// The selected search type is matched by its translated text, so these comparisons depend
 		// on the combo items added in the constructor.
 		if (cobSuchArt.Text == AlleFelder)
 		{
-			text2 += SucheToolkit.GetSuchString(new string[8] { "l.Nummer", "l.aFirm1", "l.aFirm2", "p.BelegNummer", "p.aLieferantenBez", "fpGesamtwert", "dateAusgang", "fpGesamtwert+fpSteuerBetrag" }, suchString);
+			bedingung += SucheToolkit.GetSuchString(new string[8] { "l.Nummer", "l.aFirm1", "l.aFirm2", "p.BelegNummer", "p.aLieferantenBez", "fpGesamtwert", "dateAusgang", "fpGesamtwert+fpSteuerBetrag" }, suchString);
 		}
 		else if (cobSuchArt.Text == AlleAbgBelege)
 		{
-			text2 += " p.bGebucht = 1 and ";
-			text2 += SucheToolkit.GetSuchString(new string[8] { "l.Nummer", "l.aFirm1", "l.aFirm2", "p.BelegNummer", "p.aLieferantenBez", "fpGesamtwert", "dateAusgang", "fpGesamtwert+fpSteuerBetrag" }, suchString);
+			bedingung += " p.bGebucht = 1 and ";
+			bedingung += SucheToolkit.GetSuchString(new string[8] { "l.Nummer", "l.aFirm1", "l.aFirm2", "p.BelegNummer", "p.aLieferantenBez", "fpGesamtwert", "dateAusgang", "fpGesamtwert+fpSteuerBetrag" }, suchString);
 		}
 		else if (cobSuchArt.Text == Datum)
 		{
@@ -423,7 +423,7 @@ public class BelegeSuchPanel : SuchPanel
 			catch (Exception)
 			{
 			}
-			text2 += SucheToolkit.GetSuchString(new string[1] { "dateAusgang" }, suchString);
+			bedingung += SucheToolkit.GetSuchString(new string[1] { "dateAusgang" }, suchString);
 		}
 		else if (cobSuchArt.Text == Faellig)
 		{
@@ -434,7 +434,7 @@ public class BelegeSuchPanel : SuchPanel
 			catch (Exception)
 			{
 			}
-			text2 += SucheToolkit.GetSuchString(new string[1] { "dateFaellig" }, suchString);
+			bedingung += SucheToolkit.GetSuchString(new string[1] { "dateFaellig" }, suchString);
 		}
 		else if (cobSuchArt.Text == Betrag)
 		{
@@ -445,25 +445,25 @@ public class BelegeSuchPanel : SuchPanel
 			catch (Exception)
 			{
 			}
-			text2 += SucheToolkit.GetSuchString(new string[3] { "fpGesamtwert+fpSteuerBetrag", " fpGesamtwert", "fpSteuerBetrag" }, suchString);
+			bedingung += SucheToolkit.GetSuchString(new string[3] { "fpGesamtwert+fpSteuerBetrag", " fpGesamtwert", "fpSteuerBetrag" }, suchString);
 		}
 		else if (cobSuchArt.Text == BelegNummer)
 		{
-			text2 += SucheToolkit.GetSuchString(new string[2] { "BelegNummer", "BelegNummer2" }, suchString);
+			bedingung += SucheToolkit.GetSuchString(new string[2] { "BelegNummer", "BelegNummer2" }, suchString);
 		}
 		else if (cobSuchArt.Text == KST)
 		{
-			text2 += SucheToolkit.GetSuchString(new string[3] { "kst1.nummer", "kst2.nummer", "kst3.nummer" }, suchString);
+			bedingung += SucheToolkit.GetSuchString(new string[3] { "kst1.nummer", "kst2.nummer", "kst3.nummer" }, suchString);
 		}
 		else
 		{
 			// Closes the trailing " and " when no search type matches.
-			text2 += " 1=1 ";
+			bedingung += " 1=1 ";
 		}
 		// The extended filters all begin with " and ", so they can only follow a complete
 		// condition.
-		text2 += ErweiterungAbfragen();
-		return text + text2;
+		bedingung += ErweiterungAbfragen();
+		return abfrage + bedingung;
 	}
 
 	public override void Listenwechsel()
@@ -513,34 +513,34 @@ public class BelegeSuchPanel : SuchPanel
 		}
 		// Only a row on the currently loaded page of the unposted list is found; otherwise nothing
 		// is updated.
-		ListViewItem listViewItem = lvBelege.FindByTag(AktBeleg.ID);
-		if (listViewItem == null)
+		ListViewItem belegZeile = lvBelege.FindByTag(AktBeleg.ID);
+		if (belegZeile == null)
 		{
 			return;
 		}
-		listViewItem.SubItems[chName.Index].Text = AktBeleg.Geschäftspartner.Firmenname;
-		listViewItem.SubItems[chBelegnr1.Index].Text = AktBeleg.BelegNummer.ToString();
-		listViewItem.SubItems[chBelegnr2.Index].Text = AktBeleg.BelegNummer2.ToString();
-		listViewItem.SubItems[chBelegTyp.Index].Text = BelegeToolkit.BelegTypKurzzeichen(AktBeleg.BelegTyp);
-		listViewItem.SubItems[chKL.Index].Text = AktBeleg.Geschäftspartner.KontoNr.ToString();
-		listViewItem.SubItems[chDatum.Index].Text = AktBeleg.BelegDatum.Date.ToShortDateString();
-		listViewItem.SubItems[chWert.Index].Text = (AktBeleg.Gesamtwert + AktBeleg.SteuerBetrag).ToString("n2");
-		listViewItem.SubItems[chFällig.Index].Text = AktBeleg.FälligkeitsDatum.Date.ToShortDateString();
-		listViewItem.SubItems[chRabatt.Index].Text = AktBeleg.BelegRabatt.ToString("n2");
-		listViewItem.SubItems[chZuschlag.Index].Text = AktBeleg.EnergiekostenZuschlag.ToString("n2");
-		listViewItem.SubItems[chKst1.Index].Text = ((AktBeleg.DefaultKostenstelle != null) ? AktBeleg.DefaultKostenstelle.Nummer.ToString() : "");
-		listViewItem.SubItems[chKst2.Index].Text = ((AktBeleg.DefaultKostenstelle2 != null) ? AktBeleg.DefaultKostenstelle2.Nummer.ToString() : "");
-		listViewItem.SubItems[chKst3.Index].Text = ((AktBeleg.DefaultKostenstelle3 != null) ? AktBeleg.DefaultKostenstelle3.Nummer.ToString() : "");
-		listViewItem.SubItems[chBearbeiter.Index].Text = AktBeleg.Bearbeiter.VollName;
-		listViewItem.SubItems[chDruck.Index].Text = (AktBeleg.Ausgedruckt ? Sprachtools.S_Ja : "");
-		listViewItem.SubItems[chVertreter1.Index].Text = ((AktBeleg.DefaultVertreter1 != null) ? AktBeleg.DefaultVertreter1.Nummer : "");
-		listViewItem.SubItems[chVertreter2.Index].Text = ((AktBeleg.DefaultVertreter2 != null) ? AktBeleg.DefaultVertreter2.Nummer : "");
-		listViewItem.SubItems[chAbgeschlossen.Index].Text = (AktBeleg.Abgeschlossen ? Sprachtools.S_Ja : "");
+		belegZeile.SubItems[chName.Index].Text = AktBeleg.Geschäftspartner.Firmenname;
+		belegZeile.SubItems[chBelegnr1.Index].Text = AktBeleg.BelegNummer.ToString();
+		belegZeile.SubItems[chBelegnr2.Index].Text = AktBeleg.BelegNummer2.ToString();
+		belegZeile.SubItems[chBelegTyp.Index].Text = BelegeToolkit.BelegTypKurzzeichen(AktBeleg.BelegTyp);
+		belegZeile.SubItems[chKL.Index].Text = AktBeleg.Geschäftspartner.KontoNr.ToString();
+		belegZeile.SubItems[chDatum.Index].Text = AktBeleg.BelegDatum.Date.ToShortDateString();
+		belegZeile.SubItems[chWert.Index].Text = (AktBeleg.Gesamtwert + AktBeleg.SteuerBetrag).ToString("n2");
+		belegZeile.SubItems[chFällig.Index].Text = AktBeleg.FälligkeitsDatum.Date.ToShortDateString();
+		belegZeile.SubItems[chRabatt.Index].Text = AktBeleg.BelegRabatt.ToString("n2");
+		belegZeile.SubItems[chZuschlag.Index].Text = AktBeleg.EnergiekostenZuschlag.ToString("n2");
+		belegZeile.SubItems[chKst1.Index].Text = ((AktBeleg.DefaultKostenstelle != null) ? AktBeleg.DefaultKostenstelle.Nummer.ToString() : "");
+		belegZeile.SubItems[chKst2.Index].Text = ((AktBeleg.DefaultKostenstelle2 != null) ? AktBeleg.DefaultKostenstelle2.Nummer.ToString() : "");
+		belegZeile.SubItems[chKst3.Index].Text = ((AktBeleg.DefaultKostenstelle3 != null) ? AktBeleg.DefaultKostenstelle3.Nummer.ToString() : "");
+		belegZeile.SubItems[chBearbeiter.Index].Text = AktBeleg.Bearbeiter.VollName;
+		belegZeile.SubItems[chDruck.Index].Text = (AktBeleg.Ausgedruckt ? Sprachtools.S_Ja : "");
+		belegZeile.SubItems[chVertreter1.Index].Text = ((AktBeleg.DefaultVertreter1 != null) ? AktBeleg.DefaultVertreter1.Nummer : "");
+		belegZeile.SubItems[chVertreter2.Index].Text = ((AktBeleg.DefaultVertreter2 != null) ? AktBeleg.DefaultVertreter2.Nummer : "");
+		belegZeile.SubItems[chAbgeschlossen.Index].Text = (AktBeleg.Abgeschlossen ? Sprachtools.S_Ja : "");
 		try
 		{
 			// Image 0 marks an open document and image 1 a closed one; an invalid index is
 			// ignored.
-			listViewItem.ImageIndex = (AktBeleg.Abgeschlossen ? 1 : 0);
+			belegZeile.ImageIndex = (AktBeleg.Abgeschlossen ? 1 : 0);
 		}
 		catch (ArgumentException)
 		{
@@ -558,33 +558,33 @@ public class BelegeSuchPanel : SuchPanel
 		}
 		// DISTINCT is needed because joining Buchung yields one row per posting, and a document
 		// with several postings would otherwise appear several times.
-		string text = "select DISTINCT p.BelegTyp, p.BelegNummer, p.BelegNummer2, l.Nummer, ConCat(l.aFirm1,' ', l.aFirm2) as Bezeichnung, fpGesamtwert+fpSteuerBetrag as betrag, dateAusgang, dateFaellig, fpRabatt, fpEnergieZuschlag, ConCat(u.aVName,' ',u.aName) as username, druckstatus, kst1.nummer as kostenstelle1, kst2.nummer as kostenstelle2, kst3.nummer as kostenstelle3, vert1.nummer as vertr1, vert2.nummer as vertr2, bGebucht, p.BelegID from EinkaufBeleg p join Buchung b on b.urBelegID = p.BelegID left join Kunden l on l.KundenID=p.GeschaeftspartnerID left join Buchungsperiode bp on b.periodeID= bp.periodeiD left join kostenstelle kst1 on p.defaultkostenstelleID = kst1.kostenstelleID left join kostenstelle kst2 on p.defaultkostenstelleID2 = kst2.kostenstelleID left join kostenstelle kst3 on p.defaultkostenstelleID3 = kst3.kostenstelleID left join vertreter vert1 on p.defaultVertreterID1 = vert1.vertreterID left join vertreter vert2 on p.defaultVertreterID2 = vert2.vertreterID left join " + User.Current.table + " u on p.bearbeiterID = u.userID ";
-		string text2 = " where p.bVerbucht=1 and ";
+		string abfrage = "select DISTINCT p.BelegTyp, p.BelegNummer, p.BelegNummer2, l.Nummer, ConCat(l.aFirm1,' ', l.aFirm2) as Bezeichnung, fpGesamtwert+fpSteuerBetrag as betrag, dateAusgang, dateFaellig, fpRabatt, fpEnergieZuschlag, ConCat(u.aVName,' ',u.aName) as username, druckstatus, kst1.nummer as kostenstelle1, kst2.nummer as kostenstelle2, kst3.nummer as kostenstelle3, vert1.nummer as vertr1, vert2.nummer as vertr2, bGebucht, p.BelegID from EinkaufBeleg p join Buchung b on b.urBelegID = p.BelegID left join Kunden l on l.KundenID=p.GeschaeftspartnerID left join Buchungsperiode bp on b.periodeID= bp.periodeiD left join kostenstelle kst1 on p.defaultkostenstelleID = kst1.kostenstelleID left join kostenstelle kst2 on p.defaultkostenstelleID2 = kst2.kostenstelleID left join kostenstelle kst3 on p.defaultkostenstelleID3 = kst3.kostenstelleID left join vertreter vert1 on p.defaultVertreterID1 = vert1.vertreterID left join vertreter vert2 on p.defaultVertreterID2 = vert2.vertreterID left join " + User.Current.table + " u on p.bearbeiterID = u.userID ";
+		string bedingung = " where p.bVerbucht=1 and ";
 		if (FiBuStart != null)
 		{
-			text2 = text2 + "p.dateErstellung >= " + DbTools.ValueToDBValue(FiBuStart) + " and ";
+			bedingung = bedingung + "p.dateErstellung >= " + DbTools.ValueToDBValue(FiBuStart) + " and ";
 		}
 		if (wawiBereich == WaWiBereich.Einkauf)
 		{
-			text2 += string.Format("l.eTyp={0} and BelegTyp in({1},{2},{3}) and ", (int)GeschäftspartnerTyp.Lieferant, 1610612741, 1073741831, 1610612744);
+			bedingung += string.Format("l.eTyp={0} and BelegTyp in({1},{2},{3}) and ", (int)GeschäftspartnerTyp.Lieferant, 1610612741, 1073741831, 1610612744);
 		}
 		else if (wawiBereich == WaWiBereich.Verkauf)
 		{
-			text2 += string.Format("l.eTyp={0} and BelegTyp in({1},{2},{3}) and ", (int)GeschäftspartnerTyp.Kunde, 536870917, 7, 536870920);
+			bedingung += string.Format("l.eTyp={0} and BelegTyp in({1},{2},{3}) and ", (int)GeschäftspartnerTyp.Kunde, 536870917, 7, 536870920);
 		}
 		// Restricts results to postings in the period whose status is the current one.
 		if (cbaktPeriode.Checked)
 		{
-			text2 = text2 + " b.PeriodeID = bp.PeriodeID and bp.eStatus =" + BPStatus.Aktuell.ID + " and ";
+			bedingung = bedingung + " b.PeriodeID = bp.PeriodeID and bp.eStatus =" + BPStatus.Aktuell.ID + " and ";
 		}
 		if (cobSuchArt.Text == AlleFelder)
 		{
-			text2 += SucheToolkit.GetSuchString(new string[6] { "l.Nummer", "p.BelegNummer", "p.aLieferantenBez", "fpGesamtwert", "dateAusgang", "fpGesamtwert+fpSteuerBetrag" }, Search);
+			bedingung += SucheToolkit.GetSuchString(new string[6] { "l.Nummer", "p.BelegNummer", "p.aLieferantenBez", "fpGesamtwert", "dateAusgang", "fpGesamtwert+fpSteuerBetrag" }, Search);
 		}
 		else if (cobSuchArt.Text == AlleAbgBelege)
 		{
-			text2 += " p.bGebucht = 1 and ";
-			text2 += SucheToolkit.GetSuchString(new string[6] { "l.Nummer", "p.BelegNummer", "p.aLieferantenBez", "fpGesamtwert", "dateAusgang", "fpGesamtwert+fpSteuerBetrag" }, Search);
+			bedingung += " p.bGebucht = 1 and ";
+			bedingung += SucheToolkit.GetSuchString(new string[6] { "l.Nummer", "p.BelegNummer", "p.aLieferantenBez", "fpGesamtwert", "dateAusgang", "fpGesamtwert+fpSteuerBetrag" }, Search);
 		}
 		else if (cobSuchArt.Text == Betrag)
 		{
@@ -595,7 +595,7 @@ public class BelegeSuchPanel : SuchPanel
 			catch (Exception)
 			{
 			}
-			text2 += SucheToolkit.GetSuchString(new string[3] { "fpGesamtwert+fpSteuerBetrag", " fpGesamtwert", "fpSteuerBetrag" }, Search);
+			bedingung += SucheToolkit.GetSuchString(new string[3] { "fpGesamtwert+fpSteuerBetrag", " fpGesamtwert", "fpSteuerBetrag" }, Search);
 		}
 		else if (cobSuchArt.Text == Datum)
 		{
@@ -606,7 +606,7 @@ public class BelegeSuchPanel : SuchPanel
 			catch (Exception)
 			{
 			}
-			text2 += SucheToolkit.GetSuchString(new string[2] { "dateAusgang", "dateBelegdatum" }, Search);
+			bedingung += SucheToolkit.GetSuchString(new string[2] { "dateAusgang", "dateBelegdatum" }, Search);
 		}
 		else if (cobSuchArt.Text == Faellig)
 		{
@@ -617,28 +617,28 @@ public class BelegeSuchPanel : SuchPanel
 			catch (Exception)
 			{
 			}
-			text2 += SucheToolkit.GetSuchString(new string[1] { "dateFaellig" }, Search);
+			bedingung += SucheToolkit.GetSuchString(new string[1] { "dateFaellig" }, Search);
 		}
 		else if (cobSuchArt.Text == BelegNummer)
 		{
 			// Posted documents are also searched in aBelegNr1 and aBelegNr2, which the unposted
 			// search does not include.
-			text2 += SucheToolkit.GetSuchString(new string[4] { "BelegNummer", "BelegNummer2", "aBelegNr1", "aBelegNr2" }, Search);
+			bedingung += SucheToolkit.GetSuchString(new string[4] { "BelegNummer", "BelegNummer2", "aBelegNr1", "aBelegNr2" }, Search);
 		}
 		else if (cobSuchArt.Text == KST)
 		{
-			text2 += SucheToolkit.GetSuchString(new string[3] { "kst1.nummer", "kst2.nummer", "kst3.nummer" }, Search);
+			bedingung += SucheToolkit.GetSuchString(new string[3] { "kst1.nummer", "kst2.nummer", "kst3.nummer" }, Search);
 		}
 		else
 		{
-			text2 += " 1=1 ";
+			bedingung += " 1=1 ";
 		}
-		text2 += ErweiterungAbfragen();
+		bedingung += ErweiterungAbfragen();
 		// Sorting is set before Init so the first page already loads in this order.
 		lvgebuchteBelege.SetSortingColumn("BelegNummer asc,BelegID", aufsteigend: true);
 		// Loads pages of 500 rows keyed by belegID; the count shown next is the total the list
 		// reports after Init.
-		lvgebuchteBelege.Init(dbConn, text + text2, "belegID", 500);
+		lvgebuchteBelege.Init(dbConn, abfrage + bedingung, "belegID", 500);
 		tbSearchResult.Text = Sprachtools.Translate("Datensätze: {0}", lvgebuchteBelege.ItemCount.ToString());
 	}
 
@@ -690,7 +690,7 @@ public class BelegeSuchPanel : SuchPanel
 		// Column names must match the aliases in both queries; GetDecimal("betrag") relies on name
 		// lookup that ignores case, since the unposted query uses "Betrag".
 		BelegTyp belegTyp = (BelegTyp)DR.GetInt32("BelegTyp");
-		bool boolean = DR.GetBoolean("bGebucht");
+		bool abgeschlossen = DR.GetBoolean("bGebucht");
 		LVI.SubItems[chName.Index].Text = DR.GetString("Bezeichnung");
 		LVI.SubItems[chBelegnr1.Index].Text = DR.GetString("BelegNummer");
 		LVI.SubItems[chBelegnr2.Index].Text = DR.GetString("BelegNummer2");
@@ -709,7 +709,7 @@ public class BelegeSuchPanel : SuchPanel
 		LVI.SubItems[chVertreter1.Index].Text = DR.GetString("vertr1");
 		LVI.SubItems[chVertreter2.Index].Text = DR.GetString("vertr2");
 		LVI.SubItems[chAbgeschlossen.Index].Text = (DR.GetBoolean("bGebucht") ? ja : "");
-		if (!boolean)
+		if (!abgeschlossen)
 		{
 			LVI.ImageIndex = 0;
 		}
@@ -734,31 +734,31 @@ public class BelegeSuchPanel : SuchPanel
 		{
 			return;
 		}
-		ListViewItem listViewItem = lvBelege.Items2[iNewIndex];
+		ListViewItem belegZeile = lvBelege.Items2[iNewIndex];
 		// Only the leftmost 34 pixels, the icon area, request a tooltip; elsewhere the tooltip is
 		// cleared and the remembered text reset.
-		if (listViewItem != null && e.X < 34)
+		if (belegZeile != null && e.X < 34)
 		{
-			string text = "";
-			RequestToolTipEventArgs requestToolTipEventArgs = new RequestToolTipEventArgs(listViewItem);
+			string tooltipText = "";
+			RequestToolTipEventArgs requestToolTipEventArgs = new RequestToolTipEventArgs(belegZeile);
 			// Reads the closed flag fresh from the database on every mouse move over the icon
 			// area, so the tooltip reflects changes made after the page was loaded.
-			using (IDataReaderEx dataReaderEx = User.Current.Datenbankverbindung.getResultReaderEx("select bGebucht from einkaufbeleg where belegID=" + ((int)listViewItem.Tag).ToString()))
+			using (IDataReaderEx reader = User.Current.Datenbankverbindung.getResultReaderEx("select bGebucht from einkaufbeleg where belegID=" + ((int)belegZeile.Tag).ToString()))
 			{
-				if (dataReaderEx.Read())
+				if (reader.Read())
 				{
-					text = ((!dataReaderEx.GetBoolean("bGebucht")) ? Sprachtools.Translate("Beleg ist nicht abgeschlossen") : Sprachtools.Translate("Beleg ist abgeschlossen"));
+					tooltipText = ((!reader.GetBoolean("bGebucht")) ? Sprachtools.Translate("Beleg ist nicht abgeschlossen") : Sprachtools.Translate("Beleg ist abgeschlossen"));
 				}
 			}
 			// The previous text is passed along so the tooltip helper can tell whether the text
 			// changed.
 			requestToolTipEventArgs.Oldtext = strText;
-			requestToolTipEventArgs.SetToolTip(text);
-			strText = text;
+			requestToolTipEventArgs.SetToolTip(tooltipText);
+			strText = tooltipText;
 		}
 		else
 		{
-			new RequestToolTipEventArgs(listViewItem)
+			new RequestToolTipEventArgs(belegZeile)
 			{
 				Oldtext = ""
 			}.SetToolTip(null);
