@@ -578,13 +578,13 @@ namespace BuchungModul
 		{
             SuchfeldFokussieren();
 			//die letzte offene Kassenbuch-ID
-			string val=Benutzerverwaltung.User.Current.Datenbankverbindung.gettext("select max(KassenbuchID) from Kassenbuch where bAbgeschlossen = 0");
+			string letzteOffeneKassenbuchID=Benutzerverwaltung.User.Current.Datenbankverbindung.gettext("select max(KassenbuchID) from Kassenbuch where bAbgeschlossen = 0");
 
 			// A null result means no open cash book exists, so the user is asked to create one and
 			// the picker is left unchanged.
-			if (val!=null)
+			if (letzteOffeneKassenbuchID!=null)
 			{
-				ucKassenbuch.KassenbuchID=int.Parse(val);
+				ucKassenbuch.KassenbuchID=int.Parse(letzteOffeneKassenbuchID);
 			}
             else
             {
@@ -736,7 +736,7 @@ namespace BuchungModul
 
 			// The count query shares the same FROM/WHERE text as the row query, so the total shown
 			// in the status label matches exactly the rows the filter selects.
-			int ges=int.Parse(dbConn.gettext("select count(kbl.KassenblattID) "+queryFrom));
+			int gesamtAnzahl=int.Parse(dbConn.gettext("select count(kbl.KassenblattID) "+queryFrom));
 			var query = " select KassenblattID,kbl.Nummer as Nummer, kbl.aBezeichnung as Bezeichnung, "+
                 " aKontoNr, fpAnfangsbestand, fpEndbestand, fpEinnahme_Betrag, fpAusgabe_Betrag, " +
                 " dateEroeffnet, dateVerbucht, bVerbucht, ua.aVname as AVname, ua.aName as AName, " +
@@ -745,13 +745,13 @@ namespace BuchungModul
 		    var items = new ArrayList(100);
 			// Above 100 matches the label says only 100 are shown, and the reader below stops
 			// after 100 rows.
-			if(ges>100)
+			if(gesamtAnzahl>100)
 			{
-                tbSearchResult.Text="Zu viele Datensätze gefunden("+ges+"). Es werden nur 100 angezeigt.";
+                tbSearchResult.Text="Zu viele Datensätze gefunden("+gesamtAnzahl+"). Es werden nur 100 angezeigt.";
 			}
 			else
 			{
-                DisplayResultStatus(tbSearchResult, ges);
+                DisplayResultStatus(tbSearchResult, gesamtAnzahl);
 			}
 			using (IDataReaderEx dr=dbConn.getResultReaderEx(query + queryFrom+" order by kbl.Nummer") )
 			while(items.Count < 100 && dr.Read())
