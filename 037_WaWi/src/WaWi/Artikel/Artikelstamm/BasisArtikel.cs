@@ -301,11 +301,11 @@ public class BasisArtikel : ILockableDatensatz, ICustomizedRecord, FiBuModul.Ste
             // Keeps ID 1 so that the variants built through DefaultVariante below are the
             // template's.
             artikelID = 1;
-            var artikel = DefaultVariante;
+            var vorlagenVariante = DefaultVariante;
             // Technology and tool are cleared on the in-memory template variant before it is
             // copied, so the new variant starts without them.
-            artikel.TechnologieID = 0;
-            artikel.WerkzeugID = 0;
+            vorlagenVariante.TechnologieID = 0;
+            vorlagenVariante.WerkzeugID = 0;
             // Multi-store handling is not carried over from the template when the warehouse setup
             // has it switched off.
             if (mlführung && !LagerEinrichtung.GetEinrichtung().MLFührung)
@@ -358,14 +358,14 @@ public class BasisArtikel : ILockableDatensatz, ICustomizedRecord, FiBuModul.Ste
             // and reloads it and its variants, which also clears quellensteuerkopieren.
             rowLocker = CreateDataRowLocker();
             QueryEditmode();
-            Artikel artikel2 = new (artikel, this, false, true);
+            Artikel neueVariante = new (vorlagenVariante, this, false, true);
             // History is off while the copy is attached, so copying the template values records no
             // changes on the new variant. It is switched back on after the categories are copied.
-            artikel2.History.Enabled = false;
+            neueVariante.History.Enabled = false;
             // Drops the template's variants so that the copy is the only variant and therefore the
             // default one.
             varianten.Clear();
-            varianten.Add(artikel2);
+            varianten.Add(neueVariante);
             image = new BasisartikelImage(artikelID);
             // The template's multilingual texts are duplicated so that editing the new article's
             // texts leaves the template's unchanged.
@@ -388,14 +388,14 @@ public class BasisArtikel : ILockableDatensatz, ICustomizedRecord, FiBuModul.Ste
                 new (this.User, 1, "ArtikelKategorienzuordnung", "BasisArtikelID",
                     KategorienTyp.ArtikelKategorien, DefaultVariante.History);
             this.kategorienListe = kategorienListe.CopyToID(artikelID);
-            artikel2.History.Enabled = true;
+            neueVariante.History.Enabled = true;
             // Copies min, max and norm stock of the template's default stock place to the new
             // variant. A result of 0 means the template has no such place, and the new variant
             // keeps its default.
-            var lager = ÜbernahmeLager(artikel2.ID, 1);
-            if (lager != 0)
+            var lagerplatzID = ÜbernahmeLager(neueVariante.ID, 1);
+            if (lagerplatzID != 0)
             {
-                artikel2.DefaultLager = LagerManager.GetLagerPlatz(lager);
+                neueVariante.DefaultLager = LagerManager.GetLagerPlatz(lagerplatzID);
             }
 
             dbTrans.Commit();
@@ -607,9 +607,9 @@ public class BasisArtikel : ILockableDatensatz, ICustomizedRecord, FiBuModul.Ste
         }
         set
         {
-            var opt = value.ID;
+            var schemaID = value.ID;
             // IDs below 0 or above MaxID are ignored, with no error and no history entry.
-            if (0 > opt || opt > EkpSchema.MaxID)
+            if (0 > schemaID || schemaID > EkpSchema.MaxID)
             {
                 return;
             }
@@ -2081,13 +2081,13 @@ public class BasisArtikel : ILockableDatensatz, ICustomizedRecord, FiBuModul.Ste
         if (varianten == null)
         {
             varianten = new VariantenCollection();
-            var strArray =
+            var gespeicherteVariantenIDs =
                 dbConn.getSingleColumn(
                     "SELECT DISTINCT VariantenID FROM varianten WHERE BasisArtikelID=" + artikelID +
                     " ORDER BY VariantenID ASC");
-            foreach (string str3 in strArray)
+            foreach (string variantenIDText in gespeicherteVariantenIDs)
             {
-                var variID = int.Parse(str3);
+                var variID = int.Parse(variantenIDText);
                 if (variID == Artikel.ID)
                 {
                     varianten.Add(Artikel);
@@ -2244,8 +2244,8 @@ public class BasisArtikel : ILockableDatensatz, ICustomizedRecord, FiBuModul.Ste
             throw new ApplicationException(Sprachtools.Translate("Artikel bereits gelöscht."));
         }
 
-        List<int> int32List1 = new ();
-        List<int> int32List2 = new ();
+        List<int> nichtAngehakteLieferantenartikel = new ();
+        List<int> angehakteLieferantenartikel = new ();
         // The dialog opens only when supplier-catalog articles exist, and Cancel aborts. Unchecked
         // articles lose their link to this master article; checked ones have their discounts saved
         // first.
@@ -2262,8 +2262,8 @@ public class BasisArtikel : ILockableDatensatz, ICustomizedRecord, FiBuModul.Ste
                         return;
                     }
 
-                    int32List1 = lieferantenArtikelMitStammartikelLöschenDlg.UnCheckedLieferantenartikel();
-                    int32List2 = lieferantenArtikelMitStammartikelLöschenDlg.CheckedLieferantenartikel();
+                    nichtAngehakteLieferantenartikel = lieferantenArtikelMitStammartikelLöschenDlg.UnCheckedLieferantenartikel();
+                    angehakteLieferantenartikel = lieferantenArtikelMitStammartikelLöschenDlg.CheckedLieferantenartikel();
                 }
             }
         }
@@ -2278,14 +2278,14 @@ public class BasisArtikel : ILockableDatensatz, ICustomizedRecord, FiBuModul.Ste
             // block resets it on any outcome.
             deleting = true;
             dbConn.BeginTransaction();
-            if (int32List1.Count > 0)
+            if (nichtAngehakteLieferantenartikel.Count > 0)
             {
-                Lieferantenkatalog.Lieferantenkatalog.SetStammartikelNull(int32List1, Varianten);
+                Lieferantenkatalog.Lieferantenkatalog.SetStammartikelNull(nichtAngehakteLieferantenartikel, Varianten);
             }
 
-            if (int32List2.Count > 0)
+            if (angehakteLieferantenartikel.Count > 0)
             {
-                Lieferantenkatalog.Lieferantenkatalog.SichereFLRabatteVormLöschen(int32List2, Varianten);
+                Lieferantenkatalog.Lieferantenkatalog.SichereFLRabatteVormLöschen(angehakteLieferantenartikel, Varianten);
             }
 
             Delete(artikelID);
@@ -2544,9 +2544,9 @@ public class BasisArtikel : ILockableDatensatz, ICustomizedRecord, FiBuModul.Ste
             return;
         }
 
-        foreach (var sty in qStSchlüsselListe)
+        foreach (var quellensteuerschlüssel in qStSchlüsselListe)
         {
-            Steuerschlüssel.ArtikelzuordnungSpeichern(sty.ID, artikelID);
+            Steuerschlüssel.ArtikelzuordnungSpeichern(quellensteuerschlüssel.ID, artikelID);
         }
     }
 
@@ -2756,8 +2756,8 @@ public class BasisArtikel : ILockableDatensatz, ICustomizedRecord, FiBuModul.Ste
     /// </summary>
     public SortedList VariantenPPSZuoLaden()
     {
-        SortedList sortedList = new ();
-        var index1 = 0;
+        SortedList zuordnungen = new ();
+        var laufnummer = 0;
         // Flattens the assignments of all option values into one list keyed 0, 1, 2 and so on, in
         // option order.
         foreach (var artikelOption in Optionen.Values)
@@ -2765,24 +2765,24 @@ public class BasisArtikel : ILockableDatensatz, ICustomizedRecord, FiBuModul.Ste
             foreach (GlobalerWert globalerWert in artikelOption.OptionsWerte)
             {
                 var optionsWert2 = (ArtikelOptionsWert2)(object)globalerWert;
-                foreach (VariantenFertigungZuordnung listitem in optionsWert2.VariantenPPSCollection)
+                foreach (VariantenFertigungZuordnung zuordnung in optionsWert2.VariantenPPSCollection)
                 {
-                    sortedList.Add(index1, listitem);
-                    ++index1;
+                    zuordnungen.Add(laufnummer, zuordnung);
+                    ++laufnummer;
                 }
             }
         }
 
-        return sortedList;
+        return zuordnungen;
     }
     /// <summary>
     /// Spechert die Varianten-PPS-Zuordnungen und ggf.Preisstaffeln, Zeiten und Rabatte in die Datenbank
     /// </summary>
     private void VariantenSpeichern()
     {
-        foreach (Artikel objVar in Varianten)
+        foreach (Artikel variante in Varianten)
         {
-            objVar.Save();
+            variante.Save();
         }
     }
 
@@ -2794,7 +2794,7 @@ public class BasisArtikel : ILockableDatensatz, ICustomizedRecord, FiBuModul.Ste
     public decimal[] VKPreisNeuKalkFürProdArtikel(decimal Menge, int Preislistenindex, long Belegnr,
         ref bool Durchgeführt, Kalkulationsschema Schema)
     {
-        var numArray = new decimal[2];
+        var ergebnis = new decimal[2];
         // Only production articles are calculated. Every failure returns null and leaves
         // Durchgeführt untouched.
         if (artikelTyp != ArtikelTyp.Produktionsartikel)
@@ -2827,50 +2827,50 @@ public class BasisArtikel : ILockableDatensatz, ICustomizedRecord, FiBuModul.Ste
             var rabattCollection =
                 RabattCollection.VerkaufArtikelStaffelpreise(new
                     Artikel(this, DefaultVariante.ID));
-            Rabatt rabatt1 = null;
+            Rabatt ersetzterStaffelpreis = null;
             // Among staffel prices with a PreisQuelle other than 0 or -1, the last one found is
             // removed and replaced by the new price. Prices with PreisQuelle 0 or -1 are kept.
-            foreach (Rabatt current in rabattCollection.Rabatte)
+            foreach (Rabatt staffelpreis in rabattCollection.Rabatte)
             {
-                if (current.PreisQuelle != 0L && current.PreisQuelle != -1L)
+                if (staffelpreis.PreisQuelle != 0L && staffelpreis.PreisQuelle != -1L)
                 {
-                    rabatt1 = current;
+                    ersetzterStaffelpreis = staffelpreis;
                 }
             }
 
-            if (rabatt1 != null)
+            if (ersetzterStaffelpreis != null)
             {
-                rabatt1.Delete();
+                ersetzterStaffelpreis.Delete();
             }
 
             // The minimum quantity of the cost calculation is in the PPS unit and is converted to
             // the sales unit, rounded to two places: 1250 at a factor of 1000 gives 1.25.
-            var num1 = FMath.Round(PpsEinheitZuVkEinheit(fertigungskosten.MengeAb), 2);
-            var rabatt2 = new Rabatt(rabattCollection) { Menge = num1, PreisQuelle = Belegnr, DateVon = (ZephirDate)DateTime.Now, };
+            var staffelMenge = FMath.Round(PpsEinheitZuVkEinheit(fertigungskosten.MengeAb), 2);
+            var neuerStaffelpreis = new Rabatt(rabattCollection) { Menge = staffelMenge, PreisQuelle = Belegnr, DateVon = (ZephirDate)DateTime.Now, };
 
             // The schema's values seed one entry per price list, so Schema.Werte needs at least as
             // many entries.
-            decimal[] preisListe1 = new decimal[rabatt2.Preisliste.Length];
-            for (var index = 0; index < rabatt2.Preisliste.Length; ++index)
+            decimal[] schemaWerte = new decimal[neuerStaffelpreis.Preisliste.Length];
+            for (var index = 0; index < neuerStaffelpreis.Preisliste.Length; ++index)
             {
-                preisListe1[index] = Schema.Werte[index];
+                schemaWerte[index] = Schema.Werte[index];
             }
 
             // Cost price times the calculation factor is the base the schema applies to, e.g. 4.00
             // × 1.5 = 6.00.
-            var num2 = fertigungskosten.Selbstkostenpreis * fertigungskosten.Faktor;
-            Schema.KalkulationsArt.Anwenden(this, preisListe1, num2,
-                    rabatt2.Preisliste,
+            var kostenbasis = fertigungskosten.Selbstkostenpreis * fertigungskosten.Faktor;
+            Schema.KalkulationsArt.Anwenden(this, schemaWerte, kostenbasis,
+                    neuerStaffelpreis.Preisliste,
                     SelbstkostenpreisQuelle.Herstellkosten)
-                .CopyTo(rabatt2.Preisliste, 0);
-            rabatt2.KalkulationsschemaID = Schema.ID;
-            rabatt2.Save();
+                .CopyTo(neuerStaffelpreis.Preisliste, 0);
+            neuerStaffelpreis.KalkulationsschemaID = Schema.ID;
+            neuerStaffelpreis.Save();
             // The result holds [0] that cost base and [1] the new price in the requested price
             // list.
-            numArray[0] = fertigungskosten.Selbstkostenpreis * fertigungskosten.Faktor;
-            numArray[1] = rabatt2.Preisliste[Preislistenindex];
+            ergebnis[0] = fertigungskosten.Selbstkostenpreis * fertigungskosten.Faktor;
+            ergebnis[1] = neuerStaffelpreis.Preisliste[Preislistenindex];
             Durchgeführt = true;
-            return numArray;
+            return ergebnis;
         }
         catch (Exception ex)
         {
@@ -2899,7 +2899,7 @@ public class BasisArtikel : ILockableDatensatz, ICustomizedRecord, FiBuModul.Ste
         // Returns two counts as text. [0] counts order positions for the item whose order has no
         // position taken into a booked purchase document. [1] counts the same for BOMs containing
         // the item, one and two levels up. [1] stays null for customer articles.
-        var strArray = new string[2];
+        var anzahlen = new string[2];
         var sql1 = "SELECT COUNT(*) FROM bestellungartikelpositionen bap1 WHERE ";
         if (Typ == PositionsTyp.Artikel)
         {
@@ -2929,12 +2929,12 @@ public class BasisArtikel : ILockableDatensatz, ICustomizedRecord, FiBuModul.Ste
             sql2 += string.Format("bap.KundenArtikelStammID={0})", ID);
         }
 
-        strArray[0] = User.Current.Datenbankverbindung.gettext(sql2);
+        anzahlen[0] = User.Current.Datenbankverbindung.gettext(sql2);
         if (Typ == PositionsTyp.Artikel || Typ == PositionsTyp.Lieferantenartikel)
         {
             var anzahl = "0";
             var stücklistenIDs = "(";
-            var flag1 = false;
+            var stücklistenGefunden = false;
             var sql3 =
                 "SELECT s.StuecklistenID FROM stuecklisten s JOIN stklst_positionen spos ON s.StuecklistenID=spos.StuecklistenID AND spos.art = ";
             if (Typ == PositionsTyp.Artikel)
@@ -2952,23 +2952,23 @@ public class BasisArtikel : ILockableDatensatz, ICustomizedRecord, FiBuModul.Ste
             {
                 while (dataReaderEx.Read())
                 {
-                    flag1 = true;
+                    stücklistenGefunden = true;
                     stücklistenIDs = stücklistenIDs + dataReaderEx.GetString("StuecklistenID") + ",";
                 }
             }
 
-            if (flag1)
+            if (stücklistenGefunden)
             {
                 // Builds an IN list: "(" plus "4,7," becomes "(4,7)" once the trailing comma is
                 // removed. The flag keeps an empty list out of the query.
-                var Length = stücklistenIDs.Length - 1;
-                var str = stücklistenIDs.Remove(Length, 1);
-                var str1 = str + ")";
-                var sql5 = "SELECT COUNT(*) FROM bestellungartikelpositionen bap1 WHERE bap1.StuecklisteID IN " + str1 +
-                           " AND bap1.BestellungID NOT IN( SELECT b.belegid FROM einkaufartikelpositionen eap JOIN einkaufbeleg b2 ON eap.BelegID=b2.BelegID JOIN bestellungartikelpositionen bap ON bap.BestellungArtikelPositionenID=eap.BestellungArtikelPositionenID JOIN einkaufbeleg b ON bap.BestellungID=b.BelegID WHERE b2.bGebucht=1 AND bap.StuecklisteID IN " + str1 + ")";
+                var letztesKomma = stücklistenIDs.Length - 1;
+                var stücklistenOhneKomma = stücklistenIDs.Remove(letztesKomma, 1);
+                var stücklistenInListe = stücklistenOhneKomma + ")";
+                var sql5 = "SELECT COUNT(*) FROM bestellungartikelpositionen bap1 WHERE bap1.StuecklisteID IN " + stücklistenInListe +
+                           " AND bap1.BestellungID NOT IN( SELECT b.belegid FROM einkaufartikelpositionen eap JOIN einkaufbeleg b2 ON eap.BelegID=b2.BelegID JOIN bestellungartikelpositionen bap ON bap.BestellungArtikelPositionenID=eap.BestellungArtikelPositionenID JOIN einkaufbeleg b ON bap.BestellungID=b.BelegID WHERE b2.bGebucht=1 AND bap.StuecklisteID IN " + stücklistenInListe + ")";
                 anzahl = User.Current.Datenbankverbindung.gettext(sql5);
                 var oberStücklistenIDs = "(";
-                var flag2 = false;
+                var oberStücklistenGefunden = false;
                 // Second level: BOMs with a position whose ArtikelID is another BOM that holds the
                 // item.
                 var sql6 =
@@ -2988,35 +2988,35 @@ public class BasisArtikel : ILockableDatensatz, ICustomizedRecord, FiBuModul.Ste
                 {
                     while (dataReaderEx.Read())
                     {
-                        flag2 = true;
+                        oberStücklistenGefunden = true;
                         oberStücklistenIDs = oberStücklistenIDs + dataReaderEx.GetString("StuecklistenID") + ",";
                     }
                 }
 
-                if (flag2)
+                if (oberStücklistenGefunden)
                 {
-                    var Length2 = oberStücklistenIDs.Length - 1;
-                    var str2 = oberStücklistenIDs.Remove(Length2, 1);
-                    var str3 = str2 + ")";
-                    var sql8 = "SELECT COUNT(*) FROM bestellungartikelpositionen bap1 WHERE bap1.StuecklisteID IN " + str3 +
-                               " AND bap1.BestellungID NOT IN( SELECT b.belegid FROM einkaufartikelpositionen eap JOIN einkaufbeleg b2 ON eap.BelegID=b2.BelegID JOIN bestellungartikelpositionen bap ON bap.BestellungArtikelPositionenID=eap.BestellungArtikelPositionenID JOIN einkaufbeleg b ON bap.BestellungID=b.BelegID WHERE b2.bGebucht=1 AND bap.StuecklisteID IN " + str3 + ")";
-                    var str4 = User.Current.Datenbankverbindung.gettext(sql8);
+                    var oberLetztesKomma = oberStücklistenIDs.Length - 1;
+                    var oberStücklistenOhneKomma = oberStücklistenIDs.Remove(oberLetztesKomma, 1);
+                    var oberStücklistenInListe = oberStücklistenOhneKomma + ")";
+                    var sql8 = "SELECT COUNT(*) FROM bestellungartikelpositionen bap1 WHERE bap1.StuecklisteID IN " + oberStücklistenInListe +
+                               " AND bap1.BestellungID NOT IN( SELECT b.belegid FROM einkaufartikelpositionen eap JOIN einkaufbeleg b2 ON eap.BelegID=b2.BelegID JOIN bestellungartikelpositionen bap ON bap.BestellungArtikelPositionenID=eap.BestellungArtikelPositionenID JOIN einkaufbeleg b ON bap.BestellungID=b.BelegID WHERE b2.bGebucht=1 AND bap.StuecklisteID IN " + oberStücklistenInListe + ")";
+                    var anzahlOber = User.Current.Datenbankverbindung.gettext(sql8);
                     // Both counts are added, so 3 direct and 2 second-level gives "5".
-                    var num = Convert.ToInt32(anzahl) + Convert.ToInt32(str4);
-                    strArray[1] = num.ToString();
+                    var summe = Convert.ToInt32(anzahl) + Convert.ToInt32(anzahlOber);
+                    anzahlen[1] = summe.ToString();
                 }
                 else
                 {
-                    strArray[1] = anzahl;
+                    anzahlen[1] = anzahl;
                 }
             }
             else
             {
-                strArray[1] = anzahl;
+                anzahlen[1] = anzahl;
             }
         }
 
-        return strArray;
+        return anzahlen;
     }
 
     public static void Delete(int BasisartikelID)
@@ -3041,15 +3041,15 @@ public class BasisArtikel : ILockableDatensatz, ICustomizedRecord, FiBuModul.Ste
         try
         {
             datenbankverbindung.BeginTransaction();
-            int num1;
-            int num2;
+            int kurzTextID;
+            int langTextID;
             using (var dataReaderEx = datenbankverbindung.getResultReaderEx("SELECT kurzBeschrID,langBeschrID FROM basisartikel WHERE basisartikelID=" +
                     BasisartikelID))
             {
                 if (dataReaderEx.Read())
                 {
-                    num1 = dataReaderEx.GetNullsafeInt("kurzBeschrID");
-                    num2 = dataReaderEx.GetNullsafeInt("langBeschrID");
+                    kurzTextID = dataReaderEx.GetNullsafeInt("kurzBeschrID");
+                    langTextID = dataReaderEx.GetNullsafeInt("langBeschrID");
                 }
                 else
                 {
@@ -3060,8 +3060,8 @@ public class BasisArtikel : ILockableDatensatz, ICustomizedRecord, FiBuModul.Ste
             // Texts are removed first. Discounts tied to a technology position are detached from
             // the variants, and external-service references lose the article number, so those rows
             // outlive the article.
-            datenbankverbindung.DeleteMultipleRows("sprachtext", "TexteID=" + num1);
-            datenbankverbindung.DeleteMultipleRows("sprachtext", "TexteID=" + num2);
+            datenbankverbindung.DeleteMultipleRows("sprachtext", "TexteID=" + kurzTextID);
+            datenbankverbindung.DeleteMultipleRows("sprachtext", "TexteID=" + langTextID);
             datenbankverbindung.nonquery(
                 "UPDATE rabatte r JOIN varianten v ON r.variantenid=v.variantenid AND v.basisartikelid=" +
                 BasisartikelID + " SET r.variantenid=NULL WHERE r.techposid IS NOT NULL");
