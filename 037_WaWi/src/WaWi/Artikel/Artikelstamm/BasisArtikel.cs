@@ -2900,55 +2900,55 @@ public class BasisArtikel : ILockableDatensatz, ICustomizedRecord, FiBuModul.Ste
         // position taken into a booked purchase document. [1] counts the same for BOMs containing
         // the item, one and two levels up. [1] stays null for customer articles.
         var anzahlen = new string[2];
-        var sql1 = "SELECT COUNT(*) FROM bestellungartikelpositionen bap1 WHERE ";
+        var positionenSql = "SELECT COUNT(*) FROM bestellungartikelpositionen bap1 WHERE ";
         if (Typ == PositionsTyp.Artikel)
         {
-            sql1 = sql1 + "bap1.ArtikelID=" + ID;
+            positionenSql = positionenSql + "bap1.ArtikelID=" + ID;
         }
         else if (Typ == PositionsTyp.Lieferantenartikel)
         {
-            sql1 = sql1 + "bap1.LieferantenArtikelstammID=" + ID;
+            positionenSql = positionenSql + "bap1.LieferantenArtikelstammID=" + ID;
         }
         else
         {
-            sql1 = sql1 + "bap1.KundenArtikelStammID=" + ID;
+            positionenSql = positionenSql + "bap1.KundenArtikelStammID=" + ID;
         }
 
-        var sql2 = sql1 +
+        var offenePositionenSql = positionenSql +
                    " AND bap1.BestellungID NOT IN( SELECT b.belegid FROM einkaufartikelpositionen eap JOIN einkaufbeleg b2 ON eap.BelegID=b2.BelegID JOIN bestellungartikelpositionen bap ON bap.BestellungArtikelPositionenID=eap.BestellungArtikelPositionenID JOIN einkaufbeleg b ON bap.BestellungID=b.BelegID WHERE b2.bgebucht = 1 AND ";
         if (Typ == PositionsTyp.Artikel)
         {
-            sql2 += string.Format("bap.ArtikelID={0})", ID);
+            offenePositionenSql += string.Format("bap.ArtikelID={0})", ID);
         }
         else if (Typ == PositionsTyp.Lieferantenartikel)
         {
-            sql2 += string.Format("bap.LieferantenArtikelstammID={0})", ID);
+            offenePositionenSql += string.Format("bap.LieferantenArtikelstammID={0})", ID);
         }
         else
         {
-            sql2 += string.Format("bap.KundenArtikelStammID={0})", ID);
+            offenePositionenSql += string.Format("bap.KundenArtikelStammID={0})", ID);
         }
 
-        anzahlen[0] = User.Current.Datenbankverbindung.gettext(sql2);
+        anzahlen[0] = User.Current.Datenbankverbindung.gettext(offenePositionenSql);
         if (Typ == PositionsTyp.Artikel || Typ == PositionsTyp.Lieferantenartikel)
         {
             var anzahl = "0";
             var stücklistenIDs = "(";
             var stücklistenGefunden = false;
-            var sql3 =
+            var stücklistenSqlAnfang =
                 "SELECT s.StuecklistenID FROM stuecklisten s JOIN stklst_positionen spos ON s.StuecklistenID=spos.StuecklistenID AND spos.art = ";
             if (Typ == PositionsTyp.Artikel)
             {
-                sql3 += 10;
+                stücklistenSqlAnfang += 10;
             }
             else if (Typ == PositionsTyp.Lieferantenartikel)
             {
-                sql3 += 50;
+                stücklistenSqlAnfang += 50;
             }
 
             // Only BOMs with a BaseStklstID other than 0 are counted.
-            var sql4 = sql3 + " WHERE BaseStklstID <> 0 AND spos.ArtikelID = " + ID;
-            using (var dataReaderEx = User.Current.Datenbankverbindung.getResultReaderEx(sql4))
+            var stücklistenSql = stücklistenSqlAnfang + " WHERE BaseStklstID <> 0 AND spos.ArtikelID = " + ID;
+            using (var dataReaderEx = User.Current.Datenbankverbindung.getResultReaderEx(stücklistenSql))
             {
                 while (dataReaderEx.Read())
                 {
@@ -2964,27 +2964,27 @@ public class BasisArtikel : ILockableDatensatz, ICustomizedRecord, FiBuModul.Ste
                 var letztesKomma = stücklistenIDs.Length - 1;
                 var stücklistenOhneKomma = stücklistenIDs.Remove(letztesKomma, 1);
                 var stücklistenInListe = stücklistenOhneKomma + ")";
-                var sql5 = "SELECT COUNT(*) FROM bestellungartikelpositionen bap1 WHERE bap1.StuecklisteID IN " + stücklistenInListe +
+                var stücklistenPositionenSql = "SELECT COUNT(*) FROM bestellungartikelpositionen bap1 WHERE bap1.StuecklisteID IN " + stücklistenInListe +
                            " AND bap1.BestellungID NOT IN( SELECT b.belegid FROM einkaufartikelpositionen eap JOIN einkaufbeleg b2 ON eap.BelegID=b2.BelegID JOIN bestellungartikelpositionen bap ON bap.BestellungArtikelPositionenID=eap.BestellungArtikelPositionenID JOIN einkaufbeleg b ON bap.BestellungID=b.BelegID WHERE b2.bGebucht=1 AND bap.StuecklisteID IN " + stücklistenInListe + ")";
-                anzahl = User.Current.Datenbankverbindung.gettext(sql5);
+                anzahl = User.Current.Datenbankverbindung.gettext(stücklistenPositionenSql);
                 var oberStücklistenIDs = "(";
                 var oberStücklistenGefunden = false;
                 // Second level: BOMs with a position whose ArtikelID is another BOM that holds the
                 // item.
-                var sql6 =
+                var oberStücklistenSqlAnfang =
                     "SELECT s.StuecklistenID FROM stuecklisten s JOIN stklst_positionen spos ON s.StuecklistenID=spos.StuecklistenID JOIN stuecklisten s2  ON s2.StuecklistenID=spos.ArtikelID AND spos.Art=" +
                     20 + " JOIN stklst_positionen spos2 ON s2.StuecklistenID=spos2.StuecklistenID AND spos2.Art=";
                 if (Typ == PositionsTyp.Artikel)
                 {
-                    sql6 += 10;
+                    oberStücklistenSqlAnfang += 10;
                 }
                 else if (Typ == PositionsTyp.Lieferantenartikel)
                 {
-                    sql6 += 50;
+                    oberStücklistenSqlAnfang += 50;
                 }
 
-                var sql7 = sql6 + " WHERE s.BaseStklstID <> 0 AND spos2.ArtikelID = " + ID;
-                using (var dataReaderEx = User.Current.Datenbankverbindung.getResultReaderEx(sql7))
+                var oberStücklistenSql = oberStücklistenSqlAnfang + " WHERE s.BaseStklstID <> 0 AND spos2.ArtikelID = " + ID;
+                using (var dataReaderEx = User.Current.Datenbankverbindung.getResultReaderEx(oberStücklistenSql))
                 {
                     while (dataReaderEx.Read())
                     {
@@ -2998,9 +2998,9 @@ public class BasisArtikel : ILockableDatensatz, ICustomizedRecord, FiBuModul.Ste
                     var oberLetztesKomma = oberStücklistenIDs.Length - 1;
                     var oberStücklistenOhneKomma = oberStücklistenIDs.Remove(oberLetztesKomma, 1);
                     var oberStücklistenInListe = oberStücklistenOhneKomma + ")";
-                    var sql8 = "SELECT COUNT(*) FROM bestellungartikelpositionen bap1 WHERE bap1.StuecklisteID IN " + oberStücklistenInListe +
+                    var oberStücklistenPositionenSql = "SELECT COUNT(*) FROM bestellungartikelpositionen bap1 WHERE bap1.StuecklisteID IN " + oberStücklistenInListe +
                                " AND bap1.BestellungID NOT IN( SELECT b.belegid FROM einkaufartikelpositionen eap JOIN einkaufbeleg b2 ON eap.BelegID=b2.BelegID JOIN bestellungartikelpositionen bap ON bap.BestellungArtikelPositionenID=eap.BestellungArtikelPositionenID JOIN einkaufbeleg b ON bap.BestellungID=b.BelegID WHERE b2.bGebucht=1 AND bap.StuecklisteID IN " + oberStücklistenInListe + ")";
-                    var anzahlOber = User.Current.Datenbankverbindung.gettext(sql8);
+                    var anzahlOber = User.Current.Datenbankverbindung.gettext(oberStücklistenPositionenSql);
                     // Both counts are added, so 3 direct and 2 second-level gives "5".
                     var summe = Convert.ToInt32(anzahl) + Convert.ToInt32(anzahlOber);
                     anzahlen[1] = summe.ToString();
