@@ -295,7 +295,7 @@ namespace PPS.Planung.Technologien
         public static bool GetPfad(int techid, ref List<TechnologiePfadEntry> TechnologiePfadEntries)
         {
             TechnologiePfadEntries = new List<TechnologiePfadEntry>();
-            int l = 0;
+            int ebene = 0;
             while (techid != 0)
             {
                 using (IDataReaderEx dr = User.Current.Datenbankverbindung.getResultReaderEx("SELECT tpmz.obertechnologieid, tp.posnummer, t.aTechnologienummer, t.abezeichnung AS tbezeichnung, t.kopienummer, v.aartikelnummer2, a.abeschreibung, a.abezeichnung, a.aarbeitsgangnummer FROM techposmatzuordnung tpmz LEFT JOIN techposition tp ON tpmz.techposid = tp.positionId LEFT JOIN technologie t ON t.technologieid = tpmz.obertechnologieid JOIN varianten v ON v.aartikelnummer = t.atechnologienummer JOIN arbeitsgang a ON a.arbeitsgangid = tp.komponentid WHERE tpmz.technologieid = " + techid.ToString()))
@@ -326,9 +326,9 @@ namespace PPS.Planung.Technologien
                     }
                     else
                     {
-                        // l > 0 means at least one level was climbed before the chain ended
+                        // ebene > 0 means at least one level was climbed before the chain ended
                         // without a master.
-                        if (l > 0)
+                        if (ebene > 0)
                             return true;
                         // check if param is stammtech
                         using (IDataReaderEx dr2 = User.Current.Datenbankverbindung.getResultReaderEx("SELECT kopienummer FROM technologie WHERE technologieid = " + techid.ToString()))
@@ -344,8 +344,8 @@ namespace PPS.Planung.Technologien
                         }
                     }
                 }
-                l++;
-                if (l > 100)
+                ebene++;
+                if (ebene > 100)
                     throw new ApplicationException("Zirkuläre Abhängigkeit");
             }
             return false;
@@ -483,18 +483,18 @@ namespace PPS.Planung.Technologien
         /// </summary>
         public static bool GetPfad(int techid, ref string Pfad)
         {
-            int l = 0;
+            int ebene = 0;
             string SqlString1 = "SELECT tpmz.obertechnologieid, tp.posnummer, t.aTechnologienummer, t.kopienummer, t1.kopienummer AS thiskopienummer FROM technologie t1 LEFT JOIN techposmatzuordnung tpmz ON tpmz.technologieid = t1.technologieid LEFT JOIN techposition tp on tpmz.techposid = tp.positionId LEFT JOIN technologie t on t.technologieid = tpmz.obertechnologieid WHERE t1.technologieid = ";
             string SqlString2 = "SELECT tpmz.obertechnologieid, tp.posnummer, t.aTechnologienummer, t.kopienummer FROM techposmatzuordnung tpmz LEFT JOIN techposition tp on tpmz.techposid = tp.positionId LEFT JOIN technologie t on t.technologieid = tpmz.obertechnologieid WHERE tpmz.technologieid = ";
             while (techid != 0)
             {
-                using (IDataReaderEx dr = User.Current.Datenbankverbindung.getResultReaderEx((l == 0 ? SqlString1 : SqlString2) + techid.ToString()))
+                using (IDataReaderEx dr = User.Current.Datenbankverbindung.getResultReaderEx((ebene == 0 ? SqlString1 : SqlString2) + techid.ToString()))
                 {
                     if (dr.Read())
                     {
                         // On the first level a NULL number means the routing exists but is
                         // embedded nowhere, so the answer is only whether it is a copy.
-                        if (l == 0 && dr.IsDBNull("aTechnologienummer"))
+                        if (ebene == 0 && dr.IsDBNull("aTechnologienummer"))
                         {
                             return dr.GetInt32("thiskopienummer") != 0;
                         }
@@ -517,14 +517,14 @@ namespace PPS.Planung.Technologien
                     }
                     else
                     {
-                        if (l > 0)
+                        if (ebene > 0)
                             return true;
                         else
                             throw new ApplicationException("Technologie existiert nicht");
                     }
                 }
-                l++;
-                if (l > 100)
+                ebene++;
+                if (ebene > 100)
                     throw new ApplicationException("Zirkuläre Abhängigkeit");
             }
             return false;
@@ -645,12 +645,12 @@ namespace PPS.Planung.Technologien
             // Example: entries embedded in 12 and 40 give "(12,40)".
             if (bgtes == null || bgtes.Count == 0)
                 return "(0)";
-            string str = "(" + bgtes[0].LetzteEinbettendeTechnologie.ToString();
+            string inListe = "(" + bgtes[0].LetzteEinbettendeTechnologie.ToString();
             for (int i = 1; i < bgtes.Count; i++)
             {
-                str += "," + bgtes[i].LetzteEinbettendeTechnologie.ToString();
+                inListe += "," + bgtes[i].LetzteEinbettendeTechnologie.ToString();
             }
-            return str + ")";
+            return inListe + ")";
         }
 
         /// <summary>
@@ -1084,9 +1084,9 @@ namespace PPS.Planung.Technologien
                 // repointed to the new position and then persisted.
                 foreach (BedingungPosition bp in neue.Positioncollection.BedingungIDsTable.Keys)
                 {
-                    BedingungPosition tmp = neue.Positioncollection.BedingungIDsTable[bp];
-                    tmp.PositionID = neue.Positioncollection.TechPosIDCopyTable[bp.PositionID];
-                    bps.Add(tmp);
+                    BedingungPosition kopie = neue.Positioncollection.BedingungIDsTable[bp];
+                    kopie.PositionID = neue.Positioncollection.TechPosIDCopyTable[bp.PositionID];
+                    bps.Add(kopie);
                 }
                 foreach (BedingungPosition bp in bps)
                 {
@@ -1270,9 +1270,9 @@ namespace PPS.Planung.Technologien
             List<BedingungPosition> bps = new List<BedingungPosition>();
             foreach (BedingungPosition bp in technologieKopie.Positioncollection.BedingungIDsTable.Keys)
             {
-                BedingungPosition tmp = technologieKopie.Positioncollection.BedingungIDsTable[bp];
-                tmp.PositionID = technologieKopie.Positioncollection.TechPosIDCopyTable[bp.PositionID];
-                bps.Add(tmp);
+                BedingungPosition kopie = technologieKopie.Positioncollection.BedingungIDsTable[bp];
+                kopie.PositionID = technologieKopie.Positioncollection.TechPosIDCopyTable[bp.PositionID];
+                bps.Add(kopie);
             }
             // For production orders, resources that cannot be planned are removed from the copied
             // operations: retired workers, and machine pools for which EsM() is true. Every
@@ -1390,12 +1390,12 @@ namespace PPS.Planung.Technologien
                 User.Current.Datenbankverbindung.BeginTransaction();
                 // Nested transaction around Copy. The copy keeps this routing's number, so it is a
                 // numbered copy for the order, and its lock is released before commit.
-                Technologie tmp = this.Copy(true, true, null, string.Empty, variante);
-                tmp.TechnologieNummer = TechnologieNummer;
-                tmp.LeaveEditmode();
+                Technologie kopie = this.Copy(true, true, null, string.Empty, variante);
+                kopie.TechnologieNummer = TechnologieNummer;
+                kopie.LeaveEditmode();
                 User.Current.Datenbankverbindung.Commit();
 
-                return tmp;
+                return kopie;
             }
             catch (Exception ex)
             {
@@ -1408,9 +1408,9 @@ namespace PPS.Planung.Technologien
         {
             try
             {
-                Technologie tmp = this.Copy(true, fürAuftrag, null, string.Empty, this.Variante);
-                tmp.TechnologieNummer = TechnologieNummer;
-                return tmp;
+                Technologie kopie = this.Copy(true, fürAuftrag, null, string.Empty, this.Variante);
+                kopie.TechnologieNummer = TechnologieNummer;
+                return kopie;
             }
             catch (Exception)
             {
@@ -1453,24 +1453,24 @@ namespace PPS.Planung.Technologien
         /// </summary>
         public static int Copy(Artikel source, Artikel destination)
         {
-            Technologie tmp;
+            Technologie kopie;
             try
             {
-                Technologie art = new Technologie(source.TechnologieID);
-                if ((tmp = art.Copy(false)) == null)
+                Technologie quellTechnologie = new Technologie(source.TechnologieID);
+                if ((kopie = quellTechnologie.Copy(false)) == null)
                     return 0;
                 else
                 {
-                    tmp.Bezeichnung = destination.Bezeichnung;
-                    tmp.GültigAb = destination.GültigAb;
-                    tmp.GültigBis = destination.GültigBis;
-                    tmp.Suchbegriff = destination.BasisArtikel.Matchcode;
-                    tmp.ba = destination.BasisArtikel;
-                    tmp.Losgröße = new WertEinheit(1, destination.BasisArtikel.PPSEinheit);
-                    tmp.updateBasisartikel = false;
-                    tmp.Save();
-                    tmp.LeaveEditmode();
-                    return tmp.ID;
+                    kopie.Bezeichnung = destination.Bezeichnung;
+                    kopie.GültigAb = destination.GültigAb;
+                    kopie.GültigBis = destination.GültigBis;
+                    kopie.Suchbegriff = destination.BasisArtikel.Matchcode;
+                    kopie.ba = destination.BasisArtikel;
+                    kopie.Losgröße = new WertEinheit(1, destination.BasisArtikel.PPSEinheit);
+                    kopie.updateBasisartikel = false;
+                    kopie.Save();
+                    kopie.LeaveEditmode();
+                    return kopie.ID;
                 }
             }
             catch (Exception ex)
@@ -2302,11 +2302,11 @@ namespace PPS.Planung.Technologien
         {
             // For each locked material the user may pick an alternative, use it anyway, or cancel.
             // Returns true when processing must stop, and techpos names the affected position.
-            bool b = false;
+            bool abbrechen = false;
             techpos = null;
             foreach (TechnologiePosition tp in Positioncollection)
             {
-                Dictionary<int, MatZuordnungBaseDaten> dic = new Dictionary<int, MatZuordnungBaseDaten>();
+                Dictionary<int, MatZuordnungBaseDaten> ersetzteMaterialien = new Dictionary<int, MatZuordnungBaseDaten>();
 
                 foreach (MaterialPosition mp in tp.MaterialCollection)
                 {
@@ -2314,11 +2314,11 @@ namespace PPS.Planung.Technologien
                     {
                         if (mp.Artikel.GetAlternativArtikel().Length != 0)
                         {
-                            DialogResult dr = MessageBox.Show(ZephirBaseForm4.MainWindow,
+                            DialogResult antwort = MessageBox.Show(ZephirBaseForm4.MainWindow,
                                 Sprachtools.Translate("Der Artikel '{0}-{1}' ist gesperrt.\nMöchten Sie stattdessen einen Alternativartikel verwenden.",
                                     mp.Artikel.Nummer, mp.Artikel.Bezeichnung),
                                 Sprachtools.Translate("Artikelsperre"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Warning);
-                            if (dr == DialogResult.Yes)
+                            if (antwort == DialogResult.Yes)
                             {
                                 using (PPSAlternativArtikelDlg dlg = new PPSAlternativArtikelDlg(mp.Artikel))
                                 {
@@ -2351,7 +2351,7 @@ namespace PPS.Planung.Technologien
                                         // Replaced materials are only recorded here and removed
                                         // after the loop, so the material collection is not
                                         // modified while it is being enumerated.
-                                        dic.Add(mp.MatZuOrdnungID, mp.GetMatZuordnungBaseDaten());	//alt ist nun nicht mehr in der Tabelle (siehe code unten)
+                                        ersetzteMaterialien.Add(mp.MatZuOrdnungID, mp.GetMatZuordnungBaseDaten());	//alt ist nun nicht mehr in der Tabelle (siehe code unten)
 
                                         newEntry.Update();
                                     }
@@ -2361,9 +2361,9 @@ namespace PPS.Planung.Technologien
                                 // checked.
                                 break; //es wird kein weiteres material mehr untersucht und abbruch ist false, da behandelt
                             }
-                            else if (dr == DialogResult.Cancel)
+                            else if (antwort == DialogResult.Cancel)
                             {
-                                b = true; //es wird abgebrochen, da der artikel gesperrt ist und nicht ersetzt werden soll
+                                abbrechen = true; //es wird abgebrochen, da der artikel gesperrt ist und nicht ersetzt werden soll
                                 techpos = tp;
                             }
 
@@ -2373,18 +2373,18 @@ namespace PPS.Planung.Technologien
                                 mp.Nummer, mp.Artikel.Bezeichnung),
                             Sprachtools.Translate("Artikelsperre"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.No)
                         {
-                            b = true; //wird ausgeführt, wenn kein alternativartikel vorhanden ist und er nicht verwendet werden soll
+                            abbrechen = true; //wird ausgeführt, wenn kein alternativartikel vorhanden ist und er nicht verwendet werden soll
                             techpos = tp;
                         }
                     }
                 }
-                if (dic.Keys.Count > 0)
+                if (ersetzteMaterialien.Keys.Count > 0)
                 {
                     // datenbank-tabelle hat veränderungen
                     for (int i = techpos.MaterialCollection.Count - 1; i >= 0; i--)
                     {
                         MaterialPosition matp = techpos.MaterialCollection[i];
-                        if (dic.ContainsKey(matp.MatZuOrdnungID))
+                        if (ersetzteMaterialien.ContainsKey(matp.MatZuOrdnungID))
                         {
                             techpos.MaterialCollection.Remove(matp, true);
                         }
@@ -2392,7 +2392,7 @@ namespace PPS.Planung.Technologien
                     techpos.MaterialCollection.TableNeuSortieren();
                 }
             }
-            return b;
+            return abbrechen;
         }
 
         public bool EinheitenkonfliktLosgrößeLetzterAG()
@@ -2660,9 +2660,9 @@ namespace PPS.Planung.Technologien
                 }
                 catch (EditmodeFailedException ex)
                 {
-                    string str = string.Empty;
-                    GetPfad(ID, ref str);
-                    bearbeitet.Add(Sprachtools.Translate("Technologie '{0}': ({1}) wird bereits von {2} bearbeitet.", technologienummer + " - " + bezeichnung, str, ex.User.VollName));
+                    string pfad = string.Empty;
+                    GetPfad(ID, ref pfad);
+                    bearbeitet.Add(Sprachtools.Translate("Technologie '{0}': ({1}) wird bereits von {2} bearbeitet.", technologienummer + " - " + bezeichnung, pfad, ex.User.VollName));
                 }
                 RowLocker.LeaveEditmode();
             }
@@ -2670,16 +2670,16 @@ namespace PPS.Planung.Technologien
             {
                 if (techPosIDs.Length != 0)
                 {
-                    bool b = false;
-                    foreach (int i in techPosIDs)
+                    bool enthalten = false;
+                    foreach (int techPosID in techPosIDs)
                     {
-                        if (i == tp.ID)
+                        if (techPosID == tp.ID)
                         {
-                            b = true;
+                            enthalten = true;
                             break;
                         }
                     }
-                    if (!b)
+                    if (!enthalten)
                         continue;
                 }
 
@@ -2694,9 +2694,9 @@ namespace PPS.Planung.Technologien
                     }
                     catch (EditmodeFailedException ex)
                     {
-                        string str = string.Empty;
-                        GetPfad(bgTech.ID, ref str);
-                        bearbeitet.Add(Sprachtools.Translate("Technologie '{0}': ({1}) wird bereits von {2} bearbeitet.", bgTech.technologienummer + " - " + bgTech.bezeichnung, str, ex.User.VollName));
+                        string pfad = string.Empty;
+                        GetPfad(bgTech.ID, ref pfad);
+                        bearbeitet.Add(Sprachtools.Translate("Technologie '{0}': ({1}) wird bereits von {2} bearbeitet.", bgTech.technologienummer + " - " + bgTech.bezeichnung, pfad, ex.User.VollName));
                     }
                     bgTech.RowLocker.LeaveEditmode();
                 }
@@ -2751,9 +2751,9 @@ namespace PPS.Planung.Technologien
                 foreach (TechnologiePosition tp in Positioncollection)
                 {
                     bool enthalten = false;
-                    foreach (int i in techPosIDs)
+                    foreach (int techPosID in techPosIDs)
                     {
-                        if (i == tp.ID)
+                        if (techPosID == tp.ID)
                         {
                             enthalten = true;
                             break;
@@ -3084,8 +3084,8 @@ namespace PPS.Planung.Technologien
                         {
                             arbeitsgangIDsWhere += "," + arbeitsgangIDs[i];
                         }
-                        string k = arbeitsgangIDsWhere + ")";
-                        conn.nonquery(k);
+                        string statement = arbeitsgangIDsWhere + ")";
+                        conn.nonquery(statement);
                         Section += NbMaxList;
                     } while (Section < arbeitsgangIDs.Count);
 
@@ -3128,8 +3128,8 @@ namespace PPS.Planung.Technologien
             // exists while the article is deleted.
             if (BasisArtikel != null)
             {
-                bool l = ba.Editiermodus;
-                if (!l)
+                bool warImEditiermodus = ba.Editiermodus;
+                if (!warImEditiermodus)
                     ba.QueryEditmode();
                 try
                 {
@@ -3139,7 +3139,7 @@ namespace PPS.Planung.Technologien
                 }
                 catch (Exception)
                 {
-                    if (!l)
+                    if (!warImEditiermodus)
                         ba.LeaveEditmode();
                     throw;
                 }
