@@ -238,21 +238,21 @@ namespace PPS.Planung
 		/// <returns></returns>
 		public static Kostenobjekt operator + (Kostenobjekt k1, Kostenobjekt k2)
 		{
-			Kostenobjekt k = new Kostenobjekt();
+			Kostenobjekt summe = new Kostenobjekt();
 
 			if (k1 == null) k1 = new Kostenobjekt();
 			if (k2 == null) k2 = new Kostenobjekt();
 
 			if ((k1 != null) && (k2 != null))
 			{
-				k.KostenFix = k1.KostenFix + k2.KostenFix;
-				k.KostenTS = k1.KostenTS + k2.KostenTS;
-				k.KostenTPLohn = k1.KostenTPLohn + k2.KostenTPLohn;
-				k.KostenTPMasch = k1.KostenTPMasch + k2.KostenTPMasch;
-				k.EKP = k1.EKP + k2.EKP;
+				summe.KostenFix = k1.KostenFix + k2.KostenFix;
+				summe.KostenTS = k1.KostenTS + k2.KostenTS;
+				summe.KostenTPLohn = k1.KostenTPLohn + k2.KostenTPLohn;
+				summe.KostenTPMasch = k1.KostenTPMasch + k2.KostenTPMasch;
+				summe.EKP = k1.EKP + k2.EKP;
 			}
 
-			return k;
+			return summe;
 		}
 
 		/// <summary>
@@ -263,21 +263,21 @@ namespace PPS.Planung
 		/// <returns></returns>
 		public static bool operator > (Kostenobjekt k1, Kostenobjekt k2)
 		{
-			bool ausgabe = false;
-			decimal vergleichswert = new decimal(0);
+			bool istGrößer = false;
+			decimal kostenK2 = new decimal(0);
 
 			if ((k1 != null) && (k2 != null))
 			{
-				decimal vergleichswert2 = k1.KostenFix + k1.KostenTPLohn + k1.KostenTPMasch;
-				vergleichswert = k2.KostenFix + k2.KostenTPLohn + k2.KostenTPMasch;
+				decimal kostenK1 = k1.KostenFix + k1.KostenTPLohn + k1.KostenTPMasch;
+				kostenK2 = k2.KostenFix + k2.KostenTPLohn + k2.KostenTPMasch;
 
-				if (vergleichswert2 > vergleichswert)
+				if (kostenK1 > kostenK2)
 				{
-					ausgabe = true;
+					istGrößer = true;
 				}
 			}
 
-			return ausgabe;
+			return istGrößer;
 		}
 
 		/// <summary>
@@ -288,21 +288,21 @@ namespace PPS.Planung
 		/// <returns></returns>
 		public static bool operator < (Kostenobjekt k1, Kostenobjekt k2)
 		{
-			bool ausgabe = false;
-			decimal vergleichswert = new decimal(0);
+			bool istKleiner = false;
+			decimal kostenK2 = new decimal(0);
 
 			if ((k1 != null) && (k2 != null))
 			{
-				decimal vergleichswert2 = k1.KostenFix + k1.KostenTPLohn + k1.KostenTPMasch;
-				vergleichswert = k2.KostenFix + k2.KostenTPLohn + k2.KostenTPMasch;
+				decimal kostenK1 = k1.KostenFix + k1.KostenTPLohn + k1.KostenTPMasch;
+				kostenK2 = k2.KostenFix + k2.KostenTPLohn + k2.KostenTPMasch;
 
-				if (vergleichswert2 < vergleichswert)
+				if (kostenK1 < kostenK2)
 				{
-					ausgabe = true;
+					istKleiner = true;
 				}
 			}
 
-			return ausgabe;
+			return istKleiner;
 		}
 
 		/// <summary>
@@ -311,17 +311,17 @@ namespace PPS.Planung
 		/// </summary>
 		public Kostenobjekt Copy(Kostenobjekt oldValue)
 		{
-			Kostenobjekt kObj = new Kostenobjekt();
-			kObj.KalkFaktor = oldValue.KalkFaktor;
-			kObj.EKP = oldValue.EKP;
-			kObj.KostenFix = oldValue.KostenFix;
-			kObj.KostenTS = oldValue.KostenTS;
-			kObj.KostenTPLohn = oldValue.KostenTPLohn;
-			kObj.KostenTPMasch = oldValue.KostenTPMasch;
-			kObj.Selbstkosten = oldValue.Selbstkosten;
-			kObj.TypFaktor = oldValue.TypFaktor;
-			kObj.Verkaufspreis = oldValue.Verkaufspreis;
-			return kObj;
+			Kostenobjekt kopie = new Kostenobjekt();
+			kopie.KalkFaktor = oldValue.KalkFaktor;
+			kopie.EKP = oldValue.EKP;
+			kopie.KostenFix = oldValue.KostenFix;
+			kopie.KostenTS = oldValue.KostenTS;
+			kopie.KostenTPLohn = oldValue.KostenTPLohn;
+			kopie.KostenTPMasch = oldValue.KostenTPMasch;
+			kopie.Selbstkosten = oldValue.Selbstkosten;
+			kopie.TypFaktor = oldValue.TypFaktor;
+			kopie.Verkaufspreis = oldValue.Verkaufspreis;
+			return kopie;
 		}
 	}
 
