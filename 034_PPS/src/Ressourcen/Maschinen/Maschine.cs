@@ -349,8 +349,8 @@ namespace PPS.Ressourcen.Maschinen
 		{
 			get
 			{
-				bool status = true;
-				bool changestatus = false;
+				bool keineAktiveMeldung = true;
+				bool statusGeändert = false;
 				// Uses the database clock, not the local one, so every client judges the reports
 				// against the same moment.
 				DateTime jetzt = User.Current.Datenbankverbindung.GetDateTime();
@@ -369,9 +369,9 @@ namespace PPS.Ressourcen.Maschinen
 								if(ressourcenStatus != RessourcenStatus.Gesperrt)
 								{
 									ressourcenStatus = RessourcenStatus.Gesperrt;
-									changestatus = true;
+									statusGeändert = true;
 								}
-								status = false;
+								keineAktiveMeldung = false;
 								// The first active report is enough to lock the machine, so the
 								// rest are not checked.
 								break;
@@ -381,12 +381,12 @@ namespace PPS.Ressourcen.Maschinen
 				}
 				else
 				{
-					status = true;
+					keineAktiveMeldung = true;
 				}
 
-				// status stays true here when the loop found no active report, including when
+				// keineAktiveMeldung stays true here when the loop found no active report, including when
 				// there are no reports at all.
-				if(status == true && (ressourcenStatus == RessourcenStatus.Gesperrt || ressourcenStatus == RessourcenStatus.Reparatur || ressourcenStatus == RessourcenStatus.Wartung))
+				if(keineAktiveMeldung == true && (ressourcenStatus == RessourcenStatus.Gesperrt || ressourcenStatus == RessourcenStatus.Reparatur || ressourcenStatus == RessourcenStatus.Wartung))
 				{
 					// war mal gesperrt und wieder ok
 					RessourcenChecker rch = new RessourcenChecker(jetzt, this);
@@ -401,7 +401,7 @@ namespace PPS.Ressourcen.Maschinen
 						// status wieder neutral
 						ressourcenStatus = RessourcenStatus.Frei;
 					}
-					changestatus = true;
+					statusGeändert = true;
 				}
 				else if(ressourcenStatus == RessourcenStatus.Frei || ressourcenStatus == RessourcenStatus.InProd)
 				{
@@ -412,18 +412,18 @@ namespace PPS.Ressourcen.Maschinen
 					if(vergeben && ressourcenStatus == RessourcenStatus.Frei)
 					{
 						ressourcenStatus = RessourcenStatus.InProd;
-						changestatus = true;
+						statusGeändert = true;
 					}
 					else if(!vergeben && ressourcenStatus == RessourcenStatus.InProd)
 					{
 						ressourcenStatus = RessourcenStatus.Frei;
-						changestatus = true;
+						statusGeändert = true;
 					}
 				}
 
 				// The status is persisted in its own transaction on the header row only when it
 				// actually changed. A failure rolls back and surfaces as ApplicationException.
-				if (changestatus)
+				if (statusGeändert)
 				{							
 					try
 					{
@@ -845,7 +845,7 @@ namespace PPS.Ressourcen.Maschinen
 			this.zjMatchCode = new ZJson(iso);
 
 			kostenobjekt = new	Kostenobjekt();
-			ulong vh = 0;
+			ulong versionHash = 0;
 			StringBuilder query = new StringBuilder();
 			query.Append(@"Select m.*, d.*, h.*, h.RessourcenHeaderID as HeaderID, ");
 			query.Append(@"h.VersionHash as vh, h.estatus as Status, h.werkbereichid as werkbereichID ");
@@ -928,28 +928,28 @@ namespace PPS.Ressourcen.Maschinen
 					this.zinssatz				= rd.GetDecimal("fpZinssatz"); 
 
 					History.Enabled = true;
-					vh = (ulong)rd.GetInt64("vh");
+					versionHash = (ulong)rd.GetInt64("vh");
 				}
 			}
 
 			// The locker carries the header's version hash as it was read, so a later lock or save
 			// can detect changes made by others in the meantime.
-			rowLocker = CreateRowVersionInfo(vh);
+			rowLocker = CreateRowVersionInfo(versionHash);
 		}
 
 		private void LoadBild()
 		{
-			byte[] pp = dbConn.ReadBlob("Maschine_Bild", "blobBild", "MaschineID", this.ID);
+			byte[] bildDaten = dbConn.ReadBlob("Maschine_Bild", "blobBild", "MaschineID", this.ID);
 
 			this.bildGeladen = true;
 
-			if (pp == null)
+			if (bildDaten == null)
 			{
 				this.imageData = null;
 				return;
 			}
 
-			this.imageData = pp;
+			this.imageData = bildDaten;
 		}
 		#endregion
 		/// <summary>
@@ -1127,55 +1127,55 @@ namespace PPS.Ressourcen.Maschinen
 					this.langBeschr.Save();
 				}
 
-				ArrayList al = new ArrayList();
-				al.Add(new Parameter("aSerienNummer", serienNummer));
+				ArrayList parameterListe = new ArrayList();
+				parameterListe.Add(new Parameter("aSerienNummer", serienNummer));
 
 				if(this.UnterTyp != null)
-					al.Add(new Parameter("UnterTypID", this.UnterTyp.StrukturID));
+					parameterListe.Add(new Parameter("UnterTypID", this.UnterTyp.StrukturID));
 
 				// The cost center is written from the object itself and the asset likewise below.
 				// Turning either into a column value is left to Parameter.
-				al.Add(new Parameter("KostenstelleID", this.kst));
+				parameterListe.Add(new Parameter("KostenstelleID", this.kst));
 
-				al.Add(new Parameter("aBemerkungHistory", BeschreibungHistoryRTF));
-				al.Add(new Parameter("aBemerkung", BeschreibungRTF));
+				parameterListe.Add(new Parameter("aBemerkungHistory", BeschreibungHistoryRTF));
+				parameterListe.Add(new Parameter("aBemerkung", BeschreibungRTF));
 
-				al.Add(new Parameter("aSerienNummer", serienNummer));
-				al.Add(new Parameter("fpLaufzeitTageProJahr", laufzeitTageProJahr.Wert));
-				al.Add(new Parameter("fpRuestenStundenProTag", rüstenStundenProTag.Wert));
-				al.Add(new Parameter("fpBearbeitenStundenProTag", bearbeitenStundenProTag.Wert));
-				al.Add(new Parameter("fpFlaechenBedarf", this.flächenBedarfQm.Wert));
-				al.Add(new Parameter("fpStromRuesten", this.stromRüsten));
-				al.Add(new Parameter("fpStromBearbeiten", this.stromBearbeiten));
-				al.Add(new Parameter("fpSonstKostenStundeRuesten" , this.sonstigeKostenStundeRüsten));
-				al.Add(new Parameter("fpSonstKostenStundeBearbeiten" , this.sonstigeKostenStundeBearbeiten));
-				al.Add(new Parameter("fpSonstKostenJahr", this.sonstigeKostenJahr));
-				al.Add(new Parameter("fpInstandhaltungKostenJahr", this.instandhaltungKostenJahr));
-				al.Add(new Parameter("anlagenGutID", this.anlagenGut));
-				al.Add(new Parameter("bArchiv", this.bArchiv));
-				al.Add(new Parameter("dateStillgelegt", this.datumStilllegung));
+				parameterListe.Add(new Parameter("aSerienNummer", serienNummer));
+				parameterListe.Add(new Parameter("fpLaufzeitTageProJahr", laufzeitTageProJahr.Wert));
+				parameterListe.Add(new Parameter("fpRuestenStundenProTag", rüstenStundenProTag.Wert));
+				parameterListe.Add(new Parameter("fpBearbeitenStundenProTag", bearbeitenStundenProTag.Wert));
+				parameterListe.Add(new Parameter("fpFlaechenBedarf", this.flächenBedarfQm.Wert));
+				parameterListe.Add(new Parameter("fpStromRuesten", this.stromRüsten));
+				parameterListe.Add(new Parameter("fpStromBearbeiten", this.stromBearbeiten));
+				parameterListe.Add(new Parameter("fpSonstKostenStundeRuesten" , this.sonstigeKostenStundeRüsten));
+				parameterListe.Add(new Parameter("fpSonstKostenStundeBearbeiten" , this.sonstigeKostenStundeBearbeiten));
+				parameterListe.Add(new Parameter("fpSonstKostenJahr", this.sonstigeKostenJahr));
+				parameterListe.Add(new Parameter("fpInstandhaltungKostenJahr", this.instandhaltungKostenJahr));
+				parameterListe.Add(new Parameter("anlagenGutID", this.anlagenGut));
+				parameterListe.Add(new Parameter("bArchiv", this.bArchiv));
+				parameterListe.Add(new Parameter("dateStillgelegt", this.datumStilllegung));
 
 
-				al.Add(new Parameter("bLeitstand", this.imLeitstand));
+				parameterListe.Add(new Parameter("bLeitstand", this.imLeitstand));
 
-				al.Add(new Parameter("NutzungsdauerKalkulatorisch", this.nutzungsdauerKalkulatorisch));
-				al.Add(new Parameter("NutzungsdauerBilanziell", this.nutzungsdauerBilanziell));
-				al.Add(new Parameter("Anschaffungsjahr", this.anschaffungsjahr));
-				al.Add(new Parameter("fpAnschaffungskosten", this.anschaffungskosten));
-				al.Add(new Parameter("fpWiederbeschaffungskosten", this.wiederbeschaffungskosten));
-				al.Add(new Parameter("fpSchrottwert", this.schrottwert));
-				al.Add(new Parameter("fpZinssatz", this.zinssatz));
+				parameterListe.Add(new Parameter("NutzungsdauerKalkulatorisch", this.nutzungsdauerKalkulatorisch));
+				parameterListe.Add(new Parameter("NutzungsdauerBilanziell", this.nutzungsdauerBilanziell));
+				parameterListe.Add(new Parameter("Anschaffungsjahr", this.anschaffungsjahr));
+				parameterListe.Add(new Parameter("fpAnschaffungskosten", this.anschaffungskosten));
+				parameterListe.Add(new Parameter("fpWiederbeschaffungskosten", this.wiederbeschaffungskosten));
+				parameterListe.Add(new Parameter("fpSchrottwert", this.schrottwert));
+				parameterListe.Add(new Parameter("fpZinssatz", this.zinssatz));
 
 				// Reading LangBeschreibung may create the text object from langtextID, which is
 				// why langBeschr can be used directly afterwards.
 				if(this.LangBeschreibung != null)
-					al.Add(new Parameter("LangtextID", langBeschr.ID));
+					parameterListe.Add(new Parameter("LangtextID", langBeschr.ID));
 
 
-				Parameter[] aaa = new Parameter[al.Count];
-				al.CopyTo(aaa);
+				Parameter[] parameterFeld = new Parameter[parameterListe.Count];
+				parameterListe.CopyTo(parameterFeld);
 
-				this.dbConn.UpdateValues("maschine", "MaschinenID=" + this.maschinenID, aaa);
+				this.dbConn.UpdateValues("maschine", "MaschinenID=" + this.maschinenID, parameterFeld);
 
 				// Reading StatusRessource here re-derives the status and may already write it to
 				// the header in a nested transaction.
@@ -1534,9 +1534,9 @@ namespace PPS.Ressourcen.Maschinen
 				}
 				return false;
 			}
-			catch (EditmodeFailedException x)
+			catch (EditmodeFailedException ex)
 			{
-				throw new ApplicationException(Sprachtools.Translate("Die Maschine kann nicht bearbeitet werden da sie bereits von {0} bearbeitet wird",x.User.VollName));
+				throw new ApplicationException(Sprachtools.Translate("Die Maschine kann nicht bearbeitet werden da sie bereits von {0} bearbeitet wird",ex.User.VollName));
 			}
 
 		}
