@@ -1253,15 +1253,15 @@ namespace FiBuModul.FiBuEinrichtung
 			string fibuParameterId = new FibuparameterTable("fp").FiBuParameterID.ColumnName;
 
             StringBuilder qbld = new StringBuilder("INSERT INTO fibuparameter(");
-			foreach (string s in colNames)
-				qbld.Append(s).Append(',');
+			foreach (string colName in colNames)
+				qbld.Append(colName).Append(',');
 			// Overwrites the trailing comma after the last column name with the closing
 			// parenthesis of the column list.
 			qbld[qbld.Length - 1] = ')';
 
             qbld.Append("\nSELECT ");
-			foreach (string s in colNames)
-				qbld.Append(s == fibuParameterId ? newID.ToString() : s).Append(',');
+			foreach (string colName in colNames)
+				qbld.Append(colName == fibuParameterId ? newID.ToString() : colName).Append(',');
 			// Replaces the trailing comma of the select list with a space so that FROM follows
 			// directly.
 			qbld[qbld.Length - 1] = ' ';
@@ -1504,8 +1504,8 @@ namespace FiBuModul.FiBuEinrichtung
 		{
 			DB_Connection db = user.Datenbankverbindung;
 			// The chart comes from this object.
-			int sachkontoID = SKR.ID;
-			string nummer = db.gettext("SELECT MAX(Nummer) FROM sachkonto WHERE SKRNummer=" + sachkontoID.ToString());
+			int skrNummer = SKR.ID;
+			string nummer = db.gettext("SELECT MAX(Nummer) FROM sachkonto WHERE SKRNummer=" + skrNummer.ToString());
 			// The longest account number in the chart sets the digit mode. Any length other than 5
 			// to 8 falls back to 4|5. If the query returns null, .Length throws.
 			switch (nummer.Length)
@@ -1744,15 +1744,15 @@ namespace FiBuModul.FiBuEinrichtung
 				dbConn.nonquery("UPDATE buchungsvorgang SET GegenKonto=GegenKonto*" + Faktor + QueryAnhang);
 
 				// Zusatz für die Kontonummern (Nullen, 1er, 10er, ...)
-				string Z = "".PadRight(Differenz, '0') + "')";
+				string nullenZusatz = "".PadRight(Differenz, '0') + "')";
 
 				if (AlleKontenarten)
 				{
-					dbConn.nonquery("UPDATE kassenblatt SET aKontoNr=CONCAT(aKontoNr,'" + Z);
-					dbConn.nonquery("UPDATE kassenbeleg SET aGegenKontoNr=CONCAT(aGegenKontoNr,'" + Z);
+					dbConn.nonquery("UPDATE kassenblatt SET aKontoNr=CONCAT(aKontoNr,'" + nullenZusatz);
+					dbConn.nonquery("UPDATE kassenbeleg SET aGegenKontoNr=CONCAT(aGegenKontoNr,'" + nullenZusatz);
 				}
 
-				dbConn.nonquery("UPDATE zahlungsposition SET aKundenNummer=CONCAT(aKundenNummer,'" + Z);
+				dbConn.nonquery("UPDATE zahlungsposition SET aKundenNummer=CONCAT(aKundenNummer,'" + nullenZusatz);
 
 				UpdateNumberSize("laufendenummern", "Kunde");
 				UpdateNumberSize("laufendenummern", "Lieferant");
@@ -1902,17 +1902,17 @@ namespace FiBuModul.FiBuEinrichtung
 						}
 					}
 
-					BuchungPeriode fpObj = BuchungPeriode.GetAktBuchungsPeriode();
+					BuchungPeriode aktPeriode = BuchungPeriode.GetAktBuchungsPeriode();
 					//Prüfen ob Periode + 1 das Gesperrtkennzeichen ändert
-					if (DateEndeJahr.Month==fpObj.Monat && DateEndeJahr.Year ==fpObj.Jahr)
+					if (DateEndeJahr.Month==aktPeriode.Monat && DateEndeJahr.Year ==aktPeriode.Jahr)
 					{
-						BuchungPeriode kFO = new BuchungPeriode(User.Current, BPStatus.Folgeperiode){Gesperrt=true};
-						kFO.Save();
+						BuchungPeriode folgeperiode = new BuchungPeriode(User.Current, BPStatus.Folgeperiode){Gesperrt=true};
+						folgeperiode.Save();
 					}
 					else
 					{
-						BuchungPeriode kFO = new BuchungPeriode(User.Current, BPStatus.Folgeperiode){Gesperrt=false};
-						kFO.Save();
+						BuchungPeriode folgeperiode = new BuchungPeriode(User.Current, BPStatus.Folgeperiode){Gesperrt=false};
+						folgeperiode.Save();
 					}
 					
 				}
@@ -1939,45 +1939,45 @@ namespace FiBuModul.FiBuEinrichtung
 		{
 			if (Einkauf)
 			{
-				object fibuID = user.Datenbankverbindung.getScalar("SELECT SteuerschluesselID FROM steuerschluessel WHERE " +
+				object steuerschlüsselID = user.Datenbankverbindung.getScalar("SELECT SteuerschluesselID FROM steuerschluessel WHERE " +
 											  "Nummer=" + STEUERSCHLUESSEL_EINKAUF + " AND " +
 											  "SKRNummer=" + SKR.ID);
-				if (fibuID == null)
+				if (steuerschlüsselID == null)
 				{
-					fibuID = user.Datenbankverbindung.getScalar("SELECT SteuerschluesselID FROM steuerschluessel WHERE " +
+					steuerschlüsselID = user.Datenbankverbindung.getScalar("SELECT SteuerschluesselID FROM steuerschluessel WHERE " +
 						"fpSteuersatz=19 AND " +
 						"eSchluesselart=" + (int)SchlüsselArt.Vorsteuer + " AND " +
 						"SKRNummer=" + SKR.ID);
 
-					if (fibuID == null)
+					if (steuerschlüsselID == null)
 					{
 						SteuerschlüsselEinkauf = new Steuerschlüssel.Steuerschlüssel(user, -1);
 						return;
 					}	
 				}
 				
-				SteuerschlüsselEinkauf = new Steuerschlüssel.Steuerschlüssel(user, Convert.ToInt32(fibuID));
+				SteuerschlüsselEinkauf = new Steuerschlüssel.Steuerschlüssel(user, Convert.ToInt32(steuerschlüsselID));
 			}
 			else
 			{
-				object fibuID = user.Datenbankverbindung.getScalar("SELECT SteuerschluesselID FROM steuerschluessel WHERE " +
+				object steuerschlüsselID = user.Datenbankverbindung.getScalar("SELECT SteuerschluesselID FROM steuerschluessel WHERE " +
 											  "Nummer=" + STEUERSCHLUESSEL_VERKAUF + " AND " +
 											  "SKRNummer=" + SKR.ID);
-				if (fibuID == null)
+				if (steuerschlüsselID == null)
 				{
-					fibuID = user.Datenbankverbindung.getScalar("SELECT SteuerschluesselID FROM steuerschluessel WHERE " +
+					steuerschlüsselID = user.Datenbankverbindung.getScalar("SELECT SteuerschluesselID FROM steuerschluessel WHERE " +
 						"fpSteuersatz=19 AND " +
 						"eSchluesselart=" + (int)SchlüsselArt.Mehrwertsteuer + " AND " +
 						"SKRNummer=" + SKR.ID);
 
-					if (fibuID == null)
+					if (steuerschlüsselID == null)
 					{
 						SteuerschlüsselVerkauf = new Steuerschlüssel.Steuerschlüssel(user, -1);
 						return;
 					}	
 				}
 				
-				SteuerschlüsselVerkauf = new Steuerschlüssel.Steuerschlüssel(user, Convert.ToInt32(fibuID));
+				SteuerschlüsselVerkauf = new Steuerschlüssel.Steuerschlüssel(user, Convert.ToInt32(steuerschlüsselID));
 				
 			}
 		}
@@ -2028,14 +2028,14 @@ namespace FiBuModul.FiBuEinrichtung
 				// Looks for a saved copy for the target chart. A nonzero result means the target
 				// chart was set up before, so its row replaces row 1 while the current fiscal year
 				// is kept.
-				int ID = Convert.ToInt32(dbConn.getScalar("SELECT * FROM fibuparameter WHERE FiBuParameterID=" + (SKR.ID + 100)));
-				if (ID != 0 && !ErsteEinrichtung)
+				int kopieID = Convert.ToInt32(dbConn.getScalar("SELECT * FROM fibuparameter WHERE FiBuParameterID=" + (SKR.ID + 100)));
+				if (kopieID != 0 && !ErsteEinrichtung)
 				{
 					neuesJahr = true;		// Das geschäftsjahr übernehmen ...
 					object gjID = dbConn.getScalar("SELECT GeschaeftsJahrID FROM fibuparameter WHERE FiBuParameterID=1");
 					
 					//...und falls für den Fall das bereits Belege verbucht wurden die JahrID in geschaeftsjahr aller Belege ändern
-					dbConn.nonquery("UPDATE fibuparameter SET GeschaeftsJahrID=" + gjID + " WHERE FiBuParameterID=" + ID);
+					dbConn.nonquery("UPDATE fibuparameter SET GeschaeftsJahrID=" + gjID + " WHERE FiBuParameterID=" + kopieID);
 					dbConn.nonquery("DELETE FROM fibuparameter WHERE FiBuParameterID=1");
 					// Row 1 is rebuilt from the target chart's copy. The version hash of this
 					// row's lock is written in, so the open edit lock still matches the new row.
@@ -2053,7 +2053,7 @@ namespace FiBuModul.FiBuEinrichtung
 						+ "dateFristSetzung,fpMinBetrag,MaxMahnStufe,ZinsenMahnStufe,MahnRhythmus,Zahlungsfrist,bSollbesteuerung,eBuchungPeriodik,bBelegeEinzeln,StSchlVerkaufID,"
 						+ "StSchlEinkaufID,GeschaeftsJahrID,eKennzeichen," + rowVersionInfo.VersionHash + ",bNullBelegeVerbuchen,eKontonummern,bEingerichtet,KreditlimitJahre,dateStartFiBu,ZMOption,  "
                         + "KontoQStGwStVerkauf, KontoQStGewinnVerkauf, KontoQStGewinnEinkauf, KontoQStMwStVerkauf, KontoQStMwStEinkauf, KontoQStGwStEinkauf,QStSchlMwStID, QStSchlGewinnID, QStSchlGwStID "
-						+ "FROM fibuparameter WHERE FiBuParameterID=" + ID);
+						+ "FROM fibuparameter WHERE FiBuParameterID=" + kopieID);
 					
 					this.SKR = SKR;
 				}
@@ -2069,20 +2069,20 @@ namespace FiBuModul.FiBuEinrichtung
 				// Multiplier that lifts the four-digit default account numbers to the configured
 				// length. Example: ID 6 gives 100, so 8400 becomes 840000. Any ID not listed,
 				// including 4, keeps 1.
-				int m = 1;
+				int faktor = 1;
 				switch(Kontonummern.ID)
 				{
 					case 5:
-						m = 10;
+						faktor = 10;
 						break;
 					case 6:
-						m = 100;
+						faktor = 100;
 						break;
 					case 7:
-						m = 1000;
+						faktor = 1000;
 						break;
 					case 8:
-						m = 10000;
+						faktor = 10000;
 						break;
 				}
 				
@@ -2136,40 +2136,40 @@ namespace FiBuModul.FiBuEinrichtung
 
 					if (Kontonummern.ID != 4)
 					{
-						skr03AufwendungenKurskonto = skr03AufwendungenKurskonto * m;
-						skr04AufwendungenKurskonto = skr04AufwendungenKurskonto * m;
-						skr03Erlöskonto = skr03Erlöskonto * m;
-						skr04Erlöskonto = skr04Erlöskonto * m;
-						skr03ErträgeKurskonto = skr03ErträgeKurskonto * m;
-						skr04ErträgeKurskonto = skr04ErträgeKurskonto * m;
-						skr03Forderungenkonto = skr03Forderungenkonto * m;
-						skr04Forderungenkonto = skr04Forderungenkonto * m;
-						skr03Hauptkassekonto = skr03Hauptkassekonto * m;
-						skr04Hauptkassekonto = skr04Hauptkassekonto * m;
-						skr03Kassekonto = skr03Kassekonto * m;
-						skr04Kassekonto = skr04Kassekonto * m;
-						skr03Kostenkonto = skr03Kostenkonto * m;
-						skr04Kostenkonto = skr04Kostenkonto * m;
-						skr03KuSkontikonto = skr03KuSkontikonto * m;
-						skr04KuSkontikonto = skr04KuSkontikonto * m;
-						skr03LiSkontikonto = skr03LiSkontikonto * m;
-						skr04LiSkontikonto = skr04LiSkontikonto * m;
-						skr03MwStkonto = skr03MwStkonto * m;
-						skr04MwStkonto = skr04MwStkonto * m;
-						skr03Postenkonto = skr03Postenkonto * m;
-						skr04Postenkonto = skr04Postenkonto * m;
-						skr03PostenkontoKasse = skr03PostenkontoKasse * m;
-						skr04PostenkontoKasse = skr04PostenkontoKasse * m;
-						skr03SaldenvortragKukonto = skr03SaldenvortragKukonto * m;
-						skr04SaldenvortragKukonto = skr04SaldenvortragKukonto * m;
-						skr03SaldenvortragLikonto = skr03SaldenvortragLikonto * m;
-						skr04SaldenvortragLikonto = skr04SaldenvortragLikonto * m;
-						skr03SaldenvortragSKkonto = skr03SaldenvortragSKkonto * m;
-						skr04SaldenvortragSKkonto = skr04SaldenvortragSKkonto * m;
-						skr03Verbindlichkeitenkonto = skr03Verbindlichkeitenkonto * m;
-						skr04Verbindlichkeitenkonto = skr04Verbindlichkeitenkonto * m;
-						skr03Vorsteuerkonto = skr03Vorsteuerkonto * m;
-						skr04Vorsteuerkonto = skr04Vorsteuerkonto * m;
+						skr03AufwendungenKurskonto = skr03AufwendungenKurskonto * faktor;
+						skr04AufwendungenKurskonto = skr04AufwendungenKurskonto * faktor;
+						skr03Erlöskonto = skr03Erlöskonto * faktor;
+						skr04Erlöskonto = skr04Erlöskonto * faktor;
+						skr03ErträgeKurskonto = skr03ErträgeKurskonto * faktor;
+						skr04ErträgeKurskonto = skr04ErträgeKurskonto * faktor;
+						skr03Forderungenkonto = skr03Forderungenkonto * faktor;
+						skr04Forderungenkonto = skr04Forderungenkonto * faktor;
+						skr03Hauptkassekonto = skr03Hauptkassekonto * faktor;
+						skr04Hauptkassekonto = skr04Hauptkassekonto * faktor;
+						skr03Kassekonto = skr03Kassekonto * faktor;
+						skr04Kassekonto = skr04Kassekonto * faktor;
+						skr03Kostenkonto = skr03Kostenkonto * faktor;
+						skr04Kostenkonto = skr04Kostenkonto * faktor;
+						skr03KuSkontikonto = skr03KuSkontikonto * faktor;
+						skr04KuSkontikonto = skr04KuSkontikonto * faktor;
+						skr03LiSkontikonto = skr03LiSkontikonto * faktor;
+						skr04LiSkontikonto = skr04LiSkontikonto * faktor;
+						skr03MwStkonto = skr03MwStkonto * faktor;
+						skr04MwStkonto = skr04MwStkonto * faktor;
+						skr03Postenkonto = skr03Postenkonto * faktor;
+						skr04Postenkonto = skr04Postenkonto * faktor;
+						skr03PostenkontoKasse = skr03PostenkontoKasse * faktor;
+						skr04PostenkontoKasse = skr04PostenkontoKasse * faktor;
+						skr03SaldenvortragKukonto = skr03SaldenvortragKukonto * faktor;
+						skr04SaldenvortragKukonto = skr04SaldenvortragKukonto * faktor;
+						skr03SaldenvortragLikonto = skr03SaldenvortragLikonto * faktor;
+						skr04SaldenvortragLikonto = skr04SaldenvortragLikonto * faktor;
+						skr03SaldenvortragSKkonto = skr03SaldenvortragSKkonto * faktor;
+						skr04SaldenvortragSKkonto = skr04SaldenvortragSKkonto * faktor;
+						skr03Verbindlichkeitenkonto = skr03Verbindlichkeitenkonto * faktor;
+						skr04Verbindlichkeitenkonto = skr04Verbindlichkeitenkonto * faktor;
+						skr03Vorsteuerkonto = skr03Vorsteuerkonto * faktor;
+						skr04Vorsteuerkonto = skr04Vorsteuerkonto * faktor;
 					}
 
 					if(SKR == SachKontoRahmen.SKR03)
@@ -2385,151 +2385,151 @@ namespace FiBuModul.FiBuEinrichtung
 					if(SKR == SachKontoRahmen.SKR03)
 					{
 						dbConn.nonquery("UPDATE steuerschluessel SET " + 
-							" erloeskonto = (select sachkontoid from sachkonto s where s.nummer = 8400*" + m + " and skrnummer=3 and "
+							" erloeskonto = (select sachkontoid from sachkonto s where s.nummer = 8400*" + faktor + " and skrnummer=3 and "
 							+ "SubSachKontoID IS NULL), "
-							+ " Kostenkonto = null , Mwstkonto = (select sachkontoid from sachkonto s where s.nummer = 1775*" + m + " and skrnummer=3 and " 
+							+ " Kostenkonto = null , Mwstkonto = (select sachkontoid from sachkonto s where s.nummer = 1775*" + faktor + " and skrnummer=3 and " 
 							+ " SubSachKontoID IS NULL), " 
 							+ " VstKonto = null,"
-							+ "  SkontoKonto = (select sachkontoid from sachkonto s where s.nummer = 8735*" + m  + " and skrnummer=3 and "
+							+ "  SkontoKonto = (select sachkontoid from sachkonto s where s.nummer = 8735*" + faktor  + " and skrnummer=3 and "
 							+ " SubSachKontoID IS NULL), "
-							+ " MwstNFKonto = (select sachkontoid from sachkonto s where s.nummer = 1765*" + m  + " and skrnummer=3 and SubSachKontoID IS NULL) " 
+							+ " MwstNFKonto = (select sachkontoid from sachkonto s where s.nummer = 1765*" + faktor  + " and skrnummer=3 and SubSachKontoID IS NULL) " 
 							+ " WHERE Nummer=1 AND SKRNummer=3");
 				
 						dbConn.nonquery("UPDATE steuerschluessel SET " 
-							+ " erloeskonto = (select sachkontoid from sachkonto s where s.nummer = 8300*" + m  + " and skrnummer=3 and SubSachKontoID IS NULL), "
-							+ "Kostenkonto = null , Mwstkonto = (select sachkontoid from sachkonto s where s.nummer = 1771*" + m  + " and skrnummer=3 and "
+							+ " erloeskonto = (select sachkontoid from sachkonto s where s.nummer = 8300*" + faktor  + " and skrnummer=3 and SubSachKontoID IS NULL), "
+							+ "Kostenkonto = null , Mwstkonto = (select sachkontoid from sachkonto s where s.nummer = 1771*" + faktor  + " and skrnummer=3 and "
 							+ " SubSachKontoID IS NULL),  " 
-							+ " VstKonto = null,   SkontoKonto = (select sachkontoid from sachkonto s where s.nummer = 8731*" + m  + " and skrnummer=3 and SubSachKontoID IS NULL), "
-							+ " MwstNFKonto = (select sachkontoid from sachkonto s where s.nummer = 1761*" + m  + " and skrnummer=3 and "
+							+ " VstKonto = null,   SkontoKonto = (select sachkontoid from sachkonto s where s.nummer = 8731*" + faktor  + " and skrnummer=3 and SubSachKontoID IS NULL), "
+							+ " MwstNFKonto = (select sachkontoid from sachkonto s where s.nummer = 1761*" + faktor  + " and skrnummer=3 and "
 							+ " SubSachKontoID IS NULL) "
 							+ " WHERE Nummer=2 AND SKRNummer=3"); 
 
 						dbConn.nonquery("UPDATE steuerschluessel SET "
-							+ " erloeskonto = (select sachkontoid from sachkonto s where s.nummer = 8340*" + m  + " and skrnummer=3 and SubSachKontoID IS NULL), "
-							+ "Kostenkonto = null , Mwstkonto = (select sachkontoid from sachkonto s where s.nummer = 1776*" + m  + " and skrnummer=3 and " 
+							+ " erloeskonto = (select sachkontoid from sachkonto s where s.nummer = 8340*" + faktor  + " and skrnummer=3 and SubSachKontoID IS NULL), "
+							+ "Kostenkonto = null , Mwstkonto = (select sachkontoid from sachkonto s where s.nummer = 1776*" + faktor  + " and skrnummer=3 and " 
 							+ " SubSachKontoID IS NULL), "
-							+ " VstKonto = null,   SkontoKonto = (select sachkontoid from sachkonto s where s.nummer = 8735*" + m  + " and skrnummer=3 and "
+							+ " VstKonto = null,   SkontoKonto = (select sachkontoid from sachkonto s where s.nummer = 8735*" + faktor  + " and skrnummer=3 and "
 							+ " SubSachKontoID IS NULL), "
-							+ " MwstNFKonto = (select sachkontoid from sachkonto s where s.nummer = 1766*" + m  + " and skrnummer=3 "
+							+ " MwstNFKonto = (select sachkontoid from sachkonto s where s.nummer = 1766*" + faktor  + " and skrnummer=3 "
 							+ " and SubSachKontoID IS NULL)  WHERE Nummer=3 AND SKRNummer=3"); 
 
 						dbConn.nonquery("UPDATE steuerschluessel SET "
-							+ " erloeskonto = (select sachkontoid from sachkonto s where s.nummer = 8400*" + m  + " and skrnummer=3 and SubSachKontoID IS NULL), "
+							+ " erloeskonto = (select sachkontoid from sachkonto s where s.nummer = 8400*" + faktor  + " and skrnummer=3 and SubSachKontoID IS NULL), "
 							+ "Kostenkonto = null , Mwstkonto = "
-							+ " (select sachkontoid from sachkonto s where s.nummer = 1776*" + m  + " and skrnummer=3 and SubSachKontoID IS NULL), "
-							+ " VstKonto = null,   SkontoKonto = (select sachkontoid from sachkonto s where s.nummer = 8735*" + m  + " and skrnummer=3 and "
+							+ " (select sachkontoid from sachkonto s where s.nummer = 1776*" + faktor  + " and skrnummer=3 and SubSachKontoID IS NULL), "
+							+ " VstKonto = null,   SkontoKonto = (select sachkontoid from sachkonto s where s.nummer = 8735*" + faktor  + " and skrnummer=3 and "
 							+ " SubSachKontoID IS NULL), "
-							+ " MwstNFKonto = (select sachkontoid from sachkonto s where s.nummer = 1766*" + m  + " and skrnummer=3 and SubSachKontoID IS NULL) " 
+							+ " MwstNFKonto = (select sachkontoid from sachkonto s where s.nummer = 1766*" + faktor  + " and skrnummer=3 and SubSachKontoID IS NULL) " 
 							+ " WHERE Nummer=19 AND SKRNummer=3"); 
 
 						dbConn.nonquery("UPDATE steuerschluessel SET "
-							+ " erloeskonto = (select sachkontoid from sachkonto s where s.nummer = 8000*" + m  + " and skrnummer=3 and SubSachKontoID IS NULL), "
-							+ "Kostenkonto = null , Mwstkonto = (select sachkontoid from sachkonto s where s.nummer = 1771*" + m  + " and skrnummer=3 and " 
+							+ " erloeskonto = (select sachkontoid from sachkonto s where s.nummer = 8000*" + faktor  + " and skrnummer=3 and SubSachKontoID IS NULL), "
+							+ "Kostenkonto = null , Mwstkonto = (select sachkontoid from sachkonto s where s.nummer = 1771*" + faktor  + " and skrnummer=3 and " 
 							+ " SubSachKontoID IS NULL), " 
-							+ " VstKonto = null,   SkontoKonto = (select sachkontoid from sachkonto s where s.nummer = 8730 *" + m  + " and skrnummer=3 and SubSachKontoID IS NULL), "
-							+ " MwstNFKonto = (select sachkontoid from sachkonto s where s.nummer = 1761*" + m  + " and skrnummer=3 and SubSachKontoID IS NULL) " 
+							+ " VstKonto = null,   SkontoKonto = (select sachkontoid from sachkonto s where s.nummer = 8730 *" + faktor  + " and skrnummer=3 and SubSachKontoID IS NULL), "
+							+ " MwstNFKonto = (select sachkontoid from sachkonto s where s.nummer = 1761*" + faktor  + " and skrnummer=3 and SubSachKontoID IS NULL) " 
 							+ " WHERE Nummer=499 AND SKRNummer=3"); 
 
 						dbConn.nonquery("UPDATE steuerschluessel SET "
-							+ " erloeskonto = null,  Kostenkonto = (select sachkontoid from sachkonto s where s.nummer = 3400*" + m  + " and skrnummer=3 and SubSachKontoID IS NULL), "
-							+ "Mwstkonto = null,  VstKonto = (select sachkontoid from sachkonto s where s.nummer = 1575*" + m  + " and skrnummer=3 and SubSachKontoID IS NULL),  " 
-							+ " SkontoKonto = (select sachkontoid from sachkonto s where s.nummer = 3735*" + m  + " and skrnummer=3 and SubSachKontoID IS NULL), " 
+							+ " erloeskonto = null,  Kostenkonto = (select sachkontoid from sachkonto s where s.nummer = 3400*" + faktor  + " and skrnummer=3 and SubSachKontoID IS NULL), "
+							+ "Mwstkonto = null,  VstKonto = (select sachkontoid from sachkonto s where s.nummer = 1575*" + faktor  + " and skrnummer=3 and SubSachKontoID IS NULL),  " 
+							+ " SkontoKonto = (select sachkontoid from sachkonto s where s.nummer = 3735*" + faktor  + " and skrnummer=3 and SubSachKontoID IS NULL), " 
 							+ " MwstNFKonto = null " 
 							+ " WHERE Nummer=500 AND SKRNummer=3"); 
 
 						dbConn.nonquery("UPDATE steuerschluessel SET "
-							+ " erloeskonto = null,  Kostenkonto = (select sachkontoid from sachkonto s where s.nummer = 3300*" + m  + " and skrnummer=3 and SubSachKontoID IS NULL), "
-							+ "Mwstkonto = null,  VstKonto = (select sachkontoid from sachkonto s where s.nummer = 1571*" + m  + " and skrnummer=3 and SubSachKontoID IS NULL), " 
-							+ "  SkontoKonto = (select sachkontoid from sachkonto s where s.nummer = 3731*" + m  + " and skrnummer=3 and SubSachKontoID IS NULL), "
+							+ " erloeskonto = null,  Kostenkonto = (select sachkontoid from sachkonto s where s.nummer = 3300*" + faktor  + " and skrnummer=3 and SubSachKontoID IS NULL), "
+							+ "Mwstkonto = null,  VstKonto = (select sachkontoid from sachkonto s where s.nummer = 1571*" + faktor  + " and skrnummer=3 and SubSachKontoID IS NULL), " 
+							+ "  SkontoKonto = (select sachkontoid from sachkonto s where s.nummer = 3731*" + faktor  + " and skrnummer=3 and SubSachKontoID IS NULL), "
 							+ " MwstNFKonto = null " 
 							+ " WHERE Nummer=501 AND SKRNummer=3"); 
 
 						dbConn.nonquery("UPDATE steuerschluessel SET "
-							+ " erloeskonto = null,  Kostenkonto = (select sachkontoid from sachkonto s where s.nummer = 3340*" + m  + " and skrnummer=3 and SubSachKontoID IS NULL), "
-							+ "Mwstkonto = null,  VstKonto = (select sachkontoid from sachkonto s where s.nummer = 1576*" + m  + " and skrnummer=3 and SubSachKontoID IS NULL), " 
-							+ "  SkontoKonto = (select sachkontoid from sachkonto s where s.nummer = 3735*" + m  + " and skrnummer=3 and SubSachKontoID IS NULL), 	" 
+							+ " erloeskonto = null,  Kostenkonto = (select sachkontoid from sachkonto s where s.nummer = 3340*" + faktor  + " and skrnummer=3 and SubSachKontoID IS NULL), "
+							+ "Mwstkonto = null,  VstKonto = (select sachkontoid from sachkonto s where s.nummer = 1576*" + faktor  + " and skrnummer=3 and SubSachKontoID IS NULL), " 
+							+ "  SkontoKonto = (select sachkontoid from sachkonto s where s.nummer = 3735*" + faktor  + " and skrnummer=3 and SubSachKontoID IS NULL), 	" 
 							+ " MwstNFKonto = null " 
 							+ " WHERE Nummer=502 AND SKRNummer=3"); 
 
 						dbConn.nonquery("UPDATE steuerschluessel SET "
-							+ " erloeskonto = null,  Kostenkonto = (select sachkontoid from sachkonto s where s.nummer = 3400*" + m  + " and skrnummer=3 and SubSachKontoID IS NULL), "
-							+ "Mwstkonto = null,  VstKonto = (select sachkontoid from sachkonto s where s.nummer = 1576*" + m  + " and skrnummer=3 and SubSachKontoID IS NULL), " 
-							+ "  SkontoKonto = (select sachkontoid from sachkonto s where s.nummer = 3735*" + m  + " and skrnummer=3 and SubSachKontoID IS NULL), 	" 
+							+ " erloeskonto = null,  Kostenkonto = (select sachkontoid from sachkonto s where s.nummer = 3400*" + faktor  + " and skrnummer=3 and SubSachKontoID IS NULL), "
+							+ "Mwstkonto = null,  VstKonto = (select sachkontoid from sachkonto s where s.nummer = 1576*" + faktor  + " and skrnummer=3 and SubSachKontoID IS NULL), " 
+							+ "  SkontoKonto = (select sachkontoid from sachkonto s where s.nummer = 3735*" + faktor  + " and skrnummer=3 and SubSachKontoID IS NULL), 	" 
 							+ " MwstNFKonto = null  WHERE Nummer=519 AND SKRNummer=3"); 
 
 						dbConn.nonquery("UPDATE steuerschluessel SET "
-							+ " erloeskonto = null,  Kostenkonto = (select sachkontoid from sachkonto s where s.nummer = 3200*" + m  + " and skrnummer=3 and SubSachKontoID IS NULL), "
-							+ "Mwstkonto = null,  VstKonto = (select sachkontoid from sachkonto s where s.nummer = 1571*" + m  + " and skrnummer=3 and SubSachKontoID IS NULL),  " 
-							+ " SkontoKonto = (select sachkontoid from sachkonto s where s.nummer = 3730*" + m  + " and skrnummer=3 and SubSachKontoID IS NULL), 	" 
+							+ " erloeskonto = null,  Kostenkonto = (select sachkontoid from sachkonto s where s.nummer = 3200*" + faktor  + " and skrnummer=3 and SubSachKontoID IS NULL), "
+							+ "Mwstkonto = null,  VstKonto = (select sachkontoid from sachkonto s where s.nummer = 1571*" + faktor  + " and skrnummer=3 and SubSachKontoID IS NULL),  " 
+							+ " SkontoKonto = (select sachkontoid from sachkonto s where s.nummer = 3730*" + faktor  + " and skrnummer=3 and SubSachKontoID IS NULL), 	" 
 							+ " MwstNFKonto = null  WHERE Nummer=999 AND SKRNummer=3"); 
 					}
 					else if(SKR == SachKontoRahmen.SKR04)
 					{
 						dbConn.nonquery("UPDATE steuerschluessel SET " 
-							+ " erloeskonto = (select sachkontoid from sachkonto s where s.nummer = 4400*" + m  + " and skrnummer=4 and SubSachKontoID IS NULL), "
-							+ "Kostenkonto = null, " + " Mwstkonto = (select sachkontoid from sachkonto s where s.nummer = 3805*" + m  + " and skrnummer=4 and "
+							+ " erloeskonto = (select sachkontoid from sachkonto s where s.nummer = 4400*" + faktor  + " and skrnummer=4 and SubSachKontoID IS NULL), "
+							+ "Kostenkonto = null, " + " Mwstkonto = (select sachkontoid from sachkonto s where s.nummer = 3805*" + faktor  + " and skrnummer=4 and "
 							+ "SubSachKontoID IS NULL), " + " VstKonto = null,   "
-							+ "SkontoKonto = (select sachkontoid from sachkonto s where s.nummer = 4735*" + m  + " and skrnummer=4 and SubSachKontoID IS NULL),  "
-							+ "MwstNFKonto = (select sachkontoid from sachkonto s where s.nummer = 3815*" + m  + " and skrnummer=4 and SubSachKontoID IS NULL) "
+							+ "SkontoKonto = (select sachkontoid from sachkonto s where s.nummer = 4735*" + faktor  + " and skrnummer=4 and SubSachKontoID IS NULL),  "
+							+ "MwstNFKonto = (select sachkontoid from sachkonto s where s.nummer = 3815*" + faktor  + " and skrnummer=4 and SubSachKontoID IS NULL) "
 							+ "WHERE Nummer=1 AND SKRNummer=4" ); 
 
-						dbConn.nonquery("UPDATE steuerschluessel SET " + " erloeskonto = (select sachkontoid from sachkonto s where s.nummer = 4300*" + m  + " and skrnummer=4 and SubSachKontoID IS NULL), "
-							+ "Kostenkonto = null , Mwstkonto = (select sachkontoid from sachkonto s where s.nummer = 3801*" + m  + " and skrnummer=4 and SubSachKontoID IS NULL),  "
-							+ "VstKonto = null,   SkontoKonto = (select sachkontoid from sachkonto s where s.nummer = 4731*" + m  + " and skrnummer=4 and SubSachKontoID IS NULL), "
-							+ "MwstNFKonto = (select sachkontoid from sachkonto s where s.nummer = 3811*" + m  + " and skrnummer=4 and SubSachKontoID IS NULL)  "
+						dbConn.nonquery("UPDATE steuerschluessel SET " + " erloeskonto = (select sachkontoid from sachkonto s where s.nummer = 4300*" + faktor  + " and skrnummer=4 and SubSachKontoID IS NULL), "
+							+ "Kostenkonto = null , Mwstkonto = (select sachkontoid from sachkonto s where s.nummer = 3801*" + faktor  + " and skrnummer=4 and SubSachKontoID IS NULL),  "
+							+ "VstKonto = null,   SkontoKonto = (select sachkontoid from sachkonto s where s.nummer = 4731*" + faktor  + " and skrnummer=4 and SubSachKontoID IS NULL), "
+							+ "MwstNFKonto = (select sachkontoid from sachkonto s where s.nummer = 3811*" + faktor  + " and skrnummer=4 and SubSachKontoID IS NULL)  "
 							+ "WHERE Nummer=2 AND SKRNummer=4"); 
 
 						dbConn.nonquery("UPDATE steuerschluessel SET " 
-							+ " erloeskonto = (select sachkontoid from sachkonto s where s.nummer = 4340*" + m  + " and skrnummer=4 and SubSachKontoID IS NULL), "
-							+ "Kostenkonto = null , Mwstkonto = (select sachkontoid from sachkonto s where s.nummer = 3806*" + m  + " and skrnummer=4 and SubSachKontoID IS NULL), " 
-							+ "VstKonto = null,   SkontoKonto = (select sachkontoid from sachkonto s where s.nummer = 4736*" + m  + " and skrnummer=4 and SubSachKontoID IS NULL), "
-							+ "MwstNFKonto = (select sachkontoid from sachkonto s where s.nummer = 3815*" + m  + " and skrnummer=4 and SubSachKontoID IS NULL)  "
+							+ " erloeskonto = (select sachkontoid from sachkonto s where s.nummer = 4340*" + faktor  + " and skrnummer=4 and SubSachKontoID IS NULL), "
+							+ "Kostenkonto = null , Mwstkonto = (select sachkontoid from sachkonto s where s.nummer = 3806*" + faktor  + " and skrnummer=4 and SubSachKontoID IS NULL), " 
+							+ "VstKonto = null,   SkontoKonto = (select sachkontoid from sachkonto s where s.nummer = 4736*" + faktor  + " and skrnummer=4 and SubSachKontoID IS NULL), "
+							+ "MwstNFKonto = (select sachkontoid from sachkonto s where s.nummer = 3815*" + faktor  + " and skrnummer=4 and SubSachKontoID IS NULL)  "
 							+ "WHERE Nummer=3 AND SKRNummer=4"); 
 
 						dbConn.nonquery("UPDATE steuerschluessel SET " 
-							+ " erloeskonto = (select sachkontoid from sachkonto s where s.nummer = 4400*" + m  + " and skrnummer=4 and SubSachKontoID IS NULL), "
-							+ "Kostenkonto = null , Mwstkonto = (select sachkontoid from sachkonto s where s.nummer = 3806*" + m  + " and skrnummer=4 and SubSachKontoID IS NULL),  " 
-							+ "VstKonto = null,   SkontoKonto = (select sachkontoid from sachkonto s where s.nummer = 4735*" + m  + " and skrnummer=4 and SubSachKontoID IS NULL), "
-							+ "MwstNFKonto = (select sachkontoid from sachkonto s where s.nummer = 3816*" + m  + " and skrnummer=4 and SubSachKontoID IS NULL)  "
+							+ " erloeskonto = (select sachkontoid from sachkonto s where s.nummer = 4400*" + faktor  + " and skrnummer=4 and SubSachKontoID IS NULL), "
+							+ "Kostenkonto = null , Mwstkonto = (select sachkontoid from sachkonto s where s.nummer = 3806*" + faktor  + " and skrnummer=4 and SubSachKontoID IS NULL),  " 
+							+ "VstKonto = null,   SkontoKonto = (select sachkontoid from sachkonto s where s.nummer = 4735*" + faktor  + " and skrnummer=4 and SubSachKontoID IS NULL), "
+							+ "MwstNFKonto = (select sachkontoid from sachkonto s where s.nummer = 3816*" + faktor  + " and skrnummer=4 and SubSachKontoID IS NULL)  "
 							+ "WHERE Nummer=19 AND SKRNummer=4");
 
 						dbConn.nonquery("UPDATE steuerschluessel SET " 
-							+ " erloeskonto = (select sachkontoid from sachkonto s where s.nummer = 4000*" + m  + " and skrnummer=4 and SubSachKontoID IS NULL), "
-							+ "Kostenkonto = null , Mwstkonto = (select sachkontoid from sachkonto s where s.nummer = 3801*" + m  + " and skrnummer=4 and SubSachKontoID IS NULL),  " 
-							+ "VstKonto = null,   SkontoKonto = (select sachkontoid from sachkonto s where s.nummer = 4730*" + m  + " and skrnummer=4 and SubSachKontoID IS NULL),  "
-							+ "MwstNFKonto = (select sachkontoid from sachkonto s where s.nummer = 3811*" + m  + " and skrnummer=4 and SubSachKontoID IS NULL)  "
+							+ " erloeskonto = (select sachkontoid from sachkonto s where s.nummer = 4000*" + faktor  + " and skrnummer=4 and SubSachKontoID IS NULL), "
+							+ "Kostenkonto = null , Mwstkonto = (select sachkontoid from sachkonto s where s.nummer = 3801*" + faktor  + " and skrnummer=4 and SubSachKontoID IS NULL),  " 
+							+ "VstKonto = null,   SkontoKonto = (select sachkontoid from sachkonto s where s.nummer = 4730*" + faktor  + " and skrnummer=4 and SubSachKontoID IS NULL),  "
+							+ "MwstNFKonto = (select sachkontoid from sachkonto s where s.nummer = 3811*" + faktor  + " and skrnummer=4 and SubSachKontoID IS NULL)  "
 							+ "WHERE Nummer=499 AND SKRNummer=4");
 
 						dbConn.nonquery("UPDATE steuerschluessel SET " 
-							+ " erloeskonto = null,  Kostenkonto = (select sachkontoid from sachkonto s where s.nummer = 5400*" + m  + " and skrnummer=4 and SubSachKontoID "
+							+ " erloeskonto = null,  Kostenkonto = (select sachkontoid from sachkonto s where s.nummer = 5400*" + faktor  + " and skrnummer=4 and SubSachKontoID "
 							+ "IS NULL), "
-							+ "Mwstkonto = null,  VstKonto = (select sachkontoid from sachkonto s where s.nummer = 1405*" + m  + " and skrnummer=4 and SubSachKontoID IS NULL), "
-							+ "  SkontoKonto = (select sachkontoid from sachkonto s where s.nummer = 5735*" + m  + " and skrnummer=4 and SubSachKontoID IS NULL), " 
+							+ "Mwstkonto = null,  VstKonto = (select sachkontoid from sachkonto s where s.nummer = 1405*" + faktor  + " and skrnummer=4 and SubSachKontoID IS NULL), "
+							+ "  SkontoKonto = (select sachkontoid from sachkonto s where s.nummer = 5735*" + faktor  + " and skrnummer=4 and SubSachKontoID IS NULL), " 
 							+ "MwstNFKonto = null " 
 							+ "WHERE Nummer=500 AND SKRNummer=4");
 
 						dbConn.nonquery("UPDATE steuerschluessel SET " 
-							+ " erloeskonto = null,  Kostenkonto = (select sachkontoid from sachkonto s where s.nummer = 5300*" + m  + " and skrnummer=4 and SubSachKontoID IS NULL), "
-							+ "Mwstkonto = null,  VstKonto = (select sachkontoid from sachkonto s where s.nummer = 1401*" + m  + " and skrnummer=4 and SubSachKontoID IS NULL),  "
-							+ "  SkontoKonto = (select sachkontoid from sachkonto s where s.nummer = 5731*" + m  + " and skrnummer=4 and SubSachKontoID IS NULL),  "
+							+ " erloeskonto = null,  Kostenkonto = (select sachkontoid from sachkonto s where s.nummer = 5300*" + faktor  + " and skrnummer=4 and SubSachKontoID IS NULL), "
+							+ "Mwstkonto = null,  VstKonto = (select sachkontoid from sachkonto s where s.nummer = 1401*" + faktor  + " and skrnummer=4 and SubSachKontoID IS NULL),  "
+							+ "  SkontoKonto = (select sachkontoid from sachkonto s where s.nummer = 5731*" + faktor  + " and skrnummer=4 and SubSachKontoID IS NULL),  "
 							+ "MwstNFKonto = null "
 							+ "WHERE Nummer=501 AND SKRNummer=4");
 
 						dbConn.nonquery("UPDATE steuerschluessel SET "
-							+ " erloeskonto = null,  Kostenkonto = (select sachkontoid from sachkonto s where s.nummer = 5400*" + m  + " and skrnummer=4 and SubSachKontoID IS NULL), "
-							+ "Mwstkonto = null,  VstKonto = (select sachkontoid from sachkonto s where s.nummer = 1406*" + m  + " and skrnummer=4 and SubSachKontoID IS NULL), " 
-							+ "  SkontoKonto = (select sachkontoid from sachkonto s where s.nummer = 5735*" + m  + " and skrnummer=4 and SubSachKontoID IS NULL), "
+							+ " erloeskonto = null,  Kostenkonto = (select sachkontoid from sachkonto s where s.nummer = 5400*" + faktor  + " and skrnummer=4 and SubSachKontoID IS NULL), "
+							+ "Mwstkonto = null,  VstKonto = (select sachkontoid from sachkonto s where s.nummer = 1406*" + faktor  + " and skrnummer=4 and SubSachKontoID IS NULL), " 
+							+ "  SkontoKonto = (select sachkontoid from sachkonto s where s.nummer = 5735*" + faktor  + " and skrnummer=4 and SubSachKontoID IS NULL), "
 							+ "MwstNFKonto = null  WHERE Nummer=502 AND SKRNummer=4");
 
 						dbConn.nonquery("UPDATE steuerschluessel SET "
-							+ " erloeskonto = null,  Kostenkonto = (select sachkontoid from sachkonto s where s.nummer = 5400*" + m  + " and skrnummer=4 and SubSachKontoID IS NULL), "
-							+ "Mwstkonto = null,  VstKonto = (select sachkontoid from sachkonto s where s.nummer = 1405*" + m  + " and skrnummer=4 and SubSachKontoID IS NULL),  "
-							+ "  SkontoKonto = (select sachkontoid from sachkonto s where s.nummer = 5735*" + m  + " and skrnummer=4 and SubSachKontoID IS NULL), " 
+							+ " erloeskonto = null,  Kostenkonto = (select sachkontoid from sachkonto s where s.nummer = 5400*" + faktor  + " and skrnummer=4 and SubSachKontoID IS NULL), "
+							+ "Mwstkonto = null,  VstKonto = (select sachkontoid from sachkonto s where s.nummer = 1405*" + faktor  + " and skrnummer=4 and SubSachKontoID IS NULL),  "
+							+ "  SkontoKonto = (select sachkontoid from sachkonto s where s.nummer = 5735*" + faktor  + " and skrnummer=4 and SubSachKontoID IS NULL), " 
 							+ "MwstNFKonto = null  WHERE Nummer=519 AND SKRNummer=4");
 						dbConn.nonquery("UPDATE steuerschluessel SET " + 
-							" erloeskonto = null,  Kostenkonto = (select sachkontoid from sachkonto s where s.nummer = 5200*" + m  + " and skrnummer=4 and SubSachKontoID IS NULL), "
-							+ "Mwstkonto = null,  VstKonto = (select sachkontoid from sachkonto s where s.nummer = 1401*" + m  + " and skrnummer=4 and SubSachKontoID IS NULL), "
-							+ "  SkontoKonto = (select sachkontoid from sachkonto s where s.nummer = 5730*" + m  + " and skrnummer=4 and SubSachKontoID IS NULL), 	"
+							" erloeskonto = null,  Kostenkonto = (select sachkontoid from sachkonto s where s.nummer = 5200*" + faktor  + " and skrnummer=4 and SubSachKontoID IS NULL), "
+							+ "Mwstkonto = null,  VstKonto = (select sachkontoid from sachkonto s where s.nummer = 1401*" + faktor  + " and skrnummer=4 and SubSachKontoID IS NULL), "
+							+ "  SkontoKonto = (select sachkontoid from sachkonto s where s.nummer = 5730*" + faktor  + " and skrnummer=4 and SubSachKontoID IS NULL), 	"
 							+ "MwstNFKonto = null  WHERE Nummer=999 AND SKRNummer=4"); 
 					}
 				}
@@ -2586,13 +2586,13 @@ namespace FiBuModul.FiBuEinrichtung
 			IList result = dbConn.getSingleRow("SELECT aWert FROM " + Tabelle + " WHERE aBez=" + DbTools.ValueToDBValue(Zeile));
 			if(result != null)
 			{
-				string g = result[0].ToString();
+				string laufendeNummer = result[0].ToString();
 				// Pads the stored running number with zeros and then cuts it to the
 				// personal-account length of digits plus one. Example: with ID 5, "10001" stays
 				// "10001" and "1000" becomes "10000".
-				g += new string('0', (Kontonummern.ID + 1));
-				g = g.Substring(0, Kontonummern.ID + 1);
-				dbConn.nonquery("UPDATE " + Tabelle + " SET aWert=" + DbTools.ValueToDBValue(g) + " WHERE aBez=" + DbTools.ValueToDBValue(Zeile));
+				laufendeNummer += new string('0', (Kontonummern.ID + 1));
+				laufendeNummer = laufendeNummer.Substring(0, Kontonummern.ID + 1);
+				dbConn.nonquery("UPDATE " + Tabelle + " SET aWert=" + DbTools.ValueToDBValue(laufendeNummer) + " WHERE aBez=" + DbTools.ValueToDBValue(Zeile));
 			}
 		}
 
@@ -2643,7 +2643,7 @@ namespace FiBuModul.FiBuEinrichtung
 				if (stLine == "")
 					continue;
 
-				bool Pz = true;
+				bool mitLeerzeichen = true;
 
 				if (VWZ_Zeile[Zeile].Length == 0)
 				{
@@ -2659,14 +2659,14 @@ namespace FiBuModul.FiBuEinrichtung
 						// characters plus the 13 that follow.
 						VWZ_Zeile[Zeile] = stLine.Substring(0, MaxLänge-8);
 						stLine = stLine.Remove(0, MaxLänge-8);
-						Pz = false;
+						mitLeerzeichen = false;
 					}
 				}
 
 				// An entry joins the current line only while the total stays under 35; otherwise
 				// it starts the next line.
 				if (stLine.Length + VWZ_Zeile[Zeile].Length < MaxLänge) //Platz in aktelle Zeile
-					VWZ_Zeile[Zeile] += (Pz ? " " : "") + stLine;
+					VWZ_Zeile[Zeile] += (mitLeerzeichen ? " " : "") + stLine;
 				else
 				{
 					// After the fourth line is full, the remaining entries are dropped.
@@ -2691,17 +2691,17 @@ namespace FiBuModul.FiBuEinrichtung
 			{
 				// Vorvorjahr auf Endgültig ändern und Vorjahr auf Vorvorjahr ändern und
 				// alle zurückliegenden endgültig machen
-				int ID = GeschaeftsJahr.VorGeschaeftsJahrID(User);
+				int vorjahrID = GeschaeftsJahr.VorGeschaeftsJahrID(User);
 
 				// The previous year becomes the one before it and is made final; all older years
 				// are made final with no type.
-				if (DatensatzToolkit.IsValidID(ID))
+				if (DatensatzToolkit.IsValidID(vorjahrID))
 				{
-					User.Datenbankverbindung.UpdateValues("GeschaeftsJahr", "JahrID = " + ID,
+					User.Datenbankverbindung.UpdateValues("GeschaeftsJahr", "JahrID = " + vorjahrID,
 						new Parameter("eJahresabschluss", Jahresabschluss.Endgültig),
 						new Parameter("eJahrTyp", JahrTyp.Vorvorjahr));
 
-					User.Datenbankverbindung.UpdateValues("GeschaeftsJahr", "JahrID < " + ID,
+					User.Datenbankverbindung.UpdateValues("GeschaeftsJahr", "JahrID < " + vorjahrID,
 						new Parameter("eJahresabschluss", Jahresabschluss.Endgültig),
 						new Parameter("eJahrTyp", JahrTyp.Kein));
 				}
