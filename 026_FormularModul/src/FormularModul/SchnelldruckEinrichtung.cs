@@ -80,10 +80,10 @@ namespace FormularModul
                 this.currPS = new PrinterSettings();
                 this.cbPrinters.BeginUpdate();
                 this.sl_printers = new SortedList(PrinterSettings.InstalledPrinters.Count);
-                foreach (string str in PrinterSettings.InstalledPrinters)
+                foreach (string druckerName in PrinterSettings.InstalledPrinters)
                 {
-                    this.cbPrinters.Items.Add(str);
-                    this.sl_printers.Add(str, null);
+                    this.cbPrinters.Items.Add(druckerName);
+                    this.sl_printers.Add(druckerName, null);
                 }
                 this.cbPrinters.SelectedIndex = -1;
                 this.cbPrinters.EndUpdate();
@@ -126,20 +126,20 @@ namespace FormularModul
 
         private void cbCustomFormat_CheckedChanged(object sender, EventArgs e)
         {
-            bool flag;
+            bool ausrichtungAktiv;
             // Outside editing, orientation stays disabled whatever the checkbox shows.
             if (this.editiermodus)
             {
-                flag = this.cbCustomFormat.Checked;
-                this.SetEditable(this.gbCustomFormat, flag);
+                ausrichtungAktiv = this.cbCustomFormat.Checked;
+                this.SetEditable(this.gbCustomFormat, ausrichtungAktiv);
                 this.SetModified();
             }
             else
             {
-                flag = false;
+                ausrichtungAktiv = false;
             }
-            this.rbHochfmt.Enabled = flag;
-            this.rbQuerfmt.Enabled = flag;
+            this.rbHochfmt.Enabled = ausrichtungAktiv;
+            this.rbQuerfmt.Enabled = ausrichtungAktiv;
         }
 
         private void cbFormTyp_SelectedIndexChanged(object sender, EventArgs e)
@@ -198,26 +198,26 @@ namespace FormularModul
 
         private void Delete()
         {
-            int num;
+            int druckerParamID;
             // An unsaved row is listed under Tag -1, so that value is used to find it in the list.
             if (this.datensatz.IsNew)
             {
-                num = -1;
+                druckerParamID = -1;
             }
             else
             {
-                num = this.zdt.GetInt32("DruckerParamID");
+                druckerParamID = this.zdt.GetInt32("DruckerParamID");
             }
-            Trace.WriteLine(num + " / " + this.zdt.Cursor + " / " + this.zdt.RowCount, "DEL");
+            Trace.WriteLine(druckerParamID + " / " + this.zdt.Cursor + " / " + this.zdt.RowCount, "DEL");
             this.zdt.DeleteRow();
             this.zdt.Update();
             this.datensatz.Delete();
             ListViewControl.ZephirListView listView = this.ucSchnellDruck.zephirListView1;
-            ListViewItem i = listView.FindByTag(num);
-            if (i != null)
+            ListViewItem eintrag = listView.FindByTag(druckerParamID);
+            if (eintrag != null)
             {
-                int index = i.Index;
-                listView.Items.Remove(i);
+                int index = eintrag.Index;
+                listView.Items.Remove(eintrag);
                 if (listView.Items.Count > 0)
                 {
                     // After the last item is removed, the selection moves to the new last item;
@@ -254,16 +254,16 @@ namespace FormularModul
         {
             this.LoadFormularParam(this.zdt.GetString("aParamName"));
             this.cbPrinters.DropDownStyle = ComboBoxStyle.DropDownList;
-            string drv = this.zdt.GetString("aDruckerName");
+            string druckerName = this.zdt.GetString("aDruckerName");
             // The stored printer name is mapped for the current terminal session. The mapped name
             // is shown only when it differs and is not empty; the settings always come from the
             // mapped name.
-            string str2 = KernelBase.PrinterNameTerminal(KernelBase.GetSessionID(), drv);
-            if ((str2 != drv) && !string.IsNullOrEmpty(str2))
+            string terminalDruckerName = KernelBase.PrinterNameTerminal(KernelBase.GetSessionID(), druckerName);
+            if ((terminalDruckerName != druckerName) && !string.IsNullOrEmpty(terminalDruckerName))
             {
-                this.cbPrinters.Text = str2;
+                this.cbPrinters.Text = terminalDruckerName;
             }
-            this.currPS = Printers.GetPrinterSettings(str2);
+            this.currPS = Printers.GetPrinterSettings(terminalDruckerName);
             if (this.currPS.IsValid)
             {
                 Printers.Fill_PaperSize(this.currPS, this.comboPaperSize);
@@ -337,19 +337,19 @@ namespace FormularModul
             // FormMainID is matched on FormularID with its low ten bits cleared (mask 0x7ffffc00),
             // so every ID within the same block of 1024 lists the same parameter names. For
             // example, IDs 2049 and 2050 both give FormMainID 2048.
-            DataReaderEx ex = this.dbConn.getResultReaderEx("SELECT aParamName FROM formularparam WHERE FormMainID=" + (this.formularPicker.FormularID & 0x7ffffc00).ToString(), new Parameter[0]);
+            DataReaderEx reader = this.dbConn.getResultReaderEx("SELECT aParamName FROM formularparam WHERE FormMainID=" + (this.formularPicker.FormularID & 0x7ffffc00).ToString(), new Parameter[0]);
             try
             {
-                while (ex.Read())
+                while (reader.Read())
                 {
-                    this.cbFormTyp.Items.Add(Sprachtools.TranslateVar(ex.GetString(0)));
+                    this.cbFormTyp.Items.Add(Sprachtools.TranslateVar(reader.GetString(0)));
                 }
             }
             finally
             {
-                if (ex != null)
+                if (reader != null)
                 {
-                    ((IDisposable) ex).Dispose();
+                    ((IDisposable) reader).Dispose();
                 }
             }
             // A form without parameter names gets a locked, empty type, and Speichern then stores
@@ -374,16 +374,16 @@ namespace FormularModul
 
         protected override void MaskenLaden()
         {
-            object obj2;
+            object duplex;
             this.errorProvider1.SetError(this.userPicker, "");
             this.errorProvider1.SetError(this.formularPicker, "");
             this.errorProvider1.SetError(this.cbPrinters, "");
             // The tag holds DruckerParamID, or -1 for an unsaved row that is already loaded in
             // zdt, so no resync happens then.
-            int iD = (int) this.ucSchnellDruck.zephirListView1.SelectedItems[0].Tag;
-            if (iD != -1)
+            int druckerParamID = (int) this.ucSchnellDruck.zephirListView1.SelectedItems[0].Tag;
+            if (druckerParamID != -1)
             {
-                this.zdt.Resync("SELECT * FROM druckerparam WHERE DruckerParamID=" + iD);
+                this.zdt.Resync("SELECT * FROM druckerparam WHERE DruckerParamID=" + druckerParamID);
             }
             this.formularPicker.FormularID = this.zdt.GetInt32("FormularID");
             // The fields show stored text in Simple style while not editing, so values appear even
@@ -403,16 +403,16 @@ namespace FormularModul
             this.rbHochfmt.Checked = !this.rbQuerfmt.Checked;
             // A stored duplex of 0 or less falls back to 1, the first value of the Duplex enum
             // offered.
-            int num2 = this.zdt.GetInt32("eDuplex");
-            if (num2 > 0)
+            int duplexID = this.zdt.GetInt32("eDuplex");
+            if (duplexID > 0)
             {
-                obj2 = num2;
+                duplex = duplexID;
             }
             else
             {
-                obj2 = 1;
+                duplex = 1;
             }
-            this.zcbDuplex.SelectedItem = ((Duplex) obj2);
+            this.zcbDuplex.SelectedItem = ((Duplex) duplex);
             this.itbKopien.Value = this.zdt.GetInt32("Kopien");
             this.ckbSortieren.Checked = this.zdt.GetBoolean("bSortierung");
             // Divide by 10 to show tenths of a millimetre as millimetres, for example 100 becomes
@@ -542,40 +542,40 @@ namespace FormularModul
                 // quoted SQL literal.
                 cmdText = cmdText + " AND aParamName='" + this.cbFormTyp.Text.Replace("\\", "\\\\").Replace("'", "''") + "'";
             }
-            string str2 = null;
-            string str3 = "0";
-            DataReaderEx ex = this.dbConn.getResultReaderEx(cmdText, new Parameter[0]);
+            string vorhandeneID = null;
+            string vorhandeneFormularID = "0";
+            DataReaderEx reader = this.dbConn.getResultReaderEx(cmdText, new Parameter[0]);
             try
             {
                 // If several rows match, the values of the last row read are the ones kept.
-                while (ex.Read())
+                while (reader.Read())
                 {
-                    str2 = ex.GetString(0);
-                    if (str2 != null)
+                    vorhandeneID = reader.GetString(0);
+                    if (vorhandeneID != null)
                     {
-                        str3 = ex.GetString(1);
+                        vorhandeneFormularID = reader.GetString(1);
                     }
                 }
             }
             finally
             {
-                if (ex != null)
+                if (reader != null)
                 {
-                    ((IDisposable) ex).Dispose();
+                    ((IDisposable) reader).Dispose();
                 }
             }
             // A hit that is the row being edited is not a conflict; a new row still holds
             // DruckerParamID 0 and never equals an existing ID.
-            if ((str2 != null) && (str2 != "") && (str2 != this.zdt.GetString("DruckerParamID")))
+            if ((vorhandeneID != null) && (vorhandeneID != "") && (vorhandeneID != this.zdt.GetString("DruckerParamID")))
             {
-                string str4 = this.dbConn.gettext("SELECT aName FROM formulare WHERE FormularID=" + str3, new Parameter[0]);
-                string str5 = "Das Formular '" + str4 + "' ist bereits für den Schnelldruck registriert.\nMöchten sie nun dieses Formular für den Schnelldruck verwenden?";
-                if (MessageBox.Show(this, str5, Sprachtools.Translate(" Speichern"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+                string formularName = this.dbConn.gettext("SELECT aName FROM formulare WHERE FormularID=" + vorhandeneFormularID, new Parameter[0]);
+                string meldung = "Das Formular '" + formularName + "' ist bereits für den Schnelldruck registriert.\nMöchten sie nun dieses Formular für den Schnelldruck verwenden?";
+                if (MessageBox.Show(this, meldung, Sprachtools.Translate(" Speichern"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
                     // Accepting removes the other row from the database and from the list before
                     // this row is written, so only one entry remains for the combination.
-                    this.dbConn.DeleteMultipleRows("DruckerParam", "DruckerParamID=" + str2);
-                    this.ucSchnellDruck.zephirListView1.DeleteItem(Convert.ToInt32(str2));
+                    this.dbConn.DeleteMultipleRows("DruckerParam", "DruckerParamID=" + vorhandeneID);
+                    this.ucSchnellDruck.zephirListView1.DeleteItem(Convert.ToInt32(vorhandeneID));
                 }
                 else
                 {
@@ -630,15 +630,15 @@ namespace FormularModul
             this.zdt["RandUnten"] = Convert.ToInt32(this.dtbUnten.Value * new decimal(10));
             this.zdt["RandLinks"] = Convert.ToInt32(this.dtbLinks.Value * new decimal(10));
             this.zdt["RandRechts"] = Convert.ToInt32(this.dtbRechts.Value * new decimal(10));
-            int iD = this.zdt.GetInt32("DruckerParamID");
+            int druckerParamID = this.zdt.GetInt32("DruckerParamID");
             this.zdt.Update();
             // A new list item carries Tag -1 until saved. It is found by that tag and then given
             // the ID the update assigned to the row.
-            if (iD == 0)
+            if (druckerParamID == 0)
             {
-                iD = -1;
+                druckerParamID = -1;
             }
-            ListViewItem item = this.ucSchnellDruck.zephirListView1.FindByTag(iD);
+            ListViewItem item = this.ucSchnellDruck.zephirListView1.FindByTag(druckerParamID);
             if (item != null)
             {
                 item.SubItems[0].Text = this.formularPicker.Bezeichnung;
@@ -647,7 +647,7 @@ namespace FormularModul
                 // The user column is left empty only for -1; a picker value of 0 still reads
                 // Mitarbeiter.
                 item.SubItems[3].Text = (this.userPicker.UserID == -1) ? ("") : (this.userPicker.Mitarbeiter.Username);
-                if (iD == -1)
+                if (druckerParamID == -1)
                 {
                     item.Tag = this.zdt.GetInt32("DruckerParamID");
                 }
@@ -810,18 +810,18 @@ namespace FormularModul
             // ORDER BY UserID DESC puts a row for the current user ahead of the NULL row for
             // everyone, so the user's own setting wins. This relies on NULL sorting last when
             // descending. The result is null when no row exists.
-            using (DataReaderEx ex = dB_Connection.getResultReaderEx("SELECT * FROM druckerparam WHERE FormularID=" + FormID.ToString() + " AND (UserID=" + User.Current.UserID.ToString() + " OR UserID IS NULL) ORDER BY UserID DESC LIMIT 1", null))
+            using (DataReaderEx reader = dB_Connection.getResultReaderEx("SELECT * FROM druckerparam WHERE FormularID=" + FormID.ToString() + " AND (UserID=" + User.Current.UserID.ToString() + " OR UserID IS NULL) ORDER BY UserID DESC LIMIT 1", null))
             {
-                if (ex.Read())
+                if (reader.Read())
                 {
                     settings = new PrinterSettings();
-                    settings.PrinterName = ex.GetString("aDruckerName");
+                    settings.PrinterName = reader.GetString("aDruckerName");
                     // For a printer that is not installed, the settings come back with only the
                     // name set.
                     if (settings.IsValid)
                     {
                         Trace.WriteLine("Printer (" + settings.PrinterName + ") is valid!");
-                        string str = ex.GetString("aPapierName");
+                        string str = reader.GetString("aPapierName");
                         foreach (PaperSize size in settings.PaperSizes)
                         {
                             if (size.PaperName == str)
@@ -830,7 +830,7 @@ namespace FormularModul
                                 break;
                             }
                         }
-                        str = ex.GetString("aPapierQuelle");
+                        str = reader.GetString("aPapierQuelle");
                         foreach (PaperSource source in settings.PaperSources)
                         {
                             if (source.SourceName == str)
@@ -841,14 +841,14 @@ namespace FormularModul
                         }
                         // The stored values in tenths of a millimetre are converted to hundredths
                         // of an inch, which Margins takes.
-                        settings.DefaultPageSettings.Margins = new Margins(PrinterUnitConvert.Convert(ex.GetInt32("RandLinks"), PrinterUnit.TenthsOfAMillimeter, PrinterUnit.Display), PrinterUnitConvert.Convert(ex.GetInt32("RandRechts"), PrinterUnit.TenthsOfAMillimeter, PrinterUnit.Display), PrinterUnitConvert.Convert(ex.GetInt32("RandOben"), PrinterUnit.TenthsOfAMillimeter, PrinterUnit.Display), PrinterUnitConvert.Convert(ex.GetInt32("RandUnten"), PrinterUnit.TenthsOfAMillimeter, PrinterUnit.Display));
-                        settings.DefaultPageSettings.Landscape = ex.GetBoolean("bQuerformat");
+                        settings.DefaultPageSettings.Margins = new Margins(PrinterUnitConvert.Convert(reader.GetInt32("RandLinks"), PrinterUnit.TenthsOfAMillimeter, PrinterUnit.Display), PrinterUnitConvert.Convert(reader.GetInt32("RandRechts"), PrinterUnit.TenthsOfAMillimeter, PrinterUnit.Display), PrinterUnitConvert.Convert(reader.GetInt32("RandOben"), PrinterUnit.TenthsOfAMillimeter, PrinterUnit.Display), PrinterUnitConvert.Convert(reader.GetInt32("RandUnten"), PrinterUnit.TenthsOfAMillimeter, PrinterUnit.Display));
+                        settings.DefaultPageSettings.Landscape = reader.GetBoolean("bQuerformat");
                         // Copies is read as an integer, so values up to the box limit come through.
-                        settings.Copies = (short) ex.GetInt32("Kopien");
-                        settings.Collate = ex.GetBoolean("bSortierung");
+                        settings.Copies = (short) reader.GetInt32("Kopien");
+                        settings.Collate = reader.GetBoolean("bSortierung");
                         settings.PrintToFile = false;
-                        int num = ex.GetInt32("eDuplex");
-                        settings.Duplex = (Duplex) ((num > 0) ? num : 1);
+                        int duplexID = reader.GetInt32("eDuplex");
+                        settings.Duplex = (Duplex) ((duplexID > 0) ? duplexID : 1);
                     }
                 }
             }
