@@ -456,9 +456,9 @@ namespace PPS.Ressourcen.Werkzeug
             // Reading it inside another transaction (as Copy does) therefore also writes.
             get
             {
-                // check stays true unless an active fault report is found. update is set whenever
+                // keineAktiveMeldung stays true unless an active fault report is found. update is set whenever
                 // the status must be written back.
-                bool check = true;
+                bool keineAktiveMeldung = true;
                 bool update = false;
                 DateTime now = dbConn.GetDateTime();
                 if (this.AlleMeldungen.Count != 0)
@@ -480,7 +480,7 @@ namespace PPS.Ressourcen.Werkzeug
                                     update = true;
                                 }
 
-                                check = false;
+                                keineAktiveMeldung = false;
                                 break;
                             }
                         }
@@ -490,11 +490,11 @@ namespace PPS.Ressourcen.Werkzeug
                 // With no active report, a tool in Gesperrt, Reparatur or Wartung is set back to
                 // InProd or Frei from occupancy. The write is always done here, even when the
                 // result equals the old state.
-                if (check && (ressourcenStatus == RessourcenStatus.Gesperrt || ressourcenStatus == RessourcenStatus.Reparatur || ressourcenStatus == RessourcenStatus.Wartung))
+                if (keineAktiveMeldung && (ressourcenStatus == RessourcenStatus.Gesperrt || ressourcenStatus == RessourcenStatus.Reparatur || ressourcenStatus == RessourcenStatus.Wartung))
                 {
                     // IsBelegt returning true (occupied now) maps to InProd, false maps to Frei.
-                    bool isAvailable = new RessourcenChecker(now, this).IsBelegt(now);
-                    if (isAvailable)
+                    bool istBelegt = new RessourcenChecker(now, this).IsBelegt(now);
+                    if (istBelegt)
                     {
                         ressourcenStatus = RessourcenStatus.InProd;
                     }
@@ -507,13 +507,13 @@ namespace PPS.Ressourcen.Werkzeug
                 }
                 else if (ressourcenStatus == RessourcenStatus.InProd || ressourcenStatus == RessourcenStatus.Frei)
                 {
-                    bool isAvailable = new RessourcenChecker(now, this).IsBelegt(now);
-                    if (isAvailable && ressourcenStatus == RessourcenStatus.Frei)
+                    bool istBelegt = new RessourcenChecker(now, this).IsBelegt(now);
+                    if (istBelegt && ressourcenStatus == RessourcenStatus.Frei)
                     {
                         ressourcenStatus = RessourcenStatus.InProd;
                         update = true;
                     }
-                    else if (!isAvailable && ressourcenStatus == RessourcenStatus.InProd)
+                    else if (!istBelegt && ressourcenStatus == RessourcenStatus.InProd)
                     {
                         ressourcenStatus = RessourcenStatus.Frei;
                         update = true;
