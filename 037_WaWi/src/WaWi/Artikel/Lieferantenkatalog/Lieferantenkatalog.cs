@@ -909,12 +909,12 @@ namespace WaWi.Artikel.Lieferantenkatalog {
 			if (string.IsNullOrEmpty(Bestellnummer))
 				return "";
 
-			int i = 0;
-			string msg = "";
-			while (!IstEindeutig(this.bestellnummer + (string.IsNullOrEmpty(msg) ? "" : " " + msg), lieferantenID))
-				msg = Sprachtools.Translate(", Kopieversion ") + ++i;
+			int kopieversion = 0;
+			string zusatz = "";
+			while (!IstEindeutig(this.bestellnummer + (string.IsNullOrEmpty(zusatz) ? "" : " " + zusatz), lieferantenID))
+				zusatz = Sprachtools.Translate(", Kopieversion ") + ++kopieversion;
 
-			bestellnummer += " " + msg;
+			bestellnummer += " " + zusatz;
 			return this.bestellnummer;
 		}
 
@@ -1128,11 +1128,11 @@ namespace WaWi.Artikel.Lieferantenkatalog {
 		}
 
 		public static decimal GetFaktorEkZuLager(int ID) {
-			decimal kat = decimal.One;
+			decimal faktor = decimal.One;
 			// Cached factors are returned without a database query, even if the factor has changed
 			// since.
-			if (ht_cacheFaktor != null && ht_cacheFaktor.TryGetValue(ID, out kat))
-				return kat;
+			if (ht_cacheFaktor != null && ht_cacheFaktor.TryGetValue(ID, out faktor))
+				return faktor;
 
 			string sql =
 				"SELECT ekf.fpfaktorekzuvk,ekf.bFaktorVkZuEk " +
@@ -1146,22 +1146,22 @@ namespace WaWi.Artikel.Lieferantenkatalog {
 					// When the factor is stored in the opposite direction, it is inverted, for
 					// example 4 becomes 0.25. A factor of 0 or less gives 1.
 					if (FaktorVkzuEk) {
-						kat = dbReader.GetNullsafeDecimal("fpfaktorekzuvk") > decimal.Zero ? (decimal.One / dbReader.GetNullsafeDecimal("fpfaktorekzuvk")) : decimal.One;
+						faktor = dbReader.GetNullsafeDecimal("fpfaktorekzuvk") > decimal.Zero ? (decimal.One / dbReader.GetNullsafeDecimal("fpfaktorekzuvk")) : decimal.One;
 					} else {
-						kat = dbReader.GetNullsafeDecimal("fpfaktorekzuvk");
+						faktor = dbReader.GetNullsafeDecimal("fpfaktorekzuvk");
 					}
 				}
 			}
 
 			// A missing row or a zero factor gives 1, so callers can always multiply or divide by
 			// the result.
-			if (kat == decimal.Zero)
-				kat = decimal.One;
+			if (faktor == decimal.Zero)
+				faktor = decimal.One;
 
 			if (ht_cacheFaktor != null)
-				ht_cacheFaktor.Add(ID, kat);
+				ht_cacheFaktor.Add(ID, faktor);
 
-			return kat;
+			return faktor;
 		}
 
 		public static int[] GetLieferantenartikelIDs(int GeschäftspartnerID) {
@@ -1257,11 +1257,11 @@ namespace WaWi.Artikel.Lieferantenkatalog {
 		}
 
 		public static Lieferantenkatalog[] KatalogartikelFürArtikelLaden(int ArtikelID) {
-			IList dr = User.Current.Datenbankverbindung.getSingleColumn_Raw(
+			IList katalogIDs = User.Current.Datenbankverbindung.getSingleColumn_Raw(
 			  "SELECT LieferantenArtikelstammID FROM lieferantenartikelstamm WHERE VariantenID=" + ArtikelID);
 
-			List<Lieferantenkatalog> erg = new List<Lieferantenkatalog>(dr.Count);
-			foreach (int LaID in dr) {
+			List<Lieferantenkatalog> erg = new List<Lieferantenkatalog>(katalogIDs.Count);
+			foreach (int LaID in katalogIDs) {
 				Lieferantenkatalog la = new Lieferantenkatalog(LaID);
 				erg.Add(la);
 			}
@@ -1274,22 +1274,22 @@ namespace WaWi.Artikel.Lieferantenkatalog {
 			string where = ArchivStatus == CheckState.Indeterminate ? "" : " AND bArchiv="
 			  + FMath.Clamp((int)ArchivStatus, (int)CheckState.Unchecked, (int)CheckState.Checked);
 
-			IList dr = User.Current.Datenbankverbindung.getSingleColumn_Raw(
+			IList katalogIDs = User.Current.Datenbankverbindung.getSingleColumn_Raw(
 			  "SELECT LieferantenArtikelstammID FROM lieferantenartikelstamm WHERE VariantenID=" + ArtikelID + where);
 
-			List<Lieferantenkatalog> erg = new List<Lieferantenkatalog>(dr.Count);
-			foreach (int LaID in dr) {
+			List<Lieferantenkatalog> erg = new List<Lieferantenkatalog>(katalogIDs.Count);
+			foreach (int LaID in katalogIDs) {
 				Lieferantenkatalog la = new Lieferantenkatalog(LaID);
 				erg.Add(la);
 			}
 			return erg.ToArray();
 		}
 		public static Lieferantenkatalog[] KatalogartikelFürArtikelLaden(int ArtikelID, int LieferantID) {
-			IList dr = User.Current.Datenbankverbindung.getSingleColumn_Raw(
+			IList katalogIDs = User.Current.Datenbankverbindung.getSingleColumn_Raw(
 			  "SELECT LieferantenArtikelstammID FROM lieferantenartikelstamm WHERE VariantenID=" + ArtikelID + " AND LieferantID=" + LieferantID);
 
-			List<Lieferantenkatalog> erg = new List<Lieferantenkatalog>(dr.Count);
-			foreach (int LaID in dr) {
+			List<Lieferantenkatalog> erg = new List<Lieferantenkatalog>(katalogIDs.Count);
+			foreach (int LaID in katalogIDs) {
 				Lieferantenkatalog la = new Lieferantenkatalog(LaID);
 				erg.Add(la);
 			}
@@ -1301,13 +1301,13 @@ namespace WaWi.Artikel.Lieferantenkatalog {
 		/// Ermittelt den ersten Katalogeintrag des angegebenen Lieferanten
 		/// </summary>
 		public static Lieferantenkatalog KatalogartikelFürArtikelLaden(int ArtikelID, int LieferantID, out bool More) {
-			IList dr = User.Current.Datenbankverbindung.getSingleColumn_Raw(
+			IList katalogIDs = User.Current.Datenbankverbindung.getSingleColumn_Raw(
 			  "SELECT LieferantenArtikelstammID FROM lieferantenartikelstamm WHERE VariantenID=" + ArtikelID + " AND LieferantID=" + LieferantID + " LIMIT 2");
 
 			Lieferantenkatalog erg = null;
-			if (dr.Count > 0)
-				erg = new Lieferantenkatalog((int)dr[0]);
-			More = dr.Count > 1;
+			if (katalogIDs.Count > 0)
+				erg = new Lieferantenkatalog((int)katalogIDs[0]);
+			More = katalogIDs.Count > 1;
 			return erg;
 		}
 
@@ -1316,17 +1316,17 @@ namespace WaWi.Artikel.Lieferantenkatalog {
 			// (archived).
 			string where = ArchivStatus == 2 ? "" : " AND bArchiv=" + FMath.Clamp(ArchivStatus, 0, 1);
 
-			IList dr = User.Current.Datenbankverbindung.getSingleColumn_Raw(
+			IList katalogIDs = User.Current.Datenbankverbindung.getSingleColumn_Raw(
 			  "SELECT LieferantenArtikelstammID FROM lieferantenartikelstamm WHERE LieferantID=" + LieferantID + where);
 
-			List<Lieferantenkatalog> erg = new List<Lieferantenkatalog>(dr.Count);
+			List<Lieferantenkatalog> erg = new List<Lieferantenkatalog>(katalogIDs.Count);
 			WaWi.Geschäftspartner.Lieferant lieferant = null;
 			if (SetLieferant)
 				lieferant = new WaWi.Geschäftspartner.Lieferant(LieferantID);
-			if (dr.Count > 0) {
+			if (katalogIDs.Count > 0) {
 				// Splits the IDs into chunks of at most maxSqlIdsInQuery (50000), so no single IN
 				// list gets too long.
-				IEnumerable<List<int>> LaIdsChunked = dr.Split<int>(maxSqlIdsInQuery);
+				IEnumerable<List<int>> LaIdsChunked = katalogIDs.Split<int>(maxSqlIdsInQuery);
 				foreach (List<int> LaIds in LaIdsChunked) {
 				  // Load reads these columns by position, so this list and the indexes in Load
 				  // must stay in the same order.
@@ -1359,13 +1359,13 @@ namespace WaWi.Artikel.Lieferantenkatalog {
 			Parameter[] param = string.IsNullOrEmpty(Bestellnummer) ? new Parameter[0] : new Parameter[] { new Parameter("aBestellnummer", Bestellnummer) };
 			// An invalid article ID searches for entries without a master article. Archived
 			// entries are always excluded.
-			IList lst = User.Current.Datenbankverbindung.getSingleColumn_Raw(
+			IList katalogIDs = User.Current.Datenbankverbindung.getSingleColumn_Raw(
 			  "SELECT LieferantenArtikelstammID FROM LieferantenArtikelstamm " +
 			  "WHERE LieferantID=" + LieferantID + " AND VariantenID" + (DatensatzToolkit.IsValidID(ArtikelID) ? " = " + ArtikelID : " IS NULL") +
 			  (string.IsNullOrEmpty(Bestellnummer) ? "" : " AND aBestellnummer = ?") + " AND bArchiv = 0", param);
-			Lieferantenkatalog[] erg = new Lieferantenkatalog[lst.Count];
+			Lieferantenkatalog[] erg = new Lieferantenkatalog[katalogIDs.Count];
 			int Index = 0;
-			foreach (int LaID in lst) {
+			foreach (int LaID in katalogIDs) {
 				erg[Index++] = new Lieferantenkatalog(LaID);
 			}
 
@@ -1373,18 +1373,18 @@ namespace WaWi.Artikel.Lieferantenkatalog {
 		}
 
 		public static Lieferantenkatalog Laden(WaWi.Geschäftspartner.Lieferant Lieferant, string Nummer) {
-			object o;
+			object katalogID;
 			// Without a supplier, the first entry with this number from any supplier is taken.
 			if (Lieferant != null)
-				o = User.Current.Datenbankverbindung.getScalar("SELECT LieferantenArtikelstammID FROM lieferantenartikelstamm " +
+				katalogID = User.Current.Datenbankverbindung.getScalar("SELECT LieferantenArtikelstammID FROM lieferantenartikelstamm " +
 				  "WHERE LieferantID=? AND aBestellnummer=?", new Parameter("LieferantID", Lieferant.ID), new Parameter("aBestellnummer", Nummer));
 			else
-				o = User.Current.Datenbankverbindung.getScalar("SELECT LieferantenArtikelstammID FROM lieferantenartikelstamm " +
+				katalogID = User.Current.Datenbankverbindung.getScalar("SELECT LieferantenArtikelstammID FROM lieferantenartikelstamm " +
 				  "WHERE aBestellnummer=?", new Parameter("aBestellnummer", Nummer));
 
-			if (o == null)
+			if (katalogID == null)
 				throw new ApplicationException(Sprachtools.Translate("Der Katalogartikel wurde nicht gefunden."));
-			return new Lieferantenkatalog(Convert.ToInt32(o));
+			return new Lieferantenkatalog(Convert.ToInt32(katalogID));
 		}
 
 		/// <summary>
