@@ -940,16 +940,16 @@ namespace WaWi.Artikel.Lagerverwaltung
             dbConn.EnableExceptions();
             try
             {
-                IList current = dbConn.getSingleRow_Raw(Query);
+                IList zeile = dbConn.getSingleRow_Raw(Query);
                 // Columns: 0 location, 1 area, 2 place, 3 area default flag, 4 place default flag.
                 // The area and the place are appended only when they are not defaults.
-                if (current != null && current.Count > 0 && current[0] != null)
+                if (zeile != null && zeile.Count > 0 && zeile[0] != null)
                 {
-                    lagerinfo = current[0].ToString();
-                    if (Convert.ToInt32(current[3]) == 0)
-                        lagerinfo += Lager.Separator + current[1].ToString();
-                    if (Convert.ToInt32(current[4]) == 0)
-                        lagerinfo += Lager.Separator + current[2].ToString();
+                    lagerinfo = zeile[0].ToString();
+                    if (Convert.ToInt32(zeile[3]) == 0)
+                        lagerinfo += Lager.Separator + zeile[1].ToString();
+                    if (Convert.ToInt32(zeile[4]) == 0)
+                        lagerinfo += Lager.Separator + zeile[2].ToString();
                 }
             }
             catch
@@ -1316,11 +1316,11 @@ namespace WaWi.Artikel.Lagerverwaltung
             if (Lagerplatz == null || aktWaWiEinr.ChaotischeLagerführung)
                 return GetLagereinzelobjekte(ArtikelID, Typ, LHS);
 
-            List<LagerPlatz> liste = LagerManager.GetAlleUntergeordneteLagerplätze(Lagerplatz);
+            List<LagerPlatz> untergeordnetePlätze = LagerManager.GetAlleUntergeordneteLagerplätze(Lagerplatz);
             string sqlLHS = Lagerhaltungsstrategie(LHS);
             string lPIDs = "";
-            if (liste.Count > 0)
-                foreach (LagerPlatz lP in liste)
+            if (untergeordnetePlätze.Count > 0)
+                foreach (LagerPlatz lP in untergeordnetePlätze)
                 {
                     lPIDs += "," + lP.ID.ToString();
                 }
@@ -1340,13 +1340,13 @@ namespace WaWi.Artikel.Lagerverwaltung
         {
             // Example: capacity 100 with objects of 30 and 20 on the place gives 50. The
             // quantities of all objects on the place are subtracted, whatever their variant.
-            object obj =
+            object restKapazität =
                 User.Current.Datenbankverbindung.getScalar(
                     "SELECT p.Kapazitaet-SUM(IFNULL(l.fpMenge,0)) AS RestKapaz FROM varianten v JOIN lagerplatz p ON v.VariantenID=p.VariantenID JOIN basisartikel b ON v.BasisArtikelID=b.BasisArtikelID LEFT JOIN lagereinzelobjekte l ON l.LagerplatzID=p.LagerplatzID WHERE b.bLagerplatzfuehrung=1 AND p.Kapazitaet>0 AND v.VariantenID=" + VariantenID.ToString() + " AND p.LagerplatzID=" + LagerplatzID.ToString() + " GROUP BY l.LagerplatzID");
             // No row means the base article has no place management, the place has no positive
             // capacity or the variant does not belong to it. All of these count as unlimited.
-            if (obj != null)
-                return Convert.ToDecimal(obj);
+            if (restKapazität != null)
+                return Convert.ToDecimal(restKapazität);
             else
                 return decimal.MaxValue;
         }
@@ -1367,16 +1367,16 @@ namespace WaWi.Artikel.Lagerverwaltung
             var Leos = new LEOList();
             if (IDS.Count > 0)
             {
-                var sRead = new StringBuilder();
+                var idListe = new StringBuilder();
                 // IDs are sent in IN lists of at most 100. Example: 250 IDs give three queries
                 // with 100, 100 and 50 IDs.
                 for (int i = 1; i <= IDS.Count; i++)
                 {
-                    sRead.Append("," + IDS[i - 1].ToString());
+                    idListe.Append("," + IDS[i - 1].ToString());
                     if (i % 100 == 0 || i == IDS.Count)
                     {
-                        Leos.AddRange(LagerEinzelobjekt.LoadMultipleDataSets(leoSelect + "leo.LagerObjektID IN (" + sRead.ToString().Substring(1) + ")"));
-                        sRead.Clear();
+                        Leos.AddRange(LagerEinzelobjekt.LoadMultipleDataSets(leoSelect + "leo.LagerObjektID IN (" + idListe.ToString().Substring(1) + ")"));
+                        idListe.Clear();
                     }
                 }
             }
@@ -1468,9 +1468,9 @@ namespace WaWi.Artikel.Lagerverwaltung
             // assignment or by an inventory that is past the Erfassung status.
             DB_Connection dbCon = User.Current.Datenbankverbindung;
             // Only variant IDs above 1 restrict the cleanup; 0 or 1 clean up every variant.
-            string varanlage = VariantenID > 1 ? (" AND VariantenID=" + VariantenID.ToString()) : "";
+            string variantenBedingung = VariantenID > 1 ? (" AND VariantenID=" + VariantenID.ToString()) : "";
             //---------------------------------------------------------------------
-            dbCon.nonquery("DELETE FROM lagereinzelobjekte WHERE fpMenge=0 AND xNullMengeFlag=1" + varanlage + " AND LagerobjektID IN\r\n(SELECT DISTINCT zuo.LagerEinzelobjektID FROM entnahmeeinlagerungzuo zuo\r\n LEFT JOIN fertigungsauftrag fa  ON fa.AuftragID=zuo.AuftragID WHERE (fa.bArchiv IS NULL OR fa.bArchiv=1) AND zuo.LagerEinzelobjektID IS NOT NULL)");
+            dbCon.nonquery("DELETE FROM lagereinzelobjekte WHERE fpMenge=0 AND xNullMengeFlag=1" + variantenBedingung + " AND LagerobjektID IN\r\n(SELECT DISTINCT zuo.LagerEinzelobjektID FROM entnahmeeinlagerungzuo zuo\r\n LEFT JOIN fertigungsauftrag fa  ON fa.AuftragID=zuo.AuftragID WHERE (fa.bArchiv IS NULL OR fa.bArchiv=1) AND zuo.LagerEinzelobjektID IS NOT NULL)");
             //---------------------------------------------------------------------
             try
             {
@@ -1479,7 +1479,7 @@ namespace WaWi.Artikel.Lagerverwaltung
                 // IFNULL(LID,0) keeps NULL out of the NOT IN list. A single NULL there would make
                 // NOT IN match no row at all. Failures of this statement are only traced and do
                 // not stop the caller.
-                dbCon.nonquery("DELETE FROM lagereinzelobjekte WHERE fpMenge=0 AND xNullMengeFlag=1" + varanlage + " AND LagerobjektID NOT IN\r\n(SELECT IFNULL(LID,0) FROM\r\n(SELECT LagerEinzelobjektID AS LID FROM entnahmeeinlagerungzuo WHERE LagerEinzelobjektID IS NOT NULL\r\n UNION SELECT v.LagerObjektID AS LID FROM inventurvariante v JOIN inventur i ON i.InventurID=v.InventurID WHERE i.eStatus<>" + ((int)StatusTyp.Bearbeitung).ToString() + " AND v.LagerObjektID IS NOT NULL" + varanlage + ") x)");
+                dbCon.nonquery("DELETE FROM lagereinzelobjekte WHERE fpMenge=0 AND xNullMengeFlag=1" + variantenBedingung + " AND LagerobjektID NOT IN\r\n(SELECT IFNULL(LID,0) FROM\r\n(SELECT LagerEinzelobjektID AS LID FROM entnahmeeinlagerungzuo WHERE LagerEinzelobjektID IS NOT NULL\r\n UNION SELECT v.LagerObjektID AS LID FROM inventurvariante v JOIN inventur i ON i.InventurID=v.InventurID WHERE i.eStatus<>" + ((int)StatusTyp.Bearbeitung).ToString() + " AND v.LagerObjektID IS NOT NULL" + variantenBedingung + ") x)");
             }catch(Exception ex)
             {
                 Trace.WriteLine(ex.Message,"LagerEinzelObjekt::LöscheUnbenutzteObjekte");
@@ -1496,14 +1496,14 @@ namespace WaWi.Artikel.Lagerverwaltung
             DB_Connection dbCon = User.Current.Datenbankverbindung;
             List<ulong> list_LP_Var = new List<ulong>();
             Savepoint sp = null;
-            IDbTransaction single = null;
+            IDbTransaction eigeneTransaktion = null;
             // Inside a caller's transaction only a savepoint is set, so a failure here undoes this
             // method's work without ending the caller's transaction. Otherwise the method owns its
             // own transaction.
             if (dbCon.InTransaction)
                 sp = dbCon.SetSavepoint();
             else
-                single = dbCon.BeginTransaction();
+                eigeneTransaktion = dbCon.BeginTransaction();
             dbCon.EnableExceptions();
 
             try
@@ -1573,7 +1573,7 @@ namespace WaWi.Artikel.Lagerverwaltung
                     return result;
 
                 int count_ojects = 0;
-                foreach (ulong n in list_LP_Var)
+                foreach (ulong platzUndVariante in list_LP_Var)
                 {
                     // Lagereinzelobjekt problematik Ressourcen/Objekte:
                     // Objekt: 4 Nr gleich -> Fehlerhaft Data!
@@ -1581,7 +1581,7 @@ namespace WaWi.Artikel.Lagerverwaltung
                     // ? Austragen verändert niemals allgemeine Datensätze!
                     int intVarId;
                     int intLpId =
-                        n.SplitUInt64(out intVarId);
+                        platzUndVariante.SplitUInt64(out intVarId);
 
                     string scr_select =
                     "SELECT LagerobjektID FROM lagereinzelobjekte WHERE FapID IS NULL AND VariantenID={0} " +
@@ -1600,24 +1600,24 @@ namespace WaWi.Artikel.Lagerverwaltung
 
                     // LEOS je nach Lagerplatz und variante
                     Dictionary<ulong, LEOList> leos_positiv = new Dictionary<ulong, LEOList>();
-                    LEOList list;
+                    LEOList list_positiv;
                     foreach (LagerEinzelobjekt leo in LagerEinzelobjekteLaden(pLEOs))
                     {
                         // Both queries demand all four numbers blank, so every object here has the
                         // same PrimaryObjectString. In practice the key groups only by storage
                         // place.
                         ulong key = leo.LagerplatzID.JoinUInt64(leo.PrimaryObjectChecksum);
-                        if (!leos_positiv.TryGetValue(key, out list))
+                        if (!leos_positiv.TryGetValue(key, out list_positiv))
                         {
-                            list = new LEOList();
-                            leos_positiv.Add(key, list);
+                            list_positiv = new LEOList();
+                            leos_positiv.Add(key, list_positiv);
                         }
 
                         // The flag is cleared after loading so that a later Save is triggered only
                         // by netting, not by the load itself.
                         leo.menge_geändert = false;
 
-                        list.Add(leo);
+                        list_positiv.Add(leo);
                     }
                     Dictionary<ulong, LEOList> leos_negativ = new Dictionary<ulong, LEOList>();
                     LEOList list_negativ;
@@ -1638,8 +1638,8 @@ namespace WaWi.Artikel.Lagerverwaltung
                     // Ziel: Verrechnen der Objektlisten
                     foreach (ulong key in leos_positiv.Keys)
                     {
-                        list = leos_positiv[key];
-                        if (list.Count == 0)
+                        list_positiv = leos_positiv[key];
+                        if (list_positiv.Count == 0)
                             continue;
 
                         if (!leos_negativ.TryGetValue(key, out list_negativ))
@@ -1649,7 +1649,7 @@ namespace WaWi.Artikel.Lagerverwaltung
 
 
                         // Alle LEOS sind mit einen Paar Verbunden und gehören somit zusammen
-                        Queue<LagerEinzelobjekt> queue_positiv = new Queue<LagerEinzelobjekt>(list);
+                        Queue<LagerEinzelobjekt> queue_positiv = new Queue<LagerEinzelobjekt>(list_positiv);
                         Queue<LagerEinzelobjekt> queue_negativ = new Queue<LagerEinzelobjekt>(list_negativ);
 
                         // SortedLists werden zur wiederherstellung der Reihenfolge verwendet
@@ -1822,17 +1822,17 @@ namespace WaWi.Artikel.Lagerverwaltung
             catch (Exception ex)
             {
                 Trace.WriteLine(ex.Message + "\r\n" + ex.StackTrace);
-                // sp and single are cleared after rolling back so the finally block neither
+                // sp and eigeneTransaktion are cleared after rolling back so the finally block neither
                 // releases nor commits.
                 if (sp != null)
                 {
                     dbCon.RollbackToSavepoint(sp, false);
                     sp = null;
                 }
-                else if (single != null)
+                else if (eigeneTransaktion != null)
                 {
-                    single.Rollback();
-                    single = null;
+                    eigeneTransaktion.Rollback();
+                    eigeneTransaktion = null;
                 }
 
                 // Errors are not rethrown. The caller receives the message and stack trace as the
@@ -1843,8 +1843,8 @@ namespace WaWi.Artikel.Lagerverwaltung
             {
                 if (sp != null)
                     dbCon.ReleaseSavepoint(sp);
-                else if (single != null)
-                    single.Commit();
+                else if (eigeneTransaktion != null)
+                    eigeneTransaktion.Commit();
             }
 
             return result;
@@ -1854,11 +1854,11 @@ namespace WaWi.Artikel.Lagerverwaltung
         {
             DB_Connection dbCon = User.Current.Datenbankverbindung;
             Savepoint sp = null;
-            IDbTransaction single = null;
+            IDbTransaction eigeneTransaktion = null;
             if (dbCon.InTransaction)
                 sp = dbCon.SetSavepoint();
             else
-                single = dbCon.BeginTransaction();
+                eigeneTransaktion = dbCon.BeginTransaction();
             dbCon.EnableExceptions();
 
             try
@@ -1894,18 +1894,18 @@ namespace WaWi.Artikel.Lagerverwaltung
                     dbCon.RollbackToSavepoint(sp, false);
                     sp = null;
                 }
-                else if (single != null)
+                else if (eigeneTransaktion != null)
                 {
-                    single.Rollback();
-                    single = null;
+                    eigeneTransaktion.Rollback();
+                    eigeneTransaktion = null;
                 }
             }
             finally
             {
                 if (sp != null)
                     dbCon.ReleaseSavepoint(sp);
-                else if (single != null)
-                    single.Commit();
+                else if (eigeneTransaktion != null)
+                    eigeneTransaktion.Commit();
             }
         }
 
@@ -2098,7 +2098,7 @@ namespace WaWi.Artikel.Lagerverwaltung
             Z_nummer = Z_nummer ?? "";
             Z_version = Z_version ?? "";
 
-            BasisArtikel baskiartikel = Artikel.BasisArtikel;
+            BasisArtikel basisartikel = Artikel.BasisArtikel;
 
             bool SNr, CNr, ZNr;
 
@@ -2106,15 +2106,15 @@ namespace WaWi.Artikel.Lagerverwaltung
             // required. Otherwise every number that is managed at all is required.
             if (NurVerkaufIgnorieren)
             {
-                SNr = baskiartikel.SerienNrVerw == SerienNrVerw.LagerPlusVerkauf;
-                CNr = baskiartikel.ChargenNrVerw == ChargenNrVerw.LagerPlusVerkauf;
-                ZNr = baskiartikel.ZeichnungsNrVerw == ZeichnungsNrVerw.LagerPlusVerkauf;
+                SNr = basisartikel.SerienNrVerw == SerienNrVerw.LagerPlusVerkauf;
+                CNr = basisartikel.ChargenNrVerw == ChargenNrVerw.LagerPlusVerkauf;
+                ZNr = basisartikel.ZeichnungsNrVerw == ZeichnungsNrVerw.LagerPlusVerkauf;
             }
             else
             {
-                SNr = baskiartikel.SerienNrVerw != SerienNrVerw.Keine;
-                CNr = baskiartikel.ChargenNrVerw != ChargenNrVerw.Keine;
-                ZNr = baskiartikel.ZeichnungsNrVerw != ZeichnungsNrVerw.Keine;
+                SNr = basisartikel.SerienNrVerw != SerienNrVerw.Keine;
+                CNr = basisartikel.ChargenNrVerw != ChargenNrVerw.Keine;
+                ZNr = basisartikel.ZeichnungsNrVerw != ZeichnungsNrVerw.Keine;
             }
 
             //------------------------------------------------------------
@@ -2144,7 +2144,7 @@ namespace WaWi.Artikel.Lagerverwaltung
             if (NurVerkaufIgnorieren)
             {
                 // Suche nach fehlenden Werten im Verkauf
-                if ((baskiartikel.SerienNrVerw == SerienNrVerw.Verkauf) && (Einkauf == false) && !EinfacheSuche)
+                if ((basisartikel.SerienNrVerw == SerienNrVerw.Verkauf) && (Einkauf == false) && !EinfacheSuche)
                 {
                     // Numbers managed only at sale may still be blank in stock. A given serial
                     // therefore also matches objects without a serial.
@@ -2153,9 +2153,9 @@ namespace WaWi.Artikel.Lagerverwaltung
                     else
                         sb.AppendFormat(" AND aSeriennummer IN ('','{0}')", DbTools.Escape(Serial));
                 }
-                if (baskiartikel.ChargenNrVerw == ChargenNrVerw.Verkauf)
+                if (basisartikel.ChargenNrVerw == ChargenNrVerw.Verkauf)
                     sb.Append(" AND aChargennummer=''");
-                if ((baskiartikel.ZeichnungsNrVerw == ZeichnungsNrVerw.Verkauf) && !EinfacheSuche)
+                if ((basisartikel.ZeichnungsNrVerw == ZeichnungsNrVerw.Verkauf) && !EinfacheSuche)
                     sb.Append(" AND aZeichnungsnummer='' AND aVersion=''");
             }
             //------------------------------------------------------------
@@ -2176,9 +2176,9 @@ namespace WaWi.Artikel.Lagerverwaltung
                 if (nosearch_lp.Count > 0)
                 {
                     sb.Append(" AND LagerPlatzID NOT IN (");
-                    foreach (int i in nosearch_lp)
+                    foreach (int platzID in nosearch_lp)
                     {
-                        sb.AppendFormat("{0},", i);
+                        sb.AppendFormat("{0},", platzID);
                     }
                     // The trailing comma of the ID list is replaced by the closing parenthesis.
                     sb[sb.Length - 1] = ')';
