@@ -896,102 +896,102 @@ namespace WaWi.Belege.WaWiEinrichtung
 
 			if (BelegTypen.Count > 0)											
 			{
-				IList Liste				=	new ArrayList();
+				IList einmalartikelIDs				=	new ArrayList();
 				// Collects the one-off articles referenced by purchase documents that are not
 				// archived yet. The IDs are gathered before the transaction starts, so the
 				// archived flags set below cannot hide them from this query.
 				string	einmalartikelSql	=	"select distinct(ba.BasisartikelID),b.bArchiv,b.bVorgangabgeschlossen from EinkaufBeleg b JOIN EinkaufArtikelPositionen eap ON b.BelegID=eap.BelegID JOIN BestellungArtikelPositionen bap ON eap.BestellungArtikelPositionenID=bap.BestellungArtikelPositionenID JOIN Varianten v on v.VariantenID = bap.ArtikelID JOIN Basisartikel ba on ba.BasisartikelID = v.BasisartikelID where ba.eArtikelTyp ="    +   ((int) Artikelstamm.ArtikelTyp.EinmalArtikel) + " and b.bArchiv=0 ";
-				string	Archiveinter	=	Archiv ? "1" : "0"	;
-				string	sql				=	"UPDATE einkaufbeleg b SET b.bArchiv="+Archiveinter+" WHERE 1=1 ";
+				string	archivWert	=	Archiv ? "1" : "0"	;
+				string	sql				=	"UPDATE einkaufbeleg b SET b.bArchiv="+archivWert+" WHERE 1=1 ";
 
 
-				string	sql1			=	" AND CURDATE()>dateFaellig ";
-				string	sql2			=	" AND IF(DATEDIFF(CURDATE(), dateausgang) <= 365, bVorgangabgeschlossen, 1)=1 ";
-				string  sql3			=   " AND CURDATE()>b.datefaellig2 ";
+				string	bedingungBestellungen			=	" AND CURDATE()>dateFaellig ";
+				string	bedingungÜbrige			=	" AND IF(DATEDIFF(CURDATE(), dateausgang) <= 365, bVorgangabgeschlossen, 1)=1 ";
+				string  bedingungAnfragen			=   " AND CURDATE()>b.datefaellig2 ";
 
-				bool	sub1			=	false;
-				bool	sub2			=	false;
-				bool    sub3			=   false;
+				bool	mitBestellungen			=	false;
+				bool	mitÜbrigen			=	false;
+				bool    mitAnfragen			=   false;
 
 				// BelegTypen is always non-empty here because of the outer check, so each IN list
 				// gets at least one value. An empty IN () would not be valid SQL.
 				if(BelegTypen.Count != 0)
 				{
-					sql1	+=	"AND BelegTyp IN(";
-					sql2	+=	"AND BelegTyp IN(";
-					sql3	+=	"AND BelegTyp IN(";
+					bedingungBestellungen	+=	"AND BelegTyp IN(";
+					bedingungÜbrige	+=	"AND BelegTyp IN(";
+					bedingungAnfragen	+=	"AND BelegTyp IN(";
 
 					foreach(BelegTyp typ in BelegTypen)
 					{
-						string	item		=	(((int) typ) + ",");
+						string	typEintrag		=	(((int) typ) + ",");
 
-						// Both order types are aged by due date (sql1), and price requests and
-						// purchase quotes by the second due date (sql3). Every other type is
+						// Both order types are aged by due date (bedingungBestellungen), and price requests and
+						// purchase quotes by the second due date (bedingungAnfragen). Every other type is
 						// archived only once it is closed, or after 365 days regardless of status
-						// (sql2).
+						// (bedingungÜbrige).
 						if( typ		==	BelegTyp.Bestellungen_Einkauf 
 						||	typ		==	BelegTyp.Bestellung_Verkauf)
 						{
-							sql1	+=	item		;
-							sub1		=	true;
+							bedingungBestellungen	+=	typEintrag		;
+							mitBestellungen		=	true;
 						}
 						else if( typ	==	BelegTyp.Preisanfrage_Verkauf ||
 								 typ	==	BelegTyp.Angebot_Einkauf)
 						{
-							sql3	+=	item		;
-							sub3		=	true;
+							bedingungAnfragen	+=	typEintrag		;
+							mitAnfragen		=	true;
 						}
 						else
 						{
-							sql2	+=	item		;
-							sub2		=	true;
+							bedingungÜbrige	+=	typEintrag		;
+							mitÜbrigen		=	true;
 						}
 					}
 
 					// Removes the trailing comma of the last item, for example "IN(3,5," becomes
 					// "IN(3,5" before the closing bracket is added.
-					sql1	=	sql1.TrimEnd(new char[]{','});
-					sql2	=	sql2.TrimEnd(new char[]{','});
-					sql3	=	sql3.TrimEnd(new char[]{','});
+					bedingungBestellungen	=	bedingungBestellungen.TrimEnd(new char[]{','});
+					bedingungÜbrige	=	bedingungÜbrige.TrimEnd(new char[]{','});
+					bedingungAnfragen	=	bedingungAnfragen.TrimEnd(new char[]{','});
 
-					sql1	+=	")";
-					sql2	+=	")";
-					sql3	+=	")";
+					bedingungBestellungen	+=	")";
+					bedingungÜbrige	+=	")";
+					bedingungAnfragen	+=	")";
 				}
 
 				if(Von != null)
 				{
-					string	Inter	=	" AND dateAusgang >= '" + DB_Connection.DateTimeToDBString(Von.Date) + "'";
+					string	datumsBedingung	=	" AND dateAusgang >= '" + DB_Connection.DateTimeToDBString(Von.Date) + "'";
 			
-					sql1			+=	Inter;
-					sql2			+=	Inter;
-					sql3			+=	Inter;
+					bedingungBestellungen			+=	datumsBedingung;
+					bedingungÜbrige			+=	datumsBedingung;
+					bedingungAnfragen			+=	datumsBedingung;
 				}
 
 				if(Bis != null)
 				{
 					// Bis is inclusive for the whole day, because the time is set to the last
 					// second of that date.
-					string Inter		=	" AND dateAusgang <= '" + DB_Connection.DateTimeToDBString(Bis.Date) + " 23:59:59'";
-					sql1				+=	Inter;
-					sql2				+=	Inter;
-					sql3				+=	Inter;
+					string datumsBedingung		=	" AND dateAusgang <= '" + DB_Connection.DateTimeToDBString(Bis.Date) + " 23:59:59'";
+					bedingungBestellungen				+=	datumsBedingung;
+					bedingungÜbrige				+=	datumsBedingung;
+					bedingungAnfragen				+=	datumsBedingung;
 				}
 
-				// One-off articles are looked up only for the document types in the sql2 group.
+				// One-off articles are looked up only for the document types in the bedingungÜbrige group.
 				// They are looked up with the same date and type filters, so only articles of
 				// documents archived in this run are affected.
-				if(sub2)
-					using(IDataReaderEx Reader = WindowsControlLibrary.Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx(einmalartikelSql    +   sql2, new Parameter[0]))
+				if(mitÜbrigen)
+					using(IDataReaderEx Reader = WindowsControlLibrary.Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx(einmalartikelSql    +   bedingungÜbrige, new Parameter[0]))
 					{
 						while(Reader.Read())
 						{
 							// The DISTINCT query can still return an article more than once, since
 							// bArchiv and bVorgangabgeschlossen are also selected. The Contains
 							// check keeps each ID in the list only once.
-							if(!Liste.Contains(Reader.GetInt32("BasisartikelID")))
+							if(!einmalartikelIDs.Contains(Reader.GetInt32("BasisartikelID")))
 							{
-								Liste.Add(Reader.GetInt32("BasisartikelID"));
+								einmalartikelIDs.Add(Reader.GetInt32("BasisartikelID"));
 							}
 						}
 					}
@@ -1002,14 +1002,14 @@ namespace WaWi.Belege.WaWiEinrichtung
 					// exception rolls all of them back and is raised again as an
 					// ApplicationException.
 					dbConn.BeginTransaction();
-					EinmalartikelArchivieren(Liste);
+					EinmalartikelArchivieren(einmalartikelIDs);
 
-					if(sub1)
-						result	+=	dbConn.nonquery(sql + sql1, new Parameter[0]);
-					if(sub2)
-						result	+=	dbConn.nonquery(sql + sql2, new Parameter[0]);
-					if(sub3)
-						result	+=	dbConn.nonquery(sql + sql3, new Parameter[0]);
+					if(mitBestellungen)
+						result	+=	dbConn.nonquery(sql + bedingungBestellungen, new Parameter[0]);
+					if(mitÜbrigen)
+						result	+=	dbConn.nonquery(sql + bedingungÜbrige, new Parameter[0]);
+					if(mitAnfragen)
+						result	+=	dbConn.nonquery(sql + bedingungAnfragen, new Parameter[0]);
 					dbConn.Commit();
 				}
 				catch(Exception exc)
@@ -1073,9 +1073,9 @@ namespace WaWi.Belege.WaWiEinrichtung
 				{
 					string	enumListeAsString	=	"(";
 
-					foreach(object obj	in	List)
+					foreach(object belegID	in	List)
 					{
-						enumListeAsString	+=	obj?.ToString() + ",";
+						enumListeAsString	+=	belegID?.ToString() + ",";
 					}
 
 					enumListeAsString	=	enumListeAsString.TrimEnd(new char[]{','}) + ")";
