@@ -192,7 +192,7 @@ namespace JallaNix.Clipboard
 			user = User.Current;
 			dbConn = user.Datenbankverbindung;
 			var list = new List<MyClipboard>();
-			using (var rd = dbConn.getResultReaderEx("SELECT * FROM Clipboard WHERE bPrivat=" + bprivat))
+			using (var rd = dbConn.getResultReaderEx("SELECT * FROM Clipboard WHERE bPrivat=?bPrivat AND (bPrivat=0 OR BearbeiterID=?BearbeiterID)", new Parameter("bPrivat", bprivat), new Parameter("BearbeiterID", user.ID)))
 			{
 				while (rd.Read())
 				{
@@ -274,15 +274,15 @@ namespace JallaNix.Clipboard
 			dbConn = user.Datenbankverbindung;
 			string datum = "";
 
-			// Builds yyyy-MM-dd with zero padding, e.g. 5 March 2024 becomes "2024-03-05". This
-			// query has no visibility filter.
+			// Builds yyyy-MM-dd with zero padding, e.g. 5 March 2024 becomes "2024-03-05". Another
+			// user's private notes are never matched.
 			datum = Datum.Year.ToString() + "-";
 			if (Datum.Month < 10) datum += "0" + Datum.Month.ToString() + "-";
 			else datum += Datum.Month.ToString() + "-";
 			if (Datum.Day < 10) datum += "0" + Datum.Day.ToString();
 			else datum += Datum.Day.ToString();
 
-			using (var rd = dbConn.getResultReaderEx("SELECT * FROM Clipboard WHERE dateDatum='" + datum + "'"))
+			using (var rd = dbConn.getResultReaderEx("SELECT * FROM Clipboard WHERE DATE(dateDatum)=?Datum AND (bPrivat=0 OR BearbeiterID=?BearbeiterID)", new Parameter("Datum", datum), new Parameter("BearbeiterID", user.ID)))
 			{
 				while (rd.Read())
 				{
