@@ -211,6 +211,33 @@ namespace Tests
 				new Parameter("d", datei)));
 		}
 
+		// Datei > Import > ASCII in the bill-of-materials mode: Löschen on a profile is refused with a message, and the
+		// dialog is then no longer deleting, so leaving a changed profile asks again whether to save it.
+		[Fact]
+		public void RefusedProfileDeleteEndsTheDeletion()
+		{
+			BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+			System.Collections.Generic.List<string> meldungen = new System.Collections.Generic.List<string>();
+			using (Benutzerimport.Dialoge.Importdialog dialog = new Benutzerimport.Dialoge.Importdialog(mandant.User, WindowsControlLibrary.Interfaces.ImportModus.Stücklisten))
+			using (Timer timer = new Timer { Interval = 100 })
+			{
+				timer.Tick += delegate
+				{
+					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+					{
+						meldungen.Add((string)box.GetType().GetField("msgbox_text", flags).GetValue(box));
+						box.DialogResult = DialogResult.OK;
+					}
+				};
+				timer.Start();
+				dialog.Show();
+				((Benutzerimport.Dialoge.ImportSuchPanel)dialog.GetType().GetField("ucImportSuchPanel", flags).GetValue(dialog)).ProfilListView.Focus();
+				dialog.GetType().GetMethod("Löschen", flags).Invoke(dialog, null);
+				Assert.Equal(new[] { "Im Stücklistenimport-Modus können keine Profile gelöscht werden." }, meldungen);
+				Assert.False((bool)dialog.GetType().GetField("deleting", flags).GetValue(dialog));
+			}
+		}
+
 		// Datei > Import > ASCII: a rule set (profile with one customer script: ';'-separated ANSI file, four field
 		// assignments) is saved, loaded again as the dialog loads it, and its import creates one customer a line.
 		[Fact]

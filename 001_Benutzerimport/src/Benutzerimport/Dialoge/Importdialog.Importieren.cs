@@ -34,12 +34,14 @@ namespace Benutzerimport.Dialoge
                 {
                     MessageBox.Show(this, Sprachtools.Translate("Im Stücklistenimport-Modus können keine Profile gelöscht werden."), Sprachtools.Translate("Profil löschen"), 
                                 MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    deleting = false;
                     return;
                 }
                 if(ucImportSuchPanel.Modus == ImportModus.Katalogartikelpreise)
                 {
                     MessageBox.Show(this, Sprachtools.Translate("Im Katalogartikelpreis-Modus können keine Profile gelöscht werden."), Sprachtools.Translate("Profil löschen"),
                                 MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    deleting = false;
                     return;
                 }
                // No is the default button, so pressing Enter does not delete.
