@@ -188,6 +188,17 @@ namespace Tests
 			Assert.Equal(new DateTime(2026, 4, 19), woche.LieferBis);
 		}
 
+		// A backlog slot (key 333333, no date) before the dated slots is read with its quantity, and the slots after it too.
+		[Fact]
+		public void BacklogSlotIsReadWithTheDatedSlotsAfterIt()
+		{
+			string datei = Datei("abruf4.vda", "SN-4711", 5);
+			File.WriteAllText(datei, File.ReadAllText(datei, Encoding.Default).Replace("260401000000100", "333333000000030260401000000100"), Encoding.Default);
+			IVDAabrufdatum[] slots = Lesen(datei).Daten[0].Liefertermine.ToArray();
+			Assert.Equal(new[] { 30, 100, 250 }, slots.Select(a => a.Menge));
+			Assert.Equal(VDAdatumSchlüssel.Rückstand, slots[0].DatumSchlüssel);
+		}
+
 		// A customer part number without an article (none assigned, none with it as second article number) is named,
 		// and the dialog does not let the import start.
 		[Fact]

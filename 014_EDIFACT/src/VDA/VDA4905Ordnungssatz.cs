@@ -482,8 +482,8 @@ namespace VDA
 						VDA4905.ParseDateVonBis(record, 47 + i*15, ref abruf.AbrufDatumVon, ref abruf.AbrufDatumBis);
 					}
 					// A date that fails to parse ends the slot list, so a later valid slot in the
-					// same record is never read.
-					if(abruf.AbrufDatumVon == DateTime.MinValue) 
+					// same record is never read. A backlog, immediate or preview key has no date.
+					if(abruf.AbrufDatumVon == DateTime.MinValue && (abruf.Schlüssel == WaWi.Belege.Interfaces.VDAdatumSchlüssel.Normal || abruf.Schlüssel == WaWi.Belege.Interfaces.VDAdatumSchlüssel.Zeitraum)) 
 					{
 						break;
 					}
@@ -541,7 +541,7 @@ namespace VDA
 					{
 						VDA4905.ParseDateVonBis(record, 5 + i*15, ref abruf.AbrufDatumVon, ref abruf.AbrufDatumBis);
 					}
-					if(abruf.AbrufDatumVon == DateTime.MinValue) 
+					if(abruf.AbrufDatumVon == DateTime.MinValue && (abruf.Schlüssel == WaWi.Belege.Interfaces.VDAdatumSchlüssel.Normal || abruf.Schlüssel == WaWi.Belege.Interfaces.VDAdatumSchlüssel.Zeitraum)) 
 					{
 						break;
 					}
