@@ -157,6 +157,30 @@ namespace Tests
 			Assert.Equal(platz, Convert.ToInt32(Db.getScalar("SELECT DefaultLagerplatzID FROM varianten WHERE VariantenID=" + variante)));
 		}
 
+		// Datei > Import > ZEPHIR Projekt: the entry switches the reminder timer off while the import form is open; where the
+		// form cannot be built (the connection to the server is lost), the timer runs again.
+		[Fact]
+		public void ImportFormThatCannotBeBuiltLeavesTheReminderTimerRunning()
+		{
+			User getrennt = new User(Db.Database, Datenbank.Server, Datenbank.Port, "", Datenbank.Benutzer, Datenbank.Passwort);
+			getrennt.Datenbankverbindung.Close();
+			Type t = typeof(Fenvito.MandantList).Assembly.GetType("Fenvito.MainWindow");
+			object fenster = System.Runtime.Serialization.FormatterServices.GetUninitializedObject(t);
+			GC.SuppressFinalize(fenster);
+			t.GetField("user").SetValue(fenster, getrennt);
+			try
+			{
+				Assert.Throws<System.Reflection.TargetInvocationException>(() =>
+					t.GetMethod("miImport_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(fenster, new object[] { null, EventArgs.Empty }));
+				Assert.True(WindowsControlLibrary.Misc.TimerThreadManager.TimerIsEnabled);
+			}
+			finally
+			{
+				WindowsControlLibrary.Misc.TimerThreadManager.EnableTimer();
+				mandant.Anmelden();
+			}
+		}
+
 		// Datei > Import > Rotomat-Datenabgleich: the screen opens as the handler opens it and reads the client's
 		// articles with their drawing numbers, the list the Rotomat file is matched against.
 		[Fact]

@@ -353,9 +353,9 @@ namespace Fenvito
 
     private void miImport_Click(object sender, EventArgs e)
     {
-      // The timer is disabled before the try, so it is already off when BeginAddChild refuses or
-      // the form fails to build. Only the Closed handler attached below is linked to this form's
-      // lifetime.
+      // The timer is disabled before the try. When BeginAddChild refuses, the import form already
+      // open keeps it off until it closes; when the form fails to build, the catch below enables it
+      // again. Otherwise the Closed handler attached below enables it when the form closes.
       TimerThreadManager.DisableTimer();
       try
       {
@@ -371,6 +371,7 @@ namespace Fenvito
       catch (Exception ex)
       {
         MdiHelper.EndAddChild(null);
+        TimerThreadManager.EnableTimer();
         if (!(ex is CallaTia.LicenseException))
           throw;
       }
