@@ -35,6 +35,25 @@ namespace Tests
 			}
 		}
 
+		// Gewinn- und Verlustrechnung: a booking period chosen, then the business year: the statement is the year's, and
+		// the month is no longer what the print names.
+		[Fact]
+		public void BusinessYearChosenAfterAPeriodIsWhatThePrintNames()
+		{
+			using (MenueFixture frisch = new MenueFixture())
+			using (AuswertungModul.GuVFormular form = new AuswertungModul.GuVFormular(frisch.User))
+			{
+				form.Show();
+				AuswertungModul.GuVSuchPanel suche = (AuswertungModul.GuVSuchPanel)form.GetType().GetField("ucSuchPanel", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+				suche.PeriodeListView.Items[1].Selected = true;
+				Assert.NotNull(form.aktBuchungsperiode);
+				suche.tcGuV.SelectedIndex = 1;
+				suche.GeschäftsjahrListView.Items[0].Selected = true;
+				Assert.NotNull(form.aktJahr);
+				Assert.Null(form.aktBuchungsperiode);
+			}
+		}
+
 		// Rechnungswesen > Auswertungen > Offene Posten Listen with Stichtag 15.12.2026: an item of 1.190,00 paid 500,00 on
 		// 16.12.2026 (its payment, assignment and booking as the booking writes them) shows the 1.190,00 open that day, not 690,00.
 		[Fact]

@@ -612,6 +612,7 @@ using WindowsControlLibrary.BaseControls;
 
                     // Buchungsperiode holen
                     aktJahr = new GeschaeftsJahr(user, jahrId);
+                    aktBuchungsperiode = null;
 
                     // Formatter holen
                     GuV_Rechnung = new GuVRechnung(user, null, aktJahr,-1,-1);
