@@ -384,6 +384,27 @@ namespace Tests
 			}
 		}
 
+		// Offene Posten Listen: the list given a start and an end date shows only the items whose document date lies
+		// between them.
+		[Fact]
+		public void OpenItemListGivenDatesShowsTheItemsDatedBetweenThem()
+		{
+			int[] p = m.Neu((3, BPStatus.Aktuell), (4, BPStatus.Folgeperiode));
+			int kunde = Kunde(10001, "Müller KG");
+			OffenerPosten(kunde, p[0], "AR-1", 119m, new DateTime(2026, 3, 10));
+			OffenerPosten(kunde, p[1], "AR-2", 238m, new DateTime(2026, 4, 10));
+			using (AuswertungModul.OffenePostenListenFormularA form = new AuswertungModul.OffenePostenListenFormularA(m.User))
+			{
+				form.Show();
+				Feld<AuswertungModul.OffenePostenListenSuchPanelA>(form, "ucSuchPanel").SucheBeginnen();
+				AuswertungModul.OffenePostenSuchPanelA liste = Feld<AuswertungModul.OffenePostenSuchPanelA>(form, "ucoffenePostenSuchPanel");
+				liste.DatumVon = new FenvitoDate(new DateTime(2026, 4, 1));
+				liste.DatumBis = new FenvitoDate(new DateTime(2026, 4, 30));
+				liste.SucheBeginnen();
+				Assert.Equal(new[] { "AR-2" }, Belege(liste.OPListView, Feld<ColumnHeader>(liste, "chBelegNR").Index));
+			}
+		}
+
 		// Rule: at a key date in the past an item settled after it is still open with its full amount; today it
 		// is not listed.
 		[Fact]

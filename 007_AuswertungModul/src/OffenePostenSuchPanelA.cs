@@ -197,6 +197,14 @@ namespace AuswertungModul
 
             System.Collections.Generic.List<Parameter> zeitraum = new System.Collections.Generic.List<Parameter>();
             query += OffenePostenZeitraum.Bedingung(PeriodeVon, PeriodeBis, Auswertungsdatum, zeitraum);
+            // The document date lies within DatumVon (if set) and DatumBis, both days included.
+            if (DatumVon != null)
+            {
+                query += " and op.dateBelegDatum >= @DatumVon";
+                zeitraum.Add(new Parameter("DatumVon", DatumVon.Date.Date));
+            }
+            query += " and op.dateBelegDatum <= @DatumBis";
+            zeitraum.Add(new Parameter("DatumBis", DatumBis.Date.Date.AddDays(1).AddSeconds(-1)));
 
             ArrayList items = new ArrayList(1000);
             // The order clause has to stay last, after the optional range condition that was

@@ -364,6 +364,8 @@ namespace AuswertungModul
             System.Collections.Generic.List<Parameter> zeitraum = new System.Collections.Generic.List<Parameter>();
             queryFrom += " and k.eTyp = @eTyp" + OffenePostenZeitraum.Bedingung(PeriodeVon, PeriodeBis, Auswertungsdatum, zeitraum);
             zeitraum.Add(new Parameter("eTyp", (Einkauf ? FiBuModul.Base.GeschäftspartnerTyp.Lieferant : FiBuModul.Base.GeschäftspartnerTyp.Kunde).ID));
+            queryFrom += " and op.dateBelegDatum <= @DatumBis";
+            zeitraum.Add(new Parameter("DatumBis", datumBis.Date.Date.AddDays(1).AddSeconds(-1)));
 
             ArrayList items = new ArrayList(1000);
 			using (IDataReaderEx readerEx = dbConn.getResultReaderEx(queryStr + queryFrom, zeitraum.ToArray())) {
