@@ -244,6 +244,55 @@ namespace Tests
 			Assert.Equal("Besuch Weber|1", User.Current.Datenbankverbindung.gettext("SELECT CONCAT(aBetreff, '|', ePrioritaet) FROM termine WHERE TerminID=" + termin.ID));
 		}
 
+		// OK on an appointment that overlaps another one of the user, "Möchten Sie trotzdem fortfahren?" No: the dialog stays
+		// open with what was entered (it closed as OK and saved nothing); moved to a free time, OK saves it.
+		[Fact]
+		public void UeberschneidungMitNeinLaesstDenDialogOffen()
+		{
+			DateTime tag = DateTime.Today.AddDays(5);
+			int andere = User.Current.Datenbankverbindung.InsertValues_ID("termine", new DatabaseLibrary.Parameter("UserID", User.Current.UserID),
+				new DatabaseLibrary.Parameter("aBetreff", "Besuch Meier"), new DatabaseLibrary.Parameter("dateDatum", tag), new DatabaseLibrary.Parameter("dateUhrzeit", tag.AddHours(10)),
+				new DatabaseLibrary.Parameter("dateUhrzeitEnde", tag.AddHours(11)), new DatabaseLibrary.Parameter("ePrioritaet", 2), new DatabaseLibrary.Parameter("AbsenderID", User.Current.UserID));
+			Termin termin = new Termin(User.Current);
+			string nachNein = null;
+			int fragen = 0;
+			using (TerminDialog dialog = new TerminDialog(termin))
+			using (Timer antwort = new Timer { Interval = 100 })
+			using (Timer timer = new Timer { Interval = 200 })
+			{
+				antwort.Tick += delegate
+				{
+					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+					{
+						fragen++;
+						box.DialogResult = DialogResult.No;
+					}
+				};
+				timer.Tick += delegate
+				{
+					timer.Stop();
+					Feld<Control>(dialog, "tbBetreff").Text = "Besuch Weber";
+					Feld<CheckBox>(dialog, "cbUhrzeit").Checked = true;
+					Feld<WindowsControlLibrary.BaseControls.ZephirDatePicker>(dialog, "dateDatumAm").ZephirValue = new DatabaseLibrary.ZephirDate(tag);
+					Feld<DateTimePicker>(dialog, "dateAnfangsuhrzeit").Value = tag.AddHours(10).AddMinutes(30);
+					Feld<DateTimePicker>(dialog, "dateEndeuhrzeit").Value = tag.AddHours(11).AddMinutes(30);
+					dialog.DialogResult = DialogResult.OK;
+					nachNein = dialog.DialogResult + ", " + Feld<Control>(dialog, "tbBetreff").Text;
+					Feld<DateTimePicker>(dialog, "dateAnfangsuhrzeit").Value = tag.AddHours(12);
+					Feld<DateTimePicker>(dialog, "dateEndeuhrzeit").Value = tag.AddHours(13);
+					dialog.DialogResult = DialogResult.OK;
+				};
+				antwort.Start();
+				timer.Start();
+				Assert.Equal(DialogResult.OK, dialog.ShowDialog());
+			}
+			User.Current.Datenbankverbindung.nonquery("DELETE FROM termine WHERE TerminID=" + andere);
+
+			Assert.Equal(1, fragen);
+			Assert.Equal("None, Besuch Weber", nachNein);
+			Assert.Equal("Besuch Weber|12:00", User.Current.Datenbankverbindung.gettext("SELECT CONCAT(aBetreff, '|', TIME_FORMAT(dateUhrzeit, '%H:%i')) FROM termine WHERE TerminID=" + termin.ID));
+		}
+
 		/// <summary>A key pressed on the control as Mono's message loop hands it on: first the dialog keys, then the control.</summary>
 		private static void Taste(Control ziel, Keys taste)
 		{

@@ -98,7 +98,7 @@ namespace PIMModul
             geladen = true;
         }
 
-        private void Speichern()
+        private bool Speichern()
         {
             if (dateDatumAm.ZephirValue == null)
             {
@@ -147,7 +147,7 @@ namespace PIMModul
                         {
                             exceptiontext = sp.Translate("Terminüberschneidung");
                             if (MessageBox.Show(this, sp.Translate("Dieser Termin überschneidet sich mit Termin:\n\n'{0}' am {1}\nvon {2} Uhr bis {3} Uhr.\n\nMöchten Sie trotzdem fortfahren?", termina.Betreff, termina.Datum.Date.ToShortDateString(), termina.TerminBeginn.ToShortTimeString(), termina.TerminEnde.ToShortTimeString()), exceptiontext, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
-                                return;
+                                return false;
                         }
                     }
                 }
@@ -183,7 +183,7 @@ namespace PIMModul
             SyncedTermineAngleichen(termin);
             
             if (termin.Erledigt)
-                return;
+                return true;
             if (cbPeriodisch.Checked)
             {
                 Tageseinträge teil = new Tageseinträge(User.Current, datePeriodisch.ZephirValue.Date, true);
@@ -193,7 +193,7 @@ namespace PIMModul
                     {
                         exceptiontext = sp.Translate("Terminüberschneidung");
                         if (MessageBox.Show(this, sp.Translate("Der periodische Termin überschneidet sich mit Termin:\n\n'{0}' am {1}\nvon {2} Uhr bis {3} Uhr.\n\nMöchten Sie trotzdem fortfahren?", termina.Betreff, termina.Datum.Date.ToShortDateString(), termina.TerminBeginn.ToShortTimeString(), termina.TerminEnde.ToShortTimeString()), exceptiontext, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
-                            return;
+                            return true;
                     }
                 }
                 
@@ -213,6 +213,7 @@ namespace PIMModul
                 termi.Save();
                 SyncedTermineAngleichen(termi);
             }
+            return true;
         }
 
         private void SyncedTermineAngleichen(Termin orgTermin)
@@ -339,7 +340,8 @@ namespace PIMModul
                         return;
                     }
 
-                    Speichern();
+                    if (!Speichern())
+                        e.Cancel = true;
                 }
                 catch (Exception ex)
                 {
