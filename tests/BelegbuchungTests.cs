@@ -220,7 +220,8 @@ namespace Tests
 	}
 
 	/// <summary>
-	/// Rechnungswesen > Belegbuchung > Ausgangsbelege lists every closed, unposted invoice, whatever its date.
+	/// Rechnungswesen > Belegbuchung > Ausgangsbelege lists every closed, unposted invoice, whatever its date; "Alle" posts
+	/// those of the session's period.
 	/// </summary>
 	public class BelegbuchungDatumTests : IClassFixture<MenueFixture>
 	{
@@ -247,6 +248,50 @@ namespace Tests
 			}
 			BelegVerbuchen.BelegBuchung buchung = new BelegVerbuchen.BelegBuchung(mandant.User, null) { AktSitzung = new ReWeModul.Sitzung.Sitzung(mandant.User) };
 			Assert.Single(buchung.VerbuchenBelegListe(new List<IBeleg> { new Beleg_aus_DB(rechnung.ID) }));
+			Assert.Equal(1, Convert.ToInt32(db.getScalar("SELECT bVerbucht FROM einkaufbeleg WHERE BelegID=" + rechnung.ID)));
+		}
+
+		// Belegbuchung > Ausgangsbelege, "Alle" in a session whose period has a provisional year-end closing: the note "Sie
+		// buchen Ihre Belege im Vorjahr" is shown, and after "Wollen Sie ALLE ... buchen?" Yes the invoice is posted, as
+		// Buchen of the single invoice does (the note ended the run and nothing was posted).
+		[Fact]
+		public void AllDocumentsArePostedAfterThePreviousYearNote()
+		{
+			DB_Connection db = mandant.User.Datenbankverbindung;
+			BelegBase rechnung = BelegbuchungTests.RechnungAbschließen(mandant);
+			ReWeModul.Sitzung.Sitzung sitzung = new ReWeModul.Sitzung.Sitzung(mandant.User);
+			db.nonquery("UPDATE einkaufbeleg SET dateAusgang=" + DbTools.ValueToDBValue(new DateTime(sitzung.AktPeriode.Jahr, sitzung.AktPeriode.Monat, 5)) + " WHERE BelegID=" + rechnung.ID);
+			db.nonquery("UPDATE buchungsperiode SET eJahresabschluss=" + FiBuModul.Base.Jahresabschluss.Vorläufig.ID + " WHERE PeriodeID=" + sitzung.AktPeriode.ID);
+			List<string> texte = new List<string>();
+			try
+			{
+				sitzung = new ReWeModul.Sitzung.Sitzung(mandant.User, sitzung.SitzungID);
+				using (BelegVerbuchen.BelegBuchenFormular form = new BelegVerbuchen.BelegBuchenFormular(mandant.User, FiBuModul.Base.WaWiBereich.Verkauf))
+				using (Timer timer = new Timer { Interval = 100 })
+				{
+					timer.Tick += delegate
+					{
+						foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+						{
+							texte.Add(Meldungen.Text(box));
+							box.DialogResult = DialogResult.Yes;
+						}
+					};
+					timer.Start();
+					form.Show();
+					// the right given by hand
+					new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("", CallaTia.LizenzTyp.Init, false, form);
+					BuchungTests.Feld<BelegVerbuchen.BelegeSuchPanel>(form, "ucSuchPanel").SucheBeginnen();
+					BuchungTests.Aufrufen(form, "UpdateButtons");
+					BuchungTests.Feld<ReWeModul.Sitzung.SitzungPicker>(form, "ucSitzungPicker").Sitzung = sitzung;
+					form.AlleVerbuchen();
+				}
+			}
+			finally
+			{
+				db.nonquery("UPDATE buchungsperiode SET eJahresabschluss=" + FiBuModul.Base.Jahresabschluss.Kein.ID + " WHERE PeriodeID=" + sitzung.AktPeriode.ID);
+			}
+			Assert.Contains(texte, t => t.StartsWith("Sie buchen Ihre Belege im Vorjahr."));
 			Assert.Equal(1, Convert.ToInt32(db.getScalar("SELECT bVerbucht FROM einkaufbeleg WHERE BelegID=" + rechnung.ID)));
 		}
 	}

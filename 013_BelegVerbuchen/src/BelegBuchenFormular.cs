@@ -185,12 +185,11 @@ namespace BelegVerbuchen
                             "Keine zu buchenden Belege für den Zeitraum ({0} / {1}) vorhanden!", ucSitzungPicker.Sitzung.AktPeriode.Monat,
                             ucSitzungPicker.Sitzung.AktPeriode.Jahr));
                     }
-                // This check runs only after the list is collected. It throws, so the catch block
-                // below turns it into a notification and nothing is posted for a previous-year
-                // period.
+                // This check runs only after the list is collected. As on the single posting path,
+                // a previous-year period is only pointed out, and posting goes on.
                 if (ucSitzungPicker.Sitzung.AktPeriode.PeriodeStatus == BPStatus.LtzMonVorjahr || ucSitzungPicker.Sitzung.AktPeriode.Jahresabschluss == Jahresabschluss.Vorläufig)
                     {
-                    throw new ApplicationException(Sprachtools.Translate("Sie buchen Ihre Belege im Vorjahr.\nBitte beachten Sie\ndass der Saldovortrag für evtl. enthaltene vortragsfähige Sachkonten nicht automatisch erfolgt."));
+                    MessageBox.Show(this, Sprachtools.Translate("Sie buchen Ihre Belege im Vorjahr.\nBitte beachten Sie\ndass der Saldovortrag für evtl. enthaltene vortragsfähige Sachkonten nicht automatisch erfolgt."));
                     }
                 string symessage;
                 if (wawiBereich == WaWiBereich.Verkauf)
