@@ -728,8 +728,7 @@ namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
             }
             else
             {
-                this.tsDetails.Enabled = this.lvAnalyse.Items.Count > 0;
-                this.tsBVReparieren.Enabled = this.lvVerfuegtBestellt.Items.Count > 0;
+                UpdateButtons();
             }
         }
 
@@ -800,7 +799,7 @@ namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
             if (e.ClickedItem == tsDetails)
             {
                 // Buttons stay locked during the action. SperreButtons(false) at the end
-                // re-enables them from the list contents, even after UpdateButtons has set them.
+                // re-enables them through UpdateButtons, from the list contents and the rights.
                 SperreButtons(true);
                 ShowDetails();
             }
