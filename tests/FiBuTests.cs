@@ -127,6 +127,38 @@ namespace Tests
 			}
 		}
 
+		// A tax key picker that allows no null key refuses the key with ID 0 and keeps the key it had.
+		[Fact]
+		public void NullKeyRefusedByThePickerLeavesTheKeyItHad()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			using (FiBuModul.SteuerschlüsselPicker picker = new FiBuModul.SteuerschlüsselPicker())
+			{
+				m.Db.Conn.nonquery("UPDATE steuerschluessel SET SteuerschluesselID=0 WHERE Nummer=0");
+				Steuerschlüssel schlüssel = new Steuerschlüssel(m.User) { StSchlNr = 7, Schlüsselart = SchlüsselArt.Mehrwertsteuer, Bezeichnung = "MwSt 19 %", Steuersatz = 19 };
+				schlüssel.Save();
+				picker.User = m.User;
+				picker.Steuerschlüssel = Steuerschlüssel.SteuerschlüsselLaden(m.User, 7);
+
+				Assert.Throws<ArgumentException>(() => picker.Steuerschlüssel = new Steuerschlüssel(m.User, 0));
+				Assert.Equal(Steuerschlüssel.SteuerschlüsselLaden(m.User, 7).ID, picker.StSchlID);
+			}
+		}
+
+		// Einrichtung > Finanzbuchhaltung, Einstellung Kontokennzeichen: the letters of customer and supplier accounts follow it.
+		[Fact]
+		public void AccountLettersFollowTheLetterSetting()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				FiBuParameter parameter = FiBuParameter.GetFibuParameter(m.User);
+				parameter.KennzeichenEinstellung = KennzeichenEinstellung.DebitorKreditor;
+				Assert.Equal("D/K", KontoArt.Kunde.Bezeichnung + "/" + KontoArt.Lieferant);
+				parameter.KennzeichenEinstellung = KennzeichenEinstellung.KundeLieferant;
+				Assert.Equal("K/L", KontoArt.Kunde.Bezeichnung + "/" + KontoArt.Lieferant);
+			}
+		}
+
 		[Fact]
 		public void PaymentTermSavedIsFoundByNumber()
 		{

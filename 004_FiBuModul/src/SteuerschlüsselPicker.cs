@@ -98,13 +98,13 @@ namespace FiBuModul
 						||(aktSteuerschlüssel!=null && value!=null && aktSteuerschlüssel.ID == value.ID)
 					);
 
+				// A key with ID 0 is accepted only when NullZulässig is set; a refused key is not kept.
+				if (!NullZulässig && value != null && value.ID == 0) 
+					throw new ArgumentException(Sprachtools.Translate("Der Nullschlüssel ist nicht zulässig."));
 				aktSteuerschlüssel = value;
 				// Anzeige aktualisieren
 				if ( value != null )
 				{
-					// A key with ID 0 is accepted only when NullZulässig is set.
-					if (!NullZulässig && value.ID == 0) 
-						throw new ArgumentException(Sprachtools.Translate("Der Nullschlüssel ist nicht zulässig."));
 					tbCode.Value = value.StSchlNr;
 					tbBezeichnung.Text = value.Bezeichnung;
 				}

@@ -472,14 +472,13 @@ namespace DatevModul
 				if (!TestePeriode())
 					return;
 				
-				// Counts the existing temporary records before saving. If any exist, the user must
-				// confirm before they are deleted for the period.
-				int temporal = datev.GetCount((DatevSchema) cb_Datenart.SelectedItem, einrichtung.Datedatumvon, einrichtung.Datedatumbis);
-
-					
 				// Erst einmal alle Einträge aktuallisieren
 				if (Speichern())
 				{
+					// Counts the existing temporary records of the period just saved. If any exist, the user must
+					// confirm before they are deleted for the period.
+					int temporal = datev.GetCount((DatevSchema) cb_Datenart.SelectedItem, einrichtung.Datedatumvon, einrichtung.Datedatumbis);
+
 					// Bei temporalen Einträgen diese löschen und neu auslagern
 					if ((temporal == 0) || (temporal > 0 && MessageBox.Show(Sprachtools.Translate("Die vorhandenen temporären Daten werden gelöscht im eingestelltem Zeitraum.\nWollen Sie die das Speichern in die Datenbank wirklich neu starten?"),
 						Sprachtools.Translate("Speichern starten?"), MessageBoxButtons.OKCancel) == DialogResult.OK))

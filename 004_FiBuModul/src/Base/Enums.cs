@@ -282,11 +282,6 @@ namespace FiBuModul.Base
 			// der Erstellung der Kontonummernfilternsgliste benötigt wird
 			// Sachkonto, Debitor, Kreditor, Kein
 			public static readonly KontoArt Sachkonto = new KontoArt(0, Sprachtools.TranslateDom(Domain.Fibu, "S"));
-			/// <summary>
-			/// These labels are read once during static initialization, so they reflect the user
-			/// and setting in effect at that moment; changing the setting later does not relabel
-			/// the already created instances.
-			/// </summary>
 			public static readonly KontoArt Kunde = new KontoArt(1, FibuKennzeichenKunde);
 			public static readonly KontoArt Lieferant = new KontoArt(2, FibuKennzeichenLieferant);
 			/// <summary>
@@ -298,6 +293,15 @@ namespace FiBuModul.Base
 			/// Konstruktor der Aufzählung
 			/// </summary>
 			private KontoArt (int id, string bez) : base(id, bez) { }
+
+			/// <summary>
+			/// The letters of customers and suppliers are read each time, so they follow the user and setting in effect.
+			/// </summary>
+			public override string Bezeichnung
+			{
+				get { return ID == 1 ? FibuKennzeichenKunde : ID == 2 ? FibuKennzeichenLieferant : base.Bezeichnung; }
+				set { base.Bezeichnung = value; }
+			}
 
 			public static KontoArt GetByID(int val) { return (KontoArt) GetByID(typeof (KontoArt), val); }
 			public static KontoArt[] GetValues() { return (KontoArt[]) GetValues(typeof (KontoArt)); }

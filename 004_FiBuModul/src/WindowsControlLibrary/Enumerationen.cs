@@ -264,14 +264,19 @@ namespace WindowsControlLibrary
         {
         }
 
+        /// <summary>
+        /// The letters of customers and suppliers are read each time, so they follow the user and setting in effect.
+        /// </summary>
+        public override string Bezeichnung
+        {
+            get { return ID == 1 ? FibuKennzeichenKunde : ID == 2 ? FibuKennzeichenLieferant : base.Bezeichnung; }
+            set { base.Bezeichnung = value; }
+        }
+
         new public static KontoArt GetByID(int val) { return (KontoArt)GetByID(typeof(KontoArt), val); }
         new public static KontoArt[] GetValues() { return (KontoArt[])GetValues(typeof(KontoArt)); }
 
         public static readonly KontoArt Sachkonto = new KontoArt(0, "S");
-        /// <summary>
-        /// These labels are computed once when the class is first used, so changing the setting
-        /// later does not update them.
-        /// </summary>
         public static readonly KontoArt Kunde = new KontoArt(1, FibuKennzeichenKunde);
         public static readonly KontoArt Lieferant = new KontoArt(2, FibuKennzeichenLieferant);
         /// <summary>

@@ -74,7 +74,7 @@ namespace WindowsControlLibrary.Base
 		/// <summary>
 		/// Der angezeigte Text.
 		/// </summary>
-		public string Bezeichnung
+		public virtual string Bezeichnung
 		{
 			get { return bezeichnung; }
 			set { bezeichnung = value; }
@@ -85,12 +85,12 @@ namespace WindowsControlLibrary.Base
 		/// </summary>
 		public string Bezeichnung_Translate
 		{
-			get { return WindowsControlLibrary.Globalization.Sprachtools.Translate(bezeichnung); }
+			get { return WindowsControlLibrary.Globalization.Sprachtools.Translate(Bezeichnung); }
 		}
 
 		public override string ToString()
 		{
-			return bezeichnung;
+			return Bezeichnung;
 		}
 
 		public override bool Equals(object obj)
