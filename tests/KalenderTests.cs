@@ -24,7 +24,7 @@ namespace Tests
 		}
 
 		// Neu, "Besuch Brandt" 10:30 to 11:30 beside an appointment 10:00 to 11:00 of that day, OK, No to "…überschneidet
-		// sich… Möchten Sie trotzdem fortfahren?": nothing is stored, no empty appointment is left.
+		// sich… Möchten Sie trotzdem fortfahren?": the dialog stays open; Abbrechen: nothing is stored, no empty appointment is left.
 		[Fact]
 		public void NoToTheClashQuestionLeavesNoAppointment()
 		{
@@ -37,10 +37,17 @@ namespace Tests
 			using (Timer timer = new Timer { Interval = 200 })
 			using (Timer antwort = new Timer { Interval = 200 })
 			{
+				bool ok = false;
 				timer.Tick += delegate
 				{
 					foreach (TerminDialog dialog in Application.OpenForms.OfType<TerminDialog>().Where(d => d.DialogResult == DialogResult.None).ToList())
 					{
+						if (ok)
+						{
+							dialog.DialogResult = DialogResult.Cancel;
+							continue;
+						}
+						ok = true;
 						Feld<Control>(dialog, "tbBetreff").Text = "Besuch Brandt";
 						Feld<CheckBox>(dialog, "cbUhrzeit").Checked = true;
 						Feld<DateTimePicker>(dialog, "dateAnfangsuhrzeit").Value = DateTime.Today.AddHours(10).AddMinutes(30);
