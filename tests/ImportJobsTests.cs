@@ -279,6 +279,38 @@ namespace Tests
 
 		#endregion
 
+		#region ZEPHIR project
+
+		// Datei > Import > ZEPHIR Projekt: the set-up file (Stammdaten\ConfigFile.iza beside the program) ends at its first
+		// empty line, as the rows were counted; a row after it no longer overruns the table and the screen opens.
+		[Fact]
+		public void ProjectImportSetupEndsAtItsFirstEmptyLine()
+		{
+			string config = Path.Combine(Application.StartupPath, "Stammdaten", "ConfigFile.iza");
+			System.Text.Encoding ansi = System.Text.Encoding.GetEncoding(1252);
+			string vorher = File.Exists(config) ? File.ReadAllText(config, ansi) : null;
+			Directory.CreateDirectory(Path.GetDirectoryName(config));
+			File.WriteAllText(config, "art.txt=Artikel=art.str=Benötigt Keine\r\n\r\nsak.txt=Sachkonten=sak.str=Benötigt Keine\r\n", ansi);
+			try
+			{
+				using (Import.ImportFromular form = new Import.ImportFromular(mandant.User))
+				{
+					string[,] zeilen = Feld<string[,]>(form, "configfile");
+					Assert.Equal(1, zeilen.GetLength(0));
+					Assert.Equal("art.txt", zeilen[0, 0]);
+				}
+			}
+			finally
+			{
+				if (vorher == null)
+					File.Delete(config);
+				else
+					File.WriteAllText(config, vorher, ansi);
+			}
+		}
+
+		#endregion
+
 		#region DATEV
 
 		/// <summary>A booking of the client from Soll to Haben with its period and session (as Standardbuchung loads it).</summary>

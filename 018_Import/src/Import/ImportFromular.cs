@@ -1241,13 +1241,11 @@ using WindowsControlLibrary.BaseControls;
             while (zeilelesen != null)
             {
                 zeilelesen = leseconfig.ReadLine();
-                if (zeilelesen == null)
+                // Like ConfigFileCreate and the rewrite in Speichern, the config ends at the first
+                // empty line, so no more rows are filled than were counted.
+                if ((zeilelesen == null) || (zeilelesen == ""))
                 {
                     break;
-                }
-                if (zeilelesen == "")
-                {
-                    continue;
                 }
                 // Split fields are: [0] transfer file path, [1] a name field, [2] structure file
                 // path, [3] mapping file path or the literal "Benötigt Keine". The import calls

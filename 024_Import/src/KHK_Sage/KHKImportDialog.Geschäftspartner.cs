@@ -21,8 +21,9 @@ namespace Import.KHK_Sage
 				int benutzerSprache = WindowsControlLibrary.Benutzerverwaltung.User.Current.Sprache.BasisSprachID;
 				int kkMinNummer = MinKontokorrentNummer();
 
+				// numbers are counted per type: a customer and a supplier may share one
 				dictGpNummer =
-					new Dictionary<int, int>(10000);
+					new Dictionary<(int, int), int>(10000);
 
 				DatabaseLibrary.ZephirDataTable zdtGpNummer
 					= new DatabaseLibrary.ZephirDataTable(this.dbConn,
@@ -31,7 +32,7 @@ namespace Import.KHK_Sage
 
 				while (!zdtGpNummer.EOF)
 				{
-					dictGpNummer.Add(zdtGpNummer.GetInt32(0), zdtGpNummer.GetInt32(1));
+					dictGpNummer.Add((zdtGpNummer.GetInt32(0), zdtGpNummer.GetInt32(2)), zdtGpNummer.GetInt32(1));
 
 					zdtGpNummer.Next();
 				}
@@ -68,7 +69,7 @@ namespace Import.KHK_Sage
 							gpNummer *= 10;
 						}
 
-						bool New = !dictGpNummer.TryGetValue(gpNummer, out gpID);
+						bool New = !dictGpNummer.TryGetValue((gpNummer, data.KtoArt == "K" ? FiBuModul.Base.GeschäftspartnerTyp.Lieferant.ID : FiBuModul.Base.GeschäftspartnerTyp.Kunde.ID), out gpID);
 
 						if (New)
 						{
@@ -326,7 +327,7 @@ namespace Import.KHK_Sage
 						// rows in the XML mapping.
 						if (New)
 						{
-							dictGpNummer.Add(gpNummer, gp.ID);
+							dictGpNummer.Add((gpNummer, gp.Typ.ID), gp.ID);
 
 							System.Data.DataRow _row = dtGP.NewRow();
 							_row["KHKGPNummer"] = gpNummer;

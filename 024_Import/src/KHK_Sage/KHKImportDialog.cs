@@ -37,7 +37,7 @@ namespace Import.KHK_Sage
         private DataSet dsBelegPos;
         private DataTable dtBelegPos, dtBelegPosMis;
 
-        private Dictionary<int, int> dictGpNummer;
+        private Dictionary<(int, int), int> dictGpNummer;
         private Dictionary<string, int> dictArtikelNummer;
 
         private static WarteWin ww=null;
