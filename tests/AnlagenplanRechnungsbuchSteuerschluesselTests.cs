@@ -77,6 +77,28 @@ namespace Tests
 			}
 		}
 
+		// Rechnungswesen > Anlagenbuchhaltung: Neu, Nutzungsdauer 4, "nach Leistung" and then "linear" chosen: the asset is
+		// depreciated linearly; "keine Abschreibung" and then "linear": the AfA-Satz linear shows 25,00 again.
+		[Fact]
+		public void LinearChosenAfterAnotherMethodIsTakenWithItsRate()
+		{
+			using (RechnungswesenFixture mandant = new RechnungswesenFixture())
+			using (AnlagenGutForm form = new AnlagenGutForm(mandant.User))
+			{
+				form.Show();
+				Antworten(() => BuchungTests.Aufrufen(form, "Neu"), DialogResult.OK);
+				Antworten(() => Feld<TabControl>(form, "tcFormular").SelectedTab = Feld<TabPage>(form, "tabAbschreibung"), DialogResult.OK);
+				Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "tbNutzungsd").Value = 4;
+				form.GetType().GetMethod("tbNutzungsd_Validated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
+				Feld<RadioButton>(form, "raLeistung").Checked = true;
+				Feld<RadioButton>(form, "raLinear").Checked = true;
+				Assert.Equal(AbschreibungsMethode.linear, form.AktAnlagengut.AbschreibungsMethode);
+				Feld<RadioButton>(form, "raKeineAbschreibung").Checked = true;
+				Feld<RadioButton>(form, "raLinear").Checked = true;
+				Assert.Equal(25m, Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(form, "tbAfaSatzLinear").Value);
+			}
+		}
+
 		// Verkauf > Rechnungsausgangsbuch: an invoice of 119,00 closed and one of 59,50 not; "Nicht abgeschlossen" ticked:
 		// the totals under "Umsatz der angezeigten Belege" are those of the one listed invoice (59,50, 1 Beleg); unticked, both.
 		[Fact]

@@ -729,6 +729,11 @@ namespace AnlagenBuchhaltung
                     raDegressiv.Checked = true;
                 }
             }
+            else if (raLinear.Checked)
+            {
+                aktAnlagengut.AbschreibungsMethode = AbschreibungsMethode.linear;
+                AfaSatz_Bestimmen();
+            }
 
             UpdateButtons();
         }

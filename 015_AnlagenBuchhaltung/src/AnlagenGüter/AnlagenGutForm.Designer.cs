@@ -608,6 +608,11 @@ namespace AnlagenBuchhaltung.AnlagenGüter
                     raDegressiv.Checked = true;
                 }
             }
+            else if (raLinear.Checked)
+            {
+                aktAnlagengut.AbschreibungsMethode = AbschreibungsMethode.linear;
+                this.AfaSatz_Bestimmen();
+            }
             this.UpdateButtons();
         }
 
