@@ -178,6 +178,36 @@ namespace Tests
 		}
 
 		[Fact]
+		public void PlaceholderRowOfTheSourceListOpensNoEditor()
+		{
+			TextBox feld = new TextBox { Tag = new DynControlTag(7) };
+			using (DynControlContentSelectDialog dialog = new DynControlContentSelectDialog(true, null, null, feld, "anrede"))
+			{
+				dialog.Show();
+				WindowsControlLibrary.SpecialControls.EditableListView liste = Feld<WindowsControlLibrary.SpecialControls.EditableListView>(dialog, "fenvitoListView");
+				liste.Items.Cast<ListViewItem>().First(i => i.Text == "*** Eigene Tabelle ***").Selected = true;
+				liste.MiBearbeiten.PerformClick();
+			}
+		}
+
+		[Fact]
+		public void SynapsesSortedByDescriptionComeInTextOrder()
+		{
+			db.Conn.InsertValues("synapse", new Parameter("aModul", "Tests"), new Parameter("aFormular", "KundenMaske"), new Parameter("aMethode", "Speichern"),
+				new Parameter("aPfad", ""), new Parameter("aKlasse", "A"), new Parameter("aBeschreibung", "2020-05-01"), new Parameter("bEnabled", 1));
+			db.Conn.InsertValues("synapse", new Parameter("aModul", "Tests"), new Parameter("aFormular", "KundenMaske"), new Parameter("aMethode", "Laden"),
+				new Parameter("aPfad", ""), new Parameter("aKlasse", "B"), new Parameter("aBeschreibung", "01 Import"), new Parameter("bEnabled", 1));
+			using (Fenvito.Customizing.SynapseSuchPanel panel = new Fenvito.Customizing.SynapseSuchPanel())
+			{
+				panel.DataBase = user.Datenbankverbindung;
+				panel.SucheBeginnen();
+				panel.PersonalListView.SortBy(Feld<ColumnHeader>(panel, "chBeschreibung").Index, true);
+
+				Assert.Equal(new[] { "B", "A" }, panel.PersonalListView.Items.Cast<ListViewItem>().Select(i => i.SubItems[Feld<ColumnHeader>(panel, "chKlasse").Index].Text));
+			}
+		}
+
+		[Fact]
 		public void EntryAddedToADynamicListIsStoredUnderItsListAndShown()
 		{
 			db.Conn.InsertValues("dynsynapsecombobox", new Parameter("ComboBoxID", 4), new Parameter("aContent", "Blau"));

@@ -273,13 +273,13 @@ namespace Fenvito.Customizing
 			// Each column type is indexed by the column's display index, so the array must be as
 			// long as the column list.
 			FenvitoColumnTypes[] columnTypes = new FenvitoColumnTypes[SynapseListView.Columns.Count];
-			columnTypes[chAktiviert.Index] = FenvitoColumnTypes.Datum;
-			columnTypes[chModul.Index] = FenvitoColumnTypes.Datum;
-			columnTypes[chFormular.Index] = FenvitoColumnTypes.Datum;
-			columnTypes[chMethode.Index] = FenvitoColumnTypes.Datum;
-			columnTypes[chPfad.Index] = FenvitoColumnTypes.Datum;
-			columnTypes[chKlasse.Index] = FenvitoColumnTypes.Datum;
-			columnTypes[chBeschreibung.Index] = FenvitoColumnTypes.Datum;
+			columnTypes[chAktiviert.Index] = FenvitoColumnTypes.String;
+			columnTypes[chModul.Index] = FenvitoColumnTypes.String;
+			columnTypes[chFormular.Index] = FenvitoColumnTypes.String;
+			columnTypes[chMethode.Index] = FenvitoColumnTypes.String;
+			columnTypes[chPfad.Index] = FenvitoColumnTypes.String;
+			columnTypes[chKlasse.Index] = FenvitoColumnTypes.String;
+			columnTypes[chBeschreibung.Index] = FenvitoColumnTypes.String;
 			// PersonalListView returns SynapseListView, so the types go to this panel's own list.
 			PersonalListView.SetColumnTypes(columnTypes);
 		}

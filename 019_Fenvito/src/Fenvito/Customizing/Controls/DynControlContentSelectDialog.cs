@@ -325,6 +325,12 @@ namespace Fenvito.Customizing.Controls
 
         private void fenvitoListView_ItemBearbeiten(object sender, WindowsControlLibrary.SpecialControls.ListViewEditEventArgs e)
         {
+            // The placeholder row is no column, so there is nothing to edit.
+            if (fenvitoListView.SelectedItems[0].SubItems[0].Text == this.comboboxTable[0])
+            {
+                return;
+            }
+
             fenvitoButtonCancel.Text = Sprachtools.Translate("Schließen");
 
             using (DynControlContentEditDialog dyn = new DynControlContentEditDialog(this.baseForm, this.dynamicField, tableName,
