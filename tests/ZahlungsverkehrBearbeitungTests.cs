@@ -182,6 +182,55 @@ namespace Tests
 			Assert.Equal(0, gefragt);
 		}
 
+		// Rule: in the DTAUS C record, extension type 01 carries the second name line of the payee (the partner of the
+		// position), type 03 that of the ordering party (the client).
+		[Fact]
+		public void DtausSecondNamesStandUnderTheirOwnPartTypes()
+		{
+			ReWeModul.Buchung.Data.Zahlung zahlung = new ReWeModul.Buchung.Data.Zahlung(m.User, ZahlungsArt.Überweisung);
+			zahlung.BLZ = 10020030;
+			zahlung.KontoNr = 1234567;
+			zahlung.Firmenname = "Testmandant";
+			zahlung.Firmenname2 = "Werk Nord";
+			ReWeModul.Buchung.Data.Zahlungsposition position = new ReWeModul.Buchung.Data.Zahlungsposition(m.User, zahlung);
+			position.BLZ = 50010060;
+			position.KontoNr = 7654321;
+			position.Firmenname = "Lieferant";
+			position.Firmenname2 = "Abteilung Einkauf";
+			position.Betrag = 490m;
+			position.VZweck1 = "RE-4711";
+
+			string satz = new Zahlungsverkehr.DTAUS.DatensatzC(zahlung, position).Satz.ToString();
+
+			Assert.Contains("01ABTEILUNG EINKAUF", satz);
+			Assert.Contains("03WERK NORD", satz);
+		}
+
+		// Job: Rechnungswesen > Zahlungsverkehr > Bearbeitung: the set-up dialog shows the currency saved before, and OK
+		// keeps it.
+		[Fact]
+		public void SavedCurrencyIsShownAndKeptByTheSetUpDialog()
+		{
+			m.M.Db.Conn.nonquery("INSERT IGNORE INTO waehrung (WaehrungID, aWaehrung, aKuerzel, fpKurs, NachkommaStellen) VALUES (2, 'Dollar', 'USD', 1.1, 2)");
+			// the settings row, made on first use
+			ZahlParameter.GetZahlungsParameter(m.User);
+			try
+			{
+				m.M.Db.Conn.nonquery("UPDATE zahlverkehreinrichtung SET waehrungID=2");
+				using (ZahlVerkehrEinrichtung dialog = new ZahlVerkehrEinrichtung(m.User))
+				{
+					Assert.Equal("USD", Feld<Control>(dialog, "cobWährung").Text);
+					Assert.True(dialog.Speichern());
+					dialog.ZahlParameter.LeaveEditmode();
+				}
+				Assert.Equal(2, Convert.ToInt32(m.M.Db.Conn.getScalar("SELECT waehrungID FROM zahlverkehreinrichtung")));
+			}
+			finally
+			{
+				m.M.Db.Conn.nonquery("UPDATE zahlverkehreinrichtung SET waehrungID=1");
+			}
+		}
+
 		// Rule: the DTAUS amount field holds whole cents, whatever the regional setting groups thousands with.
 		[Fact]
 		public void DtausAmountIsWholeCentsUnderAnyRegionalSetting()

@@ -118,9 +118,9 @@ using FiBuModul.Base;
             tmpDatensatz.Append("01");
             // A null or all-blank second name still writes 27 spaces, so the block keeps its fixed
             // width.
-            if (aktZahlung.Firmenname2 != null && aktZahlung.Firmenname2.TrimEnd().Length > 0)
+            if (aktPosition.Firmenname2 != null && aktPosition.Firmenname2.TrimEnd().Length > 0)
             {
-                DatensatzHelper.StringFormatieren(tmpDatensatz, aktZahlung.Firmenname2, 27);
+                DatensatzHelper.StringFormatieren(tmpDatensatz, aktPosition.Firmenname2, 27);
             }
             else
             {
@@ -160,10 +160,10 @@ using FiBuModul.Base;
                 DatensatzHelper.LeerString(tmpDatensatz, 27);
             tmpDatensatz.Append("03");
 
-            if (aktPosition.Firmenname2 != null && aktPosition.Firmenname2.TrimEnd().Length > 0)
+            if (aktZahlung.Firmenname2 != null && aktZahlung.Firmenname2.TrimEnd().Length > 0)
             {
 
-                DatensatzHelper.StringFormatieren(tmpDatensatz,aktPosition.Firmenname2.TrimEnd(), 27);
+                DatensatzHelper.StringFormatieren(tmpDatensatz,aktZahlung.Firmenname2.TrimEnd(), 27);
             }
             else
             {

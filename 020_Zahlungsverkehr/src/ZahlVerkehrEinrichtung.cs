@@ -84,7 +84,7 @@ using WindowsControlLibrary.Base;
 			cobZahlVorschlag.Items.Add(ZVorschlag1);
 			cobZahlVorschlag.Items.Add(ZVorschlag2);
 			// The currency list must be filled before MaskenLaden runs, because loading selects
-			// the client's currency by key in this list.
+			// the saved currency by key in this list.
 			cobWährung.SetContent("Währung", user.Datenbankverbindung, "waehrung", "waehrungID", "aKuerzel");
 			cobWährung.AllowEmpty = false;
 			// Parameters are put into edit mode here; every close path must leave it, either via
@@ -580,9 +580,7 @@ using WindowsControlLibrary.Base;
 					this.cobSkontoabzug.SelectedIndex = 1;
 				}
 				cbZusammenOP.Checked = aktZahlParameter.OPzusammenfassen;
-				// The currency comes from the current user's client, not from the stored
-				// parameters, so a currency saved earlier is not shown again.
-				cobWährung.SetSelectedValueDBKey(Benutzerverwaltung.User.Current.Mandant.WährungID);
+				cobWährung.SetSelectedValueDBKey(DatabaseLibrary.Base.DatensatzToolkit.GetNullSafeID(aktZahlParameter.Währung));
 				cbAWVMeldung.Checked = aktZahlParameter.AWVMeldung;
 				tbAWV.Value = aktZahlParameter.AWVMeldegrenze;
 				tbBundeslandnummer.Value = aktZahlParameter.Bundeslandnummer;

@@ -159,10 +159,10 @@ namespace Zahlungsverkehr.DTAUS
             tmpDatensatz.Append("01");
             // Null and whitespace-only values both become 27 blanks, so the record width does not
             // depend on which optional fields are filled.
-            if (aktZahlung.Firmenname2 != null &&
-                aktZahlung.Firmenname2.TrimEnd() != "")
+            if (aktPosition.Firmenname2 != null &&
+                aktPosition.Firmenname2.TrimEnd() != "")
             {
-                Bearbeiten.DatensatzHelper.StringFormatieren(tmpDatensatz, aktZahlung.Firmenname2, 27);
+                Bearbeiten.DatensatzHelper.StringFormatieren(tmpDatensatz, aktPosition.Firmenname2, 27);
             }
             else
             {
@@ -204,10 +204,10 @@ namespace Zahlungsverkehr.DTAUS
             tmpDatensatz.Append("02");
             Bearbeiten.DatensatzHelper.LeerString(tmpDatensatz, 27);
             tmpDatensatz.Append("03");
-            if (aktPosition.Firmenname2 != null &&
-                aktPosition.Firmenname2.TrimEnd() != "")
+            if (aktZahlung.Firmenname2 != null &&
+                aktZahlung.Firmenname2.TrimEnd() != "")
             {
-                Bearbeiten.DatensatzHelper.StringFormatieren(tmpDatensatz, aktPosition.Firmenname2.TrimEnd(), 27);
+                Bearbeiten.DatensatzHelper.StringFormatieren(tmpDatensatz, aktZahlung.Firmenname2.TrimEnd(), 27);
             }
             else
             {
