@@ -297,5 +297,22 @@ namespace Tests
 			Assert.Contains("ericapi", ex.Message);
 			Assert.Equal(1, Convert.ToInt32(m.Db.getScalar("SELECT COUNT(*) FROM ustva WHERE Jahr=2005")));
 		}
+
+		// Rule: a position of the return saved again (once more, or after loading it) keeps its one row and takes the
+		// new value.
+		[Fact]
+		public void PositionSavedAgainKeepsItsRow()
+		{
+			m.Neu();
+			var erklärung = new PeriodenAbschluss.UStErklärung(m.User, 2026);
+			erklärung.Save();
+			var position = new PeriodenAbschluss.UStVoranmeldungpositionen(erklärung.ID) { Kennzahl = 3003302, UStZeile = 33, UStSpalte = 2, Bezeichnung = "1000" };
+			position.Save();
+			position.Bezeichnung = "1200";
+			position.Save();
+			var geladen = new PeriodenAbschluss.UStVoranmeldungpositionen(m.User, position.ID) { Bezeichnung = "1500" };
+			geladen.Save();
+			Assert.Equal("1500", Convert.ToString(m.Db.getScalar("SELECT GROUP_CONCAT(aBezeichnung) FROM ustvapositionen")));
+		}
 	}
 }

@@ -175,16 +175,21 @@ namespace PeriodenAbschluss
         /// </summary>
         public void Save()
         {
-            // Always inserts and takes the new ID; calling Save twice creates a duplicate row, and
-            // isNew and modified are left unchanged.
-            UStPosID = dbConn.InsertValues_ID("ustvapositionen",
+            // A new item is inserted and takes the new ID; a stored one is updated in its row.
+            Parameter[] werte = new Parameter[] {
                                             new Parameter("UStVAID", UStVAID),
                                             new Parameter("aBezeichnung", Bezeichnung),
                                             new Parameter("fpBetrag", Betrag),
                                             new Parameter("Kennzahl", Kennzahl),
                                             new Parameter("UStZeile", UStZeile),
                                             new Parameter("UStSpalte", UStSpalte)
-                                            );
+                                            };
+            if (isNew)
+                UStPosID = dbConn.InsertValues_ID("ustvapositionen", werte);
+            else
+                dbConn.UpdateValues("ustvapositionen", "ID=" + UStPosID, werte);
+            isNew = false;
+            modified = false;
         }
     }
 }

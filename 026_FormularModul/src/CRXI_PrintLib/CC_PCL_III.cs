@@ -381,14 +381,14 @@ namespace CRXI_PrintLib
 			// name.
 			String[] part = Name.Trim().Split(new char[]{';'},2);
 
-			// The lookup uses the whole untrimmed Name, while this.Name later keeps only the part
-			// before the ';'.
+			// The lookup uses the part before the ';', which this.Name later keeps and SaveConfig
+			// stores.
 			if( Benutzerverwaltung.User.Current != null )		// lädt CC aus der Datenbank
 			{
 				// Quotes are doubled so the name stays a single SQL string literal.
 				zdt = new FenvitoDataTable(
 					Benutzerverwaltung.User.Current.Datenbankverbindung,
-					"Steuerbefehle","SELECT * FROM Steuerbefehle WHERE aName='"+Name.Replace("'","''")+"'",
+					"Steuerbefehle","SELECT * FROM Steuerbefehle WHERE aName='"+part[0].Replace("'","''")+"'",
 					null,
 					new string[]{"CCID"} );
 				if( zdt.RowCount == 0 )

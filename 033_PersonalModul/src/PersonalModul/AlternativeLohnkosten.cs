@@ -59,16 +59,16 @@ namespace PersonalModul
 		}
 		/// <summary>
 		/// Takes the rates of the employee with ID 1 as a template and moves them to the given
-		/// employee. One ID is drawn for the whole table, so every copied row gets the same
+		/// employee. An ID is drawn for each row, so every copied row gets its own
 		/// aLohnkostenID.
 		/// </summary>
 		public static ZephirDataTable CopyAlternativeLohnkosten(Personal Personal)
 		{
 			ZephirDataTable tableOrg = AlternativeLohnkosten.GetAlternativeLohnkosten(new Personal(1));
-			int aLKID = WindowsControlLibrary.Benutzerverwaltung.User.Current.Datenbankverbindung.InsertValues_ID("alternativelohnkosten");
 
 			foreach(ZephirDataRow row in tableOrg)
 			{
+				int aLKID = WindowsControlLibrary.Benutzerverwaltung.User.Current.Datenbankverbindung.InsertValues_ID("alternativelohnkosten");
 				row["aLohnkostenID"] = aLKID;
 				row["PersID"]  = Personal.ID;
 				row["fpLohnkosten"] = row.GetDecimal("fpLohnkosten");

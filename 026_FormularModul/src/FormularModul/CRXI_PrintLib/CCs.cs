@@ -342,10 +342,10 @@ namespace FormularModul.CRXI_PrintLib
 				String[] x = Name.Trim().Split(new char[] { ';' }, 2);
 				if (User.Current != null)
 				{
-					// Looks the set up by its full Name, not by the part before ';'. Single quotes
-					// are doubled so that a name containing a quote still forms a valid SQL
-					// literal.
-					zdt = new ZephirDataTable(User.Current.Datenbankverbindung, "steuerbefehle", "SELECT * FROM steuerbefehle WHERE aName='" + Name.Replace("'", "''") + "'", null, new string[] { "CCID" });
+					// Looks the set up by the part before ';', the name that SaveConfig stores.
+					// Single quotes are doubled so that a name containing a quote still forms a
+					// valid SQL literal.
+					zdt = new ZephirDataTable(User.Current.Datenbankverbindung, "steuerbefehle", "SELECT * FROM steuerbefehle WHERE aName='" + x[0].Replace("'", "''") + "'", null, new string[] { "CCID" });
 					if (zdt.RowCount == 0) throw new Exception("ZFormatEngine: Es wurde kein gültiger DruckerCode gefunden #1 (" + Name + ")");
 					Comment = zdt.GetString("tBeschreibung");
 					sCCtype = zdt.GetString("aBaseCC");
