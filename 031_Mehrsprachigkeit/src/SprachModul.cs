@@ -995,13 +995,12 @@ namespace Mehrsprachigkeit
                     //ansonsten Daten von den bereits vorhanden Sprachen kopieren
                     else
                     {
-                        // The loop steps by two and reads element x+1 as an ID, as if the list
-                        // alternated names and IDs.
-                        for (int x = 0; x < zusatzsprachen.Count; x = x + 2)
+                        // The page of a further language carries its name as text (Create_Sprachpanel).
+                        for (int x = 0; x < zusatzsprachen.Count; x++)
                         {
-                            if (aTab == zusatzsprachen[x].ToString())
+                            if (tcSprache.SelectedTab.Text == zusatzsprachen[x].ToString())
                             {
-                                KopDsMandSprachID = Convert.ToInt32(zusatzsprachen[x + 1]);
+                                KopDsMandSprachID = zusatzsprachen[x].MandSprachID;
                             }
                             if (Tprogress.IsAborting)
                             {
