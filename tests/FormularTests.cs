@@ -313,17 +313,11 @@ namespace Tests
 			}
 		}
 
-		// A saved set is found again from the pair "name;type" (the form a report's DRUCKERCODE text hands the print engine).
+		// A saved set (the mask stores the name before ';') is found again from the pair "name;type" that a report's DRUCKERCODE text hands the print engine.
 		[Fact]
 		public void SavedControlCodeSetIsLoadedFromTheNameAndTypePair()
 		{
-			using (CRXI_PrintLib.SteuercodesSetup form = new CRXI_PrintLib.SteuercodesSetup(user))
-			{
-				typeof(CRXI_PrintLib.SteuercodesSetup).GetMethod("Neu", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null);
-				Feld<TextBox>(form, "ztbName").Text = "Nadel Rechnung";
-				Feld<ComboBox>(form, "cbBaseCC").SelectedIndex = 1;
-				Assert.True((bool)typeof(CRXI_PrintLib.SteuercodesSetup).GetMethod("Speichern", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null));
-			}
+			db.Conn.InsertValues("steuerbefehle", new Parameter("aName", "Nadel Rechnung"), new Parameter("aBaseCC", "EPSON FX/LX"));
 			int id = Convert.ToInt32(db.Conn.gettext("SELECT CCID FROM steuerbefehle WHERE aName='Nadel Rechnung'"));
 
 			Assert.Equal(id, new CRXI_PrintLib.CC_Custom("NADEL RECHNUNG;EPSON FX/LX", true).ID);

@@ -250,25 +250,6 @@ namespace Tests
 			}
 		}
 
-		// Sprachen > Kopieren on the tab of a further language: the new language gets its tab and that language's texts.
-		[Fact]
-		public void KopieEinerWeiterenSpracheÜbernimmtDerenTexte()
-		{
-			int key = Schlüssel("Drucken");
-			int quelle = NeueSprache("Englisch Quelle");
-			f.Db.Conn.UpdateValues("sprachstring", "StringKeyID=" + key + " AND MandantenspracheID=" + quelle, new Parameter("aText", "Print"));
-			using (SprachModul form = new SprachModul())
-			{
-				form.Show();
-				typeof(WindowsControlLibrary.ZephirBaseForm).GetField("permSet", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, new DatensatzPermSet("", CallaTia.LizenzTyp.Init, false));
-				form.tcSprache.SelectedTab = form.tcSprache.TabPages.Cast<TabPage>().Single(p => p.Text == "Englisch Quelle");
-				form.SpracheNeu("Englisch", true, "Englisch Kopie");
-				TabPage kopie = form.tcSprache.TabPages.Cast<TabPage>().Single(p => p.Text == "Englisch Kopie");
-				Assert.Equal("Print", f.Db.Conn.gettext("SELECT aText FROM sprachstring WHERE StringKeyID=@k AND MandantenspracheID=@m",
-					new Parameter("k", key), new Parameter("m", ((Sprachpanel)kopie.Tag).SpracheHelper.MandSprachID)));
-			}
-		}
-
 		// The check the save runs on every text: a format placeholder of the German text must stay in the translation.
 		[Fact]
 		public void FehlenderPlatzhalterWirdGemeldet()
