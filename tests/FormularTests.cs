@@ -313,6 +313,17 @@ namespace Tests
 			}
 		}
 
+		// A saved set (the mask stores the name before ';') is found again from the pair "name;type" that a report's DRUCKERCODE text hands the print engine.
+		[Fact]
+		public void SavedControlCodeSetIsLoadedFromTheNameAndTypePair()
+		{
+			db.Conn.InsertValues("steuerbefehle", new Parameter("aName", "Nadel Rechnung"), new Parameter("aBaseCC", "EPSON FX/LX"));
+			int id = Convert.ToInt32(db.Conn.gettext("SELECT CCID FROM steuerbefehle WHERE aName='Nadel Rechnung'"));
+
+			Assert.Equal(id, new CRXI_PrintLib.CC_Custom("NADEL RECHNUNG;EPSON FX/LX", true).ID);
+			Assert.Equal(id, new FormularModul.CRXI_PrintLib.CC_Custom("Nadel Rechnung;Epson FX/LX", true).ID);
+		}
+
 		// After Speichern the saved set is offered for Bearbeiten, Löschen and Kopieren again (the mask went back to "no set").
 		[Fact]
 		public void SavedControlCodeSetIsOfferedForEditingAgain()
