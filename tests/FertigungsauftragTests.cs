@@ -685,6 +685,58 @@ namespace Tests
 			Assert.Equal(1, preise.Count);
 		}
 
+		// Produktion > Fertigung > Fertigungsaufträge, a deleted subcontract step restored: the subcontract record rebuilt from
+		// its archive rows is saved with the step (it was dropped, and the archive rows deleted anyway).
+		[Fact]
+		public void RestoredSubcontractStepKeepsItsArchivedArticle()
+		{
+			string nummer = "FR-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			Technologie tech = new Technologie(TechnologieAnlegen(nummer));
+			int fapID = new Random().Next(1000000, 9999999);
+			mandant.Db.InsertValues("fremdleistungrabattearchiv", new Parameter("FAPID", fapID), new Parameter("LieferantID", -1), new Parameter("fpPreis", 12.5m),
+				new Parameter("aBezeichnung", "Lackieren " + nummer));
+			PPS.Planung.Technologien.PositionenUndCollections.TechnologiePosition schritt = tech.Positioncollection[0];
+			schritt.CanFremdleistung = true;
+			typeof(Fertigungsauftrag).Assembly.GetType("PPS.Fertigungsaufträge.FLRabattCache").GetMethod("FremdleistungTechPosWiederherstellen").Invoke(null, new object[] { fapID, schritt });
+			tech.Positioncollection.UpdateSinglePosition(schritt, true);
+			Assert.Equal("Lackieren " + nummer, mandant.Db.getScalar("SELECT aArtikelBezeichnung FROM fremdleistungtechposzuo WHERE techPosID=@p", new Parameter("p", schritt.PosID)));
+		}
+
+		// Produktion > Fertigung > Betriebsdatenerfassung with a worker and a machine chosen: the machine's report is stored
+		// under the machine (it was stored under the worker, so the worker had two reports and the machine none).
+		[Fact]
+		public void ReportWithWorkerAndMachineIsStoredUnderEach()
+		{
+			int techID = TechnologieAnlegen("BM-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+			Fertigungsauftrag auftrag = new Fertigungsauftrag();
+			auftrag.Bearbeiter = mandant.User;
+			auftrag.Sollmenge = new WertEinheit(20m, EinheitenTabelle.GetEinheitByID(1));
+			auftrag.Zusatzmenge = new WertEinheit(0m, EinheitenTabelle.GetEinheitByID(1));
+			auftrag.CreateFertigungsauftrag(new Technologie(techID), false, false, false);
+			auftrag.Save();
+			mandant.Db.nonquery("UPDATE fertigungsauftragsposition SET fpSollmenge=20, fpSollmengeOhneAusschuss=20 WHERE AuftragID=@a", new Parameter("a", auftrag.ID));
+			auftrag = new Fertigungsauftrag(auftrag.ID);
+			FertigungsauftragPosition fap = auftrag.GetAllePositionen().Cast<FertigungsauftragPosition>().First(p => p.Typ == FAPositionsTyp.Arbeitsgang);
+			int akHeader = mandant.Db.InsertValues_ID("ressourcenheader", new Parameter("aNummer", "AK-" + techID), new Parameter("TypID", (int)WindowsControlLibrary.Strukturen.StrukturTyp.Arbeitskraft));
+			int ak = mandant.Db.InsertValues_ID("arbeitskraft", new Parameter("RessourcenHeaderID", akHeader), new Parameter("DetailID", mandant.Db.InsertValues_ID("ressourcendetaildatensatz", new Parameter("fpStueckkosten", 0m))));
+			int maHeader = mandant.Db.InsertValues_ID("ressourcenheader", new Parameter("aNummer", "MA-" + techID), new Parameter("TypID", (int)WindowsControlLibrary.Strukturen.StrukturTyp.Maschine));
+			int ma = mandant.Db.InsertValues_ID("maschine", new Parameter("RessourcenHeaderID", maHeader), new Parameter("DetailID", mandant.Db.InsertValues_ID("ressourcendetaildatensatz", new Parameter("fpStueckkosten", 0m))));
+			using (PPS.Fertigungsaufträge.BDE.BDEDialog dlg = new PPS.Fertigungsaufträge.BDE.BDEDialog(fap, null, auftrag))
+			{
+				dlg.Show();
+				Feld<PPS.Ressourcen.RessourcenPicker>(dlg, "ucMitarbeiter").Ressource = new PPS.Ressourcen.Mitarbeiter.Arbeitskraft(ak);
+				Feld<PPS.Ressourcen.RessourcenPicker>(dlg, "ucMaschine").Ressource = new PPS.Ressourcen.Maschinen.Maschine(ma);
+				Feld<EinheitenControl>(dlg, "ucZurückgemeldet").Wert = 5m;
+				Feld<EinheitenControl>(dlg, "ucZeit").Wert = 10m;
+				Feld<EinheitenControl>(dlg, "ucZeitMaschine").Wert = 10m;
+				dlg.GetType().GetMethod("buCommit_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dlg, new object[] { null, EventArgs.Empty });
+				Assert.Equal(DialogResult.OK, dlg.DialogResult);
+			}
+			foreach (int header in new[] { akHeader, maHeader })
+				Assert.Equal(1, Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM fertigungsauftragspositionsrueckmeldung WHERE PositionID=@p AND RessourcenHeaderID=@h",
+					new Parameter("p", fap.ID), new Parameter("h", header))));
+		}
+
 		/// <summary>The order list and the order mask of a new order, each handed to the check.</summary>
 		private void MitBeidenMasken(Action<object> prüfen)
 		{

@@ -252,6 +252,7 @@ namespace PPS.Fertigungsaufträge
             flTechPos.ArtikelBemerkung = ret[0].kurztext;
             bool zs = techPos.CanFremdleistung;
             techPos.CanFremdleistung = true;
+            techPos.FLTechPos = flTechPos;
             techPos.CanFremdleistung = zs;
 
             Hashtable kundenIDs = new Hashtable();

@@ -660,7 +660,7 @@ namespace PPS.Fertigungsaufträge
 
             if (aktAuftrag != null)
             {
-                if (aktAuftrag.FruehestensFertigAm != dtFrühester.ZephirValue)
+                if (aktAuftrag.SpaetestensBeginnAm != dtSpätester.ZephirValue)
                 {
                     DatenUebernehmen();
                     aktAuftrag.SetModified();

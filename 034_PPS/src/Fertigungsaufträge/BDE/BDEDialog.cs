@@ -1173,13 +1173,12 @@ namespace PPS.Fertigungsaufträge.BDE
 					{
 						meldungMaschine =
 							new BDE_Meldung((FertigungsauftragPosition)fap);
-						// The machine report stores the worker's resource header IDs, not the
-						// machine's, and it shares the quantities of the worker report.
+						// The machine report shares the quantities of the worker report.
 						meldungMaschine.RessourcenHeaderID =
-							ucMitarbeiter.Ressource.RessourcenHeaderID;
+							ucMaschine.Ressource.RessourcenHeaderID;
 						meldungMaschine.RessourcenHeaderIDSoll =
-							cbMeldenfürMitarbeiter.SelectedItem != null
-							? ((Arbeitskraft)cbMeldenfürMitarbeiter.SelectedItem).RessourcenHeaderID : 0;
+							cbMeldenfürMaschine.SelectedItem != null
+							? ((Maschine)cbMeldenfürMaschine.SelectedItem).RessourcenHeaderID : 0;
 						meldungMaschine.Menge = ucZurückgemeldet.WertEinheit;
 						meldungMaschine.Nacharbeit = Eingegeben(ucNacharbeit);
 						meldungMaschine.Ausschuss = Eingegeben(ucAusschuss);
