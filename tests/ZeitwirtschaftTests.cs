@@ -229,6 +229,59 @@ namespace Tests
 			Assert.Equal(20.15m, Math.Round((decimal)ist, 2));
 		}
 
+		// Actual hours: a booking from 22:30 to 06:15 counts 1:30 before midnight and 6:15 after it (it added the start's
+		// minutes to the two hours up to midnight, and took both times against today's date), less the shift's break of 0:30: 7:15.
+		[Fact]
+		public void NightBookingCountsOnlyTheMinutesUpToMidnight()
+		{
+			Personal personal = new Personal(MitarbeiterMitSchichtmodell("Nacht"));
+			Buchen(personal, Arbeitstag(2), 22, 30, 6, 15);
+
+			float ist = Zeitkonto.Iststunden(personal, mandant.Buchungsmonat, mandant.Buchungsmonat.AddMonths(1).AddDays(-1), false);
+
+			Assert.Equal(7.15m, Math.Round((decimal)ist, 2));
+		}
+
+		// Personal > Zeitwirtschaft > Krankmeldung over two days with an attendance each: Yes to overwriting the first day's,
+		// No to the second day's: no sick note is saved and both attendances stay (the first one was deleted).
+		[Fact]
+		public void SickNoteRefusedOnALaterDayKeepsTheEarlierAttendance()
+		{
+			int id = MitarbeiterMitSchichtmodell("Husten");
+			Personal personal = new Personal(id);
+			Buchen(personal, Arbeitstag(8), 6, 0, 14, 30);
+			Buchen(personal, Arbeitstag(9), 6, 0, 14, 30);
+			mandant.Db.Conn.InsertValues("krankmeldungsart", new Parameter("KrankmeldungsartID", 8000 + id), new Parameter("Krankmeldungsart", "Grippe"));
+			Krankmeldung krankmeldung = new Krankmeldung(personal);
+			krankmeldung.KrankVon = new ZephirDate(Arbeitstag(8));
+			krankmeldung.KrankBis = new ZephirDate(Arbeitstag(9));
+			krankmeldung.KrankmeldungsartID = 8000 + id;
+			int fragen = 0;
+			using (KrankmeldungDialog dialog = new KrankmeldungDialog(krankmeldung, personal))
+			using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 })
+			{
+				timer.Tick += delegate
+				{
+					Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+					if (box != null)
+						box.DialogResult = ++fragen == 1 ? DialogResult.Yes : DialogResult.No;
+					else if (dialog.Tag == null)
+					{
+						// OK clicked: the dialog asks in boxes of its own, after this tick
+						dialog.Tag = "OK";
+						dialog.BeginInvoke(new MethodInvoker(() => dialog.DialogResult = DialogResult.OK));
+					}
+					else if (fragen > 0)
+						dialog.DialogResult = DialogResult.Cancel;
+				};
+				timer.Start();
+				dialog.ShowDialog();
+			}
+			Assert.True(fragen >= 2);
+			Assert.Equal(0, Convert.ToInt32(mandant.Db.Conn.getScalar("SELECT COUNT(*) FROM krankmeldungen WHERE PersID=?", new Parameter("id", id))));
+			Assert.Equal(2, Convert.ToInt32(mandant.Db.Conn.getScalar("SELECT COUNT(*) FROM anwesenheit WHERE PersID=?", new Parameter("id", id))));
+		}
+
 		// Overtime arithmetic: hours.minutes values are added and subtracted through whole minutes, a shortfall
 		// is negative and keeps its sign below one hour.
 		[Fact]

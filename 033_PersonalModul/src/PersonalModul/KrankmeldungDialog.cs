@@ -710,11 +710,13 @@ namespace PersonalModul
 					krankmeldung.KrankJahr				= krankmeldung.KrankVon.Date.Year;
 
 					// Both checks run after the fields are copied but before anything is saved, so
-					// a refused conflict leaves the database unchanged; however, attendances or
-					// absences already deleted or split in CheckÜberschneidung stay changed if the
-					// user refuses a later day.
+					// a refused conflict leaves the database unchanged; attendances or absences
+					// already deleted or split in CheckÜberschneidung are rolled back if the user
+					// refuses a later day.
 					CheckaufSchicht();
+					personal.dbConn.BeginTransaction();
 					CheckÜberschneidung();
+					personal.dbConn.Commit();
 
 					// A period crossing a year end is split: a second record from 1 January of the
 					// following year to the original end is saved first, then this record is cut
@@ -757,6 +759,7 @@ namespace PersonalModul
 				}
 				catch(Exception exkm)
 				{
+					personal.dbConn.Rollback();
 					ZephirEvents.Notification(exkm , WindowsControlLibrary.Globalization.Sprachtools.Translate("Eingabefehler"));
 					e.Cancel = true;
 				}

@@ -653,15 +653,17 @@ namespace PersonalModul
 		}
 
 		/// <summary>
-		/// F12 triggers hire or reactivate from anywhere on the form, matching the tooltip text,
-		/// and is marked handled so child controls do not receive it.
+		/// F12 triggers hire or reactivate from anywhere on the form where the move command is
+		/// shown, matching the tooltip text, and is marked handled so child controls do not
+		/// receive it.
 		/// </summary>
 		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
 		{
 			switch (keyData)
 			{
 				case Keys.F12:
-					Verschieben();
+					if (tsVerschieben.Available)
+						Verschieben();
 					return true;
 				default:
 					return base.ProcessCmdKey(ref msg, keyData);

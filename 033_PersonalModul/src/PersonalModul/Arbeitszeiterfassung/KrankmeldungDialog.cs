@@ -471,7 +471,9 @@ namespace PersonalModul.Arbeitszeiterfassung
                     var alteVon = this.krankmeldung.KrankVon;
                     var alteBis = this.krankmeldung.KrankBis;
                     this.CheckaufSchicht();
+                    this.personal.dbConn.BeginTransaction();
                     this.CheckÜberschneidung();
+                    this.personal.dbConn.Commit();
 
                     speichern = true;
                     if (this.dateKrankVon.ZephirValue < this.dateKrankBis.ZephirValue)
@@ -521,6 +523,7 @@ namespace PersonalModul.Arbeitszeiterfassung
                     // Every validation failure is thrown as an ApplicationException and ends here.
                     // Cancelling the close keeps the dialog open so the user can correct the
                     // input.
+                    this.personal.dbConn.Rollback();
                     ZephirEvents.Notification(ex, Sprachtools.Translate("Eingabefehler"));
                     e.Cancel = true;
                 }

@@ -557,7 +557,7 @@ public class Zeitkonto
 			// after midnight and the time up to midnight are counted separately.
 			if (anwesenheit.UhrzeitVon > anwesenheit.UhrzeitBis)
 			{
-				TimeSpan ende = anwesenheit.UhrzeitBis - Convert.ToDateTime("00:00");
+				TimeSpan ende = anwesenheit.UhrzeitBis.TimeOfDay;
 				stunden += ende.Hours;
 				// Minutes are kept below 60 by carrying one hour into stunden before the minutes are
 				// added.
@@ -567,9 +567,9 @@ public class Zeitkonto
 					minuten -= 60f;
 				}
 				minuten += ende.Minutes;
-				TimeSpan beginn = anwesenheit.UhrzeitVon - Convert.ToDateTime("00:00");
-				stunden += 24 - beginn.Hours;
-				if (minuten + ende.Minutes >= 60f)
+				TimeSpan beginn = TimeSpan.FromDays(1) - anwesenheit.UhrzeitVon.TimeOfDay;
+				stunden += beginn.Hours;
+				if (minuten + beginn.Minutes >= 60f)
 				{
 					stunden += 1f;
 					minuten -= 60f;
@@ -621,7 +621,7 @@ public class Zeitkonto
 			kapazitaetMinuten += Betriebskalendar.KapazitaetZeitraum(anwesenheit.Datum.Date, anwesenheit.Datum.Date, leih.ID, false, false, false)[1];
 			if (anwesenheit.UhrzeitVon > anwesenheit.UhrzeitBis)
 			{
-				TimeSpan ende = anwesenheit.UhrzeitBis - Convert.ToDateTime("00:00");
+				TimeSpan ende = anwesenheit.UhrzeitBis.TimeOfDay;
 				stunden += ende.Hours;
 				if (minuten + ende.Minutes >= 60f)
 				{
@@ -629,9 +629,9 @@ public class Zeitkonto
 					minuten -= 60f;
 				}
 				minuten += ende.Minutes;
-				TimeSpan beginn = anwesenheit.UhrzeitVon - Convert.ToDateTime("00:00");
-				stunden += 24 - beginn.Hours;
-				if (minuten + ende.Minutes >= 60f)
+				TimeSpan beginn = TimeSpan.FromDays(1) - anwesenheit.UhrzeitVon.TimeOfDay;
+				stunden += beginn.Hours;
+				if (minuten + beginn.Minutes >= 60f)
 				{
 					stunden += 1f;
 					minuten -= 60f;
