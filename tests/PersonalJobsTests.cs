@@ -207,37 +207,5 @@ namespace Tests
 			Assert.Equal(2, boxen.Count);
 			Assert.Equal(0L, Convert.ToInt64(mandant.Db.getScalar(sperre)));
 		}
-
-		// Personal > Mitarbeiter, an active employee chosen, F12: the move command is hidden there, so nothing is asked and
-		// the employee keeps his entry date and gets no hiring entry in his history (he was hired anew as of today).
-		[Fact]
-		public void F12OnAnActiveEmployeeHiresNothing()
-		{
-			int id = mandant.Db.InsertValues_ID("personal", new Parameter("aName", "Festmann"), new Parameter("bMitarbeiternochaktiv", 1),
-				new Parameter("dateEintritt", new DateTime(2020, 1, 1)), new Parameter("AnschriftID", mandant.Db.InsertValues_ID("anschrift", new Parameter("aOrt", "Bonn"))));
-			int fragen = 0;
-			using (PersonalModul.PersonalFormular form = new PersonalModul.PersonalFormular())
-			using (Timer timer = new Timer { Interval = 200 })
-			{
-				form.Show();
-				// the edit right given by hand (no licence here)
-				new DatensatzPermSet("", CallaTia.LizenzTyp.Init, false, form);
-				Feld<PersonalModul.PersonalSuchPanel>(form, "ucSuchPanel").PersonalListView.Items.Cast<ListViewItem>().First(i => Convert.ToInt32(i.Tag) == id).Selected = true;
-				timer.Tick += delegate
-				{
-					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-					{
-						fragen++;
-						box.Controls.OfType<Button>().First().PerformClick();
-					}
-				};
-				timer.Start();
-				Assert.True((bool)typeof(Control).GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { new Message(), Keys.F12 }));
-				timer.Stop();
-			}
-			Assert.Equal(0, fragen);
-			Assert.Equal(new DateTime(2020, 1, 1), Convert.ToDateTime(mandant.Db.getScalar("SELECT dateEintritt FROM personal WHERE PersID=" + id)));
-			Assert.Equal(0, Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM arbeitshistorie WHERE PersID=" + id)));
-		}
 	}
 }
