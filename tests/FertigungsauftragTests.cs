@@ -767,6 +767,48 @@ namespace Tests
 			});
 		}
 
+		// Produktion > Fertigung > Fertigungsaufträge, tab Historie (list and order mask): among two time entries of a
+		// worker today, an entry without a worker from yesterday is dropped and one from today kept (none was dropped).
+		[Fact]
+		public void HistoryDropsEntriesWithoutWorkerOfAnotherDay()
+		{
+			MitBeidenMasken(form =>
+			{
+				var Zeit = PPS.Fertigungsaufträge.Enum.ArbeitsgangStatus.Zeiterfassung;
+				Func<int, int, FertigungsauftragHistory> eintrag = (arbeitskraft, tage) =>
+					new FertigungsauftragHistory(1, arbeitskraft, 0, Zeit, new WertEinheit(1m, EinheitenTabelle.GetEinheitByID(1)), 0, false)
+					{ EingetragenAm = new ZephirDate(DateTime.Today.AddDays(tage).AddHours(9)) };
+				var einträge = new System.Collections.Generic.List<FertigungsauftragHistory> { eintrag(5, 0), eintrag(5, 0), eintrag(0, -1), eintrag(0, 0) };
+				var erwartet = new[] { einträge[0], einträge[1], einträge[3] };
+				var repariert = (System.Collections.Generic.List<FertigungsauftragHistory>)form.GetType().GetMethod("repairArrNachDate")
+					.Invoke(form, new object[] { einträge });
+				Assert.Equal(erwartet, repariert);
+			});
+		}
+
+		// Produktion > Arbeitsgänge, saving a work step with a machine but no times: the result names the missing machine
+		// time and the missing times, as the mask's hints read them (its flags stayed 0, so no hint was shown).
+		[Fact]
+		public void WorkStepWithMachineButNoTimesNamesWhatIsMissing()
+		{
+			int techID = TechnologieAnlegen("AZ-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+			int agID = Convert.ToInt32(mandant.Db.getScalar("SELECT KomponentID FROM techposition WHERE TechnologieID=@t", new Parameter("t", techID)));
+			int eigen = Convert.ToInt32(mandant.Db.getScalar("SELECT EigenleistungID FROM eigenleistung WHERE ArbeitsgangID=@a", new Parameter("a", agID)));
+			int maHeader = mandant.Db.InsertValues_ID("ressourcenheader", new Parameter("aNummer", "MZ-" + techID), new Parameter("TypID", (int)WindowsControlLibrary.Strukturen.StrukturTyp.Maschine));
+			int ma = mandant.Db.InsertValues_ID("maschine", new Parameter("RessourcenHeaderID", maHeader), new Parameter("DetailID", mandant.Db.InsertValues_ID("ressourcendetaildatensatz", new Parameter("fpStueckkosten", 0m))));
+			mandant.Db.nonquery("UPDATE ressourcenheader SET RessourcenID=@r WHERE RessourcenHeaderID=@k", new Parameter("r", ma), new Parameter("k", maHeader));
+			mandant.Db.InsertValues("eigenleistungresszuo", new Parameter("EigenleistungID", eigen), new Parameter("RessourcenheaderID", maHeader),
+				new Parameter("bEinrichter", false), new Parameter("bBearbeiter", true), new Parameter("AnzahlRessourcen", 1));
+			PPS.Planung.Arbeitsgänge.Arbeitsgang ag = new PPS.Planung.Arbeitsgänge.Arbeitsgang(agID);
+			// the mask's time fields left empty
+			ag.Eigenleistung.Zeitobjekt.TS = null;
+			ag.Eigenleistung.Zeitobjekt.TPLohn = null;
+			ag.Eigenleistung.Zeitobjekt.TPMasch = null;
+			Assert.Single(ag.Eigenleistung.Ressourcen);
+			PPS.Planung.Arbeitsgänge.ArbeitsgangNotValidException fehler = ag.Save(true);
+			Assert.Equal(PPS.Planung.Arbeitsgänge.Arbeitsgang.KEINETSMASCHINE | PPS.Planung.Arbeitsgänge.Arbeitsgang.KEINEZEITEN, fehler.Flags);
+		}
+
 		// Produktion > Fertigung > Fertigungsaufträge, tab Historie (list and order mask): a scrap reason with no text in
 		// the client's language shows its code and the placeholder text.
 		[Fact]

@@ -97,6 +97,57 @@ namespace Tests
 			}
 		}
 
+		// Produktion > Fertigungsauftrag > Nachkalkulation, an order of two work steps whose pre-calculation lacks the second
+		// one, answered "Yes" to a new pre-calculation: each step is listed once and the order total is the sum of the two
+		// (the first step was listed twice and its costs added twice).
+		[Fact]
+		public void NachkalkulationNachNeuerVorkalkulationZähltJedenArbeitsgangEinmal()
+		{
+			int wb = PPS.Organisationseinheiten.Werkbereich.GetStandardwerkbereichID();
+			int tech = Db.InsertValues_ID("technologie", new Parameter("aTechnologienummer", "NK-200"), new Parameter("aBezeichnung", "Achse"),
+				new Parameter("fpLosgroesse", 1), new Parameter("fpLosgroesseWE", 32), new Parameter("WerkbereichID", wb), new Parameter("eStatus", 1), new Parameter("Bearbeiter", 1));
+			int basis = Db.InsertValues_ID("basisartikel", new Parameter("EKFaktorID", 1), new Parameter("PPSEinheitID", 32), new Parameter("VkEinheitID", 32), new Parameter("fpVKMenge", 1));
+			Db.InsertValues("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", "NK-200"), new Parameter("TechnologieID", tech));
+			foreach (int pos in new[] { 10, 20 })
+			{
+				int ag = Db.InsertValues_ID("arbeitsgang", new Parameter("aArbeitsgangnummer", "AG-2" + pos), new Parameter("aBezeichnung", "Schritt " + pos), new Parameter("bEigenleistbar", 1),
+					new Parameter("WerkbereichID", wb), new Parameter("fpFixeKosten", 5m), new Parameter("fpBearbeitungMenge", 1), new Parameter("fpBearbeitungMengeWE", 32), new Parameter("fpDurchschnittDauerWE", 12));
+				Db.InsertValues("eigenleistung", new Parameter("ArbeitsgangID", ag), new Parameter("fpRuestzeitWE", 12), new Parameter("fpDurchlaufzeit", 3), new Parameter("fpDurchlaufzeitWE", 12),
+					new Parameter("fpDurchlaufzeitMaschWE", 12), new Parameter("fpTransportzeitWE", 12), new Parameter("fpLiegezeitWE", 12));
+				Db.InsertValues("techposition", new Parameter("TechnologieID", tech), new Parameter("KomponentID", ag), new Parameter("PosNummer", pos), new Parameter("bCanEigen", 1),
+					new Parameter("fpMengeVar", 1), new Parameter("fpBenoetigteMenge", 1));
+			}
+			Einheit stück = EinheitenTabelle.GetEinheitByID(32);
+			Fertigungsauftrag auftrag = new Fertigungsauftrag { Bearbeiter = mandant.User, Sollmenge = new WertEinheit(1m, stück), Zusatzmenge = new WertEinheit(0m, stück) };
+			auftrag.CreateFertigungsauftrag(new PPS.Planung.Technologien.Technologie(tech), false, false, false);
+			auftrag.Save();
+			string meldung = "";
+			Assert.True(Fertigungsauftrag.CreateVorkalkulation(auftrag, ref meldung), meldung);
+			auftrag.Save();
+			// the pre-calculation loses its entry of the second work step
+			Db.nonquery("DELETE FROM kalkaggrundlagen WHERE KalkulationID=@k ORDER BY KalkAGGrundlagenID DESC LIMIT 1", new Parameter("k", auftrag.VorkalkulationID));
+
+			using (Timer ja = new Timer { Interval = 100 })
+			{
+				ja.Tick += delegate
+				{
+					foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+						if (f.GetType().Name == "MessageBoxForm")
+							f.DialogResult = DialogResult.Yes;
+						else if (f.Modal && f.GetType().Name == "EventLogWindow")
+							f.Close();
+				};
+				ja.Start();
+				using (PPS.Fertigungsaufträge.Kalkulation.NachKalkulationDialog dialog = new PPS.Fertigungsaufträge.Kalkulation.NachKalkulationDialog(new Fertigungsauftrag(auftrag.ID), false))
+				{
+					ja.Stop();
+					TreeListView liste = Feld<TreeListView>(dialog, "tlvNachKalkulation");
+					Assert.Equal(2, liste.Items.Count);
+					Assert.Equal(10m, Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(dialog, "dtbGesamtSoll").Value);
+				}
+			}
+		}
+
 		// Lager > Berichte > Verkaufsstatistik, an article sold this year 7 times for 17,50: "Durchschnittspreis (Lfd. Jahr)"
 		// shows 2,50 (it showed 3,00).
 		[Fact]

@@ -75,5 +75,16 @@ namespace Tests
 				Assert.Equal(4711, ab.BelegNummer);
 			}
 		}
+
+		// Produktion > Produktionsliste: a production proposal holding an open order quantity of 6 (as the list's finder adds
+		// it) sums 6 among its reserved quantities (Menge read 0).
+		[Fact]
+		public void AuftragsmengeZähltInDerVerfügtenMenge()
+		{
+			ProduktionsvorschlagPPS vorschlag = new ProduktionsvorschlagPPS(false);
+			vorschlag.Aufträge.Add(new ArtikelBestandsbedingung(0, 0, null, 0, new WertEinheit(6m, EinheitenTabelle.GetEinheitByID(1)),
+				null, null, null, false, 0, 0, BelegTyp.Auftrag, 0));
+			Assert.Equal(6m, vorschlag.VerfügtMenge);
+		}
 	}
 }

@@ -120,7 +120,7 @@ namespace PPS.Fertigungsaufträge
         }
 
         /// <summary>
-        /// The quantity fills both the production quantity and the rest quantity, so both start
+        /// The quantity fills Menge, the production quantity and the rest quantity, so all start
         /// equal.
         /// </summary>
         public ArtikelBestandsbedingung(int gpID, int gpNummer, string gpBez, int artikelID, WertEinheit menge,
@@ -131,6 +131,7 @@ namespace PPS.Fertigungsaufträge
             this.GeschäftspartnerNummer = gpNummer;
             this.GeschäftspartnerToString = gpBez;
             this.artikelID = artikelID;
+            this.menge = menge.Wert;
             this.mengeProd = menge;
             this.lieferfrist = lieferfrist;
             this.lieferfrist2 = lieferfrist2;
@@ -187,7 +188,7 @@ namespace PPS.Fertigungsaufträge
         }
 
         /// <summary>
-        /// Only read here; no shown code assigns it, so it keeps its default of zero.
+        /// The quantity given to the constructor, as a plain number.
         /// </summary>
         public decimal Menge
         {

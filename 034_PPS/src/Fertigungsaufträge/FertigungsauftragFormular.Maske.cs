@@ -382,12 +382,14 @@ namespace PPS.Fertigungsaufträge
 							if(aktuellesDate != ZeitErfassungDates[j])
 							{
 								TimeSpan diff = aktuellesDate - ZeitErfassungDates[j];
-								// Only the seconds, minutes and hours parts of the difference are
-								// tested. Both values are plain dates, so these parts are always
-								// zero and whole-day differences never match.
-								if(Math.Abs(diff.Seconds) >= CONSTRAINT || Math.Abs(diff.Minutes) > 0 || Math.Abs(diff.Hours) > 0)
+								// The whole difference is tested: both values are plain dates, so an
+								// entry of another day is removed once and the scan goes on at the
+								// entry that moved up into its place.
+								if(Math.Abs(diff.TotalSeconds) >= CONSTRAINT)
 								{
 									returnValue.RemoveAt(i);
+									i--;
+									break;
 								}
 							}
 						}

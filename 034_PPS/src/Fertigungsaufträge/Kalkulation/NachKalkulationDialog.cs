@@ -228,8 +228,8 @@ namespace PPS.Fertigungsaufträge.Kalkulation
                 this.lohnFaktor = (auftrag.Vorkalkulation.FaktorPersonal + 100) / 100;
                 this.fremdleistungFaktor = (auftrag.Vorkalkulation.FaktorFremdleistung + 100) / 100;
                 // InitTreeView returns an empty string on success and a message when a work step
-                // has no matching pre-calculation entry. It adds to the running totals and tree
-                // items, so a second pass starts from whatever the first pass already added.
+                // has no matching pre-calculation entry. It empties the tree and the totals first,
+                // so a second pass does not add onto what the first pass already added.
                 errorMsg = this.InitTreeView(this.auftrag.GetAllePositionen(), this.auftrag.Technologie.Positioncollection, tlvNachKalkulation.Items, kstemp);
 
                 if (errorMsg == "")
@@ -297,6 +297,10 @@ namespace PPS.Fertigungsaufträge.Kalkulation
             // Sorting stays off so the fixed order of work steps and of the rows within each one
             // is kept.
             tlvic.Sortable = false;
+            // A second pass in Init starts again from an empty tree and zero totals.
+            tlvic.Clear();
+            this.kostenGesamtAuftragSoll = 0;
+            this.kostenGesamtAuftragIst = 0;
 
             ArrayList arrayList = new ArrayList();
             // Only work-step positions are candidates for the match on Arbeitsgang.ID below.
@@ -1018,8 +1022,6 @@ namespace PPS.Fertigungsaufträge.Kalkulation
                 }
                 #endregion AG-Gesamt
 
-                // Totals add up across calls; a second pass in Init adds onto the sums of the
-                // first.
                 this.kostenGesamtAuftragSoll += kostenArbeitsGangSoll;
                 this.kostenGesamtAuftragIst += kostenArbeitsGangIst;
 

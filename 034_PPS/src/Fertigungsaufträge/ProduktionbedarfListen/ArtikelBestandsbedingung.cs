@@ -170,6 +170,7 @@ namespace PPS.Fertigungsaufträge.ProduktionbedarfListen
             this.GeschäftspartnerNummer = gpNummer;
             this.GeschäftspartnerToString = gpBez;
             this.artikelID = artikelID;
+            this.menge = menge.Wert;
             this.mengeProd = menge;
             this.belegdatum = BelegDatum;
             this.lieferfrist = lieferfrist;

@@ -1378,7 +1378,7 @@ namespace PPS.Planung.Arbeitsgänge
 				{
 					ex.ExceptionText = Sprachtools.Translate("Dem Arbeitsgang wurde ein Einrichter(Rüster) zugewiesen aber keine Rüstzeit hinterlegt."
 						+ "\nRessource: ") + elr.Ressource.Bezeichnung;
-					ex.Flags = ex.Flags & KEINETA;
+					ex.Flags = ex.Flags | KEINETA;
 					ex.Abbruchbedingung = ArbeitsgangNotValidException.AGExceptionMöglichkeit.Abbruch;
 					return ex;
 				}
@@ -1387,7 +1387,7 @@ namespace PPS.Planung.Arbeitsgänge
 				{
 					ex.ExceptionText = Sprachtools.Translate("Dem Arbeitsgang wurde eine bearbeitende Ressource zugewiesen aber keine Bearbeitungszeit(Lohnleistung) hinterlegt." +
 						"\nRessource: ") + elr.Ressource.Bezeichnung;
-					ex.Flags = ex.Flags & KEINETS;
+					ex.Flags = ex.Flags | KEINETS;
 					ex.Abbruchbedingung = ArbeitsgangNotValidException.AGExceptionMöglichkeit.Abbruch;
 					return ex;
 				}
@@ -1413,21 +1413,21 @@ namespace PPS.Planung.Arbeitsgänge
 			if(techstroessen > 0 && this.Eigenleistung.Zeitobjekt.TPMasch == null)
 			{
 				ex.ExceptionText += Sprachtools.Translate("Es wurden Maschinen als Ressourcen hinterlegt, welchen keine Bearbeitungszeiten zugewiesen wurde." + "\n");
-				ex.Flags = ex.Flags & KEINETSMASCHINE;
+				ex.Flags = ex.Flags | KEINETSMASCHINE;
 				ex.Abbruchbedingung = ex.Abbruchbedingung | ArbeitsgangNotValidException.AGExceptionMöglichkeit.Hinweis;
 				errorfound = true;
 			}
 			if(techstronearbeitskraft > 0 && this.Eigenleistung.Zeitobjekt.TPLohn == null)
 			{
 				ex.ExceptionText += Sprachtools.Translate("Es wurden bearbeitende Ressourcen (Arbeitskräfte etc.) hinterlegt, welchen keine Bearbeitungszeiten zugewiesen wurde." + "\n");
-				ex.Flags = ex.Flags & KEINETSARBEITSKRAFT;
+				ex.Flags = ex.Flags | KEINETSARBEITSKRAFT;
 				ex.Abbruchbedingung = ex.Abbruchbedingung | ArbeitsgangNotValidException.AGExceptionMöglichkeit.Hinweis;
 				errorfound = true;
 			}
 			if(sonstearbeitskraft > 0 && this.Eigenleistung.Zeitobjekt.TS == null)
 			{
 				ex.ExceptionText += Sprachtools.Translate("Es wurden bearbeitende Einrichter hinterlegt, welchen keine Rüstzeiten zugewiesen wurde." + "\n");
-				ex.Flags = ex.Flags & KEINETAARBEITSKRAFT;
+				ex.Flags = ex.Flags | KEINETAARBEITSKRAFT;
 				ex.Abbruchbedingung = ex.Abbruchbedingung | ArbeitsgangNotValidException.AGExceptionMöglichkeit.Hinweis;
 				errorfound = true;
 			}
@@ -1438,7 +1438,7 @@ namespace PPS.Planung.Arbeitsgänge
 				{
 					ex.ExceptionText += Sprachtools.Translate("Dem Arbeitsgang wurden Zeiten hinterlegt aber keine Ressourcen." + "\n");
 					ex.Abbruchbedingung = ex.Abbruchbedingung | ArbeitsgangNotValidException.AGExceptionMöglichkeit.Hinweis;
-					ex.Flags = ex.Flags & KEINERESSOURCEN;
+					ex.Flags = ex.Flags | KEINERESSOURCEN;
 					errorfound = true;
 				}
 			}
@@ -1448,7 +1448,7 @@ namespace PPS.Planung.Arbeitsgänge
 			{
 				ex.ExceptionText += Sprachtools.Translate("Dem Arbeitsgang wurden Ressourcen hinterlegt aber keine Zeiten." + "\n");
 				ex.Abbruchbedingung = ex.Abbruchbedingung | ArbeitsgangNotValidException.AGExceptionMöglichkeit.Abbruch;
-				ex.Flags = ex.Flags & KEINEZEITEN;
+				ex.Flags = ex.Flags | KEINEZEITEN;
 				errorfound = true;
 			}
 			// Returning null means no findings. A non-null result always carries at least one
