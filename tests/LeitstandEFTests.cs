@@ -126,6 +126,27 @@ namespace Tests
 			}
 		}
 
+		// An evaluation from March to April counts the April part of a step that runs into April within the period too.
+		[Fact]
+		public void EvaluationOfTwoMonthsCountsTheLaterMonthInThePeriod()
+		{
+			mandant.Db.nonquery("UPDATE lefzuordnung SET dateStartUTC=@s, dateEndeUTC=@e", new Parameter("s", new DateTime(2030, 3, 29, 8, 0, 0)), new Parameter("e", new DateTime(2030, 4, 3, 8, 0, 0)));
+			try
+			{
+				var fas = new SortedList<int, LEFlightWeightFertigungsauftrag> { { 1, new LEFlightWeightFertigungsauftrag { ID = 1, SollmengePlusMehrarbeit = new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit() } } };
+				AuswertungFA fa = AuswertungFA.Init(fas, LEFzuordnung.AufFertigungsaufträgeAufteilen(LEFzuordnung.ZurAuswertungLaden(fas.Keys, null, LeitstandEFNutzereinstellungen.GetNutzereinstellungen(User.Current.ID), true, true)),
+					LEFmaschZeiterfassung.NachFertigungsaaufträgenSortiertLaden(fas.Keys), new DateTime(2030, 3, 1), new DateTime(2030, 4, 30, 23, 59, 0), 0, 0, null)[1];
+
+				Assert.Equal(2, fa.Values.Single().Count);
+				Assert.True(fa.Values.Single().Values[1].PlanNettoSekunden > 0);
+				Assert.Equal(fa.PlanNettoSekunden, fa.PlanNettoSekunden_Zeitraum);
+			}
+			finally
+			{
+				mandant.Db.nonquery("UPDATE lefzuordnung SET dateStartUTC=@s, dateEndeUTC=@e", new Parameter("s", LeitstandEFFixture.StartUTC), new Parameter("e", LeitstandEFFixture.EndeUTC));
+			}
+		}
+
 		[Fact]
 		public void ProcessingBeforeItsSetupIsWarnedAndSetupThenProcessingIsNot()
 		{

@@ -345,7 +345,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                 }
                 // Months that pass this test are added to the period totals and marked for the
                 // period view.
-                if (am.Monat >= this.AuswertungFA.VonLokal && am.Monat <= this.AuswertungFA.VonLokal)
+                if (am.Monat >= this.AuswertungFA.VonLokal && am.Monat <= this.AuswertungFA.BisLokal)
                 {
                     this.plankosten_Zeitraum += am.Plankosten;
                     this.istkosten_Zeitraum += am.Istkosten;

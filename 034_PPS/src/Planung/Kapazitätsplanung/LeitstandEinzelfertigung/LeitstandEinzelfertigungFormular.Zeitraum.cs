@@ -477,14 +477,14 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                     {
                         buAuswerten.PerformClick();
                     }
-                    else if (tabControl.SelectedTab == tabStatus)
-                    {
-                        StatusAuswerten();
-                    }
-                    else
-                    {
-                        Neuladen();
-                    }
+                }
+                else if (tabControl.SelectedTab == tabStatus)
+                {
+                    StatusAuswerten();
+                }
+                else
+                {
+                    Neuladen();
                 }
                 return true;
             }

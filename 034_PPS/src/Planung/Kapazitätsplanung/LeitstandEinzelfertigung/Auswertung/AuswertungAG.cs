@@ -260,7 +260,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Auswertung
 
 
 
-                if (amo.Monat >= AuswertungFA.VonLokal && amo.Monat <= AuswertungFA.VonLokal)
+                if (amo.Monat >= AuswertungFA.VonLokal && amo.Monat <= AuswertungFA.BisLokal)
                 {
                     plankosten_Zeitraum += amo.Plankosten;
                     istkosten_Zeitraum += amo.Istkosten;
