@@ -79,5 +79,31 @@ namespace Tests
 				Assert.Null(picker.Ressource);
 			}
 		}
+
+		// Maschinen > Aufträge > Zeitmeldung with a past "bis" date: a position with only a completed booking keeps its
+		// time (the offset meant for running bookings was taken off the completed seconds, so it showed zero).
+		[Fact]
+		public void PastEndDateKeepsCompletedBookingTime()
+		{
+			mandant.Db.InsertValues("strukturtyp", new Parameter("StrukturTypID", 3), new Parameter("aBezeichnung", "Maschine"), new Parameter("lft", 1), new Parameter("rgt", 2), new Parameter("root", 3));
+			int tech = mandant.Db.InsertValues_ID("technologie", new Parameter("aTechnologienummer", "T-ZE"), new Parameter("aBezeichnung", "Welle"));
+			int ag = mandant.Db.InsertValues_ID("arbeitsgang", new Parameter("aArbeitsgangnummer", "AG-ZE"), new Parameter("aBezeichnung", "Drehen"), new Parameter("bEigenleistbar", 1));
+			int auftrag = mandant.Db.InsertValues_ID("fertigungsauftrag", new Parameter("TechnologieID", tech), new Parameter("OriginalTechnologieID", tech), new Parameter("aAuftragnummer", "ZE-1"), new Parameter("eStatus", 1), new Parameter("eArt", 1));
+			int position = mandant.Db.InsertValues_ID("fertigungsauftragsposition", new Parameter("AuftragID", auftrag), new Parameter("KomponentenID", ag), new Parameter("eTyp", 1), new Parameter("aPositionsNummer", "1.10"));
+			int kopf = mandant.Db.InsertValues_ID("ressourcenheader", new Parameter("TypID", 3), new Parameter("aNummer", "M-ZE"), new Parameter("aBezeichnung", "Drehmaschine"), new Parameter("dateAngelegtAm", DateTime.Today));
+			int maschine = mandant.Db.InsertValues_ID("maschine", new Parameter("RessourcenHeaderID", kopf), new Parameter("DETAILID", mandant.Db.InsertValues_ID("ressourcendetaildatensatz", new Parameter("fpStueckkosten", 0m))), new Parameter("bArchiv", 0));
+			mandant.Db.nonquery("UPDATE ressourcenheader SET RessourcenID=@m WHERE RessourcenHeaderID=@k", new Parameter("m", maschine), new Parameter("k", kopf));
+			mandant.Db.InsertValues("fertigungsauftragpositionzeiterfassung", new Parameter("PositionID", position), new Parameter("Maschine", maschine.ToString()), new Parameter("TSMaschSec", 3600m));
+			using (PPS.Ressourcen.MaschinenFormular form = new PPS.Ressourcen.MaschinenFormular())
+			{
+				Func<string, object> feld = name => typeof(PPS.Ressourcen.MaschinenFormular).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+				form.Show();
+				System.Linq.Enumerable.Single(System.Linq.Enumerable.Cast<System.Windows.Forms.ListViewItem>(((PPS.Ressourcen.Maschinen.MaschinenSuchPanel)feld("ucMaschine")).MaschinenListView.Items), z => z.Text == "M-ZE").Selected = true;
+				((System.Windows.Forms.TabControl)feld("tabControl2")).SelectedTab = (System.Windows.Forms.TabPage)feld("tabPageAuftraege");
+				((WindowsControlLibrary.BaseControls.ZephirDatePicker)feld("ucZeitBis")).ZephirValue = new ZephirDate(DateTime.Today.AddDays(-10));
+				typeof(PPS.Ressourcen.MaschinenFormular).GetMethod("ucZeitBis_Leave", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+				Assert.Equal(WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit.Time2String(3600), ((System.Windows.Forms.Label)feld("lbZeitSummiert")).Text);
+			}
+		}
 	}
 }

@@ -373,7 +373,7 @@ namespace PPS.Ressourcen
 				ZephirColumnTypes.Standard, 
 				ZephirColumnTypes.Standard);
 
-			ucTypVon.StrukturTyp = StrukturTyp.Unterlagen;
+			ucTypVon.StrukturTyp = StrukturTyp.Arbeitskraft;
 			ucTypVon.User = User.Current;
 
 			this.tbNummerBis.Text = "";

@@ -3190,11 +3190,10 @@ namespace PPS.Ressourcen
             // value.
             DateTime nowZE = DateTime.MaxValue;
             int zeAktuell = 0;
-            // If the end date lies more than a day in the past, the count starts negative by the
-            // seconds from dtZeitBis to now. Running bookings are then measured up to dtZeitBis
-            // rather than to now. Example: Bis is day D at 00:00 and now is D+3 at 12:00, so the
-            // count starts at -302400. A booking running since D-1 at 00:00 adds 475200, which
-            // leaves 172800 s (2 days).
+            // If the end date lies more than a day in the past, each running booking is cut by the
+            // seconds from dtZeitBis to now, so it is measured up to dtZeitBis rather than to now.
+            // Example: Bis is day D at 00:00 and now is D+3 at 12:00, so the cut is 302400 s. A
+            // booking running since D-1 at 00:00 adds 388800 - 302400, which leaves 86400 s (1 day).
             if (dtZeitBis != default(DateTime) && dtZeitBis.AddDays(1) < now)
             {
                 TimeSpan diff = now.Subtract(dtZeitBis);
@@ -3206,9 +3205,8 @@ namespace PPS.Ressourcen
                 " AND (" + btTmp + ")";
             using (IDataReaderEx dr2 = dbConn.getResultReaderEx(strSqlQuery))
             {
-                // The offset is applied once per position, whether or not one of its bookings is
-                // running.
-                int zTmp = zeAktuell;
+                // The offset is applied once per running booking; completed seconds stay whole.
+                int zTmp = 0;
                 while (dr2.Read())
                 {
                     // Setup seconds are counted unless only machining times are wanted.
@@ -3222,7 +3220,7 @@ namespace PPS.Ressourcen
                             if ((start = dr2.GetDateTime("datetimestartta")) != default(DateTime) && start < now)
                             {
                                 TimeSpan dTmp = now.Subtract(start);
-                                zTmp += (int)(dTmp.Ticks / TimeSpan.TicksPerSecond);
+                                zTmp += (int)(dTmp.Ticks / TimeSpan.TicksPerSecond) + zeAktuell;
                                 if (start < nowZE)
                                     nowZE = start;
                             }
@@ -3238,7 +3236,7 @@ namespace PPS.Ressourcen
                             if ((start = dr2.GetDateTime("datetimestarttsmaschine")) != default(DateTime) && start < now)
                             {
                                 TimeSpan dTmp = now.Subtract(start);
-                                zTmp += (int)(dTmp.Ticks / TimeSpan.TicksPerSecond);
+                                zTmp += (int)(dTmp.Ticks / TimeSpan.TicksPerSecond) + zeAktuell;
                                 if (start < nowZE)
                                     nowZE = start;
                             }
