@@ -278,5 +278,32 @@ namespace Tests
 			Assert.Equal("Rot", gelesen.Bezeichnung);
 			Assert.Equal(2.5m, gelesen.Preisliste[0]);
 		}
+
+		// Umsatzanalyse: a row of the analysis query, which names the columns artikelnummer and bezeichnung, gives the
+		// article's number and name.
+		[Fact]
+		public void SalesAnalysisRowGivesNumberAndName()
+		{
+			DB_Connection db = mandant.Db;
+			db.InsertValues("varianten", new Parameter("aArtikelNummer", "UA-1"), new Parameter("aBez", "Mutter"));
+			ZephirDataTable zeile = new ZephirDataTable(db, "SELECT v.AArtikelNummer as artikelnummer,v.aBez as bezeichnung,30 as Summe,v.BasisartikelID FROM varianten v WHERE v.aArtikelNummer='UA-1'");
+			WaWi.Artikel.Auswertung.Umsatzanalyse.AnalysePosition pos = new WaWi.Artikel.Auswertung.Umsatzanalyse.AnalysePosition(zeile.CurrentDataRow);
+			Assert.Equal("UA-1", pos.Nummer);
+			Assert.Equal("Mutter", pos.Bezeichnung);
+		}
+
+		// Arbeitsgang > Beistellungen: an item stored without storage places (ID 0) is loaded and saved again.
+		[Fact]
+		public void SuppliedItemWithoutStoragePlacesIsSavedAgain()
+		{
+			DB_Connection db = mandant.Db;
+			int v = db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", db.InsertValues_ID("basisartikel", new Parameter("aZeichnungsnummer", ""))),
+				new Parameter("aArtikelNummer", "BS-1"));
+			db.InsertValues("fremdleistungsbeistellungen", new Parameter("arbeitsgangID", 9101), new Parameter("variantenID", v), new Parameter("menge", 2m));
+			BeistellartikelObjekt b = BeistellartikelObjekt.GetBeistellartikelZuArbeitsgang(9101)[0];
+			b.Menge = 3m;
+			b.Save(9101, false);
+			Assert.Equal(3m, Convert.ToDecimal(db.getScalar("SELECT menge FROM fremdleistungsbeistellungen WHERE arbeitsgangID=9101")));
+		}
 	}
 }

@@ -317,7 +317,7 @@ namespace ArtikelModul
 			dr[dc_StSchlVk] = basisartikel.SteuerschlüsselVK == null ? -1 : basisartikel.SteuerschlüsselVK.Steuersatz;
 			dr[dc_StSchlEk] = basisartikel.SteuerschlüsselEK == null ? -1 : basisartikel.SteuerschlüsselEK.Steuersatz;
 			dr[dc_KurzBeschrID] = kurztext ? basisartikel.KurzBeschreibungID : 0;
-			dr[dc_LangBeschrID] = langtext ? basisartikel.KurzBeschreibungID : 0;
+			dr[dc_LangBeschrID] = langtext ? basisartikel.LangBeschreibungID : 0;
 			dr[dc_aMatchCode] = basisartikel.Matchcode;
 			dr[dc_aZeichnungsnummer] = basisartikel.Zeichnungsnummer;
 			dr[dc_aVersion] = basisartikel.Version;

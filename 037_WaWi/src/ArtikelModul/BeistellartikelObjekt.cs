@@ -390,8 +390,8 @@ namespace ArtikelModul
                 Parameter[] p = new Parameter[] {
                     new Parameter("arbeitsgangID", ArbeitsGangID),
                     new Parameter("variantenID", artikelID),
-                    new Parameter("ziellagerplatzID", this.ziellagerplatz.ID),
-                    new Parameter("ausgangslagerplatzID", this.ausgangslagerplatz.ID),
+                    new Parameter("ziellagerplatzID", this.ziellagerplatz == null ? 0 : this.ziellagerplatz.ID),
+                    new Parameter("ausgangslagerplatzID", this.ausgangslagerplatz == null ? 0 : this.ausgangslagerplatz.ID),
                     new Parameter("artikelnummer2", this.artikelnummer2),
                     new Parameter("menge", this.menge),
                     new Parameter("zuschlag", this.zuschlag),

@@ -269,6 +269,11 @@ namespace ArtikelModul
 				item.SubItems[chLager.Index].Text = Planungen.IsDBNull("LagerPlatzID") ? ""
 					: LagerManager.GetLagerPlatz(Planungen.GetInt32("LagerPlatzID")).FullName;
 
+				Lagerplanung planung = new Lagerplanung(0);
+				planung.WaWiBelegID = Planungen.GetNullsafeInt("WaWiBelegID");
+				planung.FertigungsauftragID = Planungen.GetNullsafeInt("FertigungsAuftragID");
+				item.Tag = planung;
+
 				lvLagerplanung.Items.AddOptimiert(item);
 
 				Planungen.Next();

@@ -19,12 +19,12 @@ namespace ArtikelModul.Auswertung
 
 		public string Bezeichnung
 		{
-			get{return zdr.GetString("aBez");}
+			get{return zdr.GetString("bezeichnung");}
 		}
 
 		public string Nummer
 		{
-			get{return zdr.GetString("AArtikelNummer");}
+			get{return zdr.GetString("artikelnummer");}
 		}
 
 		public int ArtikelID

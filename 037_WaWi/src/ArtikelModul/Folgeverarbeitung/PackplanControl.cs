@@ -68,6 +68,7 @@ namespace ArtikelModul.Folgeverarbeitung {
 		/// </summary>
 		public override void Save() {
 			if(ppz != null) {
+				ppz.Delete();
 				ppz.PackplanID = ucPackplan.DatensatzID;
 				ppz.Menge = tbMenge.Value;
 				try {

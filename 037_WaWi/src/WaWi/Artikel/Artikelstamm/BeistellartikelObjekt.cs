@@ -235,14 +235,13 @@ namespace WaWi.Artikel.Artikelstamm
 				else
 					artikelID = artikel.ID;
 
-				// Both storage places are dereferenced here, so they must be set before saving or
-				// a NullReferenceException escapes the ApplicationException handler.
+				// A storage place that is not set is written as 0, the ID that loads back as none.
 				Parameter[] arParam =
 								{
 									new Parameter("arbeitsgangID",ArbeitsGangID),
 									new Parameter("variantenID",artikelID),
-									new Parameter("ziellagerplatzID",ziellagerplatz.ID),
-									new Parameter("ausgangslagerplatzID",ausgangslagerplatz.ID),
+									new Parameter("ziellagerplatzID",ziellagerplatz==null?0:ziellagerplatz.ID),
+									new Parameter("ausgangslagerplatzID",ausgangslagerplatz==null?0:ausgangslagerplatz.ID),
 									new Parameter("artikelnummer2",artikelnummer2),
 									new Parameter("menge",menge),
 									new Parameter("zuschlag",zuschlag),

@@ -84,6 +84,7 @@ namespace WaWi.Artikel.Artikelstamm.Folgeverarbeitung
         {
             if (ppz != null)
             {
+                ppz.Delete();
                 ppz.PackplanID = ucPackplan.DatensatzID;
                 ppz.Menge = tbMenge.Value;
 

@@ -57,7 +57,7 @@ namespace WaWi.Artikel.Auswertung.Umsatzanalyse
         {
             get
             {
-                return zdr.GetString("aBez");
+                return zdr.GetString("bezeichnung");
             }
         }
 
@@ -65,7 +65,7 @@ namespace WaWi.Artikel.Auswertung.Umsatzanalyse
         {
             get
             {
-                return zdr.GetString("AArtikelNummer");
+                return zdr.GetString("artikelnummer");
             }
         }
 
