@@ -134,6 +134,31 @@ namespace Tests
 			}
 		}
 
+		// An order of a variant, its routing's work step with a sub-assembly used only in other variants: the chooser skips it
+		// and takes it out of the step's sub-assemblies (it threw on its optionality, and took out materials of its ID).
+		[Fact]
+		public void ChooserTakesOutASubAssemblyUsedOnlyInVariants()
+		{
+			ersterMandant.Anmelden();
+			DB_Connection db = ersterMandant.User.Datenbankverbindung;
+			int tech = db.InsertValues_ID("technologie", new Parameter("aTechnologienummer", "KA-500"), new Parameter("aBezeichnung", "Rahmen"),
+				new Parameter("fpLosgroesse", 1), new Parameter("fpLosgroesseWE", 32), new Parameter("Bearbeiter", 1));
+			int bg = db.InsertValues_ID("technologie", new Parameter("aTechnologienummer", "KA-501"), new Parameter("aBezeichnung", "Strebe"),
+				new Parameter("fpLosgroesse", 1), new Parameter("fpLosgroesseWE", 32), new Parameter("Bearbeiter", 1), new Parameter("KopieNummer", 1));
+			int ag = db.InsertValues_ID("arbeitsgang", new Parameter("aArbeitsgangnummer", "AG-50"), new Parameter("aBezeichnung", "Schweißen"), new Parameter("bEigenleistbar", 1),
+				new Parameter("fpBearbeitungMenge", 1), new Parameter("fpBearbeitungMengeWE", 32), new Parameter("fpDurchschnittDauerWE", 12));
+			db.InsertValues("eigenleistung", new Parameter("ArbeitsgangID", ag), new Parameter("fpRuestzeitWE", 12), new Parameter("fpDurchlaufzeitWE", 12),
+				new Parameter("fpDurchlaufzeitMaschWE", 12), new Parameter("fpTransportzeitWE", 12), new Parameter("fpLiegezeitWE", 12));
+			int pos = db.InsertValues_ID("techposition", new Parameter("TechnologieID", tech), new Parameter("KomponentID", ag), new Parameter("PosNummer", 10), new Parameter("bCanEigen", 1),
+				new Parameter("fpMengeVar", 1), new Parameter("fpBenoetigteMenge", 1));
+			db.InsertValues("techposmatzuordnung", new Parameter("OberTechnologieID", tech), new Parameter("TechnologieID", bg), new Parameter("TechPosID", pos), new Parameter("VariantenID", DBNull.Value),
+				new Parameter("fpMengeVar", 1), new Parameter("fpMengeVarWE", 32), new Parameter("fpMengeFixWE", 32), new Parameter("bEigenfertigung", 1), new Parameter("eOptionalSelected", 3));
+			PPS.Planung.Technologien.Technologie technologie = new PPS.Planung.Technologien.Technologie(tech);
+			using (PPS.Planung.Technologien.Kalkulation.Controls.KalkulationsChoozer choozer = new PPS.Planung.Technologien.Kalkulation.Controls.KalkulationsChoozer())
+				choozer.Initialize(technologie);
+			Assert.Equal(0, technologie.Positioncollection[0].BaugruppenCollection.Count);
+		}
+
 		// The calculation's supplier cache gives a supplier's catalogue entries of an article, once loaded, again on the next
 		// ask (it matched them by the first entry's own ID instead of its supplier, so it loaded and stored them anew).
 		[Fact]

@@ -75,5 +75,32 @@ namespace Tests
 				Assert.Equal(new[] { nummer + "-10", nummer + "-20" }, zeile.Items.Cast<System.Windows.Forms.ListViewItem>().Select(z => z.SubItems[baum.chNummer.Index].Text).ToArray());
 			}
 		}
+
+		// A work step's sub-assembly edited, its quantity taken per execution of the step, and closed with OK: the
+		// reference stays per execution (the dialog set it to the output unit before showing it, and OK kept that).
+		[Fact]
+		public void SubAssemblyPerExecutionStaysSoAfterOk()
+		{
+			string nummer = "TF-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			int id = mandant.Db.InsertValues_ID("technologie", new Parameter("aTechnologienummer", nummer), new Parameter("aBezeichnung", "Gestell"),
+				new Parameter("fpLosgroesse", 1), new Parameter("fpLosgroesseWE", 1));
+			int bg = mandant.Db.InsertValues_ID("technologie", new Parameter("aTechnologienummer", nummer + "-B"), new Parameter("aBezeichnung", "Fuß"),
+				new Parameter("fpLosgroesse", 1), new Parameter("fpLosgroesseWE", 1), new Parameter("KopieNummer", 1), new Parameter("eStatus", 1));
+			int ag = mandant.Db.InsertValues_ID("arbeitsgang", new Parameter("aArbeitsgangnummer", nummer + "-10"), new Parameter("aBezeichnung", "Schrauben"),
+				new Parameter("bEigenleistbar", 1), new Parameter("fpBearbeitungMenge", 1), new Parameter("fpBearbeitungMengeWE", 1), new Parameter("fpDurchschnittDauerWE", 11));
+			int pos = mandant.Db.InsertValues_ID("techposition", new Parameter("TechnologieID", id), new Parameter("KomponentID", ag), new Parameter("PosNummer", 10), new Parameter("bCanEigen", 1));
+			mandant.Db.InsertValues("techposmatzuordnung", new Parameter("OberTechnologieID", id), new Parameter("TechnologieID", bg), new Parameter("TechPosID", pos), new Parameter("VariantenID", DBNull.Value),
+				new Parameter("fpMengeVar", 2), new Parameter("fpMengeVarWE", 1), new Parameter("fpMengeFixWE", 1), new Parameter("bEigenfertigung", 1), new Parameter("eOptionalSelected", 0),
+				new Parameter("eBezug", PPS.Enumerations.MatBgBezug.BezugAufDurchführungen.ID));
+			PPS.Planung.Technologien.PositionenUndCollections.TechnologiePosition techPos = new Technologie(id).Positioncollection[0];
+			PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung.BaugruppenPosition bgPos = techPos.BaugruppenCollection[0];
+			using (TechBaugruppenDialog dlg = new TechBaugruppenDialog(techPos, bgPos, null, false))
+			{
+				dlg.Show();
+				dlg.DialogResult = System.Windows.Forms.DialogResult.OK;
+				dlg.Close();
+			}
+			Assert.Equal(PPS.Enumerations.MatBgBezug.BezugAufDurchführungen, bgPos.MaterialBaugruppenBezug);
+		}
 	}
 }

@@ -512,10 +512,6 @@ namespace PPS.Planung.Technologien
 				cbEigenfertigung.Checked = bgPos.CanEigenleistung;
 				cbLager.Checked = bgPos.CanEinkauf;
 				cbOptional.Checked = (bgPos.OptionalSelected == OptionalSelected.OptionalAndNonSelected || bgPos.OptionalSelected == OptionalSelected.OptionalAndSelected) && cbOptional.Enabled;
-				// The stored reference is overwritten with BezugAufAusbringgröße before it is
-				// shown, so the dialog always opens on "Ausbringeinheit". The constructor then
-				// sets the radio buttons from bgPos, which by then holds this overwritten value.
-				bgPos.MaterialBaugruppenBezug = PPS.Enumerations.MatBgBezug.BezugAufAusbringgröße;
 				cbBezugAufDurchführungen.Checked = bgPos.MaterialBaugruppenBezug == PPS.Enumerations.MatBgBezug.BezugAufDurchführungen;
 				cbBezugAufAusbringgröße.Checked = bgPos.MaterialBaugruppenBezug == PPS.Enumerations.MatBgBezug.BezugAufAusbringgröße;
 				tbBemerkung.Text = bgPos.Bemerkung;

@@ -46,16 +46,16 @@ namespace PPS.Planung.Technologien.Controls
         }
 
         /// <summary>
-        /// With no article or an article without options it returns before InitializeComponent, so
-        /// no controls exist and the dialog shows nothing.
+        /// With no article or an article without options it returns after InitializeComponent, so
+        /// the dialog shows its empty lists.
         /// </summary>
         public WertPPSOptionZuordnung(BasisArtikel basisartikel)
         {
-            if (basisartikel == null || basisartikel.Optionen.Count == 0) return;
             //
             // Erforderlich für die Windows.Forms-Klassenkompositions-Designerunterstützung
             //
             InitializeComponent();
+            if (basisartikel == null || basisartikel.Optionen.Count == 0) return;
 
             basisArtikel = basisartikel;
             // Fills the tree before the options control gets its image list and article.

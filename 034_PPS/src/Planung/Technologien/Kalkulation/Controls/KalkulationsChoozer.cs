@@ -468,16 +468,14 @@ namespace PPS.Planung.Technologien.Kalkulation.Controls
 			//Technologivariante nochmals durchlaufen und gefunde optionale NichtVarianten Posis löschen
 			if(htAnzuzeigendeOptionsPosis.Keys.Count > 0)
 			{
-				// This loop removes entries from MaterialCollection using the MatZuOrdnungIDs of
-				// sub-assemblies that were skipped above.
-				for(int i = techPos.MaterialCollection.Count - 1; i >= 0; i--)
+				for(int i = techPos.BaugruppenCollection.Count - 1; i >= 0; i--)
 				{
-					MaterialZuordnung.MaterialPosition matPos = techPos.MaterialCollection[i];
-					if(htAnzuzeigendeOptionsPosis.ContainsKey(matPos.MatZuOrdnungID))
-						techPos.MaterialCollection.Remove(matPos, true);
+					MaterialZuordnung.BaugruppenPosition bgPos = techPos.BaugruppenCollection[i];
+					if(htAnzuzeigendeOptionsPosis.ContainsKey(bgPos.MatZuOrdnungID))
+						techPos.BaugruppenCollection.Remove(bgPos, true);
 				}
 
-				techPos.MaterialCollection.TableNeuSortieren();
+				techPos.BaugruppenCollection.TableNeuSortieren();
 			}
 
 			//TreeViewItem ausklappen
@@ -637,6 +635,10 @@ namespace PPS.Planung.Technologien.Kalkulation.Controls
 					return KalkulationStatus.BG_optional_selected_el_elSelected;
 				if(!(bgPos.CanEigenleistung && isZert) && bgPos.CanEinkauf)
 					return KalkulationStatus.BG_optional_selected_ek_ekSelected;
+			}
+			else if(bgPos.OptionalSelected == OptionalSelected.OptionalAndNonSelectedVariante)
+			{
+				return KalkulationStatus.BG_optional_nonSelectedVariante;
 			}
 				//Fehlermeldung, wenn Status undefiniert
 			else

@@ -119,13 +119,13 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
         /// <param name="kalkulation">Kalkulation</param>
         public void Init(Kalkulation.Kalkulation kalkulation)
         {
-            ucGrafik.EinheitXAxis = kalkulation.Losgröße.AktEinheit.MatchCode;
-            ucGrafik.EinheitYAxis = "€";
             // Clears earlier content so that calling Init again replaces the curves instead of
             // stacking them.
             ucGrafik.Clear();
             if (kalkulation == null)
                 return;
+            ucGrafik.EinheitXAxis = kalkulation.Losgröße.AktEinheit.MatchCode;
+            ucGrafik.EinheitYAxis = "€";
             Grid grid1 = new Grid();
             grid1.VerticalGridType = Grid.GridType.Fine;
             grid1.HorizontalGridType = Grid.GridType.Fine;
