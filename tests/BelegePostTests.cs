@@ -176,6 +176,40 @@ namespace Tests
 			Assert.Equal(new[] { "40.00", "40.00", "6.40", "46.40", "46.40" }, new[] { "LineTotalAmount", "TaxBasisTotalAmount", "TaxTotalAmount", "GrandTotalAmount", "DuePayableAmount" }.Select(n => wert(summen, n)));
 		}
 
+		// The Verkauf totals (Zusammenfassung) of a customer: an invoice line with a parts list sold to another customer
+		// adds nothing to them.
+		[Fact]
+		public void CustomerTotalsLeaveOutPartsListsSoldToOthers()
+		{
+			BelegBase auftrag = Beleg(BelegTyp.Auftrag, Partner(1, 10105, "Fremd GmbH"), (Artikel("H6-STL", false), 1m, 10m));
+			BelegBase rechnung = new Belegüberführung().Komplettüberführung(null, auftrag, BelegTyp.Rechnung, false, false, auftrag.Belegcontroller, null);
+			int stückliste = Db.InsertValues_ID("stuecklisten", new Parameter("fpNetto", 10m), new Parameter("fpEKpreis", 1m));
+			Db.InsertValues("stklst_positionen", new Parameter("StuecklistenID", stückliste), new Parameter("fpMenge", 2m), new Parameter("fpEK", 1m), new Parameter("fpEinzelpreis", 5m));
+			Db.nonquery("UPDATE bestellungartikelpositionen SET StuecklisteID=? WHERE BestellungArtikelPositionenID IN (SELECT BestellungArtikelPositionenID FROM einkaufartikelpositionen WHERE BelegID=?)",
+				new Parameter("s", stückliste), new Parameter("b", rechnung.ID));
+			WaWi.Artikel.Auswertung.Historie.Zusammenfassung summen = new WaWi.Artikel.Auswertung.Historie.Zusammenfassung(FiBuModul.Base.WaWiBereich.Verkauf,
+				WaWi.Geschäftspartner.Geschäftspartner.GeschäftspartnerLaden(Partner(1, 10106, "Eigen GmbH")));
+			Assert.Equal(0m, summen.MengeGesamt);
+		}
+
+		// Verkauf > Rechnung > Lieferanschrift: another customer picked in the dialog, then Abbrechen, leaves the
+		// document's delivery address as it was.
+		[Fact]
+		public void CancelledDeliveryAddressDialogLeavesTheAddress()
+		{
+			BelegBase rechnung = Beleg(BelegTyp.Rechnung, Partner(1, 10107, "Muster GmbH"));
+			WaWi.Belege.Allgemein.Lieferanschrift lieferanschrift = rechnung.Lieferanschriften[0];
+			lieferanschrift.Anschrift.Ort = "Ulm";
+			using (WaWi.Belege.BaseGUI.LieferanschriftDialog dialog = new WaWi.Belege.BaseGUI.LieferanschriftDialog(lieferanschrift, false))
+			{
+				dialog.Show();
+				Feld<WaWi.Geschäftspartner.GeschäftspartnerPicker>(dialog, "ucKunde").Geschäftspartner = WaWi.Geschäftspartner.Geschäftspartner.GeschäftspartnerLaden(Partner(1, 10108, "Anders GmbH"));
+				dialog.DialogResult = DialogResult.Cancel;
+				dialog.Close();
+			}
+			Assert.Equal("Ulm", lieferanschrift.Anschrift.Ort);
+		}
+
 		/// <summary>The UBL export of the invoice (into a scratch folder, as Verkauf > Elektronische Rechnung writes it).</summary>
 		private string Ubl(BelegBase Rechnung)
 		{

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DatabaseLibrary;
@@ -178,6 +179,20 @@ namespace Tests
 			staffel.Save();
 			staffel.LeaveEditmode();
 			Assert.Equal(5m, Convert.ToDecimal(Db.getScalar("SELECT fpVK1 FROM staffeldefinitioneneintrag WHERE fpAbMenge=100 AND StaffeldefinitionID=" + staffel.ID)));
+		}
+
+		// Lager > Staffeldefinitionen: a saved tier, listed again, gives the ID it is stored under.
+		[Fact]
+		public void SavedPriceTierGivesItsStoredID()
+		{
+			Staffeldefinition staffel = new Staffeldefinition();
+			staffel.Bezeichnung = "H6 Staffel";
+			staffel.GetEnumerator();
+			new StaffeldefinitionenEintrag(staffel).Menge = 10m;
+			staffel.Save();
+			staffel.LeaveEditmode();
+			StaffeldefinitionenEintrag eintrag = Assert.Single(new Staffeldefinition(staffel.ID).Cast<StaffeldefinitionenEintrag>());
+			Assert.Equal(Convert.ToInt32(Db.getScalar("SELECT StaffeldefinitioneneintragID FROM staffeldefinitioneneintrag WHERE StaffeldefinitionID=" + staffel.ID)), eintrag.ID);
 		}
 
 		// Lager > Staffeldefinitionen: a new definition saved before its tiers were ever listed is stored with its Bezeichnung.

@@ -44,6 +44,9 @@ namespace ArtikelModul
         /// </summary>
         private DateTime dtn = Benutzerverwaltung.User.Current.Datenbankverbindung.GetDateTime();
         private string bedingung;
+        // The project, category or partner part of bedingung, which the bill-of-materials query
+        // adds too.
+        private string bedingungSL = "";
         private string tabellen;
         private string spalten;
         private int artikelID;
@@ -77,7 +80,8 @@ namespace ArtikelModul
             this.wawiB = wawiB;
             this.rohertragErrechnet = rohertragErrechnet;
             // A nonzero artikelID also narrows the bill-of-materials query in mengeWert to this
-            // article's positions; the other constructors leave it 0 so every position is counted.
+            // article's positions; the other constructors leave it 0 so every position of their
+            // project, category or partner is counted.
             this.artikelID = artikel.ID;
             this.bedingung += " AND bap.ArtikelID=" + artikel.ID;
             this.abfrage();
@@ -106,7 +110,8 @@ namespace ArtikelModul
         public Zusammenfassung(WaWiBereich wawiB, Projekt projekt)
           : this(wawiB)
         {
-            this.bedingung += " AND bap.ProjektID=" + (object)projekt.ID;
+            this.bedingungSL = " AND bap.ProjektID=" + (object)projekt.ID;
+            this.bedingung += this.bedingungSL;
             this.abfrage();
         }
 
@@ -120,12 +125,14 @@ namespace ArtikelModul
                 this.tabellen += " JOIN Varianten v ON bap.ArtikelID=v.VariantenID JOIN Basisartikel ba ON v.BasisArtikelID=ba.BasisArtikelID JOIN ArtikelKategorienzuordnung ak ON ba.BasisArtikelID=ak.BasisArtikelID JOIN Kategorien k ON ak.KategorienID=k.KategorienID";
                 // Nested-set test: the category and all its subcategories lie within the lft/rgt
                 // range of the chosen node.
-                this.bedingung = this.bedingung + " AND k.lft>=" + kategorie.Left + " AND k.rgt<=" + kategorie.Right;
+                this.bedingungSL = " AND k.lft>=" + kategorie.Left + " AND k.rgt<=" + kategorie.Right;
+                this.bedingung = this.bedingung + this.bedingungSL;
             }
             else
             {
                 this.tabellen += " LEFT JOIN Kunden knd ON b.GeschaeftspartnerID=knd.KundenID JOIN KundenKategorienZuordnung kkz ON knd.KundenID=kkz.KundenID JOIN Kategorien kg ON kkz.KategorienID=kg.KategorienID";
-                this.bedingung = this.bedingung + " AND kg.lft>=" + kategorie.Left + " AND kg.rgt<=" + kategorie.Right;
+                this.bedingungSL = " AND kg.lft>=" + kategorie.Left + " AND kg.rgt<=" + kategorie.Right;
+                this.bedingung = this.bedingung + this.bedingungSL;
             }
             this.abfrage();
         }
@@ -133,7 +140,8 @@ namespace ArtikelModul
         public Zusammenfassung(WaWiBereich wawiB, Geschäftspartner gp)
           : this(wawiB)
         {
-            this.bedingung += " AND b.GeschaeftspartnerID=" + (object)gp.ID;
+            this.bedingungSL = " AND b.GeschaeftspartnerID=" + (object)gp.ID;
+            this.bedingung += this.bedingungSL;
             this.abfrage();
         }
 
@@ -146,7 +154,8 @@ namespace ArtikelModul
             if (this.rohertragErrechnet)
                 return;
             // The main clause excludes alternative positions; the second string holds only the
-            // date range, because the bill-of-materials query builds its own base filter.
+            // date range, because the bill-of-materials query builds its own base filter and adds
+            // the project, category or partner filter itself.
             string bedingung1 = this.bedingung + " and bap.eAlternativPosition = 0 AND b.dateAusgang>='" + (object)(this.dtn.Year - 1) + "-1-1' AND b.dateAusgang<='" + (object)(this.dtn.Year - 1) + "-12-31'";
             string bedingung2 = " AND b.dateAusgang>='" + (object)(this.dtn.Year - 1) + "-1-1' AND b.dateAusgang<='" + (object)(this.dtn.Year - 1) + "-12-31'";
             this.mengeWert(out this.MengeVorjahr, out this.WertVorjahr, out this.RohErtragVJ, this.spalten, this.tabellen, bedingung1, bedingung2);
@@ -194,8 +203,8 @@ namespace ArtikelModul
             // the ordered article.
             string str = this.artikelID != 0 ? " AND spos.artikelID = " + (object)this.artikelID : "";
             string cmdText2 = "SELECT SUM(((stl.fpnetto/ ( eap.fpGesamtpreis/eap.fpMenge)*(1-(b.fpRabatt/100))*spos.fpeinzelpreis*spos.fpMenge))  -(stl.fpEKPreis/eap.fpekp*spos.fpek*eap.fpMenge*spos.fpMenge)) as rohertrag, SUM(eap.fpMenge*spos.fpMenge)" +
-              " as menge,  SUM(((stl.fpnetto/((eap.fpGesamtpreis/eap.fpMenge)*(1-(b.fpRabatt/100)))*spos.fpeinzelpreis)*spos.fpMenge)) as wert FROM EinkaufBeleg b JOIN EinkaufArtikelPositionen eap ON b.BelegID=eap.BelegID JOIN BestellungArtikelPositionen bap ON bap.BestellungArtikelPositionenID=eap.BestellungArtikelPositionenID JOIN Stuecklisten stl on bap.StuecklisteID = stl.StuecklistenID JOIN stklst_positionen spos on stl.StuecklistenID = spos.StuecklistenID " +
-              " where bap.eAlternativPosition = 0" + str + " AND b.BelegTyp=" + num + " " + clausesForSL;
+              " as menge,  SUM(((stl.fpnetto/((eap.fpGesamtpreis/eap.fpMenge)*(1-(b.fpRabatt/100)))*spos.fpeinzelpreis)*spos.fpMenge)) as wert FROM " + tables + " JOIN Stuecklisten stl on bap.StuecklisteID = stl.StuecklistenID JOIN stklst_positionen spos on stl.StuecklistenID = spos.StuecklistenID " +
+              " where bap.eAlternativPosition = 0" + str + " AND b.BelegTyp=" + num + " " + clausesForSL + this.bedingungSL;
             using (IDataReaderEx dataReaderEx = User.Current.Datenbankverbindung.getResultReaderEx(cmdText2))
             {
                 dataReaderEx.Read();

@@ -32,9 +32,10 @@ namespace BelegeModul
 			this.bezeichnung = rd.GetString("aBezeichnung");
 			this.formatPositionsTyp = BelegeModul.FormatPositionsTyp.GetByID(rd.GetInt32("eFormatPositionsTyp"));
 			this.ArtikelDruckAnsicht = (ArtikelDruckAnsicht)rd.GetInt32("xDruckansicht");
-			// When aBestellungPosText holds a value, the order line's text is shown and also
-			// cached as the baseline, so Save can later store null while the text stays unchanged.
-			if (rd.IsDBNull("aBestellungPosText"))
+			// When aBestellungPosText holds a value and the line has no text of its own, the order
+			// line's text is shown and also cached as the baseline, so Save can later store null
+			// while the text stays unchanged. A text of its own is shown as stored.
+			if (rd.IsDBNull("aBestellungPosText") || !rd.IsDBNull("aText"))
 			{
 				this.rtf = rd.GetString("aText");
 			}

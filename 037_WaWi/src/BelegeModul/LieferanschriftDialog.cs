@@ -23,6 +23,8 @@ namespace WaWi.Belege.BaseGUI
 	public class LieferanschriftDialog : ZephirDialog
 	{
 		private Lieferanschrift lieferAnschrift;
+		// The address shown and edited in the dialog: a copy, written back into lieferAnschrift only on OK.
+		private Anschrift anschrift;
 		private User user;
 		private bool isLoading;
 		private bool fälligkeitsdatumGeändert;
@@ -120,7 +122,7 @@ namespace WaWi.Belege.BaseGUI
 			// The company's own address, or a default purchase address, has no selectable partner
 			// number. The picker is hidden, AllowEmpty lets validation pass without a partner, and
 			// the address block is read-only.
-			if ((isDefault && BelegTypen.IsEinkaufbeleg(lieferAnschrift.Beleg.BelegTyp)) || lieferAnschrift.ID == User.Current.Mandant.AnschriftID)
+			if ((isDefault && BelegTypen.IsEinkaufbeleg(lieferAnschrift.Beleg.BelegTyp)) || lieferAnschrift.Anschrift.ID == User.Current.Mandant.AnschriftID)
 			{
 				// Kunde ohne Nummer nicht änderbar
 				ucKunde.Visible = false;
@@ -160,7 +162,7 @@ namespace WaWi.Belege.BaseGUI
 			tbAnsprechpartner.Text = lieferAnschrift.AnsprechpartnerName;
 			tbVDAas.Text = lieferAnschrift.VDAas;
 			tbVDAwk.Text = lieferAnschrift.VDAwk;
-			ucLieferanschrift.Anschrift = lieferAnschrift.Anschrift;
+			ucLieferanschrift.Anschrift = anschrift = new Anschrift(lieferAnschrift.Anschrift);
 			ucKunde.Geschäftspartner = lieferAnschrift.Geschäftspartner;
 			ucTransportdienst.Transportart = lieferAnschrift.Transportart;
 			if (lieferAnschrift.Transportart != null)
@@ -211,12 +213,15 @@ namespace WaWi.Belege.BaseGUI
 				// Runs last so the address block commits its own edits after all other fields are
 				// set.
 				ucLieferanschrift.ValidateAndAcceptChanges();
+				// A protected address block took no edits, so the address stays as set above.
+				if (!ucLieferanschrift.Protected)
+					lieferAnschrift.Anschrift.Übernehmen(anschrift);
 			}
 		}
 
 		/// <summary>
 		/// A contact person takes precedence over the partner's own data. The chosen address is
-		/// copied into the address object at once, before OK or Cancel.
+		/// copied into the dialog's copy of the address, which only OK writes back.
 		/// </summary>
 		private void ucKunde_AuswahlGeändert(object sender, EventArgs e)
 		{
@@ -227,7 +232,7 @@ namespace WaWi.Belege.BaseGUI
 			{
 				var ap = ucKunde.Ansprechpartner;
 
-				lieferAnschrift.Anschrift.Übernehmen(ap.Anschrift);
+				anschrift.Übernehmen(ap.Anschrift);
 
 				tbAnsprechpartner.Text = ap.VollName;
 				tbTelefon.Text = Format.Telefonnummer(ap.Vorw, ap.Telefon);
@@ -242,7 +247,7 @@ namespace WaWi.Belege.BaseGUI
 			{
                 var gp = ucKunde.Geschäftspartner;
 
-				lieferAnschrift.Anschrift.Übernehmen(ucKunde.Geschäftspartner.Anschrift);
+				anschrift.Übernehmen(ucKunde.Geschäftspartner.Anschrift);
 
 				tbAnsprechpartner.Text = Sprachtools.Translate("");
 				tbTelefon.Text = Format.Telefonnummer(gp.TelefonVorw, gp.Telefon);
@@ -253,7 +258,7 @@ namespace WaWi.Belege.BaseGUI
 			}
 			// Reassigned so the address block shows the copied data. This also runs when nothing
 			// is selected.
-			ucLieferanschrift.Anschrift = lieferAnschrift.Anschrift;
+			ucLieferanschrift.Anschrift = anschrift;
 		}
 
 		private void dateLieferfrist_ContentChanged(object sender, EventArgs e)

@@ -67,11 +67,11 @@ namespace ArtikelModul.Staffeldefinitionen
             }
         }
         /// <summary>
-        /// Reads the "LagerplatzID" column of the row.
+        /// Reads the "StaffeldefinitionenEintragID" column of the row.
         /// </summary>
         public int ID
         {
-            get { return dataRow.GetInt32("LagerplatzID"); }
+            get { return dataRow.GetInt32("StaffeldefinitionenEintragID"); }
         }
 
         #region Constructor

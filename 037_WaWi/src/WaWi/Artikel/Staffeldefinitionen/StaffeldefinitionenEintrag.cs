@@ -56,8 +56,8 @@ namespace WaWi.Artikel.Staffeldefinitionen
         {
             get
             {
-                // Read from the LagerplatzID column of the row.
-                return dataRow.GetInt32("LagerplatzID");
+                // Read from the StaffeldefinitionenEintragID column of the row.
+                return dataRow.GetInt32("StaffeldefinitionenEintragID");
             }
         }
 

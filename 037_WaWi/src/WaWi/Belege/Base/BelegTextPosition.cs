@@ -138,9 +138,9 @@ namespace WaWi.Belege.Base {
       formatLiniePositionsTyp = formatPositionsTyp == FormatPositionsTyp.Linie ? FormatLiniePositionsTyp.GetByID(RD.GetNullsafeInt("eFormatLiniePositionsTyp")) : FormatLiniePositionsTyp.BreiteMittel;
       artikelDruckAnsicht = (ArtikelDruckAnsicht)RD.GetInt32("xDruckansicht");
       // The column aBestellungPosText is optional in the reader. If the column is missing or null,
-      // the line's own aText is used and the cache is cleared, so BestellungPosRtf queries again
-      // on next use.
-      if(RD.TryGetOrdinal("aBestellungPosText") == -1 || RD.IsDBNull("aBestellungPosText")) {
+      // or the line has a text of its own, the line's own aText is used and the cache is cleared,
+      // so BestellungPosRtf queries again on next use.
+      if(RD.TryGetOrdinal("aBestellungPosText") == -1 || RD.IsDBNull("aBestellungPosText") || !RD.IsDBNull("aText")) {
         rtf = RD.GetString("aText");
         bestellungPosRtf = null;
       } else {

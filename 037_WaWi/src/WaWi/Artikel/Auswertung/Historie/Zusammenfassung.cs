@@ -43,6 +43,8 @@ namespace WaWi.Artikel.Auswertung.Historie
         public decimal RohErtragAktMonat;
         public decimal RohErtragGesamt;
         private string bedingung;
+        // The project, category or partner part of bedingung, which the parts-list query adds too.
+        private string bedingungSL = "";
         private string tabellen;
         private string spalten;
         private int artikelID;
@@ -135,7 +137,8 @@ namespace WaWi.Artikel.Auswertung.Historie
 
         public Zusammenfassung(WaWiBereich wawiB, Projekt projekt) : this(wawiB)
         {
-            this.bedingung = this.bedingung + " AND bap.ProjektID=" + projekt.ID;
+            this.bedingungSL = " AND bap.ProjektID=" + projekt.ID;
+            this.bedingung = this.bedingung + this.bedingungSL;
             this.abfrage();
         }
 
@@ -147,20 +150,23 @@ namespace WaWi.Artikel.Auswertung.Historie
             if (kategorie.Root == (int) (EnumWrapper) KategorienTyp.ArtikelKategorien)
             {
                 this.tabellen = this.tabellen + " JOIN Varianten v ON bap.ArtikelID=v.VariantenID JOIN Basisartikel ba ON v.BasisArtikelID=ba.BasisArtikelID JOIN ArtikelKategorienzuordnung ak ON ba.BasisArtikelID=ak.BasisArtikelID JOIN Kategorien k ON ak.KategorienID=k.KategorienID";
-                this.bedingung = this.bedingung + " AND k.lft>=" + kategorie.Left + " AND k.rgt<=" + kategorie.Right;
+                this.bedingungSL = " AND k.lft>=" + kategorie.Left + " AND k.rgt<=" + kategorie.Right;
+                this.bedingung = this.bedingung + this.bedingungSL;
             }
             else
             {
                 // Customer categories are matched through the document's business partner.
                 this.tabellen = this.tabellen + " LEFT JOIN Kunden knd ON b.GeschaeftspartnerID=knd.KundenID JOIN KundenKategorienZuordnung kkz ON knd.KundenID=kkz.KundenID JOIN Kategorien kg ON kkz.KategorienID=kg.KategorienID";
-                this.bedingung = this.bedingung + " AND kg.lft>=" + kategorie.Left + " AND kg.rgt<=" + kategorie.Right;
+                this.bedingungSL = " AND kg.lft>=" + kategorie.Left + " AND kg.rgt<=" + kategorie.Right;
+                this.bedingung = this.bedingung + this.bedingungSL;
             }
             this.abfrage();
         }
 
         public Zusammenfassung(WaWiBereich wawiB, Geschäftspartner gp) : this(wawiB)
         {
-            this.bedingung = this.bedingung + " AND b.GeschaeftspartnerID=" + gp.ID;
+            this.bedingungSL = " AND b.GeschaeftspartnerID=" + gp.ID;
+            this.bedingung = this.bedingung + this.bedingungSL;
             this.abfrage();
         }
 
@@ -178,7 +184,8 @@ namespace WaWi.Artikel.Auswertung.Historie
             if (rohertragErrechnet == false)
             {
                 // text carries the full filter for the main query. qsl carries only the date
-                // range, because the parts-list query builds its own area and article filter.
+                // range, because the parts-list query builds its own area and article filter and
+                // adds the project, category or partner filter itself.
                 string text = this.bedingung + " and bap.eAlternativPosition = 0 AND b.dateAusgang>='" + (this.dtn.Year - 1) + "-1-1' AND b.dateAusgang<='" + (this.dtn.Year - 1) + "-12-31'";
                 string qsl = " AND b.dateAusgang>='" + (this.dtn.Year - 1) + "-1-1' AND b.dateAusgang<='" + (this.dtn.Year - 1) + "-12-31'";
                 this.mengeWert(out this.MengeVorjahr, out this.WertVorjahr, out this.RohErtragVJ, this.spalten, this.tabellen, text, qsl);
@@ -247,7 +254,7 @@ namespace WaWi.Artikel.Auswertung.Historie
             // An artikelID of 0 means the parts-list totals are not limited to one article.
             string str2 = (this.artikelID == 0) ? "" : (" AND spos.artikelID = " + this.artikelID.ToString());
 
-            string text2 = "SELECT SUM(((stl.fpnetto/ ( eap.fpGesamtpreis/eap.fpMenge)*(1-(b.fpRabatt/100))*spos.fpeinzelpreis*spos.fpMenge))  -(stl.fpEKPreis/eap.fpekp*spos.fpek*eap.fpMenge*spos.fpMenge)) as rohertrag, SUM(eap.fpMenge*spos.fpMenge) as menge,  SUM(((stl.fpnetto/((eap.fpGesamtpreis/eap.fpMenge)*(1-(b.fpRabatt/100)))*spos.fpeinzelpreis)*spos.fpMenge)) as wert FROM EinkaufBeleg b JOIN EinkaufArtikelPositionen eap ON b.BelegID=eap.BelegID JOIN BestellungArtikelPositionen bap ON bap.BestellungArtikelPositionenID=eap.BestellungArtikelPositionenID JOIN Stuecklisten stl on bap.StuecklisteID = stl.StuecklistenID JOIN stklst_positionen spos on stl.StuecklistenID = spos.StuecklistenID  where bap.eAlternativPosition = 0" + str2 + " AND b.BelegTyp=" + num2 + " " + clausesForSL;
+            string text2 = "SELECT SUM(((stl.fpnetto/ ( eap.fpGesamtpreis/eap.fpMenge)*(1-(b.fpRabatt/100))*spos.fpeinzelpreis*spos.fpMenge))  -(stl.fpEKPreis/eap.fpekp*spos.fpek*eap.fpMenge*spos.fpMenge)) as rohertrag, SUM(eap.fpMenge*spos.fpMenge) as menge,  SUM(((stl.fpnetto/((eap.fpGesamtpreis/eap.fpMenge)*(1-(b.fpRabatt/100)))*spos.fpeinzelpreis)*spos.fpMenge)) as wert FROM " + tables + " JOIN Stuecklisten stl on bap.StuecklisteID = stl.StuecklistenID JOIN stklst_positionen spos on stl.StuecklistenID = spos.StuecklistenID  where bap.eAlternativPosition = 0" + str2 + " AND b.BelegTyp=" + num2 + " " + clausesForSL + this.bedingungSL;
 
             using (IDataReaderEx reader = User.Current.Datenbankverbindung.getResultReaderEx(text2, new Parameter[0]))
             {
