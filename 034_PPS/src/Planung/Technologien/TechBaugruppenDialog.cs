@@ -512,6 +512,10 @@ namespace PPS.Planung.Technologien
 				cbEigenfertigung.Checked = bgPos.CanEigenleistung;
 				cbLager.Checked = bgPos.CanEinkauf;
 				cbOptional.Checked = (bgPos.OptionalSelected == OptionalSelected.OptionalAndNonSelected || bgPos.OptionalSelected == OptionalSelected.OptionalAndSelected) && cbOptional.Enabled;
+				// Only the lot-size reference, which has no radio button here, opens as "Ausbringeinheit";
+				// a stored reference per execution or per output unit is shown as it is.
+				if (bgPos.MaterialBaugruppenBezug == PPS.Enumerations.MatBgBezug.BezugAufLosgröße)
+					bgPos.MaterialBaugruppenBezug = PPS.Enumerations.MatBgBezug.BezugAufAusbringgröße;
 				cbBezugAufDurchführungen.Checked = bgPos.MaterialBaugruppenBezug == PPS.Enumerations.MatBgBezug.BezugAufDurchführungen;
 				cbBezugAufAusbringgröße.Checked = bgPos.MaterialBaugruppenBezug == PPS.Enumerations.MatBgBezug.BezugAufAusbringgröße;
 				tbBemerkung.Text = bgPos.Bemerkung;
