@@ -297,6 +297,20 @@ namespace Tests
 			return timer;
 		}
 
+		// Überführen, right-click on the quantity of a line whose main-document quantity is 0 (so 0 % at most), quantity 3
+		// of 5: the percent box left with 0 keeps the quantity 3 instead of throwing.
+		[Fact]
+		public void TransferQuantityDialogTakesZeroPercentOfAZeroMaximum()
+		{
+			using (WaWi.Belege.BaseGUI.ÜberführungsMengeDlg dialog = new WaWi.Belege.BaseGUI.ÜberführungsMengeDlg(0m, 5m, 2m, 3m))
+			{
+				dialog.PostInit();
+				dialog.Show();
+				Aufrufen(dialog, "dtbPosMengePrz_Validated", dialog, EventArgs.Empty);
+				Assert.Equal(3m, dialog.ÜbfMenge);
+			}
+		}
+
 		// Post > Einrichtung > Postbuch, Zugang of a book with three users (L, LS, LX): the first removed (right-click >
 		// Löschen, Ja), the last user's row shows his rights, Schreibrecht ticked there is stored for him; the removed user
 		// is added again at once (Neu, chosen in the user list).

@@ -367,15 +367,17 @@ using WindowsControlLibrary.Base;
 		private void dtbPosMengePrz_Validated(object sender, System.EventArgs e)
 		{
 			decimal prof;
-			// Unlike the other handlers, this one has no zero guard. maxProzent 0 with an entry of
-			// 0 or below reaches the division.
 			if(dtbPosMengePrz.Value > maxProzent)
 			{
 				prof = 1.0M;
 				dtbPosMengePrz.Value = maxProzent;
 			}
-			else
+			else if(maxProzent != 0)
 				prof = (decimal)dtbPosMengePrz.Value / maxProzent;
+			else
+				// A maximum percentage of 0 leaves quantity and price unchanged rather than
+				// dividing by zero.
+				return;
 
 			dtbPosMenge.Value = maxMenge * prof;
 			// This uses maxPreis, not preis times the quantity, so it only matches the quantity

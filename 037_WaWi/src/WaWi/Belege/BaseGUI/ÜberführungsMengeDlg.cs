@@ -160,9 +160,14 @@ namespace WaWi.Belege.BaseGUI
                 prz = 1.0M;
                 dtbPosMengePrz.Value = maxProzent;
             }
-            else
+            else if (maxProzent != 0M)
             {
                 prz = dtbPosMengePrz.Value / maxProzent;
+            }
+            else
+            {
+                // A zero maxProzent would divide by zero, so the other fields are left unchanged.
+                return;
             }
             dtbPosMenge.Value = maxMenge * prz;
             dtbPosPreis.Value = maxPreis * prz;
