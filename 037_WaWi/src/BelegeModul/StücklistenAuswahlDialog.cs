@@ -394,9 +394,10 @@ namespace WaWi.Belege.BaseGUI
                     this.tbGesamtpreis.Value = tbEinzelpreis.Value * this.tbMenge.Value / pos.MengeProPreis;
 	            }
 	            
-                // Gesamtpreis above was computed with the quantity that was in effect before this
-                // assignment.
-                this.tbMenge.Value = pos.MengeProPreis;
+                // An empty quantity is prefilled with the position's price quantity; the change
+                // recalculates Gesamtpreis. An entered or locked quantity stays.
+                if (this.tbMenge.Value == 0)
+                    this.tbMenge.Value = pos.MengeProPreis;
                     
                 FiBuModul.Steuerschlüssel.Steuerschlüssel stst = null;
                 if ( BelegTypen.IsEinkaufbeleg(pos.Beleg.BelegTyp) )
