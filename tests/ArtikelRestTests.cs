@@ -216,5 +216,28 @@ namespace Tests
 			WaWi.Artikel.Rabatte.RabattCollection.ArtikelRabatteKopieren(alt, neu);
 			Assert.Equal(10m, Convert.ToDecimal(db.getScalar("SELECT SUM(fpPL1) FROM rabatte WHERE VariantenID=" + neu)));
 		}
+
+		// Tier prices of a material position: switching to the next direct-article position (material, then its
+		// description, then its ID) leaves the previous position's description as it is; a new description of the
+		// position shown renames that position's prices.
+		[Fact]
+		public void MaterialPositionSwitchKeepsThePreviousDescription()
+		{
+			DB_Connection db = mandant.Db;
+			db.InsertValues("rabatte", new Parameter("MatEigenleistungID", 31), new Parameter("VariantenID", null), new Parameter("aArtikelBez", "Winkel"), new Parameter("fpPL1", 2m));
+			db.InsertValues("rabatte", new Parameter("MatEigenleistungID", 32), new Parameter("VariantenID", null), new Parameter("aArtikelBez", "Lasche"), new Parameter("fpPL1", 3m));
+			using (WaWi.Artikel.Rabatte.Ansichten.MaterialStaffelpreiseControl control = new WaWi.Artikel.Rabatte.Ansichten.MaterialStaffelpreiseControl())
+			{
+				control.Material = null;
+				control.MaterialBezeichnung = "Winkel";
+				control.EigenleistungID = 31;
+				control.Material = null;
+				control.MaterialBezeichnung = "Lasche";
+				control.EigenleistungID = 32;
+				control.MaterialBezeichnung = "Lasche lang";
+			}
+			Assert.Equal("Winkel", db.getScalar("SELECT aArtikelBez FROM rabatte WHERE MatEigenleistungID=31"));
+			Assert.Equal("Lasche lang", db.getScalar("SELECT aArtikelBez FROM rabatte WHERE MatEigenleistungID=32"));
+		}
 	}
 }

@@ -60,6 +60,10 @@ namespace WaWi.Artikel.Rabatte.Ansichten
 			set
 			{
 				this.material = value;
+				// A new material starts the next position: until EigenleistungID is set, the
+				// previous position's ID no longer applies, so a description set in between renames
+				// nothing.
+				this.eigenleistungid = 0;
 			}
 		}
 
@@ -89,7 +93,8 @@ namespace WaWi.Artikel.Rabatte.Ansichten
 			}
 			set
 			{
-				// Only for a direct article, no master article, is the stored description renamed;
+				// Only for a direct article, no master article, is the stored description renamed,
+				// and only on the position whose ID is set (none right after Material is set);
 				// empty or unchanged values are skipped.
 				if (value != "" && value != this.materialBez && this.material == null)
 					RabattCollection.AktualisiereArtikelBezVonDirektArtikel(this.eigenleistungid, this.materialBez, value);
