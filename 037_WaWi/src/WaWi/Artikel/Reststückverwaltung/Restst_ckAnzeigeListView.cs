@@ -25,7 +25,7 @@ namespace WaWi.Artikel.Reststückverwaltung
         private ColumnHeader chChargennummer;
         private ColumnHeader chZeichnungsnummer;
         private ColumnHeader chLagerNummer;
-        private ColumnHeader chLagerBezeichnung;
+        internal ColumnHeader chLagerBezeichnung;
         private Artikel.Artikelstamm.Artikel aktArtikel;
         private MenuItem miLöschen;
         private MenuItem miInsertFromClipboard;

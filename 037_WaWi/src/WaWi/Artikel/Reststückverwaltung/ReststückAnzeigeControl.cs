@@ -86,10 +86,10 @@ namespace WaWi.Artikel.Reststückverwaltung
                 }
                 else
                 {
-                    // Takes the storage location from the Tag of the "Lager" column cell of the
-                    // first selected row, found by that column's index. If the Tag holds anything
-                    // other than a LagerPlatz, the location is set to null.
-                    HasLagerPlatz.Lagerplatz = lvReststücke.SelectedItems[0].SubItems[chLagerBezeichnung.Index].Tag as LagerPlatz;
+                    // Takes the storage location from the Tag of the list view's "Lager" column cell
+                    // of the first selected row, found by that column's index. If the Tag holds
+                    // anything other than a LagerPlatz, the location is set to null.
+                    HasLagerPlatz.Lagerplatz = lvReststücke.SelectedItems[0].SubItems[lvReststücke.chLagerBezeichnung.Index].Tag as LagerPlatz;
                 }
             }
         }
