@@ -274,5 +274,34 @@ namespace Tests
 			Assert.Equal("Kratzer", gelesen[1].Trim());
 			Assert.Equal("deep scratch", gelesen[2].Trim());
 		}
+
+		// Lager > Artikel, Sprachen: a name in Deutsch and Englisch beside a description in Deutsch and Spanisch (as
+		// many languages, not the same ones) gets each list's missing language, so both controls show the same tabs.
+		[Fact]
+		public void ArtikelSprachvariantenGleichenGleichVieleAndereSprachenAn()
+		{
+			DB_Connection db = mandant.User.Datenbankverbindung;
+			int v = db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", db.InsertValues_ID("basisartikel", new Parameter("EKFaktorID", 1),
+				new Parameter("fpVKMenge", 1m), new Parameter("VkEinheitID", 32), new Parameter("PPSEinheitID", 32), new Parameter("fpFaktorVKzuPPS", 1m))),
+				new Parameter("aArtikelNummer", "SV-1"), new Parameter("aBez", "Winkel"));
+			WaWi.Artikel.Artikelstamm.BasisArtikel basis = WaWi.Artikel.Artikelstamm.Artikel.Load(v).BasisArtikel;
+			WaWi.Artikel.Artikelstamm.Artikel artikel = basis.Varianten[0];
+			artikel.ArtikelbezeichnungSprachvarianten = new MehrsprachenText(mandant.User, 0);
+			new SprachText(artikel.ArtikelbezeichnungSprachvarianten, 2, "Englisch");
+			artikel.Artikelbezeichnung2Sprachvarianten = new MehrsprachenText(mandant.User, 0);
+			new SprachText(artikel.Artikelbezeichnung2Sprachvarianten, 3, "Spanisch");
+			List<string> fremde = new List<string>();
+			using (WaWi.Artikel.Artikelstamm.SprachvariantenDialog dialog = new WaWi.Artikel.Artikelstamm.SprachvariantenDialog(basis))
+			{
+				Bedient(null, fremde, () =>
+				{
+					dialog.Show();
+					Application.DoEvents();
+				});
+				Assert.Empty(fremde);
+				Assert.Equal(new[] { 1, 2, 3 }, artikel.ArtikelbezeichnungSprachvarianten.Texte.Select(st => st.SprachID).OrderBy(i => i).ToArray());
+				Assert.Equal(new[] { 1, 2, 3 }, artikel.Artikelbezeichnung2Sprachvarianten.Texte.Select(st => st.SprachID).OrderBy(i => i).ToArray());
+			}
+		}
 	}
 }

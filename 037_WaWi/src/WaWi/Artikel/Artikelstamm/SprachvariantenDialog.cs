@@ -92,11 +92,11 @@ namespace WaWi.Artikel.Artikelstamm
                 Mandantenspracheintragerzeugen(false, Index);
 
             // Both lists are null-safe here; a count is compared only when both lists exist, and
-            // equal counts are taken as already aligned without checking the language IDs.
+            // with equal counts the lists are aligned only if list two holds each language of list one.
             var i1 = artikel.ArtikelbezeichnungSprachvarianten?.Texte?.Count;
             var i2 = artikel.Artikelbezeichnung2Sprachvarianten?.Texte?.Count;
             if (i1 != null && i2 != null)
-                if (i1.Value != i2.Value)
+                if (i1.Value != i2.Value || !artikel.ArtikelbezeichnungSprachvarianten.Texte.TrueForAll(st => artikel.Artikelbezeichnung2Sprachvarianten.Texte.Exists(st2 => st2.SprachID == st.SprachID)))
                 {
                     // Fills in the languages each list lacks. Example: list one holds 1, 2, 3 and
                     // list two holds 1, 3. Then 2 is added to list two, and nothing is added to
