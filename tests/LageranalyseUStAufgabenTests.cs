@@ -143,6 +143,20 @@ namespace Tests
 			}
 		}
 
+		// Datei > Dienste > Lageranalyse: a row whose stock objects, article and movements agree (10) while the variant's stock
+		// (Menge laut Lager) says 7 is keyed for the variant's stock, and the reverse for the stock objects (the keys were swapped).
+		[Fact]
+		public void StockAnalysisKeysTheSourceThatDiffers()
+		{
+			using (LagerModul.Konsistenzcheck.LagerKonsistenzForm form = new LagerModul.Konsistenzcheck.LagerKonsistenzForm(mandant.User))
+			{
+				Func<decimal, decimal, object> schlüssel = (leo, lv) => Aufrufen(form, "GetRepairKey",
+					new LagerModul.Konsistenzcheck.LagerInkonsistenzAnzeigeObjekt { MengeLEO = leo, MengeLV = lv, MengeArtikel = 10m, MengeLBW = 10m });
+				Assert.Equal(LagerModul.Konsistenzcheck.Lagerkonsistenz.LK_LV, schlüssel(10m, 7m));
+				Assert.Equal(LagerModul.Konsistenzcheck.Lagerkonsistenz.LK_LEO, schlüssel(7m, 10m));
+			}
+		}
+
 		// Rechnungswesen > Einrichtung > Auswertungsaufbau > Umsatzsteuer > Umsatzsteuererklärung, tab "Anlage UR": Neu
 		// makes a position as on the first tab (it boxed "Object reference not set…" and left an empty row); the account
 		// linked to it is listed and taken out again (the list read UStEID); its name is listed as a name, not as JSON.

@@ -1056,11 +1056,11 @@ namespace LagerModul.Konsistenzcheck
             {
                 if (bo.MengeArtikel == bo.MengeLEO)
                 {
-                    return Lagerkonsistenz.LK_LEO;
+                    return Lagerkonsistenz.LK_LV;
                 }
                 else if (bo.MengeArtikel == bo.MengeLV)
                 {
-                    return Lagerkonsistenz.LK_LV;
+                    return Lagerkonsistenz.LK_LEO;
                 }
             }
             // Returned for every pattern not matched above. This covers two or more deviating

@@ -557,11 +557,11 @@ namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
             {
                 if (BO.MengeArtikel == BO.MengeLEO)
                 {
-                    return Lagerkonsistenz.LK_LEO;
+                    return Lagerkonsistenz.LK_LV;
                 }
                 else if (BO.MengeArtikel == BO.MengeLV)
                 {
-                    return Lagerkonsistenz.LK_LV;
+                    return Lagerkonsistenz.LK_LEO;
                 }
             }
 
