@@ -492,7 +492,8 @@ namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
 				//Neu anzeigen
 				this.dgList.CurrentCell = new DataGridCell(this.dgList.CurrentCell.RowNumber, this.dgList.CurrentCell.ColumnNumber - 1);
 				this.dgList.CurrentCell = new DataGridCell(this.dgList.CurrentCell.RowNumber, this.dgList.CurrentCell.ColumnNumber + 1);
-				this.dgList.CurrentRow["LeoMenge"] = this.dgList.CurrentRow["LeoMenge"];
+				if(this.dgList.TableStyles.Contains(this.dgstLeo))
+					this.dgList.CurrentRow["LeoMenge"] = this.dgList.CurrentRow["LeoMenge"];
 
 				this.LeoÄandern();
 				// Returning true consumes Return, so the grid does not also move to the next row.
