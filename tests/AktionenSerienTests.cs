@@ -268,5 +268,41 @@ namespace Tests
 			Assert.Equal(new DateTime(2026, 3, 10), (DateTime)typ.GetProperty("EKDatum").GetValue(druck));
 			Assert.Equal(new DateTime(2026, 3, 11), (DateTime)typ.GetProperty("Herstellt").GetValue(druck));
 		}
+
+		// A customer report (as an action's) joining the offers-to-orders table (tmp_belege_an_au) with a condition on the
+		// offer's value: that table is built in two passes and the condition is taken only in the first; the table is back in
+		// design mode afterwards, under its own alias (it stayed in create mode, with the alias "b").
+		[Fact]
+		public void OffersToOrdersTableIsBackInDesignModeAfterItsTwoPasses()
+		{
+			int tabelle = mandant.Db.InsertValues_ID("tabelle", new Parameter("aTabellenName", "tmp_belege_an_au"), new Parameter("aBezeichnung", "Angebote zu Auftraegen"),
+				new Parameter("aAlias", "anau"));
+			mandant.Db.InsertValues("datenbankfelder", new Parameter("TabelleID", tabelle), new Parameter("eTyp", 5), new Parameter("aFeld", "fpBelegPreisAN"),
+				new Parameter("aBezeichnung", "fpBelegPreisAN"));
+			// the catalogue is cached statically per program run: read it from this client, and again after
+			FieldInfo katalog = typeof(WaWi.Berichtsgenerator.BenutzerlistenTabelle).GetField("tabellen", BindingFlags.Static | BindingFlags.NonPublic);
+			katalog.SetValue(null, null);
+			try
+			{
+				WaWi.Berichtsgenerator.BenutzerReport bericht = new WaWi.Berichtsgenerator.BenutzerReport(WindowsControlLibrary.Berichtsgenerator.Modul.Kunden);
+				WaWi.Berichtsgenerator.TableJoin tj = new WaWi.Berichtsgenerator.TableJoin(bericht);
+				tj.Tabelle = Array.Find(WaWi.Berichtsgenerator.BenutzerlistenTabelle.ListTables(false), t => t.Table.TableName == "tmp_belege_an_au").CreateAlias("anau");
+				WaWi.Berichtsgenerator.FilterCondition bedingung = new WaWi.Berichtsgenerator.FilterCondition(bericht)
+				{
+					BenutzerlistenFeld = (WaWi.Berichtsgenerator.BoundBenutzerlistenFeld)Array.Find(WaWi.Berichtsgenerator.BenutzerlistenFeld.ListBoundFields(tj),
+						f => f.TableColumn.ColumnName == "fpBelegPreisAN"),
+					ConditionType = Fenvito.Berichtsgenerator.ConditionType.Gleich,
+					Von = "10"
+				};
+				Fenvito.Dal.Schema.TmpTable tmp = (Fenvito.Dal.Schema.TmpTable)tj.Tabelle.Table;
+				tmp.Create(new WaWi.Berichtsgenerator.FilterConditionCollection(new[] { bedingung }));
+				Assert.Equal(WaWi.Berichtsgenerator.OpMode.Design, tmp.opmode);
+				Assert.Equal("anau", tmp.Alias);
+			}
+			finally
+			{
+				katalog.SetValue(null, null);
+			}
+		}
 	}
 }

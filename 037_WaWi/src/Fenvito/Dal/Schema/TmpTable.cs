@@ -146,7 +146,7 @@ namespace Fenvito.Dal.Schema
 					//2 queries nacheinander
 					for (int i = 0; i < 2; ++i)
 					{
-						FCL.Clear();
+						int start = FCL.Count;
 						for (int j = 0; j < FCC.Count; ++j)
 						{
 							query = FCC[j].BenutzerlistenFeld;
@@ -163,9 +163,9 @@ namespace Fenvito.Dal.Schema
 								}
 							}
 						}
-						if (FCL.Count > 0)
+						if (FCL.Count > start)
 						{
-							var tables = Querygenerator.BedingungenZusammenfassen(FCL);
+							var tables = Querygenerator.BedingungenZusammenfassen(FCL.GetRange(start, FCL.Count - start));
 							if (i == 0)
 								Querygenerator.WhereBuilder(tables, ref sb);
 							else
