@@ -653,8 +653,8 @@ using WindowsControlLibrary.BaseControls;
 		/// </summary>
 		public void SucheBeginnen(LagerEinzelobjekt leo)
 		{
-			// Shows exactly one row, with the LagerEinzelobjekt itself as its Tag and not a
-			// SuchergebnisObjekt.
+			// Shows exactly one row, with a SuchergebnisObjekt built from the LagerEinzelobjekt as
+			// its Tag, as the search rows have.
 			lvSerials.Items.Clear();
 			ListViewItem item = new ListViewItem(new string[lvSerials.Columns.Count]);
 			
@@ -683,7 +683,7 @@ using WindowsControlLibrary.BaseControls;
 			lo.Serial = leo.Serial;
 			lo.Version = leo.Version;
 			lo.Zeichnungsnummer = leo.Zeichnungsnummer;
-			item.Tag = leo;
+			item.Tag = lo;
 			lvSerials.Items.Add(item);
 		}
 
