@@ -183,6 +183,7 @@ namespace WaWi.Artikel.Lagerverwaltung
             DataRow row = this.dtLager.NewRow();
 
             //Barcode-Feld
+            if (LagerPlatz == null) LagerPlatz = LagerManager.GetLagerPlatz(1);
             string Barcode = (LagerPlatz== null ? 1 : LagerPlatz.ID).ToString();
             // IDs are left-padded to at least six digits, e.g. 42 becomes "000042"; IDs of six or
             // more digits stay unchanged.
