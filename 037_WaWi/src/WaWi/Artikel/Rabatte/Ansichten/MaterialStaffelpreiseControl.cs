@@ -94,9 +94,9 @@ namespace WaWi.Artikel.Rabatte.Ansichten
 			set
 			{
 				// Only for a direct article, no master article, is the stored description renamed,
-				// and only on the position whose ID is set (none right after Material is set);
-				// empty or unchanged values are skipped.
-				if (value != "" && value != this.materialBez && this.material == null)
+				// and only on the position whose ID is set (none right after Material is set, so
+				// the rows of no position, ID 0, are not touched); empty or unchanged values are skipped.
+				if (value != "" && value != this.materialBez && this.material == null && DatensatzToolkit.IsValidID(this.eigenleistungid))
 					RabattCollection.AktualisiereArtikelBezVonDirektArtikel(this.eigenleistungid, this.materialBez, value);
 				this.materialBez = value;
 			}
