@@ -379,5 +379,21 @@ namespace Tests
 				Assert.Equal("SN-1", zeile.EinzelObjekte.Cast<WaWi.Belege.Serials.IPositionsEinzelObjekt>().Single().Serial);
 			}
 		}
+
+		// Document form, Verwerfen: the header is read anew (its delivery addresses are dropped to be read again when
+		// asked for); deleting a line then clears the unused delivery addresses: the default one stays, the other goes
+		[Fact]
+		public void UnbenutzteLieferanschriftNachNeuemBelegkopfGelöscht()
+		{
+			BelegBase auftrag = NeuerAuftrag();
+			for (int i = 0; i < 2; i++)
+				mandant.Db.InsertValues("bestellunglieferanschriften", new Parameter("BelegID", auftrag.ID), new Parameter("anschriftID", 1),
+					new Parameter("TransportartID", DBNull.Value), new Parameter("LieferbedingungID", DBNull.Value));
+			auftrag.LadeBelegkopf(true);
+
+			auftrag.LieferanschriftenLöschen();
+
+			Assert.Equal(1, Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM bestellunglieferanschriften WHERE BelegID=" + auftrag.ID)));
+		}
 	}
 }

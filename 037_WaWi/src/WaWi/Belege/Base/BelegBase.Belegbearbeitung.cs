@@ -418,7 +418,7 @@ namespace WaWi.Belege.Base {
 
 		public void LieferanschriftenLöschen() {
 			List<Lieferanschrift> remClr = new List<Lieferanschrift>();
-			foreach (Lieferanschrift ladr in lieferAnschriften) {
+			foreach (Lieferanschrift ladr in Lieferanschriften) {
 				bool remove = false;
 				foreach (IArtikelPosition artP in ArtikelPositionen) {
 					if (artP.Lieferanschrift.ID == ladr.ID) {
