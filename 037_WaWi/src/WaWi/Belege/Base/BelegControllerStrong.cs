@@ -298,6 +298,11 @@ namespace WaWi.Belege.Base
                         ZielBelegController.AddGesperrtenBeleg( BelegID );
                     }
 
+                    // The entry is already removed, so Remove_Beleg returns false. The controller switch
+                    // is done by the target's Add_or_Replace_Beleg when it adds the document; otherwise
+                    // the link to this controller is released here as Remove_Beleg would (after Dispose).
+                    if( ReferenceEquals( Beleg.Belegcontroller, this ) )
+                        Beleg.ClearBelegController( false );
                     // Hier muss der BelegController geändert werden, da sonst die ThisAction nicht stimmt :-x
                     Remove_Beleg( Beleg, false );
                 }
