@@ -403,14 +403,13 @@ namespace WaWi.Belege.Base
             // insert fails.
             beleg.SetModified();
 
-            // The target location is written to both the source and the destination location
-            // columns. The assigned key is stored in id, so later queries that use id depend on
-            // this insert.
+            // The source and the target location go to their own columns. The assigned key is
+            // stored in id, so later queries that use id depend on this insert.
             this.id = dbConn.InsertValues_ID("einkaufartikelpositionen", new Parameter[]{
                 new Parameter("BelegID", beleg.ID),
                 new Parameter("BestellungArtikelPositionenID", DB_Connection.NullsafeInt(bestellungsPositionID)),
                 new Parameter("VorgaengerPositionID", DB_Connection.NullsafeInt(vorgängerPositionID)),
-                new Parameter("AusgangslagerplatzID", zielLager),
+                new Parameter("AusgangslagerplatzID", ausgangslager),
                 new Parameter("LagerPlatzID", zielLager)});
         }
 
