@@ -845,7 +845,7 @@ namespace BelegeModul
         new Parameter("BelegID", beleg.ID),
         new Parameter("BestellungArtikelPositionenID", DB_Connection.NullsafeInt(bestellungsPositionID)),
         new Parameter("VorgaengerPositionID", DB_Connection.NullsafeInt(vorgängerPositionID)),
-        new Parameter("AusgangslagerplatzID", zielLager),
+        new Parameter("AusgangslagerplatzID", ausgangslager),
         new Parameter("LagerPlatzID", zielLager));
     }
 
