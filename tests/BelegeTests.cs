@@ -182,5 +182,19 @@ namespace Tests
 				System.IO.File.Delete(datei);
 			}
 		}
+
+		// GAEB XML, a text with a table (DA83 additional text): each cell's ordinary text is read, one entry per cell.
+		[Fact]
+		public void GaebTabellenzellenMitTextWerdenGelesen()
+		{
+			string xml = "<?xml version=\"1.0\" encoding=\"utf-8\"?><GAEB xmlns=\"http://www.gaeb.de/GAEB_DA_XML/DA83/3.2\"><AddText><OutlineAddText>" +
+				"<table><tr><th>Material</th><th>Einheit</th></tr><tr><td>Beton C25/30</td><td>m³</td></tr></table></OutlineAddText></AddText></GAEB>";
+			WaWi.Belege.GAEB.GAEBXMLData2 gaeb = (WaWi.Belege.GAEB.GAEBXMLData2)new System.Xml.Serialization.XmlSerializer(typeof(WaWi.Belege.GAEB.GAEBXMLData2))
+				.Deserialize(new System.IO.StringReader(xml));
+
+			WaWi.Belege.GAEB.TableRow[] zeilen = ((WaWi.Belege.GAEB.Table2)gaeb.Zusatztexte[0].OutlineAddText.DetailTextChoices[0]).TableRows;
+			Assert.Equal("Material|Einheit", string.Join("|", zeilen[0].TableHeight));
+			Assert.Equal("Beton C25/30|m³", string.Join("|", zeilen[1].TableD));
+		}
 	}
 }

@@ -109,14 +109,14 @@ namespace WaWi.Belege.GAEB
 	}
 
 	/// <summary>
-	/// th and td bind to int, so a cell whose text is not an integer makes deserialization throw.
+	/// th and td hold the text of each cell of the row, one entry per cell.
 	/// </summary>
 	public class TableRow
 	{
 		[XmlElement("th")]
-		public int TableHeight { get; set; }
+		public string[] TableHeight { get; set; }
 		[XmlElement("td")]
-		public int TableD { get; set; }
+		public string[] TableD { get; set; }
 		[XmlAttribute(AttributeName = "class")]
 		public string Class { get; set; }
 		[XmlAttribute(AttributeName = "style")]
