@@ -387,7 +387,7 @@ namespace Tests
 		{
 			BelegBase auftrag = NeuerAuftrag();
 			for (int i = 0; i < 2; i++)
-				mandant.Db.InsertValues("bestellunglieferanschriften", new Parameter("BelegID", auftrag.ID), new Parameter("anschriftID", 1),
+				mandant.Db.InsertValues("bestellunglieferanschriften", new Parameter("BelegID", auftrag.ID), new Parameter("anschriftID", mandant.Db.InsertValues_ID("anschrift", new Parameter("aOrt", "Karlsruhe"))),
 					new Parameter("TransportartID", DBNull.Value), new Parameter("LieferbedingungID", DBNull.Value));
 			auftrag.LadeBelegkopf(true);
 
