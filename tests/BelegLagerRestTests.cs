@@ -110,6 +110,25 @@ namespace Tests
 			Assert.Equal(100m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpRetoureMenge FROM einkaufartikelpositionen WHERE BelegID=" + rechnung.ID)));
 		}
 
+		// Konsignation: an invoice line of 100 reports the consumption entries of its list in order (100, then 30):
+		// the 100 is reported whole; the 30, left when the quantity is used up, stays as it is (it was split with 0, a
+		// reported copy of 0 was stored).
+		[Fact]
+		public void VerbrauchsmeldungLässtRestlicheEinträgeStehen()
+		{
+			BelegBase auftrag = Hauptbeleg(BelegTyp.Auftrag, mandant.Kunde, "VM-1", 0);
+			BelegBase rechnung = new Belegüberführung().Komplettüberführung(null, auftrag, BelegTyp.Rechnung, false, false, auftrag.Belegcontroller, null);
+			FolgeArtikelPosition pos = (FolgeArtikelPosition)rechnung.ArtikelPositionen[0];
+			foreach (decimal menge in new[] { 100m, 30m })
+				mandant.Db.InsertValues("verbrauchsobjekte", new Parameter("EinkaufsBelegID", rechnung.ID), new Parameter("EinkaufArtikelPositionenID", pos.ID), new Parameter("fpMenge", menge));
+			WaWi.Belege.Konsignation.VerbrauchsobjektListe liste = new WaWi.Belege.Konsignation.VerbrauchsobjektListe(mandant.User, rechnung.ID, pos.ID, false);
+			pos.Verbrauchsliste = liste;
+
+			liste.PositioneninVerbrauchsmeldungÜberführen(pos);
+
+			Assert.Equal("100.000000:1 30.000000:0", mandant.Db.getScalar("SELECT GROUP_CONCAT(fpMenge, ':', bMeldungerstellt ORDER BY ObjektID SEPARATOR ' ') FROM verbrauchsobjekte WHERE EinkaufArtikelPositionenID=" + pos.ID));
+		}
+
 		// Datei > Administration > Nummernkreise, the ranges the first client ships set to 500: the next offer, its order
 		// (Überführen > Auftrag), a credit note, a purchase order and its invoice are numbered 500 from them and count on in
 		// them (the types gave other names of theirs, which counted from 1 in hidden ranges of their own).

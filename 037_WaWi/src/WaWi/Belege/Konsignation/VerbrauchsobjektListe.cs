@@ -207,14 +207,13 @@ namespace WaWi.Belege.Konsignation
 							foreach (Verbrauchsobjekte v in einzelobjekt.Verbrauchsliste.Positionen)
 							{
 								// Once the quantity reaches 0, every later entry with a positive
-								// quantity takes the split branch with 0, so it keeps its quantity
-								// and a reported copy of 0 is stored.
+								// quantity is left as it is.
 								if (menge >= v.Menge)
 								{
 									v.aktualisierenVerbrauchsmeldung(true);
 									menge -= v.Menge;
 								}
-								else if (menge < v.Menge)
+								else if (menge > 0)
 								{
 									v.Menge -= menge;
 									v.aktualisierenMenge(v.Menge);
@@ -265,7 +264,7 @@ namespace WaWi.Belege.Konsignation
 								v.aktualisierenVerbrauchsmeldung(true);
 								menge -= v.Menge;
 							}
-							else if (menge < v.Menge)
+							else if (menge > 0)
 							{
 								v.Menge -= menge;
 								v.aktualisierenMenge(v.Menge);
