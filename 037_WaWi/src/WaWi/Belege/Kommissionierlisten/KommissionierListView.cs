@@ -695,9 +695,9 @@ namespace WaWi.Belege.Kommissionierlisten
             UnstimmigkeitAnzeigenArtikelItems(artikelId);
             string[] errTxts = errTxt.Split('#');
 
-            for (int i = 0; i < errTxts.Length; i++)
+            for (int i = 0; i < errTxts.Length; i += 2)
             {
-              if (MessageBox.Show(this, errTxts[i] + VorgangDennochFortsetzenString(), errTxts[i++], MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+              if (MessageBox.Show(this, errTxts[i] + VorgangDennochFortsetzenString(), errTxts[i + 1], MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
               {
                 errTxts[i] += "\r\n";
                 überführungsMeldungen += errTxts[i];
@@ -828,9 +828,9 @@ namespace WaWi.Belege.Kommissionierlisten
               UnstimmigkeitAnzeigenArtikelItems(Pos.ArtikelID);
               string[] errTxts = errTxt.Split('#');
 
-              for (int i = 0; i < errTxts.Length; i++)
+              for (int i = 0; i < errTxts.Length; i += 2)
               {
-                if (MessageBox.Show(this, errTxts[i] + VorgangDennochFortsetzenString(), errTxts[i++], MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+                if (MessageBox.Show(this, errTxts[i] + VorgangDennochFortsetzenString(), errTxts[i + 1], MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
                 {
                   errTxts[i] += "\r\n";
                   Pos.ÜberführungsMeldungen.AppendLine(errTxts[i]);
