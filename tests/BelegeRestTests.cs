@@ -252,6 +252,27 @@ namespace Tests
 			}
 		}
 
+		// Logistik > Sendungen und Verladungen, a shipment > Überführen: the sales search panel there keeps only the
+		// documents tab; choosing picking slip or delivery note lists them on it (it deselected every tab, the orders tab
+		// being gone).
+		[Fact]
+		public void SendungsauswahlBleibtAufDemBelegeReiter()
+		{
+			using (Form form = new Form())
+			{
+				WaWi.Belege.Verkauf.VerkaufBelegeSuchPanel panel = new WaWi.Belege.Verkauf.VerkaufBelegeSuchPanel();
+				form.Controls.Add(panel);
+				panel.ZuSendung3Modus();
+				form.Show();
+				ComboBox typ = Feld<ComboBox>(panel, "cobBelegTyp");
+				foreach (BelegTypenEnum gewählt in new[] { BelegTypenEnum.Rüstschein, BelegTypenEnum.Lieferschein })
+				{
+					typ.SelectedItem = gewählt;
+					Assert.Same(panel.tabPageBelege, panel.tabControl.SelectedTab);
+				}
+			}
+		}
+
 		/// <summary>A supplier (IDs 1 and 2 stand for the default partners, so suppliers come after them).</summary>
 		private int Lieferant(string Firma, int ZBedID)
 		{

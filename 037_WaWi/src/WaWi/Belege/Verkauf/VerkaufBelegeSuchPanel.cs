@@ -121,13 +121,13 @@ namespace WaWi.Belege.Verkauf
 
                 case BelegTyp.Auftrag:
                 // Orders, picking slips and delivery notes share the orders tab, so they share one
-                // remembered type.
-                case BelegTyp.Rüstschein:
+                // remembered type; without that tab (ZuSendung3Modus) they go to the documents tab.
+                case BelegTyp.Rüstschein when this.tabControl.TabPages.Contains(this.tabPageBestellungen):
                     this.tabControl.SelectedTab = this.tabPageBestellungen;
                     base.letzterBelegTyp2 = selectedItem;
                     break;
 
-                case BelegTyp.Lieferschein:
+                case BelegTyp.Lieferschein when this.tabControl.TabPages.Contains(this.tabPageBestellungen):
                     this.tabControl.SelectedTab = this.tabPageBestellungen;
                     base.letzterBelegTyp2 = selectedItem;
                     break;
@@ -197,7 +197,7 @@ namespace WaWi.Belege.Verkauf
 
         /// <summary>
         /// Restricts the panel to delivery notes and picking slips and removes the quotes and
-        /// orders tabs, so only the documents tab stays.
+        /// orders tabs, so only the documents tab stays and lists them.
         /// </summary>
         public void ZuSendung3Modus()
         {
