@@ -34,7 +34,7 @@ namespace WaWi.Pakete.Druck {
             ArtBez = vpp.ColBezeichnung;
             BestNr = vpp.ColKundenauftrag;
             SachNrKunde = vpp.Sachnummer;
-            SachNrLief = vpp.Sachnummer;
+            SachNrLief = vpp.Artikel.Artikelnummer;
             Charge = vpp.ColChargennummer;
             Menge = pptw.GesamtMenge.ToString("n3");
             // Unit abbreviations are cached per VKEinheit match code in a static list shared by
